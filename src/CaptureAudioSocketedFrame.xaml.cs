@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using CytaRo.DataModel;
+
+namespace CytaRo
+{
+    public partial class CaptureAudioSocketedFrame : UserControl
+    {
+        /// <summary>
+        /// Layout is defined in XAML; the code-behind only loads it.
+        /// </summary>
+        public CaptureAudioSocketedFrame()
+        {
+            InitializeComponent();
+        }
+    }
+}

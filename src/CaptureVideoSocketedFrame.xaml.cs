@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using TormeraComponents;
+using CytaRo.DataModel;
+using CytaRo.ViewModel;
+
+namespace CytaRo
+{
+    public partial class CaptureVideoSocketedFrame : UserControl
+    {
+        public CaptureVideoSocketedFrame()
+        {
+            // Only loads the XAML layout; the view has no other logic here.
+            InitializeComponent();
+        }
+    }
+}

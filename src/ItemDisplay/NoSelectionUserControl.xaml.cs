@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace CytaRo.ItemDisplay
+{
+    public partial class NoSelectionUserControl : UserControl
+    {
+        public NoSelectionUserControl()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+using TormeraProcessing;
+using BelsaTra.BaseServices.Threading;
+
+namespace CytaRo
+{
+  public partial class ItemDisplayMovieEnt_EditMode : ItemDisplay_Base
+  {
+    /// <summary>
+    /// Movie edit-mode layout; this class adds nothing beyond loading its XAML.
+    /// </summary>
+    public ItemDisplayMovieEnt_EditMode()
+    {
+      InitializeComponent();
+    }
+  } // class
+} // namespace

@@ -1,0 +1,14 @@
+using MediaManager.TabPlaylist;
+using System.Windows;
+
+namespace CytaRo.MediaManager
+{
+	public partial class MiniPlayer : MediaManagerTabBase
+	{
+		public MiniPlayer()
+		{
+			// The named controls from the XAML are null until this runs.
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using TormeraComponents;
+using CytaRo.DataModel;
+using CytaRo.ViewModel;
+
+namespace CytaRo
+{
+    public partial class PostProcessingQueueFrame : UserControl
+    {
+        public PostProcessingQueueFrame()
+        {
+            // Loads the XAML layout; the queue frame has no code-behind logic.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using CytaRo.DB;
+using CytaRo.DependencyInjection;
+using CytaRo.Pages.Main;
+using CytaRo.Pages.Settings.TabCapture;
+using CytaRo.TabCapture;
+using CytaRo.TabCapture.Audio;
+using CytaRo.TabCapture.Audio.Common;
+using CytaRo.TabCapture.Audio.ViewModel;
+using CytaRo.TabCapture.Common;
+using CytaRo.TabCapture.Properties;
+using CytaRo.TabCapture.Start;
+using CytaRo.TabCapture.Start.Provider;
+using CytaRo.TabCapture.Upgrade;
+using CytaRo.TabCapture.Video.View;
+using Microsoft.WindowsAPICodePack.Dialogs;
+using Microsoft.WindowsAPICodePack.Shell;
+using BelsaTra;
+using BelsaTra.RSControls;
+using BelsaTra.RSControls.MenuButton;
+using BelsaTra.RSControls.PopupButton;
+using BelsaTra.RSControls.UICommandControl;
+using BelsaTra.Skins;
+using BelsaTra.Utils;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+
+namespace CytaRo.TabCapture.Audio.View
+{
+    /// <summary>
+    /// Interaction logic for TabCaptureAudioHeaderControl.xaml
+    /// </summary>
+    public partial class TabCaptureAudioHeaderControl : UserControl
+    {
+        /// <summary>
+        /// Holds the most recent DataContext that was a CaptureAudioBaseViewModel; it stays null
+        /// until one is assigned.
+        /// </summary>
+        CaptureAudioBaseViewModel baseViewModel = null;
+
+        public TabCaptureAudioHeaderControl()
+        {
+            InitializeComponent();
+        }
+
+        private void Control_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            // A DataContext that is null or of another type leaves the stored view model
+            // unchanged, so the field keeps the last matching view model rather than being
+            // cleared.
+            if (this.DataContext != null)
+            {
+                var viewModel = this.DataContext as CaptureAudioBaseViewModel;
+                if (viewModel != null)
+                {
+                    this.baseViewModel = viewModel;
+                }
+            }
+        }
+
+        /// <summary>
+        /// These handlers are wired in the XAML, so they must keep these signatures even though
+        /// they do nothing.
+        /// </summary>
+        private void UserControlEx_DragEnter(object sender, DragEventArgs e)
+        {
+
+        }
+
+        private void UserControlEx_Drop(object sender, DragEventArgs e)
+        {
+
+        }
+
+        private void SearchFieldControl_TextChanged(object sender, RoutedEventArgs e)
+        {
+
+        }
+    }
+}

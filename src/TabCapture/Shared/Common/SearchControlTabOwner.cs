@@ -1,0 +1,11 @@
+namespace CytaRo.TabCapture.Shared.Common;
+
+public enum SearchControlTabOwner
+{
+  /// <summary>
+  /// Unset is value 0, the value before an owner tab is assigned.
+  /// </summary>
+  Unset,
+  Audio,
+  Video
+}

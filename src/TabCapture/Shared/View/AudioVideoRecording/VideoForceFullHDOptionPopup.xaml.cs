@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
+{
+    /// <summary>
+    /// On/off option; the DataContext must be a RecordingOptionViewer of bool.
+    /// </summary>
+    public class VideoForceFullHDOptionPopup: RecordingOptionPopup
+    {
+        public VideoForceFullHDOptionPopup()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OptionSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            this.SelectionChanged<bool>(sender, e);
+        }
+    }
+}

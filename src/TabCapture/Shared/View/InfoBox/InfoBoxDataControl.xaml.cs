@@ -1,0 +1,42 @@
+using TormeraCapture.Shared.InfoBox;
+using TormeraComponents.Utils;
+using RSCommon;
+using System.Windows.Controls;
+
+namespace CytaRo.TabCapture.Shared.View.InfoBox;
+/// <summary>
+/// Interaction logic for InfoBoxDataControl.xaml
+/// </summary>
+public partial class InfoBoxDataControl : UserControl
+{
+    //----------------------------------------------
+    #region Constructor.
+
+    public InfoBoxDataControl()
+    {
+        InitializeComponent();
+    }
+
+    #endregion
+
+    //----------------------------------------------
+    #region Button functions.
+
+    void Hyperlink_MoreInfo_Click(object sender, System.Windows.RoutedEventArgs e)
+    {
+        // If the sender is not a Hyperlink, null is passed on to openUrl.
+        BrowsingHelper.openUrl((sender as System.Windows.Documents.Hyperlink)?.NavigateUri.ToString());
+    }
+
+    private void InfoBoxDataVisibilitiButton_Click(object sender, System.Windows.RoutedEventArgs e)
+    {
+        // Without an InfoBoxDataController as data context the click does nothing.
+        if (DataContext is not InfoBoxDataController infoBoxDataController) 
+            return;
+
+        // Toggles: passes the opposite of the current expanded state.
+        infoBoxDataController.SetInfoBoxDataVisibiliti(!infoBoxDataController.IsInfoBoxDataExpanded);
+    }
+
+    #endregion
+}

@@ -1,0 +1,14 @@
+namespace CytaRo.TabCapture.Video.Model
+{
+  using System.CodeDom.Compiler;
+
+  /// <summary>
+  /// Unset is zero, the value of an unassigned mode.
+  /// </summary>
+  public enum AutoRecordingMode
+  {
+    Unset,
+    Autostop,
+    Timer
+  }
+}

@@ -1,0 +1,27 @@
+using System.Windows;
+using BelsaTra.Utils;
+using TormeraComponents;
+using ManagedInterfaces;
+
+namespace CytaRo
+{
+  public class TormeraOptionsDialogHelper
+  {
+    public static void openOptionsDialogPage(OptionsPageTypes page, string targetSection = null)
+    {
+      // Marshalled to the UI thread because it creates a window, so it can be called from any
+      // thread.
+      UIDispatcher.Dispatcher.Invoke(() => new Options.OptionsDialog().ShowOptionsPage(page, targetSection));
+    }
+
+    /// <summary>
+    /// Select the settings tab and open the given page in it.
+    /// </summary>
+    public static void openSettingsTab(OptionsPageTypes page, string targetSection = null)
+    {
+      // When there is no tab selector, the settings page is still opened.
+      GUITabSelector.Instance?.selectTab(TormeraTabViews.Settings);
+      Options.SettingsTab.OpenSettingsTab(page, targetSection);
+    }
+  }
+}

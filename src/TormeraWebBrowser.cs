@@ -1,0 +1,176 @@
+using CefSharp;
+using CefSharp.Wpf;
+using BelsaTra.BaseServices.DebugUtils;
+using BelsaTra.Utils;
+using System;
+using System.Collections.Generic;
+using System.Windows;
+
+namespace CytaRo
+{
+    /// <summary>
+    /// A CEF browser that blocks popups and JavaScript dialogs unless a subclass overrides these
+    /// hooks.
+    /// </summary>
+    public class TormeraWebBrowser : ChromiumWebBrowser, ITormeraWebBrowser
+    {
+        public TormeraWebBrowser()
+        {
+            RequestHandler = new TormeraWebBrowserRequestHandler(this);
+            MenuHandler = new TormeraWebBrowserMenuHandler();
+            LifeSpanHandler = new TormeraWebBrowserLifeSpanHandler(this);
+            JsDialogHandler = new TormeraWebBrowserJsDialogHandler(this);
+
+            // Called after the handlers are set. CEF starts only once per process; later calls
+            // return early.
+            checkInitCef();
+        }
+
+        public static void checkInitCef()
+        {
+            using (new ScopedTraceNET("TormeraWebBrowser.checkInitCef"))
+            {
+            if (Cef.IsInitialized)
+                return;
+
+            var settings = new CefSettings();
+            //factory plugins ends up showing pop up licensing message
+            settings.CefCommandLineArgs.Remove("enable-system-flash");
+            settings.CefCommandLineArgs.Add("user-data-dir", "C:/temp");
+
+
+            Cef.Initialize(settings);
+            }
+        }
+
+        /// <summary>
+        /// Returning false lets every navigation go ahead. Subclasses override this to block one.
+        /// </summary>
+        public virtual bool onBeforeBrowse(IWebBrowser browserControl, IBrowser browser, IFrame frame, IRequest request, bool isRedirect)
+        {
+            
+            return false;
+        }
+
+        /// <summary>
+        /// Popups are off by default; OnBeforePopup then cancels them.
+        /// </summary>
+        public virtual bool canOpenPopup()
+        {
+            return false;
+        }
+
+        public event RoutedEventHandler CloseRequested
+        {
+            add { AddHandler(CloseRequestedEvent, value); }
+            remove { RemoveHandler(CloseRequestedEvent, value); }
+        }
+
+        protected void raiseCloseRequestedEvent()
+        {
+            // Raised through the dispatcher, because CEF callbacks can come on a non-UI thread and
+            // routed events must be raised on the UI thread.
+            UIDispatcher.BeginInvoke(delegate
+            {
+                var newEventArgs = new RoutedEventArgs(TormeraWebBrowser.CloseRequestedEvent, this);
+                this.RaiseEvent(newEventArgs);
+            });
+        }
+        public static readonly RoutedEvent CloseRequestedEvent = EventManager.RegisterRoutedEvent("CloseRequested", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(TormeraWebBrowser));
+
+        private static readonly double InvalidZoomLevel = 9999;
+        private Nullable<double> delayedZoomLevel = null;
+
+        /// <summary>
+        /// Converts a scale factor into CEF's log base 1.2 zoom level, clamped to 0.1–10. For
+        /// example, 1.0 gives level 0 and 1.44 gives level 2.
+        /// </summary>
+        public void setZoomPercentage(double zoomPerc)
+        {
+            //default 100%
+            if (zoomPerc < 0.1)
+                zoomPerc = 0.1;
+
+            if (zoomPerc > 10)
+                zoomPerc = 10;
+
+            double zoomLevel = Math.Log(zoomPerc, 1.2);
+
+            setZoomLevel(zoomLevel);
+        }
+
+        /// <summary>
+        /// Before the browser is ready the level is only stored, and OnIsBrowserInitializedChanged
+        /// applies it later.
+        /// </summary>
+        public void setZoomLevel(double zoomLevel)
+        {
+            if (this.IsBrowserInitialized)
+                base.ZoomLevel = zoomLevel;
+            else
+                delayedZoomLevel = zoomLevel;
+        }
+
+        protected override void OnIsBrowserInitializedChanged(bool oldValue, bool newValue)
+        {
+            base.OnIsBrowserInitializedChanged(oldValue, newValue);
+            if (newValue)
+            {
+                // A null delayed zoom maps to the 9999 value, meaning none is pending.
+                double zoomLevel = delayedZoomLevel.GetValueOrDefault(InvalidZoomLevel);
+                if (zoomLevel != InvalidZoomLevel)
+                {
+                    base.ZoomLevel = zoomLevel;
+                    // This only resets the local copy; delayedZoomLevel keeps its value.
+                    zoomLevel = InvalidZoomLevel;
+                }
+            }
+        }
+    }
+
+    class TormeraWebBrowserLifeSpanHandler : ILifeSpanHandler
+    {
+        ITormeraWebBrowser webBrowser;
+        public TormeraWebBrowserLifeSpanHandler( ITormeraWebBrowser webBrowser )
+        {
+            this.webBrowser = webBrowser;
+        }
+
+        public bool DoClose(IWebBrowser browserControl, IBrowser browser)
+        {
+            return false;
+        }
+
+        public void OnAfterCreated(IWebBrowser browserControl, IBrowser browser)
+        {
+        }
+
+        public void OnBeforeClose(IWebBrowser browserControl, IBrowser browser)
+        {
+        }
+        
+        /// <summary>
+        /// Returning true cancels the built-in popup. When popups are allowed, the target is opened
+        /// by BrowserHelper instead of in a CEF window.
+        /// </summary>
+        public bool OnBeforePopup(IWebBrowser browserControl, IBrowser browser, IFrame frame, string targetUrl, string targetFrameName, WindowOpenDisposition targetDisposition, bool userGesture, IPopupFeatures popupFeatures, IWindowInfo windowInfo, IBrowserSettings browserSettings, ref bool noJavascriptAccess, out IWebBrowser newBrowser)
+        {
+            newBrowser = null;
+            bool openPopup = webBrowser.canOpenPopup();
+            if (!openPopup)
+            {
+                return true;
+            }
+            bool openInNewTab = true;
+            if (openInNewTab)
+            {
+                BrowserHelper.OpenUrl(targetUrl);
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace CytaRo
+{
+  public enum WebBrowserType
+  {
+    Default,
+    Capture,
+    TV,
+    Information,
+    Dialog
+  }
+
+  /// <summary>
+  /// Unset is zero, the value of an unassigned state.
+  /// </summary>
+  public enum WebBrowserInitializationState
+  {
+    Unset,
+    Started,
+    Completed,
+    Failed
+  }
+
+  public delegate void SearchProposalEventHandler( object sender,
+                                                   SearchProposalEventArgs e );
+}
