@@ -1,0 +1,14 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace AttributeSettings
+{
+    public enum AttributeType
+    {
+        Channels,
+        GPUBitRate,
+        AudioBitRate,
+        VideoBitRate,
+        FrameRate,
+        FrameSize,
+    }
+}

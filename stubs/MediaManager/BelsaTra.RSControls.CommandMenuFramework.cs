@@ -1,0 +1,177 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public partial class BooleanAndOperatorMultiConverter
+    {
+    }
+
+    public partial class CmfPropertiesSelector : System.Windows.UIElement
+    {
+
+        public virtual System.Windows.VerticalAlignment? GetVerticalAlignment(object item, System.Windows.DependencyObject container)
+        {
+            return default;
+        }
+
+        public virtual System.Windows.Thickness? GetMargin(object item, System.Windows.DependencyObject container)
+        {
+            return default;
+        }
+        public virtual System.Windows.HorizontalAlignment? GetHorizontalAlignment(object item, System.Windows.DependencyObject container)
+        {
+            return default;
+        }
+    }
+
+    public partial class CommandMenuDashboardRadio
+    {
+    }
+
+    public enum CommandTypes
+    {
+        OverlayRemoveTracks,
+        OverlayDeleteTracks,
+        OverlayDeleteMultipleTracks,
+        MaeCategory_LoadMore,
+        ItemDisplay,
+        EditMediadb,
+        inactive,
+        active,
+        record_off,
+        record_on,
+        normal,
+        Normal,
+        Highlighted,
+        AddToWishList,
+        RemoveFromWishList,
+        Release,
+        SupplyParameter,
+        SimpleOverlayMicro,
+        SimpleOverlayMini,
+    }
+
+    public partial class ContextMenuInfo
+    {
+
+        public bool isEnabled(MOP.EContextMenuItem a)
+        {
+            return default;
+        }
+        public bool isVisible(MOP.EContextMenuItem a)
+        {
+            return default;
+        }
+    }
+
+    public partial interface IExportPlaylistFromCommandMenu
+    {
+        TormeraComponents.Templist.LogicalTemplist CreateTemplist(System.Collections.Generic.IEnumerable<object> relatedItems);
+    }
+
+    public partial interface IFavoriteItem
+    {
+        object Uid { get; set; }
+    }
+
+    public partial interface IItemFilter
+    {
+
+        bool PassRelatedItems(System.Collections.Generic.List<object> items);
+        bool PassItem(object item);
+    }
+
+    public partial interface IMixedCommandMenu<T>
+    {
+
+        void Initialize(System.Windows.Controls.ListBox listBox);
+
+        object GetSecondaryItem(object primaryItem);
+        object GetPrimaryItem(object secondaryItem);
+    }
+
+    public partial interface IStateSelector
+    {
+    }
+
+    public partial class ListView_TopHitsItem
+    {
+        public object ListItemData { get; set; }
+    }
+
+    public partial class MenuItemListViewModel
+    {
+
+        public BelsaTra.RSControls.CommandMenuFramework.SelectMany SelectMany(System.Func<object, System.Collections.Generic.IEnumerable<MOP.MenuItemViewModel>> arg1)
+        {
+            return default;
+        }
+        public void Clear()
+        {
+        }
+    }
+
+    public partial class MoCheckMenuItem
+    {
+    }
+
+    public partial class MoreMenuItem
+    {
+        public static bool IsItemVisible { get; set; }
+    }
+
+    public enum QueueStates
+    {
+        Resuming,
+        Paused,
+        Pausing,
+        Pausable,
+        Waiting,
+        Running,
+    }
+
+    public partial class SimilarItemsFilter<T> : System.EventArgs
+    {
+
+        public virtual int GetHashCode(object obj)
+        {
+            return default;
+        }
+
+        public virtual bool Equals(object x, object y)
+        {
+            return default;
+        }
+
+        protected virtual bool PassSingleItem(object item)
+        {
+            return default;
+        }
+        protected virtual object GetItem(object item)
+        {
+            return default;
+        }
+    }
+
+    public partial class SingleItemFilter<T>
+    {
+    }
+
+    public partial class UserMediaTrack
+    {
+    }
+
+    public partial class SelectMany
+    {
+    }
+
+
+    public static partial class ObjectExtensions
+    {
+        public static ImproveFiles.FirstOrDefault FirstOrDefault(this object source)
+        {
+            return default;
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace BelsaTra.RSControls.ListBoxBehaviors
+{
+    public partial class Autoscroll
+    {
+        public static object ScrollToBottom { get; set; }
+    }
+}

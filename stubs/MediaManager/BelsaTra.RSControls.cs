@@ -1,0 +1,657 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace BelsaTra.RSControls
+{
+    public partial class AbstractDynamicContentControl : System.Windows.Controls.ContentControl
+    {
+
+        public System.Windows.DependencyProperty ConditionProperty { get; set; }
+
+        public System.Windows.UIElement CreateView(System.Type viewType)
+        {
+            return default;
+        }
+
+        public void UpdateView()
+        {
+        }
+
+        protected virtual System.Windows.UIElement SelectView()
+        {
+            return default;
+        }
+
+        protected virtual void UpdateViewImpl()
+        {
+        }
+
+        protected virtual void OnUnloaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+        protected virtual void OnLoaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+    }
+
+    public partial class AudioCutter
+    {
+    }
+
+    public partial class AudioRecordingBaseOptionManager<T>
+    {
+        public BelsaTra.RSControls.RecordingOptionViewerInfo RecordingOptionViewer { get; set; }
+    }
+
+    public partial class ChooseAudioSourceViewModel
+    {
+        public BelsaTra.RSControls.AudioSitesFactory AudioSitesFactory { get; set; }
+
+        public ChooseAudioSourceViewModel(Capture.AudioDataModel audioDataModel, ManagedInterfaces.IDomainRecognizer domainRecognizer, System.Enum dIRECT_DOWNLOADING_ONLY)
+        {
+        }
+
+        public ChooseAudioSourceViewModel()
+        {
+        }
+    }
+
+    public partial class ColorsHost
+    {
+
+        public object FavStyle_ListItemBackground { get; set; }
+
+        public object FavStyle_ControlDo { get; set; }
+
+        public object FavStyle_ControlMo { get; set; }
+
+        public object FavStyle_ControlUp { get; set; }
+        public object FavStyleBrush { get; set; }
+    }
+
+    public partial class CommandMenuCaptureAudio
+    {
+        public BelsaTra.RSControls.CaptureDataModelInfo CaptureDataModel { get; set; }
+    }
+
+    public partial class Compilation
+    {
+        public int itemID { get; set; }
+    }
+
+    public partial class ControlExtensions
+    {
+        public static System.Windows.DependencyProperty CheckedAccentBrushProperty { get; set; }
+    }
+
+    public partial class CreatePlaylistLine
+    {
+    }
+
+    public partial class DeleteFilesVm
+    {
+
+        public void OnOk()
+        {
+        }
+
+        public void RemoveDeviceFromDeleteList(object tag)
+        {
+        }
+        public void AddDeviceToDeleteList(object tag)
+        {
+        }
+
+        public DeleteFilesVm(System.Collections.Generic.List<FileVm> deleteList, object toggleListBehaviorMinItemCount)
+        {
+        }
+
+        public DeleteFilesVm()
+        {
+        }
+    }
+
+    public partial class DetectedEpisodesViewModel
+    {
+
+        public void CheckSelected()
+        {
+        }
+
+        public System.Threading.Tasks.Task AddSelectedToQueue()
+        {
+            return default;
+        }
+
+        public void SelectNone()
+        {
+        }
+
+        public void SelectAll()
+        {
+        }
+
+        public DetectedEpisodesViewModel(InternalVideoRecordingViewModel internalRecordingViewModel)
+        {
+        }
+
+        public DetectedEpisodesViewModel()
+        {
+        }
+        public void LoadEpisodesData()
+        {
+        }
+    }
+
+    public partial class DuplicateFilesPathsInfo
+    {
+        public BelsaTra.RSControls.DuplicateFilesPaths DuplicateFilesPaths { get; set; }
+    }
+
+    public partial class EncodingQualitiesManager
+    {
+        public void SelectEncodingOption(EncodingQualityOption option, bool arg2)
+        {
+        }
+    }
+
+    public partial class Genre
+    {
+
+        public object coverUrl { get; set; }
+
+        public object genre { get; set; }
+        public object genreUID { get; set; }
+
+        public int itemID { get; set; }
+    }
+
+    public partial class GenreProposal
+    {
+
+        public GenreProposal(string empty, string empty2)
+        {
+        }
+
+        public GenreProposal()
+        {
+        }
+        public BelsaTra.RSControls.Name Name { get; set; }
+
+        public GenreProposal(object genreUID, object genre, object coverUrl)
+        {
+        }
+    }
+
+    public partial interface IMoViewGui
+    {
+
+        void scrollToTop();
+
+        void itemsChanged();
+
+        void setFocus();
+        void redraw();
+    }
+
+    public partial class ListBoxExtension
+    {
+        public static void SetFirstVisibleIndex(BelsaTra.RSControls.WPFListView arg1, int arg2)
+        {
+        }
+    }
+
+    public partial class ListBoxHelper
+    {
+
+        public static bool GetUpdatingSelection(BelsaTra.RSControls.WPFListBox arg1)
+        {
+            return default;
+        }
+
+        public static void RemoveUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox arg1, System.Windows.RoutedEventHandler arg2)
+        {
+        }
+
+        public static void AddUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox arg1, System.Windows.RoutedEventHandler arg2)
+        {
+        }
+
+        public static void attachFirstVisibleIndexBehaviour(BelsaTra.RSControls.WPFListBox arg1)
+        {
+        }
+        public static void SetIgnoreMouseWheel(BelsaTra.RSControls.WPFListBox listbox, bool arg2)
+        {
+        }
+
+        public static bool GetIgnoreMouseWheel(object userDevicesList)
+        {
+            return default;
+        }
+    }
+
+    public partial class LivingItemDisplayData
+    {
+    }
+
+    public partial class MoDisplayOptionsAdvanced
+    {
+    }
+
+    public partial class MoreButtonHelper
+    {
+
+        public static void SetVerticalAlignment(BelsaTra.RSControls.WPFListBox arg1, System.Windows.VerticalAlignment bottom)
+        {
+        }
+        public static void SetPropertiesSelector(BelsaTra.RSControls.WPFListBox arg1, BelsaTra.Utils.RichListMoreButtonPropertiesSelector arg2)
+        {
+        }
+    }
+
+    public partial class ObservableRange
+    {
+    }
+
+    public partial class OverviewAlbumItem
+    {
+        public object Source { get; set; }
+    }
+
+    public partial class OverviewPlaylistItem
+    {
+        public object Source { get; set; }
+    }
+
+    public partial class PPQCountersAndStatus
+    {
+        public static BelsaTra.RSControls.PPQCountersAndStatus Instance { get; set; }
+
+        public bool IsPPQVisible { get; set; }
+    }
+
+    public partial class PlayerControls
+    {
+        public static void ShowViewMenu(System.Windows.UIElement arg1)
+        {
+        }
+    }
+
+    public partial class PlayingItem_DataModel
+    {
+
+        public static void stopCurrentPlayingItem()
+        {
+        }
+        public static void stopCurrentItem_dontchangecurrentplayingitem()
+        {
+        }
+
+        public static object CurrentPlayingItem { get; set; }
+    }
+
+    public enum PlaylistItemTypes
+    {
+        eList,
+    }
+
+    public partial class RadioStationProposal
+    {
+
+        public RadioStationProposal(object arg1)
+        {
+        }
+        public RadioStationProposal()
+        {
+        }
+    }
+
+    public partial class ResultingTrackItem
+    {
+
+        public object Title { get; set; }
+        public object Artist { get; set; }
+    }
+
+    public partial class RippingPresetGenres
+    {
+        public static BelsaTra.RSControls.RippingPresetGenres Instance { get; set; }
+
+        public BelsaTra.RSControls.DefaultRippingPresetGenre DefaultRippingPresetGenre { get; set; }
+    }
+
+    public partial class SkinHelper
+    {
+
+        public static double normal_height_threshold { get; set; }
+
+        public static double small_height_threshold { get; set; }
+
+        public static double large_width_threshold { get; set; }
+
+        public static double large_height_threshold { get; set; }
+
+        public static void SetCalculatedResource(string arg1, object arg2)
+        {
+        }
+
+        public static void UpdateSelectedTabBrushes(ManagedInterfaces.TormeraTabs tabTypeBeforeSwitch)
+        {
+        }
+
+        public static event System.Action<string> CurrentSkinChanged;
+        public static event System.Func<System.Windows.Media.Color, bool> AccentColorChanged;
+
+        public static void UpdateStyleColors(System.Windows.Media.Color arg1, System.Windows.Media.Color arg2, System.Windows.Media.Color arg3, System.Windows.Media.Color arg4, System.Windows.Media.Color arg5)
+        {
+        }
+
+        public static void LoadSkin(object currentSkinName)
+        {
+        }
+    }
+
+    public partial class SnapLayoutHelper
+    {
+        public static void RegisterSnapLayout(System.Windows.Controls.UserControl arg1, object maximizeButton, object restoreButton)
+        {
+        }
+    }
+
+    public partial class TVPlayWebBrowser
+    {
+    }
+
+    public partial class TabConverterNormalView
+    {
+        public static void ChangeEncodingProfileDialog()
+        {
+        }
+    }
+
+    public partial class TabTVSettingDataModel
+    {
+
+        public object UseMinimalDurationFilter { get; set; }
+        public object MinimalDuration { get; set; }
+    }
+
+    public partial class TvCountries
+    {
+        public static BelsaTra.RSControls.TvCountries Instance { get; set; }
+
+        public BelsaTra.RSControls.CurrentTvCountry CurrentTvCountry { get; set; }
+
+        public BelsaTra.RSControls.AvailableCountries AvailableCountries { get; set; }
+    }
+
+    public partial class TvGroupAvailabilities
+    {
+
+        public System.Action<TormeraComponents.TvGroupLevels> setMaxLevel { get; set; }
+
+        public TormeraComponents.TvGroupLevels maxLevelShown { get; set; }
+
+        public string countryCode { get; set; }
+        public TormeraComponents.TvGroupLevels onSwitchMaxLevelOnOff(TormeraComponents.TvGroupLevels level)
+        {
+            return default;
+        }
+    }
+
+    public enum UserConfirmationResult
+    {
+        NoConfirmation,
+        Yes,
+    }
+
+    public partial class VideoPlayFullScreenControls
+    {
+
+        public void SoftClose()
+        {
+        }
+
+        public void Hide()
+        {
+        }
+
+        public void Show()
+        {
+        }
+
+        public double Width { get; set; }
+
+        public double Height { get; set; }
+
+        public int Left { get; set; }
+        public BelsaTra.RSControls.WPFWindow Owner { get; set; }
+
+        public double Top { get; set; }
+    }
+
+    public enum WPFDialogResult
+    {
+        No,
+        Yes,
+        Cancel,
+    }
+
+    public partial class WPFDragDropListViewItem : System.Windows.Controls.ListViewItem
+    {
+    }
+
+    public partial class WishesStationsQualityInfos
+    {
+
+        public bool EnableMP3WishHunting { get; set; }
+        public bool allFormatsAreDisabled()
+        {
+            return default;
+        }
+
+        public WishesStationsQualityInfos(object radioStationsQualityData)
+        {
+        }
+
+        public WishesStationsQualityInfos()
+        {
+        }
+    }
+
+    public partial class AudioSitesFactory
+    {
+        public string SearchQuery { get; set; }
+    }
+
+    public partial class Name
+    {
+    }
+
+    public static partial class ObjectExtensions
+    {
+        public static BelsaTra.RSControls.CommandMenuFramework.SelectInfo4 Select(this object source, System.Func<object, object> arg1)
+        {
+            return default;
+        }
+
+        public static string[] ToArray(this object source)
+        {
+            return default;
+        }
+
+        public static void setCaptureVideoDataModel(this object source, Capture.ICaptureVideoDataModel dm)
+        {
+        }
+
+        public static void setBusinessLogic(this object source, ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
+        {
+        }
+
+        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<MediaManager.Model.FileBase> arg1, DeviceVm device)
+        {
+        }
+    }
+
+    public partial class RecordingOptionViewerInfo
+    {
+
+        public BelsaTra.RSControls.SelectedRecordingOption SelectedRecordingOption { get; set; }
+        public BelsaTra.RSControls.RecordingOptions RecordingOptions { get; set; }
+
+        public void OnOptionSelected(object option)
+        {
+        }
+    }
+
+
+    public partial class AvailableCountries
+    {
+        public int Count { get; set; }
+    }
+
+    public partial class CaptureDataModelInfo
+    {
+        public BelsaTra.RSControls.AudioDataModelInfo AudioDataModel { get; set; }
+    }
+
+    public partial class CurrentTvCountry
+    {
+        public string CountryCode { get; set; }
+    }
+
+    public partial class DefaultRippingPresetGenre
+    {
+
+        public void Assign(object arg1, object text)
+        {
+        }
+
+        public string CustomValue { get; set; }
+        public bool? UseAutotag { get; set; }
+    }
+
+    public partial class DuplicateFilesPaths
+    {
+        public int Count { get; set; }
+    }
+
+    public partial class RecordingOptions
+    {
+        public BelsaTra.RSControls.FirstOrDefaultInfo5 FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class SelectedRecordingOption
+    {
+        public BelsaTra.RSControls.ValueInfo2 Value { get; set; }
+    }
+
+
+    public partial class FirstOrDefaultInfo5
+    {
+        public BelsaTra.RSControls.ValueInfo3 Value { get; set; }
+    }
+
+    public partial class ValueInfo2
+    {
+        public TormeraCapture.Shared.CaptureOperations.TormeraRecordingSpeed Value { get; set; }
+    }
+
+
+    public partial class AudioDataModelInfo
+    {
+        public object DownloadingQueue { get; set; }
+    }
+
+    public partial class ValueInfo3
+    {
+        public object Speed { get; set; }
+    }
+
+
+    public partial class BreadcrumbsControl
+    {
+        public void SetHandler(TormeraComponents.SearchProposal.ISearchProposalsHandler fbTabSearchProposalHandler)
+        {
+        }
+    }
+
+    public partial class CaptureAudioDownloadingItemControl
+    {
+    }
+
+    public partial class CaptureAudioSorcesViewControl
+    {
+    }
+
+    public partial class CaptureSessionHeaderControl
+    {
+    }
+
+    public partial class CommandMenuDashboardPodcast
+    {
+    }
+
+    public partial class CommandMenuDashboardTV
+    {
+    }
+
+    public partial class CommandMenuVideoMiniWindow
+    {
+    }
+
+    public partial class CurrentPlaylistControl
+    {
+    }
+
+    public partial class MTVSpecificReorderableListBox
+    {
+    }
+
+    public partial class MpDisplayOptionsControl
+    {
+    }
+
+    public partial class MusicStyleControl
+    {
+    }
+
+    public partial class PlaylistToolBarControl
+    {
+    }
+
+    public partial class PlaylistsControl
+    {
+    }
+
+    public partial class PostProcessingDialog
+    {
+    }
+
+    public partial class SFEPlayerControls
+    {
+    }
+
+    public partial class SearchProposalsUserControl
+    {
+    }
+
+    public partial class SearchToolbar_MainItem
+    {
+    }
+
+    public partial class SkipIntervalControl
+    {
+    }
+
+    public partial class SubtitleViewer
+    {
+    }
+
+    public partial class TabDVDRipNormalView
+    {
+    }
+
+}

@@ -1,0 +1,395 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace BelsaTra.Utils
+{
+    public partial class AlbumFileGroup
+    {
+        public BelsaTra.Utils.ItemDisplayDataInfo4 ItemDisplayData { get; set; }
+    }
+
+    public partial class AllIntervals
+    {
+
+        public bool Any(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+        public TormeraComponents.FileEditor.TimeInterval FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class AllWishes
+    {
+    }
+
+    public partial class BurnAudiobooksCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class CommandsInfo2
+    {
+        public BelsaTra.Utils.SingleFileEditor SingleFileEditor { get; set; }
+    }
+
+    public partial class CurrentWishlistItem
+    {
+
+        public object WishlistUID { get; set; }
+
+        public BelsaTra.Utils.CurrentFulfillmentJobInfo CurrentFulfillmentJob { get; set; }
+
+        public bool IsFulfilling { get; set; }
+        public string WishlistName { get; set; }
+    }
+
+    public partial class CustomRulesInfo
+    {
+        public object Select(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class DefaultVideo
+    {
+
+        public int NumberOfFrames { get; set; }
+        public double Framerate { get; set; }
+    }
+
+    public partial class DeviceInfo4
+    {
+        public BelsaTra.Utils.DeviceInfo7 Device { get; set; }
+    }
+
+    public partial class DistinctInfo
+    {
+    }
+
+    public partial class DistinctInfo2
+    {
+    }
+
+    public partial class ExecuteNowButton
+    {
+        public System.Windows.DataTemplate ContentTemplate { get; set; }
+    }
+
+    public partial class FbDefaultOrderedColumns
+    {
+        public void Remove(BelsaTra.Utils.MoColumns column)
+        {
+        }
+    }
+
+    public partial class FirstOrDefaultInfo
+    {
+    }
+
+    public partial class FirstOrDefaultInfo2
+    {
+        public ImproveFiles.JobTypes Type { get; set; }
+    }
+
+    public partial class FirstOrDefaultInfo3
+    {
+
+        public System.Windows.Controls.UserControl Child { get; set; }
+
+        public void SetBinding(System.Windows.DependencyProperty marginProperty, System.Windows.Data.Binding arg2)
+        {
+        }
+        public BelsaTra.Utils.DesiredSize DesiredSize { get; set; }
+    }
+
+    public partial class Format
+    {
+
+        public BelsaTra.Utils.PrimaryFormatList PrimaryFormatList { get; set; }
+        public bool HasVideo { get; set; }
+    }
+
+    public partial class GetResource<T>
+    {
+    }
+
+    public partial class ImprovementJobsView
+    {
+        public int Count { get; set; }
+    }
+
+    public partial class InfoTextBox
+    {
+        public object TextBoxNormal { get; set; }
+    }
+
+    public static partial class Int32Extensions
+    {
+        public static bool IsWholeNumber(this int source)
+        {
+            return default;
+        }
+    }
+
+    public partial class ItemDisplayDataInfo2
+    {
+
+        public object Genre { get; set; }
+
+        public object Album { get; set; }
+        public object Artist { get; set; }
+
+        public int Year { get; set; }
+    }
+
+    public partial class ItemsInfo2
+    {
+    }
+
+    public partial class KeyInfo
+    {
+
+        public string Name { get; set; }
+        public MediaManager.Model.MediaTypes MediaType { get; set; }
+    }
+
+    public partial class MaeDefaultOrderedColumns
+    {
+        public void Remove(BelsaTra.Utils.MoColumns column)
+        {
+        }
+    }
+
+    public partial class MediaTypeInfo3
+    {
+        public MediaManager.Model.MediaTypes Value { get; set; }
+    }
+
+    public partial class MovieTagsFromInternetCommand
+    {
+        public void Execute(BelsaTra.RSControls.WPFDialog arg1)
+        {
+        }
+    }
+
+    public partial class MpTrackInfoItem
+    {
+
+        public BelsaTra.Utils.MpFormatTrackInfo.MpTextTypeStyle TextTypeStyle { get; set; }
+        public string Text { get; set; }
+    }
+
+    public partial class MusicDefaultOrderedColumns
+    {
+        public void Remove(BelsaTra.Utils.MoColumns column)
+        {
+        }
+    }
+
+    public partial class MusicTagsFromInternetCommand
+    {
+        public void Execute(BelsaTra.RSControls.WPFDialog arg1)
+        {
+        }
+    }
+
+    public partial class PrimaryPicturePathInfo
+    {
+        public string Value { get; set; }
+    }
+
+    public partial class QualityProfiles
+    {
+
+        public System.Collections.Generic.IEnumerator<Capture.RecordingQualityProfile> GetEnumerator()
+        {
+            yield break;
+        }
+        public int Count { get; set; }
+    }
+
+    public partial class RetryFullScreenIntervalMilliSecs
+    {
+        public sbyte GetValueOrDefault()
+        {
+            return default;
+        }
+    }
+
+    public partial class RichTrackViewWrapper
+    {
+        public BelsaTra.Utils.DeviceInfo6 Device { get; set; }
+    }
+
+    public partial class SaveCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class VideoStreams
+    {
+        public int Count { get; set; }
+    }
+
+    public partial class WhereInfo2
+    {
+        public System.Collections.Generic.IEnumerator<BelsaTra.Utils.WhereInfo2Item> GetEnumerator()
+        {
+            yield break;
+        }
+    }
+
+    public partial class WhereItem
+    {
+    }
+
+    public partial class _offset
+    {
+        public double Y { get; set; }
+    }
+
+    public partial class _viewport
+    {
+        public double Height { get; set; }
+    }
+
+    public partial class CurrentFulfillmentJobInfo
+    {
+        public object FulfillmentMediaType { get; set; }
+    }
+
+    public partial class DeviceConfigInfo
+    {
+        public bool IsCopyMode { get; set; }
+    }
+
+    public partial class DeviceInfo6
+    {
+        public BelsaTra.Utils.DeviceInfo10 Device { get; set; }
+    }
+
+    public partial class DeviceInfo7
+    {
+        public bool IsReadOnly { get; set; }
+    }
+
+    public partial class FileItem
+    {
+
+        public BelsaTra.Utils.FailReasons FailReason { get; set; }
+        public BelsaTra.Utils.FileStates State { get; set; }
+    }
+
+    public partial class LocalJobs
+    {
+        public BelsaTra.Utils.SelectManyInfo2 SelectMany(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class PrimaryFormatList
+    {
+        public int Count { get; set; }
+    }
+
+    public partial class SelectionManagerInfo
+    {
+        public object SelectedFiles { get; set; }
+    }
+
+    public partial class SingleFileEditor
+    {
+    }
+
+    public partial class TranslatePoint
+    {
+    }
+
+    public partial class VmInfo2
+    {
+        public BelsaTra.Utils.DeviceConfigInfo3 DeviceConfig { get; set; }
+    }
+
+    public partial class WhereInfo2Item
+    {
+
+        public BelsaTra.Utils.ItemsInfo5 Items { get; set; }
+
+        public string BindingTarget { get; set; }
+        public bool ExpectedSubmenuOpened { get; set; }
+    }
+
+
+    public partial class DesiredSize
+    {
+        public double Width { get; set; }
+    }
+
+    public partial class DeviceInfo10
+    {
+        public bool IsReadOnly { get; set; }
+    }
+
+    public partial class EntityInfo2
+    {
+        public object Device { get; set; }
+    }
+
+    public partial class ItemDisplayDataInfo4
+    {
+
+        public int Year { get; set; }
+
+        public string Album { get; set; }
+        public string Artist { get; set; }
+    }
+
+    public partial class ItemsInfo5
+    {
+        public void Remove(object menuItem)
+        {
+        }
+    }
+
+    public partial class KeyInfo2
+    {
+        public object Name { get; set; }
+    }
+
+    public partial class New
+    {
+    }
+
+    public partial class SelectManyInfo2
+    {
+        public bool Any(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class SelectManyInfo3
+    {
+    }
+
+
+    public partial class DeviceConfigInfo3
+    {
+        public bool IsCopyMode { get; set; }
+    }
+
+
+    public partial class ButtonInfo2
+    {
+        public string url { get; set; }
+    }
+
+}

@@ -1,0 +1,19 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace BelsaTra.Utils.Win32Structures
+{
+    public partial class MINMAXINFO
+    {
+    }
+
+    public partial class POINT
+    {
+
+        public int y { get; set; }
+        public int x { get; set; }
+    }
+
+    public partial class RECT
+    {
+    }
+}

@@ -1,0 +1,5719 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace BelsaTra.Utils
+{
+    public partial class ActiveTagPollingBrokenOffHotKey
+    {
+
+        public ActiveTagPollingBrokenOffHotKey(Capture.VideoSession videoSession)
+        {
+        }
+        public ActiveTagPollingBrokenOffHotKey()
+        {
+        }
+    }
+
+    public partial class ActiveTagPollingBrokenOnHotKey
+    {
+
+        public ActiveTagPollingBrokenOnHotKey(Capture.VideoSession videoSession)
+        {
+        }
+        public ActiveTagPollingBrokenOnHotKey()
+        {
+        }
+    }
+
+    public partial class ActivityNotifier
+    {
+    }
+
+    public enum ActivityStateType
+    {
+        Active,
+    }
+
+    public partial class AddMovieToQueueWizardModel
+    {
+
+        public void StopMonitoring()
+        {
+        }
+
+        public void StartMonitoring()
+        {
+        }
+
+        public void ResetItem()
+        {
+        }
+
+        public void AddItem()
+        {
+        }
+
+        public bool CanAddItem { get; set; }
+
+        public bool IsTitleDetected { get; set; }
+
+        public void ValidateUrl(object arg1)
+        {
+        }
+
+        public bool ItemAlreadyAdded { get; set; }
+
+        public string SuggestedTitle { get; set; }
+
+        public bool IsEditingUrl { get; set; }
+
+        public AddMovieToQueueWizardModel(Capture.ICaptureDataModel captureDataModel, TormeraCapture.Shared.AudioVideoRecording.Model.VideoQueuedRecordingViewModel videoQueuedRecording)
+        {
+        }
+        public AddMovieToQueueWizardModel()
+        {
+        }
+
+        public string Title { get; set; }
+    }
+
+    public partial class AirplayBusinessLogic
+    {
+        public static BelsaTra.Utils.AirplayBusinessLogic Instance { get; set; }
+
+        public bool useAirplayDevice(string deviceName)
+        {
+            return default;
+        }
+    }
+
+    public partial class AirplayDataModel
+    {
+        public static BelsaTra.Utils.AirplayDataModel Instance { get; set; }
+
+        public System.Collections.Generic.IEnumerable<string> getAllDevicesDisplayNames()
+        {
+            return default;
+        }
+
+        public string CurrentAirplayDevice { get; set; }
+    }
+
+    public enum AlbumDisplayModes
+    {
+        MM_GROUP_ALBUM_MODE_COVER_LARGE,
+    }
+
+    public partial class AlbumProposal
+    {
+        public BelsaTra.Utils.CoverPath CoverPath { get; set; }
+
+        public object Title { get; set; }
+
+        public AlbumProposal(object arg1, object v, bool arg3)
+        {
+        }
+
+        public AlbumProposal()
+        {
+        }
+    }
+
+    public enum AlbumVm
+    {
+        ImagePaths,
+        Name,
+    }
+
+    public partial class AllChildren
+    {
+    }
+
+    public partial class AlternativeQualityFormatList
+    {
+        public static object ParseJson(object arg1)
+        {
+            return default;
+        }
+    }
+
+    public enum ArtistBrowserZoomLevel
+    {
+        Maximum,
+        Minimum,
+        Middle,
+    }
+
+    public partial class ArtistData
+    {
+
+        public ArtistData(string arg1)
+        {
+        }
+        public ArtistData()
+        {
+        }
+    }
+
+    public enum ArtistDisplayModes
+    {
+        MM_GROUP_ARTIST_MODE_COVER_SMALL,
+        MM_GROUP_ARTIST_MODE_COVER_LARGE,
+    }
+
+    public partial class AssociatedObject
+    {
+
+        public int ActualHeight { get; set; }
+
+        public int ActualWidth { get; set; }
+
+        public static object Clip { get; set; }
+
+        public static event System.EventHandler<System.Windows.SizeChangedEventArgs> SizeChanged;
+
+        public static bool IsVisible { get; set; }
+
+        public static void ClearValue(System.Windows.DependencyProperty isMouseOverParentAreaProperty)
+        {
+        }
+
+        public static event System.EventHandler<System.Windows.DependencyPropertyChangedEventArgs> IsVisibleChanged;
+
+        public static event System.EventHandler<System.Windows.Input.MouseButtonEventArgs> MouseDoubleClick;
+
+        public static event System.EventHandler<System.Windows.Input.MouseButtonEventArgs> PreviewMouseLeftButtonUp;
+        public static event System.EventHandler<System.Windows.Input.MouseButtonEventArgs> PreviewMouseLeftButtonDown;
+    }
+
+    public partial class AttributeSettings
+    {
+    }
+
+    public enum AudioChannelsType
+    {
+        Exact,
+        Original,
+    }
+
+    public enum AudioContainer
+    {
+        Opus,
+        Caf,
+        Au,
+        Aiff,
+        Aac,
+        Flac,
+        Wav,
+        Wma,
+        M4a,
+        Mp3,
+        Ogg,
+    }
+
+    public partial class AudioDownloadingQueueViewModel
+    {
+        public Capture.IMergedObservableCollection<Capture.CapturedItem> MergedCollection { get; set; }
+    }
+
+    public partial class AudioRecordingOperation
+    {
+
+        public void StopRecordingOperation()
+        {
+        }
+        public bool IsStarted { get; set; }
+    }
+
+    public partial class AutoCompleteTags_ManualTagsSearchDialog_DataModel
+    {
+    }
+
+    public partial class AutoCompleteTags_NewTagsDialog_DataModel
+    {
+
+        public bool ShowOldTags { get; set; }
+
+        public bool IsEditMode { get; set; }
+
+        public bool IsCalledFromEditTagsDlg { get; set; }
+
+        public bool IsNormalMode { get; set; }
+        public void initTags(BelsaTra.Utils.PrimaryTags arg1, BelsaTra.Utils.PrimaryTags arg2)
+        {
+        }
+    }
+
+    public partial class AutoCompleteTags_SelectApplyTagsMethodDialog_DataModel
+    {
+
+        public AutoCompleteTags_SelectApplyTagsMethodDialog_DataModel(int arg1, int arg2, int arg3, int arg4, bool arg5)
+        {
+        }
+
+        public AutoCompleteTags_SelectApplyTagsMethodDialog_DataModel()
+        {
+        }
+        public int AnyTagsChangedCount { get; set; }
+    }
+
+    public partial class AutoCompleteTags_SelectTagSearchMethodDialog_DataModel
+    {
+
+        public AutoCompleteTags_SelectTagSearchMethodDialog_DataModel(int arg1)
+        {
+        }
+
+        public AutoCompleteTags_SelectTagSearchMethodDialog_DataModel()
+        {
+        }
+        public virtual bool HasFingerprintService { get; set; }
+    }
+
+    public enum AutoDetectionRange
+    {
+        Lossless_192000,
+        Lossless_96000,
+        Lossless_48000,
+        Lossless_44100,
+        Lossy_Better,
+        Lossy_Low,
+    }
+
+    public partial class AutoTagging
+    {
+
+        public enum ApplyTagsMethodType
+        {
+        ApplyAllTags,
+        ApplyTagsOnlyIfArtistUnchanged,
+        OnlyCompleteMissingTags,
+        Cancel,
+        }
+
+        public enum UseSingleFileResultType
+        {
+        UseWriteAndClose,
+        SearchByArtistAndTitle,
+        UseMethod,
+        Cancel,
+        }
+        public enum TagsSearchMethodType
+        {
+        QuickComplete,
+        TraditionalAutotag,
+        IdentifyMusicAndFingerprint,
+        Cancel,
+        }
+    }
+
+    public partial class Behavior<T>
+    {
+
+        protected virtual void OnDetaching()
+        {
+        }
+        protected virtual void OnAttached()
+        {
+        }
+    }
+
+    public enum BitRateType
+    {
+        KeepQuality,
+        MaxBitRate,
+        Exact,
+        Original,
+    }
+
+    public partial class BoolNegationConverter
+    {
+    }
+
+    public partial class BooleanOrToVisibleOrCollapsedMultiConverter
+    {
+    }
+
+    public partial class BroadcastBusinessLogic
+    {
+        public static void requestToServer(ServerRequestType eGoToParent, object parameter)
+        {
+        }
+    }
+
+    public partial class BroadcastItem
+    {
+        public TormeraComponents.TormeraConcept_SearchTerm getTormeraConcept()
+        {
+            return default;
+        }
+    }
+
+    public partial class BroadcastLabelItem
+    {
+        public string TextWithoutCount { get; set; }
+    }
+
+    public partial class BroadcastViewDataModel
+    {
+
+        public BelsaTra.Utils.TilesInfo TilesInfo { get; set; }
+
+        public string SearchText { get; set; }
+        public bool isSearchAllowed()
+        {
+            return default;
+        }
+
+        public object DisableComputeItemsSizeOnResize { get; set; }
+
+        public object CurrentTilesItemsPanel { get; set; }
+    }
+
+    public partial class BrowserHelper
+    {
+
+        public static void OpenUrl(string targetUrl)
+        {
+        }
+        public static void openUrl(string arg1, bool arg2)
+        {
+        }
+    }
+
+    public partial class BrushAdorner
+    {
+
+        public BrushAdorner(System.Windows.FrameworkElement adornedElement, System.Windows.Media.SolidColorBrush arg2, System.Windows.Rect arg3)
+        {
+        }
+        public BrushAdorner()
+        {
+        }
+    }
+
+    public partial class CaptureEncodingProfileManager
+    {
+
+        public void SaveAndRelease()
+        {
+        }
+
+        public void ResetEncodingSettings(bool arg1)
+        {
+        }
+
+        public void SetAutoConfigDialogAction(System.Action openEncodingAutoQualitiesDialog)
+        {
+        }
+        public void InitEncodingGroup(System.Collections.Generic.List<SolneTor.SourceType> coveredSources, string sourceKey)
+        {
+        }
+    }
+
+    public partial class CategoryGroup
+    {
+        public BelsaTra.Utils.KeyInfo Key { get; set; }
+    }
+
+    public enum CategoryItemTypes
+    {
+        AUDIO,
+        VIDEO,
+        ALL,
+    }
+
+    public partial class CategoryVm
+    {
+
+        public bool IsPodcast { get; set; }
+        public string NavigationUid { get; set; }
+    }
+
+    public partial class ChangeConnectionStatusRequestEventArgs : System.EventArgs
+    {
+
+        public object ShouldBeConnected { get; set; }
+        public object Plugin { get; set; }
+    }
+
+    public partial class ChromeCorrectionHelper
+    {
+
+        public static void SetWindowPosition(TormeraComponents.MainWndBase arg1, System.Windows.Rect newPos)
+        {
+        }
+
+        public static void SetSizeKnown()
+        {
+        }
+
+        public static bool IsSizeKnown()
+        {
+            return default;
+        }
+
+        public static System.Windows.Rect GetWndRect(TormeraComponents.MainWndBase arg1)
+        {
+            return default;
+        }
+        public static void Fix(TormeraComponents.MainWndBase arg1)
+        {
+        }
+    }
+
+    public partial class ChromiumWebBrowser : System.Windows.UIElement
+    {
+
+        public Dialog_API.WebCtrlDataModel DataContext { get; set; }
+
+        public event System.EventHandler<Dialog_API.FrameLoadEndEventArgs> FrameLoadEnd;
+
+        public void Reload()
+        {
+        }
+
+        public void GoForward()
+        {
+        }
+
+        public void GoBack()
+        {
+        }
+
+        public bool CanReload()
+        {
+            return default;
+        }
+
+        public bool CanGoForward()
+        {
+            return default;
+        }
+
+        public bool CanGoBack()
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task ClearBrowsingDataAsync()
+        {
+            return default;
+        }
+
+        public void AddHostObjectToScript(string arg1, TormeraCapture.Shared.WebView2.WebView2CaptureEventsBindings captureEventsBinding)
+        {
+        }
+
+        public System.Threading.Tasks.Task<string> GetCookies(string url)
+        {
+            return default;
+        }
+
+        public string GetCurrentUrl()
+        {
+            return default;
+        }
+
+        public void NavigateTo(string url, bool isInitialNavigate)
+        {
+        }
+
+        public void ExecuteScriptAsync(string jsCode)
+        {
+        }
+
+        public System.Threading.Tasks.Task CloseBrowser(bool closeAll)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task CreateBrowser(string commandLine, string url)
+        {
+            return default;
+        }
+
+        public bool AreCurrentCommandLineArgumentsEquals(string commandLineArguments)
+        {
+            return default;
+        }
+
+        public System.Enum InitializationState { get; set; }
+
+        public bool IsBrowserCreated()
+        {
+            return default;
+        }
+
+        protected virtual void ClearBrowsingDataCompleted()
+        {
+        }
+
+        protected virtual void CoreWebView2_HistoryChanged(object sender, object e)
+        {
+        }
+
+        protected virtual void TormeraWebBrowser_SourceChanged(object sender, Microsoft.Web.WebView2.Core.CoreWebView2SourceChangedEventArgs e)
+        {
+        }
+
+        protected virtual void TormeraWebBrowser_NavigationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs e)
+        {
+        }
+
+        protected virtual void TormeraWebBrowser_NavigationStarting(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationStartingEventArgs e)
+        {
+        }
+
+        public double ZoomLevel { get; set; }
+
+        public object JsDialogHandler { get; set; }
+
+        public object LifeSpanHandler { get; set; }
+
+        public BelsaTra.Utils.TormeraWebBrowserMenuHandler MenuHandler { get; set; }
+
+        public BelsaTra.Utils.TormeraWebBrowserRequestHandler RequestHandler { get; set; }
+        protected virtual void OnIsBrowserInitializedChanged(bool oldValue, bool newValue)
+        {
+        }
+    }
+
+    public partial class CmfCommandFactory
+    {
+        public static System.Windows.Input.ICommand CreateArrayCommand<T1>(System.Action<System.Globalization.CultureInfo> removeLanguage)
+        {
+            return default;
+        }
+    }
+
+    public partial class ColumnTreeView : System.Windows.Controls.TreeView
+    {
+    }
+
+    public partial class ColumnTreeViewItem : System.Windows.Controls.TreeViewItem
+    {
+    }
+
+    public partial class CommandMenuDashboardGlobalTracks
+    {
+
+        protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
+        {
+            return default;
+        }
+
+        public object ItemFilterBindingConverter { get; set; }
+
+        public object ItemFilterBindingPath { get; set; }
+
+        public object ItemType { get; set; }
+        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
+    }
+
+    public partial class CommonFileDialogFolderChangeEventArgs : System.EventArgs
+    {
+
+        public bool Cancel { get; set; }
+        public BelsaTra.Utils.Folder Folder { get; set; }
+    }
+
+    public partial class ConfigurationItem
+    {
+
+        public string EncodingProfileName { get; set; }
+
+        public int RecordingResolution { get; set; }
+
+        public double RecordingSpeed { get; set; }
+        public object TestingNumber { get; set; }
+    }
+
+    public partial class CopyTargetInfo
+    {
+
+        public CopyTargetInfo(object arg1, global::RootDirectory.Types forcedTargetType, object arg3)
+        {
+        }
+        public CopyTargetInfo()
+        {
+        }
+    }
+
+    public partial class CountInfo
+    {
+
+        public int CountNull { get; set; }
+        public int Count { get; set; }
+    }
+
+    public partial class CreateAccountDialog
+    {
+        public static void CreateNewUserAndLogIn(System.Windows.Window optionsWindow, TormeraComponents.ITormeraLoginManager tormeraLoginManager)
+        {
+        }
+    }
+
+    public partial class CursorHelper
+    {
+        public static System.Windows.Input.Cursor CreateCursor(string arg1, int arg2, int arg3)
+        {
+            return default;
+        }
+    }
+
+    public partial class CursorUtils
+    {
+        public static void ChangeCursor(System.Windows.Controls.ContentControl arg1, object zOOM)
+        {
+        }
+    }
+
+    public partial class DebugInfoHotKey
+    {
+
+        public DebugInfoHotKey(Capture.VideoSession videoSession)
+        {
+        }
+        public DebugInfoHotKey()
+        {
+        }
+    }
+
+    public partial class DelayedTaskManager
+    {
+
+        public DelayedTaskManager(System.DateTime stopTime, int secondsToStop, bool arg3, System.Func<bool> stopRecording, System.Func<bool> delayedTaskCanceled, System.Func<bool> delayedTaskCompleted, object arg7)
+        {
+        }
+
+        public DelayedTaskManager()
+        {
+        }
+
+        public System.Threading.Tasks.Task Run()
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.TickBox GetInternalTickBox()
+        {
+            return default;
+        }
+        public void Cancel(bool arg1)
+        {
+        }
+    }
+
+    public static partial class DependencyObjectExtensions
+    {
+        public static System.Windows.FrameworkElement FindAncestor<T1>(this System.Windows.DependencyObject source)
+        {
+            return default;
+        }
+
+        public static object FindVisualDescendantByType<T1>(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+
+        public static System.Windows.Controls.ListBoxItem FindVisualAncestorByType<T1>(this System.Windows.DependencyObject source)
+        {
+            return default;
+        }
+
+        public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+
+        public static void AddHandler(this System.Windows.DependencyObject source, System.Windows.RoutedEvent executedEvent, System.Windows.RoutedEventHandler arg2, bool arg3)
+        {
+        }
+    }
+
+    public partial class DeviceIO
+    {
+
+        public System.Threading.Tasks.Task ClearDirectoriesCache()
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.DeviceInfo2 Device { get; set; }
+        public BelsaTra.Utils.IDirectoryInfo GetDirectory(string rootPath)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task<object> GetDirectoriesAsync(string path, System.Threading.CancellationToken token)
+        {
+            return default;
+        }
+    }
+
+    public static partial class DictionaryExtensions
+    {
+        public static void TryAdd(this System.Collections.Generic.Dictionary<string, string> source, object pluginName, object associatedSourceKey)
+        {
+        }
+    }
+
+    public partial class DictionaryStorage<T1, T2>
+    {
+    }
+
+    public partial class DirectoryView
+    {
+
+        public string Name { get; set; }
+
+        public bool IsAudioFolder { get; set; }
+
+        public bool IsVideoFolder { get; set; }
+        public BelsaTra.Utils.DeviceInfo4 Device { get; set; }
+
+        public object FullPath { get; set; }
+
+        public System.Collections.Generic.IEnumerable<FileVm> Files { get; set; }
+    }
+
+    public partial class DlgEditRecTimer
+    {
+
+        public void ShowDialog()
+        {
+        }
+
+        public BelsaTra.RSControls.WPFWindow Owner { get; set; }
+        public static BelsaTra.Utils.DlgType DlgType { get; set; }
+
+        public DlgEditRecTimer(object edit, BelsaTra.Utils.RTRecordingTimerBusinessLogic recordingBusinessLogic)
+        {
+        }
+
+        public DlgEditRecTimer()
+        {
+        }
+    }
+
+    public static partial class DoubleExtensions
+    {
+        public static double Clamp01(this double source)
+        {
+            return default;
+        }
+    }
+
+    public partial class DownloadingQueueViewModel
+    {
+
+        public bool IsQueueEmpty { get; set; }
+
+        public void StartTheQueueDownloading()
+        {
+        }
+
+        public bool IsStartAllowedByPluginsLimitations()
+        {
+            return default;
+        }
+
+        public bool IsStartAllowedByInternetLimitations()
+        {
+            return default;
+        }
+        public void PauseTheQueueDownloading(bool arg1)
+        {
+        }
+
+        public BelsaTra.Utils.QueueState GetQueueState()
+        {
+            return default;
+        }
+    }
+
+    public enum DragDropPlaylistType
+    {
+        None,
+        Copy,
+        Move,
+        none,
+        Disabled,
+        Moveable,
+        Inside,
+    }
+
+    public enum DuplicatesAction
+    {
+        OpenFolder,
+        DeleteInvisibleDuplicates,
+        CutMedia,
+        ToggleDeleted,
+        ToggleReviewed,
+        ToggleVisible,
+        SetVisibleAndReviewedForSelectionAndDeleteDuplicates,
+        SetVisibleForSelectionAndDeleteDuplicates,
+        SetVisibleAndReviewedForSelection,
+    }
+
+    public partial class DuplicatesInfo
+    {
+        public static object IsInEditMode { get; set; }
+    }
+
+    public partial class DuplicatesRecodingDate
+    {
+    }
+
+    public enum EGuiState
+    {
+        Miniplayer,
+        itemDisplayOnly,
+        miniPlayer,
+        normalView,
+    }
+
+    public enum EMfcOptionsPages
+    {
+        REMOTECTRL_PAGE,
+        DRM_WATCH_PAGE,
+        DRM_BASE_PAGE,
+        VIDEO_CAPTURE_PAGE,
+        VIDEO_GENERAL_PAGE,
+        FILE_MGMT_PAGE,
+        TRACK_NAMING_PAGE,
+        PLUGIN_MGMT_PAGE,
+        SCHEDULER_PAGE,
+        EXTERNAL_PLAYER_PAGE,
+        EXTERNAL_SOURCES_PAGE,
+    }
+
+    public enum ESoundRecordingDataQuality
+    {
+        SearchingOnlineInfo,
+        DetectingNewSong,
+        NoDataReceived,
+    }
+
+    public enum EVideoFilterType
+    {
+        EVFT_CURRENTLY_CAPTURING,
+        EVFT_WHOLE_FILE,
+        EVFT_MOST_RCENT,
+        EVFT_NONE,
+    }
+
+    public partial class EditTagCommand
+    {
+
+        public bool WasSameNewValue { get; set; }
+
+        public object NewValue { get; set; }
+
+        public BelsaTra.Utils.FilesInfo2 Files { get; set; }
+        public BelsaTra.Utils.MoColumns MoColumn { get; set; }
+
+        public static BelsaTra.Utils.New CreateNew(BelsaTra.Utils.MoColumns album, object album2)
+        {
+            return default;
+        }
+    }
+
+    public partial class EncodingAutoQualitiesManager
+    {
+
+        public BelsaTra.Utils.ChangeViewModeCommand ChangeViewModeCommand { get; set; }
+
+        public void Reload(bool arg1)
+        {
+        }
+        public void SaveSelectedSettings()
+        {
+        }
+    }
+
+    public enum EncodingMethodType
+    {
+        Unknown,
+        DownloadLossy,
+        DownloadOriginalContainerWithMetadata,
+        ConverterLossless,
+        GeneralLossless,
+        ConverterLossy,
+        GeneralLossy,
+        PerSource,
+        VBRLossless,
+        AutomaticOnInput,
+        LossyEncoding,
+        OriginalFormat,
+        ConstantLossless,
+        VariableLossy,
+        ConstantLossy,
+        AutomaticOnAudio,
+        DifferentPerSource,
+    }
+
+    public partial class EncodingProfileHelper
+    {
+        public static double GetExpectedEncodingSizeInMB(object qualityProfile)
+        {
+            return default;
+        }
+    }
+
+    public partial class EncodingProfileManagerBase
+    {
+    }
+
+    public partial class EpisodesOrderDirectionType
+    {
+    }
+
+    public partial class ErrorHelper
+    {
+
+        public static string GetDetailedError(BelsaTra.Utils.QueuePerformanceEstimation performanceEstimation)
+        {
+            return default;
+        }
+        public static string GetSimpleError(BelsaTra.Utils.QueuePerformanceEstimation performanceEstimation)
+        {
+            return default;
+        }
+    }
+
+    public static partial class ExceptionExtensions
+    {
+        public static object GetExceptionMessage(this System.Exception source, bool arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class ExceptionHelper
+    {
+        public static void Execute(System.Action arg1)
+        {
+        }
+    }
+
+    public partial class ExpandableListbox
+    {
+    }
+
+    public partial class ExpandedContent
+    {
+        public static void SetBinding(System.Windows.DependencyProperty widthProperty, System.Windows.Data.Binding arg2)
+        {
+        }
+    }
+
+    public partial class ExpandedPanel
+    {
+        public static void SetBinding(System.Windows.DependencyProperty topProperty, System.Windows.Data.MultiBinding multiBinding)
+        {
+        }
+    }
+
+    public partial class ExportPlaylistBusinessLogic
+    {
+
+        public void StartSearch()
+        {
+        }
+
+        public void CancelSearch()
+        {
+        }
+
+        public event System.EventHandler<BelsaTra.Utils.ChangeConnectionStatusRequestEventArgs> ConnectionStatusChangeRequested;
+        public SearchMusic.ExportPlaylistDataModel DataModel { get; set; }
+
+        public void SetTemplist(TormeraComponents.Templist.LogicalTemplist arg1, object currentTabSelection, bool canTrackBeDisplayedOnTwoLines)
+        {
+        }
+
+        public object Export(out string playlistId)
+        {
+            playlistId = default;
+            return default;
+        }
+    }
+
+    public partial class ExportPlaylist_ContextMenu
+    {
+        public static bool IsOpen { get; set; }
+    }
+
+    public enum ExtendedFilterVm
+    {
+        GetHistoryMessage,
+        SetDetailsViewDescription,
+    }
+
+    public partial class FFMpegHelper
+    {
+        public static BelsaTra.Utils.VideoInfo GetVideoInfo(string arg1)
+        {
+            return default;
+        }
+    }
+
+    public enum FailReasons
+    {
+        AlreadyExists,
+    }
+
+    public partial class FavStarControl
+    {
+    }
+
+    public partial class FbLoginDialog
+    {
+
+        public static void LogInWithFacebook(object arg1, System.Windows.Window optionsWindow, TormeraComponents.ITormeraLoginManager tormeraLoginManager)
+        {
+        }
+
+        public string AccessToken { get; set; }
+
+        public System.Windows.Forms.DialogResult ShowDialog()
+        {
+            return default;
+        }
+
+        public void SetReasonToAppear(string reasonToAppear_TokenExpired)
+        {
+        }
+
+        public string Text { get; set; }
+        public System.Windows.Forms.FormStartPosition StartPosition { get; set; }
+    }
+
+    public partial class Features
+    {
+
+        public static void normalizeFile(string file)
+        {
+        }
+        public static void crashTormera_CPP()
+        {
+        }
+    }
+
+    public partial class Feedback
+    {
+        public static BelsaTra.Utils.Feedback Instance { get; set; }
+
+        public void TriggerUserTriggeredFeedback()
+        {
+        }
+
+        public static void InitInstance(object arg1)
+        {
+        }
+    }
+
+    public partial class FileAttribute
+    {
+
+        public object Value { get; set; }
+
+        public object InitialValue { get; set; }
+        public bool IsChanged { get; set; }
+    }
+
+    public partial class FileAttributeCollection
+    {
+    }
+
+    public partial class FileBrowserTabVm
+    {
+        public BelsaTra.Utils.DefaultCollectionWrapper DefaultCollectionWrapper { get; set; }
+    }
+
+    public partial class FileCollectionChangedEventArgs : System.EventArgs
+    {
+
+        public BelsaTra.Utils.FilesInfo Files { get; set; }
+        public bool AddedOrRemoved { get; set; }
+    }
+
+    public partial class FileEditor
+    {
+    }
+
+    public partial class FileGroup<T>
+    {
+
+        public BelsaTra.Utils.ItemsInfo Items { get; set; }
+        public event System.EventHandler Updated;
+
+        public BelsaTra.Utils.ItemDisplayDataInfo2 ItemDisplayData { get; set; }
+
+        public bool IsAllItem { get; set; }
+
+        public BelsaTra.Utils.KeyInfo2 Key { get; set; }
+    }
+
+    public partial class FileHashCache
+    {
+        public static bool ContainsHash(DeviceVm device, object hash)
+        {
+            return default;
+        }
+    }
+
+    public enum FileStates
+    {
+        NotAdded,
+        Failed,
+        Skipped,
+        Copied,
+        Copying,
+        Waiting,
+    }
+
+    public partial class FileUtils
+    {
+
+        public static string GetFinalPath(string path)
+        {
+            return default;
+        }
+        public static object GetMd5(byte[] arg1)
+        {
+            return default;
+        }
+
+        public static object AssureValidName(string currentName)
+        {
+            return default;
+        }
+
+        public static string AssureValidPath(string arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class FilesUtils
+    {
+        public static void openPath(string savePath)
+        {
+        }
+    }
+
+    public partial class FooterPluginsStateViewModel
+    {
+
+        public void SetPluginsStateNotifier(BelsaTra.Utils.PluginsStateNotifier stateNotifier)
+        {
+        }
+
+        public void SetBusinessLogicBridge(object businessLogicBridge)
+        {
+        }
+
+        public void AnalizeLocalPlugins(bool arg1)
+        {
+        }
+        public BelsaTra.Utils.FooterModel FooterModel { get; set; }
+    }
+
+    public enum FrameRateType
+    {
+        MaxFrameRate,
+        Exact,
+        Original,
+    }
+
+    public partial class FramesManager
+    {
+
+        public System.Threading.Tasks.Task GetFrameAsync(double time, double tolerance, System.Threading.CancellationToken token)
+        {
+            return default;
+        }
+
+        public bool IsInitialized { get; set; }
+
+        public string SessionFolder { get; set; }
+        public string GetExistingFrame(double time, double tolerance)
+        {
+            return default;
+        }
+    }
+
+    public static partial class FrameworkElementExtensions
+    {
+        public static BelsaTra.Utils.VisualChild FindVisualChild<T1>(this System.Windows.FrameworkElement source)
+        {
+            return default;
+        }
+
+        public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
+        {
+            return default;
+        }
+
+        public static BelsaTra.RSControls.WPFWindow FindVisualAncestorByType<T1>(this System.Windows.FrameworkElement source)
+        {
+            return default;
+        }
+    }
+
+    public partial class GUIUtils
+    {
+
+        public static System.Windows.Controls.Primitives.CustomPopupPlacementCallback placePopupBelowTargetWithShadow { get; set; }
+
+        public static System.Windows.Controls.Primitives.CustomPopupPlacementCallback placePopupAboveTargetWithShadow { get; set; }
+
+        public static System.Windows.Controls.Primitives.CustomPopupPlacementCallback placePopupRightAndBelowTarget { get; set; }
+
+        public static System.Windows.Controls.Primitives.CustomPopupPlacementCallback placePopupBelowTarget { get; set; }
+
+        public static System.Windows.Controls.Primitives.CustomPopupPlacementCallback placePopupRightAndAboveTarget { get; set; }
+
+        public static System.Windows.Controls.Primitives.CustomPopupPlacementCallback placePopupAboveTarget { get; set; }
+
+        public static double GetDoubleResource(string arg1, int arg2)
+        {
+            return default;
+        }
+
+        public static bool IsMouseOverWindow(BelsaTra.RSControls.WPFWindow arg1)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.LogicalAncestorByType FindLogicalAncestorByType<T1>(System.Windows.Controls.Button btn)
+        {
+            return default;
+        }
+
+        public static void SetMainIconToWindow(System.Windows.Window arg1)
+        {
+        }
+
+        public static bool useWinXpStyleScaling { get; set; }
+
+        public static void WmGetMinMaxInfo_AdjustedToWorkArea(System.IntPtr hwnd, System.IntPtr lParam)
+        {
+        }
+
+        public static void RemoveAllStylesFromChildren(System.Windows.Controls.ListBoxItem v_lbi)
+        {
+        }
+
+        public static object FindVisualRoot(System.Windows.FrameworkElement element)
+        {
+            return default;
+        }
+
+        public static System.Windows.Size MeasureString(System.Windows.Controls.TextBlock textBlock, string firstLineText)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, object arg2)
+        {
+            return default;
+        }
+
+        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject arg2, out object treeLevel)
+        {
+            treeLevel = default;
+            return default;
+        }
+
+        public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
+        {
+            return default;
+        }
+
+        public static void PopWindowToFront(System.Windows.Window mainWindow)
+        {
+        }
+
+        public static System.Windows.Rect GetMyScreen(System.Windows.Window internalRecordingWindow)
+        {
+            return default;
+        }
+
+        public static System.Windows.Controls.Grid FindName<T1>(string browserHolderContainerName, System.Windows.Controls.UserControl arg2)
+        {
+            return default;
+        }
+
+        public static System.Windows.Rect GetElementWorkArea(System.Windows.FrameworkElement parentElement, double sizeZoomFactor)
+        {
+            return default;
+        }
+
+        public static double GetZoomFactor()
+        {
+            return default;
+        }
+
+        public static object FindVisualAncestor(System.Windows.DependencyObject arg1, System.Func<object, bool> arg2)
+        {
+            return default;
+        }
+
+        public static object GetStringResourceWithDefaultValue(string arg1, string arg2)
+        {
+            return default;
+        }
+
+        public static object GetResource_NO_THROW(string arg1)
+        {
+            return default;
+        }
+
+        public static bool ExistsResource(string arg1)
+        {
+            return default;
+        }
+
+        public static string GetFormatedStringResource(string arg1, string arg2)
+        {
+            return default;
+        }
+
+        public static string GetStringResource(string arg1)
+        {
+            return default;
+        }
+
+        public static object FindVisualDescendant(System.Windows.Window mainWindow, System.Func<object, bool> arg2)
+        {
+            return default;
+        }
+
+        public static void SetWindowOwner_MainWnd(BelsaTra.Utils.WaitingWindow waitingWindow)
+        {
+        }
+
+        public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
+        {
+            return default;
+        }
+        public static bool IsMouseReallyOver(System.Windows.FrameworkElement fe)
+        {
+            return default;
+        }
+
+        public static System.Windows.Controls.Canvas FindVisualChild<T1>(BelsaTra.Utils.Ancestor arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class GenUtils
+    {
+
+        public static int ObjectToInt(object value)
+        {
+            return default;
+        }
+
+        public static string[] GetDragFilePaths(System.Windows.IDataObject data)
+        {
+            return default;
+        }
+
+        public static string[] GetDragMOPFilePaths(System.Windows.IDataObject data)
+        {
+            return default;
+        }
+
+        public static string normalizeStationName4DirectLinks(string stationName)
+        {
+            return default;
+        }
+
+        public static double ObjectToDouble(string arg1)
+        {
+            return default;
+        }
+
+        public static System.Windows.Rect ZoomRect(System.Windows.Rect wndRect, double zoomFactor, bool arg3)
+        {
+            return default;
+        }
+        public static System.Windows.Rect UnzoomRect(System.Windows.Rect w, double zoomFactor, bool arg3)
+        {
+            return default;
+        }
+    }
+
+    public enum GenreDisplayModes
+    {
+        MM_GROUP_GENRE_MODE_COVER_LARGE,
+    }
+
+    public partial class GlobalTrackItemDisplayData
+    {
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+    }
+
+    public partial class GlobalUtils
+    {
+
+        public static string GetAppDir()
+        {
+            return default;
+        }
+
+        public static string GetLocalAppDataFolder(string arg1, bool arg2)
+        {
+            return default;
+        }
+
+        public static string GetLogFolder(string arg1)
+        {
+            return default;
+        }
+        public static BelsaTra.Utils.TormeraForeverGeneration TormeraForeverGeneration { get; set; }
+
+        public static object TempFolderBase { get; set; }
+    }
+
+    public static partial class GridExtensions
+    {
+        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.Grid source)
+        {
+            return default;
+        }
+
+        public static object FindVisualChild<T1>(this System.Windows.Controls.Grid source)
+        {
+            return default;
+        }
+    }
+
+    public partial class Group
+    {
+        public System.Collections.Generic.IEnumerable<object> Categories { get; set; }
+
+        public BelsaTra.Utils.TabButtonGroupType GroupType { get; set; }
+
+        public bool IsGroupHeaderVisible { get; set; }
+    }
+
+    public partial class GroupTab
+    {
+
+        public GroupTab(BelsaTra.Utils.TabButtonGroupType ownerGroupType)
+        {
+        }
+
+        public GroupTab()
+        {
+        }
+
+        public string AdditionalGroupInfo { get; set; }
+
+        public bool ShowAdditionalGroupInfo { get; set; }
+        public BelsaTra.Utils.TabButtonGroupType GroupType { get; set; }
+    }
+
+    public partial class GroupedCategoriesCollection
+    {
+        public BelsaTra.Utils.CategoryInfo Category { get; set; }
+    }
+
+    public partial class GuiData
+    {
+
+        public double SizeY { get; set; }
+        public double SizeX { get; set; }
+    }
+
+    public partial class GuiUsageStats
+    {
+        public static BelsaTra.Utils.GuiUsageStats Instance { get; set; }
+
+        public void applyUsageStatsToButtons(TormeraComponents.MainWndBase arg1)
+        {
+        }
+    }
+
+    public partial class HRESULT
+    {
+    }
+
+    public partial class HWND
+    {
+        public static object HWND_TOPMOST { get; set; }
+    }
+
+    public static partial class HashSetExtensions
+    {
+        public static System.Collections.Generic.List<string> ToListIfNeeded(this System.Collections.Generic.HashSet<string> source)
+        {
+            return default;
+        }
+    }
+
+    public partial class HighPerfCounterNET
+    {
+
+        public object TotalMillis()
+        {
+            return default;
+        }
+
+        public void Stop()
+        {
+        }
+
+        public void Start()
+        {
+        }
+
+        public HighPerfCounterNET(string arg1)
+        {
+        }
+        public HighPerfCounterNET()
+        {
+        }
+    }
+
+    public partial class HookProc
+    {
+
+        public HookProc(System.Func<int, System.IntPtr, System.IntPtr, System.IntPtr> hookProc)
+        {
+        }
+        public HookProc()
+        {
+        }
+    }
+
+    public partial class HookType
+    {
+
+        public static object WH_MOUSE_LL { get; set; }
+        public static object WH_KEYBOARD_LL { get; set; }
+
+        public object WH_MOUSE { get; set; }
+    }
+
+    public partial interface IBroadcastTabView
+    {
+
+        void ResetToTop();
+
+        void focus();
+        void setSelectedItem(object item);
+    }
+
+    public partial interface IBrowserSettings
+    {
+    }
+
+    public partial interface ICommonConfig
+    {
+
+        bool ShowLegalWarning_SaveMusic { get; set; }
+        bool ShowLegalWarning_SearchMusicRecord { get; set; }
+    }
+
+    public partial interface IDirectoryInfo
+    {
+        string Path { get; set; }
+
+        bool TryCreateSubDirectory(object arg1, out BelsaTra.Utils.IDirectoryInfo newDirInfo);
+    }
+
+    public partial interface IDragDropPlaylist
+    {
+
+        void onPlaylistsDropOnListBox(string[] playlists, int targetIdx, bool isModeInside);
+
+        void doSearchLinksDropOnListBox(byte[] memdata, int index, bool isMoveInside);
+
+        void doFilesDropOnListBox(string[] paths, int index, bool isMoveInside);
+
+        System.Windows.DataObject getDraggedDataObject();
+
+        bool isDraggableItem(int index);
+
+        BelsaTra.Utils.DragDropPlaylistType isDropEnabled(System.Windows.IDataObject data, int index);
+        bool isDropAllowed(System.Windows.IDataObject data);
+    }
+
+    public static partial class IEnumerableExtensions
+    {
+        public static BelsaTra.Utils.NotNullOrEmpty NotNullOrEmpty(this System.Collections.Generic.IEnumerable<string> source)
+        {
+            return default;
+        }
+
+        public static void ForEach(this System.Collections.Generic.IEnumerable<BelsaTra.RSControls.SearchProposalDropdownMenuItem> source, System.Func<object, object> arg1)
+        {
+        }
+
+        public static object ToListIfNeeded(this System.Collections.Generic.IEnumerable<string> source)
+        {
+            return default;
+        }
+
+        public static int FindIndex(this object source, System.Func<object, object> arg1)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.NotNull NotNull(this System.Collections.Generic.IEnumerable<string> source)
+        {
+            return default;
+        }
+    }
+
+    public partial interface IExportPlaylistFromContextMenu
+    {
+
+        TormeraComponents.Templist.LogicalTemplist CreateTemplist();
+        bool CanTrackBeDisplayedOnTwoLines { get; }
+    }
+
+    public partial interface IFeaturesValidator
+    {
+    }
+
+    public partial interface IFilterOptionsCfg
+    {
+
+        object CurrentSimpleMode { get; set; }
+        bool? IsFilterToAvoidArtists { get; set; }
+    }
+
+    public partial interface IGUITabSelector
+    {
+        void selectTab(ManagedInterfaces.TormeraTabViews tabSelection);
+    }
+
+    public partial interface IGlobalPlayerCLIHelper
+    {
+
+        bool ShowPageInScrollBrowser(string myName, string url);
+
+        void SetGUIZoom(string myName, int ieZOOM);
+
+        int GetScrollPos(string myName);
+
+        int GetScrollMax(string myName);
+
+        void SetExtraBorderColor(string myName, int arg2, int arg3, int arg4);
+
+        void ActionAfterBrowserCreationFinished(string myName, System.Action handleBrowserCreationFinished);
+
+        void ActionAfterBrowserScrollPositionChange(string myName, System.Action handleDocumentPositionChange);
+        void ActionAfterBrowserScrollSizeChange(string myName, System.Action handleDocumentSizeChange);
+
+        void ScrollToY(string myName, int newValue);
+    }
+
+    public partial interface IImpedimentQueueDataModel
+    {
+        void Init();
+    }
+
+    public partial interface IIncompatibleApplication
+    {
+
+        object ProcessName { get; set; }
+        object FriendlyName { get; set; }
+
+        BelsaTra.Utils.IncompatibleAppCriticality AudioRecordingCriticality { get; set; }
+
+        BelsaTra.Utils.IncompatibleAppCriticality VideoRecordingCriticality { get; set; }
+    }
+
+    public partial interface IInternalRecordingShieldWindow
+    {
+    }
+
+    public partial interface IJsDialogCallback
+    {
+        void Continue(bool arg1);
+    }
+
+    public partial interface IJsDialogHandler
+    {
+
+        void OnResetDialogState(CefSharp.IWebBrowser browserControl, CefSharp.IBrowser browser);
+
+        bool OnJSDialog(CefSharp.IWebBrowser browserControl, CefSharp.IBrowser browser, string originUrl, CefSharp.CefJsDialogType dialogType, string messageText, string defaultPromptText, BelsaTra.Utils.IJsDialogCallback callback, ref bool suppressMessage);
+
+        bool OnJSBeforeUnload(CefSharp.IWebBrowser browserControl, CefSharp.IBrowser browser, string message, bool isReload, BelsaTra.Utils.IJsDialogCallback callback);
+        void OnDialogClosed(CefSharp.IWebBrowser browserControl, CefSharp.IBrowser browser);
+    }
+
+    public partial interface ILifeSpanHandler
+    {
+    }
+
+    public static partial class IListExtensions
+    {
+        public static int FindLastIndex(this System.Collections.Generic.IList<double> source, System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial interface IMoConfig
+    {
+
+        void setDontShowWillDeleteLastDuplicateMsg(bool arg1);
+
+        bool getDontShowWillDeleteLastDuplicateMsg();
+
+        void setColumnTableCtrlColumnsConfig(string cfgId, string savedInfo);
+
+        string getColumnTableCtrlColumnsConfig(string cfgId);
+
+        void setColumnTableCtrlSortInfo(string cfgId, string cfgName, bool sortAscending);
+        void getColumnTableCtrlSortInfo(string cfgId, out string cfgName, out bool sortAscending);
+    }
+
+    public enum IMultiEditableProperty
+    {
+        MultiValueText,
+        PropertyChanged,
+        MultiItemValues,
+    }
+
+    public partial interface IMultiPluginsOperations
+    {
+    }
+
+    public partial interface IMusicUniverseViewPort
+    {
+    }
+
+    public partial interface INavigateToSingleStationInterface
+    {
+    }
+
+    public partial interface INewsRefresh
+    {
+        void RefreshNewsURLs();
+    }
+
+    public partial interface IOptionsPage
+    {
+        BelsaTra.Utils.EMfcOptionsPages getType();
+    }
+
+    public partial interface IPluginsOperationsManager
+    {
+    }
+
+    public partial interface IPopupFeatures
+    {
+    }
+
+    public partial interface IProgressUIControl
+    {
+    }
+
+    public partial interface IRadioBussinessLogic
+    {
+        BelsaTra.Utils.ManagedRadioBussinessLogic ManagedRadioBussinessLogic { get; set; }
+    }
+
+    public partial interface IRangeCollection
+    {
+
+        void AddRange(System.Collections.Generic.List<object> genreItems);
+        void InsertRange(int itemIndex, System.Collections.Generic.List<object> items);
+    }
+
+    public partial interface IRealDirectoryInfo
+    {
+        string LocalPath { get; set; }
+    }
+
+    public partial interface IRuleAttribute
+    {
+    }
+
+    public partial interface ITVBrowserPlayer
+    {
+
+        void setVolume(int volumePercent);
+
+        void setMuted(bool muted);
+
+        bool seekTo(double percent);
+
+        void pauseOrResumePlaying();
+
+        void updateTimeAndPosition(GlobalPlayer.PlayerDataModel playerDataModel, out bool playEnded);
+
+        void setZoomInfo(BelsaTra.Utils.TVProgramsZoomInfo zoomInfo);
+
+        void setZoomInState(bool zoomIn);
+
+        void stop();
+        bool play(string url);
+    }
+
+    public partial class ITimerWrapper
+    {
+
+        public void Schedule(System.Action closePopup)
+        {
+        }
+
+        public void Cancel()
+        {
+        }
+        public static BelsaTra.Utils.ITimerWrapper Create(int arg1, bool arg2)
+        {
+            return default;
+        }
+    }
+
+    public partial interface IUnmanagedDialogWrapper
+    {
+
+        void destroyDialog();
+        System.IntPtr createDialog(System.IntPtr handle);
+    }
+
+    public partial interface IVideoStickerFrame
+    {
+
+        bool IsVisible { get; set; }
+
+        void Close();
+
+        void SetTopmost();
+        void Open();
+    }
+
+    public partial interface IVideoStickerHeader
+    {
+
+        void Minimize();
+
+        int Top { get; set; }
+
+        int Left { get; set; }
+
+        void RestorePosition();
+
+        int GetScaledBackY(int arg1);
+
+        int Height { get; set; }
+        int Width { get; set; }
+    }
+
+    public partial interface IWindowInfo
+    {
+    }
+
+    public partial class ImageCache
+    {
+        public static BelsaTra.Utils.ImageCache Instance { get; set; }
+
+        public System.Threading.Tasks.Task GetImagePathAsync(string iconUrl)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task<System.Windows.Media.ImageSource> GetLocalOrServerImageAsync(string path)
+        {
+            return default;
+        }
+
+        public void RequestImage(object imageUriString, System.Action<System.Windows.Media.Imaging.BitmapImage> arg2)
+        {
+        }
+    }
+
+    public partial class ImageRounded
+    {
+    }
+
+    public partial class ImageUtils
+    {
+
+        public static System.Windows.Media.ImageSource GetPartOfImage(System.Windows.Media.Imaging.BitmapImage bmpImage, int x1, int y1, int x2, int y2)
+        {
+            return default;
+        }
+
+        public static System.Windows.Media.ImageSource GetImageFromFile(string localPath)
+        {
+            return default;
+        }
+        public static System.Windows.Media.Imaging.BitmapImage GetImageFromUrl(string imageURL)
+        {
+            return default;
+        }
+    }
+
+    public partial class InAppAd
+    {
+        public BelsaTra.Utils.ButtonInfo2 Button { get; set; }
+    }
+
+    public partial class InAppAdCollection
+    {
+
+        public System.Collections.Generic.IEnumerable<BelsaTra.Utils.AdItem> Ads { get; set; }
+
+        public bool TriggerFileAdded { get; set; }
+
+        public bool TriggerPlayback { get; set; }
+
+        public double TriggerIdleSeconds { get; set; }
+        public bool TriggerAppStart { get; set; }
+
+        public object IdleButton { get; set; }
+    }
+
+    public enum IncompatibleAppCriticality
+    {
+        Critical,
+    }
+
+    public partial class IncrementTracksNumber
+    {
+        public static bool IsChecked { get; set; }
+    }
+
+    public partial class InitialisingFailedDialog
+    {
+    }
+
+    public partial class InitialisingInProgressDialog
+    {
+    }
+
+    public partial class InitialisingSucceedDialog
+    {
+    }
+
+    public partial class InstallDialog
+    {
+    }
+
+    public partial class InstallPackagesCommand
+    {
+        public enum ExecutionState
+        {
+        Completed,
+        }
+    }
+
+    public partial class Interaction
+    {
+        public static BelsaTra.Utils.Behaviors GetBehaviors(object listBox)
+        {
+            return default;
+        }
+    }
+
+    public partial class InternalRecordingShieldWindowViewModel
+    {
+
+        public bool IsEventsBlockPanelActive { get; set; }
+
+        public bool IsShieldWindowActive { get; set; }
+
+        public bool IsControlPanelActive { get; set; }
+        public bool IsFullscreenActivated { get; set; }
+    }
+
+    public partial class ItemDisplay_NoSelection
+    {
+    }
+
+    public partial class ItemDisplay_SecondLine
+    {
+        public double ActualHeight { get; set; }
+    }
+
+    public partial class ItemFilterDuplicates
+    {
+    }
+
+    public enum ItemRecordingState
+    {
+        Starting,
+    }
+
+    public partial class ItemsChangedEventArgs : System.EventArgs
+    {
+        public System.Collections.Specialized.NotifyCollectionChangedAction Action { get; set; }
+    }
+
+    public partial class ItemsOrderType
+    {
+    }
+
+    public partial class JobExecutingDirectlyMessage
+    {
+        public ImproveFiles.ImprovementJobParent JobParent { get; set; }
+    }
+
+    public partial class JobRecordingSpeed
+    {
+        public static object Normal { get; set; }
+    }
+
+    public partial class JobsViewVm
+    {
+        public BelsaTra.Utils.ImprovementJobsView ImprovementJobsView { get; set; }
+
+        public BelsaTra.Utils.LocalJobs LocalJobs { get; set; }
+
+        public bool ContainsUnpausableRunningJobs { get; set; }
+
+        public void ReorderJobs(object sourceJobs, ImproveFiles.ImprovementJobParent targetJob, bool arg3)
+        {
+        }
+    }
+
+    public partial class KBDLLHOOKSTRUCT
+    {
+        public uint vkCode { get; set; }
+
+        public BelsaTra.Utils.KBDLLHOOKSTRUCTFlags flags { get; set; }
+    }
+
+    public enum KBDLLHOOKSTRUCTFlags
+    {
+        LLKHF_ALTDOWN,
+    }
+
+    public partial class Kernel32
+    {
+        public static void WinExec(string cmdString, uint arg2)
+        {
+        }
+    }
+
+    public partial class KeyAction
+    {
+
+        public static object CancelInplaceEdit { get; set; }
+        public static object ToggleInplaceEdit { get; set; }
+    }
+
+    public partial class LanguageItem
+    {
+        public BelsaTra.Utils.Language Language { get; set; }
+
+        public LanguageItem(object c)
+        {
+        }
+
+        public LanguageItem()
+        {
+        }
+    }
+
+    public partial class LanguageSupport
+    {
+
+        public static System.Collections.Generic.List<string> Languages { get; set; }
+
+        public static bool IsCurrentLanguageEnglish { get; set; }
+        public static bool IsCurrentLanguageGerman { get; set; }
+
+        public static object CurrentLanguage { get; set; }
+    }
+
+    public partial class LeftPaneCalculatedValues
+    {
+        public static BelsaTra.Utils.LeftPaneCalculatedValues Instance { get; set; }
+
+        public System.Windows.Thickness GroupMargin_USE { get; set; }
+
+        public double LeftPaneItemHeight { get; set; }
+    }
+
+    public enum LeftViewFilterType
+    {
+        ByTime,
+        ByGenres,
+        WithoutFilter,
+    }
+
+    public partial class LicenceTextBox
+    {
+        public static object NormalText { get; set; }
+    }
+
+    public partial class LicensePageVm
+    {
+    }
+
+    public enum LinkType
+    {
+        Direct,
+    }
+
+    public partial class ListBoxBehaviors
+    {
+
+        public static void SetAutoscroll(BelsaTra.RSControls.WPFListBox broadcastListBox, BelsaTra.RSControls.ListBoxBehaviors.Autoscroll arg2)
+        {
+        }
+        public partial class Autoscroll
+        {
+        public static object None { get; set; }
+        }
+
+        public static BelsaTra.Utils.ListBoxBehaviors.Autoscroll GetAutoscroll(object listResults)
+        {
+            return default;
+        }
+    }
+
+    public static partial class ListBoxExtensions
+    {
+        public static object GetOverlayCommandMenu(this System.Windows.Controls.ListBox source)
+        {
+            return default;
+        }
+    }
+
+    public static partial class ListBoxItemExtensions
+    {
+        public static MediaManager.TabMae.MaeListBox FindAncestor<T1>(this System.Windows.Controls.ListBoxItem source)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListBoxItem source)
+        {
+            return default;
+        }
+    }
+
+    public static partial class ListExtensions
+    {
+        public static BelsaTra.Utils.NotNull NotNull(this System.Collections.Generic.List<string> source)
+        {
+            return default;
+        }
+    }
+
+    public partial class ListItemBase
+    {
+    }
+
+    public static partial class ListViewExtensions
+    {
+        public static object FindVisualChild<T1>(this System.Windows.Controls.ListView source)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
+        {
+            return default;
+        }
+    }
+
+    public partial class LivingItemIndexHelper
+    {
+    }
+
+    public partial class LogLevels
+    {
+
+        public static object logMiddle { get; set; }
+
+        public static object LogDebug { get; set; }
+
+        public static object Debug { get; set; }
+
+        public static object Level1 { get; set; }
+
+        public static object INFO { get; set; }
+
+        public static object logError { get; set; }
+
+        public static object ERR_ADR { get; set; }
+
+        public static object ll_NORMAL { get; set; }
+
+        public static object Info { get; set; }
+
+        public static object Warning { get; set; }
+
+        public static object DETAIL_USER { get; set; }
+
+        public static object ERROR { get; set; }
+
+        public static object LogError { get; set; }
+
+        public static object API { get; set; }
+
+        public static object WARNING { get; set; }
+
+        public static object logDEBUG { get; set; }
+
+        public static object logERROR { get; set; }
+
+        public static object logINFO { get; set; }
+
+        public static object logALWAYS { get; set; }
+
+        public static object Error { get; set; }
+
+        public static object LOG_EXCEPTION { get; set; }
+
+        public static object Errors { get; set; }
+        public static object l5_error { get; set; }
+    }
+
+    public partial class Logger
+    {
+
+        public static BelsaTra.Utils.KernelLog kernelLog { get; set; }
+
+        public static BelsaTra.Utils.QaRadioLog qaRadioLog { get; set; }
+        public static BelsaTra.Utils.Logger Instance()
+        {
+            return default;
+        }
+
+        public void DialogAPILog(object ll_NORMAL, string arg2)
+        {
+        }
+
+        public void WriteLog(object l5_error, string arg2)
+        {
+        }
+    }
+
+    public partial class LogicalTrack
+    {
+
+        public static object CreateNew(object i)
+        {
+            return default;
+        }
+
+        public LogicalTrack(string artist, string title, object wishUID)
+        {
+        }
+        public LogicalTrack()
+        {
+        }
+    }
+
+    public partial class LoginDialogWhenLoggedIn
+    {
+
+        public void ShowDialog()
+        {
+        }
+
+        public LoginDialogWhenLoggedIn(TormeraComponents.MainWndBase arg1, TormeraComponents.ITormeraLogin tormeraLoginInterface)
+        {
+        }
+        public LoginDialogWhenLoggedIn()
+        {
+        }
+    }
+
+    public partial class LoginDialogWhenNotLoggedIn
+    {
+        public static void ShowLoginDialog(TormeraComponents.ITormeraLogin tormeraLoginInterface)
+        {
+        }
+    }
+
+    public partial class LoginHelper
+    {
+        public static void CleanCheckedHosts()
+        {
+        }
+    }
+
+    public partial class MOUSEHOOKSTRUCT
+    {
+        public BelsaTra.Utils.Win32Structures.POINT pt { get; set; }
+    }
+
+    public partial class MaeWrapPanel
+    {
+
+        public static BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines.ItemType GetItemType(object item, object viewMode)
+        {
+            return default;
+        }
+        public BroadcastViewsMode.ViewAs ViewMode { get; set; }
+    }
+
+    public partial class MainInstructionAndContent
+    {
+        public static BelsaTra.Utils.SeparatorInfo Separator { get; set; }
+
+        public object Content { get; set; }
+
+        public object MainInstruction { get; set; }
+
+        public MainInstructionAndContent(string arg1, object dot)
+        {
+        }
+
+        public MainInstructionAndContent()
+        {
+        }
+    }
+
+    public partial class MainWndCurtainHelper
+    {
+
+        public static void DestroyCurtain()
+        {
+        }
+        public static void ShowCurtain()
+        {
+        }
+    }
+
+    public partial class MathUtils
+    {
+        public static bool AlmostEquals(int accurateSpeed, double selectedHighRecordingSpeedValue)
+        {
+            return default;
+        }
+    }
+
+    public partial class MfcVideoHost
+    {
+        public static void delayFirstPodcastPlayInTormeraTVPlayer(System.Func<object> arg1)
+        {
+        }
+    }
+
+    public enum MoColumns
+    {
+        Actions,
+        PriceVideo,
+        PriceMusic,
+        BuyVideo,
+        BuyMusic,
+        SearchMusic,
+        SpeedWikiAction,
+        SpeedRating,
+        ShowSyncStatus,
+        CloudStatus,
+        Autotag,
+        TormeraArtist,
+        Comment,
+        TrackNumber,
+        Name,
+        Performer,
+        None,
+        Episode,
+        Season,
+        PublishedDate,
+        Source,
+        FolderPath,
+        Size,
+        BitrateAndStream,
+        Resolution,
+        RecordingDate,
+        Quality,
+        Duration,
+        IdenticalMedia,
+        ArtistSong,
+        EpisodeNo,
+        SeasonNo,
+        SeriesTitle,
+        TVNetwork,
+        Countries,
+        ProductionCompany,
+        Writers,
+        Producers,
+        Directors,
+        Actors,
+        GroupCategory,
+        Cover,
+        Description,
+        Year,
+        TrackNo,
+        Filename,
+        TitleSuffix,
+        Title,
+        Artist,
+        MediaFileType,
+        Genre,
+        ArtistsNames,
+        AlbumArtist,
+        Album,
+        VideoGenres,
+        Genres,
+        FileError,
+        ReleaseYear,
+        Artist2,
+        MediaType,
+        CATEGORY,
+        MEDIATYPE,
+    }
+
+    public partial class MoDuplicatesDialogInput
+    {
+
+        public MoDuplicatesDialogInput(string artist, string title, bool isVideo)
+        {
+        }
+
+        public MoDuplicatesDialogInput(string path)
+        {
+        }
+        public MoDuplicatesDialogInput()
+        {
+        }
+    }
+
+    public enum MoFunctionsLocation
+    {
+        MenuBar,
+        VideoOverlay,
+        MOP,
+        Undefined,
+        MiniPlayer,
+    }
+
+    public partial class MoSettings
+    {
+        public static BelsaTra.Utils.MoSettings Instance { get; set; }
+
+        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> FbColumnWidths { get; set; }
+
+        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> FbOrderedColumns { get; set; }
+
+        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> FbVisibleColumns { get; set; }
+
+        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> FbDefaultVisibleColumns { get; set; }
+
+        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> MaeColumnWidths { get; set; }
+
+        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MaeOrderedColumns { get; set; }
+
+        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MaeVisibleColumns { get; set; }
+
+        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MaeDefaultVisibleColumns { get; set; }
+
+        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> MusicColumnWidths { get; set; }
+
+        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MusicOrderedColumns { get; set; }
+
+        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MusicVisibleColumns { get; set; }
+
+        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MusicDefaultVisibleColumns { get; set; }
+
+        public BelsaTra.Utils.FbDefaultOrderedColumns FbDefaultOrderedColumns { get; set; }
+
+        public BelsaTra.Utils.MaeDefaultOrderedColumns MaeDefaultOrderedColumns { get; set; }
+
+        public BelsaTra.Utils.MusicDefaultOrderedColumns MusicDefaultOrderedColumns { get; set; }
+
+        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> DefaultColumnWidths { get; set; }
+
+        public int SmartPlaylistLimit { get; set; }
+
+        public string CoversFolder { get; set; }
+    }
+
+    public partial class MouseMessages
+    {
+        public static object WM_MOUSEMOVE { get; set; }
+    }
+
+    public enum MouseModes
+    {
+        Cut,
+        MovingInterval,
+        Dragging,
+        CutoutInterval,
+        Position,
+    }
+
+    public partial class MovieAutotaggingParams
+    {
+
+        public System.IntPtr nativeTarget { get; set; }
+        public bool autoSearch { get; set; }
+
+        public bool isSkipTags { get; set; }
+
+        public object isSaveTags { get; set; }
+
+        public bool canEditTags { get; set; }
+
+        public object searchInput { get; set; }
+
+        public object targetName { get; set; }
+    }
+
+    public partial class MpFormatTrackInfo
+    {
+        public enum MpTextTypeStyle
+        {
+        Suffix_CollapsedPL,
+        Suffix_DR_Auto_Skip,
+        SecondaryText_NotUrgent,
+        }
+    }
+
+    public partial class MpTrackInfo
+    {
+        public System.Collections.Generic.IEnumerable<BelsaTra.Utils.MpTrackInfoItem> MpTrackInfoList { get; set; }
+    }
+
+    public partial class MusicListBoxTracks
+    {
+    }
+
+    public partial class MusicTags
+    {
+    }
+
+    public enum MusicUniverseItemSize
+    {
+        Smallest,
+    }
+
+    public partial class MyVirtualizingStackPanel
+    {
+        public void BringIntoView(int index)
+        {
+        }
+    }
+
+    public partial class NameHelper
+    {
+        public static string GetProposedName(string proposedName, object arg2, bool arg3)
+        {
+            return default;
+        }
+    }
+
+    public partial class NameMessage
+    {
+
+        public void Execute(string currentName)
+        {
+        }
+
+        public enum Types
+        {
+        RenamePlaylist,
+        NewPlaylistName,
+        }
+        public string ProposedName { get; set; }
+
+        public object Type { get; set; }
+    }
+
+    public partial class NameScopeHelper
+    {
+        public static void MergeNameScopeWithParent(object arg1)
+        {
+        }
+    }
+
+    public partial class NewChannel
+    {
+
+        public object Name { get; set; }
+        public BelsaTra.Utils.Url Url { get; set; }
+
+        public object Genre { get; set; }
+
+        public object CountryCode { get; set; }
+    }
+
+    public partial class NewSessionEventsArgs
+    {
+    }
+
+    public partial class NewSessionRequestReason
+    {
+        public static object Debugging { get; set; }
+    }
+
+    public static partial class ObjectExtensions
+    {
+        public static int ObjectToInt(this object source)
+        {
+            return default;
+        }
+
+        public static bool ObjectToBool(this object source)
+        {
+            return default;
+        }
+
+        public static void ScrollToHorizontalOffset(this object source, double horizontalOffset)
+        {
+        }
+
+        public static bool IsMouseReallyOver(this object source)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.WhereInfo2 Where(this object source, System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+
+        public static object TranslatePoint(this object source, System.Windows.Point arg1, System.Windows.Controls.Grid shortRangeParent)
+        {
+            return default;
+        }
+
+        public static string[] ToArray(this object source)
+        {
+            return default;
+        }
+
+        public static void RefreshViews(this object source)
+        {
+        }
+
+        public static void ResetRelatedItems(this object source)
+        {
+        }
+
+        public static BelsaTra.Utils.FirstOrDefaultInfo FirstOrDefault(this object source)
+        {
+            return default;
+        }
+
+        public static object GetAttachedPopup(this object source)
+        {
+            return default;
+        }
+
+        public static void reportUsageStatistics_TabSwitched(this object source, ManagedInterfaces.TormeraTabViews newTabView)
+        {
+        }
+
+        public static bool allowDisturbingCriticalOperations(this object source)
+        {
+            return default;
+        }
+
+        public static void finishProfilingAndDumpAllHcps(this object source)
+        {
+        }
+
+        public static void AfterGuiIsDisplayed(this object source)
+        {
+        }
+
+        public static bool checkExportAndTempFolders(this object source)
+        {
+            return default;
+        }
+
+        public static bool checkEllemexRegistration_TrialEnded(this object source)
+        {
+            return default;
+        }
+
+        public static string Get_WhatsNew_LinkFor_CurrenTab(this object source)
+        {
+            return default;
+        }
+
+        public static string Get_ShowTutorial_LinkFor_CurrenTab(this object source)
+        {
+            return default;
+        }
+
+        public static void OnPingError(this object source)
+        {
+        }
+
+        public static void OnPingWarning(this object source)
+        {
+        }
+
+        public static void InvokeHelp(this object source, object arg1)
+        {
+        }
+
+        public static void onStopAllButtonClicked(this object source)
+        {
+        }
+
+        public static void DumpAllHpcs(this object source, string arg1)
+        {
+        }
+
+        public static void ResetAllHpcs(this object source, string arg1)
+        {
+        }
+
+        public static void DumpHeapAllocs(this object source, string memoryStats)
+        {
+        }
+
+        public static void reloadSkin(this object source)
+        {
+        }
+
+        public static System.Collections.Generic.List<ManagedInterfaces.ZoomFactorStrings> getZoomFactorList(this object source)
+        {
+            return default;
+        }
+
+        public static System.Collections.Generic.IEnumerable<ManagedInterfaces.SkinFrameStrings> getAvailableSkinList(this object source)
+        {
+            return default;
+        }
+
+        public static bool IsAllowingDisturbingCO(this object source)
+        {
+            return default;
+        }
+
+        public static System.IntPtr HwndSourceHookHandler(this object source, System.IntPtr hwnd, int msg, System.IntPtr wParam, System.IntPtr lParam, ref bool handled)
+        {
+            return default;
+        }
+
+        public static void processPowerBroadcast(this object source, int arg1)
+        {
+        }
+
+        public static bool canExitTormera(this object source)
+        {
+            return default;
+        }
+
+        public static void exitTormera(this object source, bool arg1)
+        {
+        }
+
+        public static bool ICE_AllowsTormeraStart(this object source)
+        {
+            return default;
+        }
+
+        public static void initKernel_OnMainWndLoaded(this object source)
+        {
+        }
+
+        public static void Focus(this object source)
+        {
+        }
+
+        public static BelsaTra.Utils.FileItem GetFileItem(this object source, Entity entity)
+        {
+            return default;
+        }
+
+        public static void SetBusinessLogic(this object source, MusicTelevision.MusicTelevisionBusinessLogic businessLogic)
+        {
+        }
+
+        public static void Apply(this object source)
+        {
+        }
+
+        public static object selectPreviousPlayableItem(this object source, GlobalPlayer.PlayableItem arg1)
+        {
+            return default;
+        }
+
+        public static void applyNewSelectionToItemDisplay(this object source)
+        {
+        }
+
+        public static object selectNextPlayableItem(this object source, GlobalPlayer.PlayableItem arg1)
+        {
+            return default;
+        }
+
+        public static void KeepOnlyThisVersion(this object source, MediaTrack track, MediaFileVm file)
+        {
+        }
+
+        public static void ShowDuplicate(this object source, MediaTrack track, MediaFileVm file)
+        {
+        }
+
+        public static object GetSetGenreTo(this object source, string genre)
+        {
+            return default;
+        }
+
+        public static object Take(this object source, int arg1)
+        {
+            return default;
+        }
+
+        public static bool IsModified(this object source)
+        {
+            return default;
+        }
+
+        public static void SetData(this object source, System.Type arg1, System.Collections.Generic.List<Wishlist.GetWishItem> arg2)
+        {
+        }
+
+        public static System.Collections.Generic.List<BelsaTra.Utils.WishableInterface> ToList(this object source)
+        {
+            return default;
+        }
+
+        public static bool Any(this object source)
+        {
+            return default;
+        }
+
+        public static object GetMediaFileVms(this object source)
+        {
+            return default;
+        }
+
+        public static MediaManager.DirectoryInfo2 GetDirectory(this object source, string arg1)
+        {
+            return default;
+        }
+
+        public static int DiscardChanges(this object source)
+        {
+            return default;
+        }
+
+        public static bool IsAiFeature(this object source)
+        {
+            return default;
+        }
+
+        public static bool IsAudio(this object source)
+        {
+            return default;
+        }
+
+        public static bool IsVideo(this object source)
+        {
+            return default;
+        }
+
+        public static void stopCaptureSession(this object source)
+        {
+        }
+
+        public static void AddToQueue(this object source, Capture.LinkDescription linkDescription)
+        {
+        }
+
+        public static void Execute(this object source, System.Collections.Generic.List<object> relatedItems)
+        {
+        }
+
+        public static void StopTheQueueDownloading(this object source)
+        {
+        }
+
+        public static bool StopTheQueueDownloadingFromDialog(this object source)
+        {
+            return default;
+        }
+
+        public static bool IsDownloadingQueueEmpty(this object source)
+        {
+            return default;
+        }
+
+        public static void Clear(this object source)
+        {
+        }
+
+        public static void MoveInsideQueue(this object source, System.Collections.Generic.List<Capture.CapturedItem> draggedData, int droppedItemIndex)
+        {
+        }
+
+        public static int GetItemIndexInQueue(this object source, Capture.CapturedItem capturedItem)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.QueueState GetQueueState(this object source)
+        {
+            return default;
+        }
+
+        public static int Sum(this object source, System.Func<object, object> arg1)
+        {
+            return default;
+        }
+
+        public static object GetVideoEditorData(this object source, Entity entity)
+        {
+            return default;
+        }
+
+        public static void CopyFiles(this object source, object arg1, object device)
+        {
+        }
+
+        public static object Select(this object source, System.Func<object, object> arg1)
+        {
+            return default;
+        }
+
+        public static void Launch(this object source, object launchParams)
+        {
+        }
+
+        public static System.Windows.Media.Imaging.BitmapImage GetImageFromFile(this object source)
+        {
+            return default;
+        }
+    }
+
+    public partial class ObservableList<T>
+    {
+
+        public bool Any(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.First First()
+        {
+            return default;
+        }
+
+        public void RemoveWhere(System.Func<object, bool> arg1)
+        {
+        }
+
+        public void Insert(int index, ManagedInterfaces.BindableObject arg2)
+        {
+        }
+
+        public event System.EventHandler CollectionChanged;
+
+        public void AddRange(System.Collections.Generic.List<BelsaTra.Utils.AlbumProposal> albumsInSelection)
+        {
+        }
+
+        public void Clear()
+        {
+        }
+
+        public BelsaTra.Utils.ToList ToList()
+        {
+            return default;
+        }
+
+        public void Add(ImproveFiles.IImproverParams paramsToUse)
+        {
+        }
+
+        public int Count { get; set; }
+        public ImproveFiles.IImproverParams FirstOrDefault()
+        {
+            return default;
+        }
+
+        public object Select(System.Func<object, ImproveFiles.ImprovementJob> arg1)
+        {
+            return default;
+        }
+
+        public void SetAll(object arg1)
+        {
+        }
+    }
+
+    public partial class OneWayConverter<T>
+    {
+    }
+
+    public partial class OneWayMultiConverter<T1, T2>
+    {
+    }
+
+    public partial class OptionsAndStuffPopup
+    {
+    }
+
+    public partial class OptionsDataModel
+    {
+
+        public int SearchPluginsMinimumStarsRating { get; set; }
+
+        public string CurrentPageHeader { get; set; }
+
+        public TormeraComponents.EOptionsPages CurrentPage { get; set; }
+        public System.Collections.Generic.IEnumerable<TormeraComponents.EOptionsPages> VisiblePages { get; set; }
+    }
+
+    public partial class OptionsFiltersHelper
+    {
+
+        public void UpdateAdvancedSettingsBySimpleSettings()
+        {
+        }
+
+        public OptionsFiltersHelper(BelsaTra.Utils.IFilterOptionsCfg filterConfig)
+        {
+        }
+        public OptionsFiltersHelper()
+        {
+        }
+    }
+
+    public partial class OptionsPage
+    {
+
+        public void refreshPages()
+        {
+        }
+
+        public TormeraComponents.EOptionsPages PageType { get; set; }
+
+        public bool IsActive { get; set; }
+
+        public bool pagesCannotBeClosed(out string errMsg)
+        {
+            errMsg = default;
+            return default;
+        }
+
+        public System.Windows.Interop.HwndHost Gui { get; set; }
+
+        public void addMfcPage(BelsaTra.Utils.IOptionsPage newPage)
+        {
+        }
+
+        public OptionsPage(TormeraComponents.EOptionsPages pageType)
+        {
+        }
+        public OptionsPage()
+        {
+        }
+    }
+
+    public partial class Orientations
+    {
+
+        public static object Horizontal { get; set; }
+        public static object Vertical { get; set; }
+    }
+
+    public partial class OutputFolderVM
+    {
+
+        public void NotifyAll()
+        {
+        }
+        public BelsaTra.Utils.Folder Folder { get; set; }
+    }
+
+    public partial class OverviewBusinessLogic
+    {
+
+        public bool IsMainItemSelectionArtist { get; set; }
+
+        public bool SetTileTracks(Music.OverviewTrackItem dataContext)
+        {
+            return default;
+        }
+
+        public void UpdateExpandedList(bool arg1)
+        {
+        }
+
+        public MediaManager.ViewModel.OverviewDataModel Vm { get; set; }
+        public bool IsVisible { get; set; }
+    }
+
+    public partial class OverviewRadioItem
+    {
+        public object Source { get; set; }
+    }
+
+    public partial class OverviewTrackItem_SearchTab
+    {
+
+        public object OldTrackResult { get; set; }
+
+        public bool ChildrenPopulated { get; set; }
+        public SearchMusic.SearchResultData OldSearchResult { get; set; }
+    }
+
+    public partial class ParentItem
+    {
+    }
+
+    public partial class PathUtils
+    {
+    }
+
+    public partial class PhysicalTrack
+    {
+        public static object CreateFromTrackInfo(SearchMusic.SearchPluginInfo plugin, object t)
+        {
+            return default;
+        }
+    }
+
+    public partial class PickedLiveStreamingVideoItemMonitor
+    {
+
+        public bool IsLiveStemingRecording { get; set; }
+
+        public event System.Action<bool> OnLiveStreamingRecordingStateChanged;
+        public event System.Action OnLiveStreamingMonitoringStopped;
+
+        public object PickedItem { get; set; }
+    }
+
+    public enum PinnedButtonStates
+    {
+        ePBS_Unpinned,
+    }
+
+    public partial class PlaybackPositionChangedEventArgs : System.EventArgs
+    {
+        public double NewPosition { get; set; }
+    }
+
+    public enum PlaybackState
+    {
+        Unset,
+        Paused,
+        Error,
+        Opening,
+        Buffering,
+        Playing,
+        Stopped,
+    }
+
+    public partial class PlayerAction
+    {
+
+        public static void LaunchPlayerApp(BelsaTra.Utils.SiteHintPlayerApp player, bool arg2)
+        {
+        }
+        public static void ClosePlayerApp(BelsaTra.Utils.SiteHintPlayerApp player, bool arg2)
+        {
+        }
+    }
+
+    public partial class PlayerInfo
+    {
+    }
+
+    public partial class PlayingStateConverter
+    {
+
+        public static string Text_PlayingError { get; set; }
+
+        public static string Text_Paused { get; set; }
+        public static string Text_Buffering { get; set; }
+    }
+
+    public partial class PlaylistItemTypesHelper
+    {
+
+        public static bool IsSessionPL(object currentPlaylistType)
+        {
+            return default;
+        }
+        public static bool IsLastPL(object currentPlaylistType)
+        {
+            return default;
+        }
+    }
+
+    public enum PlaylistSortToStringConverter
+    {
+        resources,
+    }
+
+    public partial class PlaylistsMenu
+    {
+
+        public bool StaysOpen { get; set; }
+
+        public System.Windows.Controls.Primitives.PlacementMode Placement { get; set; }
+
+        public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic bussinessLogic)
+        {
+        }
+        public event System.EventHandler Closed;
+
+        public void open(object buttonPlaylistView)
+        {
+        }
+
+        public event System.Windows.Controls.Primitives.CustomPopupPlacementCallback CustomPopupPlacementCallback;
+    }
+
+    public partial class PluginPlaylists
+    {
+    }
+
+    public partial class PluginRecordingOptions
+    {
+
+        public BelsaTra.Utils.LocalPlayerPlugin LocalPlayerPlugin { get; set; }
+        public BelsaTra.Utils.Plugin Plugin { get; set; }
+
+        public PluginRecordingOptions(object localPlayerPluginManaged)
+        {
+        }
+
+        public PluginRecordingOptions()
+        {
+        }
+    }
+
+    public partial class PluginsStateNotifier
+    {
+        public void AddListener(System.Func<object> arg1)
+        {
+        }
+    }
+
+    public partial class PrimaryTags
+    {
+
+        public PrimaryTags(string arg1, string arg2, string arg3, string arg4, string arg5)
+        {
+        }
+        public PrimaryTags()
+        {
+        }
+    }
+
+    public partial class ProcessInfoNET
+    {
+
+        public int GetHandleCount()
+        {
+            return default;
+        }
+
+        public int GetThreadCount()
+        {
+            return default;
+        }
+
+        public int GetVirtualMemoryKB()
+        {
+            return default;
+        }
+
+        public int GetPrivateMemoryKB()
+        {
+            return default;
+        }
+
+        public int GetLargestFreeMemoryRegionKB()
+        {
+            return default;
+        }
+        public int GetAvailableMemoryKB()
+        {
+            return default;
+        }
+    }
+
+    public partial class ProgrammerError
+    {
+    }
+
+    public enum ProgressBarState
+    {
+        Paused,
+        Error,
+        Normal,
+    }
+
+    public enum ProgressDialogResultType
+    {
+        eOpenEdit,
+        eOK,
+        eNone,
+    }
+
+    public partial class PropertiesEditorVm
+    {
+
+        public object AddSubtitle(string fileName)
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.MovieTagsFromInternetCommand MovieTagsFromInternetCommand { get; set; }
+
+        public BelsaTra.Utils.MusicTagsFromInternetCommand MusicTagsFromInternetCommand { get; set; }
+
+        public BelsaTra.Utils.SaveCommand SaveCommand { get; set; }
+
+        public MoItemDisplayData ItemDisplayData { get; set; }
+
+        public BelsaTra.Utils.EditableDataInfo3 EditableData { get; set; }
+
+        public BelsaTra.Utils.SaveTagsCommand SaveTagsCommand { get; set; }
+        public void Initialize(MoItemDisplayData itemDisplayData)
+        {
+        }
+    }
+
+    public partial class PropertyWatcher<T>
+    {
+
+        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<PodcastGUIItemBase> items)
+        {
+        }
+
+        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<Capture.CapturedItem> items, object arg3)
+        {
+        }
+        public PropertyWatcher()
+        {
+        }
+
+        public void Start(string arg1)
+        {
+        }
+    }
+
+    public enum ProposalType
+    {
+        TitleItem,
+        ArtistTitleItem,
+        CompilationItem,
+        ArtistItem,
+    }
+
+    public partial class QualityItem
+    {
+
+        public bool AsAudio { get; set; }
+
+        public bool IsSelected { get; set; }
+        public BelsaTra.Utils.Format Format { get; set; }
+    }
+
+    public partial class QualityProfilesViewModel
+    {
+
+        public int GetProfileArrayIndex(string id)
+        {
+            return default;
+        }
+
+        public string GetRecordingQualityProfileTitle(Capture.RecordingQualityProfile qualityProfile)
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.QualityProfiles QualityProfiles { get; set; }
+
+        public Capture.RecordingQualityProfile GetProfile(int selectedSliderIndex)
+        {
+            return default;
+        }
+        public void UpdateCurrentEncodingModeSettings()
+        {
+        }
+
+        public string GetRecordingQualityProfileDescription(object equivalentEncodingProfile)
+        {
+            return default;
+        }
+
+        public QualityProfilesViewModel(object qualityProfiles, bool arg2)
+        {
+        }
+
+        public QualityProfilesViewModel()
+        {
+        }
+    }
+
+    public partial class QualitySelectionViewModel
+    {
+        public System.Collections.Generic.List<BelsaTra.Utils.QualityItem> GetQualityItemList(object alternativeQualityFormats)
+        {
+            return default;
+        }
+    }
+
+    public partial class QueryBuilder
+    {
+        public static object GetWishHuntingFilterParams(object radioStationsQualityData)
+        {
+            return default;
+        }
+    }
+
+    public partial class QueuePerformanceEstimation
+    {
+
+        public int price { get; set; }
+
+        public double processingTime { get; set; }
+
+        public double queueTime { get; set; }
+        public string queue { get; set; }
+
+        public object error { get; set; }
+    }
+
+    public enum QueueState
+    {
+        ACTIVE,
+        QueueIsDownloading,
+        Queue_DownloadingAndLoading,
+        IDLE,
+        DOWNLOADING,
+    }
+
+    public partial class RSCursors
+    {
+
+        public static object Default { get; set; }
+        public static object ZOOM { get; set; }
+    }
+
+    public partial class RSFileUtils
+    {
+    }
+
+    public partial class RTListLeftSideItem
+    {
+    }
+
+    public partial class RTListLeftSideOwnItem
+    {
+        public string JDataClassName { get; set; }
+
+        public object Name { get; set; }
+    }
+
+    public partial class RTRecordingTimerBusinessLogic
+    {
+
+        public void DeleteRecordingJobList(System.Collections.Generic.List<TormeraComponents.AutoRipContext.RecordingTimerJob> recordingTimerJobList)
+        {
+        }
+
+        public void SaveListToXML()
+        {
+        }
+        public object RecordingTimerDataModel { get; set; }
+    }
+
+    public partial class RTRecordingTimerDataModel
+    {
+
+        public static object CreateTempRecordingJob(object streamItem)
+        {
+            return default;
+        }
+
+        public object SelectedUID { get; set; }
+
+        public static object MakeCopy(TormeraComponents.AutoRipContext.RecordingTimerJob recordingTimerJob)
+        {
+            return default;
+        }
+        public object CurrentRecordingTimerJob { get; set; }
+    }
+
+    public partial class RadioAndWishesFilterDataModel
+    {
+
+        public static BelsaTra.Utils.ValidationResultInfo ValidationResult { get; set; }
+
+        public bool IsCalledFromOptions { get; set; }
+
+        public RadioAndWishesFilterDataModel(TormeraComponents.AutoRipContext.IAutoRipConfig autoRipConfig, bool arg2)
+        {
+        }
+        public RadioAndWishesFilterDataModel()
+        {
+        }
+
+        public object SaveToConfig()
+        {
+            return default;
+        }
+    }
+
+    public enum RadioHistoryItemActionTypes
+    {
+        ShowAllLink,
+        RightSideSingleStationAccordionController,
+        LeftListShowAll,
+        LeftListItemSelection,
+        AccordionItemClicked,
+        StationItemClicked,
+        SearchItemClicked,
+        LiveRadioStationTypeFilter,
+        FromSingleStationTab,
+        RadioTopTenListItemByCountry,
+        TopTenListItem,
+        FromPlayer,
+        FromLeftSideFilter,
+        SearchResult,
+    }
+
+    public partial class RadioStationListUserControl
+    {
+        public static FavoriteListItem GetFavoriteListItem(object arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class RadioStationsRestrictionsDataModel
+    {
+
+        public void ResetToDefaultDisplayOptions()
+        {
+        }
+
+        public void ResetToDefaultMassRippingOptions()
+        {
+        }
+
+        public bool IsMassRippingSettingsChanged(BelsaTra.Utils.RadioStationsRestrictionsDataModel dt)
+        {
+            return default;
+        }
+
+        public bool IsBrowsingSettingsChanged(BelsaTra.Utils.RadioStationsRestrictionsDataModel dt)
+        {
+            return default;
+        }
+
+        public bool IsSettingsValid()
+        {
+            return default;
+        }
+
+        public object TotalStations { get; set; }
+
+        public object StationsAvailableForBrowsing { get; set; }
+
+        public static BelsaTra.Utils.ERestrictType eRestrictType { get; set; }
+
+        public void NotifyUpdateAdvancedSettings()
+        {
+        }
+
+        public bool EnableAACMassRipping { get; set; }
+
+        public bool EnableAACBrowsing { get; set; }
+
+        public object CurrentSimpleMode { get; set; }
+
+        public enum eRadioSettingsSimpleModes
+        {
+        SimpleModeBalanced,
+        SimpleModeAllStations,
+        SimpleModeFLAC,
+        SimpleModePerfectlyCutTracks,
+        simpleEnabledMixed,
+        }
+        public object Clone()
+        {
+            return default;
+        }
+
+        public void ResetToAllStationsDisplay(object arg1)
+        {
+        }
+
+        public void ResetToAllStationsMassRipping(object arg1)
+        {
+        }
+
+        public object RestrictType { get; set; }
+
+        public void SaveToConfig(object arg1)
+        {
+        }
+
+        public RadioStationsRestrictionsDataModel(object arg1)
+        {
+        }
+
+        public RadioStationsRestrictionsDataModel()
+        {
+        }
+    }
+
+    public partial class RangeObservableCollection<T>
+    {
+
+        public void AddRange(System.Collections.Generic.List<BelsaTra.RSControls.SearchProposalDropdownMenuItem> genreList)
+        {
+        }
+
+        public int Count { get; set; }
+        public void Clear()
+        {
+        }
+
+        public void RemoveRange(object toBeRemoved)
+        {
+        }
+    }
+
+    public partial class RecentnessOptionMenuItem
+    {
+    }
+
+    public enum RecordChoiceType
+    {
+        RECORD,
+        LINK,
+    }
+
+    public partial class RecordScreenVideoStickerWindowHolder
+    {
+
+        public void SetTopmost()
+        {
+        }
+
+        public void SetMinimalistic(bool arg1)
+        {
+        }
+
+        public void Destroy()
+        {
+        }
+
+        public void Create()
+        {
+        }
+
+        public void SetDataModel(Capture.IRecordScreenVideoSession recordScreenVideoSession)
+        {
+        }
+
+        public RecordScreenVideoStickerWindowHolder(BelsaTra.RSControls.WPFWindow arg1)
+        {
+        }
+        public RecordScreenVideoStickerWindowHolder()
+        {
+        }
+    }
+
+    public enum RecordingPanelPlace
+    {
+        Top,
+    }
+
+    public enum RecordingStateType
+    {
+        None,
+        Play,
+    }
+
+    public enum RedeemResult
+    {
+        UnknownError,
+        LicenseAlreadyUsed,
+        InvalidLicense,
+    }
+
+    public partial class RefreshSFEMessage
+    {
+
+        public MediaFileVm MediaFile { get; set; }
+        public bool GetItemDisplayDataFromGlobal { get; set; }
+    }
+
+    public partial class RelatedItems
+    {
+    }
+
+    public partial class RenameItemDlg
+    {
+
+        public object Text { get; set; }
+        public bool ShowDialog()
+        {
+            return default;
+        }
+    }
+
+    public partial class RichListMoreButtonPropertiesSelector
+    {
+    }
+
+    public partial class Rule
+    {
+
+        public bool IsCustom { get; set; }
+
+        public bool IsGroup { get; set; }
+
+        public BelsaTra.Utils.TypeInfo Type { get; set; }
+
+        public void Validate(bool arg1)
+        {
+        }
+
+        public BelsaTra.Utils.Clone Clone { get; set; }
+
+        public string Name { get; set; }
+        public bool IsHidden { get; set; }
+
+        public Rule(BelsaTra.Utils.RuleTypes normalizeByRms, string proposedName)
+        {
+        }
+
+        public Rule()
+        {
+        }
+    }
+
+    public partial class RuleCollection
+    {
+
+        public static void Save()
+        {
+        }
+        public static BelsaTra.Utils.RuleCollection Instance { get; set; }
+
+        public void Remove(BelsaTra.Utils.Rule rule)
+        {
+        }
+
+        public void Hide(BelsaTra.Utils.Rule arg1)
+        {
+        }
+
+        public BelsaTra.Utils.CustomRulesInfo CustomRules { get; set; }
+
+        public object this[string arg1]
+        {
+            get { return default; }
+            set { }
+        }
+    }
+
+    public enum RuleTypes
+    {
+        Video,
+        Music,
+        All,
+        NormalizeByRms,
+    }
+
+    public partial class SampleItem
+    {
+    }
+
+    public partial class SampleItemFromFile
+    {
+        public double Time { get; set; }
+    }
+
+    public partial class SampleItemFromPlugin
+    {
+        public BelsaTra.Utils.Thumbnail Thumbnail { get; set; }
+    }
+
+    public partial class SaveAudioIncidentType
+    {
+    }
+
+    public partial class SaveVideosSessionWindow
+    {
+    }
+
+    public partial class ScopedTraceNETSafe
+    {
+
+        public ScopedTraceNETSafe(string arg1)
+        {
+        }
+
+        public ScopedTraceNETSafe(string arg1, System.Windows.Controls.UserControl arg2)
+        {
+        }
+        public ScopedTraceNETSafe()
+        {
+        }
+    }
+
+    public partial class SearchProposalDropdownItemDataModel_Import
+    {
+        public bool IsWebsite { get; set; }
+    }
+
+    public enum SearchStates
+    {
+        Error,
+        Finished,
+        Searching,
+        NotStarted,
+    }
+
+    public enum SectionTypes
+    {
+        Highlights,
+        MostPopular,
+        Recents,
+    }
+
+    public enum SetWindowPosFlags
+    {
+        SWP_NOACTIVATE,
+        SWP_NOMOVE,
+        SWP_NOSIZE,
+    }
+
+    public partial class Shell32
+    {
+    }
+
+    public partial class SimpleCommand
+    {
+        public virtual void Execute(object sender, System.EventArgs e)
+        {
+        }
+    }
+
+    public partial class SiteHintPlayerApp
+    {
+        public bool IsRestartNeededForRecordingQualityProfile(int currentProfileIndex, int targetProfileIndex)
+        {
+            return default;
+        }
+    }
+
+    public partial class SiteHintsStorage
+    {
+        public static BelsaTra.Utils.SiteHintsStorage Instance { get; set; }
+
+        public bool IsAudioPartLoaded { get; set; }
+
+        public event System.EventHandler<bool> SiteHintDataLoaded;
+    }
+
+    public partial class SizeUtils
+    {
+        public static System.Windows.Size ToSize(object size)
+        {
+            return default;
+        }
+    }
+
+    public partial class SortedCollectionTs<T>
+    {
+
+        public int Count { get; set; }
+
+        public bool Any(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.WhereInfo Where(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+
+        public void UpdateObservableList()
+        {
+        }
+
+        public void Add(ManagedInterfaces.BindableObject newfolderVm)
+        {
+        }
+        public BelsaTra.Utils.Select Select(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+
+        public void AddRange(object arg1)
+        {
+        }
+
+        public void Remove(object noLongerExistingChild)
+        {
+        }
+    }
+
+    public partial class SoundRecording
+    {
+
+        public string QualityProfileSummary { get; set; }
+
+        public BelsaTra.Utils.RecordingSoundContentType RecordingSoundContentType { get; set; }
+        public BelsaTra.Utils.AccurateRecordingSpeed AccurateRecordingSpeed { get; set; }
+    }
+
+    public partial class SpecialSiteHintSourceKey
+    {
+        public static bool IsAnyOfSpecialSiteHintSourceKeys(string recordingSourceKey)
+        {
+            return default;
+        }
+    }
+
+    public partial class SpotifyUtils
+    {
+        public static bool IsPlaylistLink(string link, out string playlistId)
+        {
+            playlistId = default;
+            return default;
+        }
+    }
+
+    public partial class StartupTaskManager
+    {
+        public static BelsaTra.Utils.StartupTaskManager Instance { get; set; }
+
+        public object GetCompletionTask(string tabName)
+        {
+            return default;
+        }
+    }
+
+    public static partial class StringExtensions
+    {
+        public static string GetStringResource(this string source)
+        {
+            return default;
+        }
+
+        public static object GetResource(this string source, object arg1)
+        {
+            return default;
+        }
+
+        public static bool IsVideoFile(this string source)
+        {
+            return default;
+        }
+
+        public static bool IsAudioFile(this string source)
+        {
+            return default;
+        }
+
+        public static string TrimDirectorySeparator(this string source)
+        {
+            return default;
+        }
+    }
+
+    public partial class StringNoLocale
+    {
+        public static string format(string arg1, double scaledVideoRect_L, double scaledVideoRect_T)
+        {
+            return default;
+        }
+    }
+
+    public partial class SubtitleFileCollection
+    {
+    }
+
+    public partial class TVProgramsZoomInfo
+    {
+
+        public BelsaTra.Utils.RetryFullScreenIntervalMilliSecs retryFullScreenIntervalMilliSecs { get; set; }
+
+        public BelsaTra.Utils.VideoRect videoRect { get; set; }
+
+        public BelsaTra.Utils.BrowserSize browserSize { get; set; }
+
+        public bool fullScreen { get; set; }
+        public bool hideVideoControls { get; set; }
+    }
+
+    public partial class TabBaseVm
+    {
+
+        public BelsaTra.Utils.ViewOptionsInfo2 ViewOptions { get; set; }
+
+        public BelsaTra.Utils.CommandsInfo2 Commands { get; set; }
+
+        public bool IsVisible { get; set; }
+
+        public System.Threading.Tasks.Task InitializeAsync()
+        {
+            return default;
+        }
+
+        public bool IsInitialized { get; set; }
+
+        public object Filter { get; set; }
+
+        public BelsaTra.Utils.Sort Sort { get; set; }
+        public System.Collections.Generic.List<FileVm> FilteredFiles { get; set; }
+
+        public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; }
+    }
+
+    public enum TabButtonGroupType
+    {
+        eMixedObservation,
+        MobileOffline,
+    }
+
+    public partial class TabButtonSelectionData
+    {
+
+        public TormeraComponents.TabResNames TabResourceType { get; set; }
+
+        public ManagedInterfaces.TormeraTabs TabButtonsSelection { get; set; }
+
+        public bool IsButtonVisible { get; set; }
+        public BelsaTra.Utils.TabButtonGroupType OwnerGroupType { get; set; }
+    }
+
+    public partial class TabConverter
+    {
+
+        public static void RegisterMessages()
+        {
+        }
+
+        public void BurnAudiobooks()
+        {
+        }
+
+        public void AddFiles()
+        {
+        }
+
+        public TabConverter(System.ValueType tabInitData)
+        {
+        }
+
+        public TabConverter()
+        {
+        }
+        public void SetBusinessLogic(Converter.IConverterService arg1)
+        {
+        }
+    }
+
+    public partial class TabConverterViewModel
+    {
+        public BelsaTra.Utils.NormalViewViewModel NormalViewViewModel { get; set; }
+    }
+
+    public partial class TabData
+    {
+
+        public int Order { get; set; }
+
+        public TabData(ManagedInterfaces.TormeraTabs tabButtonType)
+        {
+        }
+
+        public TabData()
+        {
+        }
+
+        public string TabButtonHelp { get; set; }
+
+        public string TabButtonDescription { get; set; }
+
+        public TormeraComponents.TabResNames TabButtonResourceType { get; set; }
+
+        public bool IsSelected { get; set; }
+
+        public bool ShowGroupSeparatorLine { get; set; }
+
+        public string TabButtonName { get; set; }
+
+        public bool IsGroupHeader { get; set; }
+
+        public ManagedInterfaces.TormeraTabs TormeraTabType { get; set; }
+        public BelsaTra.Utils.Group Group { get; set; }
+    }
+
+    public partial class TabMae
+    {
+    }
+
+    public partial class TabMusic
+    {
+
+        public TabMusic(System.ValueType tabInitData)
+        {
+        }
+
+        public TabMusic()
+        {
+        }
+
+        public void importSpotifyPlaylist()
+        {
+        }
+
+        public void openSearchUserControl(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType? tab)
+        {
+        }
+
+        public void setMoBusinessLogic(MOP.IMoTabBusinessLogic arg1)
+        {
+        }
+
+        public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic arg1)
+        {
+        }
+
+        public void browseTopArtists(bool arg1, bool isMusicUniverse)
+        {
+        }
+
+        public void selectCompilationInTopSongs(BelsaTra.ArtistBrowser.CompilationProposal item)
+        {
+        }
+        public void searchForNewProposal(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType tab)
+        {
+        }
+
+        public void setSearchAndWishesBusinessLogic(Wishlist.WishesAndSearchBusinessLogicBase arg1, System.Action<bool> exitTormera)
+        {
+        }
+
+        public void searchForNewProposal_RadioStation(object streamItem)
+        {
+        }
+
+        public void startTormeraUniverse()
+        {
+        }
+    }
+
+    public partial class TabRadio
+    {
+
+        public TabRadio(System.ValueType tabInitData)
+        {
+        }
+
+        public TabRadio()
+        {
+        }
+
+        public void showStationsRestrictionsDialog()
+        {
+        }
+
+        public void SearchStation(string freeSearchString, bool arg2)
+        {
+        }
+
+        public void SetJobLimitBussinessLogic(TormeraComponents.JobLimitBusinessLogicCSS arg1)
+        {
+        }
+        public void SetBussinessLogic(BelsaTra.Utils.IRadioBussinessLogic arg1)
+        {
+        }
+    }
+
+    public partial class TabRadioNormalView
+    {
+    }
+
+    public partial class TabTVAddCustom
+    {
+        public BelsaTra.Utils.TabTVAddCustomDataModel DataModel { get; set; }
+    }
+
+    public partial class TabTVAddCustomDataModel
+    {
+        public void Clear()
+        {
+        }
+
+        public object Url { get; set; }
+
+        public object Name { get; set; }
+    }
+
+    public partial class TabTVImportUserStationsWindow
+    {
+
+        public void ShowDialog()
+        {
+        }
+
+        public void SetTvProgramsBusinessLogic(ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
+        {
+        }
+        public static string FileToImportFirstTime { get; set; }
+    }
+
+    public partial class TabletUtils
+    {
+        public static bool IsTabletMode { get; set; }
+    }
+
+    public partial class Target
+    {
+    }
+
+    public partial class TextOnlyAttribute
+    {
+    }
+
+    public partial class ThreadPingMonitor
+    {
+
+        public void Ping()
+        {
+        }
+
+        public void Stop()
+        {
+        }
+
+        public void Start()
+        {
+        }
+
+        public event System.Action OnPingError;
+
+        public event System.Action OnPingWarning;
+
+        public event System.Action OnPingRequested;
+
+        public ThreadPingMonitor(string arg1)
+        {
+        }
+        public ThreadPingMonitor()
+        {
+        }
+    }
+
+    public partial class TickBox
+    {
+    }
+
+    public partial class TimelineVm
+    {
+
+        public TormeraComponents.FileEditor.TimeInterval ShortRangeInterval { get; set; }
+        public BelsaTra.Utils.CurrentInterval CurrentInterval { get; set; }
+
+        public void Offset(object arg1)
+        {
+        }
+    }
+
+    public partial class TopHitsAlbum
+    {
+        public string albumArtist { get; set; }
+    }
+
+    public partial class TormeraIdGenerator
+    {
+        public static object New()
+        {
+            return default;
+        }
+
+        public static object ParseTormeraId(string arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class TormeraTrayIcon
+    {
+
+        public TormeraTrayIcon(TormeraComponents.MainWndBase arg1, object tormeraKernel)
+        {
+        }
+        public TormeraTrayIcon()
+        {
+        }
+    }
+
+    public partial class TormeraWebBrowserMenuHandler
+    {
+    }
+
+    public partial class TormeraWebBrowserRequestHandler
+    {
+
+        public TormeraWebBrowserRequestHandler(BelsaTra.Utils.ChromiumWebBrowser arg1)
+        {
+        }
+        public TormeraWebBrowserRequestHandler()
+        {
+        }
+    }
+
+    public partial class TranslatableStrings
+    {
+        public static BelsaTra.Utils.TranslatableStrings Instance { get; set; }
+
+        public string getFormattedAmountLimit(int megabytes, bool isMegabytes)
+        {
+            return default;
+        }
+
+        public string getFormattedTimeSpan(int minutes)
+        {
+            return default;
+        }
+
+        public void initTimeSpanFormatStrings(string arg1, string arg2)
+        {
+        }
+    }
+
+    public static partial class TreeViewItemExtensions
+    {
+        public static object FindAncestor<T1>(this System.Windows.Controls.TreeViewItem source)
+        {
+            return default;
+        }
+    }
+
+    public partial class UIDispatcher
+    {
+
+        public static System.Threading.Tasks.Task SwitchToUIAsync()
+        {
+            return default;
+        }
+
+        public static void Invoke(System.Action arg1)
+        {
+        }
+
+        public static void BeginInvokeIfNecessary_NoLog(System.Action arg1)
+        {
+        }
+
+        public static void BeginInvokeIfNecessary(System.Action arg1)
+        {
+        }
+
+        public static void DumpState(string arg1)
+        {
+        }
+
+        public static BelsaTra.Utils.DispatcherInfo Dispatcher { get; set; }
+        public static void BeginInvoke(System.Action arg1)
+        {
+        }
+
+        public static void WaitForTask(object task)
+        {
+        }
+    }
+
+    public static partial class UIElementExtensions
+    {
+        public static void DisconnectFromParent(this System.Windows.UIElement source)
+        {
+        }
+    }
+
+    public partial class UIElements
+    {
+
+        public static object CoverBrand { get; set; }
+        public static object Cover { get; set; }
+    }
+
+    public partial class UndoableCommandOverride
+    {
+
+        public UndoableCommandOverride()
+        {
+        }
+
+        protected virtual void OnUndo()
+        {
+        }
+
+        protected virtual void OnExecute()
+        {
+        }
+
+        protected virtual void ExecuteFirstTime()
+        {
+        }
+        protected virtual bool CanExecuteOverride()
+        {
+            return default;
+        }
+    }
+
+    public partial class UniversalAudioSearchPopup
+    {
+
+        public event System.Windows.Controls.Primitives.CustomPopupPlacementCallback CustomPopupPlacementCallback;
+
+        public System.Windows.Controls.Primitives.PlacementMode Placement { get; set; }
+
+        public bool IsOpen { get; set; }
+
+        public event System.EventHandler Closed;
+        public void SetDataModel(Capture.ICaptureDataModel dataModel, BelsaTra.RSControls.ChooseAudioSourceViewModel chooseSourceViewModel)
+        {
+        }
+
+        public object PlacementTarget { get; set; }
+    }
+
+    public partial class UrlChecker
+    {
+        public object Url { get; set; }
+
+        public UrlChecker(object url)
+        {
+        }
+
+        public UrlChecker()
+        {
+        }
+    }
+
+    public partial class UsageStatistics
+    {
+        public static void IncrementReport(string arg1, int arg2)
+        {
+        }
+    }
+
+    public partial class User32
+    {
+        public static void PostMessage(System.Runtime.InteropServices.HandleRef arg1, uint idMessageToBroadcast, System.IntPtr zero, System.IntPtr zero2)
+        {
+        }
+    }
+
+    public partial class UserAccountDetails
+    {
+        public System.Collections.Generic.List<UserDevice> devices { get; set; }
+    }
+
+    public partial class UserConfirmationDialogs
+    {
+    }
+
+    public partial class UserConfirmationDialogsManager
+    {
+
+        public static bool showLegalWarning4SaveMusic()
+        {
+            return default;
+        }
+
+        public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SaveMusic_Delegate { get; set; }
+        public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SearchMusicRecord_Delegate { get; set; }
+
+        public static object LegalWarning_MusicWishes_Delegate { get; set; }
+    }
+
+    public partial class UserTVHelper
+    {
+        public static System.Func<string> GetPlayerUrl { get; set; }
+    }
+
+    public partial class VSyncAnalysisOffHotKey
+    {
+
+        public VSyncAnalysisOffHotKey(Capture.VideoSession videoSession)
+        {
+        }
+        public VSyncAnalysisOffHotKey()
+        {
+        }
+    }
+
+    public partial class VSyncAnalysisOnHotKey
+    {
+
+        public VSyncAnalysisOnHotKey(Capture.VideoSession videoSession)
+        {
+        }
+        public VSyncAnalysisOnHotKey()
+        {
+        }
+    }
+
+    public partial class ValueToPixelConverter
+    {
+        public static double WidthPixelToValue(object diff, object zoomLevel, object actualWidth)
+        {
+            return default;
+        }
+    }
+
+    public partial class Values
+    {
+        public static int Length { get; set; }
+    }
+
+    public partial class VcdBurningStartedDelegate
+    {
+
+        public VcdBurningStartedDelegate(System.Action vcdw_VcdBurningStarted)
+        {
+        }
+        public VcdBurningStartedDelegate()
+        {
+        }
+    }
+
+    public partial class VcdRippingStartedDelegate
+    {
+
+        public VcdRippingStartedDelegate(System.Action vcdw_VcdRippingStarted)
+        {
+        }
+        public VcdRippingStartedDelegate()
+        {
+        }
+    }
+
+    public enum VideoContainer
+    {
+        Flv,
+        Mkv,
+        Mov,
+        GP3x2,
+        Webm,
+        Avi,
+        GP3,
+        Mp4,
+        Wmv,
+    }
+
+    public partial class VideoDragAndDropItemProcessor
+    {
+
+        public void Proces(string info)
+        {
+        }
+
+        public void Process(TormeraCapture.Shared.DownloadLinks.DragAndDropItem previewInfo)
+        {
+        }
+
+        public VideoDragAndDropItemProcessor(Capture.ICaptureDataModel captureDataModel, TormeraCapture.CaptureVideoDataModelBase arg2)
+        {
+        }
+        public VideoDragAndDropItemProcessor()
+        {
+        }
+    }
+
+    public partial class VideoEditor
+    {
+    }
+
+    public partial class VideoEditorBusinessLogic
+    {
+
+        public BelsaTra.Utils.FramesManager FramesManager { get; set; }
+
+        public void DiscardAd(TormeraComponents.FileEditor.TimeInterval interval)
+        {
+        }
+
+        public void MouseUp(double arg1)
+        {
+        }
+
+        public void MouseDown(double time)
+        {
+        }
+
+        public void MouseMove(double arg1)
+        {
+        }
+
+        public static BelsaTra.Utils.Results Results { get; set; }
+        public BelsaTra.Utils.VideoEditorVm Vm { get; set; }
+    }
+
+    public partial class VideoEditorVm
+    {
+
+        public bool IsCutAllowed { get; set; }
+
+        public BelsaTra.Utils.VideoIntervals VideoIntervals { get; set; }
+
+        public BelsaTra.Utils.Cropper Cropper { get; set; }
+
+        public BelsaTra.Utils.Timeline Timeline { get; set; }
+        public bool CanApply { get; set; }
+
+        public object ThumbnailHeightInPixels { get; set; }
+
+        public BelsaTra.Utils.MouseModes MouseMode { get; set; }
+    }
+
+    public partial class VideoInfoBoxController
+    {
+
+        public void SetAgreementText(string arg1)
+        {
+        }
+
+        public VideoInfoBoxController(TormeraCapture.Shared.InfoBox.InfoBoxInputSettings infoBoxSettings)
+        {
+        }
+        public VideoInfoBoxController()
+        {
+        }
+
+        public void RefreshVideoInfoBox(object isForceFullHDEnabled, object isHighRecordingSpeedEnabled, object isRecordingSurroundSoundEnabled)
+        {
+        }
+    }
+
+    public partial class VideoInterval
+    {
+    }
+
+    public enum VideoItemState
+    {
+        Error,
+        Recording,
+        Filtered,
+        Available,
+        Recorded,
+        NotAvailable,
+    }
+
+    public partial class VideoOtherToolsForRecordingPopup
+    {
+
+        public bool StaysOpen { get; set; }
+
+        public System.Windows.Controls.Primitives.PlacementMode Placement { get; set; }
+
+        public bool IsOpen { get; set; }
+        public event System.Action<object, System.EventArgs> Closed;
+
+        public event System.Windows.Controls.Primitives.CustomPopupPlacementCallback CustomPopupPlacementCallback;
+
+        public object PlacementTarget { get; set; }
+
+        public VideoOtherToolsForRecordingPopup(Capture.ICaptureVideoDataModel videoDataModel, ManagedInterfaces.BindableObject chooseSourceViewModel)
+        {
+        }
+
+        public VideoOtherToolsForRecordingPopup()
+        {
+        }
+    }
+
+    public partial class VideoRecordingManager
+    {
+        public static void SetVideoRecordingOptions(bool arg1, bool isPlayerApp, Capture.CaptureSessionInfo activeSessionInfo, object videoRecording, object internalBrowser, VideoSiteHintsSettingsManager settingsManager)
+        {
+        }
+    }
+
+    public partial class VideoSearchInfoHandler
+    {
+
+        public VideoSearchInfoHandler(Capture.ICaptureDataModel captureDataModel)
+        {
+        }
+
+        public VideoSearchInfoHandler(BelsaTra.RSControls.WPFPopup downloadInfoPopup, Capture.ICaptureDataModel captureDataModel)
+        {
+        }
+        public VideoSearchInfoHandler()
+        {
+        }
+    }
+
+    public partial class VideoSessionLauncher
+    {
+        public static bool RunInternalRecordingWitoutOptionsSelection(Capture.VideoSession activeVideoSession, Capture.CaptureSessionInfo activeSessionInfo, Capture.ICaptureVideoDataModel videoDataModel, VideoSiteHintsSettingsManager settingsManager, object internalRecording, TormeraCapture.Shared.Interfaces.MiniWindow.ICaptureMiniWindow captureMiniWindow)
+        {
+            return default;
+        }
+    }
+
+    public enum VideoSizeType
+    {
+        MaxSize,
+        ExactSize,
+        HalfSize,
+        Original,
+    }
+
+    public partial class VideoSpeedInfoCollection
+    {
+
+        public ImproveFiles.MultiplyFps.VideoSpeed LastOrDefault()
+        {
+            return default;
+        }
+        public ImproveFiles.MultiplyFps.VideoSpeed FirstOrDefault()
+        {
+            return default;
+        }
+    }
+
+    public partial class ViewOptionsRadioMenuItem
+    {
+        public bool IsChecked { get; set; }
+    }
+
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Panel
+    {
+
+        protected virtual bool AllowHorizontalScrolling()
+        {
+            return default;
+        }
+
+        public void PageUp()
+        {
+        }
+
+        public void PageDown()
+        {
+        }
+
+        public System.Windows.Size _extent { get; set; }
+
+        public double GetOffsetForFirstVisibleIndex(int nextIdx)
+        {
+            return default;
+        }
+
+        public double ViewportWidth { get; set; }
+
+        public BelsaTra.Utils._offset _offset { get; set; }
+
+        public BelsaTra.Utils._viewport _viewport { get; set; }
+
+        protected virtual System.Windows.Size GetChildSize(int itemIndex, System.Windows.Size panelSize)
+        {
+            return default;
+        }
+
+        protected virtual System.Windows.Point GetChildPos(int itemIndex)
+        {
+            return default;
+        }
+
+        protected virtual void GetVisibleRange(out int firstVisibleItemIndex, out int lastVisibleItemIndex)
+        {
+            firstVisibleItemIndex = default;
+            lastVisibleItemIndex = default;
+        }
+
+        protected virtual void GetExtendedVisibleRange(out int firstVisibleItemIndex, out int lastVisibleItemIndex)
+        {
+            firstVisibleItemIndex = default;
+            lastVisibleItemIndex = default;
+        }
+
+        protected virtual System.Windows.Size CalculateExtent(System.Windows.Size availableSize, int itemCount)
+        {
+            return default;
+        }
+
+        protected virtual void computeSizeOfItems()
+        {
+        }
+
+        protected virtual void ArrangeChild(System.Windows.UIElement child, int itemIndex, System.Windows.Size finalSize)
+        {
+        }
+
+        protected virtual double getWheelScrollSize()
+        {
+            return default;
+        }
+
+        protected virtual double getVerticalScrollLineSize()
+        {
+            return default;
+        }
+
+        public double ViewportHeight { get; set; }
+
+        public virtual void MouseWheelDown()
+        {
+        }
+
+        public virtual void MouseWheelUp()
+        {
+        }
+
+        public virtual void LineDown()
+        {
+        }
+        public virtual void LineUp()
+        {
+        }
+    }
+
+    public partial class WM
+    {
+        public static object GETMINMAXINFO { get; set; }
+    }
+
+    public partial class WPFPopupUtils
+    {
+        public static void CloseParentPopup(System.Windows.Controls.UserControl arg1)
+        {
+        }
+    }
+
+    public partial class WaitingWindow
+    {
+
+        public void Close()
+        {
+        }
+
+        public bool IsVisible { get; set; }
+
+        public event System.EventHandler OkClicked;
+
+        public void ShowDialog()
+        {
+        }
+
+        public string Text { get; set; }
+        public event System.EventHandler CancelClicked;
+    }
+
+    public partial class Win32Enums
+    {
+
+        public static BelsaTra.Utils.WindowOptions WindowOptions { get; set; }
+
+        public enum SetWindowPosFlags
+        {
+        SWP_NOACTIVATE,
+        SWP_NOMOVE,
+        SWP_NOSIZE,
+        }
+
+        public static BelsaTra.Utils.HWND HWND { get; set; }
+        public static BelsaTra.Utils.HookType HookType { get; set; }
+    }
+
+    public enum Win32Messages
+    {
+        WM_POWERBROADCAST,
+        WM_QUIT,
+        WM_CLOSE,
+        WM_ENDSESSION,
+        WM_QUERYENDSESSION,
+        WM_DISPLAYCHANGE,
+        WM_GETMINMAXINFO,
+    }
+
+    public partial class WindowHelper
+    {
+        public static bool BringWindowToTop(System.IntPtr mainWindowHandle)
+        {
+            return default;
+        }
+    }
+
+    public partial class WindowOpenDisposition
+    {
+    }
+
+    public partial class Wininet
+    {
+
+        public static void InternetSetOption(System.IntPtr zero, object iNTERNET_OPTION_END_BROWSER_SESSION, System.IntPtr zero2, int arg4)
+        {
+        }
+        public static object INTERNET_OPTION_END_BROWSER_SESSION { get; set; }
+    }
+
+    public partial class WishOperation
+    {
+
+        public static object REMOVE { get; set; }
+        public static object ADD { get; set; }
+    }
+
+    public partial class WishableInterface
+    {
+        public bool IsWished { get; set; }
+
+        public BelsaTra.Utils.EntityInfo2 Entity { get; set; }
+
+        public bool IsUpdateAvailable { get; set; }
+
+        public bool IsInstalled { get; set; }
+
+        public TormeraBase.Progress.ProgressItem InstallProgress { get; set; }
+
+        public decimal Size { get; set; }
+
+        public object Name { get; set; }
+    }
+
+    public partial class WishesTabDataModel
+    {
+
+        public bool IsEnoughWidthForWishlistsPanel { get; set; }
+
+        public bool IsVisualArtistBrowserVisible { get; set; }
+
+        public bool IsShowWishlistsPanelChecked { get; set; }
+
+        public bool ThereIsMoreThanOneWishlist { get; set; }
+
+        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
+
+        public BelsaTra.Utils.CurrentWishlistItem CurrentWishlistItem { get; set; }
+        public BelsaTra.Utils.WishesTree WishesTree { get; set; }
+    }
+
+    public partial class WishesViewData
+    {
+        public static BelsaTra.Utils.WishesViewData Instance { get; set; }
+
+        public TormeraComponents.WishesSortMethod CurrentSortMethod { get; set; }
+    }
+
+    public partial class WishesVisualTreeDataModel
+    {
+
+        public bool IsUpdatingVisibleItems { get; set; }
+
+        public void UpdateVisibleItems()
+        {
+        }
+
+        public void pasteFromClipboard()
+        {
+        }
+
+        public void cutToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
+        {
+        }
+
+        public void copyToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
+        {
+        }
+
+        public bool isCurrentMediaTypeVideo()
+        {
+            return default;
+        }
+        public void removeWishItemsFromCurrentWishlist(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
+        {
+        }
+    }
+
+    public partial class WishlistCombineSourcesMethodType
+    {
+        public static object Mix { get; set; }
+    }
+
+    public partial class WishlistJobSettingsDialogDataModel
+    {
+
+        public WishlistJobSettingsDialogDataModel(bool arg1)
+        {
+        }
+
+        public WishlistJobSettingsDialogDataModel()
+        {
+        }
+
+        public bool IsOpenedFromOptions { get; set; }
+
+        public object RadioStationsQualityData { get; set; }
+
+        public bool checkIfSimpleSettingsModeAffectsValues()
+        {
+            return default;
+        }
+
+        public bool IsSimpleSettingsMode { get; set; }
+
+        public void resetToDefault(bool arg1)
+        {
+        }
+
+        public void saveToRegistry()
+        {
+        }
+
+        public System.DateTime AutostopEndTime { get; set; }
+
+        public bool IsMediaType_AudioOnly { get; set; }
+
+        public bool IsAutostopWishlistFulfillingEnabled { get; set; }
+
+        public bool ShowArtistWishesDetails { get; set; }
+
+        public bool EnableRecordAudioFromMusicWebsites { get; set; }
+
+        public bool EnableRecordAudioFromRadioStations { get; set; }
+
+        public bool IsTormeraOne { get; set; }
+
+        public void initJobSettingsDataModel(bool init)
+        {
+        }
+        public bool designMode { get; set; }
+
+        public object WebsitesCount { get; set; }
+
+        public object DontLoadNewVersionsOfReviewedTracks { get; set; }
+
+        public object StationsCount { get; set; }
+
+        public TormeraComponents.AutoRipContext.WishlistAutostopType CurrentAutostopMethod { get; set; }
+
+        public object CombineSourcesMethod { get; set; }
+
+        public object WishJobMediaType { get; set; }
+    }
+
+    public partial class XmlSerializerHelper
+    {
+
+        public static ManagedInterfaces.BindableObject DeserializeFromText<T1>(string currentXml)
+        {
+            return default;
+        }
+
+        public static string SerializeAsText(ManagedInterfaces.BindableObject xml)
+        {
+            return default;
+        }
+
+        public static ManagedInterfaces.BindableObject Deserialize<T1>(string fileName)
+        {
+            return default;
+        }
+        public static void Serialize(string fileName, ManagedInterfaces.BindableObject xml)
+        {
+        }
+    }
+
+    public partial class Year
+    {
+        public static BelsaTra.Utils.TextBoxNormalInfo TextBoxNormal { get; set; }
+    }
+
+    public partial class ZoomLevel
+    {
+
+        public ZoomLevel(double start, object end, double arg3, double arg4)
+        {
+        }
+        public ZoomLevel()
+        {
+        }
+    }
+
+    public enum eRecordingTimerStatus
+    {
+        Missed,
+        Performed,
+        Stopping,
+        InProgress,
+        Starting,
+        Scheduled,
+    }
+
+    public enum eRecordingTimerStopCode
+    {
+        NotAvailable,
+        Offline,
+        MaxRecordingTime,
+        DiskspaceNotAvailable,
+        SuccessFailedLimit,
+        Shutdown,
+        Error,
+        Expired,
+        Cancelled,
+        SuccessScheduledLimit,
+    }
+
+    public enum eSongDetectionRate
+    {
+        tagsVeryGood,
+        tagsGood,
+        tagsNormal,
+        tagsUnrestricted,
+    }
+
+    public partial class AccurateRecordingSpeed
+    {
+        public int Value { get; set; }
+    }
+
+    public partial class AdItem
+    {
+        public double durationSeconds { get; set; }
+
+        public object Button { get; set; }
+    }
+
+    public partial class Ancestor
+    {
+
+        public BelsaTra.Utils.ExecuteNowButton executeNowButton { get; set; }
+
+        public System.Windows.Thickness Margin { get; set; }
+
+        public void TogglePin()
+        {
+        }
+
+        public sbyte HorizontalOffset { get; set; }
+
+        public BelsaTra.Utils.ItemsInfo2 Items { get; set; }
+
+        public string Name { get; set; }
+
+        public void RecalculateMargins(double height)
+        {
+        }
+
+        public object DataContext { get; set; }
+
+        public BelsaTra.RSControls.WPFGridViewColumnHeader SortedColumn { get; set; }
+
+        public object ColumnsPopup { get; set; }
+
+        public BelsaTra.Utils.VmInfo2 Vm { get; set; }
+
+        public System.Collections.Generic.List<FileVm> SelectedFiles { get; set; }
+
+        public void onTabViewButtonClicked(ManagedInterfaces.TormeraTabViews artistInformation)
+        {
+        }
+
+        public ManagedInterfaces.EditableItems.IEditableProperty EditableProperty { get; set; }
+        public BelsaTra.Utils.InfoTextBox InfoTextBox { get; set; }
+
+        public sbyte ScrollableWidth { get; set; }
+    }
+
+    public partial class Behaviors
+    {
+        public void Add(BelsaTra.Utils.Behavior<System.Windows.Controls.ItemsControl> arg1)
+        {
+        }
+
+        public void Remove(object arg1)
+        {
+        }
+    }
+
+    public partial class BrowserSize
+    {
+
+        public int Height { get; set; }
+        public int Width { get; set; }
+    }
+
+    public partial class CategoryInfo
+    {
+        public MediaManager.Model.MediaTypes MediaType { get; set; }
+    }
+
+    public partial class ChangeViewModeCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class Clone
+    {
+        public string Name { get; set; }
+    }
+
+    public partial class CoverPath
+    {
+    }
+
+    public partial class Cropper
+    {
+        public bool IsCropping { get; set; }
+    }
+
+    public partial class CurrentInterval
+    {
+        public double Start { get; set; }
+    }
+
+    public partial class DefaultCollectionWrapper
+    {
+        public BelsaTra.Utils.SelectionManagerInfo SelectionManager { get; set; }
+    }
+
+    public partial class DeserializeFromText
+    {
+    }
+
+    public partial class DeviceInfo2
+    {
+        public string Name { get; set; }
+    }
+
+    public partial class DispatcherInfo
+    {
+
+        public void Invoke(System.Action arg1)
+        {
+        }
+        public void BeginInvoke(System.Windows.Threading.DispatcherPriority background, System.Action arg2)
+        {
+        }
+    }
+
+    public partial class DlgType
+    {
+
+        public object add { get; set; }
+        public object edit { get; set; }
+    }
+
+    public partial class ERestrictType
+    {
+
+        public object adminRestricted { get; set; }
+        public object eAdvanced { get; set; }
+    }
+
+    public partial class EditableDataInfo3
+    {
+
+        public BelsaTra.Utils.PrimaryPicturePathInfo PrimaryPicturePath { get; set; }
+        public BelsaTra.Utils.MediaTypeInfo3 MediaType { get; set; }
+    }
+
+    public partial class FilesInfo
+    {
+
+        public BelsaTra.Utils.Select Select(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+        public bool Any()
+        {
+            return default;
+        }
+    }
+
+    public partial class FilesInfo2
+    {
+        public int Length { get; set; }
+    }
+
+    public partial class First
+    {
+        public ImproveFiles.JobTypes Type { get; set; }
+    }
+
+    public partial class Folder
+    {
+        public string Path { get; set; }
+    }
+
+    public partial class FooterModel
+    {
+
+        public ManagedInterfaces.ILocalPlayerPluginManaged PluginUnderInvestigation { get; set; }
+
+        public System.Enum FooterState { get; set; }
+
+        public ManagedInterfaces.ILocalPlayerPluginManaged GlobalPluginUnderInvestigation { get; set; }
+        public System.Enum GlobalFooterState { get; set; }
+    }
+
+    public static partial class ItemCollectionExtensions
+    {
+        public static void update(this System.Windows.Controls.ItemCollection source)
+        {
+        }
+    }
+
+    public partial class ItemsInfo
+    {
+        public System.Collections.Generic.List<MediaFileVm> ToList()
+        {
+            return default;
+        }
+    }
+
+    public partial class KernelLog
+    {
+        public void Error(string arg1)
+        {
+        }
+    }
+
+    public partial class Language
+    {
+
+        public string TwoLetterISOLanguageName { get; set; }
+        public bool PassFilter(string languageFilter)
+        {
+            return default;
+        }
+    }
+
+    public partial class LocalPlayerPlugin
+    {
+
+        public bool IsConnected { get; set; }
+
+        public bool IsAutoload { get; set; }
+        public object GetName()
+        {
+            return default;
+        }
+
+        public object GetPluginId()
+        {
+            return default;
+        }
+    }
+
+    public partial class LogicalAncestorByType
+    {
+
+        public bool IsOpen { get; set; }
+
+        public bool IsMouseOver { get; set; }
+        public bool InhibitClosing { get; set; }
+    }
+
+    public partial class ManagedRadioBussinessLogic
+    {
+        public BelsaTra.Utils.IUnmanagedDialogWrapper getRipperDlgWrapper()
+        {
+            return default;
+        }
+    }
+
+    public partial class NormalViewViewModel
+    {
+
+        public void OpenContainingFolder(GalaSoft.MvvmLight.ViewModelBase arg1)
+        {
+        }
+        public BelsaTra.Utils.BurnAudiobooksCommand BurnAudiobooksCommand { get; set; }
+
+        public void RemoveFiles(object arg1)
+        {
+        }
+    }
+
+    public partial class NotNull
+    {
+        public System.Collections.Generic.IEnumerable<string> Distinct()
+        {
+            return default;
+        }
+    }
+
+    public partial class NotNullOrEmpty
+    {
+        public BelsaTra.Utils.DistinctInfo Distinct()
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.SelectManyInfo3 SelectMany(object getValidUids)
+        {
+            return default;
+        }
+    }
+
+    public partial class PlaylistsSynchronizer
+    {
+    }
+
+    public partial class Plugin
+    {
+        public object GetPluginId()
+        {
+            return default;
+        }
+    }
+
+    public partial class ProfileInfo2
+    {
+    }
+
+    public partial class QaRadioLog
+    {
+        public void InfoFormat(string arg1, object streamID, object stationID, object name)
+        {
+        }
+    }
+
+    public partial class RecordingSoundContentType
+    {
+        public Capture.SoundContentType Value { get; set; }
+    }
+
+    public partial class Results
+    {
+
+        public object KeepBothTracks { get; set; }
+
+        public object OverwriteCurrentTrack { get; set; }
+        public object Cancelled { get; set; }
+    }
+
+    public partial class SaveTagsCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class Select
+    {
+    }
+
+    public partial class SeparatorInfo
+    {
+
+        public object NewLine { get; set; }
+        public object Dot { get; set; }
+    }
+
+    public partial class SimpleFramesViewer
+    {
+    }
+
+    public partial class Sort
+    {
+        public object DetailsViewSortDescription { get; set; }
+    }
+
+    public partial class TextBoxNormalInfo
+    {
+        public int MaxLength { get; set; }
+    }
+
+    public partial class Thumbnail
+    {
+        public object Size { get; set; }
+    }
+
+    public partial class TilesInfo
+    {
+
+        public int RowTilesCount_IncludingLeftSide { get; set; }
+        public int RowTilesCount_WithoutLeftSide { get; set; }
+    }
+
+    public partial class Timeline
+    {
+
+        public double ZoomValue { get; set; }
+
+        public double TotalWidthInPixels { get; set; }
+
+        public BelsaTra.Utils.AllIntervals AllIntervals { get; set; }
+
+        public double TotalTime { get; set; }
+        public object ExportPartInterval { get; set; }
+
+        public object CurrentInterval { get; set; }
+
+        public void Zoom(double arg1, double arg2)
+        {
+        }
+    }
+
+    public partial class ToList
+    {
+        public BelsaTra.Utils.FirstOrDefaultInfo2 FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class TormeraForeverGeneration
+    {
+    }
+
+    public partial class TypeInfo
+    {
+        public bool HasFlag(BelsaTra.Utils.RuleTypes type)
+        {
+            return default;
+        }
+    }
+
+    public partial class Url
+    {
+    }
+
+    public partial class ValidationResultInfo
+    {
+
+        public object MinGreaterThenMax { get; set; }
+        public object NonNumbersInMinMax { get; set; }
+    }
+
+    public partial class VideoInfo
+    {
+
+        public BelsaTra.Utils.VideoStreams VideoStreams { get; set; }
+        public BelsaTra.Utils.DefaultVideo DefaultVideo { get; set; }
+    }
+
+    public partial class VideoIntervals
+    {
+        public TormeraComponents.FileEditor.TimeInterval FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class VideoRect
+    {
+
+        public object Y { get; set; }
+
+        public object X { get; set; }
+
+        public int Height { get; set; }
+        public int Width { get; set; }
+    }
+
+    public partial class ViewOptionsInfo2
+    {
+
+        public bool IsMultipleSelectionEnabled { get; set; }
+        public void IfSpecificPropertyChanged(System.Action onUpdateCheckBoxColumn, string arg2)
+        {
+        }
+    }
+
+    public partial class VisualChild
+    {
+        public void RaiseEvent(object arg1)
+        {
+        }
+    }
+
+    public partial class VisualChildren
+    {
+        public BelsaTra.Utils.FirstOrDefaultInfo3 FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class WhereInfo
+    {
+    }
+
+    public partial class WindowOptions
+    {
+        public object SW_SHOW { get; set; }
+    }
+
+    public partial class WishesTree
+    {
+
+        public void cutToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
+        {
+        }
+
+        public void pasteFromClipboard()
+        {
+        }
+
+        public void copyToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
+        {
+        }
+
+        public void removeWishItemsFromCurrentWishlist(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
+        {
+        }
+
+        public bool isAtLeastOneArtistWish()
+        {
+            return default;
+        }
+
+        public void stopCurrentWishlistFulfilling()
+        {
+        }
+
+        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
+
+        public void switchExpandedState(TormeraComponents.WishItem arg1)
+        {
+        }
+
+        public void UpdateVisibleItems()
+        {
+        }
+
+        public BelsaTra.Utils.AllWishes GetAllWishes(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+        public void removeAllWishItemsFromCurrentWishlist()
+        {
+        }
+
+        public void startWishlistFulfilling(object wishJobMediaType, object arg2)
+        {
+        }
+
+        public void SetCriticalOperationsMediator(object arg1)
+        {
+        }
+
+        public object Clipboard { get; set; }
+    }
+
+}

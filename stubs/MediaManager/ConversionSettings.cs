@@ -1,0 +1,27 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace ConversionSettings
+{
+    public partial class Profile
+    {
+
+        public global::ConversionSettings.VideoSize VideoSize { get; set; }
+        public enum VideoFrameSizeType
+        {
+        HalfOfOriginalSize,
+        OriginalOrFrameSize,
+        FrameSize,
+        OriginalSize,
+        }
+
+        public object VideoSizeType { get; set; }
+    }
+
+    public partial class VideoSize
+    {
+
+        public int Height { get; set; }
+        public int Width { get; set; }
+    }
+
+}

@@ -1,0 +1,344 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace Dashboard
+{
+    public partial class AudioSessionTypeToNameConverter
+    {
+        public object Convert(object arg1, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return default;
+        }
+    }
+
+    public partial class DashboardBusinessLogic
+    {
+
+        public void setTVProgramsBusinessLogic(ManagedInterfaces.TVProgramsBusinessLogic tvProgramsBusinessLogic)
+        {
+        }
+
+        public void setPodcastBusinessLogic(Podcast.PodcastBusinessLogic podcastBusinessLogic)
+        {
+        }
+
+        public void setRadioBusinessLogic(TormeraComponents.AutoRipContext.RTBusinessLogic rtBusinessLogic)
+        {
+        }
+
+        public void setCaptureInterface(Capture.ICaptureDataModel captureDataModel)
+        {
+        }
+
+        public void updateSelectionButtonsState()
+        {
+        }
+
+        public Dashboard.GetRadioBusinessLogic getRadioBusinessLogic()
+        {
+            return default;
+        }
+
+        public Dashboard.GetCaptureInterface getCaptureInterface()
+        {
+            return default;
+        }
+
+        public void search()
+        {
+        }
+
+        public void navigateHome()
+        {
+        }
+
+        public void refresh(bool arg1)
+        {
+        }
+
+        public void firstRefresh()
+        {
+        }
+
+        public void StartStopOpenedSourcesListener(bool active)
+        {
+        }
+
+        public void setPlaylist(GlobalPlayer.PlayList playList)
+        {
+        }
+
+        public bool IsViewInitialized { get; set; }
+
+        public Dashboard.DataModelInfo11 DataModel { get; set; }
+        public void toggleShowAllPreferredItems()
+        {
+        }
+
+        public void setSelectedItems(object selectedItems)
+        {
+        }
+
+        public System.Collections.Generic.List<ManagedInterfaces.GlobalItem> GetPopularCaptureItems(System.Collections.Generic.List<Capture.SiteSessionInfo> sites, bool arg2, object captureItem)
+        {
+            return default;
+        }
+
+        public System.Collections.Generic.List<ManagedInterfaces.GlobalItem> getCaptureItems(System.Collections.Generic.List<Capture.SiteSessionInfo> sites, bool arg2, object captureItem)
+        {
+            return default;
+        }
+    }
+
+    public partial class DashboardProposalsWebCtrlDataModel
+    {
+    }
+
+    public partial class DashboardTilesInfo
+    {
+
+        public int CaptureButtonTilesCount { get; set; }
+
+        public int TracksForAnyArtistTilesCount { get; set; }
+
+        public int ArtistTracksTilesCount { get; set; }
+
+        public int CompilationsTilesCount { get; set; }
+
+        public int ArtistsTilesCount { get; set; }
+        public int BroadcastItemsTilesCount { get; set; }
+    }
+
+    public partial class GlobalArtistItem
+    {
+        public global::jData.media.Artist ServerInfo { get; set; }
+
+        public string Artist { get; set; }
+    }
+
+    public partial class GlobalCaptureItem
+    {
+
+        public enum ItemType
+        {
+        CaptureItem,
+        }
+
+        public Dashboard.FirstSite FirstSite { get; set; }
+
+        public bool IsShowFirstCaptureOnly { get; set; }
+
+        public bool IsShowLastCaptureAlways { get; set; }
+
+        public object GroupName { get; set; }
+
+        public bool IsSpotify { get; set; }
+
+        public bool IsMusic { get; set; }
+        public Dashboard.Sites Sites { get; set; }
+    }
+
+    public partial class GlobalCaptureMethodItem
+    {
+
+        public Dashboard.Method Method { get; set; }
+        public bool IsMusic { get; set; }
+    }
+
+    public partial class GlobalCompilationItem
+    {
+        public BelsaTra.RSControls.Compilation JDataCompilation { get; set; }
+    }
+
+    public partial class GlobalConvertItem
+    {
+        public enum ActionType
+        {
+        BurnAudiobooks,
+        AddFilesToConvert,
+        }
+
+        public object Action { get; set; }
+    }
+
+    public partial class GlobalMaeCategory
+    {
+        public object Name { get; set; }
+    }
+
+    public partial class GlobalPodcastEpisodeItem
+    {
+    }
+
+    public partial class GlobalPodcastLabelItem
+    {
+    }
+
+    public partial class GlobalPodcastShowItem
+    {
+    }
+
+    public partial class GlobalSectionHeaderItem
+    {
+        public enum EType
+        {
+        StreamConvert,
+        Music,
+        }
+
+        public object Type { get; set; }
+    }
+
+    public partial class GlobalSeparatorItem
+    {
+    }
+
+    public partial class GlobalSiteSessionInfo
+    {
+
+        public bool IsMusic { get; set; }
+        public Dashboard.Site Site { get; set; }
+    }
+
+    public partial class GlobalSpotifyImportItem
+    {
+    }
+
+    public partial class GlobalSwitchTabItem
+    {
+        public ManagedInterfaces.TormeraTabViews TabType { get; set; }
+    }
+
+    public partial class GlobalTVLabelItem
+    {
+    }
+
+    public partial class GlobalTVProgramEpisodeItem
+    {
+    }
+
+    public partial class GlobalTVProgramItem
+    {
+    }
+
+    public partial class GlobalTabActionItem
+    {
+
+        public ManagedInterfaces.TormeraTabViews TabType { get; set; }
+
+        public enum ActionType
+        {
+        ImportSpotifyPlaylist,
+        }
+        public static object createImportSpotifyPlaylistItem()
+        {
+            return default;
+        }
+
+        public Dashboard.GlobalTabActionItem.ActionType Action { get; set; }
+    }
+
+    public partial class GlobalTextItem
+    {
+    }
+
+    public partial class GlobalTopArtistsItem
+    {
+
+        public ManagedInterfaces.TormeraTabViews Tab { get; set; }
+
+        public bool IsMusicUniverse { get; set; }
+
+        public GlobalTopArtistsItem(ManagedInterfaces.TormeraTabViews tab, bool arg2)
+        {
+        }
+        public GlobalTopArtistsItem()
+        {
+        }
+    }
+
+    public partial class GlobalTrackItem
+    {
+
+        public object JDataTrack { get; set; }
+
+        public Dashboard.OwnTrack OwnTrack { get; set; }
+
+        public bool IsForCurrentArtist { get; set; }
+
+        public bool IsAnyArtist { get; set; }
+        public bool IsServerItem { get; set; }
+    }
+
+    public partial class VideoSessionTypeToNameConverter
+    {
+        public object Convert(object arg1, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return default;
+        }
+    }
+
+    public partial class FirstSite
+    {
+        public bool IsMusic { get; set; }
+    }
+
+    public partial class GetCaptureInterface
+    {
+
+        public Dashboard.VideoDataModelInfo2 VideoDataModel { get; set; }
+        public object AudioDataModel { get; set; }
+    }
+
+    public partial class GetRadioBusinessLogic
+    {
+        public BelsaTra.RSControls.LivingItemDisplayData navigateToSingleStation_and_StartPlaying(global::AutoRipContext.RTListServerItem serverItem, GlobalPlayer.PlayList playList)
+        {
+            return default;
+        }
+    }
+
+    public partial class Site
+    {
+        public object PlayerName { get; set; }
+    }
+
+    public partial class Sites
+    {
+
+        public int Count { get; set; }
+        public object this[int arg1]
+        {
+            get { return default; }
+            set { }
+        }
+    }
+
+
+    public partial class DataModelInfo11
+    {
+
+        public Dashboard.DashboardTilesInfo TilesInfo { get; set; }
+
+        public bool HasDashboard { get; set; }
+        public Dashboard.DashboardProposalsWebCtrlDataModel ProposalsWebCtrlDataModel { get; set; }
+    }
+
+    public partial class Method
+    {
+    }
+
+    public partial class OwnTrack
+    {
+        public string Path { get; set; }
+    }
+
+
+    public partial class VideoDataModelInfo2
+    {
+        public bool CanStartRecording()
+        {
+            return default;
+        }
+    }
+
+}

@@ -1,0 +1,14 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace FileAttributeCollection
+{
+    public partial class AudioAttributes
+    {
+        public object BitDepth { get; set; }
+    }
+
+    public partial class VideoAttributes
+    {
+        public object Size { get; set; }
+    }
+}

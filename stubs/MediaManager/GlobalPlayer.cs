@@ -1,0 +1,503 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace GlobalPlayer
+{
+    public partial class GlobalPlayerControlsDataModel
+    {
+
+        public GlobalPlayer.CurrentPlayList CurrentPlayList { get; set; }
+
+        public void setItemDisplayOnlyMode()
+        {
+        }
+
+        public bool IsVideoBeforeFullScreenItemDisplayOnly { get; set; }
+
+        public bool IsVideoBeforeFullScreenInMain { get; set; }
+
+        public void restorePreviousState()
+        {
+        }
+
+        public void setFullScreenMode()
+        {
+        }
+
+        public void setEmbeddedMode()
+        {
+        }
+
+        public void setDetachedMode()
+        {
+        }
+
+        public bool IsVideoFullScreen { get; set; }
+
+        public GlobalPlayer.CurrentPlayingItem CurrentPlayingItem { get; set; }
+
+        public GlobalPlayer.GetCurrentItemPlayer getCurrentItemPlayer()
+        {
+            return default;
+        }
+
+        public GlobalPlayer.CurrentPlayerDataModel CurrentPlayerDataModel { get; set; }
+
+        public GlobalPlayer.PlayerCommandState PlayerCommandState { get; set; }
+        public static GlobalPlayer.GlobalPlayerControlsDataModel Instance { get; set; }
+
+        public bool PlayTVInIE { get; set; }
+
+        public bool IsMuted { get; set; }
+
+        public int Volume { get; set; }
+
+        public bool IsRecording { get; set; }
+
+        public object IsEnabledStartRecording { get; set; }
+
+        public bool IsVideoEmbedded { get; set; }
+
+        public System.Windows.Rect rectVideoWindow { get; set; }
+
+        public void toggleFullScreen()
+        {
+        }
+
+        public bool IsVideoDetached { get; set; }
+
+        public bool HideTVHtmlVideoControls { get; set; }
+
+        public void restoreFromFullScreen()
+        {
+        }
+
+        public event System.EventHandler OnPopToFront;
+
+        public bool IsPlayingVideo { get; set; }
+
+        public bool IsPlayCommandInProgress { get; set; }
+
+        public void setPlayingItemNEW(ItemDisplayData disItem)
+        {
+        }
+
+        public bool UseShuffle()
+        {
+            return default;
+        }
+
+        public TormeraComponents.LoopPlayMode LoopPlayState { get; set; }
+
+        public bool StopAfterCurrentTrack { get; set; }
+
+        public void onMainWndFoldingStateChanged(bool arg1)
+        {
+        }
+
+        public void toggleItemDisplayOnlyMode()
+        {
+        }
+
+        public double VideoSizeFactor { get; set; }
+
+        public System.Windows.Size DetachedVideoSize { get; set; }
+
+        public bool IsVideoSizeBound { get; set; }
+
+        public bool IsItemDisplayOnlyMode { get; set; }
+
+        public void startUpdateTimer()
+        {
+        }
+
+        public event System.EventHandler OnForceHideVideoWindowEvent;
+
+        public event System.EventHandler OnAdjustVideoWindow;
+
+        public bool IsShuffleOn { get; set; }
+
+        public void HandleKey(object key)
+        {
+        }
+
+        public void initVideoPlayerGUI(GlobalPlayer.VideoPlayerHost host, object videoPlayerUserControl_Main, object videoPlayerUserControl_MP, object videoPlayerUserControl_ItemDisplayOnlyMode, object videoPlayerUserControl, object videoPlayerUserControl2)
+        {
+        }
+    }
+
+    public partial interface ICustomLivePlayer
+    {
+        bool PlayItem(object item);
+
+        GlobalPlayer.DataModelInfo13 DataModel { get; set; }
+
+        void linkSearchResultsToPlayer(object sourceList);
+    }
+
+    public partial interface IMediaPlayer
+    {
+
+        event System.EventHandler Completed;
+
+        void Pause();
+
+        void Play();
+
+        double PlaybackSpeed { get; set; }
+
+        int CurrentPosition { get; set; }
+
+        void Stop();
+
+        event System.EventHandler<System.Exception> ErrorOccurred;
+        System.Threading.Tasks.Task LoadAsync(string path);
+
+        BelsaTra.Utils.PlaybackState PlaybackState { get; set; }
+    }
+
+    public partial interface IPlayable
+    {
+    }
+
+    public partial interface IVideoPlayerUserControl
+    {
+
+        void setVisible(bool visible);
+        System.Windows.Controls.Panel VideoPlaceHolder { get; set; }
+    }
+
+    public enum ItemPlayerBase
+    {
+        PlaybackStartedToken,
+        CanAutoUpdateTimeAndPosition,
+        CanSeekWhilePaused,
+    }
+
+    public partial class MediaPlayerNET
+    {
+        public static GlobalPlayer.MediaPlayerNET Instance { get; set; }
+
+        public int DefaultEncodingCode { get; set; }
+
+        public GlobalPlayer.GetPlayerDataModel getPlayerDataModel()
+        {
+            return default;
+        }
+
+        public System.Action<string> AddSubtitle { get; set; }
+
+        public System.Windows.Controls.UserControl RealMediaPlayer { get; set; }
+
+        public static object GetFilePath(GlobalPlayer.CurrentPlayingItem currentPlayingItem)
+        {
+            return default;
+        }
+    }
+
+    public partial class PlayList
+    {
+
+        public static GlobalPlayer.LivePlayerInstance LivePlayerInstance { get; set; }
+
+        public MOP.IMoTabBusinessLogic customLivePlayer { get; set; }
+
+        public void stopCurrentItem()
+        {
+        }
+
+        public void playObject(object playItem, bool arg2)
+        {
+        }
+
+        public bool playPlayableItem(ItemDisplayData disItem, bool popUpVideoWindow, bool next)
+        {
+            return default;
+        }
+
+        public GlobalPlayer.LivingItemIndexHelperInfo livingItemIndexHelper { get; set; }
+
+        public bool CanPlayPrevious { get; set; }
+
+        public bool CanPlayNext { get; set; }
+
+        public void applyNewSelectionToItemDisplay(ItemDisplayData itemDisplayData)
+        {
+        }
+
+        public bool DontSendSelectionChange { get; set; }
+
+        public virtual bool isEmpty()
+        {
+            return default;
+        }
+
+        protected virtual ItemDisplayData startPlayNext(GlobalPlayer.PlayableItem currentPlayingItem, bool popUpVideoWindow, bool withError)
+        {
+            return default;
+        }
+
+        protected virtual ItemDisplayData startPlayPrev(GlobalPlayer.PlayableItem currentPlayingItem)
+        {
+            return default;
+        }
+
+        public virtual ItemDisplayData selectPreviousItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly)
+        {
+            return default;
+        }
+
+        public virtual ItemDisplayData selectNextItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly, bool withError)
+        {
+            return default;
+        }
+
+        public virtual void selectItemBasedOnUId(string uid)
+        {
+        }
+
+        public virtual void selectCurrentDisplayItem(GlobalPlayer.PlayableItem item)
+        {
+        }
+
+        public virtual void updateNextAndPrevButtonsState()
+        {
+        }
+
+        public void setDisplayItemAndPlay(ItemDisplayData itemToPlay)
+        {
+        }
+
+        public bool IsTormeraServerList { get; set; }
+
+        public ItemDisplayData convertToItemDisplayData(object arg1)
+        {
+            return default;
+        }
+
+        protected virtual ItemDisplayData getSelectedObject()
+        {
+            return default;
+        }
+
+        protected virtual void Unload()
+        {
+        }
+        protected virtual void playDisplayItem(ItemDisplayData displayItem, bool popUpVideoWindow, bool nextOnError)
+        {
+        }
+    }
+
+    public partial class PlayableItem
+    {
+
+        public object getDisplayItem()
+        {
+            return default;
+        }
+
+        public bool CanStartPlay { get; set; }
+        public bool IsPlaying { get; set; }
+    }
+
+    public partial class PlayerDataModel
+    {
+
+        public GlobalPlayer.CurrentFragmentToSkip CurrentFragmentToSkip { get; set; }
+
+        public bool IsRecording { get; set; }
+
+        public int BufferedPosition { get; set; }
+
+        public double SeekPosition { get; set; }
+
+        public void setTotalTime(int arg1)
+        {
+        }
+        public void setCurrentTime(int arg1)
+        {
+        }
+
+        public void setPlayingState(GlobalPlayer.PlayingStateType newPlayingState)
+        {
+        }
+
+        public GlobalPlayer.PlayingStateType PlayingState { get; set; }
+    }
+
+    public partial class PlayerMediaState
+    {
+
+        public static object Error { get; set; }
+
+        public static object Buffering { get; set; }
+
+        public static object Paused { get; set; }
+        public static object Playing { get; set; }
+    }
+
+    public enum PlayingStateType
+    {
+        Playing,
+        Paused,
+        Buffering,
+    }
+
+    public partial class VideoPlayerHost
+    {
+
+        public VideoPlayerHost(object videoPlaceHolder, System.Collections.Generic.List<System.IDisposable> disposableMfcDialogs)
+        {
+        }
+        public VideoPlayerHost()
+        {
+        }
+    }
+
+    public partial class VideoPlayerUserControl
+    {
+
+        public object Parent { get; set; }
+        public System.Windows.Controls.Grid LinkedSFEPlayerControls { get; set; }
+    }
+
+    public partial class CurrentPlayList
+    {
+
+        public bool CanPlayPrevious { get; set; }
+
+        public void playPreviousItem(GlobalPlayer.CurrentPlayingItem currentPlayingItem)
+        {
+        }
+
+        public bool CanPlayNext { get; set; }
+
+        public void playNextItem(GlobalPlayer.CurrentPlayingItem currentPlayingItem, bool arg2)
+        {
+        }
+
+        public void togglePause()
+        {
+        }
+        public void stopCurrentItem()
+        {
+        }
+    }
+
+    public partial class CurrentPlayerDataModel
+    {
+
+        public bool IsPauseAllowed { get; set; }
+
+        public bool IsStopAllowed { get; set; }
+
+        public double lastSeekSliderPosition { get; set; }
+
+        public bool NeedsToDelayPositionUpdateAfterSeeking { get; set; }
+
+        public int CurrentTime { get; set; }
+
+        public double TotalTime { get; set; }
+
+        public double? tryGetNewSliderPosition()
+        {
+            return default;
+        }
+
+        public void setCurrentTime(int arg1)
+        {
+        }
+
+        public int getTotalTime()
+        {
+            return default;
+        }
+        public GlobalPlayer.PlayingStateType PlayingState { get; set; }
+    }
+
+    public partial class CurrentPlayingItem
+    {
+
+        public bool IsPlaying { get; set; }
+
+        public bool IsPlayingOrPaused { get; set; }
+        public bool CanBePaused { get; set; }
+    }
+
+    public partial class GetCurrentItemPlayer
+    {
+
+        public bool trySeekTo(double percentageTimePosition)
+        {
+            return default;
+        }
+
+        public bool CanSeekWhilePaused { get; set; }
+        public bool CanAutoUpdateTimeAndPosition { get; set; }
+    }
+
+    public partial class LivePlayerInstance
+    {
+
+        public void DestroyBrowserWindow(string iD)
+        {
+        }
+        public System.IntPtr CreateBrowserWindow(string iD, System.IntPtr handle)
+        {
+            return default;
+        }
+    }
+
+    public partial class PlayerCommandState
+    {
+
+        public bool IsPaused { get; set; }
+
+        public bool PreviousCommandEnabled { get; set; }
+
+        public bool NextCommandEnabled { get; set; }
+
+        public bool PauseCommandEnabled { get; set; }
+
+        public bool StopCommandEnabled { get; set; }
+        public bool PlayCommandEnabled { get; set; }
+    }
+
+
+    public partial class CurrentFragmentToSkip
+    {
+        public double endTime { get; set; }
+    }
+
+    public partial class GetPlayerDataModel
+    {
+        public GlobalPlayer.SubtitleFiles SubtitleFiles { get; set; }
+
+        public object CurrentSubtitle { get; set; }
+    }
+
+    public partial class LivingItemIndexHelperInfo
+    {
+        public int getLivingItemIndexInList(string uid)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class DataModelInfo13
+    {
+        public System.Collections.Generic.List<SearchMusic.SearchResultData> BuildSearchResultList(object arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class SubtitleFiles
+    {
+        public object FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+}

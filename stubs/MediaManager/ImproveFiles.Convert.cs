@@ -1,0 +1,27 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace ImproveFiles.Convert
+{
+    public partial class ConvertPreviewBs
+    {
+
+        public ImproveFiles.Convert.ParentVm ParentVm { get; set; }
+        public ImproveFiles.Convert.ParentBs ParentBs { get; set; }
+    }
+
+    public partial class ImproverParams
+    {
+        public object ProfileName { get; set; }
+    }
+
+    public partial class ParentBs
+    {
+        public bool IsVideo { get; set; }
+    }
+
+    public partial class ParentVm
+    {
+        public bool IsAudioMode { get; set; }
+    }
+
+}

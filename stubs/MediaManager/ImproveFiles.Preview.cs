@@ -1,0 +1,159 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace ImproveFiles.Preview
+{
+    public partial interface IPlayerController
+    {
+
+        void Pause();
+
+        bool IsMuted { get; set; }
+        double Volume { get; set; }
+    }
+
+    public partial interface IPreviewBsProvider
+    {
+        ImproveFiles.Preview.PreviewBs PreviewBs { get; set; }
+    }
+
+    public partial class ImprovedItemBase
+    {
+
+        public string LocalPath { get; set; }
+
+        public object ImproverParams { get; set; }
+
+        public bool IsOriginal { get; set; }
+
+        public bool IsVideo { get; set; }
+
+        public ImproveFiles.Preview.Owner Owner { get; set; }
+
+        public ImproveFiles.Preview.Error Error { get; set; }
+
+        public enum States
+        {
+        NotImplemented,
+        InsufficientPerformance,
+        Skipped,
+        Error,
+        AlreadyExists,
+        MissingPreview,
+        }
+
+        public ImproveFiles.Preview.ImprovedItemBase.States State { get; set; }
+
+        public TormeraBase.Progress.ProgressItem Progress { get; set; }
+        public void Retry()
+        {
+        }
+    }
+
+    public partial class ImprovedItemCollection
+    {
+
+        public ImproveFiles.Preview.All All { get; set; }
+        public ImproveFiles.Preview.ImprovedItemBase Original { get; set; }
+
+        public object Select(System.Func<object, ManagedInterfaces.BindableObject> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class ProfileHelper
+    {
+        public static ImproveFiles.Preview.ProfileInfo FindProfile(object profileName, bool isAudioMode)
+        {
+            return default;
+        }
+    }
+
+    public partial class SpectogramGenerator
+    {
+        public static object BuildGradientBursh(object @default)
+        {
+            return default;
+        }
+    }
+
+    public partial class SpectogramPalettes
+    {
+        public static object Default { get; set; }
+    }
+
+    public partial class All
+    {
+        public event System.EventHandler<System.Collections.Specialized.NotifyCollectionChangedEventArgs> CollectionChanged;
+    }
+
+    public partial class Error
+    {
+        public object Message { get; set; }
+    }
+
+    public partial interface IEncodingProfileSettings
+    {
+    }
+
+    public partial class Owner
+    {
+        public ImproveFiles.Preview.Bs Bs { get; set; }
+    }
+
+    public partial class PreviewBs
+    {
+
+        public void AddVideoSampleFromFile(double time, double duration, bool arg3)
+        {
+        }
+        public ImproveFiles.Preview.FramesManagerInfo FramesManager { get; set; }
+    }
+
+    public partial class ProfileInfo
+    {
+        public ImproveFiles.Preview.EncodingProfileSettingsInfo EncodingProfileSettings { get; set; }
+    }
+
+
+    public partial class Bs
+    {
+
+        public ImproveFiles.Preview.DataInfo Data { get; set; }
+        public object ParentBs { get; set; }
+    }
+
+    public partial class FramesManagerInfo
+    {
+        public ImproveFiles.Preview.VideoInfoInfo3 VideoInfo { get; set; }
+    }
+
+
+    public partial class DataInfo
+    {
+        public ImproveFiles.Preview.VideoInfoInfo4 VideoInfo { get; set; }
+    }
+
+    public partial class VideoInfoInfo3
+    {
+
+        public double Height { get; set; }
+        public double Width { get; set; }
+    }
+
+
+    public partial class EncodingProfileSettingsInfo
+    {
+        public object EncodingProfileContainerFormat { get; set; }
+    }
+
+    public partial class VideoInfoInfo4
+    {
+
+        public object DefaultAudio { get; set; }
+
+        public object DefaultVideo { get; set; }
+        public string Path { get; set; }
+    }
+
+}

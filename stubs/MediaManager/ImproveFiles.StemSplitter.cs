@@ -1,0 +1,46 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace ImproveFiles.StemSplitter
+{
+    public partial class ImproverParams
+    {
+        public ImproveFiles.StemSplitter.StemTypes StemTypes { get; set; }
+    }
+
+    public partial class ImproverParamsOneStem
+    {
+        public ImproveFiles.StemSplitter.eStemType StemType { get; set; }
+    }
+
+    public partial class StemSplitterBs
+    {
+        public static object CurrentImprovedItems { get; set; }
+    }
+
+    public partial class StemTypeHeaderMessage
+    {
+
+        public ImproveFiles.StemSplitter.eStemType StemType { get; set; }
+        public string LocalizedName { get; set; }
+    }
+
+    public enum eStemType
+    {
+        Guitar,
+        Piano,
+        Bass,
+        Drums,
+        Vocals,
+    }
+
+    public partial class StemTypes
+    {
+        public ImproveFiles.StemSplitter.KeysInfo Keys { get; set; }
+    }
+
+
+    public partial class KeysInfo
+    {
+    }
+
+}

@@ -1,0 +1,54 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace ImproveFiles.UpscaleVideo
+{
+    public partial class ImproverParams
+    {
+        public int Factor { get; set; }
+
+        public object PluginId { get; set; }
+
+        public object Height { get; set; }
+    }
+
+    public partial class ParamsEditorBs
+    {
+
+        public void LoadSettings()
+        {
+        }
+
+        public void SaveSettings()
+        {
+        }
+        public object Vm { get; set; }
+
+        public static double GetSampleRate(object pluginId)
+        {
+            return default;
+        }
+    }
+
+    public partial class VideoResolution
+    {
+
+        public ImproveFiles.UpscaleVideo.SizeInfo Size { get; set; }
+        public static ImproveFiles.UpscaleVideo.StandardResolutions StandardResolutions { get; set; }
+    }
+
+    public partial class SizeInfo
+    {
+
+        public object Height { get; set; }
+        public object Width { get; set; }
+    }
+
+    public partial class StandardResolutions
+    {
+        public object FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+}

@@ -1,0 +1,618 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace ImproveFiles
+{
+    public partial class AddFilesToImproveMessage
+    {
+
+        public int SuccessCount { get; set; }
+
+        public ImproveFiles.IImproverParams AutoSelectImproverParams { get; set; }
+
+        public bool ForceQueue { get; set; }
+
+        public bool OpenChooseWindow { get; set; }
+
+        public ImproveFiles.FilePathsInfo FilePaths { get; set; }
+
+        public ImproveFiles.MediaFiles MediaFiles { get; set; }
+
+        public ImproveFiles.JobParents JobParents { get; set; }
+
+        public AddFilesToImproveMessage(bool openChooseWindow, bool arg2, string[] files, object arg4)
+        {
+        }
+        public AddFilesToImproveMessage()
+        {
+        }
+
+        public AddFilesToImproveMessage(bool openChooseWindow, bool arg2, MediaFileVm[] mediaFiles)
+        {
+        }
+    }
+
+    public partial class Defaults
+    {
+        public static ImproveFiles.AllAudioParams AllAudioParams { get; set; }
+
+        public static ImproveFiles.IImproverParams GetParams(ImproveFiles.JobTypes convertToAudio)
+        {
+            return default;
+        }
+
+        public static ImproveFiles.Attributes GetAttributes(object type)
+        {
+            return default;
+        }
+    }
+
+    public partial class FileHistoryHelper
+    {
+        public static TormeraComponents.FileEditor.Video.FileHistory GetParams(ImproveFiles.JobTypes arg1, int message)
+        {
+            return default;
+        }
+    }
+
+    public partial class GeometryChartItemBase
+    {
+    }
+
+    public partial class IImproveFilesBs
+    {
+
+        public System.Threading.Tasks.Task AddOrChangeJobs(System.Collections.Generic.List<ImproveFiles.ImprovementJobParent> jobList, System.Collections.Generic.List<ImproveFiles.IImproverParams> arg2)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task DeleteJobs(ImproveFiles.ImprovementJobParent[] arg1, bool deleteSourceFiles)
+        {
+            return default;
+        }
+
+        public ImproveFiles.Vm Vm { get; set; }
+
+        public void LoadPreviousSessions()
+        {
+        }
+        public static ImproveFiles.IImproveFilesBs Instance { get; set; }
+
+        public System.Threading.Tasks.Task StartImprovementJobDirectly(ImproveFiles.ImprovementJobParent arg1, BelsaTra.Utils.ToList jobParams)
+        {
+            return default;
+        }
+
+        public void selectTabView(object arg1)
+        {
+        }
+    }
+
+    public partial interface IImproverParams
+    {
+        ImproveFiles.TypeInfo2 Type { get; set; }
+    }
+
+    public partial class ImproveFilesBusinessLogic
+    {
+
+        public ImproveFiles.Vm Vm { get; set; }
+        public ImproveFiles.QueueRunner QueueRunner { get; set; }
+    }
+
+    public partial class ImproveFilesHistoryItem
+    {
+        public ImproveFiles.TabInfo2 Tab { get; set; }
+    }
+
+    public partial class ImproveFilesVm
+    {
+
+        public bool ShutdownPCWhenFinished { get; set; }
+
+        public ImproveFiles.StartQueueCommand StartQueueCommand { get; set; }
+
+        public bool IsAudiobookRippingMode { get; set; }
+
+        public ImproveFiles.PauseQueueCommand PauseQueueCommand { get; set; }
+
+        public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; }
+
+        public object BusyQueueProgress { get; set; }
+
+        public void IfPropertyChanged(System.Action updateScrollableContent, string arg2)
+        {
+        }
+
+        public bool CanRunAnotherJob { get; set; }
+
+        public BelsaTra.Utils.JobsViewVm ActiveVm { get; set; }
+
+        public ImproveFiles.AudioJobsVm AudioJobsVm { get; set; }
+
+        public ImproveFiles.VideoJobsVm VideoJobsVm { get; set; }
+        public bool IsVideoMode { get; set; }
+    }
+
+    public partial class ImprovementJob
+    {
+
+        public ImproveFiles.JobTypes Type { get; set; }
+
+        public ImproveFiles.IImproverParams Params { get; set; }
+        public ImproveFiles.ImproverData ImproverData { get; set; }
+
+        public object ParamsEditorBs { get; set; }
+
+        public ImprovementJob(object p)
+        {
+        }
+
+        public ImprovementJob()
+        {
+        }
+    }
+
+    public partial class ImprovementJobButtonVm
+    {
+
+        public ImproveFiles.JobParents JobParents { get; set; }
+        public ImproveFiles.MediaFiles MediaFiles { get; set; }
+    }
+
+    public partial class ImprovementJobCollection
+    {
+
+        public string Select(System.Func<ImproveFiles.IImproverParams, string> getJobLongDescription)
+        {
+            return default;
+        }
+
+        public object FirstValidationError { get; set; }
+
+        public int Count { get; set; }
+
+        public ImproveFiles.LastOrDefault LastOrDefault()
+        {
+            return default;
+        }
+
+        public ImproveFiles.Parent Parent { get; set; }
+
+        public bool Any(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+
+        public ImproveFiles.ImprovementJob FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+
+        public ImprovementJobCollection(ImproveFiles.ImprovementJobParent value)
+        {
+        }
+        public ImprovementJobCollection()
+        {
+        }
+    }
+
+    public partial class ImprovementJobParent
+    {
+
+        public ImproveFiles.ProgressSource ProgressSource { get; set; }
+
+        public bool IsQueued { get; set; }
+
+        public object Error { get; set; }
+
+        public ImproveFiles.ProgressInfo Progress { get; set; }
+
+        public bool IsSealed { get; set; }
+
+        public bool IsAudio { get; set; }
+
+        public bool IsVideo { get; set; }
+
+        public ImproveFiles.Source Source { get; set; }
+
+        public string SessionFolder { get; set; }
+
+        public ImproveFiles.ChildrenInfo3 Children { get; set; }
+        public ImproveFiles.TargetInfo Target { get; set; }
+    }
+
+    public partial class ImproverBase
+    {
+        public static ImproveFiles.LoggerInfo2 Logger { get; set; }
+    }
+
+    public partial class ImproverRuntimeException : System.Exception
+    {
+
+        public System.Collections.Generic.Dictionary<string, string> AdditionalInfo { get; set; }
+        public bool CanRetry { get; set; }
+    }
+
+    public partial class JobStatusChangedMessage
+    {
+        public ImproveFiles.JobParent JobParent { get; set; }
+    }
+
+    public enum JobTypes
+    {
+        CreateMusicVideo,
+        IsUltraFeature,
+        IsDebugOnlyJob,
+        TestErrorFailJob,
+        TestErrorSuccessJob,
+        TestVideoJob,
+        AudioEffects,
+        ConvertStereo,
+        ConvertMono,
+        FaceDetection,
+        SampleRate,
+        AudioUpscaling,
+        VideoUpscaling,
+        LyricsSyncAI,
+        LyricsSyncJobType,
+        ConvertToAudio,
+        ConvertToVideo,
+        IsVideo,
+        GetCategory,
+        TestAiModelTarget,
+        TestJob2,
+        TestAiModelSource,
+        Normalize,
+        Compress,
+        AddSubtitles,
+        Surround,
+        RestoreFaces,
+        DetectFaces,
+        ColorImprover,
+        UpscaleAudio,
+        ConvertAudio,
+        TestJob,
+        LyricsSync,
+        FaceIsolation,
+        SpeakerIsolation,
+        AudioImprover,
+        VideoImprover,
+        FaceRestoration,
+        Watermark,
+        SpeakerRecolouringRecolour,
+        SpeakerRecolouringMarker,
+        SurfaceRecolouringRecolour,
+        SurfaceRecolouringMarker,
+        MultiplyFps,
+        UpscaleVideo,
+        BoostSpeech,
+        StemSplitter,
+        SampleRateAndBitDepthConverter,
+        Convert,
+        Normalizer,
+        VideoEditor,
+        VideoClone,
+        Video,
+        Upscale,
+        IsAiFeature,
+        LoudnessMeter,
+    }
+
+    public partial class OneWayBothConverter
+    {
+        public virtual object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return default;
+        }
+    }
+
+    public enum PluginImprovedItem
+    {
+        Plugin,
+    }
+
+    public partial class QueueCommands
+    {
+
+        public static ImproveFiles.Resume Resume { get; set; }
+
+        public static ImproveFiles.Pause Pause { get; set; }
+        public static ImproveFiles.Stop Stop { get; set; }
+    }
+
+    public partial class AllAudioParams
+    {
+        public ImproveFiles.IImproverParams FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class Attributes
+    {
+
+        public global::FileAttributeCollection.VideoAttributes Video { get; set; }
+        public global::FileAttributeCollection.AudioAttributes Audio { get; set; }
+    }
+
+    public partial class FilePathsInfo
+    {
+    }
+
+    public partial class FirstOrDefault
+    {
+        public object Entity { get; set; }
+
+        public object Params { get; set; }
+    }
+
+    public partial class ImproverData
+    {
+
+        public ImproveFiles.VideoInfoInfo VideoInfo { get; set; }
+
+        public object Params { get; set; }
+        public ImproveFiles.Source Source { get; set; }
+
+        public object FileAttributes { get; set; }
+    }
+
+    public partial class JobParent
+    {
+
+        public ImproveFiles.ChildrenInfo4 Children { get; set; }
+
+        public ImproveFiles.Source Source { get; set; }
+        public ImproveFiles.ProgressInfo2 Progress { get; set; }
+    }
+
+    public partial class JobParents
+    {
+
+        public System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> ToList()
+        {
+            return default;
+        }
+
+        public System.Collections.Generic.IEnumerator<ImproveFiles.ImprovementJobParent> GetEnumerator()
+        {
+            yield break;
+        }
+        public int Length { get; set; }
+    }
+
+    public partial class LastOrDefault
+    {
+        public ImproveFiles.ImproverData ImproverData { get; set; }
+    }
+
+    public partial class LoggerInfo2
+    {
+        public void ErrorExt(System.Exception ex)
+        {
+        }
+    }
+
+    public partial class MediaFiles
+    {
+
+        public ImproveFiles.FirstOrDefault FirstOrDefault()
+        {
+            return default;
+        }
+
+        public string[] ToArray()
+        {
+            return default;
+        }
+
+        public int Count { get; set; }
+        public ImproveFiles.SelectInfo2 Select(System.Func<ImproveFiles.ImprovementJobParent, ImproveFiles.ImprovementJobParent> create)
+        {
+            return default;
+        }
+    }
+
+    public partial class Pause
+    {
+        public void Execute(ImproveFiles.ImprovementJobParent jobParent)
+        {
+        }
+    }
+
+    public partial class PauseQueueCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class ProgressInfo
+    {
+
+        public ImproveFiles.StateSource StateSource { get; set; }
+
+        public bool IsPaused { get; set; }
+
+        public bool IsRunning { get; set; }
+
+        public bool IsFinished { get; set; }
+        public bool IsIdle { get; set; }
+    }
+
+    public partial class ProgressSource
+    {
+        public bool CanPause { get; set; }
+    }
+
+    public partial class QueueRunner
+    {
+        public void PauseJobs(ImproveFiles.ImprovementJobParent[] pausableJobs)
+        {
+        }
+    }
+
+    public partial class Resume
+    {
+        public void Execute(ImproveFiles.ImprovementJobParent jobParent)
+        {
+        }
+    }
+
+    public partial class Source
+    {
+
+        public string FilePath { get; set; }
+
+        public ImproveFiles.MediaFileInfo MediaFile { get; set; }
+        public ImproveFiles.FileExtension FileExtension { get; set; }
+    }
+
+    public partial class StartQueueCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class Stop
+    {
+        public void Execute(ImproveFiles.ImprovementJobParent jobParent)
+        {
+        }
+    }
+
+    public partial class StopQueueCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class TabInfo2
+    {
+    }
+
+    public partial class TargetInfo
+    {
+
+        public DeviceVm? Device { get; set; }
+
+        public bool Overwrite { get; set; }
+        public object MediaFile { get; set; }
+    }
+
+    public partial class Vm
+    {
+
+        public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; }
+
+        public object AllLocalJobs { get; set; }
+
+        public ImproveFiles.AllJobParents AllJobParents { get; set; }
+
+        public ImproveFiles.AudioJobsVm AudioJobsVm { get; set; }
+
+        public ImproveFiles.VideoJobsVm VideoJobsVm { get; set; }
+        public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; }
+    }
+
+
+    public partial class ActiveJobsViewSource
+    {
+        public System.Collections.IEnumerable View { get; set; }
+    }
+
+    public partial class ActiveVm
+    {
+    }
+
+    public partial class AllJobParents
+    {
+        public ImproveFiles.WhereInfo5 Where(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class AudioJobsVm
+    {
+        public int RemainingJobsCount { get; set; }
+
+        public bool ShouldQueueRun { get; set; }
+    }
+
+    public partial class ChildrenInfo3
+    {
+        public bool Any(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class ChildrenInfo4
+    {
+        public bool Any(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class FileExtension
+    {
+    }
+
+    public partial class MediaFileInfo
+    {
+        public MediaFile Entity { get; set; }
+    }
+
+    public static partial class ObjectExtensions
+    {
+        public static object Select(this object source, System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class Parent
+    {
+    }
+
+    public partial class ProgressInfo2
+    {
+        public bool IsFinished { get; set; }
+    }
+
+    public partial class SelectInfo2
+    {
+    }
+
+    public partial class StateSource
+    {
+        public bool CanPause { get; set; }
+    }
+
+    public partial class TypeInfo2
+    {
+    }
+
+    public partial class VideoInfoInfo
+    {
+        public TormeraBase.FFMpeg.VideoFileInfo.AudioStream CurrentAudio { get; set; }
+    }
+
+    public partial class VideoJobsVm
+    {
+        public int RemainingJobsCount { get; set; }
+
+        public bool ShouldQueueRun { get; set; }
+    }
+
+
+    public partial class WhereInfo5
+    {
+    }
+
+}

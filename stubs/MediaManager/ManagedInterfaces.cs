@@ -1,0 +1,1211 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace ManagedInterfaces
+{
+    public partial class AudioInfoBoxController
+    {
+    }
+
+    public enum AudioSessionType
+    {
+        Default,
+    }
+
+    public partial class AudioSiteHintSettings
+    {
+
+        public double CustomSpeed { get; set; }
+
+        public int RecommendedSpeed { get; set; }
+
+        public int AccurateSpeed { get; set; }
+
+        public bool IsRecommendedRecordingSpeed { get; set; }
+
+        public bool IsNormalRecordingSpeed { get; set; }
+
+        public uint StudioQualitySampleRate { get; set; }
+
+        public bool IsStudioQualityEnabled { get; set; }
+
+        public object QualityProfileId { get; set; }
+        public bool IsOptimizedForAudiobooksEnabled { get; set; }
+    }
+
+    public partial class BindableObject
+    {
+
+        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
+
+        public void DelayNotify(int arg1, string arg2)
+        {
+        }
+
+        protected virtual void AfterPropertyChanged(string propertyName)
+        {
+        }
+
+        public System.Threading.Tasks.Task InitCountrySettings()
+        {
+            return default;
+        }
+
+        public void NotifyAll()
+        {
+        }
+
+        public static System.ComponentModel.PropertyChangedEventArgs GetPropertyChangedEventArgs(string propertyName)
+        {
+            return default;
+        }
+
+        public object SetAndNotify(ref ImproveFiles.ImprovementJobParent selectedJobParent, ImproveFiles.ImprovementJobParent value, string arg3)
+        {
+            return default;
+        }
+        public void Notify(string arg1)
+        {
+        }
+
+        public object IsInitialValue { get; set; }
+
+        public object IsDefaultValue { get; set; }
+    }
+
+    public partial class BroadcastCommands
+    {
+
+        public static ManagedInterfaces.BroadcastNavigateCommand BroadcastNavigateCommand { get; set; }
+
+        public static void forwardNavigateToTabItemCommand(System.Windows.Input.ExecutedRoutedEventArgs args, System.Windows.IInputElement target)
+        {
+        }
+
+        public static void getNavigateToTabItemCommandParams(System.Windows.Input.ExecutedRoutedEventArgs args, out ManagedInterfaces.TormeraTabViews tab, out object item)
+        {
+            tab = default;
+            item = default;
+        }
+
+        public static void executeNavigateToTabItemCommand(ManagedInterfaces.TormeraTabViews tab, object globalItem, System.Windows.UIElement target)
+        {
+        }
+        public static void executePlayCommand(object globalItem, System.Windows.UIElement target)
+        {
+        }
+    }
+
+    public partial class BrowseFolderMessage
+    {
+        public string FolderPath { get; set; }
+    }
+
+    public partial class BrowserNavigationComponent
+    {
+    }
+
+    public partial class CaptureVideoSortOrder
+    {
+
+        public enum EDirection
+        {
+        Descending,
+        Ascending,
+        }
+        public enum EProperty
+        {
+        RecordedDuration,
+        Domain,
+        Title,
+        RecordingDate,
+        By_Length,
+        RippingStatus,
+        }
+
+        public ManagedInterfaces.CaptureVideoSortOrder.EDirection Direction { get; set; }
+
+        public ManagedInterfaces.CaptureVideoSortOrder.EProperty Property { get; set; }
+
+        public CaptureVideoSortOrder(object rippingStatus, object ascending)
+        {
+        }
+
+        public CaptureVideoSortOrder()
+        {
+        }
+    }
+
+    public partial class ClipIdFilter
+    {
+        public static ManagedInterfaces.ClipIdFilter Instance { get; set; }
+
+        public int getResultsCount(bool arg1)
+        {
+            return default;
+        }
+
+        public void clearResults(bool arg1)
+        {
+        }
+    }
+
+    public partial class ContentHost
+    {
+        public static ManagedInterfaces.BindableObject DataContext { get; set; }
+    }
+
+    public partial class ContextMenuWrapper
+    {
+
+        public ContextMenuWrapper(System.Windows.FrameworkElement parent, string arg2, System.Windows.Controls.Primitives.ToggleButton menuButton, object arg4)
+        {
+        }
+        public ContextMenuWrapper()
+        {
+        }
+    }
+
+    public partial class ConvertersService
+    {
+    }
+
+    public partial class DeleteFilesMessage
+    {
+        public System.Collections.Generic.List<FileVm> Files { get; set; }
+    }
+
+    public partial class DeviceConfigItemList
+    {
+        public void Add(MOP.DeviceConfigItem item)
+        {
+        }
+    }
+
+    public partial class DeviceSettings
+    {
+
+        public object Name { get; set; }
+
+        public void Save()
+        {
+        }
+
+        public static ManagedInterfaces.DeviceSettings Load(string deviceId, System.Func<object> arg2)
+        {
+            return default;
+        }
+        public System.Collections.Generic.IEnumerable<object> RootFolders { get; set; }
+    }
+
+    public partial class DialogMessage
+    {
+    }
+
+    public partial class DomainRecognizerHelper
+    {
+        public static ManagedInterfaces.DomainRecognizerHelper Instance { get; set; }
+
+        public string GetSourceKeyByLink(string info, ManagedInterfaces.SourceKeyType sourceKeyType)
+        {
+            return default;
+        }
+    }
+
+    public enum EGroupTabMoDeviceIcon
+    {
+        scMyDevices,
+        scGetAccelerators,
+        scLicenseTransfer,
+        scMediaCd,
+        scRadio,
+        scRadioHistory,
+        scMusicPlayer,
+        scMyMusic,
+        scRecordings,
+        scRecords,
+        scPlaylists,
+        scPlayer,
+        scEdit,
+        scFolderPreferences,
+        scRecordsGuideService,
+        scRecordsEditing,
+        NONE,
+    }
+
+    public enum ETypeOfMODraggedFiles_SecondDeviceActivated
+    {
+        MixedMo,
+        SecondDeviceMO,
+        LocalMO,
+        NoMoFiles,
+    }
+
+    public partial class EditPropertiesMessage
+    {
+
+        public static ManagedInterfaces.TabInfo4 Tab { get; set; }
+
+        public ManagedInterfaces.CurrentTab CurrentTab { get; set; }
+
+        public ManagedInterfaces.MediaTypeInfo MediaType { get; set; }
+
+        public object EditedTags { get; set; }
+        public ManagedInterfaces.ItemDisplayDataInfo ItemDisplayData { get; set; }
+    }
+
+    public enum EnumPluginConnectMode
+    {
+        QueueDownloading,
+        PLUGIN_CONNECT_MODE_IMMEDIATELY,
+        PCM_LOCAL_PLAYER,
+        CONNECT_OR_LOGIN,
+        ShowDialogForSingleLogin,
+    }
+
+    public partial class EnumPluginFunctionality
+    {
+
+        public static ManagedInterfaces.EnumPluginFunctionality LocalPlayerPlugin { get; set; }
+
+        public static ManagedInterfaces.EnumPluginFunctionality MusicPlugin { get; set; }
+
+        public static ManagedInterfaces.EnumPluginFunctionality PluginFunctionality_Recording { get; set; }
+
+        public static ManagedInterfaces.EnumPluginFunctionality DownloadMethod { get; set; }
+        public static ManagedInterfaces.EnumPluginFunctionality Preview { get; set; }
+
+        public static object PluginFunctionality_WebBased { get; set; }
+
+        public static object Player { get; set; }
+
+        public static object PLUGIN_FUNC_COMMAND { get; set; }
+    }
+
+    public enum EnumPluginState
+    {
+        Connected,
+        Broken,
+        AppDetected,
+        Initialising,
+        Problem,
+        Disabled,
+        Off,
+        Idle,
+        PLUGIN_STATE_CONNECTED,
+        PS_RUNNING,
+        PS_BROKEN,
+        PS_STOPPING,
+        PS_STARTING,
+        PS_INITIALIZING,
+        PS_STOPPED,
+        PS_NOT_INSTALLED,
+        PLUGIN_STATE_REMOVED,
+        PLUGIN_STATE_ADDED,
+    }
+
+    public partial class EnumPluginTextKey
+    {
+
+        public static object DragAndDrop_Warning_Message_Key { get; set; }
+
+        public static object DragAndDrop_Warning_Title_Key { get; set; }
+
+        public static object HighRecordingSpeed_Warning_Hyperlink_Url_Key_Further { get; set; }
+
+        public static object HighRecordingSpeed_Warning_Hyperlink_Url_Key_First { get; set; }
+
+        public static object HighRecordingSpeed_Warning_Hyperlink_Text_Key_Further { get; set; }
+
+        public static object HighRecordingSpeed_Warning_Hyperlink_Text_Key_First { get; set; }
+
+        public static object HighRecordingSpeed_Warning_Message_Key_Further { get; set; }
+
+        public static object HighRecordingSpeed_Warning_Message_Key_First { get; set; }
+
+        public static object CapturePlugin_broken_DialogText { get; set; }
+
+        public static object IDC_TXT_Install_Dialog_Question { get; set; }
+
+        public static object Warning_maxSizeDragSetDetails_Text { get; set; }
+
+        public static object Warning_minSizeDragSetDetails_Text { get; set; }
+
+        public static object Warning_maxSpeedSetDetails_Text { get; set; }
+
+        public static object Warning_minSpeedSetDetails_Text { get; set; }
+
+        public static object IDC_TXT_Connect_Dialog_Question { get; set; }
+
+        public static object DAEMON_ERROR_MESSAGE { get; set; }
+
+        public static object CapturePlugin_connectSite_DialogText { get; set; }
+
+        public static object CapturePlugin_disconnectSite_DialogText { get; set; }
+
+        public static object IDC_TXT_InitialisingInProgress_Question { get; set; }
+
+        public static object IDC_TXT_InitialisingFailed_Question { get; set; }
+        public static object IDC_TXT_Disconnect_Dialog_Question { get; set; }
+    }
+
+    public enum EnumTormeraFeatures
+    {
+        TV,
+        MusicStreaming,
+        VideoTracks,
+        AudioTracks,
+        Radio,
+        TVPlayer_Feature_Record,
+        Standard,
+        Ultra,
+        awAdvancedEditingOfRadioStationsListEnabled,
+        AACMassRip,
+        SynchPlainTextWithAudio,
+        NORMAL,
+        NEO_PROFILES,
+        UNLIMITED_IMPROVE_DAILY,
+        Boost_24_bit,
+        UpscaleVideo,
+        MyShare,
+        Videoupscaler,
+        ID3Autotag,
+    }
+
+    public partial class GlobalItem
+    {
+
+        public ManagedInterfaces.TormeraTabViews DefaultTab { get; set; }
+        public object DisplayTitle { get; set; }
+    }
+
+    public partial interface IBrowserNavigation
+    {
+
+        void Start();
+
+        void UpdateNavigationButtons();
+
+        void NavigatingUrlChanged(string url);
+
+        void Reset();
+        void Stop();
+    }
+
+    public partial interface ICaptureAudioConfig
+    {
+    }
+
+    public partial interface ICaptureBrowser
+    {
+        void NavigateToUrl(string url);
+    }
+
+    public partial interface ICaptureVideoConfig
+    {
+
+        bool AvoidAutoRecordVideoCaptureAdvertisements { get; set; }
+
+        int VideoCaptureAdvertisementMaxDuration { get; set; }
+
+        string LastSelectedBrowserId { get; set; }
+
+        string VideoRecordingWithTaggingSettings { get; set; }
+
+        bool DoNotShowRAMLimitsWarningAgain { get; set; }
+
+        bool FirefoxForceFullHDAddonInstalled { get; set; }
+
+        bool DontShowAverageRamForVideoRecordingDialog { get; set; }
+
+        string PreselectedBrowserId { get; set; }
+        bool AlwaysUseSelectedBrowser { get; set; }
+
+        ManagedInterfaces.CaptureVideoSortOrder ItemsSortOrder { get; set; }
+    }
+
+    public partial interface IDomainRecognizer
+    {
+
+        bool IsDirectDownloadSupported(string siteHintSourceKey);
+        string GetSiteHintSourceKey(string dataText);
+    }
+
+    public partial interface IEncodingSettings
+    {
+    }
+
+    public static partial class IEnumerableExtensions
+    {
+        public static string[] ToArrayIfNeeded(this System.Collections.Generic.IEnumerable<string> source)
+        {
+            return default;
+        }
+    }
+
+    public partial interface IInternalBrowserHolder
+    {
+        void NavigateToUrl(string url);
+    }
+
+    public partial interface ILocalPlayerPluginManaged
+    {
+
+        void DisconnectSync();
+
+        object PluginName { get; set; }
+
+        bool IsSelectedForSearch { get; set; }
+
+        System.Collections.Generic.List<Capture.RecordingSpeed> GetRecordingSpeeds();
+
+        ManagedInterfaces.RecordingQualityProfileInfo RecordingQualityProfile { get; set; }
+
+        bool IsRecommendedSpeedSelected { get; set; }
+
+        ManagedInterfaces.RecordingSpeedInfo RecordingSpeed { get; set; }
+
+        string AssociatedSourceKey { get; set; }
+
+        bool IsConnected { get; set; }
+
+        bool IsAutoload { get; set; }
+
+        void Disconnect();
+
+        void Connect();
+
+        ManagedInterfaces.EnumPluginState GetCurrentState();
+
+        void RemoveListener();
+
+        void SetListener(object localPlayerPluginStateListener);
+
+        uint GetPluginId();
+        string GetName();
+
+        object EquivalentEncodingProfile { get; set; }
+
+        object EncodingSettings { get; set; }
+
+        string GetDialogText(object iDC_TXT_Disconnect_Dialog_Question, object currentLanguage);
+    }
+
+    public partial interface ILocalPlayerPluginStateListener
+    {
+    }
+
+    public partial interface IMoPluginManaged
+    {
+        object PluginName { get; set; }
+    }
+
+    public partial interface IMusicOrganizerManaged
+    {
+
+        void Drop_SecondDeviceActivated(string[] draggedMoFilePaths, bool arg2);
+
+        bool SecondDeviceIsEjected();
+
+        ManagedInterfaces.ETypeOfMODraggedFiles_SecondDeviceActivated GetTypeOfDraggedFiles_SecondDeviceActivated(string[] moFilePaths);
+        void DropToMOTab(bool arg1, string[] draggedMoFilePaths);
+
+        void onTagsMenuAction(object saveTagsToCurrentAudioItem, object arg2);
+    }
+
+    public partial interface IPluginManaged
+    {
+
+        bool AlwaysUseSelectedInfoBoxSettings { get; set; }
+
+        bool SupportsDifferentContentRetrievingModes { get; set; }
+
+        string GetName();
+
+        object PluginName { get; set; }
+
+        void SetRecordingModeActionsListener(object recordinFunctionalityActionsListener);
+
+        uint GetPluginId();
+
+        string ContentRetrievingModeId { get; set; }
+
+        ManagedInterfaces.ContentRetrievingModes ContentRetrievingModes { get; set; }
+
+        bool HasUsageRestrictions { get; set; }
+
+        bool UsageRestrictionsAccepted { get; set; }
+        string AssociatedSourceKey { get; set; }
+
+        bool HasPluginFunctionality(object pluginFunctionality_WebBased);
+
+        void ExecuteCommand(object pLUGIN_FUNC_COMMAND, string commandText);
+    }
+
+    public partial interface IPluginRecordingModeActionsListener
+    {
+    }
+
+    public partial interface IPluginsOperations
+    {
+        ManagedInterfaces.LocalPluginByName GetLocalPluginByName(string pluginName);
+    }
+
+    public partial interface IRadioSettingsStarter
+    {
+        void ShowRadioSettingsDialog();
+    }
+
+    public partial interface IRealFileInfo
+    {
+    }
+
+    public partial interface IRecordScreenVideoArea
+    {
+
+        int MinHeight { get; }
+        int MinWidth { get; }
+    }
+
+    public partial interface ITormeraKernel
+    {
+
+        void ShowNegativeFilterDialog();
+
+        string Get_WhatsNew_LinkFor_StartPage();
+        string Get_ShowTutorial_LinkFor_StartPage();
+
+        void ShowFilterSettingsAdvancedDialog(bool arg1, object value);
+
+        object getSelectedSearchPluginsCount();
+    }
+
+    public partial interface ITormeraSyncUiService
+    {
+    }
+
+    public delegate void IsVisibleChangedDelegate(object sender, System.EventArgs e);
+
+    public enum LastSelected
+    {
+        SiteHint,
+        None,
+        Site,
+        Method,
+    }
+
+    public delegate void LocationChangedDelegate(object sender, System.EventArgs e);
+
+    public partial class MovieAutotaggingViewModel
+    {
+
+        public bool IsSkipTags { get; set; }
+
+        public bool CanEditTags { get; set; }
+
+        public ManagedInterfaces.TagsViewModel SelectedTags { get; set; }
+
+        public ManagedInterfaces.SearchInput SearchInput { get; set; }
+
+        public ManagedInterfaces.AvailableTags AvailableTags { get; set; }
+        public bool IsSearching { get; set; }
+
+        public object IsSaveTags { get; set; }
+
+        public void setSearchInput(object searchInput)
+        {
+        }
+
+        public object MainInstruction { get; set; }
+    }
+
+    public partial class OverviewItem
+    {
+        public object Source { get; set; }
+    }
+
+    public partial class PlaylistDescription
+    {
+    }
+
+    public partial class PlaylistEntry
+    {
+    }
+
+    public partial class PropertyChangedHelper
+    {
+        public static void IfPropertyChanged(System.ComponentModel.INotifyPropertyChanged arg1, System.Func<object> arg2, string arg3)
+        {
+        }
+
+        public static void IfSpecificPropertyChanged(object deviceEditorVm, System.Action onCurrentStateChanged, string arg3)
+        {
+        }
+    }
+
+    public partial class RSConfigWrapper
+    {
+
+        public ManagedInterfaces.GetCommonConfig getCommonConfig()
+        {
+            return default;
+        }
+        public static ManagedInterfaces.RSConfigWrapper Instance { get; set; }
+
+        public ManagedInterfaces.ICaptureVideoConfig getCaptureVideoConfig()
+        {
+            return default;
+        }
+
+        public ManagedInterfaces.GetCaptureAudioConfig getCaptureAudioConfig()
+        {
+            return default;
+        }
+
+        public TormeraComponents.AutoRipContext.IAutoRipConfig getAutoRipConfig()
+        {
+            return default;
+        }
+    }
+
+    public partial class RelayCommand
+    {
+
+        public RelayCommand(System.Action uninstallAll, System.Func<bool> arg2)
+        {
+        }
+
+        public RelayCommand(System.Action onUndo)
+        {
+        }
+        public RelayCommand()
+        {
+        }
+    }
+
+    public partial class RelayCommand<T>
+    {
+
+        public RelayCommand(System.Action<object> arg1, System.Func<object, object> arg2)
+        {
+        }
+
+        public RelayCommand(System.Action<bool> onSetIsRecordingFramerateAutoCommand)
+        {
+        }
+        public RelayCommand()
+        {
+        }
+    }
+
+    public partial class SearchInput
+    {
+
+        public static string EpisodeNr { get; set; }
+
+        public static string SeasonNr { get; set; }
+        public static string Title { get; set; }
+
+        public bool IsMovie { get; set; }
+    }
+
+    public partial class SelectableCollection<T>
+    {
+        public static object Selected { get; set; }
+    }
+
+    public partial class SkinFrameStrings
+    {
+
+        public string SkinName { get; set; }
+        public object DisplayedValue { get; set; }
+    }
+
+    public partial class SourceKeyType
+    {
+
+        public static ManagedInterfaces.SourceKeyType Video { get; set; }
+        public static ManagedInterfaces.SourceKeyType Audio { get; set; }
+    }
+
+    public partial class SpecializedCollections
+    {
+    }
+
+    public partial class TVProgramsBusinessLogic
+    {
+
+        public static bool isTVItem(object item)
+        {
+            return default;
+        }
+
+        public void doServerRequest(ServerRequestType requestType, object parameter)
+        {
+        }
+
+        public void RefreshCountries()
+        {
+        }
+
+        public void changeFilterType()
+        {
+        }
+
+        public void navigateInSameView()
+        {
+        }
+
+        public void navigateBack()
+        {
+        }
+
+        public TormeraComponents.TVProgramsDataModel DataModel { get; set; }
+        public void setTabView(BelsaTra.RSControls.UserControlEx arg1)
+        {
+        }
+
+        public void AddUserStation(object name, object url)
+        {
+        }
+
+        public void setMinimalDurationValues(object minimalDuration, object useMinimalDurationFilter)
+        {
+        }
+
+        public object getUseMinimalDurationFilter()
+        {
+            return default;
+        }
+
+        public object getMinimalDuration()
+        {
+            return default;
+        }
+    }
+
+    public partial class TabAutorip
+    {
+    }
+
+    public partial class TagsCollection
+    {
+        public static void ApplyTags(object editableData, object editedTags, bool arg3)
+        {
+        }
+    }
+
+    public partial class TagsListViewModel
+    {
+
+        public void Add(ManagedInterfaces.TagsViewModel arg1)
+        {
+        }
+        public System.Collections.Generic.IEnumerator<object> GetEnumerator()
+        {
+            yield break;
+        }
+    }
+
+    public partial class TagsMenuActions
+    {
+
+        public static object TagsFromInternet { get; set; }
+
+        public static object ResetTagsOfAllAudioItems { get; set; }
+
+        public static object ResetTagsOfCurrentAudioItem { get; set; }
+
+        public static object SaveTagsToAllAudioItems { get; set; }
+
+        public static object SwitchToEditMode { get; set; }
+
+        public static object SaveTagsToCurrentAudioItem { get; set; }
+        public static object EDIT_TAGS { get; set; }
+    }
+
+    public partial class TagsViewModel
+    {
+
+        public string TagsSourceUrl { get; set; }
+
+        public string TagsSourceName { get; set; }
+
+        public string Language { get; set; }
+
+        public string TvEpisodeNumber { get; set; }
+
+        public string TvSeasonNumber { get; set; }
+
+        public string TvNetworkName { get; set; }
+
+        public string TvShow { get; set; }
+
+        public string MovieStudio { get; set; }
+
+        public string MovieWriters { get; set; }
+
+        public string MovieProducers { get; set; }
+
+        public string MovieDirectors { get; set; }
+
+        public string MovieActors { get; set; }
+
+        public string Countries { get; set; }
+
+        public string Image { get; set; }
+
+        public string Lyrics { get; set; }
+
+        public string Year { get; set; }
+
+        public string Genre { get; set; }
+
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
+
+        public void notifyTagsChanged()
+        {
+        }
+        public enum EFullTagsState
+        {
+        FINISHED,
+        PENDING,
+        NOT_STARTED,
+        UserSuppliedTags,
+        CompleteTags,
+        PartialTags,
+        }
+
+        public ManagedInterfaces.TagsViewModel.EFullTagsState FullTagsState { get; set; }
+    }
+
+    public partial class TormeraSync
+    {
+    }
+
+    public enum TormeraTabViews
+    {
+        Portrait,
+        MusicGroup,
+        MusicPlaylist,
+        Capture_Audio,
+        Undefined,
+        TabPodcasts,
+        PodcastFavorites,
+        TvResults,
+        TvFavorites,
+        Videos,
+        WishingOrDownloadedSongs,
+        Favorites,
+        SearchResults,
+        Songs,
+        MusicDownloadPage,
+        TVPrograms,
+        RadioBrowser,
+        Invalid,
+        StreamConvert,
+        SaveVideo,
+        SaveMusic,
+        MyWishes,
+        MUSIC_WISCHES,
+        COMMUNITY,
+        PLAYLIST,
+        ONLINE_MUSIC,
+        MUSIC_LOAD,
+        MY_MUSIC,
+        DEFAULT_VIEW,
+        Screens_MyLibrary,
+        SvpImporter,
+        AudioVideoLab,
+        AdvancedMedia,
+        FixMyAudio,
+        ColorImprover,
+        SampleRate,
+        Normalize,
+        MultiplyFPS,
+        BoostSpeech,
+        Transcriber,
+        UpscaleVideo,
+        VideoImprover,
+        AI,
+        StemSplitter,
+        Export,
+        Convert,
+        Library,
+        None,
+        FEATURE_TAB_WISHES,
+        FEATURE_TAB_SEARCH,
+        Settings,
+        Video,
+        Capture,
+        VideoEntertainmentTab,
+        RadioStationsTab,
+        Music_Wishes,
+        VideoCapture,
+        Options,
+        LiveAudio,
+        AudioImprover,
+        VideoUpscale,
+        Television,
+        VideoStreams,
+        OptionsTab,
+        DefaultTab_NotAvailable,
+        IMPROVE_AUDIO_TAB_VIEW,
+        IMPROVE_VIDEO_TAB_VIEW,
+        Podcasting_Tab,
+        MUSIC,
+        SearchOnline,
+        ItemDisplay,
+        Converter,
+        CaptureMusic,
+        Podcast,
+        Music_Tracks,
+        MediaAudiosExplorer,
+        CaptureVideo,
+        WishList,
+        TormeraApps,
+        Music,
+        MusicTab,
+        ImproveAudio,
+        ImproveVideo,
+        CaptureAudio,
+        AudioCaptureQueueCapture,
+        AudioCaptureFromScreen,
+        Files,
+        Playlists,
+        Shows,
+        TV,
+        MyVideos,
+        MyMusic,
+        Wishes,
+        MusicSearch,
+        Dashboard,
+        Podcasts,
+        MyAudio,
+        Unknown,
+        Dashboard_CaptureVideo,
+        Dashboard_CaptureAudio,
+        Radio,
+        Dashboard_ArtistBrowse,
+        Dashboard_Wishes,
+        Dashboard_Search,
+        ArtistInformation,
+        TabTV,
+        TabRadio,
+    }
+
+    public enum TormeraTabs
+    {
+        video,
+        audio,
+        Capture,
+        CaptureYouTubeTab,
+        MoviesEntertainmentTab,
+        PodcastsTab,
+        RadioStationsTab,
+        TormeraAppsTab,
+        Movies,
+        Convert,
+        MediaAudiosExplorer,
+        Music,
+        Podcast,
+        Radio,
+        TormeraApps,
+        Playlists,
+        Converter,
+        Dashboard,
+        TV,
+        CaptureMusic,
+        MusicStore,
+        VIDEO_CAPTURE,
+        CaptureVideo,
+        TabCaptureSound,
+    }
+
+    public enum TormeraViewType
+    {
+        RadioTV,
+        MusicZoom,
+        RadioTracker,
+        Musicrocket,
+    }
+
+    public enum VideoSessionType
+    {
+        Unknown,
+    }
+
+    public partial class ZoomFactorStrings
+    {
+
+        public bool isGrayed { get; set; }
+
+        public bool isCurrent { get; set; }
+
+        public int zoomToApply { get; set; }
+        public object displayedText { get; set; }
+    }
+
+    public partial class AvailableTags
+    {
+
+        public void Add(object tag)
+        {
+        }
+
+        public void Clear()
+        {
+        }
+        public ManagedInterfaces.TagsViewModel this[int arg1]
+        {
+            get { return default; }
+            set { }
+        }
+    }
+
+    public partial class BroadcastNavigateCommand
+    {
+        public void Execute(Dashboard.GlobalCaptureItem captureItem, System.Windows.IInputElement target)
+        {
+        }
+    }
+
+    public partial class ContentRetrievingModes
+    {
+
+        public ManagedInterfaces.FirstOrDefaultInfo4 FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+        public int Count { get; set; }
+
+        public object FindIndex(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class CurrentTab
+    {
+
+        public object Value { get; set; }
+        public bool HasValue { get; set; }
+    }
+
+    public partial class GetCommonConfig
+    {
+        public int getForcedMainWndMinHeight()
+        {
+            return default;
+        }
+
+        public object getArtistBrowserImagesEnhancedLook()
+        {
+            return default;
+        }
+    }
+
+    public partial class LocalPluginByName
+    {
+
+        public bool IsConnected { get; set; }
+
+        public int GetMaxDownloadLimitBeforeWarning()
+        {
+            return default;
+        }
+        public int TotalRecorded { get; set; }
+    }
+
+    public partial class MediaTypeInfo
+    {
+        public bool HasValue { get; set; }
+
+        public MediaManager.Model.MediaTypes Value { get; set; }
+    }
+
+    public partial class NameInfo
+    {
+    }
+
+    public partial class PluginId
+    {
+    }
+
+    public partial class RecordingQualityProfileInfo
+    {
+
+        public object BitRate { get; set; }
+
+        public object BitsPerSample { get; set; }
+        public object SampleRate { get; set; }
+    }
+
+    public partial class RecordingSpeedInfo
+    {
+
+        public string Id { get; set; }
+        public int Speed { get; set; }
+    }
+
+    public partial class RecordingSpeeds
+    {
+    }
+
+    public partial class TabInfo4
+    {
+
+        public object Subtitles { get; set; }
+
+        public object IMatch { get; set; }
+        public object Tags { get; set; }
+    }
+
+
+    public partial class FirstOrDefaultInfo4
+    {
+        public string Id { get; set; }
+    }
+
+    public partial class GetCaptureAudioConfig
+    {
+
+        public bool AvoidAutoRecordSoundcardCaptureAdvertisements { get; set; }
+
+        public int SoundcardCaptureAdvertisementMaxDuration { get; set; }
+
+        public bool AutoRecordSoundcardCapture { get; set; }
+        public bool AutoRecordMp3Links { get; set; }
+    }
+
+    public partial class ItemDisplayDataInfo
+    {
+        public bool IsVideo { get; set; }
+    }
+
+    public static partial class ObjectExtensions
+    {
+        public static void stopCaptureSession(this object source)
+        {
+        }
+
+        public static void SetBusinessLogic(this object source, Dashboard.DashboardBusinessLogic businessLogic)
+        {
+        }
+
+        public static void onSetProposalsWebCtrlDataModel(this object source)
+        {
+        }
+
+        public static System.Collections.Generic.IEnumerable<Capture.SiteHintBrowser> GetCompatibleBrowsers(this object source)
+        {
+            return default;
+        }
+    }
+
+    public partial class SetAndNotify<T>
+    {
+    }
+
+}

@@ -1,0 +1,13 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace MediaManager.Config
+{
+    public partial class MediaManagerConfig
+    {
+        public static MediaManager.Config.MediaManagerConfig Instance { get; set; }
+
+        public bool DontShowRemovedFromPlaylistDialog { get; set; }
+
+        public bool DontShowRemovedFilesDialog { get; set; }
+    }
+}

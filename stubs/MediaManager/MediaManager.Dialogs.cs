@@ -1,0 +1,12 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace MediaManager.Dialogs
+{
+    public partial class AudioPresetsWin
+    {
+    }
+
+    public partial class VideoPresetsWin
+    {
+    }
+}

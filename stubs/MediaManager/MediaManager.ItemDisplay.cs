@@ -1,0 +1,139 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace MediaManager.ItemDisplay
+{
+    public partial class DisplayItem_DataModel
+    {
+
+        public static object CurrentDisplayItem { get; set; }
+        public static MediaManager.ItemDisplay.CurrentDisplayList CurrentDisplayList { get; set; }
+
+        public static void setDisplayItemNEW(object arg1)
+        {
+        }
+    }
+
+    public partial class GapSubtitleItemVm
+    {
+        public bool CanAddEntry { get; set; }
+    }
+
+    public partial class GroupRichItem
+    {
+        public System.Collections.Generic.IEnumerable<object> Tracks { get; set; }
+    }
+
+    public partial interface ICustomItemDisplayDataProvider
+    {
+
+        System.Collections.Generic.IEnumerable<object> Files { get; set; }
+        ItemDisplayData getDisplayItem();
+    }
+
+    public enum InitialRelatedItems
+    {
+    }
+
+    public partial class ItemDisplayFactory
+    {
+        public static object New(MediaFileVm file)
+        {
+            return default;
+        }
+    }
+
+    public partial class MediaFileItemDisplayData
+    {
+        public MediaManager.ItemDisplay.MediaFileVmInfo MediaFileVm { get; set; }
+    }
+
+    public partial class MultiMediaItemDisplayData
+    {
+
+        public MultiMediaItemDisplayData(object arg1)
+        {
+        }
+        public MultiMediaItemDisplayData()
+        {
+        }
+    }
+
+    public enum OtherFileItemDisplayData
+    {
+        PrimaryPicture,
+        Description,
+        Year,
+        TrackNumber,
+        FileName,
+        Title,
+        Album,
+        AlbumArtist,
+        Artist,
+        Genre,
+        OtherFileVm,
+    }
+
+    public partial class ResumeItem
+    {
+        public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter ItemFilter { get; set; }
+    }
+
+    public partial class CurrentDisplayList
+    {
+        public MediaManager.ItemDisplay.GetItems getItems()
+        {
+            return default;
+        }
+    }
+
+    public partial class MediaFileVmInfo
+    {
+        public MediaManager.ItemDisplay.EntityInfo Entity { get; set; }
+    }
+
+
+    public partial class AlbumGroupRichItem
+    {
+        public MediaManager.ItemDisplay.ItemDisplayDataInfo3 ItemDisplayData { get; set; }
+
+        public MediaManager.ItemDisplay.ArtistInfo Artist { get; set; }
+
+        public MediaManager.ItemDisplay.AlbumInfo2 Album { get; set; }
+    }
+
+    public partial class GetItems
+    {
+    }
+
+
+    public partial class EntityInfo
+    {
+        public MediaManager.ItemDisplay.VideoInfo3 Video { get; set; }
+    }
+
+    public partial class ItemDisplayDataInfo3
+    {
+
+        public int Year { get; set; }
+
+        public object Album { get; set; }
+        public object Artist { get; set; }
+    }
+
+
+    public partial class AlbumInfo2
+    {
+        public object Name { get; set; }
+    }
+
+    public partial class ArtistInfo
+    {
+        public object Name { get; set; }
+    }
+
+    public partial class VideoInfo3
+    {
+        public object Subtitles { get; set; }
+    }
+
+}

@@ -1,0 +1,147 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace MediaManager.TabMusic
+{
+    public partial class MusicSearchHistoryItem
+    {
+
+        public MediaManager.TabMusic.MainProposalItem MainProposalItem { get; set; }
+
+        public MediaManager.TabMusic.Tab Tab { get; set; }
+        public MediaManager.TabMusic.TabType TabType { get; set; }
+    }
+
+    public partial class MusicTabVm
+    {
+
+        public MediaManager.TabMusic.ViewOptionsInfo ViewOptions { get; set; }
+
+        public MediaManager.TabMusic.VisibleTracks GetVisibleTracks(object arg1)
+        {
+            return default;
+        }
+
+        public MediaManager.TabMusic.MusicDataModel MusicDataModel { get; set; }
+
+        public MediaManager.TabMusic.Filter Filter { get; set; }
+
+        public MediaManager.TabMusic.ApplyConceptResult ApplyConceptResult { get; set; }
+        public MediaManager.TabMusic.SelectionManager SelectionManager { get; set; }
+
+        public MediaManager.TabMusic.DeviceConfigInfo2 DeviceConfig { get; set; }
+    }
+
+    public partial class MyMusicHistoryItem
+    {
+
+        public MediaManager.TabMusic.MainProposalItem MainProposalItem { get; set; }
+
+        public MediaManager.TabMusic.Tab Tab { get; set; }
+        public MediaManager.TabMusic.ViewDisplayTypeInfo ViewDisplayType { get; set; }
+    }
+
+    public partial class OverviewTrackItem_MusicTab
+    {
+        public object Source { get; set; }
+    }
+
+    public enum ViewDisplayTypes
+    {
+        Media,
+        Overview,
+        RichListPage,
+        TableModePage,
+        NewNewsPage,
+        OverviewPage,
+    }
+
+    public partial class ApplyConceptResult
+    {
+
+        public MediaManager.TabMusic.DeviceToChange DeviceToChange { get; set; }
+        public bool HideFilterRequested { get; set; }
+    }
+
+    public partial class Filter
+    {
+        public MediaManager.TabMusic.CloseCommand CloseCommand { get; set; }
+    }
+
+    public partial class MainProposalItem
+    {
+        public string SearchProposal_DisplayText { get; set; }
+    }
+
+    public partial class SelectionManager
+    {
+
+        public MediaManager.TabMusic.ArtistsColumn ArtistsColumn { get; set; }
+        public object GetSelectedFiles(object arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class Tab
+    {
+    }
+
+    public partial class TabType
+    {
+    }
+
+    public partial class ViewDisplayTypeInfo
+    {
+    }
+
+    public partial class ViewOptionsInfo
+    {
+        public MediaManager.TabMusic.ViewDisplayTypes ViewDisplayType { get; set; }
+    }
+
+    public partial class VisibleTracks
+    {
+    }
+
+
+    public partial class ArtistsColumn
+    {
+        public MediaManager.TabMusic.SelectedItemsInfo4 SelectedItems { get; set; }
+    }
+
+    public partial class CloseCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class MusicDataModel
+    {
+        public object MainItemSelection { get; set; }
+    }
+
+
+    public partial class DeviceConfigInfo2
+    {
+
+        public bool IsListenMode { get; set; }
+        public bool IsCopyMode { get; set; }
+    }
+
+    public partial class DeviceToChange
+    {
+
+        public bool IsVisible { get; set; }
+        public bool IsEnabled { get; set; }
+    }
+
+    public partial class SelectedItemsInfo4
+    {
+        public bool Any(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+}

@@ -1,0 +1,60 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace MediaManager.TabPlaylists
+{
+    public partial class CommandMenuPlaylists
+    {
+        public static System.Func<object, object> CreateNewLogicalTrack { get; set; }
+    }
+
+    public partial class PlaylistVm
+    {
+
+        public bool IsUserPlaylist { get; set; }
+        public object Playlist { get; set; }
+
+        public string Name { get; set; }
+    }
+
+    public partial class PlaylistWrapper
+    {
+    }
+
+    public partial class PlaylistsHistoryItem
+    {
+        public MediaManager.TabPlaylists.SelectedPlaylist SelectedPlaylist { get; set; }
+    }
+
+    public partial class PlaylistsTabVm
+    {
+
+        public MediaManager.TabPlaylists.CommandsInfo Commands { get; set; }
+
+        public MediaManager.TabPlaylists.UserPlaylists UserPlaylists { get; set; }
+        public object CurrentPlaylist { get; set; }
+    }
+
+    public partial class CommandsInfo
+    {
+
+        public System.Windows.Input.ICommand GetRemoveFromPlaylist(MediaManager.Model.UserPlaylist userPlaylist)
+        {
+            return default;
+        }
+        public System.Windows.Input.ICommand GetAddToPlaylist(object p)
+        {
+            return default;
+        }
+    }
+
+    public partial class UserPlaylists
+    {
+    }
+
+
+    public partial class SelectedPlaylist
+    {
+        public MediaManager.TabPlaylists.PlaylistVm PlaylistVm { get; set; }
+    }
+
+}

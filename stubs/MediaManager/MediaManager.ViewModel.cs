@@ -1,0 +1,350 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace MediaManager.ViewModel
+{
+    public partial class MoMultiProposalData : System.Windows.Controls.Control
+    {
+        public static readonly System.Windows.DependencyProperty PossibleValuesProperty = System.Windows.DependencyProperty.Register("PossibleValues", typeof(object), typeof(MoMultiProposalData), new System.Windows.PropertyMetadata(default(object)));
+
+        public object PossibleValues
+        {
+            get { return (object)GetValue(PossibleValuesProperty); }
+            set { SetValue(PossibleValuesProperty, value); }
+        }
+
+        public bool FillCurrentValue { get; set; }
+    }
+
+    public enum ArtistVm
+    {
+        ImagePath,
+        Name,
+        Uid,
+        MediaFiles,
+    }
+
+    public enum AudioVideoModes
+    {
+        Other,
+        All,
+        Any,
+        Video,
+        Audio,
+    }
+
+    public partial class CategoryItemView
+    {
+        public MediaManager.ViewModel.TypeInfo3 Type { get; set; }
+    }
+
+    public partial class CommandsCenterBase
+    {
+
+        public static object GetFile(object item)
+        {
+            return default;
+        }
+
+        public static event System.Action<System.Collections.Generic.List<FileVm>> DeletingFiles;
+        public static System.Collections.Generic.IEnumerable<object> GetFiles(MediaManager.ViewModel.IRichViewItem i, bool arg2)
+        {
+            return default;
+        }
+
+        public static void SearchMovieTagsFromInternet(object arg1, object arg2, System.Windows.Window arg3)
+        {
+        }
+
+        public static void OpenSingleFileEditor(object arg1)
+        {
+        }
+    }
+
+    public partial class DuplicatesConfig
+    {
+        public static MediaManager.ViewModel.MusicDuplicates MusicDuplicates { get; set; }
+    }
+
+    public partial class GeneratePlaylistVm
+    {
+
+        public void UncheckAllDevices()
+        {
+        }
+
+        public bool DataGenerated { get; set; }
+
+        public void OnOk()
+        {
+        }
+
+        public static MediaManager.ViewModel.SortModes SortModes { get; set; }
+
+        public bool IsSimilarArtistMode { get; set; }
+
+        public static MediaManager.ViewModel.UncheckedDevices UncheckedDevices { get; set; }
+
+        public void CheckAllDevices()
+        {
+        }
+        public bool IsValid { get; set; }
+
+        public object SearchText { get; set; }
+
+        public object SortMode { get; set; }
+
+        public MediaManager.ViewModel.AudioVideoModes AudioVideoMode { get; set; }
+
+        public void UncheckDevice(DeviceVm device)
+        {
+        }
+
+        public void CheckDevice(DeviceVm device)
+        {
+        }
+
+        public object Genre { get; set; }
+
+        public object Artist { get; set; }
+    }
+
+    public partial class GenreVm
+    {
+        public object Name { get; set; }
+    }
+
+    public static partial class IEnumerableExtensions
+    {
+        public static void ForEach(this System.Collections.Generic.IEnumerable<string> source, System.Func<object, int> arg1)
+        {
+        }
+    }
+
+    public partial interface IFilesProvider
+    {
+        MediaManager.ViewModel.FilesInfo3 Files { get; set; }
+    }
+
+    public partial interface IRichViewItem
+    {
+    }
+
+    public partial interface ITimedSubtitleEntry
+    {
+        int StartTime { get; set; }
+
+        int EndTime { get; set; }
+    }
+
+    public partial class MiniPlayerVm
+    {
+
+        public object CurrentPlaylist { get; set; }
+        public object CurrentWrapper { get; set; }
+    }
+
+    public partial class MoEditableData
+    {
+
+        public MediaManager.ViewModel.AllProperties AllProperties { get; set; }
+
+        public MediaManager.ViewModel.Subtitles Subtitles { get; set; }
+
+        public MediaManager.ViewModel.MediaType MediaType { get; set; }
+
+        public MediaManager.ViewModel.EpisodeNumber EpisodeNumber { get; set; }
+
+        public MediaManager.ViewModel.SeasonNumber SeasonNumber { get; set; }
+
+        public void DiscardChanges()
+        {
+        }
+
+        public void SaveChanges()
+        {
+        }
+
+        public MediaManager.ViewModel.YearInfo Year { get; set; }
+
+        public bool IsModified { get; set; }
+
+        public MediaManager.ViewModel.PureTitle PureTitle { get; set; }
+        public MediaManager.ViewModel.PrimaryPicturePath PrimaryPicturePath { get; set; }
+    }
+
+    public partial class OverviewDataModel
+    {
+
+        public void CollapseAllTracks()
+        {
+        }
+
+        public MediaManager.ViewModel.SelectedItemsInfo2 SelectedItems { get; set; }
+
+        public int TilesLimit { get; set; }
+
+        public int ArtistColumns { get; set; }
+
+        public int TrackColumns { get; set; }
+
+        public int ArtistRows { get; set; }
+
+        public double TrackRows { get; set; }
+        public object ExpandedTile { get; set; }
+
+        public bool TileHasMoreTracksToLoad { get; set; }
+    }
+
+    public enum RecordedModes
+    {
+        NotRecorded,
+        Recorded,
+        All,
+    }
+
+    public partial class TranslateSubtitlesVm
+    {
+
+        public static MediaManager.ViewModel.TextOnlyStringArray GetTextOnlyStringArray(string[] subtitleArray)
+        {
+            return default;
+        }
+
+        public MediaManager.ViewModel.SelectedLanguage SelectedLanguage { get; set; }
+
+        public string TranslatedText { get; set; }
+
+        public MediaManager.ViewModel.StopCommand StopCommand { get; set; }
+
+        public string CurrentText { get; set; }
+        public string CurrentLanguage { get; set; }
+    }
+
+
+    public partial class AllProperties
+    {
+        public int Count(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class FilesInfo3
+    {
+        public System.Collections.Generic.IEnumerable<FileVm> Where(System.Func<FileVm, bool> add)
+        {
+            return default;
+        }
+    }
+
+    public partial class MediaType
+    {
+        public MediaManager.Model.MediaTypes Value { get; set; }
+    }
+
+    public partial class MusicDuplicates
+    {
+
+        public bool IsCleaningUpDuplicates { get; set; }
+        public bool CombineDuplicates { get; set; }
+    }
+
+    public partial class PrimaryPicturePath
+    {
+        public string Value { get; set; }
+    }
+
+    public partial class PureTitle
+    {
+        public object Value { get; set; }
+    }
+
+    public partial class SelectedItemsInfo2
+    {
+
+        public void Add(Music.OverviewTrackItem dataContext)
+        {
+        }
+
+        public void Clear()
+        {
+        }
+        public int Count()
+        {
+            return default;
+        }
+    }
+
+    public partial class SelectedLanguage
+    {
+        public object TwoLetterISOLanguageName { get; set; }
+    }
+
+    public partial class SortModes
+    {
+
+        public object RandomOrder { get; set; }
+
+        public object AlphabeticalZA { get; set; }
+        public object AlphabeticalAZ { get; set; }
+    }
+
+    public partial class StopCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class Subtitles
+    {
+        public bool IsModified { get; set; }
+    }
+
+    public partial class TextOnlyStringArray
+    {
+        public object FirstOrDefault()
+        {
+            return default;
+        }
+    }
+
+    public partial class UncheckedDevices
+    {
+        public bool Any()
+        {
+            return default;
+        }
+    }
+
+
+    public partial class EpisodeNumber
+    {
+        public int Value { get; set; }
+    }
+
+    public static partial class ObjectExtensions
+    {
+        public static void DiscardChanges(this object source)
+        {
+        }
+    }
+
+    public partial class SeasonNumber
+    {
+        public int Value { get; set; }
+    }
+
+    public partial class TypeInfo3
+    {
+        public object GetFriendlyName()
+        {
+            return default;
+        }
+    }
+
+    public partial class YearInfo
+    {
+    }
+
+}

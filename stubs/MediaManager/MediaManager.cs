@@ -1,0 +1,596 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace MediaManager
+{
+    public partial class MoManager
+    {
+        public static MediaManager.MoManager Instance { get; set; }
+
+        public static void ShowNotImplemented(string arg1)
+        {
+        }
+
+        public static MediaManager.LoggerInfo Logger { get; set; }
+
+        public object FileBrowserTabVm { get; set; }
+
+        public TormeraMediaServer.TormeraMediaServerBusinessLogic TormeraMediaServerBusinessLogic { get; set; }
+
+        public MediaManager.ReorganizeManager ReorganizeManager { get; set; }
+
+        public TormeraComponents.SearchProposal.ISearchProposalsHandler FbTabSearchProposalHandler { get; set; }
+
+        public MediaManager.Anywhere.AnywhereBusinessLogic AnywhereBusinessLogic { get; set; }
+
+        public object BackgroundJobs { get; set; }
+
+        public MediaManager.PlaylistsTabVmInfo PlaylistsTabVm { get; set; }
+
+        public MediaManager.PlaylistsTabBusinessLogicInfo PlaylistsTabBusinessLogic { get; set; }
+
+        public MediaManager.DragDropManager DragDropManager { get; set; }
+
+        public MediaManager.MainVm MainVm { get; set; }
+
+        public TormeraComponents.SearchProposal.ISearchProposalsHandler MaeTabSearchProposalHandler_Podcasts { get; set; }
+
+        public TormeraComponents.SearchProposal.ISearchProposalsHandler MaeTabSearchProposalHandler_Video { get; set; }
+
+        public TormeraComponents.SearchProposal.ISearchProposalsHandler MaeTabSearchProposalHandler_Audio { get; set; }
+
+        public MediaManager.Commands Commands { get; set; }
+
+        public MediaManager.MiniPlayerVmInfo MiniPlayerVm { get; set; }
+
+        public MediaManager.DataProvider DataProvider { get; set; }
+
+        public MediaManager.DeviceManager DeviceManager { get; set; }
+
+        public MediaManager.MusicTabVmInfo MusicTabVm { get; set; }
+
+        public void AddFiles(MediaFile[] fakes)
+        {
+        }
+
+        public MediaManager.MusicOrganizerInfo MusicOrganizer { get; set; }
+    }
+
+    public partial class CustomMessenger
+    {
+        public string PrintRecipients()
+        {
+            return default;
+        }
+    }
+
+    public partial class FileError
+    {
+
+        public FileError(MediaFile mediaFile)
+        {
+        }
+
+        public FileError()
+        {
+        }
+
+        public int Count { get; set; }
+        public void DismissAllErrors()
+        {
+        }
+
+        public object Type { get; set; }
+    }
+
+    public enum FileErrorTypes
+    {
+        None,
+    }
+
+    public partial interface IVideoMediaPlayer
+    {
+    }
+
+    public partial class LoggerInfo
+    {
+        public void Error(string arg1, System.Exception ex)
+        {
+        }
+    }
+
+    public partial class MediaRootFolderSettings
+    {
+
+        public string Title { get; set; }
+        public string LocalPath { get; set; }
+    }
+
+    public partial class MediaServerHistoryItem
+    {
+        public string DeviceName { get; set; }
+    }
+
+    public enum MediaStreamCollection
+    {
+        IfPropertyChanged,
+        CurrentAudio,
+        SetAll,
+    }
+
+    public partial class MessengerTokens
+    {
+
+        public static System.Action<object> AddFiles { get; set; }
+
+        public static object DeviceConfig { get; set; }
+
+        public static object AskUserToConfigurePrimaryDevice { get; set; }
+
+        public static object DeleteFiles { get; set; }
+        public static object EditProperties { get; set; }
+    }
+
+    public partial class MultiSelectionManager
+    {
+        public static MediaManager.MultiSelectionManager Instance { get; set; }
+
+        public object IsChecked(object arg1)
+        {
+            return default;
+        }
+
+        public void RemoveFromCheckedList(System.Collections.Generic.IEnumerable<FileVm> selectedFiles)
+        {
+        }
+
+        public void ClearCheckedList()
+        {
+        }
+
+        public void AddToCheckedList(System.Collections.Generic.IEnumerable<FileVm> files)
+        {
+        }
+
+        public MediaManager.MediaTracks MediaTracks { get; set; }
+
+        public MediaManager.CheckedFiles CheckedFiles { get; set; }
+
+        public void IfPropertyChanged(System.Action arg1)
+        {
+        }
+    }
+
+    public static partial class ObjectExtensions
+    {
+        public static void ClearSearchResults(this object source)
+        {
+        }
+
+        public static void UploadSearchResults(this object source)
+        {
+        }
+
+        public static void CopyFiles(this object source, MediaFile[] files, object device, object arg3)
+        {
+        }
+    }
+
+    public partial class ReorganizeCollectionMessage
+    {
+
+        public MediaManager.Model.MediaTypes MediaType { get; set; }
+
+        public static MediaManager.DialogResultInfo DialogResult { get; set; }
+        public object Files { get; set; }
+
+        public object Result { get; set; }
+    }
+
+    public partial class UsbMediaDetector
+    {
+        public static MediaManager.UsbMediaDetector Instance { get; set; }
+
+        public System.Threading.Tasks.Task AwaitInitialization()
+        {
+            return default;
+        }
+    }
+
+
+    public partial class Commands
+    {
+        public MediaManager.MusicTagsFromInternet MusicTagsFromInternet { get; set; }
+
+        public System.Windows.Input.ICommand GetCopyToDeviceCommand(DeviceVm device)
+        {
+            return default;
+        }
+
+        public MediaManager.ExitDuplicatesMode ExitDuplicatesMode { get; set; }
+
+        public MediaManager.EnterDuplicatesMode EnterDuplicatesMode { get; set; }
+    }
+
+    public partial class DataProvider
+    {
+
+        public MediaManager.MediaFileVms MediaFileVms { get; set; }
+
+        public MediaManager.FilesInfo4 GetFiles(string arg1)
+        {
+            return default;
+        }
+
+        public MediaManager.ArtistsInfo2 Artists { get; set; }
+
+        public System.Threading.Tasks.Task<bool> UploadOwnCollectionAsync(object arg1)
+        {
+            return default;
+        }
+
+        public event System.EventHandler DataChanged;
+        public MediaManager.MediaFilesInfo MediaFiles { get; set; }
+
+        public object GetVm(object bestLocalTrack)
+        {
+            return default;
+        }
+    }
+
+    public partial class DeviceManager
+    {
+
+        public MediaManager.PrimaryDevice PrimaryDevice { get; set; }
+
+        public MediaManager.DeviceConfig.IColorIndexProvider ColorIndexProvider { get; set; }
+
+        public void TryDisableDevice(DeviceVm device)
+        {
+        }
+
+        public System.Threading.Tasks.Task TryEnableDeviceAsync(DeviceVm device)
+        {
+            return default;
+        }
+
+        public MediaManager.VmInfo Vm { get; set; }
+
+        public MediaManager.AllDevicesInfo AllDevices { get; set; }
+
+        public MediaManager.DeviceEditorVmInfo DeviceEditorVm { get; set; }
+        public event System.EventHandler DevicesChanged;
+
+        public void SetMoPlugins(object allPlugins)
+        {
+        }
+    }
+
+    public partial class DialogResultInfo
+    {
+
+        public object ApplyDifferentRule { get; set; }
+
+        public object ApplyCurrentRule { get; set; }
+
+        public object NoFiles { get; set; }
+
+        public object SynchronizedFilesOnly { get; set; }
+
+        public object AllFiles { get; set; }
+        public object Cancel { get; set; }
+    }
+
+    public partial class DragDropManager
+    {
+
+        public void DropExternalFiles(string[] files, BelsaTra.Utils.CopyTargetInfo arg2)
+        {
+        }
+        public void DropExternalFilesInPlaylist(System.Collections.Generic.IEnumerable<string> files, bool createNew, MediaManager.Model.UserPlaylist userPlaylist)
+        {
+        }
+    }
+
+    public partial class MainVm
+    {
+
+        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
+
+        public MediaManager.ProgressVm ProgressVm { get; set; }
+
+        public MediaManager.DeviceConfigVmInfo DeviceConfigVm { get; set; }
+
+        public object MusicTabVm { get; set; }
+
+        public object MaeTabVm_Audio { get; set; }
+
+        public object MaeTabVm_Podcasts { get; set; }
+        public object MaeTabVm_Video { get; set; }
+    }
+
+    public partial class MiniPlayerVmInfo
+    {
+
+        public MediaManager.ViewOptionsInfo3 ViewOptions { get; set; }
+        public MediaManager.UserPlaylistsInfo UserPlaylists { get; set; }
+    }
+
+    public partial class PlaylistsTabBusinessLogicInfo
+    {
+
+        public void AddToPlaylist(MediaManager.Model.UserPlaylist userPlaylist, System.Collections.Generic.IEnumerable<MediaFile> arg2)
+        {
+        }
+
+        public void ImportFile(string arg1)
+        {
+        }
+
+        public MediaManager.MiniPlayerVmInfo2 MiniPlayerVm { get; set; }
+
+        public MediaManager.Model.UserPlaylist CreateNewPlaylist(string playlistName)
+        {
+            return default;
+        }
+        public void DeletePlaylist(MediaManager.Model.UserPlaylist fakePlaylist)
+        {
+        }
+
+        public void MovePlaylists(object arg1, MediaManager.Model.UserPlaylist playlist, bool arg3)
+        {
+        }
+
+        public void ExportToFile(object current, string path)
+        {
+        }
+    }
+
+    public partial class PlaylistsTabVmInfo
+    {
+
+        public MediaManager.Commands Commands { get; set; }
+        public MediaManager.AllPlaylists AllPlaylists { get; set; }
+    }
+
+    public partial class ReorganizeManager
+    {
+        public object FindRule(object d, object mediaType, out object value)
+        {
+            value = default;
+            return default;
+        }
+    }
+
+
+    public partial class AllDevicesInfo
+    {
+        public bool All(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class AllPlaylists
+    {
+    }
+
+    public partial class ArtistsInfo2
+    {
+    }
+
+    public partial class CheckedFiles
+    {
+    }
+
+    public partial class DeviceConfigVmInfo
+    {
+        public MediaManager.AllDevicesInfo2 AllDevices { get; set; }
+    }
+
+    public partial class DeviceEditorVmInfo
+    {
+
+        public MediaManager.DeviceInfo8 Device { get; set; }
+        public MediaManager.UsbDevicesView UsbDevicesView { get; set; }
+    }
+
+    public partial class FilesInfo4
+    {
+    }
+
+    public partial class MediaFileVms
+    {
+        public object FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class MediaFilesInfo
+    {
+
+        public MediaManager.ToListInfo2 ToList()
+        {
+            return default;
+        }
+        public MediaManager.WhereInfo4 Where(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class MediaTracks
+    {
+    }
+
+    public partial class MiniPlayerVmInfo2
+    {
+        public MediaManager.CurrentPlaylist CurrentPlaylist { get; set; }
+    }
+
+    public partial class MusicOrganizerInfo
+    {
+        public void DeleteFiles(System.Collections.Generic.IEnumerable<MediaFile> arg1, bool arg2, bool arg3)
+        {
+        }
+    }
+
+    public partial class MusicTabVmInfo
+    {
+        public MediaManager.Commands Commands { get; set; }
+    }
+
+    public partial class MusicTagsFromInternet
+    {
+    }
+
+    public partial class PrimaryDevice
+    {
+        public bool IsOnline { get; set; }
+
+        public MediaManager.Collection Collection { get; set; }
+    }
+
+    public partial class ProgressVm
+    {
+        public TormeraBase.Progress.AutoIncrementProgressItem CurrentProgress { get; set; }
+    }
+
+    public partial class UserPlaylistsInfo
+    {
+        public MediaManager.SelectInfo5 Select(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class ViewOptionsInfo3
+    {
+        public bool IsMultipleSelectionEnabled { get; set; }
+    }
+
+    public partial class VmInfo
+    {
+
+        public MediaManager.EnabledDevices EnabledDevices { get; set; }
+
+        public System.Collections.Generic.IEnumerable<object> VisibleDevices { get; set; }
+
+        public MediaManager.DeleteCommand DeleteCommand { get; set; }
+
+        public MediaManager.EditCommand EditCommand { get; set; }
+        public MediaManager.PrimaryDevice PrimaryDevice { get; set; }
+    }
+
+
+    public partial class AllDevicesInfo2
+    {
+        public bool Any(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class CurrentPlaylist
+    {
+        public string Name { get; set; }
+    }
+
+    public partial class DeleteCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class DeviceInfo8
+    {
+
+        public MediaManager.IO IO { get; set; }
+        public MediaManager.Model.DeviceTypes Type { get; set; }
+    }
+
+    public partial class EditCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+    public partial class EnabledDevices
+    {
+    }
+
+    public partial class SelectInfo5
+    {
+    }
+
+    public partial class ToListInfo2
+    {
+
+        public MediaManager.TakeInfo Take(int entries)
+        {
+            return default;
+        }
+        public void Shuffle(int arg1)
+        {
+        }
+    }
+
+    public partial class UsbDevicesView
+    {
+    }
+
+    public partial class WhereInfo4
+    {
+    }
+
+
+    public partial class Collection
+    {
+        public MediaManager.FilesInfo5 Files { get; set; }
+    }
+
+    public partial class EnterDuplicatesMode
+    {
+    }
+
+    public partial class ExitDuplicatesMode
+    {
+    }
+
+    public partial class IO
+    {
+        public partial class PhysicalPluginDeviceIO
+        {
+        }
+    }
+
+    public partial class TakeInfo
+    {
+        public System.Collections.Generic.IEnumerable<MediaFile> ToList()
+        {
+            return default;
+        }
+    }
+
+
+    public partial class DirectoryInfo2
+    {
+        public object Exists { get; set; }
+    }
+
+    public partial class FilesInfo5
+    {
+        public MediaManager.SelectInfo8 Select(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class SelectInfo8
+    {
+    }
+
+}

@@ -1,0 +1,70 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace MusicTelevision
+{
+    public partial class MusicTelevisionBusinessLogic
+    {
+
+        public void RemoveFavs(System.Collections.Generic.IEnumerable<MusicTelevision.TelevisionChannel> arg1)
+        {
+        }
+
+        public void AddFavs(System.Collections.Generic.IEnumerable<MusicTelevision.TelevisionChannel> arg1)
+        {
+        }
+
+        public MusicTelevision.DataModelInfo12 DataModel { get; set; }
+
+        public void CancelChannelTest()
+        {
+        }
+
+        public bool TestChannel(BelsaTra.Utils.NewChannel newChannel)
+        {
+            return default;
+        }
+        public event System.EventHandler OnTestFinished;
+    }
+
+    public partial class MusicTelevisionDataModel
+    {
+        public static System.Collections.Generic.Dictionary<string, string> Genres_Dictionary { get; set; }
+    }
+
+    public partial class MusicTelevisionGlobals
+    {
+        public static MusicTelevision.MusicTelevisionGlobals Instance { get; set; }
+
+        public MusicTelevision.CountryDictionary CountryDictionary { get; set; }
+    }
+
+    public partial class TelevisionChannel
+    {
+    }
+
+    public partial class TelevisionGenericItem
+    {
+    }
+
+    public partial class CountryDictionary
+    {
+
+        public string this[string arg1]
+        {
+            get { return default; }
+            set { }
+        }
+        public bool ContainsKey(string arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class DataModelInfo12
+    {
+        public object AllChannels { get; set; }
+
+        public object FavoriteChannels { get; set; }
+    }
+
+}

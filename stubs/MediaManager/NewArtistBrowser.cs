@@ -1,0 +1,111 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace NewArtistBrowser
+{
+    public partial class ArtistBrowserUserControl
+    {
+        public static void applySkinToAllInstances()
+        {
+        }
+
+        public static void setEnhancedVAB(object arg1)
+        {
+        }
+
+        public void setActionTriggerAutoplayInOwner(System.Action setFocusOnAlbumsAndPlayFirstAvailableItem)
+        {
+        }
+
+        public NewArtistBrowser.CommandMenuInfo CommandMenu { get; set; }
+
+        public object GetArtists { get; set; }
+
+        public System.Windows.Visibility Visibility { get; set; }
+
+        public event System.EventHandler<System.Windows.DependencyPropertyChangedEventArgs> IsVisibleChanged;
+
+        public void setDisplayNameColorScheme(System.Collections.Generic.Dictionary<string, string> nameColorDict)
+        {
+        }
+
+        public void setOtherArtistsDataProvider(MOP.MoArtistDataProvider instance)
+        {
+        }
+
+        public void setSelectNewArtistAction(System.Action<object, object> arg1)
+        {
+        }
+
+        public object DataContext { get; set; }
+
+        public bool IsVisible { get; set; }
+
+        public void clearData()
+        {
+        }
+
+        public void setMainArtist(string arg1, bool arg2, bool arg3)
+        {
+        }
+
+        public NewArtistBrowser.SliderBorder SliderBorder { get; set; }
+
+        public void setStartingArtists(object arg1)
+        {
+        }
+
+        public void setDataModel(object arg1)
+        {
+        }
+    }
+
+    public partial class ArtistsDataProvider
+    {
+
+        public static NewArtistBrowser.InstanceUsedByAllOthersExceptMO InstanceUsedByAllOthersExceptMO { get; set; }
+        public static NewArtistBrowser.GetAllGenresAndSuperGenres getAllGenresAndSuperGenres()
+        {
+            return default;
+        }
+    }
+
+    public partial class GetAllGenresAndSuperGenres
+    {
+        public NewArtistBrowser.SelectInfo3 Select(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class InstanceUsedByAllOthersExceptMO
+    {
+        public NewArtistBrowser.GetArtistDataByName_Synch getArtistDataByName_Synch(string artist)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class GetArtistDataByName_Synch
+    {
+        public string ArtistUID { get; set; }
+    }
+
+    public partial class SelectInfo3
+    {
+    }
+
+
+    public partial class CommandMenuInfo
+    {
+        public void Initialize(SearchMusic.SearchMusicBusinessLogic logic, GlobalPlayer.PlayList playListTracks)
+        {
+        }
+    }
+
+    public partial class SliderBorder
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
+}

@@ -1,0 +1,575 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace SearchMusic
+{
+    public partial class ArtistDataForTrackSearch
+    {
+        public object Artist { get; set; }
+    }
+
+    public partial class ExportPlaylistDataModel
+    {
+
+        public SearchMusic.TracksAndSearchResults TracksAndSearchResults { get; set; }
+
+        public object Name { get; set; }
+        public SearchMusic.SelectedPlugin SelectedPlugin { get; set; }
+
+        public bool IsCreatingPlaylist { get; set; }
+    }
+
+    public partial interface IAlbum
+    {
+
+        int Year { get; set; }
+        string Album { get; set; }
+    }
+
+    public partial interface IGUISearchStarter
+    {
+
+        void startSearchForArtistOrTrack(string artist, string trackTitle);
+        void startSearchForStation(object streamItem);
+    }
+
+    public partial class LegalWarning_MusicWishes
+    {
+        public static object ShowWarningIfNeccessary { get; set; }
+    }
+
+    public partial class ListView_AlbumBase
+    {
+
+        public bool isImageItem()
+        {
+            return default;
+        }
+        public object AlbumCover { get; set; }
+    }
+
+    public partial class OverviewBusinessLogic_SearchTab
+    {
+        public void SearchForChildrenOfTrack(BelsaTra.Utils.OverviewTrackItem_SearchTab oiSearch)
+        {
+        }
+    }
+
+    public partial class OverviewPlaylistForAlbums_MyMusic
+    {
+
+        public OverviewPlaylistForAlbums_MyMusic(System.Windows.Controls.UserControl arg1, System.Windows.Controls.ListBox listBox)
+        {
+        }
+        public OverviewPlaylistForAlbums_MyMusic()
+        {
+        }
+    }
+
+    public partial class OverviewPlaylistForAlbums_Search
+    {
+
+        public OverviewPlaylistForAlbums_Search(System.Windows.Controls.UserControl arg1, System.Windows.Controls.ListBox listBox)
+        {
+        }
+        public OverviewPlaylistForAlbums_Search()
+        {
+        }
+    }
+
+    public partial class SearchAlbumData
+    {
+        public string ArtistUID { get; set; }
+    }
+
+    public partial class SearchArtistGUIData
+    {
+
+        public global::jData.media.Artist getArtistData()
+        {
+            return default;
+        }
+        public string SearchArtistName { get; set; }
+    }
+
+    public partial class SearchHistoryItem_TopSongs
+    {
+
+        public object SelectedCompilationUid { get; set; }
+        public BelsaTra.Utils.RecentnessOptionMenuItem RecentnessOption { get; set; }
+    }
+
+    public partial class SearchMusicBusinessLogic
+    {
+
+        public void setInMusicUniverseWindow(bool arg1)
+        {
+        }
+
+        public SearchMusic.PluginsStore PluginsStore { get; set; }
+
+        public void setGUIActions(System.Action pluginsInitializedAction)
+        {
+        }
+
+        public void StopSearch(bool arg1)
+        {
+        }
+
+        public void SavePluginConfig(uint pluginId)
+        {
+        }
+
+        public bool IsPluginBySourceKeyExists(string sourceKeyWithoutType, bool ignoreFunctionality, ManagedInterfaces.EnumPluginFunctionality functionality)
+        {
+            return default;
+        }
+
+        public bool IsPluginByNameExists(string pluginName, bool ignoreFunctionality, ManagedInterfaces.EnumPluginFunctionality functionality)
+        {
+            return default;
+        }
+
+        public System.Collections.Generic.List<ManagedInterfaces.IMoPluginManaged> GetAllMoPluginsList()
+        {
+            return default;
+        }
+
+        public System.Collections.Generic.List<ManagedInterfaces.ILocalPlayerPluginManaged> GetLocalPluginsList()
+        {
+            return default;
+        }
+
+        public System.Collections.Generic.List<ManagedInterfaces.IPluginManaged> GetAllPluginsList()
+        {
+            return default;
+        }
+
+        public void ForceAutoplay(bool isNeedToBePlayed)
+        {
+        }
+
+        public void applyMainItemSelectionInCurrentTab()
+        {
+        }
+
+        public void setItemWishedState(Wishlist.IWishableItem arg1, bool arg2)
+        {
+        }
+
+        public void updateItemWishedState(Wishlist.IWishableItem arg1)
+        {
+        }
+
+        public void startDrag(System.Collections.Generic.IList<SearchMusic.SearchResultData> draggableSearchResults)
+        {
+        }
+
+        public void patchAlbumInformation(System.Collections.Generic.IList<SearchMusic.SearchResultData> draggableSearchResults)
+        {
+        }
+
+        public void selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.ArtistProposal proposal, bool arg2)
+        {
+        }
+
+        public void startSearchForCurrentProposal(bool arg1)
+        {
+        }
+
+        public void setDoNotStartAutoplay()
+        {
+        }
+
+        public void applyHistoryItemInTopArtists(BelsaTra.ArtistBrowser.SearchHistoryItem_TopArtists arg1)
+        {
+        }
+
+        public void LoadSearchResultExtraInfoAndPreview(SearchMusic.SearchResultData sr)
+        {
+        }
+
+        public void updateRecentnessOption(BelsaTra.Utils.RecentnessOptionMenuItem item, bool arg2)
+        {
+        }
+
+        public void SetActionForAutoplay(System.Action setFocusOnAlbumsAndPlayFirstAvailableItem)
+        {
+        }
+
+        public System.Action actionResetGuiOnStartSearch { get; set; }
+
+        public void refreshCurrentAlbumTracks()
+        {
+        }
+
+        public void searchNewProposal(BelsaTra.ArtistBrowser.ArtistProposal artistProposal, object arg2, bool arg3)
+        {
+        }
+
+        public System.Collections.Generic.List<SearchMusic.SearchPluginInfo> getPluginsForCurrentAudioVideoSettings()
+        {
+            return default;
+        }
+
+        public void refreshCurrentSearch()
+        {
+        }
+
+        public SearchMusic.SearchMusicDataModel DataModel { get; set; }
+        public static GlobalPlayer.ICustomLivePlayer Instance { get; set; }
+
+        public ManagedInterfaces.IPluginManaged GetPluginBySourceKey(string sourceKeyWithoutType, bool ignoreFunctionality, ManagedInterfaces.EnumPluginFunctionality localPlayerPlugin)
+        {
+            return default;
+        }
+
+        public ManagedInterfaces.IPluginManaged GetPluginByName(string pluginName, bool ignoreFunctionality, ManagedInterfaces.EnumPluginFunctionality localPlayerPlugin)
+        {
+            return default;
+        }
+    }
+
+    public partial class SearchMusicDataModel
+    {
+
+        public System.Collections.Generic.IEnumerable<SearchMusic.SearchHistoryItemItem> SearchHistoryItems { get; set; }
+
+        public bool IsMainItem_FavList { get; set; }
+
+        public bool IsRankedViewAutoplayEnabled { get; set; }
+
+        public void forceTemplateChangeForAllTracks()
+        {
+        }
+
+        public bool TopSongs_InitiallyShowBestResults { get; set; }
+
+        public bool IsArtistTracksViewMode_Albums_ShowMoreResults { get; set; }
+
+        public bool IsArtistTracksViewMode_Albums_ShowBestResult { get; set; }
+
+        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
+
+        public bool IsVisualArtistBrowserAllowed { get; set; }
+
+        public SearchMusic.SearchViewType SelectedSearchView { get; set; }
+
+        public bool IsArtistTracksViewMode_List { get; set; }
+
+        public bool IsSmallWidthMode { get; set; }
+
+        public bool ShowResultList { get; set; }
+
+        public SearchMusic.SearchTabType SelectedTab { get; set; }
+
+        public bool IsMainItemValidForCurrentTab { get; set; }
+
+        public void onTabWasSwitched()
+        {
+        }
+
+        public bool IsMusicZoomTabSelected { get; set; }
+
+        public bool IsVisualArtistBrowserEnabledBySize { get; set; }
+
+        public bool IsVisualArtistBrowserVisible { get; set; }
+
+        public System.Collections.Generic.IList<SearchMusic.SearchResultData> BuildSearchResultList(System.Collections.IList arg1)
+        {
+            return default;
+        }
+
+        public bool IsWishingAllowed { get; set; }
+
+        public bool isInSearchTab()
+        {
+            return default;
+        }
+
+        public SearchMusic.SearchResultsSortMethod CurrentSearchResultsSortMethod { get; set; }
+
+        public bool IsAlbumsViewModeText { get; set; }
+
+        public void removeFromItemHistory(TormeraComponents.SearchHistoryItem item)
+        {
+        }
+
+        public void resetCurrentHistoryItems()
+        {
+        }
+
+        public TormeraComponents.SearchHistoryItem popFromItemHistory()
+        {
+            return default;
+        }
+
+        public System.Collections.Generic.IEnumerable<SearchMusic.Recentness_MenuItemItem> GetRecentness_MenuItems()
+        {
+            return default;
+        }
+
+        public SearchMusic.TracksAndSearchResults TracksAndSearchResults { get; set; }
+
+        public SearchMusic.SearchMusicItemBase FindSearchTrackData(SearchMusic.SearchResultData arg1)
+        {
+            return default;
+        }
+
+        public bool IsSearchTabSelected { get; set; }
+
+        public SearchMusic.MainItemSelectionInfo MainItemSelection { get; set; }
+
+        public SearchMusic.FilterInfo Filter { get; set; }
+
+        public bool IsFilterToolbarVisible { get; set; }
+        public bool selectedMediaTypeAllowsAudioPlugins()
+        {
+            return default;
+        }
+
+        public object LastSelectedCompilationUid { get; set; }
+
+        public object GetSimilarArtistsFunc { get; set; }
+
+        public void addActionOnMainItemChanged(System.Action onMainItemChanged)
+        {
+        }
+
+        public TormeraComponents.MusicUniverseDataModel MusicUniverseDataModel { get; set; }
+    }
+
+    public partial class SearchMusicDataModelBase
+    {
+        public bool IsNonVisualArtistBrowserVisible { get; set; }
+    }
+
+    public partial class SearchMusicGroupBase
+    {
+
+        public SearchMusic.SearchResultsInfo SearchResults { get; set; }
+        public bool WasExpanded { get; set; }
+    }
+
+    public enum SearchMusicItemBase
+    {
+        Title,
+        Artist,
+        ReferenceComparer,
+        ListItemData,
+    }
+
+    public partial class SearchPluginInfo
+    {
+
+        public string ImagePath { get; set; }
+
+        public ManagedInterfaces.EnumPluginState LocalPlayerFunctionalityState { get; set; }
+
+        public bool IsAudio { get; set; }
+
+        public bool HasLocalPlayerFunctionality { get; set; }
+
+        public static SearchMusic.SearchPluginInfo BuildFakePluginInfo(string name, string displayText)
+        {
+            return default;
+        }
+
+        public bool IsSelectedForSearch { get; set; }
+
+        public bool IsAddedToGUI { get; set; }
+
+        public bool IsShowingResults { get; set; }
+
+        public bool isFakePlugin { get; set; }
+
+        public System.Action isShowingResultsChanged { get; set; }
+        public string Name { get; set; }
+    }
+
+    public enum SearchPluginWrapper
+    {
+    }
+
+    public partial class SearchResultData
+    {
+
+        public SearchMusic.ParentGroup ParentGroup { get; set; }
+
+        public bool CanBeDisplayedOnTwoLines { get; set; }
+
+        public bool ShowMoreBtnOnSameListItem { get; set; }
+
+        public string UrlOfSourcePage { get; set; }
+
+        public SearchMusic.TormeraItemInfo TormeraItem { get; set; }
+
+        public bool IsMusicCollectionSearchResult { get; set; }
+
+        public bool IsVideo { get; set; }
+        public SearchMusic.ListItemData ListItemData { get; set; }
+
+        public void ShowAll(object groupID)
+        {
+        }
+    }
+
+    public partial class SearchResultFilter
+    {
+
+        public void MovePlugin(int currentIndex, int targetIndex)
+        {
+        }
+
+        public void ResetPluginsOrderToDefault()
+        {
+        }
+
+        public void SelectAllWebsites()
+        {
+        }
+
+        public void SelectNone()
+        {
+        }
+        public void SelectAll()
+        {
+        }
+
+        public System.Action RefreshEverything { get; set; }
+    }
+
+    public partial class SearchResultsSortMethod
+    {
+    }
+
+    public enum SearchTabType
+    {
+        ArtistBrowser,
+        MUSIC_ZOOM,
+        USER_TOP_ARTISTS,
+        TOP_ARTISTS,
+        TOP_SONGS,
+        BASIC,
+        DEFAULT,
+        TopArtists,
+    }
+
+    public partial class SearchTrackData
+    {
+
+        public bool CanBeDisplayedOnTwoLines { get; set; }
+
+        public bool ShowLessBtnOnSameListItem { get; set; }
+        public System.Collections.Generic.IEnumerable<SearchMusic.SearchResultData> SearchResults { get; set; }
+    }
+
+    public partial class SearchViewType
+    {
+        public bool HasValue { get; set; }
+
+        public SearchMusic.SearchViewType Value { get; set; }
+    }
+
+    public partial class TabMusicNormalView
+    {
+    }
+
+    public partial class FilterInfo
+    {
+        public void resetValuesToDefault()
+        {
+        }
+    }
+
+    public partial class GetArtistData
+    {
+    }
+
+    public partial class ListItemData
+    {
+        public object groupID { get; set; }
+    }
+
+    public partial class ParentGroup
+    {
+        public bool WasExpanded { get; set; }
+    }
+
+    public partial class PluginsStore
+    {
+        public System.Action NotifyAboutPluginChangedStateAction { get; set; }
+    }
+
+    public partial class Recentness_MenuItemItem
+    {
+        public object getMenuItem(System.Action<BelsaTra.Utils.RecentnessOptionMenuItem> onRecentnessMenuItemClicked)
+        {
+            return default;
+        }
+    }
+
+    public partial class SearchHistoryItemItem
+    {
+        public object HistoryItemText { get; set; }
+    }
+
+    public partial class SearchResultsInfo
+    {
+
+        public SearchMusic.WhereInfo3 Where(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+
+        public object this[int arg1]
+        {
+            get { return default; }
+            set { }
+        }
+        public int Count { get; set; }
+    }
+
+    public partial class SelectedPlugin
+    {
+        public SearchMusic.NameInfo3 Name { get; set; }
+    }
+
+    public partial class TormeraItemInfo
+    {
+
+        public SolneTor.IconType Icon { get; set; }
+        public bool isRunning()
+        {
+            return default;
+        }
+    }
+
+    public partial class TracksAndSearchResults
+    {
+
+        public System.Windows.Controls.UserControl PinnedItem { get; set; }
+        public event System.EventHandler<System.Collections.Specialized.NotifyCollectionChangedEventArgs> CollectionChanged;
+
+        public void Remove(SearchMusic.SearchMusicItemBase searchMusicItem)
+        {
+        }
+    }
+
+
+    public partial class MainItemSelectionInfo
+    {
+        public string getDisplayText()
+        {
+            return default;
+        }
+    }
+
+    public partial class NameInfo3
+    {
+    }
+
+    public partial class WhereInfo3
+    {
+    }
+
+}

@@ -1,0 +1,11 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TVPrograms
+{
+    public partial class TVProgramsPlayerSettings
+    {
+        public static TVPrograms.TVProgramsPlayerSettings Instance { get; set; }
+
+        public bool UseViewport { get; set; }
+    }
+}

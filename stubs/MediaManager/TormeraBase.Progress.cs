@@ -1,0 +1,120 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraBase.Progress
+{
+    public partial class AutoIncrementProgressItem
+    {
+
+        public void Finish(bool arg1)
+        {
+        }
+
+        public void Start()
+        {
+        }
+
+        public AutoIncrementProgressItem(int totalTimeMs)
+        {
+        }
+        public AutoIncrementProgressItem()
+        {
+        }
+    }
+
+    public partial class ProgressCollection
+    {
+
+        public void Add(TormeraBase.Progress.ProgressItem localPathProgress, double arg2)
+        {
+        }
+
+        public TormeraBase.Progress.StateSourceInfo StateSource { get; set; }
+
+        public bool IsResuming { get; set; }
+
+        public bool IsPausing { get; set; }
+
+        public bool IsPaused { get; set; }
+
+        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
+
+        public TormeraBase.Progress.AllChildrenInfo AllChildren { get; set; }
+
+        public ProgressCollection(string arg1)
+        {
+        }
+
+        public ProgressCollection()
+        {
+        }
+        public bool IsRunning { get; set; }
+    }
+
+    public partial class ProgressItem
+    {
+
+        public ProgressItem(string arg1)
+        {
+        }
+
+        public ProgressItem()
+        {
+        }
+
+        public void Finish(bool arg1)
+        {
+        }
+
+        public int GetNormalizedWeight()
+        {
+            return default;
+        }
+
+        public TormeraBase.Progress.RemainingTime RemainingTime { get; set; }
+
+        public double Value { get; set; }
+
+        public bool IsResuming { get; set; }
+
+        public bool IsPausing { get; set; }
+
+        public bool IsPaused { get; set; }
+        public string MainText { get; set; }
+
+        public static object IsRunning { get; set; }
+
+        public static object State { get; set; }
+    }
+
+    public enum ProgressItemState
+    {
+        Paused,
+        Progress,
+        Idle,
+    }
+
+    public partial class ProgressStateSource
+    {
+        public void Stop()
+        {
+        }
+    }
+
+    public partial class AllChildrenInfo
+    {
+    }
+
+
+    public partial class RemainingTime
+    {
+        public System.TimeSpan Value { get; set; }
+    }
+
+    public partial class StateSourceInfo
+    {
+        public void Stop()
+        {
+        }
+    }
+
+}

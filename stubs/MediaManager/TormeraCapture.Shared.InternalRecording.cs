@@ -1,0 +1,80 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraCapture.Shared.InternalRecording
+{
+    public partial interface IInternalRecordingWindow
+    {
+    }
+
+    public partial class InternalBrowserOperations
+    {
+        public static void CreateCaptureBrowser(object siteHintBrowser, BelsaTra.Utils.ChromiumWebBrowser captureBrowser, object url, bool arg4)
+        {
+        }
+    }
+
+    public enum InternalRecordingPanelPlace
+    {
+        TopRight,
+    }
+
+    public enum InternalRecordingState
+    {
+        Initialized,
+        None,
+    }
+
+    public partial class InternalRecordingViewModel
+    {
+
+        public ManagedInterfaces.BrowserNavigationComponent BrowserNavigation { get; set; }
+
+        public object CaptureBrowser { get; set; }
+
+        public TormeraCapture.Shared.InternalRecording.ActiveSessionInfo ActiveSessionInfo { get; set; }
+
+        public TormeraCapture.Shared.InternalRecording.BrowserHolders BrowserHolders { get; set; }
+        public TormeraCapture.Shared.InternalRecording.RecordingWindow RecordingWindow { get; set; }
+
+        public TormeraCapture.Shared.InternalRecording.InternalRecordingState RecordingState { get; set; }
+    }
+
+    public partial class InternalRecordingWindow
+    {
+
+        public InternalRecordingWindow(TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel viewModel)
+        {
+        }
+        public InternalRecordingWindow()
+        {
+        }
+    }
+
+    public enum InternalRecordingWindowMode
+    {
+        MINIMIZED,
+        VISIBLE,
+    }
+
+    public partial class ActiveSessionInfo
+    {
+
+        public object SiteUrl { get; set; }
+        public object InternalBrowser { get; set; }
+    }
+
+    public partial class BrowserHolders
+    {
+        public void PanelActivated(object activeBrowserHolder)
+        {
+        }
+    }
+
+    public partial class RecordingWindow
+    {
+
+        public TormeraCapture.Shared.InternalRecording.InternalRecordingWindowMode Mode { get; set; }
+        public System.Windows.FrameworkElement ParentFrameworkElement { get; set; }
+    }
+
+}

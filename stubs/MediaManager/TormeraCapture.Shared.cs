@@ -1,0 +1,30 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraCapture.Shared
+{
+    public partial class TormeraCaptureCommunicator
+    {
+        public static TormeraCapture.Shared.TormeraCaptureCommunicator Instance { get; set; }
+
+        public bool SetCommunicationSources(Capture.ICaptureDataModel captureDataModel)
+        {
+            return default;
+        }
+
+        public bool AllowedBySourceRestrictions(bool arg1, string url)
+        {
+            return default;
+        }
+
+        public void SingleFileEditorViewChanged(bool arg1)
+        {
+        }
+
+        public object FilesDeletedFromMediaOrganizer { get; set; }
+
+        public object StartStopPerformanceTesting(bool arg1, bool arg2)
+        {
+            return default;
+        }
+    }
+}

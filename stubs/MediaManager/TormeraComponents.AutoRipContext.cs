@@ -1,0 +1,274 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class AutoRipServerListParser
+    {
+        public static bool isRadioItem(object item)
+        {
+            return default;
+        }
+    }
+
+    public partial class CustomWindowAutomationPeer
+    {
+
+        public CustomWindowAutomationPeer(TormeraComponents.MainWndBase arg1)
+        {
+        }
+        public CustomWindowAutomationPeer()
+        {
+        }
+    }
+
+    public partial interface IAutoRipConfig
+    {
+    }
+
+    public partial class MassRippingDataModel
+    {
+
+        public TormeraComponents.AutoRipContext.JobLimitDataModel JobLimitDataModel { get; set; }
+        public bool IsJobLimit { get; set; }
+
+        public object CurrentRippingViewTitle { get; set; }
+
+        public object ParallelLimitDataModel { get; set; }
+    }
+
+    public partial class RTBusinessLogic
+    {
+
+        public object JobLimitBusinessLogic { get; set; }
+
+        public bool StartAutomatic()
+        {
+            return default;
+        }
+
+        public TormeraComponents.AutoRipContext.LimitationBusinessLogic LimitationBusinessLogic { get; set; }
+
+        public TormeraComponents.AutoRipContext.RipManager RipManager { get; set; }
+
+        public void UpdateAvailableStations(BelsaTra.Utils.RadioStationsRestrictionsDataModel dataModel, bool arg2, bool arg3)
+        {
+        }
+
+        public TormeraComponents.AutoRipContext.FeaturesValidatorInfo FeaturesValidator { get; set; }
+
+        public TormeraComponents.AutoRipContext.AutoRipCfg AutoRipCfg { get; set; }
+
+        public void Close_RecordingHintDialog()
+        {
+        }
+
+        public void AddArtistsToWishList(object arg1)
+        {
+        }
+
+        public BelsaTra.Utils.RTRecordingTimerBusinessLogic RecordingTimerBusinessLogic { get; set; }
+
+        public TormeraComponents.AutoRipContext.RadioFavBsLogic RadioFavBsLogic { get; set; }
+
+        public void UserStopRTItemRipping(System.Collections.Generic.List<RTListItem> arg1)
+        {
+        }
+
+        public void StartRTListItemRipping(object arg1, bool arg2)
+        {
+        }
+
+        public void UnPinLabel(RTListLabelItem arg1)
+        {
+        }
+
+        public void PinLabel(RTListLabelItem arg1)
+        {
+        }
+
+        public bool GetShowPinWarningMsg()
+        {
+            return default;
+        }
+
+        public void NewApiNavigateToSelectedItem(RTListLabelItem labelItem)
+        {
+        }
+
+        public void ListSelectionChanged()
+        {
+        }
+
+        public TormeraComponents.AutoRipContext.ManagedRadioBussinessLogicInfo ManagedRadioBussinessLogic { get; set; }
+
+        public object DataModel { get; set; }
+
+        public bool CanDropItem(DragDropManager.DropInfo dropInfo)
+        {
+            return default;
+        }
+
+        public bool CanDragItem(DragDropManager.DragInfo dragInfo)
+        {
+            return default;
+        }
+
+        public void MoveFavoriteStation(int newIndex, int oldIndex)
+        {
+        }
+
+        public object navigateToSingleStation_and_StartPlaying(RTListItem arg1, GlobalPlayer.PlayList playList)
+        {
+            return default;
+        }
+
+        public static string DefaultFavoriteListName { get; set; }
+
+        public static System.Action<string> ActionSearchStation { get; set; }
+        public static string affiliateID { get; set; }
+
+        public void ApplyRadioStationsRestrictions(object totalStations, object stationsAvailableForBrowsing)
+        {
+        }
+
+        public void SearchMoreMusicForArtist(object arg1)
+        {
+        }
+
+        public void SetShowPinWarningMsg(bool arg1)
+        {
+        }
+
+        public System.Collections.Generic.IEnumerable<object> GetSongHistoryForStreamIdForContextMenu(object streamID)
+        {
+            return default;
+        }
+
+        public object GetDragTarget(global::DragDropManager.DropInfo dropInfo)
+        {
+            return default;
+        }
+
+        public void NewApiNavigate2SingleStation(TormeraComponents.Radio_Database.RadioStreamItem radioStreamItem)
+        {
+        }
+    }
+
+    public enum RTDataModel
+    {
+        PartialStartStopBtnText,
+        RipDataContext,
+    }
+
+    public partial class RecordingTimerJob
+    {
+
+        public TormeraComponents.AutoRipContext.StartDateTime StartDateTime { get; set; }
+        public bool IsScheduled { get; set; }
+
+        public object TaskUID { get; set; }
+    }
+
+    public partial class RippingLimitationDataModel
+    {
+
+        public object BandwidthLimitation { get; set; }
+        public object StationLimitation { get; set; }
+
+        public object SelectedLimitation { get; set; }
+    }
+
+    public enum WishlistAutostopType
+    {
+        Duration,
+    }
+
+    public enum eLeftSideNavigationType
+    {
+        Countries,
+    }
+
+    public partial class AutoRipCfg
+    {
+        public object getRadioStationsRestrictionsCfg()
+        {
+            return default;
+        }
+    }
+
+    public partial class FeaturesValidatorInfo
+    {
+        public bool isFeatureAllowed(ManagedInterfaces.EnumTormeraFeatures awAdvancedEditingOfRadioStationsListEnabled, bool arg2)
+        {
+            return default;
+        }
+    }
+
+    public partial class JobLimitDataModel
+    {
+
+        public TormeraComponents.AutoRipContext.RunningJob RunningJob { get; set; }
+        public bool IsJobRunning { get; set; }
+    }
+
+    public partial class LimitationBusinessLogic
+    {
+
+        public bool CheckIfNOLimitTypeAllowed()
+        {
+            return default;
+        }
+        public void UpdateLimits()
+        {
+        }
+    }
+
+    public partial class ManagedRadioBussinessLogicInfo
+    {
+        public void SendHistorySongToPPQ(AutoRip.HistoryTrack historyMenuItem)
+        {
+        }
+    }
+
+    public partial class RadioFavBsLogic
+    {
+
+        public void RemoveStationsFromBlackList(System.Collections.Generic.List<RTListItem> arg1)
+        {
+        }
+        public void AddStationsBlackList(System.Collections.Generic.List<RTListItem> arg1)
+        {
+        }
+    }
+
+    public partial class RipManager
+    {
+        public bool IsAutomaticRunning { get; set; }
+    }
+
+    public partial class StartDateTime
+    {
+
+        public TormeraComponents.AutoRipContext.Minute Minute { get; set; }
+        public TormeraComponents.AutoRipContext.Hour Hour { get; set; }
+    }
+
+
+    public partial class Hour
+    {
+    }
+
+    public partial class Minute
+    {
+    }
+
+    public partial class RunningJob
+    {
+
+        public TormeraComponents.JobItemData JobData2 { get; set; }
+
+        public TormeraComponents.JobItemData JobData1 { get; set; }
+        public TormeraComponents.JobItemType JobType { get; set; }
+    }
+
+}

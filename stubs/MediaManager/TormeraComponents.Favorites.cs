@@ -1,0 +1,128 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraComponents.Favorites
+{
+    public partial class ColorsCollection
+    {
+        public static TormeraComponents.Favorites.ColorsCollection Instance { get; set; }
+
+        public int Count { get; set; }
+
+        public object this[object colorIndex]
+        {
+            get { return default; }
+            set { }
+        }
+    }
+
+    public partial class FavoritesAPI
+    {
+
+        public static void unfavorTvPrograms(string uid)
+        {
+        }
+
+        public static void unfavorPodcasts(string uid)
+        {
+        }
+
+        public static void setTvProgramsFavState(bool arg1, string uid)
+        {
+        }
+        public static void setPodcastsFavState(bool arg1, string uid)
+        {
+        }
+    }
+
+    public partial class FavoritesBusinessLogic
+    {
+
+        public System.Threading.Tasks.Task RemoveAsync(FavoriteListItem currentFavoriteListItem, string[] uids)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task AddAsync(FavoriteListItem favlist, string[] uids)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task SetFavoriteAsync(FavoriteListItem favList)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task RefreshFavoritesAsync(FavoriteListItem favList, bool fillLists)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task RenameAsync(FavoriteListItem arg1, string arg2)
+        {
+            return default;
+        }
+
+        public TormeraComponents.Favorites.DataModelInfo9 DataModel { get; set; }
+
+        public System.Threading.Tasks.Task NewAsync(string newName, int colorIndex)
+        {
+            return default;
+        }
+        public static TormeraComponents.Favorites.FavoritesBusinessLogic Instance { get; set; }
+
+        public System.Threading.Tasks.Task DeleteAsync(object item)
+        {
+            return default;
+        }
+
+        public bool isTvOrPodcastFavored(bool isPodcast, string favUID, out bool podcastSubscribed)
+        {
+            podcastSubscribed = default;
+            return default;
+        }
+
+        public void SetFavorite(object favlistItem)
+        {
+        }
+
+        public System.Threading.Tasks.Task RemoveFromAllAsync(object activeList, string[] uids)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task RemoveFromOtherAsync(object activeList, string[] uids)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task SetColorAsync(FavoriteListItem currentFavoriteListItem, object colorIndex)
+        {
+            return default;
+        }
+    }
+
+    public partial class DataModelInfo9
+    {
+        public TormeraComponents.Favorites.AllFavLists AllFavLists { get; set; }
+    }
+
+
+    public partial class AllFavLists
+    {
+        public TormeraComponents.Favorites.SelectManyInfo SelectMany(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class SelectManyInfo
+    {
+    }
+
+
+    public partial class EditFavoritesUserControl
+    {
+    }
+
+}

@@ -1,0 +1,42 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraComponents.Home.ViewModels
+{
+    public partial class HomeViewSection
+    {
+
+        public bool IsLoading { get; set; }
+
+        public BelsaTra.Utils.SectionTypes SectionType { get; set; }
+        public bool IsRelevant { get; set; }
+
+        public TormeraComponents.Home.SectionVisibilityTypes VisibilityType { get; set; }
+    }
+
+    public partial class HomeViewSectionLoadedMessage
+    {
+        public BelsaTra.Utils.SectionTypes SectionType { get; set; }
+    }
+
+    public partial class HomeViewConfigParser
+    {
+        public static object SectionsToString(object arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class HomeViewModel
+    {
+        public TormeraComponents.Home.ViewModels.Sections Sections { get; set; }
+    }
+
+
+    public partial class Sections
+    {
+        public void Move(int sourceIndex, int targetIndex)
+        {
+        }
+    }
+
+}

@@ -1,0 +1,141 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraComponents.MM
+{
+    public partial class DataProviderExtension
+    {
+        public static System.Threading.Tasks.Task UploadOwnCollectionAsync(TormeraComponents.MM.DataProviderInfo dataProvider)
+        {
+            return default;
+        }
+    }
+
+    public partial class MMHolder
+    {
+
+        public static TormeraComponents.MM.MoManagerInfo MoManager { get; set; }
+
+        public static TormeraComponents.MM.MusicOrganizer MusicOrganizer { get; set; }
+
+        public static TormeraComponents.MM.DataProviderInfo DataProvider { get; set; }
+        public static TormeraComponents.MM.PlaylistsTabBusinessLogic PlaylistsTabBusinessLogic { get; set; }
+    }
+
+    public partial class DataProviderInfo
+    {
+
+        public event System.EventHandler<BelsaTra.Utils.FileCollectionChangedEventArgs> AddedOrRemovedFiles;
+
+        public TormeraComponents.MM.GenresInfo Genres { get; set; }
+
+        public TormeraComponents.MM.MediaFilesInfo2 MediaFiles { get; set; }
+
+        public TormeraComponents.MM.Albums Albums { get; set; }
+        public TormeraComponents.MM.ArtistsInfo Artists { get; set; }
+    }
+
+    public partial class MoManagerInfo
+    {
+
+        public TormeraComponents.MM.DataProviderInfo2 DataProvider { get; set; }
+        public TormeraComponents.MM.MusicTabBusinessLogic MusicTabBusinessLogic { get; set; }
+    }
+
+    public partial class MusicOrganizer
+    {
+        public object GetBestDuplicate(object artist, object title)
+        {
+            return default;
+        }
+    }
+
+    public partial class PlaylistsTabBusinessLogic
+    {
+
+        public void SetSmartPlaylistLimit(int limit)
+        {
+        }
+
+        public void AddToPlaylist(string playlistID, System.Collections.Generic.IEnumerable<SearchMusic.SearchResultData> arg2)
+        {
+        }
+        public string CreateNewPlaylist(object name)
+        {
+            return default;
+        }
+
+        public void RemoveFromPlaylist(MediaManager.Model.UserPlaylist arg1, object arg2)
+        {
+        }
+
+        public void InsertIntoPlaylist(MediaManager.Model.UserPlaylist arg1, object sourceList, object arg3, bool arg4)
+        {
+        }
+    }
+
+
+    public partial class Albums
+    {
+    }
+
+    public partial class ArtistsInfo
+    {
+        public MediaManager.ViewModel.ArtistVm FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class DataProviderInfo2
+    {
+
+        public TormeraComponents.MM.GenresInfo2 Genres { get; set; }
+        public TormeraComponents.MM.ArtistsInfo4 Artists { get; set; }
+    }
+
+    public partial class GenresInfo
+    {
+        public TormeraComponents.MM.OrderByDescending OrderByDescending(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class MediaFilesInfo2
+    {
+        public System.Collections.Generic.IEnumerable<MediaFile> Where(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class MusicTabBusinessLogic
+    {
+        public global::jData.media.SearchProposalResults GetCustomSearchProposalResults(string txt, int maxCount)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class ArtistsInfo4
+    {
+        public object FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class GenresInfo2
+    {
+        public object FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class OrderByDescending
+    {
+    }
+
+}

@@ -1,0 +1,9 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraComponents.Radio_Database
+{
+    public partial class RadioStreamItem
+    {
+        public object StreamUID { get; set; }
+    }
+}

@@ -1,0 +1,137 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraComponents.Templist
+{
+    public partial class LogicalTemplist
+    {
+
+        public TormeraComponents.Templist.TracksInfo Tracks { get; set; }
+
+        public LogicalTemplist(string empty, System.Collections.Generic.List<BelsaTra.Utils.LogicalTrack> arg2)
+        {
+        }
+        public LogicalTemplist()
+        {
+        }
+    }
+
+    public partial class PhysicalTemplist
+    {
+
+        public SearchMusic.SearchPluginInfo Plugin { get; set; }
+        public string Name { get; set; }
+
+        public PhysicalTemplist(SearchMusic.SearchPluginInfo plugin, object title, object arg3)
+        {
+        }
+
+        public PhysicalTemplist()
+        {
+        }
+    }
+
+    public partial class TemplistBusinessLogic
+    {
+
+        public static TormeraComponents.Templist.PplMan PplMan { get; set; }
+
+        public static TormeraComponents.Templist.PluginStore PluginStore { get; set; }
+
+        public System.Threading.Tasks.Task<string> CreateOrUpdateAsync(TormeraComponents.Templist.PhysicalTemplist templist)
+        {
+            return default;
+        }
+
+        public void CancelSearch()
+        {
+        }
+        public static TormeraComponents.Templist.TemplistBusinessLogic Instance { get; set; }
+
+        public System.Threading.Tasks.Task<System.Collections.Generic.List<SearchMusic.SearchMusicItemBase>> GetSearchResultsAsync(SearchMusic.SearchPluginInfo plugin, string templistUid, System.Threading.CancellationToken cancellationToken)
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task<string> ImportAsync(string playlistName, string websiteText)
+        {
+            return default;
+        }
+    }
+
+    public partial class TemplistProposal
+    {
+
+        public TemplistProposal(object arg1, string uid, string name)
+        {
+        }
+        public TemplistProposal()
+        {
+        }
+    }
+
+    public partial class PluginStore
+    {
+
+        public TormeraComponents.Templist.AllSearchPlugins AllSearchPlugins { get; set; }
+
+        public TormeraComponents.Templist.SearchPluginByName FindSearchPluginByName(string pluginName)
+        {
+            return default;
+        }
+
+        public SearchMusic.SearchPluginInfo Youtube { get; set; }
+        public SearchMusic.SearchPluginInfo Spotify { get; set; }
+    }
+
+    public partial class PplMan
+    {
+
+        public void GetPlaylistInfo(string pluginName, string playlistUrl, string playlistId, out object playlistInfo)
+        {
+            playlistInfo = default;
+        }
+
+        public void FetchPlaylistItems(string pluginName, out object itemsInfo)
+        {
+            itemsInfo = default;
+        }
+
+        public global::PluginPlaylists.EPluginStatus GetPluginStatus(string pluginName)
+        {
+            return default;
+        }
+
+        public bool GetPlaylistItems(string pluginName, string playlistUrl)
+        {
+            return default;
+        }
+        public void Abort(string pluginName)
+        {
+        }
+
+        public object Remove(SearchMusic.NameInfo3 pluginName, string playlistId)
+        {
+            return default;
+        }
+    }
+
+    public partial class TracksInfo
+    {
+        public void RemoveAll(System.Func<object, bool> arg1)
+        {
+        }
+    }
+
+
+    public partial class AllSearchPlugins
+    {
+    }
+
+    public partial class SearchPluginByName
+    {
+
+        public string UrlForFavIconsCache { get; set; }
+        public string ImagePath { get; set; }
+    }
+
+}

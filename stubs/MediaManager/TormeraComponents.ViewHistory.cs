@@ -1,0 +1,161 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraComponents.ViewHistory
+{
+    public partial class BrowserHistoryItem
+    {
+        public string Link { get; set; }
+    }
+
+    public partial class CreateNewHistoryItemMessage
+    {
+
+        public CreateNewHistoryItemMessage(ManagedInterfaces.TormeraTabViews tabView)
+        {
+        }
+        public CreateNewHistoryItemMessage()
+        {
+        }
+
+        public ManagedInterfaces.TormeraTabViews Tab { get; set; }
+
+        public CreateNewHistoryItemMessage(ManagedInterfaces.TormeraTabViews mUSIC, bool arg2)
+        {
+        }
+    }
+
+    public partial class HistoryItemDto
+    {
+    }
+
+    public partial interface IHistoryItem
+    {
+        ManagedInterfaces.TormeraTabViews Tab { get; set; }
+    }
+
+    public partial interface ITabHistoryBs
+    {
+
+        void ApplyHistoryItem(object item);
+        bool CanApplyHistoryItem(object item);
+    }
+
+    public partial class PodcastHistoryItem
+    {
+        public TormeraComponents.ViewHistory.LocationData LocationData { get; set; }
+    }
+
+    public partial class RadioHistoryItem
+    {
+
+        public object ListItem { get; set; }
+
+        public TormeraComponents.ViewHistory.StreamItem StreamItem { get; set; }
+
+        public object RequestParameter { get; set; }
+        public TormeraComponents.ViewHistory.LocationData LocationData { get; set; }
+
+        public BelsaTra.Utils.RadioHistoryItemActionTypes ActionType { get; set; }
+    }
+
+    public partial class TabHistoryManager
+    {
+        public static TormeraComponents.ViewHistory.TabHistoryManager Instance { get; set; }
+
+        public void PinUnpin()
+        {
+        }
+
+        public System.Threading.Tasks.Task GoForward()
+        {
+            return default;
+        }
+
+        public System.Threading.Tasks.Task GoBack()
+        {
+            return default;
+        }
+
+        public void AddNewHistoryItem(object arg1)
+        {
+        }
+
+        public void Register(ManagedInterfaces.BindableObject arg1, object arg2)
+        {
+        }
+
+        public System.Threading.Tasks.Task GoToHistoryItem(object item, bool isForward)
+        {
+            return default;
+        }
+
+        public System.Collections.Generic.IEnumerable<object> CreateUniqueStack(object arg1, int maxValue)
+        {
+            return default;
+        }
+
+        public object BackItems { get; set; }
+
+        public object ForwardItems { get; set; }
+    }
+
+    public partial class TvHistoryItem
+    {
+
+        public object RequestParameter { get; set; }
+
+        public System.Collections.Generic.IEnumerable<string> LeftSelection { get; set; }
+        public TormeraComponents.ViewHistory.Parameters Parameters { get; set; }
+
+        public ServerRequestType RequestType { get; set; }
+    }
+
+    public partial class UnifiedSearchHistoryItem
+    {
+
+        public string FilterText { get; set; }
+        public TormeraComponents.ViewHistory.TabInfo3 Tab { get; set; }
+    }
+
+    public partial class LocationData
+    {
+
+        public object BreadCrumbItems { get; set; }
+
+        public string Country { get; set; }
+
+        public string CurrentLocation { get; set; }
+        public TormeraComponents.ViewHistory.BreadcrumbsInfo3 Breadcrumbs { get; set; }
+    }
+
+    public partial class Parameters
+    {
+
+        public object tvCountry { get; set; }
+        public TormeraComponents.ViewHistory.LeftFilterType leftFilterType { get; set; }
+    }
+
+    public partial class TabInfo3
+    {
+    }
+
+
+    public partial class LeftFilterType
+    {
+    }
+
+    public partial class StreamItem
+    {
+        public string StreamName { get; set; }
+    }
+
+
+    public partial class BreadcrumbsInfo3
+    {
+        public string Distinct()
+        {
+            return default;
+        }
+    }
+
+}

@@ -1,0 +1,11 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace User32
+{
+    public partial class LASTINPUTINFO
+    {
+
+        public int dwTime { get; set; }
+        public uint cbSize { get; set; }
+    }
+}

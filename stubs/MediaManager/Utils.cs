@@ -1,0 +1,139 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace Utils
+{
+    public partial class Cie1976Comparison
+    {
+    }
+
+    public partial class ContextMenuSeparatorHelper
+    {
+
+        public static void AutoRemoveSeparators(System.Windows.Controls.ContextMenu menDisplayOptions)
+        {
+        }
+        public static void TrimSeparators(System.Windows.Controls.ItemsControl arg1)
+        {
+        }
+    }
+
+    public partial class GUIUtils
+    {
+    }
+
+    public partial class HotKey
+    {
+
+        public event System.EventHandler<global::Utils.HotKeyEventArgs> HotKeyPressed;
+
+        public HotKey(System.Windows.Input.Key key, System.Windows.Input.ModifierKeys none)
+        {
+        }
+        public HotKey()
+        {
+        }
+
+        public object Key { get; set; }
+    }
+
+    public partial class HotKeyAlreadyRegisteredException : System.Exception
+    {
+    }
+
+    public partial class HotKeyEventArgs : System.EventArgs
+    {
+        public global::Utils.HotKey HotKey { get; set; }
+    }
+
+    public partial class HotKeyHost
+    {
+
+        public void RemoveHotKey(BelsaTra.Utils.ActiveTagPollingBrokenOnHotKey activeTagPollingBrokenOnHotKey)
+        {
+        }
+
+        public void AddHotKey(global::Utils.HotKey hotKey)
+        {
+        }
+
+        public HotKeyHost(System.Windows.Interop.HwndSource arg1)
+        {
+        }
+
+        public HotKeyHost()
+        {
+        }
+        public void Dispose()
+        {
+        }
+    }
+
+    public partial interface ILoginImpediment
+    {
+        bool isRetry { get; set; }
+
+        object id { get; set; }
+
+        object password { get; set; }
+    }
+
+    public partial class ImpedimentsWindow
+    {
+
+        public void onImpedimentsTimer()
+        {
+        }
+
+        public BelsaTra.Utils.IImpedimentQueueDataModel DataContext { get; set; }
+
+        public ImpedimentsWindow(TormeraComponents.MainWndBase arg1)
+        {
+        }
+        public ImpedimentsWindow()
+        {
+        }
+
+        public void ImpedimentCancel(object id)
+        {
+        }
+
+        public void ImpedimentSubmit(object id)
+        {
+        }
+    }
+
+    public partial class StringToColorUtils
+    {
+
+        public static System.Windows.Media.SolidColorBrush StringToBrush(string str, bool arg2)
+        {
+            return default;
+        }
+        public static string StringToRGB(string arg1)
+        {
+            return default;
+        }
+    }
+
+    public partial class TextBoxTimerListenerDelegate
+    {
+
+        public TextBoxTimerListenerDelegate(System.Action<string> filterTextChangedDelegate)
+        {
+        }
+        public TextBoxTimerListenerDelegate()
+        {
+        }
+    }
+
+    public partial class TextBoxTimerNotifier
+    {
+
+        public TextBoxTimerNotifier(object textBoxNormal, global::Utils.TextBoxTimerListenerDelegate arg2)
+        {
+        }
+        public TextBoxTimerNotifier()
+        {
+        }
+    }
+}

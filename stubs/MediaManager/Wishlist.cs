@@ -1,0 +1,255 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace Wishlist
+{
+    public partial class ArtistWish
+    {
+
+        public ArtistWish(string arg1, string artist)
+        {
+        }
+        public ArtistWish()
+        {
+        }
+    }
+
+    public partial class BaseWish
+    {
+        public static System.Action<object, object> wishOperationHandler { get; set; }
+    }
+
+    public partial interface IArtistBrowserOpener
+    {
+        void openArtistBrowser(string searchForSimilarArtists);
+    }
+
+    public partial interface IWishableItem
+    {
+
+        Wishlist.GetWishItem getWishItem();
+        bool isWished();
+    }
+
+    public partial interface IWishesTabBusinessLogic
+    {
+        void retrieveWishedTagsForTrack(string text, string text2, out string artist, out string album, out string title);
+    }
+
+    public partial class TrackWish
+    {
+
+        public TrackWish(object trackUID, string artist, string title)
+        {
+        }
+        public TrackWish()
+        {
+        }
+    }
+
+    public partial class WishesAndSearchBusinessLogicBase
+    {
+
+        public void selectFavlistItemInCurrentTab()
+        {
+        }
+
+        public void stopProgressTimer()
+        {
+        }
+
+        public void startProgressTimer()
+        {
+        }
+
+        public void refreshCurrentSearch(bool arg1)
+        {
+        }
+
+        public void searchNewProposal(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType? tab)
+        {
+        }
+
+        public bool changeSortOrder(TormeraComponents.WishesSortMethod arg1)
+        {
+            return default;
+        }
+
+        public void deleteWishlistItem(WishlistItem wishlistItem)
+        {
+        }
+
+        public void getNewNameAndRenameWishlist(WishlistItem hitWish)
+        {
+        }
+
+        public void switchToWishlist(WishlistItem newSel, bool arg2, bool arg3, object arg4)
+        {
+        }
+
+        public void openCommunityUrl()
+        {
+        }
+
+        public void importWishlistFromFile(string fileName, object arg2, bool shouldAskIfDedicated)
+        {
+        }
+
+        public string openOpenWishlistDialog()
+        {
+            return default;
+        }
+
+        public void createAndSelectNewWishlist()
+        {
+        }
+
+        public Wishlist.GetTormeraInterfaces getTormeraInterfaces()
+        {
+            return default;
+        }
+
+        public void setArtistBrowserOpenerAction(System.Action<string> showArtistBrowser)
+        {
+        }
+
+        public void addWishesToTheCurrentWishlist(System.Collections.Generic.List<Wishlist.BaseWish> arg1)
+        {
+        }
+
+        public void applyHistoryItemInTopArtists(BelsaTra.ArtistBrowser.SearchHistoryItem_TopArtists arg1)
+        {
+        }
+
+        public Wishlist.DataModelInfo DataModel { get; set; }
+        public void selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem arg1, bool arg2)
+        {
+        }
+
+        public void pasteWishesToWishlist(WishlistItem hitWish, object clipboard)
+        {
+        }
+
+        public object MyClientUID { get; set; }
+
+        public void uploadWishlistToCommunity(object wishlistUID)
+        {
+        }
+
+        public static void saveWishlistToFile(object wishlistUID, string fileName)
+        {
+        }
+
+        public string openSaveWishlistAsDialog(object wishlistName)
+        {
+            return default;
+        }
+
+        public void importWishlistFromSpotify(object spotifyLink)
+        {
+        }
+
+        public void setGUIActions(object checkNewSearchPlugins, System.Windows.Media.Animation.Storyboard resource, object updateScrollPosition, object selectExpandedItem, System.Action pluginsInitializedAction)
+        {
+        }
+
+        public System.MulticastDelegate getCustomSearchProposalResults { get; set; }
+
+        public global::RSControls.ContextMenu_StaysOpen createProposalsBrowsingUserControl()
+        {
+            return default;
+        }
+    }
+
+    public partial class WishesTabBusinessLogic
+    {
+
+        public void switchToWishlist(WishlistItem wishlistItem, bool arg2, bool arg3)
+        {
+        }
+
+        public string MyClientUID { get; set; }
+
+        public void deleteWishlistItem(WishlistItem wishlistItem)
+        {
+        }
+
+        public void getNewNameAndRenameWishlist(WishlistItem wishlistItem)
+        {
+        }
+        public BelsaTra.Utils.WishesTabDataModel WishesTabDM { get; set; }
+
+        public static void saveWishlistToFile(object wishlistUID, string filePath)
+        {
+        }
+
+        public string openSaveWishlistAsDialog(object wishlistName)
+        {
+            return default;
+        }
+
+        public void pasteWishesToWishlist(WishlistItem wishlistItem, object clipboard)
+        {
+        }
+
+        public void cloneAndSelectWishlist(object wishlistUID)
+        {
+        }
+    }
+
+    public partial class WishlistChangesNotifier
+    {
+        public void AddWishlistChangesListener(BelsaTra.RSControls.TormeraIconWindow arg1)
+        {
+        }
+    }
+
+    public partial class WishlistMenuCommand
+    {
+    }
+
+    public partial class WishlistsMenu
+    {
+
+        public WishlistsMenu(Wishlist.WishesAndSearchBusinessLogicBase bl, object buttonWishlists, object buttonWishlists2)
+        {
+        }
+        public WishlistsMenu()
+        {
+        }
+    }
+
+    public partial class DataModelInfo
+    {
+
+        public object LastSelectedTopArtistUid { get; set; }
+        public SearchMusic.SearchTabType SelectedTab { get; set; }
+    }
+
+    public partial class GetTormeraInterfaces
+    {
+        public Wishlist.GetTormeraKernel getTormeraKernel()
+        {
+            return default;
+        }
+
+        public object getFeaturesValidator()
+        {
+            return default;
+        }
+    }
+
+    public partial class GetWishItem
+    {
+        public string WishUid { get; set; }
+    }
+
+
+    public partial class GetTormeraKernel
+    {
+        public object GetMediatorManaged()
+        {
+            return default;
+        }
+    }
+
+}

@@ -1,0 +1,1275 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+    public partial class ArtistBrowser
+    {
+    }
+
+    public partial class ArtistBrowserUserControlDataModel
+    {
+        public bool IsPinned { get; set; }
+
+        public object ArtistError { get; set; }
+    }
+
+    public partial class AudioCutterBusinessLogic
+    {
+
+        public static void CutEndToCurrentPosition(TormeraComponents.FileEditor.Audio.AudioTimeInterval ati, double cursorPos)
+        {
+        }
+
+        public static void CutStartToCurrentPosition(TormeraComponents.FileEditor.Audio.AudioTimeInterval ati, double cursorPos)
+        {
+        }
+
+        public void Stop()
+        {
+        }
+
+        public System.Threading.Tasks.Task LoadData()
+        {
+            return default;
+        }
+
+        public TormeraComponents.AudioCutter.AudioCutterDataModel DataModel { get; set; }
+        public event System.EventHandler<BelsaTra.Utils.PlaybackPositionChangedEventArgs> PlaybackPositionChanged;
+
+        public void Play(object playbackPosition)
+        {
+        }
+
+        public void DisposePlayer()
+        {
+        }
+
+        public void RestoreGlobalPlaybackPosition()
+        {
+        }
+    }
+
+    public partial class AudioRecordingController
+    {
+
+        public void RecordingSourceChanged(TormeraCapture.Shared.AudioVideoRecording.Model.SharedRecordingSource recordingSource)
+        {
+        }
+
+        public void RecordingMethodChanged(TormeraCapture.Shared.AudioVideoRecording.Model.SharedRecordingMethod recordingMethod)
+        {
+        }
+
+        public AdditionalOptionsManager AdditionalOptionsManager { get; set; }
+
+        public RecordingOptionsManager RecordingOptionsManager { get; set; }
+
+        public SourcesManager SourcesManager { get; set; }
+        public SessionInfo SessionInfo { get; set; }
+    }
+
+    public partial class AudioSiteHintsSettingsManager
+    {
+
+        public void SaveRecordingSettings(ManagedInterfaces.AudioSiteHintSettings recordingSettings, Capture.SoundRecordingBase soundRecording)
+        {
+        }
+        public ManagedInterfaces.AudioSiteHintSettings ExtractSettings(string sourceName, bool arg2)
+        {
+            return default;
+        }
+
+        public void LogSelectedCaptureSettings(object type, string sourceName)
+        {
+        }
+    }
+
+    public partial class CaptureAudioBaseViewModel
+    {
+
+        public InternalRecording InternalRecording { get; set; }
+        public CaptureDataModel CaptureDataModel { get; set; }
+    }
+
+    public enum CaptureRecordingMode
+    {
+        DownloadingQueue,
+        Undefined,
+        TVRecording,
+        CaptureRecordingModeDownloading,
+        CaptureRecordingModeTagging,
+        Regular,
+        Internal,
+        ContinuousRecording,
+        CaptureSourceKeyRecording,
+        Speakers,
+        Download,
+        Record,
+        DownloadInternetRecording,
+    }
+
+    public enum CaptureVideoNormalSubmode
+    {
+        NoVideosCaptured,
+        VideostreamTabCaptured,
+        VIDEOSELECTION,
+        DownloadingView,
+    }
+
+    public enum DeviceVm
+    {
+        IsEnabled,
+        HasFile,
+        IsAvailable,
+        Device,
+        CanEditDevice,
+        IsOnline,
+        Type,
+        ColorIndex,
+        Name,
+        IsReadOnly,
+    }
+
+    public partial class EncodingQuality
+    {
+        public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
+
+        public object QualityProfile { get; set; }
+    }
+
+    public partial class EncodingQualityOption
+    {
+
+        public void SelectEncodingQuality(EncodingQuality quality2, bool arg2)
+        {
+        }
+        public bool IsActivated { get; set; }
+    }
+
+    public partial class FavoriteListItem
+    {
+
+        public Favorites Favorites { get; set; }
+
+        public string Name { get; set; }
+        public bool IsActive { get; set; }
+
+        public object Uid { get; set; }
+
+        public object ColorIndex { get; set; }
+    }
+
+    public partial class FileVm
+    {
+
+        public DeviceInfo Device { get; set; }
+        public Entity Entity { get; set; }
+
+        public object FileName { get; set; }
+    }
+
+    public partial class GUITabSelector
+    {
+        public static GUITabSelector Instance { get; set; }
+
+        public void selectTab(ManagedInterfaces.TormeraTabViews musicTab)
+        {
+        }
+    }
+
+    public partial class HpcHelperNET
+    {
+
+        public HpcHelperNET(string arg1)
+        {
+        }
+        public HpcHelperNET()
+        {
+        }
+    }
+
+    public partial interface IAudioStream
+    {
+        string Name { get; set; }
+    }
+
+    public partial interface IItemDisplayDataProvider
+    {
+        GetDisplayItem getDisplayItem();
+    }
+
+    public partial interface IMetaProfile
+    {
+
+        bool IsDeviceSpecific { get; set; }
+        bool IsUserDefined { get; set; }
+    }
+
+    public partial class InternalVideoRecordingViewModel
+    {
+
+        public InternalVideoRecordingViewModel(Capture.ICaptureDataModel captureDataModel, VideoSiteHintsSettingsManager settingsManager)
+        {
+        }
+
+        public InternalVideoRecordingViewModel()
+        {
+        }
+
+        public ManagedInterfaces.BrowserNavigationComponent BrowserNavigation { get; set; }
+
+        public object CaptureBrowser { get; set; }
+
+        public BrowserHoldersInfo BrowserHolders { get; set; }
+
+        public ActiveSessionInfoInfo ActiveSessionInfo { get; set; }
+
+        public void SetActiveSession()
+        {
+        }
+
+        public void Init()
+        {
+        }
+
+        public bool IsRecordingStarted()
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.InternalRecordingShieldWindowViewModel ShieldWindow { get; set; }
+
+        public ParallelVideoRecording ParallelVideoRecording { get; set; }
+
+        public ActiveVideoSession ActiveVideoSession { get; set; }
+
+        public PreviewPanel PreviewPanel { get; set; }
+        public void CancelPreview()
+        {
+        }
+    }
+
+    public partial class ItemDisplayData : System.Windows.Window
+    {
+
+        public string albumArtist { get; set; }
+
+        public string PodcastFirstEpisode { get; set; }
+
+        public string PodcastEpisodePublishDate { get; set; }
+
+        public bool IsAlbumModified { get; set; }
+
+        public virtual SolneTor.ePodcastType PodcastType { get; set; }
+
+        public virtual bool CanChangeCover { get; set; }
+
+        public virtual bool IsEditInDialogEnabled { get; set; }
+
+        public virtual bool IsNonMusicVideo { get; set; }
+
+        public virtual bool HasLyrics { get; set; }
+
+        public static ItemDisplayData CurrentMOPObject { get; set; }
+
+        public bool IsPlayable { get; set; }
+
+        public bool DisplayAsFile { get; set; }
+
+        public bool IsEditable { get; set; }
+
+        public string SourceURL { get; set; }
+
+        public System.Windows.Media.ImageSource PrimaryPicture { get; set; }
+
+        public string CountryCode { get; set; }
+
+        public string MediaType { get; set; }
+
+        public string FileName { get; set; }
+
+        public int Bitrate { get; set; }
+
+        public int Year { get; set; }
+
+        public string Genre { get; set; }
+
+        public string Album { get; set; }
+
+        public string Artist { get; set; }
+
+        public virtual bool CanStartPlay { get; set; }
+
+        public virtual bool IsPlaying { get; set; }
+
+        public virtual ItemDisplayData getDisplayItem()
+        {
+            return default;
+        }
+
+        public GlobalPlayer.PlayableItem getPlayableItem()
+        {
+            return default;
+        }
+
+        public void setAttachedTabPlayingItem(GlobalPlayer.PlayableItem arg1)
+        {
+        }
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+
+        public SolneTor.SourceType ItemSourceType { get; set; }
+    }
+
+    public partial class ItemFilter<T>
+    {
+
+        public static string GetUid(object item)
+        {
+            return default;
+        }
+
+        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<MediaTrack> items)
+        {
+            return default;
+        }
+        protected virtual bool PassItem(MediaTrack item)
+        {
+            return default;
+        }
+    }
+
+    public enum ItemTypes
+    {
+        LongStreamLink,
+        VideoLink,
+        AudioLink,
+        VideoFile,
+        AudioFile,
+        ChildItem,
+        video,
+        category,
+        album,
+        artist,
+        genre,
+        track,
+        FolderName,
+    }
+
+    public enum MediaFile
+    {
+        Artist,
+        MediaType,
+        IsVideo,
+        Path,
+        TormeraId,
+        CoversFolder,
+        SourceName,
+        HistoryCollection,
+        AddedTime,
+        MusicSearch,
+        SourceType,
+        Video,
+        ArtistToUse,
+        Device,
+        Clone,
+    }
+
+    public partial class MediaFileVm
+    {
+
+        public ItemDisplayData ItemDisplayData { get; set; }
+
+        public MediaManager.ViewModel.GenreVm Genre { get; set; }
+
+        public MediaManager.ViewModel.ArtistVm ArtistToUse { get; set; }
+
+        public bool IsTvWithUid { get; set; }
+
+        public bool IsTvSerieEpisodeWithUid { get; set; }
+
+        public bool IsPodcastWithUid { get; set; }
+
+        public bool IsFromRadio { get; set; }
+
+        public bool IsSearchResult { get; set; }
+
+        public FileErrorInfo FileError { get; set; }
+
+        public Entity Entity { get; set; }
+        public EditableDataInfo EditableData { get; set; }
+
+        public AlbumInfo Album { get; set; }
+
+        public MediaFileVm(object arg1)
+        {
+        }
+
+        public MediaFileVm()
+        {
+        }
+
+        public System.Collections.Generic.IEnumerable<object> ImagePaths { get; set; }
+    }
+
+    public partial class MediaTrack
+    {
+
+        public object IsLastFileSameVersion(MediaFileVm file)
+        {
+            return default;
+        }
+
+        public object ExistsLocally(MediaFileVm file)
+        {
+            return default;
+        }
+
+        public void AddFiles(System.Collections.Generic.List<MediaFileVm> arg1)
+        {
+        }
+
+        public object ItemDisplayData { get; set; }
+
+        public AllFiles AllFiles { get; set; }
+
+        public MediaFileVm MediaFile { get; set; }
+
+        public DuplicatesInfoInfo DuplicatesInfo { get; set; }
+        public static MediaTrack Empty { get; set; }
+
+        public MediaTrack(object allFiles)
+        {
+        }
+
+        public MediaTrack()
+        {
+        }
+    }
+
+    public enum MoItemDisplayData
+    {
+        Title,
+        Artist,
+        IsVideo,
+        Files,
+        EditableData,
+        IsInEditMode,
+    }
+
+    public partial class Model
+    {
+    }
+
+    public partial class OtherFileVm
+    {
+    }
+
+    public enum PerformanceState
+    {
+        Finished,
+    }
+
+    public partial class PodcastGUIEpisode
+    {
+    }
+
+    public partial class PodcastGUIItem
+    {
+    }
+
+    public partial class PodcastGUIItemBase
+    {
+
+        public bool IsVideo { get; set; }
+        public string PodcastUID { get; set; }
+    }
+
+    public partial class PreferredVideoResolution
+    {
+
+        public static PreferredVideoResolution MaxUltraHD { get; set; }
+
+        public static PreferredVideoResolution MaxQuadHD { get; set; }
+
+        public static PreferredVideoResolution MaxFullHD { get; set; }
+
+        public static PreferredVideoResolution MaxHD { get; set; }
+
+        public static PreferredVideoResolution Highest { get; set; }
+        public static PreferredVideoResolution Lowest { get; set; }
+    }
+
+    public partial class RTHistoryItem : System.Windows.Window
+    {
+        public TrackInfo Track { get; set; }
+
+        public object Artist { get; set; }
+    }
+
+    public partial class RTListDataContext
+    {
+
+        public object CurrentSelectedServerItem { get; set; }
+
+        public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; }
+
+        public CurrentSingleStation CurrentSingleStation { get; set; }
+
+        public enum eCurrentActiveList
+        {
+        MAIN_STATION_LIST,
+        SUGGESTION_LIST,
+        RADIO_PODCASTS_LIST,
+        }
+
+        public bool IsSingleStationViewVisible { get; set; }
+
+        public GlobalPlayer.PlayList RadioTabSingleStationViewPlaylist { get; set; }
+
+        public object ThisItemShouldBeAddedToSelectedItemsOfCurrentList { get; set; }
+        public bool RemoveCurrentSelectionFromList { get; set; }
+
+        public void SetSelectedItems(object arg1, System.Collections.IList removedItems, System.Collections.IList addedItems)
+        {
+        }
+
+        public global::RTListDataContext.eCurrentActiveList CurrentActiveList { get; set; }
+    }
+
+    public partial class RTListItem
+    {
+
+        public bool IsVisible { get; set; }
+        public object getDisplayItem()
+        {
+            return default;
+        }
+    }
+
+    public partial class RTListLabelItem
+    {
+
+        public int Count { get; set; }
+
+        public bool IsNavigable { get; set; }
+        public string Name { get; set; }
+
+        public object NavType { get; set; }
+    }
+
+    public partial class RTListLeftSideFavlistItem
+    {
+        public string FavlistUid { get; set; }
+    }
+
+    public partial class RTListLeftSideSubGenre
+    {
+    }
+
+    public partial class ScaleThicknessConverter
+    {
+    }
+
+    public enum ServerRequestType
+    {
+        eIgnoreAndRetryOnNetworkLost,
+        ENT_ChangeCountryAndGetCategories,
+        ENT_GetCategories,
+        ENT_BrowseAll,
+        PlayItem,
+        Search,
+        Home,
+        Refresh,
+        eGenreList,
+        SRT_Refresh,
+        SRT_Navigate,
+        eGoToParent,
+        GetTvProgram,
+    }
+
+    public partial class SessionTagsViewModel
+    {
+
+        public SessionTagsViewModel(Capture.ICaptureAudioDataModel captureAudioModel)
+        {
+        }
+
+        public SessionTagsViewModel()
+        {
+        }
+
+        public void Enable(bool isEnabled)
+        {
+        }
+
+        public bool Disable()
+        {
+            return default;
+        }
+        public bool IsExpanded { get; set; }
+    }
+
+    public partial class SimilarArtist
+    {
+
+        public double NormalizedWeight { get; set; }
+
+        public bool IsMainItem { get; set; }
+
+        public double NormalizedSimilarity { get; set; }
+
+        public SimilarArtist(BelsaTra.Utils.ArtistData arg1, int arg2)
+        {
+        }
+
+        public SimilarArtist()
+        {
+        }
+        public Data Data { get; set; }
+    }
+
+    public partial class SubtitleFile
+    {
+
+        public SubtitleItemInfo GetSubtitleItem(double time)
+        {
+            return default;
+        }
+
+        public string Name { get; set; }
+
+        public string Text { get; set; }
+        public string Language { get; set; }
+    }
+
+    public partial class SubtitleItemVm
+    {
+
+        public bool IsInteracting { get; set; }
+
+        public EditableDataInfo2 EditableData { get; set; }
+        public bool IsActiveEditTarget { get; set; }
+
+        public double StartTime { get; set; }
+
+        public object MidTime { get; set; }
+
+        public double EndTime { get; set; }
+    }
+
+    public partial class TVProgramEpisodeItem
+    {
+    }
+
+    public partial class TVProgramItem
+    {
+        public string ListViewFirstLine { get; set; }
+
+        public ServerObject ServerObject { get; set; }
+
+        public TVProgramItem(global::jData.broadcast.tv.ProgramListItem programitem, TormeraComponents.Program program, TormeraComponents.ProgramEpisode latestEpisode, bool arg4, object arg5, object arg6)
+        {
+        }
+
+        public TVProgramItem()
+        {
+        }
+
+        public object JDataListItem { get; set; }
+    }
+
+    public enum TVProgram_LivingItemDisplayData
+    {
+        GENRE_TVProgram,
+        IsLive,
+        AttachedTabPlayingItem,
+    }
+
+    public enum TaskDialogIcon
+    {
+        Information,
+        ShieldError,
+        Huge_Important,
+        Warning,
+        Error,
+    }
+
+    public partial class UserDevice
+    {
+
+        public object deviceName { get; set; }
+
+        public bool IsThisTormera { get; set; }
+
+        public string tormeraMajorVersion { get; set; }
+
+        public string licenseDescription { get; set; }
+        public string tormeraKind { get; set; }
+
+        public bool IsActiveDevice { get; set; }
+    }
+
+    public partial class VideoRecordingController
+    {
+
+        public void RecordingSourceChanged(TormeraCapture.Shared.AudioVideoRecording.Model.SharedRecordingSource source)
+        {
+        }
+
+        public void RecordingMethodChanged(TormeraCapture.Shared.AudioVideoRecording.Model.SharedRecordingMethod selectedMethod)
+        {
+        }
+
+        public VideoDataModel VideoDataModel { get; set; }
+
+        public ActualVideoSession ActualVideoSession { get; set; }
+
+        public Capture.ICaptureDataModel CaptureDataModel { get; set; }
+
+        public UIControlsHolder UIControlsHolder { get; set; }
+        public AdditionalOptionsManager AdditionalOptionsManager { get; set; }
+    }
+
+    public partial class VideoRecordingOperation
+    {
+
+        public void SetRecordingOperationEvents(System.Func<TormeraCapture.Shared.Interfaces.MiniWindow.IAudioVideoRecordingWindow> getVideoRecordingWindow)
+        {
+        }
+
+        public void ExecuteRecordingActionCommand()
+        {
+        }
+        public bool IsRecordingOperationStarted()
+        {
+            return default;
+        }
+
+        public void StartRecordingOperation(object sessionInfo, bool arg2, string empty)
+        {
+        }
+
+        public VideoRecordingOperation(Capture.ICaptureDataModel captureDataModel, object pluginsViewModel, InternalVideoRecordingViewModel internalRecording, VideoSiteHintsSettingsManager settingsManager)
+        {
+        }
+
+        public VideoRecordingOperation()
+        {
+        }
+    }
+
+    public partial class VideoSiteHintsSettingsManager
+    {
+
+        public void SaveSettings(TormeraComponents.VideoSiteHintSettings settings, bool arg2)
+        {
+        }
+
+        public SettingsStorage SettingsStorage { get; set; }
+        public TormeraComponents.VideoSiteHintSettings ExtractSettings(string sourceName)
+        {
+            return default;
+        }
+
+        public void AutoApplySavedSettings(Capture.VideoSession activeVideoSession, object videoRecording, TormeraComponents.VideoSiteHintSettings settings)
+        {
+        }
+
+        public bool CanAutoApplySavedSettings(TormeraComponents.VideoSiteHintSettings settings)
+        {
+            return default;
+        }
+
+        public void FixSavedSettings(TormeraComponents.VideoSiteHintSettings sourceSettings, object videoRecording)
+        {
+        }
+
+        public void LogSelectedCaptureSettings(object type, string sourceName)
+        {
+        }
+
+        public void SaveRecordingSettings(TormeraComponents.VideoSiteHintSettings sourceSettings, object videoRecording, string arg3)
+        {
+        }
+
+        public VideoSiteHintsSettingsManager(TormeraCapture.CaptureVideoDataModelBase captureVideoDataModel, object pluginsViewModel)
+        {
+        }
+
+        public VideoSiteHintsSettingsManager()
+        {
+        }
+    }
+
+    public partial class ViewHistory
+    {
+    }
+
+    public partial class WishlistItem
+    {
+
+        public bool IsWishlistItemSelected { get; set; }
+
+        public bool isButton()
+        {
+            return default;
+        }
+
+        public ListItemId ListItemId { get; set; }
+
+        public int WishlistRecordingCount { get; set; }
+
+        public int CurrentlyRecordedCount { get; set; }
+
+        public static WishlistItem ButtonItem_CreateNew { get; set; }
+
+        public WishlistItem(string arg1, int arg2, string empty, int arg4)
+        {
+        }
+
+        public WishlistItem()
+        {
+        }
+
+        public CurrentFulfillmentJob CurrentFulfillmentJob { get; set; }
+
+        public bool IsIdle { get; set; }
+
+        public object WishlistName { get; set; }
+        public bool HasWishes { get; set; }
+
+        public TormeraComponents.WishlistState FulfillingState { get; set; }
+
+        public object WishlistUID { get; set; }
+    }
+
+    public partial class WpfTormeraTab<T1, T2> : System.Windows.Window
+    {
+
+        public object simpleView { get; set; }
+
+        public virtual void OnActivated(bool active)
+        {
+        }
+
+        public void InitCommonViewsSettings(System.ValueType initData, bool arg2, object arg3)
+        {
+        }
+        public NormalViewInfo normalView { get; set; }
+    }
+
+    public partial class global
+    {
+    }
+
+
+    public partial class ActiveSessionInfoInfo
+    {
+
+        public object SiteUrl { get; set; }
+
+        public object InternalBrowser { get; set; }
+
+        public bool SupportDirectLinkDownload { get; set; }
+        public string SiteSourceKey { get; set; }
+    }
+
+    public partial class ActiveVideoSession
+    {
+        public object CurrentRecordingItem { get; set; }
+    }
+
+    public partial class ActualVideoSession
+    {
+        public ItemSaverInfo ItemSaver { get; set; }
+
+        public string Id { get; set; }
+    }
+
+    public partial class AdditionalOptionsManager
+    {
+
+        public bool IsUrlCorrect { get; set; }
+
+        public bool IsQueuedMode { get; set; }
+        public string SelectedBrowserName { get; set; }
+    }
+
+    public partial class BrowserHoldersInfo
+    {
+        public void PanelActivated(object browserHolder)
+        {
+        }
+    }
+
+    public partial class CaptureDataModel
+    {
+        public object AudioDataModel { get; set; }
+    }
+
+    public partial class CurrentFulfillmentJob
+    {
+        public bool AutoStopIfFulfilled { get; set; }
+    }
+
+    public partial class CurrentSingleStation
+    {
+
+        public RTHistoryItem SelectedHistoryItem { get; set; }
+        public MainStation MainStation { get; set; }
+    }
+
+    public partial class Data
+    {
+
+        public string ArtistUID { get; set; }
+
+        public string DisplayNameColorKey { get; set; }
+
+        public string DisplayName { get; set; }
+        public string ArtistName { get; set; }
+
+        public object ImageUriString { get; set; }
+    }
+
+    public partial class DeviceInfo
+    {
+        public bool IsSearchResults { get; set; }
+    }
+
+    public partial class DuplicatesInfoInfo
+    {
+
+        public void MakeVisible(MediaFileVm mediaFileVm)
+        {
+        }
+
+        public FileCount FileCount { get; set; }
+
+        public int DuplicatesCount { get; set; }
+
+        public bool HasDuplicates { get; set; }
+
+        public bool HasInvisibleDuplicates { get; set; }
+
+        public bool IsCleaningUpDuplicates { get; set; }
+        public bool IsInEditMode { get; set; }
+    }
+
+    public partial class EditableDataInfo
+    {
+
+        public CategoryInfo2 Category { get; set; }
+        public MediaTypeInfo2 MediaType { get; set; }
+    }
+
+    public partial class EditableDataInfo2
+    {
+
+        public EndTime EndTime { get; set; }
+
+        public StartTime StartTime { get; set; }
+        public bool IsInEditMode { get; set; }
+
+        public object Text { get; set; }
+    }
+
+    public partial class Entity
+    {
+
+        public object Path { get; set; }
+
+        public MediaManager.Model.MediaTypes MediaType { get; set; }
+
+        public string SourceUrl { get; set; }
+
+        public bool IsMae { get; set; }
+
+        public bool IsAudio { get; set; }
+
+        public bool IsVideo { get; set; }
+
+        public string Extension { get; set; }
+
+        public Autorip Autorip { get; set; }
+
+        public DeviceInfo3 Device { get; set; }
+
+        public bool IsMusic { get; set; }
+
+        public bool IsReviewed { get; set; }
+        public object FileInfo { get; set; }
+
+        public object Hash { get; set; }
+
+        public object PureTitle { get; set; }
+    }
+
+    public partial class ExtractSettings
+    {
+    }
+
+    public partial class Favorites
+    {
+        public bool IsFavorite(string uid)
+        {
+            return default;
+        }
+
+        public object GetValidUids { get; set; }
+    }
+
+    public partial class FileErrorInfo
+    {
+
+        public object Type { get; set; }
+        public bool IsEmpty { get; set; }
+    }
+
+    public partial class GetDisplayItem
+    {
+        public bool CanStartPlay { get; set; }
+    }
+
+    public partial class InternalRecording
+    {
+
+        public System.Threading.Tasks.Task StartRecording()
+        {
+            return default;
+        }
+
+        public bool IsRecordingStarted()
+        {
+            return default;
+        }
+
+        public RecordingWindowInfo RecordingWindow { get; set; }
+        public void SetFuncGetNewCaptureBrowserControl(System.Func<BelsaTra.Utils.ChromiumWebBrowser> getCaptureWebBrowserControl)
+        {
+        }
+    }
+
+    public partial class ListItemId
+    {
+    }
+
+    public partial class ParallelVideoRecording
+    {
+        public uint TotalPartsNumber { get; set; }
+    }
+
+    public partial class PreviewPanel
+    {
+        public ActualLinkDescription ActualLinkDescription { get; set; }
+
+        public object QualitySelection { get; set; }
+    }
+
+    public partial class RecordingOptionsManager
+    {
+
+        public BelsaTra.RSControls.AudioRecordingBaseOptionManager<TormeraCapture.Shared.CaptureOperations.TormeraRecordingSpeed> RecordingSpeedOptionManager { get; set; }
+        public RecordingContentOptionManager RecordingContentOptionManager { get; set; }
+    }
+
+    public partial class SelectedItemsForCurrentList
+    {
+        public void RemoveAll(System.Func<object, bool> arg1)
+        {
+        }
+
+        public void Remove(object mainStation)
+        {
+        }
+    }
+
+    public partial class SessionInfo
+    {
+
+        public Capture.CaptureSessionMethod Method { get; set; }
+        public string GroupName { get; set; }
+    }
+
+    public partial class SettingsStorage
+    {
+        public bool FirefoxForceFullHDAddonInstalled { get; set; }
+    }
+
+    public partial class SourcesManager
+    {
+        public SelectedRecordingSource SelectedRecordingSource { get; set; }
+    }
+
+    public partial class UIControlsHolder
+    {
+        public object VideoRecordingTimer { get; set; }
+    }
+
+    public partial class VideoDataModel
+    {
+        public object RecordingOperation { get; set; }
+    }
+
+
+    public partial class ActualLinkDescription
+    {
+        public string Url { get; set; }
+
+        public object AlternativeQualityFormats { get; set; }
+    }
+
+    public partial class AllFiles
+    {
+    }
+
+    public partial class Autorip
+    {
+
+        public string StreamUid { get; set; }
+        public bool IsLongStream { get; set; }
+    }
+
+    public partial class CategoryInfo2
+    {
+        public object Value { get; set; }
+    }
+
+    public partial class DeviceInfo3
+    {
+
+        public bool IsReal { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        public bool IsPlugin { get; set; }
+        public MediaManager.Model.DeviceTypes Type { get; set; }
+    }
+
+    public partial class EndTime
+    {
+        public double Value { get; set; }
+    }
+
+    public partial class ItemSaverInfo
+    {
+        public void DeleteItem(bool arg1, Capture.CapturedItem capturedItem, bool arg3)
+        {
+        }
+    }
+
+    public partial class MediaTypeInfo2
+    {
+        public MediaManager.Model.MediaTypes Value { get; set; }
+    }
+
+    public partial class NormalViewInfo
+    {
+
+        public CommandMenuTVInfo commandMenuTV { get; set; }
+
+        public CommandMenuPodcastsInfo commandMenuPodcasts { get; set; }
+
+        public CommandMenuRadio commandMenuRadio { get; set; }
+        public void navigateHome()
+        {
+        }
+    }
+
+    public partial class RecordingContentOptionManager
+    {
+        public Capture.SoundContentType GetActualSetting()
+        {
+            return default;
+        }
+    }
+
+    public partial class RecordingWindowInfo
+    {
+
+        public void SetParentFrameworkElementForWindow(System.Windows.Controls.Grid browserHolderContainer)
+        {
+        }
+        public void SetFuncGetNewInternalRecordingWindow(System.Func<TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel, System.Windows.Window> getInternalAudioRecordingWindow)
+        {
+        }
+    }
+
+    public partial class SelectedRecordingSource
+    {
+        public MethodsManager MethodsManager { get; set; }
+    }
+
+    public partial class StartTime
+    {
+        public double Value { get; set; }
+    }
+
+    public partial class SubtitleItemInfo
+    {
+        public string Text { get; set; }
+    }
+
+    public partial class TrackInfo
+    {
+
+        public bool IsSaving { get; set; }
+        public bool IsSavable { get; set; }
+    }
+
+
+    public partial class AlbumInfo
+    {
+        public object Name { get; set; }
+    }
+
+    public partial class CommandMenuPodcastsInfo
+    {
+        public Podcast.PodcastBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public partial class CommandMenuRadio
+    {
+        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public partial class CommandMenuTVInfo
+    {
+        public ManagedInterfaces.TVProgramsBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public partial class FileCount
+    {
+        public int TotalCount { get; set; }
+    }
+
+    public partial class MainStation
+    {
+        public StreamItemInfo StreamItem { get; set; }
+    }
+
+    public partial class MethodsManager
+    {
+        public SelectedRecordingMethod SelectedRecordingMethod { get; set; }
+    }
+
+    public partial class ServerObject
+    {
+        public ProgramInfo program { get; set; }
+    }
+
+
+    public partial class SelectedRecordingMethod
+    {
+        public TormeraCapture.Shared.AudioVideoRecording.Model.RecordingMethodType MethodType { get; set; }
+    }
+
+    public partial class StreamItemInfo
+    {
+        public object StreamUID { get; set; }
+    }
+
+
+    public partial class ProgramInfo
+    {
+        public object programUID { get; set; }
+    }
+

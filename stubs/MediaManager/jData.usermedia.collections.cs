@@ -1,0 +1,9 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace jData.usermedia.collections
+{
+    public enum DeviceStates
+    {
+        Active,
+    }
+}

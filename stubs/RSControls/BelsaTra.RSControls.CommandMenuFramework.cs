@@ -1,0 +1,261 @@
+// Stand-in for the product's RSControls library: only the members that this program uses.
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public partial class CommandMenu : System.Windows.Controls.Menu
+    {
+
+        public void SetRelatedItems(System.Collections.Generic.List<object> arg1)
+        {
+        }
+
+        public object AlbumGroupRichItem { get; set; }
+
+        public void RefreshViews()
+        {
+        }
+
+        public void HideFlyout()
+        {
+        }
+
+        public BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo InitialRelatedItems { get; set; }
+
+        public object NullGroupRichItem { get; set; }
+
+        protected virtual void OnRelatedItemsChanged()
+        {
+        }
+
+        public object musicTracksPlayStopCommandMenuItem { get; set; }
+
+        protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
+        {
+            return default;
+        }
+
+        public void ResetRelatedItems()
+        {
+        }
+
+        public string ItemsInfoStringFormat { get; set; }
+
+        public BelsaTra.RSControls.CommandMenuFramework.TargetInfo2 Target { get; set; }
+
+        public void Refresh()
+        {
+        }
+
+        public object ItemFilter { get; set; }
+
+        protected virtual int? GetShowHideDelay(System.Windows.FrameworkElement targetContainer)
+        {
+            return default;
+        }
+
+        protected virtual bool PassItemContainer(System.Windows.FrameworkElement container)
+        {
+            return default;
+        }
+
+        protected virtual void OnSubmenuOpened(System.Windows.RoutedEventArgs e)
+        {
+        }
+
+        public object FirstRelatedItem { get; set; }
+
+        public object ItemType { get; set; }
+
+        protected virtual void OnLoaded()
+        {
+        }
+        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
+
+        public object RegisteredTarget { get; set; }
+
+        public object RemoveFromQueueItem { get; set; }
+    }
+
+    public partial class CommandMenuItem : System.Windows.Controls.MenuItem
+    {
+
+        protected virtual void OnRelatedItemsChanged()
+        {
+        }
+
+        protected virtual bool PassRelatedItems()
+        {
+            return default;
+        }
+
+        public object Group { get; set; }
+
+        public int VisibleItemsCount { get; set; }
+
+        public void RefreshViews()
+        {
+        }
+
+        public BelsaTra.RSControls.CommandMenuFramework.ChildrenInfo Children { get; set; }
+
+        public object ItemFilter { get; set; }
+
+        public System.Collections.Generic.IEnumerable<object> AllChildren { get; set; }
+
+        protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
+        {
+            return default;
+        }
+
+        public void ResetRelatedItems()
+        {
+        }
+
+        public BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu { get; set; }
+
+        public static System.Windows.DependencyProperty IsItemVisibleProperty { get; set; }
+
+        public bool IsItemVisible { get; set; }
+
+        public BelsaTra.RSControls.CommandMenuFramework.Value RelatedItems { get; set; }
+        public object FirstRelatedItem { get; set; }
+
+        public object CommandType { get; set; }
+
+        public object PropagateRelatedItems { get; set; }
+    }
+
+    public partial class CommandMenuItemMultiStates : System.Windows.Controls.ItemsControl
+    {
+    }
+
+    public partial class CommandMenuItemSeparator : System.Windows.Controls.Separator
+    {
+    }
+
+    public partial class CommandMenuItem_OnlyShortcut : System.Windows.Controls.Control
+    {
+        public event System.Windows.RoutedEventHandler Click;
+
+        public BelsaTra.RSControls.CommandMenuFramework.RelatedItemsInfo2 RelatedItems { get; set; }
+
+        public BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem ParentItem { get; set; }
+
+        protected virtual void OnRelatedItemsChanged()
+        {
+        }
+
+        protected virtual System.Collections.Generic.List<object> InitialRelatedItems { get; set; }
+
+        public object CommandType { get; set; }
+    }
+
+    public partial class OverlayHelper
+    {
+        public static readonly System.Windows.DependencyProperty OverlayCommandMenuProperty = System.Windows.DependencyProperty.RegisterAttached("OverlayCommandMenu", typeof(BelsaTra.RSControls.CommandMenuFramework.CommandMenu), typeof(OverlayHelper), new System.Windows.PropertyMetadata(default(object)));
+
+        public static BelsaTra.RSControls.CommandMenuFramework.CommandMenu GetOverlayCommandMenu(System.Windows.DependencyObject element)
+        {
+            return (BelsaTra.RSControls.CommandMenuFramework.CommandMenu)element.GetValue(OverlayCommandMenuProperty);
+        }
+
+        public static void SetOverlayCommandMenu(System.Windows.DependencyObject element, object value)
+        {
+            element.SetValue(OverlayCommandMenuProperty, value);
+        }
+
+        public static readonly System.Windows.DependencyProperty OverlayCommandMenu2Property = System.Windows.DependencyProperty.RegisterAttached("OverlayCommandMenu2", typeof(object), typeof(OverlayHelper), new System.Windows.PropertyMetadata(default(object)));
+
+        public static object GetOverlayCommandMenu2(System.Windows.DependencyObject element)
+        {
+            return (object)element.GetValue(OverlayCommandMenu2Property);
+        }
+
+        public static void SetOverlayCommandMenu2(System.Windows.DependencyObject element, object value)
+        {
+            element.SetValue(OverlayCommandMenu2Property, value);
+        }
+
+        public static void SetMargin(System.Windows.Controls.ContentControl arg1, System.Windows.Thickness arg2)
+        {
+        }
+
+        public static void SetVerticalAlignment(System.Windows.Controls.ContentControl arg1, System.Windows.VerticalAlignment bottom)
+        {
+        }
+
+        public static void SetHorizontalAlignment(BelsaTra.RSControls.WPFListBox arg1, System.Windows.HorizontalAlignment right)
+        {
+        }
+
+        public static System.Windows.DependencyProperty MarginProperty { get; set; }
+
+        public static void Hide(BelsaTra.RSControls.CommandMenuFramework.CommandMenu commandMenu, object control)
+        {
+        }
+
+        public static System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenu> GetAdditionalCommandMenus(object control)
+        {
+            return default;
+        }
+    }
+
+    public partial class ChildrenInfo
+    {
+        public BelsaTra.RSControls.CommandMenuFramework.ToListInfo ToList()
+        {
+            return default;
+        }
+    }
+
+
+    public partial class InitialRelatedItemsInfo
+    {
+
+        public object this[int arg1]
+        {
+            get { return default; }
+            set { }
+        }
+        public int Count { get; set; }
+    }
+
+    public partial class ParentItemInfo
+    {
+    }
+
+    public partial class RelatedItemsInfo
+    {
+    }
+
+    public partial class RelatedItemsInfo2
+    {
+
+        public object this[int arg1]
+        {
+            get { return default; }
+            set { }
+        }
+        public int Count { get; set; }
+    }
+
+    public partial class TargetInfo2
+    {
+        public object DataContext { get; set; }
+    }
+
+    public partial class ToListInfo
+    {
+    }
+
+    public partial class Value
+    {
+        public int Count { get; set; }
+    }
+
+
+    public partial class SelectInfo4
+    {
+    }
+
+}

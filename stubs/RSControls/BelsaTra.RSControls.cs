@@ -1,0 +1,732 @@
+// Stand-in for the product's RSControls library: only the members that this program uses.
+
+namespace BelsaTra.RSControls
+{
+    public partial class AlignableWrapPanel : System.Windows.Controls.WrapPanel
+    {
+    }
+
+    public partial class AnimatedControl : System.Windows.Controls.ContentControl
+    {
+        public bool IsAnimated { get; set; }
+    }
+
+    public partial class AutoGreyableImage : System.Windows.Controls.Image
+    {
+    }
+
+    public partial class AutoStretchColumn : System.Windows.Controls.ContentControl
+    {
+        public static readonly System.Windows.DependencyProperty DisplayMemberBindingProperty = System.Windows.DependencyProperty.Register("DisplayMemberBinding", typeof(object), typeof(AutoStretchColumn), new System.Windows.PropertyMetadata(default(object)));
+
+        public object DisplayMemberBinding
+        {
+            get { return (object)GetValue(DisplayMemberBindingProperty); }
+            set { SetValue(DisplayMemberBindingProperty, value); }
+        }
+    }
+
+    public partial class BufferingFakeSlider : System.Windows.Controls.Slider
+    {
+    }
+
+    public partial class BusyAnimation : System.Windows.Controls.ItemsControl
+    {
+    }
+
+    public partial class ColumnDefinitionExtended : System.Windows.Controls.Control
+    {
+    }
+
+    public partial class DependencyPropertyConverter : System.Windows.Data.IValueConverter
+    {
+        public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return null;
+        }
+
+        public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return null;
+        }
+
+        public static object GetInstance { get; set; }
+    }
+
+    public partial class DockPanelEx : System.Windows.Controls.ItemsControl
+    {
+    }
+
+    public partial class FixedWidthColumn : System.Windows.Controls.Control
+    {
+        public object Header { get; set; }
+
+        public object CellTemplate { get; set; }
+    }
+
+    public partial class GridEx : System.Windows.Controls.ItemsControl
+    {
+        public BelsaTra.RSControls.Children Children { get; set; }
+    }
+
+    public partial class HeaderControl : System.Windows.Controls.Control
+    {
+    }
+
+    public partial class HideableControl : System.Windows.Controls.Control
+    {
+        public bool IsActive { get; set; }
+    }
+
+    public partial class HintTextBox : System.Windows.Controls.TextBox
+    {
+
+        public event System.Windows.RoutedEventHandler Enter;
+        public string EmptyText { get; set; }
+    }
+
+    public partial class RSGridSplitter : System.Windows.Controls.Control
+    {
+
+        public bool AdjustHeigthForElementAbove { get; set; }
+
+        public int MinHeightForElementAbove { get; set; }
+
+        public void onZoomChanged(double arg1)
+        {
+        }
+
+        public void AjustSplitterPositionAfterWindowResize()
+        {
+        }
+        public double MinHeightForElementBelow { get; set; }
+
+        public void setSplittedElements(BelsaTra.RSControls.GridEx gridMainTabs, object gridPostProcessing)
+        {
+        }
+    }
+
+    public partial class RowDefinitionExtended : System.Windows.Controls.Control
+    {
+        public static readonly System.Windows.DependencyProperty VisibleProperty = System.Windows.DependencyProperty.Register("Visible", typeof(object), typeof(RowDefinitionExtended), new System.Windows.PropertyMetadata(default(object)));
+
+        public object Visible
+        {
+            get { return (object)GetValue(VisibleProperty); }
+            set { SetValue(VisibleProperty, value); }
+        }
+    }
+
+    public partial class ScrollableHeader : System.Windows.Controls.ContentControl
+    {
+
+        public void resetToTop()
+        {
+        }
+
+        public void AddFixedElement(System.Windows.Controls.ContentControl listHeaderBelowToolBar)
+        {
+        }
+
+        public void SetHeaderBackground(System.Windows.Controls.ContentControl scrollableHeaderBgPlaceHolder)
+        {
+        }
+
+        public void SetHeader(System.Windows.Controls.ContentControl headerImprovements)
+        {
+        }
+        public void SetScrollableContent(System.Windows.Controls.Control scrollableContent)
+        {
+        }
+    }
+
+    public partial class SearchProposalDropdownMenuItem : System.Windows.Controls.MenuItem
+    {
+
+        public bool IsValid { get; set; }
+
+        public bool IsGenreItem { get; set; }
+        public System.Windows.Style SubMenuBorderStyle { get; set; }
+
+        public bool HasValidChildren { get; set; }
+    }
+
+    public partial class SmoothScrollComboBox : System.Windows.Controls.ComboBox
+    {
+    }
+
+    public partial class TextBlockUtils
+    {
+        public static readonly System.Windows.DependencyProperty HyperlinkClickedProperty = System.Windows.DependencyProperty.RegisterAttached("HyperlinkClicked", typeof(object), typeof(TextBlockUtils), new System.Windows.PropertyMetadata(default(object)));
+
+        public static object GetHyperlinkClicked(System.Windows.DependencyObject element)
+        {
+            return (object)element.GetValue(HyperlinkClickedProperty);
+        }
+
+        public static void SetHyperlinkClicked(System.Windows.DependencyObject element, object value)
+        {
+            element.SetValue(HyperlinkClickedProperty, value);
+        }
+    }
+
+    public partial class ToggleButtonUtils
+    {
+        public static readonly System.Windows.DependencyProperty AttachedContextMenuProperty = System.Windows.DependencyProperty.RegisterAttached("AttachedContextMenu", typeof(System.Windows.Controls.ContextMenu), typeof(ToggleButtonUtils), new System.Windows.PropertyMetadata(default(object)));
+
+        public static System.Windows.Controls.ContextMenu GetAttachedContextMenu(System.Windows.DependencyObject element)
+        {
+            return (System.Windows.Controls.ContextMenu)element.GetValue(AttachedContextMenuProperty);
+        }
+
+        public static void SetAttachedContextMenu(System.Windows.DependencyObject element, object value)
+        {
+            element.SetValue(AttachedContextMenuProperty, value);
+        }
+
+        public static void SetAttachedPopup(System.Windows.Controls.Button button, BelsaTra.RSControls.WPFPopup popup)
+        {
+        }
+    }
+
+    public partial class TormeraIconWindow : System.Windows.Window
+    {
+    }
+
+    public partial class UserControlEx : System.Windows.Controls.UserControl
+    {
+        public void pinUnpin(bool arg1, bool isCurrentViewUnpinned)
+        {
+        }
+    }
+
+    public partial class WPF4StateButton : System.Windows.Controls.Button
+    {
+        public int State { get; set; }
+    }
+
+    public partial class WPF4StateButtonWithUnderLine : System.Windows.Controls.Control
+    {
+        public event System.Windows.RoutedEventHandler Click;
+
+        public int State { get; set; }
+    }
+
+    public partial class WPFAnimationLoading : System.Windows.Controls.Control
+    {
+        public bool isAnimated { get; set; }
+    }
+
+    public partial class WPFButton : System.Windows.Controls.Button
+    {
+        public object ProposalData { get; set; }
+
+        public static readonly System.Windows.DependencyProperty ColorOnMouseOverProperty = System.Windows.DependencyProperty.Register("ColorOnMouseOver", typeof(object), typeof(WPFButton), new System.Windows.PropertyMetadata(default(object)));
+
+        public object ColorOnMouseOver
+        {
+            get { return (object)GetValue(ColorOnMouseOverProperty); }
+            set { SetValue(ColorOnMouseOverProperty, value); }
+        }
+
+        public static readonly System.Windows.DependencyProperty ColorOnMouseDownProperty = System.Windows.DependencyProperty.Register("ColorOnMouseDown", typeof(object), typeof(WPFButton), new System.Windows.PropertyMetadata(default(object)));
+
+        public object ColorOnMouseDown
+        {
+            get { return (object)GetValue(ColorOnMouseDownProperty); }
+            set { SetValue(ColorOnMouseDownProperty, value); }
+        }
+
+        public static readonly System.Windows.DependencyProperty ColorBackgroundOnMouseOverProperty = System.Windows.DependencyProperty.Register("ColorBackgroundOnMouseOver", typeof(object), typeof(WPFButton), new System.Windows.PropertyMetadata(default(object)));
+
+        public object ColorBackgroundOnMouseOver
+        {
+            get { return (object)GetValue(ColorBackgroundOnMouseOverProperty); }
+            set { SetValue(ColorBackgroundOnMouseOverProperty, value); }
+        }
+
+        public static readonly System.Windows.DependencyProperty ColorBackgroundOnMouseDownProperty = System.Windows.DependencyProperty.Register("ColorBackgroundOnMouseDown", typeof(object), typeof(WPFButton), new System.Windows.PropertyMetadata(default(object)));
+
+        public object ColorBackgroundOnMouseDown
+        {
+            get { return (object)GetValue(ColorBackgroundOnMouseDownProperty); }
+            set { SetValue(ColorBackgroundOnMouseDownProperty, value); }
+        }
+    }
+
+    public partial class WPFComboBox : System.Windows.Controls.ComboBox
+    {
+    }
+
+    public partial class WPFContentControl : System.Windows.Controls.ContentControl
+    {
+    }
+
+    public partial class WPFDetailsView : System.Windows.Controls.ListView
+    {
+    }
+
+    public partial class WPFDialog : System.Windows.Window
+    {
+        public event System.EventHandler LeftButtonClick;
+
+        protected virtual void OnLeftButtonClick()
+        {
+        }
+
+        public bool IsOkButtonEnabled { get; set; }
+
+        public object CancelContent { get; set; }
+
+        public object OkContent { get; set; }
+
+        public void SetWindowOwner_MainWnd(BelsaTra.RSControls.WPFDialog arg1)
+        {
+        }
+
+        protected virtual void OnCancel()
+        {
+        }
+
+        protected virtual void OnOk()
+        {
+        }
+
+        public string LeftButtonContent { get; set; }
+    }
+
+    public partial class WPFDropDownButton : System.Windows.Controls.Button
+    {
+    }
+
+    public partial class WPFDropDownToggleButton : System.Windows.Controls.Primitives.ToggleButton
+    {
+        public event System.Windows.RoutedEventHandler ArrowButtonClick;
+    }
+
+    public partial class WPFGridViewColumn : System.Windows.Controls.GridViewColumn
+    {
+        public bool IsVisible { get; set; }
+
+        public static System.Windows.DependencyProperty IsVisibleProperty { get; set; }
+
+        public event System.EventHandler WidthChanged;
+    }
+
+    public partial class WPFGridViewColumnHeader : System.Windows.Controls.GridViewColumnHeader
+    {
+
+        public string FilterText { get; set; }
+
+        public System.Enum SortDirection { get; set; }
+
+        protected virtual void OnFilterTextChanged()
+        {
+        }
+        protected virtual void OnSortDirectionChanged()
+        {
+        }
+
+        public object AttachedPopup { get; set; }
+    }
+
+    public partial class WPFHistoryNavButtonWithContextMenu : System.Windows.Controls.ContextMenu
+    {
+        public event System.Windows.RoutedEventHandler CustomClick;
+
+        public void attachContextMenu(System.Windows.Controls.ContextMenu forwardHistoryContextMenu)
+        {
+        }
+    }
+
+    public partial class WPFInfoLabel : System.Windows.Controls.Label
+    {
+    }
+
+    public partial class WPFInfoTextBox : System.Windows.Controls.TextBox
+    {
+        public string GrayedText { get; set; }
+
+        public System.Windows.DependencyObject textBoxNormal { get; set; }
+
+        public BelsaTra.RSControls.TextBoxGrayed TextBoxGrayed { get; set; }
+
+        public BelsaTra.RSControls.TextBoxNormal TextBoxNormal { get; set; }
+
+        public static object GrayedTextBoxStyleProperty { get; set; }
+
+        public static object AlarmingStateNormalTextBoxStyleProperty { get; set; }
+
+        public static object NormalTextBoxStyleProperty { get; set; }
+
+        public System.Windows.Style GrayedTextBoxStyle { get; set; }
+
+        public System.Windows.Style NormalTextBoxStyle { get; set; }
+
+        public System.Windows.Style XButtonStyle { get; set; }
+
+        public string NormalText { get; set; }
+    }
+
+    public partial class WPFListBox : System.Windows.Controls.ListBox
+    {
+        public bool SelectItemsOnMouseUp { get; set; }
+
+        public void EnableDragAndDrop(bool enable)
+        {
+        }
+
+        public bool IsDragAndDropInProgress()
+        {
+            return default;
+        }
+
+        public BelsaTra.RSControls.VisibleItems GetVisibleItems()
+        {
+            return default;
+        }
+
+        public object GetFirstVisibleIndex()
+        {
+            return default;
+        }
+
+        public object GetLastVisibleIndex()
+        {
+            return default;
+        }
+
+        public BelsaTra.RSControls.PanelInfo GetPanel()
+        {
+            return default;
+        }
+
+        public bool IsScrolledToBottom()
+        {
+            return default;
+        }
+
+        public bool IsScrolledToTop()
+        {
+            return default;
+        }
+
+        public void scrollToTop()
+        {
+        }
+
+        public void scrollToBottom()
+        {
+        }
+
+        public void SetIDragDropPlaylist(BelsaTra.RSControls.UserControlEx arg1)
+        {
+        }
+
+        public void SetFirstVisibleIndex(object newFirstIndex)
+        {
+        }
+    }
+
+    public partial class WPFListBoxItem : System.Windows.Controls.ListBoxItem
+    {
+
+        public WPFListBoxItem(bool arg1)
+        {
+        }
+        public WPFListBoxItem()
+        {
+        }
+    }
+
+    public partial class WPFListView : System.Windows.Controls.ListView
+    {
+        protected virtual bool allowColumnReorder()
+        {
+            return default;
+        }
+
+        public void SetSortFieldsForColumns(System.Collections.Generic.List<string> sortFields)
+        {
+        }
+    }
+
+    public partial class WPFListViewBase : System.Windows.Controls.ListView
+    {
+    }
+
+    public partial class WPFNumberTextBox : System.Windows.Controls.TextBox
+    {
+    }
+
+    public partial class WPFPath : System.Windows.Controls.Control
+    {
+        public object Data { get; set; }
+    }
+
+    public partial class WPFPopup : System.Windows.Controls.Primitives.Popup
+    {
+        public object Content { get; set; }
+    }
+
+    public partial class WPFRadioButton : System.Windows.Controls.RadioButton
+    {
+    }
+
+    public partial class WPFReorderableListBox : System.Windows.Controls.ListBox
+    {
+    }
+
+    public partial class WPFSearchProposalControl : System.Windows.Controls.Control
+    {
+        public event System.Windows.RoutedEventHandler NeedProposals;
+
+        public event System.Windows.RoutedEventHandler SelectionDone;
+
+        public object MaxProposalCount { get; set; }
+
+        public object SelectedItem { get; set; }
+
+        public BelsaTra.RSControls.WPFInfoTextBox InfoTextBoxControl { get; set; }
+
+        public string Text { get; set; }
+
+        public bool HasItems { get; set; }
+
+        public BelsaTra.RSControls.ListBoxInfo listBox { get; set; }
+
+        public System.Windows.Style AlarmingStateNormalTextBoxStyle { get; set; }
+
+        public System.Windows.Style ErroredStateNormalTextBoxStyle { get; set; }
+
+        public System.Windows.Style NormalTextBoxStyle { get; set; }
+
+        public BelsaTra.RSControls.Popup popup { get; set; }
+
+        public string CurrentText { get; set; }
+
+        public System.Collections.ObjectModel.ObservableCollection<object> ItemsSource { get; set; }
+
+        public System.Action<string> actionNeedProposalForDropdownButton { get; set; }
+
+        public void setNormalTextBoxAlarmingState(bool isModified)
+        {
+        }
+
+        public string GrayedText { get; set; }
+
+        public System.Windows.Style GrayedTextBoxStyle { get; set; }
+
+        public BelsaTra.RSControls.UnselectedText UnselectedText()
+        {
+            return default;
+        }
+    }
+
+    public partial class WPFSlider : System.Windows.Controls.Slider
+    {
+    }
+
+    public partial class WPFStateIcon : System.Windows.Controls.Control
+    {
+        public int? State { get; set; }
+
+        public object IconImageList { get; set; }
+    }
+
+    public partial class WPFTextBox : System.Windows.Controls.TextBox
+    {
+    }
+
+    public partial class WPFToggleButton : System.Windows.Controls.Primitives.ToggleButton
+    {
+    }
+
+    public partial class WPFToggleButtonWithContextMenu : System.Windows.Controls.ContextMenu
+    {
+        public object Content { get; set; }
+
+        public void setMenuPlacementTarget(BelsaTra.RSControls.WPFButton buttonBack)
+        {
+        }
+
+        public void attachContextMenu(System.Windows.Controls.ContextMenu arg1)
+        {
+        }
+
+        public void setMenuDataContext(object wishesTree)
+        {
+        }
+    }
+
+    public partial class WPFToolTip : System.Windows.Controls.ToolTip
+    {
+    }
+
+    public partial class WPFTreeView : System.Windows.Controls.TreeView
+    {
+    }
+
+    public partial class WPFTreeViewMultiSelect : System.Windows.Controls.Control
+    {
+
+        public event System.EventHandler SelectionChanged;
+        public BelsaTra.RSControls.SelectedItemsInfo SelectedItems { get; set; }
+    }
+
+    public partial class WPFWindow : System.Windows.Window
+    {
+        public BelsaTra.RSControls.EDialogTimingStay_Type eDialogTimingStay_Type { get; set; }
+
+        public object ZoomFactor { get; set; }
+    }
+
+    public partial class ZoomViewer : System.Windows.Controls.ContentControl
+    {
+        public static readonly System.Windows.DependencyProperty MinScaleProperty = System.Windows.DependencyProperty.Register("MinScale", typeof(object), typeof(ZoomViewer), new System.Windows.PropertyMetadata(default(object)));
+
+        public object MinScale
+        {
+            get { return (object)GetValue(MinScaleProperty); }
+            set { SetValue(MinScaleProperty, value); }
+        }
+
+        public static readonly System.Windows.DependencyProperty MaxScaleProperty = System.Windows.DependencyProperty.Register("MaxScale", typeof(object), typeof(ZoomViewer), new System.Windows.PropertyMetadata(default(object)));
+
+        public object MaxScale
+        {
+            get { return (object)GetValue(MaxScaleProperty); }
+            set { SetValue(MaxScaleProperty, value); }
+        }
+
+        public static readonly System.Windows.DependencyProperty ContainerWidthProperty = System.Windows.DependencyProperty.Register("ContainerWidth", typeof(object), typeof(ZoomViewer), new System.Windows.PropertyMetadata(default(object)));
+
+        public object ContainerWidth
+        {
+            get { return (object)GetValue(ContainerWidthProperty); }
+            set { SetValue(ContainerWidthProperty, value); }
+        }
+
+        public static readonly System.Windows.DependencyProperty ContainerHeightProperty = System.Windows.DependencyProperty.Register("ContainerHeight", typeof(object), typeof(ZoomViewer), new System.Windows.PropertyMetadata(default(object)));
+
+        public object ContainerHeight
+        {
+            get { return (object)GetValue(ContainerHeightProperty); }
+            set { SetValue(ContainerHeightProperty, value); }
+        }
+
+        public static readonly System.Windows.DependencyProperty CropRectProperty = System.Windows.DependencyProperty.Register("CropRect", typeof(object), typeof(ZoomViewer), new System.Windows.PropertyMetadata(default(object)));
+
+        public object CropRect
+        {
+            get { return (object)GetValue(CropRectProperty); }
+            set { SetValue(CropRectProperty, value); }
+        }
+
+        public static readonly System.Windows.DependencyProperty ViewerStateProperty = System.Windows.DependencyProperty.Register("ViewerState", typeof(object), typeof(ZoomViewer), new System.Windows.PropertyMetadata(default(object)));
+
+        public object ViewerState
+        {
+            get { return (object)GetValue(ViewerStateProperty); }
+            set { SetValue(ViewerStateProperty, value); }
+        }
+
+        public event System.EventHandler ScrollBarWidthChanged;
+
+        public double AspectRatio { get; set; }
+
+        public int ScrollBarWidth { get; set; }
+    }
+
+    public partial class Children
+    {
+
+        public void Remove(System.Windows.Controls.UserControl view)
+        {
+        }
+        public void Add(System.Windows.Controls.UserControl view)
+        {
+        }
+    }
+
+    public partial class SelectedItemsInfo
+    {
+        public int Count { get; set; }
+    }
+
+    public partial class TextBoxGrayed
+    {
+        public System.Windows.VerticalAlignment VerticalAlignment { get; set; }
+    }
+
+
+    public partial class EDialogTimingStay_Type
+    {
+
+        public object type_from_last_inactivity { get; set; }
+
+        public object type_from_last_activity { get; set; }
+        public object type_from_now { get; set; }
+    }
+
+    public partial class TextBoxNormal
+    {
+
+        public int CaretIndex { get; set; }
+
+        public string Text { get; set; }
+        public event System.EventHandler<System.Windows.Controls.TextChangedEventArgs> TextChanged;
+
+        public void Paste()
+        {
+        }
+    }
+
+
+    public partial class ListBoxInfo
+    {
+
+        public System.Windows.Style Style { get; set; }
+        public System.Windows.Style ItemContainerStyle { get; set; }
+    }
+
+    public partial class PanelInfo
+    {
+
+        public void BringIndexIntoViewPublic(int arg1)
+        {
+        }
+
+        public double GetItemOffset(System.Windows.FrameworkElement fixedListBoxItem)
+        {
+            return default;
+        }
+
+        public int ActualHeight { get; set; }
+        public System.Collections.Generic.IEnumerable<object> Children { get; set; }
+
+        public void SetVerticalOffset(double arg1)
+        {
+        }
+
+        public double VerticalOffset { get; set; }
+    }
+
+    public partial class Popup
+    {
+        public bool IsOpen { get; set; }
+    }
+
+    public partial class UnselectedText
+    {
+    }
+
+    public partial class VisibleItems
+    {
+        public object FirstOrDefault(System.Func<object, object> arg1)
+        {
+            return default;
+        }
+    }
+
+}

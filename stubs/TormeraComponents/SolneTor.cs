@@ -1,0 +1,70 @@
+// Stand-in for the product's TormeraComponents library: only the members that this program uses.
+
+namespace SolneTor
+{
+    public partial class GlobalItemDisplayDataModel
+    {
+        public static SolneTor.GlobalItemDisplayDataModel Instance { get; set; }
+
+        public bool IsEditMode { get; set; }
+
+        public double CurrentHeight { get; set; }
+
+        public event System.EventHandler ItemDisplayContentChanged;
+
+        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
+
+        public bool IsAnyTagModified { get; set; }
+
+        public bool IsOtherTagModified { get; set; }
+
+        public SolneTor.CurrentDisplayItem CurrentDisplayItem { get; set; }
+
+        public SolneTor.ToggleVideoModeCommand ToggleVideoModeCommand { get; set; }
+
+        public bool IsVideoMode { get; set; }
+
+        public object EmptyItem { get; set; }
+
+        public SolneTor.CurrentDisplayListInfo CurrentDisplayList { get; set; }
+
+        public System.Action actionAdjustItemDisplayHeight { get; set; }
+
+        public void setMessage_CannotEnterEditMode(string arg1)
+        {
+        }
+    }
+
+    public partial class CurrentDisplayItem
+    {
+
+        public bool IsEditable { get; set; }
+
+        public bool HasModifiedTags { get; set; }
+
+        public bool IsNonMusicVideo { get; set; }
+
+        public bool HasLyrics { get; set; }
+
+        public bool DisplayAsFile { get; set; }
+
+        public System.Windows.Media.ImageSource PrimaryPicture { get; set; }
+        public bool IsVideo { get; set; }
+    }
+
+    public partial class ToggleVideoModeCommand
+    {
+        public void Execute(object arg1)
+        {
+        }
+    }
+
+
+    public partial class CurrentDisplayListInfo
+    {
+        public void playDisplayItem(SolneTor.CurrentDisplayItem currentDisplayItem, bool arg2)
+        {
+        }
+    }
+
+}
