@@ -287,5 +287,36 @@ namespace CytaRo
 			dataModel.NotifyUpdateAdvancedSettings();
 		}
 		#endregion UI state handlers
+
+		/// <summary>
+		/// Opens the station-list settings of the radio: the advanced dialog when the saved
+		/// restriction type is advanced, else the simple one.
+		/// </summary>
+		public static void ShowSettingsDialog()
+		{
+			new RadioSettingsStarter(TormeraComponents.Models.RTBusinessLogicInstance).ShowRadioSettingsDialog();
+		}
+
+		/// <summary>
+		/// Lets each of the two dialogs switch to the other one after it saved the new restriction type.
+		/// </summary>
+		private class RadioSettingsStarter : IRadioSettingsStarter
+		{
+			private readonly RTBusinessLogic bsLogic;
+
+			public RadioSettingsStarter(RTBusinessLogic bsLogic)
+			{
+				this.bsLogic = bsLogic;
+			}
+
+			public void ShowRadioSettingsDialog()
+			{
+				var config = new RadioStationsRestrictionsDataModel(bsLogic.AutoRipCfg.getRadioStationsRestrictionsCfg());
+				Window dialog = config.RestrictType == RadioStationsRestrictionsDataModel.eRestrictType.eAdvanced
+					? new DlgRipListSettings(bsLogic, this)
+					: (Window)new DlgRipListSettingsSimple(bsLogic, this);
+				dialog.ShowDialog();
+			}
+		}
 	}
 }

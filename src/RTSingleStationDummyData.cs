@@ -2,7 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 
 using SolneTor;
-using AudialsComponents.AutoRipContext;
+using TormeraComponents.AutoRipContext;
 
 namespace CytaRo
 {

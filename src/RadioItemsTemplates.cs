@@ -5,11 +5,11 @@ using System.Windows.Controls;
 
 using ManagedInterfaces;
 
-using AudialsComponents.AutoRipContext;
+using TormeraComponents.AutoRipContext;
 
 using BelsaTra.Utils;
 using SolneTor;
-using AudialsComponents;
+using TormeraComponents;
 
 namespace CytaRo
 {

@@ -7,8 +7,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Navigation;
-using AudialsComponents;
-using AudialsComponents.AutoRipContext;
+using TormeraComponents;
+using TormeraComponents.AutoRipContext;
 using SolneTor;
 using GlobalPlayer;
 using BelsaTra.RSControls;
@@ -38,7 +38,7 @@ namespace CytaRo
       // The main-station list is registered with the business logic and the rip data context in
       // setRTBussinesLogic, so both must exist before Loaded fires.
       playList4MainStation = new PlayListForListBoxImpl("RADIO SINGLE STATION", string.Empty, listBox4MainStation, null);
-      playList4MainStation.IsAudialsServerList = true;
+      playList4MainStation.IsTormeraServerList = true;
 
       playList4HistorySongs = new PlayListForListBoxImpl("RADIO SINGLE STATION_History_Songs", string.Empty, listBoxPlaylistHistoryList, null);
       playList4MainStation.IS_SINGLE_STATION_PLAYLIST = true;

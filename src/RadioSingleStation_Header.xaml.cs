@@ -53,14 +53,14 @@ namespace CytaRo
         /// Resolves the station through the data context on every access, so it throws if
         /// DataContext is not an RTListDataContext or has no current single station.
         /// </summary>
-        private TormeraComponents.RTListServerItem CurrentItem => (DataContext as TormeraComponents.RTListDataContext).CurrentSingleStation.MainStation;
+        private TormeraComponents.AutoRipContext.RTListServerItem CurrentItem => (DataContext as RTListDataContext).CurrentSingleStation.MainStation;
 
 
         private void buttonStartRecord_Click(object sender, RoutedEventArgs e)
         {
             // The ripping API takes a list, so the single station is wrapped in a one-element
             // list.
-            TormeraComponents.Models.RTBusinessLogicInstance.StartRTListItemRipping(new List<TormeraComponents.RTListServerItem>() { CurrentItem });
+            TormeraComponents.Models.RTBusinessLogicInstance.StartRTListItemRipping(new List<TormeraComponents.AutoRipContext.RTListServerItem>() { CurrentItem });
 
         }
 
@@ -78,7 +78,7 @@ namespace CytaRo
     /// </summary>
     public class CommandMenuAdvancedOperations_SingleStationHeader : TabAutorip.CommandMenuAdvancedOperations
     {
-        private TormeraComponents.RTListServerItem currentItem = null;
+        private TormeraComponents.AutoRipContext.RTListServerItem currentItem = null;
 
         public CommandMenuAdvancedOperations_SingleStationHeader()
         {
@@ -97,7 +97,7 @@ namespace CytaRo
             // Unhooks the previous station before hooking the new one, so a replaced station no
             // longer refreshes this menu. A context that is not a station leaves the old
             // subscription in place.
-            if (e.NewValue is TormeraComponents.RTListServerItem item)
+            if (e.NewValue is TormeraComponents.AutoRipContext.RTListServerItem item)
             {
                 if(currentItem != null)
                     currentItem.OnItemDataChanged -= OnItemDataChanged;
@@ -105,7 +105,7 @@ namespace CytaRo
                 currentItem = item; 
                 currentItem.OnItemDataChanged += OnItemDataChanged;
 
-                SetRelatedItems(new List<TormeraComponents.RTListServerItem> { item });
+                SetRelatedItems(new List<TormeraComponents.AutoRipContext.RTListServerItem> { item });
             }
         }
 
@@ -115,9 +115,9 @@ namespace CytaRo
         /// </summary>
         private void OnItemDataChanged()
         {
-            if (this.DataContext is TormeraComponents.RTListServerItem item)
+            if (this.DataContext is TormeraComponents.AutoRipContext.RTListServerItem item)
             {
-                SetRelatedItems(new List<TormeraComponents.RTListServerItem> { item });
+                SetRelatedItems(new List<TormeraComponents.AutoRipContext.RTListServerItem> { item });
             }
         }
 
@@ -127,9 +127,9 @@ namespace CytaRo
         /// </summary>
         protected override void OnSubmenuOpened(RoutedEventArgs e)
         {
-            if (DataContext is TormeraComponents.RTListServerItem item)
+            if (DataContext is TormeraComponents.AutoRipContext.RTListServerItem item)
             {
-            SetRelatedItems(new List<TormeraComponents.RTListServerItem> { item }); 
+            SetRelatedItems(new List<TormeraComponents.AutoRipContext.RTListServerItem> { item }); 
             }
             base.OnSubmenuOpened(e);       
          }

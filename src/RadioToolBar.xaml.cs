@@ -1,7 +1,6 @@
 using TormeraComponents;
 using CytaRo.Common;
 using CytaRo.Favorites;
-using MediaManager.Utils;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 using System.Windows;
@@ -15,7 +14,7 @@ namespace CytaRo
     /// </summary>
     public partial class RadioToolBar : UserControl
     {
-        public TormeraComponents.RTBusinessLogic BusinessLogic => Models.RTBusinessLogicInstance;
+        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic => Models.RTBusinessLogicInstance;
         private RTListDataContext RipDataContext => BusinessLogic?.DataModel?.RipDataContext;
         public ContextMenu ContextMenuAdvancedOperations;
 

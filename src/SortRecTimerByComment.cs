@@ -1,6 +1,6 @@
-using AudialsComponents;
+using TormeraComponents;
 using System.Windows;
-using RecordingTimerJob = AudialsComponents.AutoRipContext.RecordingTimerJob;
+using RecordingTimerJob = TormeraComponents.AutoRipContext.RecordingTimerJob;
 
 namespace CytaRo
 {
@@ -17,7 +17,7 @@ namespace CytaRo
             // Culture-aware comparison; a null comment sorts ahead of every non-null comment.
             int returnVal = string.Compare(file1.Comment, file2.Comment);
 
-            return ApplySortDirectionOnCompareResult(returnVal);
+            return ApplySortDirrectionOnCompareResult(returnVal);
         }
     }
 }

@@ -1,6 +1,6 @@
-using AudialsComponents;
+using TormeraComponents;
 using System.Windows;
-using RecordingTimerJob = AudialsComponents.AutoRipContext.RecordingTimerJob;
+using RecordingTimerJob = TormeraComponents.AutoRipContext.RecordingTimerJob;
 
 namespace CytaRo
 {
@@ -28,7 +28,7 @@ namespace CytaRo
                     returnVal = -1;
             }
             
-            return ApplySortDirectionOnCompareResult(returnVal);
+            return ApplySortDirrectionOnCompareResult(returnVal);
         }
     }
 }

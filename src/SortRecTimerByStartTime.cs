@@ -21,7 +21,7 @@ namespace CytaRo
 
             int rc = string.Compare(dateA, dateB);
 
-            return ApplySortDirectionOnCompareResult(rc);
+            return ApplySortDirrectionOnCompareResult(rc);
         }
     }
 }

@@ -1,6 +1,6 @@
-using AudialsComponents;
+using TormeraComponents;
 using System.Windows;
-using RecordingTimerJob = AudialsComponents.AutoRipContext.RecordingTimerJob;
+using RecordingTimerJob = TormeraComponents.AutoRipContext.RecordingTimerJob;
 
 namespace CytaRo
 {
@@ -17,7 +17,7 @@ namespace CytaRo
             // string.Compare is culture-aware and places a null name before any non-null one.
             int returnVal = string.Compare(file1.ServerName, file2.ServerName);
 
-            return ApplySortDirectionOnCompareResult(returnVal);
+            return ApplySortDirrectionOnCompareResult(returnVal);
         }
     }
 }

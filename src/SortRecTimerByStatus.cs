@@ -1,7 +1,7 @@
-using AudialsComponents;
+using TormeraComponents;
 using System.Collections.Generic;
-using RecordingTimerJob = AudialsComponents.AutoRipContext.RecordingTimerJob;
-using eRecordingTimerStatus = AudialsComponents.AutoRipContext.eRecordingTimerStatus;
+using RecordingTimerJob = TormeraComponents.AutoRipContext.RecordingTimerJob;
+using eRecordingTimerStatus = TormeraComponents.AutoRipContext.eRecordingTimerStatus;
 
 namespace CytaRo
 {
@@ -41,7 +41,7 @@ namespace CytaRo
                     returnVal = -1;
             }
 
-            return ApplySortDirectionOnCompareResult(returnVal);
+            return ApplySortDirrectionOnCompareResult(returnVal);
         }
     }
 }

@@ -253,7 +253,7 @@ namespace CytaRo
         // Main window width in device units, e.g. a 800-wide window at zoom 1.25 gives 1000.
         // Maximized uses the full work-area width.
         double mainWindowWidth = MainWndStatus.Instance.IsMaximized ? screenRect.Width : MainWndStatus.Instance.MainWndRect.Width * wpfScale;
-        if (MainWndStatus.Instance.CurrentGuiState == EGuiState.Miniplayer)
+        if (MainWndStatus.Instance.CurrentGuiState == EGuiState.miniPlayer)
         {
             mainWindowWidth -= MainWndStatus.Instance.MiniplayerGridDesiredWidth * wpfScale;
         }

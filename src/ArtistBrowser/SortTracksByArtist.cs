@@ -1,6 +1,5 @@
 using System.Windows;
 
-using BelsaTra.ExtendListView;
 using BelsaTra.ArtistBrowser;
 
 namespace CytaRo.ArtistBrowser

@@ -15,7 +15,7 @@ namespace CytaRo.TabAutorip
             return item.StreamItem.FavStatStreamOtherList == 1;
         }
 
-        protected override bool PassRelatedItems(List<RTListServerItem> items)
+        protected override bool PassRelatedItems(IEnumerable<RTListServerItem> items)
         {
             // A selection passes when some item is in the active list and some item is in another
             // list. These need not be the same item.

@@ -1,6 +1,6 @@
 using System.IO;
 using System.Threading.Tasks;
-using MediaManager.Utils;
+using System;
 using BelsaTra.Utils;
 using RSLogger;
 

@@ -1,4 +1,3 @@
-using CytaRo.GlobalPlayer;
 using VlcRunner;
 
 namespace CytaRo.Vlc;

@@ -1,9 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using CytaRo.GlobalPlayer;
 using SolneTor;
 using ManagedInterfaces;
 using MediaManager;

@@ -68,9 +68,7 @@ namespace BelsaTra.ArtistBrowser
         public string Title { get; set; }
         public string Artist { get; set; }
 
-        public object SequenceNumber { get; set; }
 
-        public object HitRank { get; set; }
 
         public ArtistTitleItem(string details, string name)
         {

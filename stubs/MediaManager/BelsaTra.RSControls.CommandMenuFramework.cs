@@ -174,4 +174,14 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         }
     }
 
+
+    public class Cmf
+    {
+    }
+
+    public class CommandMenuRadioForArtists
+    {
+        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
+    }
+
 }

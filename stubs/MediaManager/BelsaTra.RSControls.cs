@@ -654,4 +654,21 @@ namespace BelsaTra.RSControls
     {
     }
 
+
+    public class DialogAPIWebBrowser
+    {
+    }
+
+    public class EditableTextBox_Lyrics
+    {
+    }
+
+    public class NewsCtrl
+    {
+    }
+
+    public class ThumbnailControl
+    {
+    }
+
 }

@@ -392,4 +392,98 @@ namespace BelsaTra.Utils
         public string url { get; set; }
     }
 
+
+    public class BackgroundPageVm
+    {
+        public static BelsaTra.Utils.BackgroundPageVm Instance { get; set; }
+
+        public void UpdateAll()
+        {
+        }
+    }
+
+    public class BroadcastTabNormalView
+    {
+        public static void OnVirtualizingPanel_Loaded(object sender)
+        {
+        }
+    }
+
+    public class CommandMenuMop
+    {
+
+        public void UpdateMenuItems()
+        {
+        }
+
+        public object menuInfo { get; set; }
+
+        protected virtual void OnRelatedItemsChanged()
+        {
+        }
+        protected virtual System.Collections.Generic.List<object> OnGetRelatedItems(System.Collections.Generic.List<object> value)
+        {
+            return default;
+        }
+
+        public object Location { get; set; }
+
+        public object ViewPtr { get; set; }
+    }
+
+    public class CommandMenuMusicArtists
+    {
+        public int Height { get; set; }
+    }
+
+    public class EqualizerButton
+    {
+    }
+
+    public class FreewareAddsMenuHelper
+    {
+        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, string arg2)
+        {
+        }
+    }
+
+    public class MainWnd
+    {
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_MP { get; set; }
+
+        public BelsaTra.Utils.VideoPlayerUserControl_Main videoPlayerUserControl_Main { get; set; }
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_ItemDisplayOnlyMode { get; set; }
+
+        public BelsaTra.Utils.VideoPlayWnd videoPlayWnd { get; set; }
+        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVProgramItem tvItem)
+        {
+        }
+    }
+
+    public class MoImageWithBackground
+    {
+    }
+
+    public class NoInternetAvailableUserControl
+    {
+
+        public void SetValue(System.Windows.DependencyProperty rowProperty, int arg2)
+        {
+        }
+        public System.Windows.Thickness Margin { get; set; }
+    }
+
+
+    public class VideoPlayWnd
+    {
+        public System.Windows.FrameworkElement videoPlayerUserControl { get; set; }
+    }
+
+    public class VideoPlayerUserControl_Main
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
 }

@@ -1208,4 +1208,13 @@ namespace ManagedInterfaces
     {
     }
 
+
+    public enum MoTabHolder
+    {
+        MusicOrganizerManaged,
+        MiniPlayerBusinessLogic,
+        onTagsMenuAction,
+        getTagsMenuActionsState,
+    }
+
 }

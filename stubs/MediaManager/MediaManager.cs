@@ -593,4 +593,9 @@ namespace MediaManager
     {
     }
 
+
+    public class CommandMenuTracks
+    {
+    }
+
 }

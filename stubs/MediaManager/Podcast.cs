@@ -215,4 +215,24 @@ namespace Podcast
         public string PodcastUID { get; set; }
     }
 
+
+    public class CommandMenuPodcasts
+    {
+
+        public object FirstRelatedItem { get; set; }
+
+        public bool IsShowCommandVisible { get; set; }
+
+        public object ItemType { get; set; }
+
+        protected virtual void OnLoaded()
+        {
+        }
+
+        protected virtual void OnShowPodcast(Podcast.PodcastItem podcast)
+        {
+        }
+        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
+    }
+
 }

@@ -101,7 +101,7 @@ namespace TormeraComponents.AutoRipContext
 
         public TormeraComponents.AutoRipContext.ManagedRadioBussinessLogicInfo ManagedRadioBussinessLogic { get; set; }
 
-        public object DataModel { get; set; }
+        public TormeraComponents.AutoRipContext.DataModelInfo14 DataModel { get; set; }
 
         public bool CanDropItem(DragDropManager.DropInfo dropInfo)
         {
@@ -152,6 +152,48 @@ namespace TormeraComponents.AutoRipContext
         public void NewApiNavigate2SingleStation(TormeraComponents.Radio_Database.RadioStreamItem radioStreamItem)
         {
         }
+
+        public void SearchMoreMusicForArtistAndTitle(object artist, string title)
+        {
+        }
+
+        public void RebuildHistoryList(bool isChecked)
+        {
+        }
+
+        public void RequestHistorySongs(object streamUID)
+        {
+        }
+
+        public void RequestFrequentlyPlayingArtists(object streamUID)
+        {
+        }
+
+        public void RequestSimilarStations(object streamUID)
+        {
+        }
+
+        public void RequestShowsAndPodcasts(object streamUID)
+        {
+        }
+
+        public void PauseResource(string arg1)
+        {
+        }
+
+        public void ResumeResource(string arg1)
+        {
+        }
+
+        public TormeraComponents.PlayListForListBoxImpl SingleStationGUIList { get; set; }
+
+        public void OpenAddManuallyStationMFCDialog(string empty)
+        {
+        }
+
+        public void NewApiNavigateHome(bool arg1)
+        {
+        }
     }
 
     public enum RTDataModel
@@ -163,10 +205,17 @@ namespace TormeraComponents.AutoRipContext
     public partial class RecordingTimerJob
     {
 
-        public TormeraComponents.AutoRipContext.StartDateTime StartDateTime { get; set; }
         public bool IsScheduled { get; set; }
 
         public object TaskUID { get; set; }
+
+        public string Comment { get; set; }
+
+        public string ServerName { get; set; }
+
+        public TormeraComponents.AutoRipContext.DurationInfo Duration { get; set; }
+
+        public TormeraComponents.AutoRipContext.eRecordingTimerStatus RecordingStatus { get; set; }
     }
 
     public partial class RippingLimitationDataModel
@@ -193,6 +242,10 @@ namespace TormeraComponents.AutoRipContext
         public object getRadioStationsRestrictionsCfg()
         {
             return default;
+        }
+
+        public void setShowOnlyLocalHistoryTracks(bool isChecked)
+        {
         }
     }
 
@@ -246,21 +299,9 @@ namespace TormeraComponents.AutoRipContext
         public bool IsAutomaticRunning { get; set; }
     }
 
-    public partial class StartDateTime
-    {
-
-        public TormeraComponents.AutoRipContext.Minute Minute { get; set; }
-        public TormeraComponents.AutoRipContext.Hour Hour { get; set; }
-    }
 
 
-    public partial class Hour
-    {
-    }
 
-    public partial class Minute
-    {
-    }
 
     public partial class RunningJob
     {
@@ -269,6 +310,27 @@ namespace TormeraComponents.AutoRipContext
 
         public TormeraComponents.JobItemData JobData1 { get; set; }
         public TormeraComponents.JobItemType JobType { get; set; }
+    }
+
+
+    public class DataModelInfo14
+    {
+        public RTListDataContext RipDataContext { get; set; }
+    }
+
+    public class DurationInfo
+    {
+        public double TotalSeconds { get; set; }
+    }
+
+    public enum eRecordingTimerStatus
+    {
+        eFailed,
+        eFinished,
+        eOverdue,
+        ePaused,
+        eWaiting,
+        eActive,
     }
 
 }

@@ -165,6 +165,11 @@ namespace TormeraComponents
     public partial class BusinessLogic
     {
         public static TormeraComponents.DataModel DataModel { get; set; }
+
+        public static object getContextMenuItems(object viewPtr, MOP.MenuItems menuItems, object location, object cUVTreeNode, object arg5)
+        {
+            return default;
+        }
     }
 
     public partial class CommandMenuTV : System.Windows.Controls.ItemsControl
@@ -1076,6 +1081,10 @@ namespace TormeraComponents
         public static void Pause()
         {
         }
+
+        public static void PlayCurrentDisplayItem()
+        {
+        }
     }
 
     public partial class PodcastItemLocation
@@ -1880,6 +1889,10 @@ namespace TormeraComponents
         public bool IsProgramDetailsView { get; set; }
 
         public object ProgramDetailsView_ProgramUID { get; set; }
+
+        public object PodcastDetailView_Podcast { get; set; }
+
+        public bool IsPodcastDetailView { get; set; }
     }
 
     public partial class DebugDataModel
@@ -1932,6 +1945,15 @@ namespace TormeraComponents
 
     public partial class ItemsListInfo
     {
+
+        public ItemDisplayData FirstOrDefault()
+        {
+            return default;
+        }
+        public System.Collections.Generic.IEnumerator<ItemDisplayData> GetEnumerator()
+        {
+            yield break;
+        }
     }
 
     public partial class LicensedVersion
@@ -2220,6 +2242,75 @@ namespace TormeraComponents
         public TormeraComponents.BreadcrumbItems ToList()
         {
             return default;
+        }
+    }
+
+
+    public class EditStylesWindow
+    {
+        public static bool ConfirmDeleteItems(object count)
+        {
+            return default;
+        }
+    }
+
+    public class GlobalMenuFavoritesHelper
+    {
+        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, bool arg2)
+        {
+        }
+
+        public static void EditStyles(object arg1)
+        {
+        }
+    }
+
+    public class Models
+    {
+
+        public static RTListDataContext RTListDataContextInstance { get; set; }
+        public static TormeraComponents.AutoRipContext.RTBusinessLogic RTBusinessLogicInstance { get; set; }
+    }
+
+    public class PlayListForListBoxImpl
+    {
+
+        public void stopCurrentItem()
+        {
+        }
+
+        public void playObject(object historyItem, bool arg2)
+        {
+        }
+
+        public bool IS_SINGLE_STATION_PLAYLIST { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string empty, System.Windows.Controls.ListBox arg3)
+        {
+        }
+
+        public void setLivingItemIndexHelper(System.Windows.Controls.UserControl arg1)
+        {
+        }
+
+        public void setLivingItemSetter(TormeraComponents.AutoRipContext.RTBusinessLogic bussinesLogic)
+        {
+        }
+
+        public bool IsTormeraServerList { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listResults, object arg4)
+        {
+        }
+        public PlayListForListBoxImpl()
+        {
+        }
+    }
+
+    public class ShareOnFacebookDialog
+    {
+        public static void ShareRadioStationOrPodcast(object arg1)
+        {
         }
     }
 

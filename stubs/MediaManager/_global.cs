@@ -186,10 +186,6 @@
         }
     }
 
-    public partial interface IAudioStream
-    {
-        string Name { get; set; }
-    }
 
     public partial interface IItemDisplayDataProvider
     {
@@ -318,23 +314,6 @@
         public SolneTor.SourceType ItemSourceType { get; set; }
     }
 
-    public partial class ItemFilter<T>
-    {
-
-        public static string GetUid(object item)
-        {
-            return default;
-        }
-
-        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<MediaTrack> items)
-        {
-            return default;
-        }
-        protected virtual bool PassItem(MediaTrack item)
-        {
-            return default;
-        }
-    }
 
     public enum ItemTypes
     {
@@ -507,7 +486,6 @@
     public partial class RTListDataContext
     {
 
-        public object CurrentSelectedServerItem { get; set; }
 
         public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; }
 
@@ -1271,5 +1249,11 @@
     public partial class ProgramInfo
     {
         public object programUID { get; set; }
+    }
+
+
+    public class CommandMenuMusicTracks : System.Windows.Controls.ItemsControl
+    {
+        public object musicTracksPlayStopCommandMenuItem { get; set; }
     }
 

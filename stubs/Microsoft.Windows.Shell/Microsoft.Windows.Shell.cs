@@ -16,7 +16,7 @@ namespace Microsoft.Windows.Shell
             element.SetValue(IsHitTestVisibleInChromeProperty, value);
         }
 
-        public int CaptionHeight { get; set; }
+        public double CaptionHeight { get; set; }
 
         public static System.Windows.DependencyProperty CaptionHeightProperty { get; set; }
 

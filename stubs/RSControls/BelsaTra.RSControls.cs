@@ -353,11 +353,11 @@ namespace BelsaTra.RSControls
 
         public BelsaTra.RSControls.TextBoxNormal TextBoxNormal { get; set; }
 
-        public static object GrayedTextBoxStyleProperty { get; set; }
+        public static System.Windows.DependencyProperty GrayedTextBoxStyleProperty { get; set; }
 
-        public static object AlarmingStateNormalTextBoxStyleProperty { get; set; }
+        public static System.Windows.DependencyProperty AlarmingStateNormalTextBoxStyleProperty { get; set; }
 
-        public static object NormalTextBoxStyleProperty { get; set; }
+        public static System.Windows.DependencyProperty NormalTextBoxStyleProperty { get; set; }
 
         public System.Windows.Style GrayedTextBoxStyle { get; set; }
 

@@ -224,7 +224,6 @@ namespace TormeraComponents
 
         public bool IsButtonShowLeftPanelVisible { get; set; }
 
-        public object CurrentGuiState { get; set; }
 
         public bool UserSelected_LeftPanelWide { get; set; }
 

@@ -1,0 +1,215 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace BelsaTra.ArtistBrowser
+{
+    public partial class ArtistTitleItem
+    {
+        public int SequenceNumber { get; set; }
+        public int HitRank { get; set; }
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RecordingTimerJob
+    {
+        public System.DateTime StartDateTime { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial class BindableObject
+    {
+        protected bool SetAndNotify<T>(ref T field, T value, string propertyName)
+        {
+            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) return false;
+            field = value;
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            return true;
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>A skin resource holding a strip of icons.</summary>
+    public partial class ImageList
+    {
+        public System.Collections.Generic.List<System.Windows.Media.ImageSource> Icons { get; } = new System.Collections.Generic.List<System.Windows.Media.ImageSource>();
+
+        public int IconCount() => Icons.Count;
+
+        public System.Windows.Media.ImageSource GetIcon(int index) => index >= 0 && index < Icons.Count ? Icons[index] : null;
+    }
+
+    public partial class GenUtils
+    {
+        public static bool ObjectToBool(object value) => value is bool b && b;
+    }
+
+    public partial class GUIUtils
+    {
+        public static string GetStringResource(string key, string defaultText) => defaultText;
+    }
+
+    public partial class DispatcherInfo
+    {
+        public void BeginInvoke(System.Action action)
+        {
+            System.Windows.Application.Current?.Dispatcher.BeginInvoke(action);
+        }
+    }
+
+    public partial class RadioStationsRestrictionsDataModel
+    {
+        public enum eRestrictType
+        {
+            adminRestricted,
+            eAdvanced,
+        }
+
+        public eRestrictType RestrictType { get; set; }
+    }
+
+    public partial class RadioAndWishesFilterDataModel
+    {
+        public enum ValidationResult
+        {
+            NoErrors,
+            NonNumbersInMinMax,
+            MinGreaterThenMax,
+        }
+
+        public ValidationResult SaveToConfig() => ValidationResult.NoErrors;
+    }
+}
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    /// <summary>Lets a command menu item pass when its related items are all of type T and pass.</summary>
+    public abstract partial class ItemFilter<T> : IItemFilter
+    {
+        public static string GetUid(object item) => (item as IFavoriteItem)?.Uid?.ToString();
+
+        protected virtual bool PassItem(T item) => true;
+
+        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items) => System.Linq.Enumerable.All(items, PassItem);
+
+        bool IItemFilter.PassItem(object item) => item is T t && PassItem(t);
+
+        bool IItemFilter.PassRelatedItems(System.Collections.Generic.List<object> items)
+            => items != null && items.Count > 0 && System.Linq.Enumerable.All(items, i => i is T) && PassRelatedItems(System.Linq.Enumerable.Cast<T>(items));
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTListServerItem : global::RTListItem
+    {
+        public TormeraComponents.Radio_Database.RadioStreamItem StreamItem { get; set; }
+
+        public bool IsListening { get; set; }
+
+        public AutoRip.eServerStatus ServerStatus { get; set; }
+
+        public bool IsPlaying { get; set; }
+
+        public object Genres { get; set; }
+
+        public string TitleName { get; set; }
+
+        public string ArtistName { get; set; }
+
+        public bool IsDownloading { get; set; }
+
+        public BelsaTra.Utils.RecordingStateType RecordingState { get; set; }
+
+        public bool IsContinous { get; set; }
+
+        public bool IsRecordingTimer { get; set; }
+
+        public bool IsActive { get; set; }
+
+        public event System.Action OnItemDataChanged;
+
+        public string getLivingItemBroadcastUID()
+        {
+            return default;
+        }
+
+        public object Name { get; set; }
+    }
+}
+
+namespace TormeraComponents.Radio_Database
+{
+    public partial class RadioStreamItem
+    {
+        public int FavStatStreamActiveList { get; set; }
+        public int FavStatStreamOtherList { get; set; }
+        public bool IsFavorite { get; set; }
+        public string StreamName { get; set; }
+        public int Bitrate { get; set; }
+        public string Country { get; set; }
+        public string WebSite { get; set; }
+
+        public object StationID { get; set; }
+
+        public object StreamID { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class TormeraIdGenerator
+    {
+        public static System.DateTime ParseTormeraId(string id) => default;
+    }
+
+    public partial class GUIUtils
+    {
+        /// <summary>The nearest visual parent of type T that passes the predicate (any, when it is null).</summary>
+        public static T FindAncestor<T>(System.Windows.DependencyObject start, System.Func<T, bool> predicate) where T : class
+        {
+            for (var d = start == null ? null : System.Windows.Media.VisualTreeHelper.GetParent(start); d != null; d = System.Windows.Media.VisualTreeHelper.GetParent(d))
+            {
+                if (d is T t && (predicate == null || predicate(t))) return t;
+            }
+            return null;
+        }
+    }
+}
+
+namespace RSLogger
+{
+    public partial interface IRSLogger
+    {
+        void ErrorExt(System.Exception e, params string[] context);
+    }
+
+    public partial class RSLogManager
+    {
+        public static RSLogger.IRSLogger GetLogger(string name) => default;
+    }
+
+    public partial class DefaultLogger
+    {
+        public void ErrorExt(System.Exception e, params string[] context)
+        {
+        }
+    }
+}
+
+public partial interface IAudioStream
+{
+    int Id { get; }
+    string Name { get; }
+    string Language { get; }
+    string Quality { get; }
+}
+
+public partial class RTListDataContext
+{
+    public TormeraComponents.AutoRipContext.RTListServerItem CurrentSelectedServerItem { get; set; }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the product's TormeraComponents library: only the members that this program uses.
+
+namespace BelsaTra.Utils
+{
+    public enum EGuiState
+    {
+        itemDisplayOnly,
+        miniPlayer,
+        normalView,
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class MainWndStatus
+    {
+        public BelsaTra.Utils.EGuiState CurrentGuiState { get; set; }
+    }
+}
