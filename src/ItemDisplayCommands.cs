@@ -1,6 +1,5 @@
 using System.Windows.Input;
 
-using BelsaTra.BaseServices.Threading;
 
 
 namespace CytaRo

@@ -1,4 +1,5 @@
 using TormeraComponents;
+using TormeraComponents.AutoRipContext;
 using BelsaTra.RSControls;
 using System.Windows;
 using System.Windows.Controls;

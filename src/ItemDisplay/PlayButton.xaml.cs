@@ -1,6 +1,5 @@
 using TormeraComponents;
 using GlobalPlayer;
-using GlobalPlayer.Model;
 using BelsaTra.Utils;
 using System;
 using System.Windows;

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Data;
+using TormeraComponents;
 using TormeraComponents.AutoRipContext;
 using AutoRip;
 using BelsaTra.Utils;

@@ -63,9 +63,6 @@ namespace ManagedInterfaces
         {
             return default;
         }
-        public void Notify(string arg1)
-        {
-        }
 
         public object IsInitialValue { get; set; }
 

@@ -110,12 +110,6 @@ namespace MediaManager
         public string DeviceName { get; set; }
     }
 
-    public enum MediaStreamCollection
-    {
-        IfPropertyChanged,
-        CurrentAudio,
-        SetAll,
-    }
 
     public partial class MessengerTokens
     {

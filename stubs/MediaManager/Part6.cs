@@ -21,7 +21,12 @@ namespace ManagedInterfaces
 {
     public partial class BindableObject
     {
-        protected bool SetAndNotify<T>(ref T field, T value, string propertyName)
+        public void Notify([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
+
+        protected bool SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) return false;
             field = value;
@@ -212,4 +217,183 @@ public partial interface IAudioStream
 public partial class RTListDataContext
 {
     public TormeraComponents.AutoRipContext.RTListServerItem CurrentSelectedServerItem { get; set; }
+}
+
+namespace TormeraComponents
+{
+    public enum eRadioViewNavigationType
+    {
+        RECORDINGS,
+        TITLE_HISTORY,
+        FAVLIST_ITEM,
+        FAVLIST,
+        ToRecordFlat,
+        ToRecordTree,
+        ToWishHunting,
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public enum eRecordingTimerStatus
+    {
+        eFailed,
+        eFinished,
+        eOverdue,
+        ePaused,
+        eWaiting,
+        eActive,
+        Missed,
+        Performed,
+        Stopping,
+        InProgress,
+        Starting,
+        Scheduled,
+    }
+
+    public partial class RTDataModel
+    {
+        public string PartialStartStopBtnText { get; set; }
+        public global::RTListDataContext RipDataContext { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>Times the scope it is created for, until it is disposed.</summary>
+    public partial class HpcHelperNET : System.IDisposable
+    {
+        private readonly System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+
+        public HpcHelperNET(string scopeName)
+        {
+            ScopeName = scopeName;
+        }
+
+        public string ScopeName { get; }
+
+        public System.TimeSpan Elapsed => watch.Elapsed;
+
+        public void Dispose() => watch.Stop();
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        /// <summary>
+        /// Index of the item whose container holds the element, or -1; treeLevel tells how many
+        /// levels below the container the element is.
+        /// </summary>
+        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject element, out int treeLevel)
+        {
+            treeLevel = 0;
+            for (var d = element; d != null; d = System.Windows.Media.VisualTreeHelper.GetParent(d), treeLevel++)
+            {
+                int index = generator.IndexFromContainer(d);
+                if (index >= 0) return index;
+            }
+            treeLevel = 0;
+            return -1;
+        }
+    }
+
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Primitives.IScrollInfo
+    {
+        public bool CanVerticallyScroll { get; set; }
+        public bool CanHorizontallyScroll { get; set; }
+        public double ExtentWidth { get; protected set; }
+        public double ExtentHeight { get; protected set; }
+        public double HorizontalOffset { get; protected set; }
+        public double VerticalOffset { get; protected set; }
+        public System.Windows.Controls.ScrollViewer ScrollOwner { get; set; }
+
+        public virtual void SetVerticalOffset(double offset)
+        {
+            VerticalOffset = System.Math.Max(0, offset);
+            ScrollOwner?.InvalidateScrollInfo();
+            InvalidateMeasure();
+        }
+
+        public virtual void SetHorizontalOffset(double offset)
+        {
+            HorizontalOffset = System.Math.Max(0, offset);
+            ScrollOwner?.InvalidateScrollInfo();
+            InvalidateMeasure();
+        }
+
+        public void LineLeft() => SetHorizontalOffset(HorizontalOffset - 1);
+        public void LineRight() => SetHorizontalOffset(HorizontalOffset + 1);
+        public void PageLeft() => SetHorizontalOffset(HorizontalOffset - ViewportWidth);
+        public void PageRight() => SetHorizontalOffset(HorizontalOffset + ViewportWidth);
+        public void MouseWheelLeft() => LineLeft();
+        public void MouseWheelRight() => LineRight();
+
+        public System.Windows.Rect MakeVisible(System.Windows.Media.Visual visual, System.Windows.Rect rectangle) => rectangle;
+    }
+}
+
+public partial class RTListLabelItem
+{
+    public TormeraComponents.eRadioViewNavigationType NavType { get; set; }
+}
+
+namespace VlcRunner
+{
+    public partial class Player
+    {
+        public int CurrentAudioTrackId { get; set; }
+
+        /// <summary>The tracks of the loaded media (audio, video and subtitle track infos).</summary>
+        public System.Collections.Generic.List<object> Tracks { get; } = new System.Collections.Generic.List<object>();
+
+        /// <summary>0 to 100.</summary>
+        public int Volume { get; set; }
+
+        public event System.EventHandler MediaEnded;
+    }
+}
+
+namespace MediaManager
+{
+    /// <summary>The audio streams of a media and the one that plays.</summary>
+    public partial class MediaStreamCollection : ManagedInterfaces.BindableObject
+    {
+        private IAudioStream currentAudio;
+
+        public System.Collections.Generic.List<IAudioStream> AudioStreams { get; } = new System.Collections.Generic.List<IAudioStream>();
+
+        public IAudioStream CurrentAudio
+        {
+            get => currentAudio;
+            set => SetAndNotify(ref currentAudio, value);
+        }
+
+        public void SetAll(System.Collections.Generic.IEnumerable<IAudioStream> streams)
+        {
+            AudioStreams.Clear();
+            AudioStreams.AddRange(streams);
+            Notify(nameof(AudioStreams));
+        }
+
+        public void IfPropertyChanged(System.Action action, string propertyName)
+        {
+            PropertyChanged += (_, e) => { if (e.PropertyName == propertyName) action(); };
+        }
+    }
+}
+
+namespace MediaManager.Model
+{
+    public static partial class MediaTypesExtensions
+    {
+        public static bool IsMusic(this MediaTypes type) => type == MediaTypes.MusicFiles || type == MediaTypes.MusicVideos;
+
+        public static bool IsMovies(this MediaTypes type) => type == MediaTypes.Movies || type == MediaTypes.MOVIE;
+
+        public static bool IsVideo(this MediaTypes type) => type == MediaTypes.MusicVideos || type == MediaTypes.OtherVideos || type == MediaTypes.VideoPodcasts || type == MediaTypes.TvEpisode || type.IsMovies();
+
+        public static bool IsAudio(this MediaTypes type) => type == MediaTypes.MusicFiles || type == MediaTypes.OtherAudios || type == MediaTypes.AudioBooks || type == MediaTypes.AudioPodcasts || type == MediaTypes.RecordedStreams || type == MediaTypes.Ringtone;
+    }
 }

@@ -196,11 +196,6 @@ namespace TormeraComponents.AutoRipContext
         }
     }
 
-    public enum RTDataModel
-    {
-        PartialStartStopBtnText,
-        RipDataContext,
-    }
 
     public partial class RecordingTimerJob
     {
@@ -323,14 +318,5 @@ namespace TormeraComponents.AutoRipContext
         public double TotalSeconds { get; set; }
     }
 
-    public enum eRecordingTimerStatus
-    {
-        eFailed,
-        eFinished,
-        eOverdue,
-        ePaused,
-        eWaiting,
-        eActive,
-    }
 
 }

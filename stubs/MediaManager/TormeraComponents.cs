@@ -1834,13 +1834,6 @@ namespace TormeraComponents
         Fulfilling,
     }
 
-    public enum eRadioViewNavigationType
-    {
-        RECORDINGS,
-        TITLE_HISTORY,
-        FAVLIST_ITEM,
-        FAVLIST,
-    }
 
     public partial class preBuyNowFeatures
     {

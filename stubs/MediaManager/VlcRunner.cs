@@ -35,13 +35,10 @@ namespace VlcRunner
             return default;
         }
 
-        public object CurrentAudioTrackId { get; set; }
 
-        public VlcRunner.Tracks Tracks { get; set; }
 
         public double Rate { get; set; }
 
-        public double Volume { get; set; }
 
         public double Duration { get; set; }
 
@@ -49,7 +46,6 @@ namespace VlcRunner
 
         public global::PlayerInfo.States PlaybackState { get; set; }
 
-        public event System.EventHandler<object> MediaEnded;
 
         public Player(System.Windows.Controls.Image image)
         {
@@ -67,8 +63,5 @@ namespace VlcRunner
     {
     }
 
-    public partial class Tracks
-    {
-    }
 
 }

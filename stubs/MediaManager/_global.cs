@@ -175,17 +175,6 @@
         }
     }
 
-    public partial class HpcHelperNET
-    {
-
-        public HpcHelperNET(string arg1)
-        {
-        }
-        public HpcHelperNET()
-        {
-        }
-    }
-
 
     public partial interface IItemDisplayDataProvider
     {
@@ -529,8 +518,6 @@
 
         public bool IsNavigable { get; set; }
         public string Name { get; set; }
-
-        public object NavType { get; set; }
     }
 
     public partial class RTListLeftSideFavlistItem
