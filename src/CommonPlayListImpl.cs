@@ -79,7 +79,7 @@ namespace CytaRo
         /// double-click handling. Anything else plays only if CanStartPlay, and otherwise nothing
         /// happens.
         /// </summary>
-        public void togglePlayStopItem(SolneTor.ItemDisplayData item)
+        public void togglePlayStopItem(ItemDisplayData item)
         {
             if (item == null)
                 return;

@@ -1,5 +1,3 @@
-using TormeraComponents.TormeraBase;
-using TormeraComponents.Message;
 using TormeraComponents.TaskDialogs;
 using TormeraComponents.Templist;
 using TormeraComponents.Utils;

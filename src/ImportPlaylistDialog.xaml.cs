@@ -1,5 +1,4 @@
 using CytaRo.Common;
-using MusicChart;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 using System;

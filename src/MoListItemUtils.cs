@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using MOP;
-using BelsaTra.MVVM;
 using SolneTor;
 
 namespace CytaRo

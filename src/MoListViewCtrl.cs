@@ -16,7 +16,6 @@ using BelsaTra.RSControls.CommandMenuFramework;
 
 using System.Windows.Input;
 using System.Windows.Data;
-using BelsaTra.Log;
 using MOP;
 
 namespace CytaRo

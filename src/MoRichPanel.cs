@@ -339,7 +339,7 @@ namespace CytaRo
         /// Any change to the items rebuilds all positions. Only removals, replacements and moves
         /// drop existing children here; adds are realized on the next measure.
         /// </summary>
-        protected override void OnItemsChanged(object sender, ItemsChangedEventArgs args)
+        protected override void OnItemsChanged(object sender, System.Windows.Controls.Primitives.ItemsChangedEventArgs args)
         {
             switch (args.Action)
             {

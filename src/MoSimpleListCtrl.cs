@@ -13,7 +13,6 @@ using BelsaTra.RSControls.CommandMenuFramework;
 
 using MOP;
 using GlobalPlayer;
-using CefSharp.Wpf;
 
 
 namespace CytaRo

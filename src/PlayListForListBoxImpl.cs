@@ -9,10 +9,8 @@ namespace CytaRo {
     using System.Diagnostics;
     using SolneTor;
     using System.Windows.Controls;
-    using TormeraTabData;
     using System.Windows.Input;
     using System.Windows;
-    using TormeraAPI;
 
 
     /// <summary>

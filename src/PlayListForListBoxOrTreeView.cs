@@ -1,7 +1,4 @@
 using TormeraComponents;
-using TormeraComponents.TileTemplates;
-using TormeraComponents.ViewModel;
-using TormeraElements.Enums;
 using SolneTor;
 using GlobalPlayer;
 using MediaManager.ItemDisplay;

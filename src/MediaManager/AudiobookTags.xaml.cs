@@ -5,7 +5,6 @@ using MediaManager.Model;
 using MediaManager.ViewModel;
 using TormeraComponents.MM;
 using ManagedInterfaces.EditableItems;
-using ManagedInterfaces.ItemDisplay;
 using BelsaTra.Utils;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,7 +16,6 @@ using System.Linq;
 using System.Windows.Threading;
 using System.ComponentModel;
 using System.Windows;
-using ColorMine.ColorSpaces.Conversions;
 
 namespace CytaRo.MediaManager
 {

@@ -1,7 +1,6 @@
 using TormeraComponents.Utils;
 using MediaManager;
 using MediaManager.ViewModel;
-using MediaManager.ViewModel.Translate;
 using BelsaTra.Utils;
 using System.Linq;
 using System.Windows;

@@ -8,7 +8,6 @@ using System.Windows.Data;
 using TormeraComponents.MM;
 using TormeraComponents.Templist;
 using CytaRo.Common;
-using CytaRo.Common.Cmf;
 using CytaRo.Favorites;
 using jData;
 using ManagedConfig;

@@ -1,12 +1,10 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 
-using MediaManager.Base.Script;
 using MediaManager.Model;
 using MediaManager.TabFileBrowser;
 using MediaManager.TabMae;
 using MediaManager.TabMusic;
-using MediaManager.TabVideos;
 using MediaManager.ViewModel;
 
 using System.Windows;
@@ -274,7 +272,7 @@ public class GetSelectedFilesConverter : System.Windows.Data.IValueConverter
 	}
 }
 
-public class GetGenreMoColumn : Converters.OneWayConverter<MediaTypes>
+public class GetGenreMoColumn : CytaRo.Converters.OneWayConverter<MediaTypes>
 {
 	protected override object Convert(MediaTypes value, object a)
 		=> value switch
@@ -286,7 +284,7 @@ public class GetGenreMoColumn : Converters.OneWayConverter<MediaTypes>
 		};
 }
 
-public class GetArtistColumnHeader : Converters.OneWayConverter<TabBaseVm>
+public class GetArtistColumnHeader : CytaRo.Converters.OneWayConverter<TabBaseVm>
 {
 	protected override object Convert(TabBaseVm vm, object parameter)
 		=> vm switch
@@ -301,7 +299,7 @@ public class GetArtistColumnHeader : Converters.OneWayConverter<TabBaseVm>
 /// With no items the list gets a one-slot array holding null, so one placeholder row (styled by
 /// NullStyle) is shown instead of an empty list.
 /// </summary>
-public class GetDetailsViewItemsSourceConverter : Converters.OneWayMultiConverter<System.Collections.IList, int>
+public class GetDetailsViewItemsSourceConverter : CytaRo.Converters.OneWayMultiConverter<System.Collections.IList, int>
 {
  	protected override object Convert(System.Collections.IList value, int count, object a)
 	{

@@ -6,7 +6,6 @@ using MediaManager;
 using MediaManager.DeviceConfig;
 using MediaManager.ItemDisplay;
 using MediaManager.Model;
-using MediaManager.Tagging;
 using MediaManager.ViewModel;
 using System;
 using System.Windows;

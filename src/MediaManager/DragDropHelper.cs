@@ -1,9 +1,7 @@
 using TormeraComponents.TaskDialogs;
 using CytaRo.ItemDisplay;
-using GUIDialogs;
 using ManagedInterfaces;
 using MediaManager;
-using MediaManager.IO;
 using MediaManager.ItemDisplay;
 using MediaManager.Model;
 using MediaManager.TabPlaylists;

@@ -1,6 +1,6 @@
 using TormeraComponents;
 using CytaRo.Converters;
-using CytaRo.MediaManager.ItemFilters;
+using static CytaRo.MediaManager.ItemFilters;
 using MediaManager;
 using MediaManager.TabMusic;
 using MediaManager.ViewModel;

@@ -15,7 +15,6 @@ namespace CytaRo.MediaManager
     using global::MediaManager.Model;
     using global::MediaManager.TabFileBrowser;
     using global::MediaManager.ViewModel;
-    using global::MediaManager.ViewModel.FilesView;
     using BelsaTra.RSControls;
     using BelsaTra.Utils;
 

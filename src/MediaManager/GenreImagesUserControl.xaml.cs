@@ -1,5 +1,4 @@
 using MediaManager.ViewModel;
-using MediaManager.ViewModel.FilesView;
 using BelsaTra.Utils;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using System.Windows.Media.Imaging;
 using TormeraComponents.Templist;
 using log4net;
 using ManagedInterfaces;
-using ManagedInterfaces.DialogInterfaces;
 using BelsaTra.Utils;
 
 namespace CytaRo.MediaManager

@@ -1,4 +1,3 @@
-using CytaRo.SolneTor;
 using System.Windows.Controls;
 
 namespace CytaRo.MediaManager

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using ManagedInterfaces.EditableItems;
 using MediaManager.ItemDisplay;
-using Microsoft.Xaml.Behaviors;
 using BelsaTra.Utils;
 using BelsaTra.RSControls;
 

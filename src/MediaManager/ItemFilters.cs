@@ -1,5 +1,4 @@
 using TormeraComponents;
-using TormeraComponents.TormeraKernelBase;
 using ManagedInterfaces;
 using BelsaTra.RSControls.CommandMenuFramework;
 using System;
@@ -8,7 +7,6 @@ using System.Diagnostics;
 using System.Linq;
 using MediaManager.Model;
 using MediaManager.TabPlaylists;
-using MediaManager.Utils;
 using MediaManager.ViewModel;
 
 // ReSharper disable once CheckNamespace

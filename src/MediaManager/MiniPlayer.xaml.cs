@@ -1,4 +1,3 @@
-using MediaManager.TabPlaylist;
 using System.Windows;
 
 namespace CytaRo.MediaManager

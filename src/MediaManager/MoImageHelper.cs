@@ -1,5 +1,4 @@
 using TormeraComponents.Utils;
-using Microsoft.Xaml.Behaviors;
 using BelsaTra.Utils;
 
 using System;

@@ -1,5 +1,4 @@
 using System;
-using CytaRo.TextEditor;
 using ManagedInterfaces;
 using ManagedInterfaces.EditableItems;
 using MediaManager.ItemDisplay;

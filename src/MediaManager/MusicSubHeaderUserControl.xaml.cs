@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CytaRo.HeaderBar.Profile;
-using CytaRo.HeaderBar.ViewModel;
 using MediaManager.ViewModel;
 using BelsaTra.ArtistBrowser;
 using BelsaTra.RSControls;

@@ -20,28 +20,19 @@ using BelsaTra.ArtistBrowser;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 using BelsaTra.Utils.Commands;
-using MediaManager.Commands;
-using TormeraComponents.Plugins.View;
 using TormeraComponents.Templist;
 using CytaRo.Common;
-using CytaRo.EventArguments;
 using CytaRo.Favorites;
-using CytaRo.GlobalPlayer;
 using CytaRo.ItemDisplay;
-using CytaRo.MediaManager.Overview;
-using CytaRo.MediaManager.VirtualArtistBrowserStuff;
 using CytaRo.Plugins.View;
 using SolneTor;
 using global::MoBase.Music;
 using global::MediaManager.DeviceConfig;
 using MediaManager.ItemDisplay;
 using MediaManager.Model;
-using MediaManager.SpecializedCollections.Grouping;
 using MediaManager.TabMusic;
 using MediaManager.ViewModel;
-using MediaManager.ViewModel.FilesView;
 using MOP;
-using MoBase.SearchMusic;
 using SearchMusic;
 
 namespace CytaRo.MediaManager {

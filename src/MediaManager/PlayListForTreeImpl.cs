@@ -1,6 +1,5 @@
 using SolneTor;
 using MediaManager;
-using MediaManager.GlobalPlayer;
 using MediaManager.Player;
 using BelsaTra.RSControls;
 

@@ -1,6 +1,3 @@
-using CytaRo.SolneTor.MediaFileData;
-using CytaRo.SolneTor;
-using CytaRo.ViewModels;
 using System;
 using System.Collections;
 using System.Windows.Controls;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using TormeraBaseInterfaces;
 using TormeraComponents.Templist;
 using GalaSoft.MvvmLight.Messaging;
 using MediaManager;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using TormeraComponents.MM;
-using CytaRo.MediaManager.StandardActions;
 using MediaManager;
 using Microsoft.Win32;
 using BelsaTra.RSControls;

@@ -1,24 +1,14 @@
 using TormeraBase;
 using TormeraBase.Progress;
-using TormeraBase.Properties;
 using TormeraComponents;
-using TormeraComponents.BaseInterfaces;
-using TormeraComponents.Capture;
-using TormeraComponents.CommandDiagnostics;
-using TormeraComponents.CommandDiagnostics.Events;
 using TormeraComponents.FileEditor;
-using TormeraComponents.GoTranslate;
-using TormeraComponents.StemSplitter;
 using TormeraComponents.TaskDialogs;
 using CytaRo.Common;
-using CytaRo.Subtitles;
 using CytaRo.VideoEditor;
 using GlobalPlayer;
-using GlobalPlayer.VLC;
 using GalaSoft.MvvmLight.Messaging;
 using ManagedInterfaces;
 using ManagedInterfaces.EditableItems;
-using ManagedInterfaces.FileInfo.Capture;
 using ManagedInterfaces.FileInfo.SubtitleSync;
 using MediaManager;
 using MediaManager.ItemDisplay;
@@ -29,7 +19,6 @@ using BelsaTra.RSControls;
 using BelsaTra.RSControls.Chart;
 using BelsaTra.RSControls.CommandMenuFramework;
 using BelsaTra.Utils;
-using TormeraServerAPI.Base;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -551,7 +540,7 @@ namespace CytaRo.MediaManager
 			Vm.ApplyInteractionAt( item, gap.GapCaretIndex );
 			// Ends edit mode while discarding the editor text, so the result of the interaction
 			// isn't overwritten by the text left in the editor.
-			OnSubtitleEntryExitEditMode( this, new ExitEditModeRoutedEventArgs( discard: true ) );
+			OnSubtitleEntryExitEditMode( this, new ExitEditModeRoutedEventArgs( result: false ) );
 			ExitEditModeClick( this, null! );
 		}
 

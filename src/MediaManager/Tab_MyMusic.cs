@@ -1,11 +1,6 @@
-using TormeraComponents.MediaContainers;
-using TormeraComponents.MediaContainers.Providers;
 using TormeraComponents.SearchProposal;
 using TormeraComponents.ViewHistory;
 using MediaManager.ItemDisplay;
-using MediaManager.MediaLocation;
-using MediaManager.SmartPlayList;
-using MediaManager.SpecializedCollections.Grouping;
 using MediaManager.TabMusic;
 using BelsaTra.Utils;
 using BelsaTra.ArtistBrowser;

@@ -1,9 +1,5 @@
 using TormeraBase.Progress;
 using TormeraComponents;
-using TormeraComponents.Configuration;
-using TormeraComponents.Configuration.Defaults;
-using TormeraComponents.Configuration.Environment;
-using TormeraComponents.Dialogs;
 using TormeraComponents.Utils;
 using CytaRo.ItemDisplay;
 using GalaSoft.MvvmLight.Messaging;
@@ -14,8 +10,6 @@ using MediaManager.ItemDisplay;
 using MediaManager.Model;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
-using BelsaTra.Utils.Actions;
-using BelsaTra.Utils.RapidLogger;
 using System;
 using System.Linq;
 using System.Windows;

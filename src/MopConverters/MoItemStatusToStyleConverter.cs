@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 using MOP;
-using TormeraComponents.WishItem;
 
 namespace CytaRo.MopConverters
 {

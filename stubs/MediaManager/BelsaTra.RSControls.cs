@@ -654,4 +654,49 @@ namespace BelsaTra.RSControls
     {
     }
 
+
+    public class AudioCutterUserControl
+    {
+    }
+
+    public class CommandMenuExportPlaylist
+    {
+    }
+
+    public class CoverControlWithSuggestions
+    {
+    }
+
+    public class EditMode_Toolbar
+    {
+    }
+
+    public class ExtendedScrollBar
+    {
+    }
+
+    public class MultiPluginsFooter
+    {
+    }
+
+    public class ProgressControl
+    {
+    }
+
+    public class SearchToolbar_SearchButtons
+    {
+    }
+
+    public class SecondaryFrameWindowButtons
+    {
+    }
+
+    public class VideoParentControl
+    {
+    }
+
+    public class Vlc
+    {
+    }
+
 }

@@ -392,4 +392,160 @@ namespace BelsaTra.Utils
         public string url { get; set; }
     }
 
+
+    public static class ButtonExtensions
+    {
+        public static void attachContextMenu(this System.Windows.Controls.Button source, System.Windows.Controls.ContextMenu menu)
+        {
+        }
+    }
+
+    public class CoversListBox
+    {
+
+        public static object SelectedItem { get; set; }
+        public static System.Collections.Generic.IEnumerable<System.Windows.Media.ImageSource> ItemsSource { get; set; }
+    }
+
+    public class CoversPopup
+    {
+        public static bool IsOpen { get; set; }
+    }
+
+    public class ExportContextMenuHelper
+    {
+
+        public ExportContextMenuHelper(System.Windows.Controls.UserControl arg1)
+        {
+        }
+        public ExportContextMenuHelper()
+        {
+        }
+    }
+
+    public class FaviconControl
+    {
+    }
+
+    public interface IContextMenuWrapperListener
+    {
+
+        void onMenuItemClicked(ManagedInterfaces.ContextMenuWrapper menu, System.Windows.Controls.MenuItem menuItem);
+        object getMenuDataModel(ManagedInterfaces.ContextMenuWrapper menu);
+    }
+
+    public static class ImageExtensions
+    {
+        public static void SetScrollableContent(this System.Windows.Controls.Image source, BelsaTra.RSControls.WPFListViewBase lb)
+        {
+        }
+
+        public static void SetHeaderBackground(this System.Windows.Controls.Image source, object scrollableHeaderBgPlaceHolder)
+        {
+        }
+
+        public static void AddFixedElement(this System.Windows.Controls.Image source, object listHeader)
+        {
+        }
+
+        public static void SetHeader(this System.Windows.Controls.Image source, object selectedCategoriesParent)
+        {
+        }
+    }
+
+    public class ImprovementsHelperGUI
+    {
+
+        public static object GetStemTypeName(ImproveFiles.StemSplitter.eStemType stemType)
+        {
+            return default;
+        }
+        public static object GetJobIcon(ImproveFiles.JobTypes arg1)
+        {
+            return default;
+        }
+
+        public static object GetLyricsSyncName(object mediaFile, object lyricsForAi)
+        {
+            return default;
+        }
+    }
+
+    public class ListOfPlaylistControlInplaceEdit
+    {
+        public ListOfPlaylistControlInplaceEdit()
+        {
+        }
+    }
+
+    public class MainWnd
+    {
+    }
+
+    public class OverviewUserControl
+    {
+
+        public System.Windows.Controls.Control scrollContainer { get; set; }
+        public BelsaTra.Utils.OverviewBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public class PluginDialogsManager
+    {
+        public static BelsaTra.Utils.PluginDialogsManager Instance { get; set; }
+
+        public BelsaTra.Utils.PluginsViewModel PluginsViewModel { get; set; }
+
+        public void ChangePluginConnectionState(object plugin, object shouldBeConnected, bool arg3, ManagedInterfaces.EnumPluginConnectMode showDialogForSingleLogin, bool arg5)
+        {
+        }
+    }
+
+    public class SimplePlayControl
+    {
+        public double Volume { get; set; }
+    }
+
+
+    public class PluginsViewModel
+    {
+
+        public BelsaTra.Utils.StateNotifier StateNotifier { get; set; }
+        public BelsaTra.Utils.BusinessLogicBridge BusinessLogicBridge { get; set; }
+    }
+
+
+    public class BusinessLogicBridge
+    {
+
+        public object GetAllMoPluginsList()
+        {
+            return default;
+        }
+        public BelsaTra.Utils.AllPluginsList GetAllPluginsList()
+        {
+            return default;
+        }
+    }
+
+    public class StateNotifier
+    {
+        public void AddListener(System.Action onPluginStateChanged)
+        {
+        }
+    }
+
+
+    public class AllPluginsList
+    {
+        public BelsaTra.Utils.FirstOrDefaultInfo7 FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+
+    public class FirstOrDefaultInfo7
+    {
+    }
+
 }

@@ -2989,6 +2989,10 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -3045,14 +3049,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OneWayConverter<T>
-    {
-    }
-
-    public partial class OneWayMultiConverter<T1, T2>
-    {
     }
 
     public partial class OptionsAndStuffPopup

@@ -88,20 +88,12 @@ namespace InplaceEditManager
         }
 
         public static object ListBoxEditItemModeEvent { get; set; }
-        public partial class ListBoxEditItemModeEventHandler
-        {
-
-        public ListBoxEditItemModeEventHandler(System.EventHandler<InplaceEditManager.ListBoxEditItemModeEventArgs> listCapturedItems_ListView_EditItemModeChanged)
-        {
-        }
-        public ListBoxEditItemModeEventHandler()
-        {
-        }
-        }
 
         public void TextBlockMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
         }
+
+        public event InplaceEditManager.ListBoxEditItemFeature.ListBoxEditItemModeEventHandler EditItemMode;
     }
 
     public partial class ListBoxEditItemModeEventArgs : System.EventArgs
@@ -141,8 +133,8 @@ namespace InplaceEditManager
     public partial interface ListBoxWithEditableItems
     {
 
-        object getListBoxEditItemFeature();
-        InplaceEditManager.GetListBox getListBox();
+        InplaceEditManager.ListBoxEditItemFeature getListBoxEditItemFeature();
+        System.Windows.Controls.ListBox getListBox();
     }
 
     public partial interface UIEditableElement

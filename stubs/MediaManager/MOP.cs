@@ -1107,7 +1107,7 @@ namespace MOP
 
         public bool IsInplaceEditMode { get; set; }
 
-        public object findNextItemStartingWithStr(MOP.UVItemViewModel arg1, string keyStr)
+        public MOP.UVItemViewModel findNextItemStartingWithStr(MOP.UVItemViewModel arg1, string keyStr)
         {
             return default;
         }
@@ -1132,6 +1132,26 @@ namespace MOP
 
         public MOP.MoTabHolder.ClickedOnAllItem IsAllItem { get; set; }
         public bool IsNormalItem { get; set; }
+
+        public bool IsAlbum { get; set; }
+
+        public bool IsAllOrOtherItem { get; set; }
+
+        public MOP.UVItemType UVType { get; set; }
+
+        public bool IsImageItem { get; set; }
+
+        public bool IsHeaderItem { get; set; }
+
+        public MOP.UVItemViewModel.ItemTemplateType ItemTemplate { get; set; }
+
+        public bool IsDuplicateDeleted { get; set; }
+
+        public bool IsReviewed { get; set; }
+
+        public bool IsDuplicateVisible { get; set; }
+
+        public bool IsArtistType { get; set; }
     }
 
     public partial class UVListViewModel
@@ -1179,7 +1199,7 @@ namespace MOP
         public UVTreeViewModel()
         {
         }
-        public object SelectedItem { get; set; }
+        public MOP.UVItemViewModel SelectedItem { get; set; }
 
         public System.Collections.Generic.List<int> getItemPath(object item)
         {
@@ -1362,5 +1382,21 @@ namespace MOP
     {
         public bool IsEditItemMode { get; set; }
     }
+
+
+    public interface IMoView
+    {
+
+        System.Windows.FrameworkElement getAdornedElement(System.Windows.RoutedEventArgs e);
+
+        MOP.UVItemViewModel getSelectedItem();
+        MOP.UVItemListViewModel getItems();
+
+        void setSelectedItem(MOP.UVItemViewModel item);
+
+        MOP.UVItemViewModel getUVItemViewModel(System.Windows.RoutedEventArgs e);
+    }
+
+
 
 }

@@ -26,6 +26,31 @@ namespace MediaManager.DeviceConfig
 
     public partial class DeviceEditorVm
     {
+
+        public bool IsNewDevice { get; set; }
+
+        public MediaManager.DeviceConfig.VideoRules VideoRules { get; set; }
+
+        public MediaManager.DeviceConfig.AudioRules AudioRules { get; set; }
+
+        public MediaManager.DeviceConfig.DeviceInfo11 Device { get; set; }
+
+        public MediaManager.DeviceConfig.StatesInfo States { get; set; }
+
+        public void NotifyIsValid()
+        {
+        }
+
+        public MediaManager.DeviceConfig.Login Login { get; set; }
+
+        public object BackCommand { get; set; }
+        public object OkCommand { get; set; }
+
+        public void AddMediaFolder(object arg1)
+        {
+        }
+
+        public object CurrentState { get; set; }
     }
 
     public enum FaIcon
@@ -153,6 +178,43 @@ namespace MediaManager.DeviceConfig
     public partial class DeviceInfo9
     {
         public bool IsReadOnly { get; set; }
+    }
+
+
+    public class DeviceInfo11
+    {
+        public MediaManager.Model.DeviceTypes Type { get; set; }
+    }
+
+    public class Login
+    {
+        public System.Security.SecureString Password { get; set; }
+
+        public object NextState { get; set; }
+    }
+
+    public class StatesInfo
+    {
+
+        public object None { get; set; }
+
+        public object LoginSettings { get; set; }
+
+        public object DeviceSettings { get; set; }
+
+        public object PhoneCloud { get; set; }
+        public object UsbCloud { get; set; }
+    }
+
+
+    public class AudioRules
+    {
+        public string BaseFolder { get; set; }
+    }
+
+    public class VideoRules
+    {
+        public string BaseFolder { get; set; }
     }
 
 }

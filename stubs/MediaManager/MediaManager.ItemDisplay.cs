@@ -136,4 +136,22 @@ namespace MediaManager.ItemDisplay
         public object Subtitles { get; set; }
     }
 
+
+    public class GetItemDisplayLayoutConverter
+    {
+        public static System.Enum GetLayout(MoItemDisplayData itemDisplayData, MediaManager.Model.MediaTypes currentMediaType)
+        {
+            return default;
+        }
+    }
+
+    public class MainItemButton
+    {
+
+        public void UpdateMainItemButtonStateWithDelay()
+        {
+        }
+        public Music.MainItemButtonStates MainItemButtonState { get; set; }
+    }
+
 }

@@ -347,4 +347,9 @@ namespace MediaManager.ViewModel
     {
     }
 
+
+    public class FormatItemTimeConverter
+    {
+    }
+
 }

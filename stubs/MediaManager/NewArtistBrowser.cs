@@ -108,4 +108,12 @@ namespace NewArtistBrowser
         public System.Windows.Visibility Visibility { get; set; }
     }
 
+
+    public class NewsCtrl
+    {
+        public void init(string arg1, System.Windows.Controls.Grid newsButtonsHost)
+        {
+        }
+    }
+
 }

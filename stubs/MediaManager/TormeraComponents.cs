@@ -821,6 +821,14 @@ namespace TormeraComponents
     public partial class MultiSelectionItemDisplayData
     {
         public TormeraComponents.ItemsListInfo ItemsList { get; set; }
+
+        public MultiSelectionItemDisplayData(System.Collections.Generic.List<ItemDisplayData> arg1, string multiSelectionSummaryTextKey)
+        {
+        }
+
+        public MultiSelectionItemDisplayData()
+        {
+        }
     }
 
     public partial class MusicUniverseArtistItemData
@@ -1074,6 +1082,10 @@ namespace TormeraComponents
         {
         }
         public static void Pause()
+        {
+        }
+
+        public static void PlayCurrentDisplayItem()
         {
         }
     }
@@ -1525,6 +1537,10 @@ namespace TormeraComponents
     public partial class TormeraOptionsDialogHelper
     {
         public static void openOptionsDialog(TormeraComponents.OptionsPageTypes finalizing, bool arg2)
+        {
+        }
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes mM_Subtitles, string arg2)
         {
         }
     }
@@ -2218,6 +2234,15 @@ namespace TormeraComponents
     public partial class Take
     {
         public TormeraComponents.BreadcrumbItems ToList()
+        {
+            return default;
+        }
+    }
+
+
+    public class FavorItemFilter
+    {
+        public static object GetUid(object value)
         {
             return default;
         }

@@ -258,4 +258,14 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
+
+    public class ToListInfo3
+    {
+    }
+
+
+    public class ToListInfo4
+    {
+    }
+
 }

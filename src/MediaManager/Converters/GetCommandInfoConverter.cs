@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using MediaManager;
-using MediaManager.Commands;
 using MediaManager.ViewModel;
 using BelsaTra.Utils;
 

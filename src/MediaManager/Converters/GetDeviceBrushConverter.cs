@@ -7,7 +7,6 @@ using System.Windows.Data;
 using System.Windows.Media;
 using TormeraComponents;
 using MediaManager.DeviceConfig;
-using MediaManager.IO;
 using MediaManager.Model;
 using BelsaTra.Utils;
 

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
 using MediaManager.DeviceConfig;
-using BelsaTra.RSControls.Icons;
-using BelsaTra.Utils.Icons;
 
 namespace CytaRo.MediaManager.Converters
 {

@@ -1,12 +1,10 @@
 using CytaRo.MediaManager.DeviceConfig;
 using MediaManager.DeviceConfig;
-using MediaManager.Devices;
 using BelsaTra.RSControls;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using Utils;
-using Utils.Needs;
 
 namespace CytaRo.MediaManager.DeviceConfig;
 

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using TormeraComponents.TaskDialogs;
 using MediaManager.Reorganize;
-using MediaManager.Utils;
 using BelsaTra.RSControls;
 using BelsaTra.RSControls.CommandMenuFramework;
 using BelsaTra.Utils;

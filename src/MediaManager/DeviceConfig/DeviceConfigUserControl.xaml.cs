@@ -1,4 +1,3 @@
-using CytaRo.MediaManager.Controls;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 using System;

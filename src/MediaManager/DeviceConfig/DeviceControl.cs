@@ -1,8 +1,5 @@
 using CytaRo.MediaManager.Converters;
-using CytaRo.MediaManager.Operations;
-using CytaRo.MediaManager.Properties;
 using DragDropManager;
-using DragDropManager.Tools.DragToDrag;
 using MediaManager;
 using MediaManager.ViewModel;
 using BelsaTra.RSControls;

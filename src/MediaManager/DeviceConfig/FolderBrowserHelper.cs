@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using MediaManager;
 using MediaManager.Model;
 using BelsaTra.Utils;
-using MediaManager.IO;
 using System.IO;
 using CytaRo.Common;
 using Microsoft.WindowsAPICodePack.Dialogs;

@@ -1,7 +1,6 @@
 using MediaManager.Model;
 using MediaManager.DeviceConfig;
 using MediaManager.Reorganize;
-using MediaManager.Utils;
 using BelsaTra.Utils;
 using System;
 using System.Collections;

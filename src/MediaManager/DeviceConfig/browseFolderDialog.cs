@@ -1,6 +1,5 @@
 namespace CytaRo.MediaManager.DeviceConfig;
 
-using global::MediaManager.IO;
 
 using System;
 using System.Collections.Generic;
@@ -18,7 +17,6 @@ using TormeraComponents.TaskDialogs;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 
-using global::MediaManager.Utils;
 
 using ManagedInterfaces;
 

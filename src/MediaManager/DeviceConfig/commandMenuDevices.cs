@@ -2,7 +2,6 @@ namespace CytaRo.MediaManager.DeviceConfig;
 
 using global::MediaManager;
 using global::MediaManager.Model;
-using global::MediaManager.Utils;
 
 using System.Linq;
 using System.Windows.Data;

@@ -9,8 +9,6 @@ namespace CytaRo.MediaManager.DeviceConfig
 	using System.Windows.Data;
 
 	using global::MediaManager;
-	using global::MediaManager.IO;
-	using global::MediaManager.Utils;
 
 	using BelsaTra.Utils;
 

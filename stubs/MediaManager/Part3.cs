@@ -1,0 +1,90 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace MOP
+{
+    public partial class UVItemViewModel
+    {
+        public enum ItemTemplateType
+        {
+            Empty,
+            Category,
+            MainCategory,
+            Name,
+            Text,
+            SEPARATOR,
+            MAE_CATEGORY,
+            MAE_MAIN_CATEGORY,
+            MAE_AV_CATEGORY,
+            IMAGE,
+            HEADER,
+            Tag,
+            AddTag,
+            Action,
+            File,
+            Folder,
+            Root,
+            NORMAL,
+        }
+
+        public partial class ArtistUID
+        {
+        }
+    }
+}
+
+namespace InplaceEditManager
+{
+    public partial class ListBoxEditItemFeature
+    {
+        public delegate void ListBoxEditItemModeEventHandler(object sender, InplaceEditManager.ListBoxEditItemModeEventArgs e);
+    }
+}
+
+namespace MediaManager.DeviceConfig
+{
+    public partial class DeviceEditorVm
+    {
+        public partial class AddEditItem
+        {
+        }
+
+        public partial class MediaSaveRulesVM
+        {
+            public int ErrorCount { get; set; }
+
+            public string BaseFolder { get; set; }
+            public MediaManager.Model.Device Device { get; set; }
+        }
+    }
+}
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public partial class ItemFilter<T>
+    {
+        public static string GetUid(object item)
+        {
+            return default;
+        }
+
+        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items)
+        {
+            return default;
+        }
+
+        protected virtual bool PassItem(T item)
+        {
+            return default;
+        }
+    }
+}
+
+namespace GlobalPlayer
+{
+    public partial class PlayList
+    {
+        protected virtual void playDisplayItem(ItemDisplayData displayItem, bool popUpVideoWindow, bool? next = null)
+        {
+        }
+    }
+}
