@@ -1,4 +1,3 @@
-using TormeraComponents.AI;
 using ImproveFiles;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using ActivityFlow;
@@ -9,7 +12,6 @@ using ImproveFiles;
 using ImproveFiles.VideoImprover;
 using ManagedConfig;
 using ManagedInterfaces;
-using MediaImprovementsSharedInterfaces;
 using MediaManager.ViewModel;
 using BelsaTra.Utils;
 

@@ -1,3 +1,5 @@
+using TormeraComponents.Utils;
+using TaskDialogInterop;
 using System;
 using System.Linq;
 using System.Windows;

@@ -1,4 +1,3 @@
-using MediaImprovements.SharedInterfaces;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -8,7 +7,6 @@ using GalaSoft.MvvmLight.Messaging;
 using DragDropManager;
 using CytaRo.MediaManager;
 using System.ComponentModel;
-using Collections;
 using ImproveFiles;
 using global::MediaManager.Model;
 using global::MediaManager.ViewModel;

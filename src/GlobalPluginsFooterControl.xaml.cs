@@ -1,4 +1,3 @@
-using GlobalPlayer.Plugins;
 using TormeraComponents;
 
 using CytaRo.PluginDialogs.Model;

@@ -1,5 +1,4 @@
 using TormeraBase.Progress;
-using TormeraComponents.MVVM;
 using CytaRo.Common;
 using CytaRo.Converters;
 using ImproveFiles;
@@ -217,7 +216,7 @@ public class ImprovedItemStateControl : Control {
 	#endregion
 }
 
-public class GetPluginForImprovedItemStateControl : OneWayConverter<ImprovedItemBase> {
+public class GetPluginForImprovedItemStateControl : Converters.OneWayConverter<ImprovedItemBase> {
 	protected override object Convert(ImprovedItemBase improvedItem, object parameter) {
 		return improvedItem switch {
 			ImproveFiles.VideoImprover.Cloud.CloudPreviewItem => null,

@@ -1,6 +1,8 @@
-using AudialsComponents;
-using AudialsComponents.MM;
-using AudialsComponents.TaskDialogs;
+using TormeraComponents.Utils;
+using TaskDialogInterop;
+using TormeraComponents;
+using TormeraComponents.MM;
+using TormeraComponents.TaskDialogs;
 using Dialog_API;
 using GalaSoft.MvvmLight.Messaging;
 using ImproveFiles;
@@ -10,7 +12,6 @@ using ImproveFiles.BoostSpeech;
 using ImproveFiles.ColorImprover;
 using ImproveFiles.Convert;
 using ImproveFiles.LyricsSync;
-using ImproveFiles.Model.Helpers;
 using ImproveFiles.MultiplyFps;
 using ImproveFiles.Normalize;
 using ImproveFiles.SampleRate;
@@ -18,7 +19,6 @@ using ImproveFiles.StemSplitter;
 using ImproveFiles.TestJob;
 using ImproveFiles.UpscaleVideo;
 using ManagedInterfaces;
-using MediaImprovements.PluginInterfaces.Audio.StemSeparation;
 using MediaManager.Model;
 using MediaManager.ViewModel;
 using BelsaTra;
@@ -33,7 +33,7 @@ namespace CytaRo
 {
     public class ImprovementsHelperGUI
     {
-        private IAudialsAction ledAction;
+        private ITormeraAction ledAction;
 
         public static ImprovementsHelperGUI Instance { get; } = new ImprovementsHelperGUI();
 
@@ -84,10 +84,10 @@ namespace CytaRo
             // stop all jobs
             BusinessLogic.Vm.StopQueueCommand.Execute(null);
 
-            // for Audials Vision we must show the prebuy dialog - if this really is the Vision edition
-            if (AudialsInfo.Instance.IsAudialsVisionEdition)
+            // for Tormera Vision we must show the prebuy dialog - if this really is the Vision edition
+            if (TormeraInfo.Instance.IsTormeraVisionEdition)
             {
-                DialogAPI.Instance.ShowPreBuyDialog(preBuyNowFeatures.VIDEOEDITOR_BENEFIT_IMPROVE_FILES, EnumAudialsFeatures.AUDIALSFEATURE_VISION_NEURAL_ENCODER, null);
+                DialogAPI.Instance.ShowPreBuyDialog(preBuyNowFeatures.VIDEOEDITOR_BENEFIT_IMPROVE_FILES, EnumTormeraFeatures.TORMERAFEATURE_VISION_NEURAL_ENCODER, null);
             }
         }
 
@@ -113,7 +113,7 @@ namespace CytaRo
 
         private async void OpenChooseJobWindow(AddFilesToImproveMessage addFilesToImproveMessage)
         {
-            AudialsComponents.ItemDisplayAndPlayerBusinessLogic.Pause();
+            TormeraComponents.ItemDisplayAndPlayerBusinessLogic.Pause();
 
             // Given job parents mean existing jobs are rebuilt: each is deleted without its source
             // files and re-added with the params of its old children. The file lists are then
@@ -192,7 +192,7 @@ namespace CytaRo
 
             // Drops jobs whose kind is not allowed in this edition or whose extension the
             // improvers cannot read for that kind.
-            jobList.RemoveAll(j => !AudialsInfo.Instance.isJobTypeAllowed(j.IsVideo) || !IsExtensionValidForImprovers(j.IsVideo, j.Source.FileExtension));
+            jobList.RemoveAll(j => !TormeraInfo.Instance.isJobTypeAllowed(j.IsVideo) || !IsExtensionValidForImprovers(j.IsVideo, j.Source.FileExtension));
 
             // Decided before the kind filter so it picks the audio or video jobs view model below.
             // With no params it follows the first job that survived the format filter.
@@ -660,7 +660,7 @@ namespace CytaRo
 
         internal void ShowItemInQueue(string path, bool isVideo)
         {
-            GUITabSelector.Instance.selectTab(isVideo ? AudialsTabViews.Video_Improvements : AudialsTabViews.Audio_Improvements);
+            GUITabSelector.Instance.selectTab(isVideo ? TormeraTabViews.Video_Improvements : TormeraTabViews.Audio_Improvements);
 
             var jobsVm = isVideo ? BusinessLogic.Vm.VideoJobsVm : BusinessLogic.Vm.AudioJobsVm;
             jobsVm.SelectedJobs.SetAll(jobsVm.ImprovementJobs.Where(j => j.Source.FilePath == path));

@@ -1,10 +1,6 @@
-using TormeraComponents.Settings;
 using CytaRo.Converters;
 using CytaRo.MediaManager.Converters;
-using Microsoft.Xaml.Behaviors.Layout;
-using BelsaTra.Logger;
 using BelsaTra.Utils;
-using BelsaTra.Utils.MvvmLight;
 using System;
 using System.Linq;
 using System.Windows;
@@ -63,7 +59,7 @@ public partial class JobFrame : UserControl
     }
 }
 
-public class JobFrameTitleConverter : OneWayConverter<ConfigJobVm>
+public class JobFrameTitleConverter : Converters.OneWayConverter<ConfigJobVm>
 {
     protected override object? Convert(ConfigJobVm vm, object _)
     {
@@ -86,7 +82,7 @@ public class JobFrameTitleConverter : OneWayConverter<ConfigJobVm>
     }
 }
 
-public class JobFrameContentConverter : OneWayConverter<bool>
+public class JobFrameContentConverter : Converters.OneWayConverter<bool>
 {
     /// <summary>
     /// A new control is built on each step change, so a step's control keeps no state after leaving

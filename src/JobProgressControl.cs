@@ -171,7 +171,7 @@ public partial class JobProgressControl : UserControl
     }
 }
 
-public class JobProgressTextConverter : OneWayMultiConverter<ProgressItem, string>
+public class JobProgressTextConverter : Converters.OneWayMultiConverter<ProgressItem, string>
 {
     protected override object? Convert(ProgressItem? progressItem, string stringFormat, object _)
     {

@@ -1,7 +1,4 @@
 using TormeraComponents;
-using TormeraComponents.AdvancedPlayerControl;
-using TormeraComponents.Helpers;
-using TormeraComponents.MVVM;
 using CytaRo.Common;
 using CytaRo.Converters;
 using CytaRo.MediaManager;
@@ -14,7 +11,6 @@ using ManagedInterfaces;
 using Microsoft.Win32;
 using BelsaTra.RSControls;
 using BelsaTra.RSControls.CommandMenuFramework;
-using BelsaTra.Settings;
 using BelsaTra.Utils;
 using RSLogger;
 using System;
@@ -161,7 +157,7 @@ public partial class JobsView : UserControl {
 	}
 }
 
-public class IsCloudJobConverter : OneWayConverter<object> {
+public class IsCloudJobConverter : Converters.OneWayConverter<object> {
 	protected override object Convert(object value, object a) {
 		// Accepts a job parent (through its first child), a single job, or the video parameters
 		// themselves.
@@ -173,7 +169,7 @@ public class IsCloudJobConverter : OneWayConverter<object> {
 	}
 }
 
-public class GetJobPrice : OneWayConverter<ImprovementJobParent> {
+public class GetJobPrice : Converters.OneWayConverter<ImprovementJobParent> {
 	protected override object Convert(ImprovementJobParent value, object a) =>
 		((value?.Children?.FirstOrDefault()?.Params as VideoImproverParams)?.Price) ?? 0;
 }

@@ -33,8 +33,8 @@ namespace CytaRo
         public PluginsOperatingViewModel OperatingViewModel { get; private set; }
             = new PluginsOperatingViewModel();
 
-        public PluginsStateNotifier StateNotifier { get; private set; } 
-            = new PluginsStateNotifier();
+        public Plugins.ViewModel.PluginsStateNotifier StateNotifier { get; private set; } 
+            = new Plugins.ViewModel.PluginsStateNotifier();
 
         public PluginsViewModel()
         {

@@ -1,15 +1,14 @@
+using TaskDialogInterop;
 using TormeraComponents;
 using TormeraComponents.TaskDialogs;
 using CytaRo.Converters;
 using CytaRo.MediaManager;
 using Dialog_API;
-using Dialog_API.DialogBoxes;
 using DVDRip;
 using ImproveFiles;
 using ManagedInterfaces;
 using BelsaTra.RSControls;
 using BelsaTra.RSControls.CommandMenuFramework;
-using BelsaTra.RSControls.Utils;
 using BelsaTra.Utils;
 using System;
 using System.Linq;
@@ -327,7 +326,7 @@ public partial class TabImprovementsNormalView
 /// <summary>
 /// True when either state has the Running flag, so a run in either queue counts.
 /// </summary>
-public class IsQueueStateRunningOrMixedConverter : OneWayMultiConverter<QueueStates, QueueStates>
+public class IsQueueStateRunningOrMixedConverter : Converters.OneWayMultiConverter<QueueStates, QueueStates>
 {
     protected override object Convert(QueueStates state1, QueueStates state2, object _)
     {

@@ -153,29 +153,7 @@ namespace CytaRo
 		Twitter
 	}
 
-	public enum PluginDialogAction
-	{
-		NO_ACTION,
-		CANCEL,
-		NEXT,
-		CONNECT,
-		OK,
-		DISABLE,
-		TRY_AGAIN,
-		DISCONNECT
-	}
 
-	public enum PluginDialogScenario
-	{
-		NO_STATE,
-		INSTALL_WAIT,
-		CONNECT_WAIT,
-		BROKEN_WAIT,
-		INITIALISING_IN_PROGRESS,
-		INITIALISING_SUCCEED,
-		INITIALISING_FAILED,
-		DISCONNECT
-	}		
 
 	public enum SaveVideoSessionWindowLayout
 	{

@@ -2,7 +2,6 @@ using TormeraComponents.AudioCutter;
 using Help;
 using BelsaTra.RSControls;
 using BelsaTra.RSControls.Chart;
-using BelsaTra.RSControls.Chart.Converters;
 using BelsaTra.Utils;
 using System;
 using System.Windows;

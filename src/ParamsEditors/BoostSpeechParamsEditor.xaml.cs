@@ -1,4 +1,4 @@
-using TormeraBase.FFMpeg.VideoFileInfo;
+using System.IO;
 using TormeraComponents;
 using Capture;
 using ImproveFiles;

@@ -1,3 +1,5 @@
+using ImproveFiles.MultiplyFps;
+using ImproveFiles.AudioEffects;
 using ImproveFiles;
 using System;
 using System.Windows;

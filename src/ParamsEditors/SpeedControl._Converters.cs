@@ -5,7 +5,7 @@ using BelsaTra.Utils;
 
 namespace CytaRo.ParamsEditors
 {
-	public class GetSpeedControlRotateAngleConverter : OneWayConverter<double>
+	public class GetSpeedControlRotateAngleConverter : Converters.OneWayConverter<double>
 	{
 		protected override object Convert(double value, object parameter)
 		{
@@ -14,7 +14,7 @@ namespace CytaRo.ParamsEditors
 		}
 	}
 
-	public class GetSpeedControlArcPointConverter : OneWayConverter<double>
+	public class GetSpeedControlArcPointConverter : Converters.OneWayConverter<double>
 	{
 		protected override object Convert(double value, object parameter)
 		{

@@ -433,7 +433,7 @@ namespace CytaRo.VideoEditor
 		}
 	}
 
-	public class GetZoomLevelConverter : OneWayConverter<TimeInterval>
+	public class GetZoomLevelConverter : Converters.OneWayConverter<TimeInterval>
 	{
 		protected override object Convert(TimeInterval timeInterval, object a)
 		{

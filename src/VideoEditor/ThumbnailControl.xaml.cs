@@ -1,3 +1,5 @@
+using TormeraComponents.Utils;
+using TormeraCapture;
 using TormeraComponents.FileEditor;
 using TormeraComponents.FileEditor.Video;
 using BelsaTra.Utils;

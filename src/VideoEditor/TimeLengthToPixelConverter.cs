@@ -1,3 +1,4 @@
+using System;
 using TormeraComponents.FileEditor;
 using System.Globalization;
 using System.Linq;

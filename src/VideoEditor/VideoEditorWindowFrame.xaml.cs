@@ -1,8 +1,8 @@
+using TaskDialogInterop;
 using System.Windows;
 using System.Windows.Controls;
 using TormeraComponents;
 using TormeraComponents.TaskDialogs;
-using TormeraComponents.VideoEditor;
 using BelsaTra.Utils;
 
 namespace CytaRo.VideoEditor

@@ -174,4 +174,9 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         }
     }
 
+
+    public class CommandMenuTracks
+    {
+    }
+
 }

@@ -654,4 +654,9 @@ namespace BelsaTra.RSControls
     {
     }
 
+
+    public class DragTargetUserControl
+    {
+    }
+
 }

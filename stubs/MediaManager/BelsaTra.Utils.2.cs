@@ -392,4 +392,122 @@ namespace BelsaTra.Utils
         public string url { get; set; }
     }
 
+
+    public class ChooseJobUserControl
+    {
+    }
+
+    public class CommonPlayListImpl
+    {
+        public static void SetPlayList(BelsaTra.RSControls.WPFListBox jobsListBox, BelsaTra.Utils.CustomPlaylistForListBox arg2)
+        {
+        }
+    }
+
+    public class ConverterTrackViewModel
+    {
+    }
+
+    public class CustomPlaylistForListBox
+    {
+
+        public CustomPlaylistForListBox(BelsaTra.RSControls.WPFListBox jobsListBox)
+        {
+        }
+        public CustomPlaylistForListBox()
+        {
+        }
+    }
+
+    public class FolderBrowserHelper
+    {
+        public static string GetFolderPC(string text)
+        {
+            return default;
+        }
+    }
+
+    public class HighSpeedWarningDialog
+    {
+
+        public enum HighSpeedWarningDialogAction
+        {
+        Cancel,
+        }
+        public void ShowWarningDialog(ManagedInterfaces.ILocalPlayerPluginManaged plugin)
+        {
+        }
+
+        public BelsaTra.Utils.HighSpeedWarningDialog.HighSpeedWarningDialogAction ResultAction { get; set; }
+    }
+
+    public class MainWnd
+    {
+
+        public BelsaTra.Utils.SecondaryFrameAndTopBar secondaryFrameAndTopBar { get; set; }
+
+        public BelsaTra.Utils.MainFrameAndTopBar mainFrameAndTopBar { get; set; }
+
+        public void buttonMinimize_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+
+        public void buttonMaximize_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+
+        public void buttonExit_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+        public void ShowSecondaryFrame(System.Windows.Controls.UserControl jobFrame)
+        {
+        }
+    }
+
+
+    public class VideoFramePicker
+    {
+
+        public double Duration { get; set; }
+
+        public double Time { get; set; }
+
+        public BelsaTra.Utils.ShowDialog ShowDialog()
+        {
+            return default;
+        }
+        public static BelsaTra.Utils.AllowedLengths AllowedLengths { get; set; }
+
+        public System.Threading.Tasks.Task SetVideo(object videoInfo)
+        {
+            return default;
+        }
+    }
+
+
+    public class AllowedLengths
+    {
+    }
+
+    public class MainFrameAndTopBar
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
+    public class SecondaryFrameAndTopBar
+    {
+
+        public BelsaTra.Utils.ChildrenInfo5 Children { get; set; }
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
+    public class ShowDialog
+    {
+    }
+
+
+    public class ChildrenInfo5
+    {
+    }
+
 }

@@ -47,7 +47,7 @@ namespace ImproveFiles.AI
 
     public partial class PluginCompatibilityHelper
     {
-        public static object GetPluginDeviceCompatibilityError(object plugin, ImproveFiles.AI.ComputeDeviceVm device)
+        public static string GetPluginDeviceCompatibilityError(object plugin, ImproveFiles.AI.ComputeDeviceVm device)
         {
             return default;
         }
@@ -101,6 +101,34 @@ namespace ImproveFiles.AI
 
     public partial class PluginVm
     {
+
+        public ImproveFiles.AI.PluginInfo3 Plugin { get; set; }
+
+        public void ReloadSettings()
+        {
+        }
+
+        public object InstallPackagesCommand { get; set; }
+
+        public void SaveSettings()
+        {
+        }
+
+        public bool CanUpdate { get; set; }
+
+        public bool CanInstall { get; set; }
+
+        public long Size { get; set; }
+
+        public bool IsUpdateAvailable { get; set; }
+
+        public bool IsInstalled { get; set; }
+        public bool IsCompatible(ImproveFiles.AI.ComputeDeviceVm device)
+        {
+            return default;
+        }
+
+        public object Name { get; set; }
     }
 
     public partial class TimeEstimationCollection
@@ -178,6 +206,12 @@ namespace ImproveFiles.AI
         {
             return default;
         }
+    }
+
+
+    public class PluginInfo3
+    {
+        public object Features { get; set; }
     }
 
 }

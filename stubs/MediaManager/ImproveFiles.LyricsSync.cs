@@ -18,4 +18,9 @@ namespace ImproveFiles.LyricsSync
             return default;
         }
     }
+
+    public class LanguagesSwitchUserControl
+    {
+    }
+
 }

@@ -92,9 +92,6 @@ namespace ImproveFiles.Preview
         public object Message { get; set; }
     }
 
-    public partial interface IEncodingProfileSettings
-    {
-    }
 
     public partial class Owner
     {
@@ -112,7 +109,7 @@ namespace ImproveFiles.Preview
 
     public partial class ProfileInfo
     {
-        public ImproveFiles.Preview.EncodingProfileSettingsInfo EncodingProfileSettings { get; set; }
+        public global::EncodingProfiles.IEncodingProfileSettings EncodingProfileSettings { get; set; }
     }
 
 
@@ -142,10 +139,6 @@ namespace ImproveFiles.Preview
     }
 
 
-    public partial class EncodingProfileSettingsInfo
-    {
-        public object EncodingProfileContainerFormat { get; set; }
-    }
 
     public partial class VideoInfoInfo4
     {

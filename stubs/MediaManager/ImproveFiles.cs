@@ -91,6 +91,8 @@ namespace ImproveFiles
     public partial interface IImproverParams
     {
         ImproveFiles.TypeInfo2 Type { get; set; }
+
+        object Clone();
     }
 
     public partial class ImproveFilesBusinessLogic
@@ -195,6 +197,10 @@ namespace ImproveFiles
         public ImprovementJobCollection()
         {
         }
+
+        public void SetAll(object arg1)
+        {
+        }
     }
 
     public partial class ImprovementJobParent
@@ -220,6 +226,10 @@ namespace ImproveFiles
 
         public ImproveFiles.ChildrenInfo3 Children { get; set; }
         public ImproveFiles.TargetInfo Target { get; set; }
+
+        public System.TimeSpan FileDuration { get; set; }
+
+        public string Title { get; set; }
     }
 
     public partial class ImproverBase
@@ -566,6 +576,8 @@ namespace ImproveFiles
     public partial class MediaFileInfo
     {
         public MediaFile Entity { get; set; }
+
+        public object Device { get; set; }
     }
 
     public static partial class ObjectExtensions

@@ -35,8 +35,6 @@ namespace ManagedInterfaces
     public partial class BindableObject
     {
 
-        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
-
         public void DelayNotify(int arg1, string arg2)
         {
         }
@@ -63,10 +61,6 @@ namespace ManagedInterfaces
         {
             return default;
         }
-        public void Notify(string arg1)
-        {
-        }
-
         public object IsInitialValue { get; set; }
 
         public object IsDefaultValue { get; set; }
@@ -262,24 +256,6 @@ namespace ManagedInterfaces
         ShowDialogForSingleLogin,
     }
 
-    public partial class EnumPluginFunctionality
-    {
-
-        public static ManagedInterfaces.EnumPluginFunctionality LocalPlayerPlugin { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality MusicPlugin { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality PluginFunctionality_Recording { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality DownloadMethod { get; set; }
-        public static ManagedInterfaces.EnumPluginFunctionality Preview { get; set; }
-
-        public static object PluginFunctionality_WebBased { get; set; }
-
-        public static object Player { get; set; }
-
-        public static object PLUGIN_FUNC_COMMAND { get; set; }
-    }
 
     public enum EnumPluginState
     {
@@ -369,6 +345,7 @@ namespace ManagedInterfaces
         MyShare,
         Videoupscaler,
         ID3Autotag,
+        TORMERAFEATURE_VISION_NEURAL_ENCODER,
     }
 
     public partial class GlobalItem
@@ -439,6 +416,10 @@ namespace ManagedInterfaces
         public static string[] ToArrayIfNeeded(this System.Collections.Generic.IEnumerable<string> source)
         {
             return default;
+        }
+
+        public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
+        {
         }
     }
 
@@ -547,7 +528,6 @@ namespace ManagedInterfaces
 
     public partial interface IPluginsOperations
     {
-        ManagedInterfaces.LocalPluginByName GetLocalPluginByName(string pluginName);
     }
 
     public partial interface IRadioSettingsStarter
@@ -993,6 +973,8 @@ namespace ManagedInterfaces
         ArtistInformation,
         TabTV,
         TabRadio,
+        Audio_Improvements,
+        Video_Improvements,
     }
 
     public enum TormeraTabs
@@ -1106,17 +1088,6 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class LocalPluginByName
-    {
-
-        public bool IsConnected { get; set; }
-
-        public int GetMaxDownloadLimitBeforeWarning()
-        {
-            return default;
-        }
-        public int TotalRecorded { get; set; }
-    }
 
     public partial class MediaTypeInfo
     {
@@ -1206,6 +1177,14 @@ namespace ManagedInterfaces
 
     public partial class SetAndNotify<T>
     {
+    }
+
+
+    public class AudioEncodingProfileDialog
+    {
+        public static void ShowAndChangeProfile(System.Collections.Generic.List<SolneTor.SourceType> arg1, string arg2)
+        {
+        }
     }
 
 }

@@ -85,4 +85,12 @@ namespace TormeraComponents.TaskDialogs
         public object Result { get; set; }
     }
 
+
+    public class TaskUtil
+    {
+        public static void Exec(System.Threading.Tasks.Task arg1)
+        {
+        }
+    }
+
 }

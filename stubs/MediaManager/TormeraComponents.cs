@@ -1418,6 +1418,8 @@ namespace TormeraComponents
         public bool HasDashboardSearch { get; set; }
 
         public bool IsTormeraFreeware { get; set; }
+
+        public bool IsTormeraVisionEdition { get; set; }
     }
 
     public partial class TormeraItemDataHelper
@@ -1525,6 +1527,14 @@ namespace TormeraComponents
     public partial class TormeraOptionsDialogHelper
     {
         public static void openOptionsDialog(TormeraComponents.OptionsPageTypes finalizing, bool arg2)
+        {
+        }
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes tabAudioDevices)
+        {
+        }
+
+        public static void openSettingsTab(TormeraComponents.OptionsPageTypes plugins)
         {
         }
     }
@@ -1836,6 +1846,8 @@ namespace TormeraComponents
     public partial class preBuyNowFeatures
     {
         public static object PUSH_TO_ALL_FEATURES { get; set; }
+
+        public static object VIDEOEDITOR_BENEFIT_IMPROVE_FILES { get; set; }
     }
 
     public partial class AlbumList
@@ -2189,7 +2201,7 @@ namespace TormeraComponents
         public object Profile { get; set; }
         public bool IsAuto { get; set; }
 
-        public object OutputSummary { get; set; }
+        public string OutputSummary { get; set; }
     }
 
     public partial class SearchedItem
@@ -2221,6 +2233,25 @@ namespace TormeraComponents
         {
             return default;
         }
+    }
+
+
+    public class AreYouSatisfiedWithSearchResults
+    {
+
+        public enum UserChoice
+        {
+        UserPlugins,
+        }
+        public void ShowDialog()
+        {
+        }
+
+        public TormeraComponents.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
+    }
+
+    public interface ITormeraAction
+    {
     }
 
 }

@@ -1,4 +1,3 @@
-using TormeraComponents.SliderEditors;
 using ImproveFiles.AudioEffects.EffectModel;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,3 +1,5 @@
+using ImproveFiles.MultiplyFps;
+using ImproveFiles.AudioEffects;
 using TormeraComponents;
 using System;
 using System.Windows;
@@ -6,9 +8,7 @@ using System.Windows.Controls;
 using ImproveFiles;
 using CytaRo.ParamsEditors.VideoImprover;
 using BelsaTra.Utils;
-using BelsaTra.MediaExtensions;
 using CytaRo.EncodingProfiles;
-using static CytaRo.EncodingProfiles.AudioEncodingProfilesManagerDialog;
 using MediaManager;
 using ImproveFiles.Convert;
 using ManagedInterfaces;

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using BelsaTra.MediaExtensions;
 using TormeraComponents;
 using BelsaTra.Utils;
 using CytaRo.Converters;
@@ -21,7 +20,7 @@ namespace CytaRo.ParamsEditors.FpsMultiplier
         }
     }
 
-    public class GetOutputVideoSpeedLabelConverter : OneWayMultiConverter<VideoSpeedInfoCollection, VideoSpeed> {
+    public class GetOutputVideoSpeedLabelConverter : Converters.OneWayMultiConverter<VideoSpeedInfoCollection, VideoSpeed> {
 
         /// <summary>
         /// Labels only the slowest, fastest and original-speed stops; every other stop gets null so

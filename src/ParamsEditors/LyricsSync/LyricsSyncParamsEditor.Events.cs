@@ -1,3 +1,5 @@
+using ImproveFiles.AudioEffects;
+using System;
 using ImproveFiles.LyricsSync;
 using System.Linq;
 using System.Windows;

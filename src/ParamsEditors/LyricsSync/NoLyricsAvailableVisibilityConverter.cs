@@ -1,3 +1,4 @@
+using System;
 using CytaRo.Converters;
 using MediaManager;
 using System.Windows;

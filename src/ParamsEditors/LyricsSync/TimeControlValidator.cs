@@ -1,3 +1,4 @@
+using System;
 using ImproveFiles.LyricsSync;
 using System.Globalization;
 using System.Windows;

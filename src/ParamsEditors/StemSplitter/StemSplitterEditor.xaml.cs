@@ -1,7 +1,5 @@
 using CytaRo.Converters;
-using CytaRo.ImprovementComponents;
 using ImproveFiles.StemSplitter;
-using MediaImprovements.PluginInterfaces.Audio.StemSeparation;
 using System.Windows;
 using ImproveFiles.Preview;
 using CytaRo.ParamsEditors.AudioImprover;

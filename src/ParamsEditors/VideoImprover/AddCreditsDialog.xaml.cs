@@ -1,7 +1,7 @@
+using TaskDialogInterop;
 using TormeraComponents;
 using TormeraComponents.TormeraServerAPI;
 using TormeraComponents.TaskDialogs;
-using CytaRo.Credits;
 using CytaRo.ParamsEditors.VideoImprover;
 using ImproveFiles.VideoImprover.Cloud;
 using BelsaTra.RSControls;
@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using static TormeraComponents.BannerManager;
 using static TormeraComponents.TormeraServerAPI.UserAPI;
-using TormeraCommon.Base;
 using static TormeraComponents.TormeraServerAPI.TormeraServerBaseAPI;
 
 namespace CytaRo.ParamsEditors.VideoImprover

@@ -1,7 +1,6 @@
 using TormeraComponents;
 using TormeraComponents.TaskDialogs;
 using ImproveFiles.VideoImprover.Cloud;
-using ImproveFiles.VideoImprover.Cloud.Share;
 using ManagedInterfaces;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
@@ -9,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System;
-using CytaRo.Tab_Library;
 
 namespace CytaRo.ParamsEditors.VideoImprover
 {

@@ -3,7 +3,7 @@ using BelsaTra.Utils;
 
 namespace CytaRo.ParamsEditors.VideoImprover
 {
-    public class CloudQueueDescriptionConverter : OneWayConverter<string>
+    public class CloudQueueDescriptionConverter : Converters.OneWayConverter<string>
     {
         protected override object Convert(string queueName, object parameter)
         {

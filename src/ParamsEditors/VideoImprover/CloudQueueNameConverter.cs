@@ -4,7 +4,7 @@ using BelsaTra.Utils;
 
 namespace CytaRo.ParamsEditors.VideoImprover
 {
-    public class CloudQueueNameConverter : OneWayConverter<string>
+    public class CloudQueueNameConverter : Converters.OneWayConverter<string>
     {
         protected override object Convert(string queueName, object parameter)
         {

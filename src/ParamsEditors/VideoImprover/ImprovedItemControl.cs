@@ -17,7 +17,6 @@ using GlobalPlayer.Vlc;
 using ImproveFiles;
 using ImproveFiles.Preview;
 using ManagedInterfaces;
-using BelsaTra.Controls.ViewModels;
 using BelsaTra.Utils;
 
 namespace CytaRo.ParamsEditors.VideoImprover

@@ -3,13 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using TormeraComponents;
 using BelsaTra.RSControls;
-using CytaRo.Dialogs;
-using CytaRo.Credits;
 using BelsaTra.Utils;
 using ImproveFiles.VideoImprover.Cloud;
 using ImproveFiles.VideoImprover;
-using BelsaTra.RSControls.Validation;
-using ImproveFiles.VideoImprover.Preview;
 using ImproveFiles.ColorImprover;
 using ImproveFiles.AI;
 

@@ -7,7 +7,6 @@ using TormeraComponents;
 using GalaSoft.MvvmLight.Messaging;
 using ImproveFiles.AI;
 using BelsaTra.Utils;
-using static CytaRo.Plugins.PluginsPopup;
 
 namespace CytaRo.ParamsEditors.VideoImprover {
     /// <summary>

@@ -101,7 +101,7 @@ namespace CytaRo.ParamsEditors.VideoImprover
                 };
             }
 
-            private class CustomConverter : OneWayMultiConverter<PluginVm, int>
+            private class CustomConverter : Converters.OneWayMultiConverter<PluginVm, int>
             {
                 private readonly QueueInfo queue;
                 private readonly CloudVm cloudVm;

@@ -1,6 +1,5 @@
 using TormeraComponents;
 using CytaRo.Converters;
-using CytaRo.VideoEditor.PreviewProviders;
 using ImproveFiles.AI;
 using ImproveFiles.Preview;
 using ImproveFiles.VideoImprover;
@@ -165,7 +164,7 @@ namespace CytaRo.ParamsEditors.VideoImprover
         }
     }
 
-    public class GetSampleSourceGroupHeaderConverter : OneWayConverter<SampleItem.SourceTypes>
+    public class GetSampleSourceGroupHeaderConverter : Converters.OneWayConverter<SampleItem.SourceTypes>
     {
         protected override object? Convert(SampleItem.SourceTypes value, object? parameter)
         {
@@ -303,7 +302,7 @@ namespace CytaRo.ParamsEditors.VideoImprover
         }
     }
 
-    public class GetClipRectangleConverter : OneWayMultiConverter<Size, Thickness>
+    public class GetClipRectangleConverter : Converters.OneWayMultiConverter<Size, Thickness>
     {
         public override object? Convert(object?[] values, Type targetType, object? parameter, CultureInfo culture)
         {

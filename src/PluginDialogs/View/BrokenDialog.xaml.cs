@@ -1,3 +1,4 @@
+using CytaRo.Plugins.Model;
 using CytaRo.PluginDialogs.ViewModel;
 using BelsaTra.Utils;
 using System.Windows;

@@ -1,5 +1,6 @@
+using CytaRo.Plugins.ViewModel;
+using CytaRo.Plugins.Model;
 using ManagedInterfaces;
-using BelsaTra.DebugUtils;
 using BelsaTra.Utils;
 using System;
 using System.Windows;
@@ -296,7 +297,7 @@ namespace CytaRo.PluginDialogs.ViewModel
                 switch (scenario)
                 {
                     case PluginDialogScenario.INSTALL_WAIT:
-                        View.InstallDialog installDialog = new View.InstallDialog();
+                        Plugins.View.InstallDialog installDialog = new Plugins.View.InstallDialog();
                         installDialog.setDataModel(this);
                         dialogsContainer.AddDialogControlIntoContainer(installDialog);
                         break;
@@ -311,17 +312,17 @@ namespace CytaRo.PluginDialogs.ViewModel
                         dialogsContainer.AddDialogControlIntoContainer(brokenDialog);
                         break;
                     case PluginDialogScenario.INITIALISING_IN_PROGRESS:
-                        View.InitialisingInProgressDialog initialisingInProgressDialog = new View.InitialisingInProgressDialog();
+                        Plugins.View.InitialisingInProgressDialog initialisingInProgressDialog = new Plugins.View.InitialisingInProgressDialog();
                         initialisingInProgressDialog.setDataModel(this);
                         dialogsContainer.AddDialogControlIntoContainer(initialisingInProgressDialog);
                         break;
                     case PluginDialogScenario.INITIALISING_SUCCEED:
-                        View.InitialisingSucceedDialog initialisingSucceedDialog = new View.InitialisingSucceedDialog();
+                        Plugins.View.InitialisingSucceedDialog initialisingSucceedDialog = new Plugins.View.InitialisingSucceedDialog();
                         initialisingSucceedDialog.setDataModel(this);
                         dialogsContainer.AddDialogControlIntoContainer(initialisingSucceedDialog);
                         break;
                     case PluginDialogScenario.INITIALISING_FAILED:
-                        View.InitialisingFailedDialog initialisingFailedDialog = new View.InitialisingFailedDialog();
+                        Plugins.View.InitialisingFailedDialog initialisingFailedDialog = new Plugins.View.InitialisingFailedDialog();
                         initialisingFailedDialog.setDataModel(this);
                         dialogsContainer.AddDialogControlIntoContainer(initialisingFailedDialog);
                         break;

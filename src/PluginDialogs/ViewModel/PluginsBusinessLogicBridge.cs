@@ -1,6 +1,5 @@
-using CytaRo.SearchMusic;
+using SearchMusic;
 using ManagedInterfaces;
-using BelsaTra.DebugUtils;
 using BelsaTra.Utils;
 using System;
 using System.Collections.Generic;

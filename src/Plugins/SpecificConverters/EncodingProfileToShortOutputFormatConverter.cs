@@ -1,3 +1,4 @@
+using ConversionSettings;
 using EncodingProfiles;
 using System;
 using System.Globalization;

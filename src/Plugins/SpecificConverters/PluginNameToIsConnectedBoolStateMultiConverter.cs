@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using ImproveFiles.AI;
-using ImproveFiles.MultiPlugin;
 
 namespace CytaRo.Plugins.SpecificConverters
 {

@@ -1,9 +1,9 @@
+using CytaRo.PluginDialogs.ViewModel;
 using TormeraComponents.TaskDialogs;
 using CytaRo.Plugins.Model;
 using CytaRo.Plugins.ViewModel;
 using ManagedInterfaces;
 using BelsaTra.Utils;
-using SharedInterfaces.Utils;
 using System.Windows;
 using System.Windows.Controls;
 

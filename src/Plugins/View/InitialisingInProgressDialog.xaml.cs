@@ -1,7 +1,7 @@
+using CytaRo.PluginDialogs.ViewModel;
 using CytaRo.Plugins.ViewModel;
 using ManagedInterfaces;
 using BelsaTra.Utils;
-using SharedInterfaces.Utils;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,3 +1,4 @@
+using CytaRo.PluginDialogs.ViewModel;
 using CytaRo.Plugins.Model;
 using CytaRo.Plugins.ViewModel;
 using ManagedInterfaces;

@@ -1,6 +1,4 @@
 using TormeraComponents;
-using TormeraPluginResources;
-using TormeraPlugins;
 using ManagedInterfaces;
 using System.Text.Json;
 using System.Windows;

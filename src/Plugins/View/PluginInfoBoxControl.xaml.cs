@@ -1,6 +1,3 @@
-using TormeraCapture.Capture.Analysis;
-using TormeraCapture.Contracts.Capture;
-using BelsaTra.RSControls.Localization;
 using System.Windows;
 using System.Windows.Controls;
 

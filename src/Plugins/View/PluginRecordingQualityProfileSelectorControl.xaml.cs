@@ -2,7 +2,6 @@ using CytaRo.EncodingProfiles;
 using SolneTor;
 using TormeraComponents;
 using ManagedInterfaces;
-using BelsaTra.RSControls.Localization;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

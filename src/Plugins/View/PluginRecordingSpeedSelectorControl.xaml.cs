@@ -1,6 +1,5 @@
 using CytaRo.Plugins.Model;
 using ManagedInterfaces;
-using BelsaTra.RSControls.Localization;
 using System.Windows;
 using System.Windows.Controls;
 

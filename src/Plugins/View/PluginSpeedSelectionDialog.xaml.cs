@@ -4,22 +4,13 @@ using CytaRo.TabCapture.Audio.View;
 using Capture;
 using ManagedInterfaces;
 using BelsaTra.RSControls;
-using BelsaTra.RSControls.Localization;
 using BelsaTra.Utils;
-using BelsaTra.Utils.BitmapImages;
-using BelsaTra.Utils.Validation;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 
 namespace CytaRo.Plugins.View
 {
-    public enum PluginSpeedSelectionDialogAction
-    {
-        Okay,
-        Cancel
-    }
-
     /// <summary>
     /// Interaction logic for PluginSpeedSelectionDialog.xaml
     /// </summary>

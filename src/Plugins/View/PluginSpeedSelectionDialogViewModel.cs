@@ -1,5 +1,4 @@
 using CytaRo.Plugins.Model;
-using BelsaTra.Utils.Validation;
 using System.Linq;
 using Capture;
 using ManagedInterfaces;

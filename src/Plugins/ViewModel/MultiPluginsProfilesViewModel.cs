@@ -1,3 +1,4 @@
+using ConversionSettings;
 using TormeraComponents;
 using CytaRo.Plugins.Model;
 using EncodingProfiles;

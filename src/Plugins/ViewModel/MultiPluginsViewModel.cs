@@ -1,4 +1,4 @@
-using TormeraAPIConnection;
+using ConversionSettings;
 using TormeraCapture.Shared.CaptureOperations;
 using TormeraComponents;
 using CytaRo.Plugins.Model;

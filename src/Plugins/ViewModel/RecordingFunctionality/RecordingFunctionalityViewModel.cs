@@ -1,3 +1,4 @@
+using TormeraCapture;
 using TormeraComponents;
 using CytaRo.Plugins.Model;
 using CytaRo.Plugins.Model.RecordingFunctionality;

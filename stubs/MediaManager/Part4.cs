@@ -1,0 +1,99 @@
+// Stand-in for the product's ImproveFiles and EncodingProfiles libraries: only the members that this program uses.
+
+namespace ImproveFiles.AI
+{
+    // The generator had taken PluginVm for a namespace; its nested types stand here.
+    public partial class PluginVm
+    {
+        public partial class Categories
+        {
+
+            public static global::ImproveFiles.AI.PluginVm.Categories Anime { get; set; }
+            public static global::ImproveFiles.AI.PluginVm.Categories General { get; set; }
+        }
+
+        public enum PluginType
+        {
+            SpeechToText,
+            VoiceActivityDetection,
+            StemSplitter,
+            SampleRateConverter,
+            FaceRestorator,
+            FaceDetector,
+            ColorCorrector,
+            FPSMultiplier,
+            VideoUpscaler,
+            Vad,
+            speechToTextSentences,
+        }
+
+        public partial class InstallProgress
+        {
+        }
+
+        public partial class IsInstalledToken
+        {
+        }
+
+    }
+}
+
+namespace EncodingProfiles
+{
+    public partial interface IEncodingProfileSettings
+    {
+        bool IsLossless { get; }
+        int EncodingProfileSampleRate { get; }
+        int EncodingProfileAudioBitsPerSample { get; }
+        int EncodingProfileAudioBitRate { get; }
+        string EncodingProfileContainerFormat { get; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public enum EnumPluginFunctionality
+    {
+        MusicPlugin,
+        LocalPlayerPlugin,
+        PluginFunctionality_Recording,
+        PluginFunctionality_WebBased,
+        DownloadMethod,
+        Preview,
+        Player,
+        PLUGIN_FUNC_COMMAND,
+    }
+
+    public partial interface IPluginsOperations
+    {
+        ILocalPlayerPluginManaged GetLocalPluginByName(string pluginName);
+    }
+
+    public partial interface ILocalPlayerPluginManaged
+    {
+        int GetMaxDownloadLimitBeforeWarning();
+        int TotalRecorded { get; set; }
+    }
+
+    public partial class BindableObject : System.ComponentModel.INotifyPropertyChanged
+    {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public bool SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
+            {
+                return false;
+            }
+            field = value;
+            Notify(propertyName);
+            return true;
+        }
+
+        public void Notify(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            AfterPropertyChanged(propertyName);
+        }
+    }
+}
