@@ -716,11 +716,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Controls.ListBoxItem FindVisualAncestorByType<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
-
         public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
             return default;
@@ -1242,11 +1237,6 @@ namespace BelsaTra.Utils
         }
 
         public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
-
-        public static BelsaTra.RSControls.WPFWindow FindVisualAncestorByType<T1>(this System.Windows.FrameworkElement source)
         {
             return default;
         }

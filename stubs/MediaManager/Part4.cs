@@ -1,4 +1,4 @@
-// Stand-in for the product's ImproveFiles and EncodingProfiles libraries: only the members that this program uses.
+// Stand-in for the product's ImproveFiles, EncodingProfiles, ManagedInterfaces, BelsaTra.Utils, SearchMusic and TormeraComponents libraries: only the members that this program uses.
 
 namespace ImproveFiles.AI
 {
@@ -94,6 +94,57 @@ namespace ManagedInterfaces
         {
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             AfterPropertyChanged(propertyName);
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        public static string GetStringResource(string key, string defaultText)
+        {
+            return key;
+        }
+    }
+
+    public static partial class DependencyObjectExtensions
+    {
+        public static T FindVisualAncestorByType<T>(this System.Windows.DependencyObject source) where T : System.Windows.DependencyObject
+        {
+            System.Windows.DependencyObject current = source == null ? null : System.Windows.Media.VisualTreeHelper.GetParent(source);
+            while (current != null && !(current is T))
+            {
+                current = System.Windows.Media.VisualTreeHelper.GetParent(current);
+            }
+            return current as T;
+        }
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchMusicBusinessLogic : Wishlist.WishesAndSearchBusinessLogicBase
+    {
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class TormeraOptionsDialogHelper
+    {
+        public static void openOptionsDialog(object page, bool arg2 = false)
+        {
+        }
+    }
+}
+
+namespace TormeraComponents.TaskDialogs
+{
+    public partial class TaskDialog
+    {
+        public static void ShowMessage(string text, object title = null)
+        {
         }
     }
 }

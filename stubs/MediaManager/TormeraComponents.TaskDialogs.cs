@@ -8,10 +8,6 @@ namespace TormeraComponents.TaskDialogs
 
     public partial class TaskDialog
     {
-        public static void ShowMessage(string arg1, object arg2)
-        {
-        }
-
         public static object GetButtonIndexForCommonButton(object commonButtons, int arg2)
         {
             return default;

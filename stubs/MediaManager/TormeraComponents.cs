@@ -1526,9 +1526,6 @@ namespace TormeraComponents
 
     public partial class TormeraOptionsDialogHelper
     {
-        public static void openOptionsDialog(TormeraComponents.OptionsPageTypes finalizing, bool arg2)
-        {
-        }
 
         public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes tabAudioDevices)
         {

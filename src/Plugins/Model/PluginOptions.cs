@@ -40,6 +40,7 @@ public enum PluginDialogAction
   DISABLE,
   TRY_AGAIN,
   DISCONNECT,
+  INITIALISE,
 }
 
 public static class ContentRetrievingModeTypes
