@@ -699,4 +699,9 @@ namespace BelsaTra.RSControls
     {
     }
 
+
+    public class DragTargetUserControl
+    {
+    }
+
 }

@@ -1430,6 +1430,8 @@ namespace TormeraComponents
         public bool HasDashboardSearch { get; set; }
 
         public bool IsTormeraFreeware { get; set; }
+
+        public bool IsTormeraVisionEdition { get; set; }
     }
 
     public partial class TormeraItemDataHelper
@@ -1536,7 +1538,12 @@ namespace TormeraComponents
 
     public partial class TormeraOptionsDialogHelper
     {
-        public static void openOptionsDialog(TormeraComponents.OptionsPageTypes finalizing, bool arg2)
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes tabAudioDevices)
+        {
+        }
+
+        public static void openSettingsTab(TormeraComponents.OptionsPageTypes plugins)
         {
         }
 
@@ -1852,6 +1859,8 @@ namespace TormeraComponents
     public partial class preBuyNowFeatures
     {
         public static object PUSH_TO_ALL_FEATURES { get; set; }
+
+        public static object VIDEOEDITOR_BENEFIT_IMPROVE_FILES { get; set; }
     }
 
     public partial class AlbumList
@@ -2205,7 +2214,7 @@ namespace TormeraComponents
         public object Profile { get; set; }
         public bool IsAuto { get; set; }
 
-        public object OutputSummary { get; set; }
+        public string OutputSummary { get; set; }
     }
 
     public partial class SearchedItem
@@ -2246,6 +2255,25 @@ namespace TormeraComponents
         {
             return default;
         }
+    }
+
+
+    public class AreYouSatisfiedWithSearchResults
+    {
+
+        public enum UserChoice
+        {
+        UserPlugins,
+        }
+        public void ShowDialog()
+        {
+        }
+
+        public TormeraComponents.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
+    }
+
+    public interface ITormeraAction
+    {
     }
 
 }
