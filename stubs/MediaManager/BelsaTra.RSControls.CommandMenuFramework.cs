@@ -184,4 +184,9 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
     }
 
+
+    public class CommandMenuTracks
+    {
+    }
+
 }

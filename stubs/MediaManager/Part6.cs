@@ -17,24 +17,6 @@ namespace TormeraComponents.AutoRipContext
     }
 }
 
-namespace ManagedInterfaces
-{
-    public partial class BindableObject
-    {
-        public void Notify([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-        }
-
-        protected bool SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value)) return false;
-            field = value;
-            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            return true;
-        }
-    }
-}
 
 namespace BelsaTra.Utils
 {
@@ -51,11 +33,6 @@ namespace BelsaTra.Utils
     public partial class GenUtils
     {
         public static bool ObjectToBool(object value) => value is bool b && b;
-    }
-
-    public partial class GUIUtils
-    {
-        public static string GetStringResource(string key, string defaultText) => defaultText;
     }
 
     public partial class DispatcherInfo
@@ -93,14 +70,8 @@ namespace BelsaTra.Utils
 namespace BelsaTra.RSControls.CommandMenuFramework
 {
     /// <summary>Lets a command menu item pass when its related items are all of type T and pass.</summary>
-    public abstract partial class ItemFilter<T> : IItemFilter
+    public partial class ItemFilter<T> : IItemFilter
     {
-        public static string GetUid(object item) => (item as IFavoriteItem)?.Uid?.ToString();
-
-        protected virtual bool PassItem(T item) => true;
-
-        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items) => System.Linq.Enumerable.All(items, PassItem);
-
         bool IItemFilter.PassItem(object item) => item is T t && PassItem(t);
 
         bool IItemFilter.PassRelatedItems(System.Collections.Generic.List<object> items)
