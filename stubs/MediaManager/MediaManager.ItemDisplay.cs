@@ -133,7 +133,6 @@ namespace MediaManager.ItemDisplay
 
     public partial class VideoInfo3
     {
-        public object Subtitles { get; set; }
     }
 
 

@@ -368,3 +368,31 @@ namespace MediaManager.Model
         public static bool IsAudio(this MediaTypes type) => type == MediaTypes.MusicFiles || type == MediaTypes.OtherAudios || type == MediaTypes.AudioBooks || type == MediaTypes.AudioPodcasts || type == MediaTypes.RecordedStreams || type == MediaTypes.Ringtone;
     }
 }
+
+namespace MediaManager.ItemDisplay
+{
+    public partial class VideoInfo3
+    {
+        public System.Collections.Generic.List<global::SubtitleFile> Subtitles { get; set; }
+    }
+}
+
+public partial class SubtitleFile
+{
+    public bool IsDefault { get; set; }
+}
+
+namespace GlobalPlayer
+{
+    public partial class CurrentPlayingItem : PlayableItem
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        public static object GetResource(string key) => System.Windows.Application.Current?.TryFindResource(key);
+    }
+}
