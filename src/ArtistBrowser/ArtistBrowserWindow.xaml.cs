@@ -16,7 +16,6 @@ using BelsaTra.ArtistBrowser;
 using BelsaTra.Data;
 using BelsaTra.Utils;
 using TormeraComponents;
-using TormeraComponents.ArtistBrowser;
 using Wishlist;
 using BelsaTra.RSControls;
 using ManagedInterfaces;
@@ -1179,6 +1178,16 @@ namespace CytaRo.ArtistBrowser
         }
 
         void IWishlistChangedListener.UpdateAfterWishlistChanged()
+        {
+            UpdateTextOnWishButton();
+        }
+
+        void IWishlistChangedListener.onWishesAdded(IEnumerable<WishItem> addedWishes)
+        {
+            UpdateTextOnWishButton();
+        }
+
+        void IWishlistChangedListener.onWishesRemoved(IEnumerable<WishItem> removedWishes)
         {
             UpdateTextOnWishButton();
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using TormeraComponents.ArtistBrowser;
 using System.Windows.Input;
 using System.ComponentModel;
 using System.Collections;

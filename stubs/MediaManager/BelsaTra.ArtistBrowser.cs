@@ -5,8 +5,6 @@ namespace BelsaTra.ArtistBrowser
     public partial class AlbumItem
     {
 
-        public bool IsWished { get; set; }
-
         public bool IsALLAlbum { get; set; }
 
         public string Album { get; set; }
@@ -29,7 +27,6 @@ namespace BelsaTra.ArtistBrowser
     public partial class ArtistItem
     {
 
-        public object Artist { get; set; }
 
         public ArtistItem(string name)
         {

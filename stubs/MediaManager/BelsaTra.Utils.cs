@@ -1368,10 +1368,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Controls.Canvas FindVisualChild<T1>(BelsaTra.Utils.Ancestor arg1)
-        {
-            return default;
-        }
     }
 
     public partial class GenUtils

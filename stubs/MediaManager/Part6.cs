@@ -2,7 +2,17 @@
 
 namespace BelsaTra.ArtistBrowser
 {
-    public partial class ArtistTitleItem
+    public partial class ArtistItem : BelsaTra.Utils.WishableInterface
+    {
+        public string Artist { get; set; }
+    }
+
+    public partial class AlbumItem : BelsaTra.Utils.WishableInterface
+    {
+        public string Artist { get; set; }
+    }
+
+    public partial class ArtistTitleItem : BelsaTra.Utils.WishableInterface
     {
         public int SequenceNumber { get; set; }
         public int HitRank { get; set; }
@@ -394,5 +404,57 @@ namespace BelsaTra.Utils
     public partial class GUIUtils
     {
         public static object GetResource(string key) => System.Windows.Application.Current?.TryFindResource(key);
+    }
+}
+
+namespace BelsaTra.Data
+{
+    public partial class DataModelInterface
+    {
+        public virtual void InitializeArtistBrowserDataModel()
+        {
+        }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class ArtistBrowserDataModelBase : BelsaTra.Data.DataModelInterface
+    {
+        public void triggerSearch(object item)
+        {
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class ScopedTraceNETSafe : System.IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+
+    public partial class GenUtils
+    {
+        public static object GetResource(System.Windows.ResourceDictionary resources, string key, object defaultValue)
+            => resources != null && resources.Contains(key) ? resources[key] : defaultValue;
+    }
+
+    public partial class GUIUtils
+    {
+        /// <summary>The first visual descendant of type T, depth first.</summary>
+        public static T FindVisualChild<T>(System.Windows.DependencyObject parent) where T : System.Windows.DependencyObject
+        {
+            int count = parent == null ? 0 : System.Windows.Media.VisualTreeHelper.GetChildrenCount(parent);
+            for (int i = 0; i < count; i++)
+            {
+                var child = System.Windows.Media.VisualTreeHelper.GetChild(parent, i);
+                var found = child as T ?? FindVisualChild<T>(child);
+                if (found != null) return found;
+            }
+            return null;
+        }
     }
 }

@@ -43,9 +43,6 @@ namespace TormeraComponents
         {
         }
 
-        public void triggerSearch(BelsaTra.Utils.WishableInterface arg1)
-        {
-        }
 
         public void RetrieveCompilation(string compilation)
         {
