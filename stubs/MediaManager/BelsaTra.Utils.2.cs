@@ -478,10 +478,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class MainWnd
-    {
-    }
-
     public class OverviewUserControl
     {
 
