@@ -393,26 +393,26 @@ namespace BelsaTra.Utils
     }
 
 
-    public static class ButtonExtensions
+    public static partial class ButtonExtensions
     {
         public static void attachContextMenu(this System.Windows.Controls.Button source, System.Windows.Controls.ContextMenu menu)
         {
         }
     }
 
-    public class CoversListBox
+    public partial class CoversListBox
     {
 
         public static object SelectedItem { get; set; }
         public static System.Collections.Generic.IEnumerable<System.Windows.Media.ImageSource> ItemsSource { get; set; }
     }
 
-    public class CoversPopup
+    public partial class CoversPopup
     {
         public static bool IsOpen { get; set; }
     }
 
-    public class ExportContextMenuHelper
+    public partial class ExportContextMenuHelper
     {
 
         public ExportContextMenuHelper(System.Windows.Controls.UserControl arg1)
@@ -423,18 +423,18 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class FaviconControl
+    public partial class FaviconControl
     {
     }
 
-    public interface IContextMenuWrapperListener
+    public partial interface IContextMenuWrapperListener
     {
 
         void onMenuItemClicked(ManagedInterfaces.ContextMenuWrapper menu, System.Windows.Controls.MenuItem menuItem);
         object getMenuDataModel(ManagedInterfaces.ContextMenuWrapper menu);
     }
 
-    public static class ImageExtensions
+    public static partial class ImageExtensions
     {
         public static void SetScrollableContent(this System.Windows.Controls.Image source, BelsaTra.RSControls.WPFListViewBase lb)
         {
@@ -453,7 +453,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class ImprovementsHelperGUI
+    public partial class ImprovementsHelperGUI
     {
 
         public static object GetStemTypeName(ImproveFiles.StemSplitter.eStemType stemType)
@@ -471,21 +471,21 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class ListOfPlaylistControlInplaceEdit
+    public partial class ListOfPlaylistControlInplaceEdit
     {
         public ListOfPlaylistControlInplaceEdit()
         {
         }
     }
 
-    public class OverviewUserControl
+    public partial class OverviewUserControl
     {
 
         public System.Windows.Controls.Control scrollContainer { get; set; }
         public BelsaTra.Utils.OverviewBusinessLogic BusinessLogic { get; set; }
     }
 
-    public class PluginDialogsManager
+    public partial class PluginDialogsManager
     {
         public static BelsaTra.Utils.PluginDialogsManager Instance { get; set; }
 
@@ -496,13 +496,13 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class SimplePlayControl
+    public partial class SimplePlayControl
     {
         public double Volume { get; set; }
     }
 
 
-    public class PluginsViewModel
+    public partial class PluginsViewModel
     {
 
         public BelsaTra.Utils.StateNotifier StateNotifier { get; set; }
@@ -510,7 +510,7 @@ namespace BelsaTra.Utils
     }
 
 
-    public class BusinessLogicBridge
+    public partial class BusinessLogicBridge
     {
 
         public object GetAllMoPluginsList()
@@ -523,7 +523,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class StateNotifier
+    public partial class StateNotifier
     {
         public void AddListener(System.Action onPluginStateChanged)
         {
@@ -531,7 +531,7 @@ namespace BelsaTra.Utils
     }
 
 
-    public class AllPluginsList
+    public partial class AllPluginsList
     {
         public BelsaTra.Utils.FirstOrDefaultInfo7 FirstOrDefault(System.Func<object, bool> arg1)
         {
@@ -540,27 +540,27 @@ namespace BelsaTra.Utils
     }
 
 
-    public class FirstOrDefaultInfo7
+    public partial class FirstOrDefaultInfo7
     {
     }
 
 
-    public class ChooseJobUserControl
+    public partial class ChooseJobUserControl
     {
     }
 
-    public class CommonPlayListImpl
+    public partial class CommonPlayListImpl
     {
         public static void SetPlayList(BelsaTra.RSControls.WPFListBox jobsListBox, BelsaTra.Utils.CustomPlaylistForListBox arg2)
         {
         }
     }
 
-    public class ConverterTrackViewModel
+    public partial class ConverterTrackViewModel
     {
     }
 
-    public class CustomPlaylistForListBox
+    public partial class CustomPlaylistForListBox
     {
 
         public CustomPlaylistForListBox(BelsaTra.RSControls.WPFListBox jobsListBox)
@@ -571,7 +571,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class FolderBrowserHelper
+    public partial class FolderBrowserHelper
     {
         public static string GetFolderPC(string text)
         {
@@ -579,7 +579,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class HighSpeedWarningDialog
+    public partial class HighSpeedWarningDialog
     {
 
         public enum HighSpeedWarningDialogAction
@@ -593,7 +593,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.HighSpeedWarningDialog.HighSpeedWarningDialogAction ResultAction { get; set; }
     }
 
-    public class MainWnd
+    public partial class MainWnd
     {
 
         public BelsaTra.Utils.SecondaryFrameAndTopBar secondaryFrameAndTopBar { get; set; }
@@ -617,7 +617,7 @@ namespace BelsaTra.Utils
     }
 
 
-    public class VideoFramePicker
+    public partial class VideoFramePicker
     {
 
         public double Duration { get; set; }
@@ -637,29 +637,123 @@ namespace BelsaTra.Utils
     }
 
 
-    public class AllowedLengths
+    public partial class AllowedLengths
     {
     }
 
-    public class MainFrameAndTopBar
+    public partial class MainFrameAndTopBar
     {
         public System.Windows.Visibility Visibility { get; set; }
     }
 
-    public class SecondaryFrameAndTopBar
+    public partial class SecondaryFrameAndTopBar
     {
 
         public BelsaTra.Utils.ChildrenInfo5 Children { get; set; }
         public System.Windows.Visibility Visibility { get; set; }
     }
 
-    public class ShowDialog
+    public partial class ShowDialog
     {
     }
 
 
-    public class ChildrenInfo5
+    public partial class ChildrenInfo5
     {
+    }
+
+
+    public partial class BackgroundPageVm
+    {
+        public static BelsaTra.Utils.BackgroundPageVm Instance { get; set; }
+
+        public void UpdateAll()
+        {
+        }
+    }
+
+    public partial class BroadcastTabNormalView
+    {
+        public static void OnVirtualizingPanel_Loaded(object sender)
+        {
+        }
+    }
+
+    public partial class CommandMenuMop
+    {
+
+        public void UpdateMenuItems()
+        {
+        }
+
+        public object menuInfo { get; set; }
+
+        protected virtual void OnRelatedItemsChanged()
+        {
+        }
+        protected virtual System.Collections.Generic.List<object> OnGetRelatedItems(System.Collections.Generic.List<object> value)
+        {
+            return default;
+        }
+
+        public object Location { get; set; }
+
+        public object ViewPtr { get; set; }
+    }
+
+    public partial class CommandMenuMusicArtists
+    {
+        public int Height { get; set; }
+    }
+
+    public partial class EqualizerButton
+    {
+    }
+
+    public partial class FreewareAddsMenuHelper
+    {
+        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, string arg2)
+        {
+        }
+    }
+
+    public partial class MainWnd
+    {
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_MP { get; set; }
+
+        public BelsaTra.Utils.VideoPlayerUserControl_Main videoPlayerUserControl_Main { get; set; }
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_ItemDisplayOnlyMode { get; set; }
+
+        public BelsaTra.Utils.VideoPlayWnd videoPlayWnd { get; set; }
+        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVProgramItem tvItem)
+        {
+        }
+    }
+
+    public partial class MoImageWithBackground
+    {
+    }
+
+    public partial class NoInternetAvailableUserControl
+    {
+
+        public void SetValue(System.Windows.DependencyProperty rowProperty, int arg2)
+        {
+        }
+        public System.Windows.Thickness Margin { get; set; }
+    }
+
+
+    public partial class VideoPlayWnd
+    {
+        public System.Windows.FrameworkElement videoPlayerUserControl { get; set; }
+    }
+
+    public partial class VideoPlayerUserControl_Main
+    {
+        public System.Windows.Visibility Visibility { get; set; }
     }
 
 }

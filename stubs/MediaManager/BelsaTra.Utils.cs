@@ -860,13 +860,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public enum EGuiState
-    {
-        Miniplayer,
-        itemDisplayOnly,
-        miniPlayer,
-        normalView,
-    }
 
     public enum EMfcOptionsPages
     {
@@ -1296,16 +1289,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, object arg2)
-        {
-            return default;
-        }
 
-        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject arg2, out object treeLevel)
-        {
-            treeLevel = default;
-            return default;
-        }
 
         public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
         {
@@ -3510,7 +3494,6 @@ namespace BelsaTra.Utils
     public partial class RadioAndWishesFilterDataModel
     {
 
-        public static BelsaTra.Utils.ValidationResultInfo ValidationResult { get; set; }
 
         public bool IsCalledFromOptions { get; set; }
 
@@ -3521,10 +3504,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object SaveToConfig()
-        {
-            return default;
-        }
     }
 
     public enum RadioHistoryItemActionTypes
@@ -3583,7 +3562,6 @@ namespace BelsaTra.Utils
 
         public object StationsAvailableForBrowsing { get; set; }
 
-        public static BelsaTra.Utils.ERestrictType eRestrictType { get; set; }
 
         public void NotifyUpdateAdvancedSettings()
         {
@@ -3616,7 +3594,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object RestrictType { get; set; }
 
         public void SaveToConfig(object arg1)
         {
@@ -4205,6 +4182,9 @@ namespace BelsaTra.Utils
 
     public partial class TabRadioNormalView
     {
+        public void StartOrChange_RecordingJob()
+        {
+        }
     }
 
     public partial class TabTVAddCustom
@@ -4305,10 +4285,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object ParseTormeraId(string arg1)
-        {
-            return default;
-        }
     }
 
     public partial class TormeraTrayIcon
@@ -4755,7 +4731,7 @@ namespace BelsaTra.Utils
         public bool IsChecked { get; set; }
     }
 
-    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Panel
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.VirtualizingPanel
     {
 
         protected virtual bool AllowHorizontalScrolling()
@@ -5109,15 +5085,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum eRecordingTimerStatus
-    {
-        Missed,
-        Performed,
-        Stopping,
-        InProgress,
-        Starting,
-        Scheduled,
-    }
 
     public enum eRecordingTimerStopCode
     {
@@ -5275,12 +5242,6 @@ namespace BelsaTra.Utils
         public object edit { get; set; }
     }
 
-    public partial class ERestrictType
-    {
-
-        public object adminRestricted { get; set; }
-        public object eAdvanced { get; set; }
-    }
 
     public partial class EditableDataInfo3
     {
@@ -5552,12 +5513,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class ValidationResultInfo
-    {
-
-        public object MinGreaterThenMax { get; set; }
-        public object NonNumbersInMinMax { get; set; }
-    }
 
     public partial class VideoInfo
     {

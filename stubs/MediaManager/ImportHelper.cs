@@ -2,7 +2,7 @@
 
 namespace ImportHelper
 {
-    public class PlaylistImporter
+    public partial class PlaylistImporter
     {
 
         public System.Threading.Tasks.Task ImportAsync()

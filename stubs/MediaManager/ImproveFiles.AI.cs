@@ -209,7 +209,7 @@ namespace ImproveFiles.AI
     }
 
 
-    public class PluginInfo3
+    public partial class PluginInfo3
     {
         public object Features { get; set; }
     }

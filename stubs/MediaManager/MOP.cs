@@ -1384,7 +1384,7 @@ namespace MOP
     }
 
 
-    public interface IMoView
+    public partial interface IMoView
     {
 
         System.Windows.FrameworkElement getAdornedElement(System.Windows.RoutedEventArgs e);

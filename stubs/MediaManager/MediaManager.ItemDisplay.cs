@@ -137,7 +137,7 @@ namespace MediaManager.ItemDisplay
     }
 
 
-    public class GetItemDisplayLayoutConverter
+    public partial class GetItemDisplayLayoutConverter
     {
         public static System.Enum GetLayout(MoItemDisplayData itemDisplayData, MediaManager.Model.MediaTypes currentMediaType)
         {
@@ -145,7 +145,7 @@ namespace MediaManager.ItemDisplay
         }
     }
 
-    public class MainItemButton
+    public partial class MainItemButton
     {
 
         public void UpdateMainItemButtonStateWithDelay()

@@ -90,7 +90,7 @@ namespace ManagedInterfaces
             return true;
         }
 
-        public void Notify(string propertyName)
+        public void Notify([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             AfterPropertyChanged(propertyName);
