@@ -1,6 +1,4 @@
-using CM = BelsaTra.Common;
 using BelsaTra;
-using BelsaTra.RSBaseService;
 using BelsaTra.RSControls;
 using System;
 using System.Windows;

@@ -67,5 +67,10 @@ namespace CytaRo
         {
             UpdateMainItemButtonStateWithDelay();
         }
+
+        void IWishlistChangedListener.UpdateAfterWishlistChanged()
+        {
+            UpdateMainItemButtonStateWithDelay();
+        }
     }
 }

@@ -5,6 +5,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using BelsaTra.RSControls;
 using Point = System.Windows.Point;
+using Popup = System.Windows.Controls.Primitives.Popup;
 using UnsafeMethods = BelsaTra.UnsafeMethods;
 using BelsaTra.Utils;
 using TormeraComponents;

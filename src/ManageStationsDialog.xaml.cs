@@ -1,4 +1,4 @@
-using AudialsComponents;
+using TormeraComponents;
 using BelsaTra.RSControls;
 using System.Windows;
 using System.Windows.Controls;

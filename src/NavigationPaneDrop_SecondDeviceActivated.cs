@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Converter = ConvertersService;
 
 using ManagedInterfaces;
 
@@ -108,7 +107,7 @@ namespace CytaRo
         {
             // Files from the local library can only go to the second device, so its entry and the
             // tab selector area become targets.
-            visualChildsWereExtracted = visualChildsExtractor.GetVisualsForMO_LocalCase(out moSecondDeviceText, out moTabSelectorsArea);
+            visualChildsWereExtracted = visualChildsExtractor.GetVisualsForMO_LocalCase(ref moSecondDeviceText, ref moTabSelectorsArea);
 
             // On failed extraction the flag stays false, which also makes the matching unhook a
             // no-op.
@@ -185,7 +184,7 @@ namespace CytaRo
         {
             // Files from the second device can only go back to the local library, so the group
             // text is the target here.
-            visualChildsWereExtracted = visualChildsExtractor.GetVisualsForMO_SecondDeviceCase(out moGroupText, out moTabSelectorsArea);
+            visualChildsWereExtracted = visualChildsExtractor.GetVisualsForMO_SecondDeviceCase(ref moGroupText, ref moTabSelectorsArea);
 
             if (!visualChildsWereExtracted)
                 return;
@@ -258,7 +257,7 @@ namespace CytaRo
         {
             // Mixed files can go either way, so the group text and the second-device entry each
             // get their own enter and drop handler.
-            visualChildsWereExtracted = visualChildsExtractor.GetVisualsForMO_MixedCase(out moGroupText, out moSecondDeviceText, out moTabSelectorsArea);
+            visualChildsWereExtracted = visualChildsExtractor.GetVisualsForMO_MixedCase(ref moGroupText, ref moSecondDeviceText, ref moTabSelectorsArea);
 
             if (!visualChildsWereExtracted)
                 return;

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Interop;
-using manifold;
 using System.Windows.Media;
 using System.Windows.Controls.Primitives;
 using ManagedInterfaces;

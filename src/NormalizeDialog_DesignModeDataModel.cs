@@ -1,4 +1,3 @@
-using CytaRo.Capture;
 using System.Collections.Generic;
 using BelsaTra.Utils;
 using System.Windows;

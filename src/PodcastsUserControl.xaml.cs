@@ -1,8 +1,7 @@
 // ReSharper disable CheckNamespace
 
-using AudialsComponents;
-using AudialsComponents.AudialsServerAPI;
-using Microsoft.Xaml.Behaviors.Core;
+using TormeraComponents;
+using TormeraComponents.TormeraServerAPI;
 using Podcast;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
@@ -100,7 +99,7 @@ namespace CytaRo
             // finds it already in place.
             podcastsPlayList = new PlayListForListBoxImpl("Podcasts", "MultiSelectionItemDisplayData_Summary_Podcasts", this.listBoxPodcasts);
             CommonPlayListImpl.SetPlayList(this.listBoxPodcasts, podcastsPlayList);
-            podcastsPlayList.IsAudialsServerList = true;
+            podcastsPlayList.IsTormeraServerList = true;
             podcastsPlayList.setLivingItemSetter(businessLogic);
        
             businessLogic.initListBox(this.listBoxPodcasts, podcastsPlayList);
@@ -187,7 +186,7 @@ namespace CytaRo
         void selectionChangePodcasts(object sender, SelectionChangedEventArgs e)
         {
             // reset audials concept data
-            AudialsConcept.resetCurrentAudialsConcept();
+            TormeraConcept.resetCurrentTormeraConcept();
         }
 
         void clickStopAutoUpdate(object sender, RoutedEventArgs e)
@@ -328,7 +327,7 @@ namespace CytaRo
 
         private void GoToMyLibrary_Click(object sender, RoutedEventArgs e)
         {
-            GUITabSelector.Instance.selectTab(ManagedInterfaces.AudialsTabViews.eAudialsTabView_MyPodcasts);
+            GUITabSelector.Instance.selectTab(ManagedInterfaces.TormeraTabViews.PodcastFavorites);
         }
     }
 }

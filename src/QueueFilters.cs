@@ -1,6 +1,7 @@
 using System;
 using ImproveFiles;
 using BelsaTra.RSControls.CommandMenuFramework;
+using System.Collections.Generic;
 
 namespace CytaRo;
 

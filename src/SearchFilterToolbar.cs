@@ -15,11 +15,6 @@ using System.Windows.Media.Imaging;
 using BelsaTra.Plugin;
 using System.Windows.Threading;
 using ManagedInterfaces;
-using BaseServices.Info;
-using Tormera.Api;
-using CustomerAccounts;
-using BelsaTra.Plugin.DialogServices;
-using TormeraComponents.TabSearch;
 using Utils;
 
 namespace CytaRo

@@ -1,4 +1,3 @@
-using BelsaTra.Localization;
 using BelsaTra.Utils;
 using SearchMusic;
 using System;
@@ -9,7 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using CytaRo.DragDropManager;
 using ManagedInterfaces;
-using RSLogger.Base;
 using CytaRo.Plugins.Model;
 using TormeraCapture.Plugins;
 using TormeraComponents.Utils;

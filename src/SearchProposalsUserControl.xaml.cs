@@ -12,10 +12,10 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using jData;
 using jData.media;
-using jData.fileSystem;
 using BelsaTra.ArtistBrowser;
 using BelsaTra.RSControls;
 using System.Windows.Controls.Primitives;
+using Track = jData.media.Track;
 
 #nullable enable
 

@@ -5,13 +5,11 @@ using System.Windows.Threading;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 
-using CrashHandler;
 
 using BelsaTra;
 using BelsaTra.ArtistBrowser;
 using BelsaTra.Utils;
 using BelsaTra.RSControls;
-using TormeraComponents.ArtistBrowser.ExternalData;
 
 using CytaRo.ArtistBrowser;
 using Messenger = GalaSoft.MvvmLight.Messaging.Messenger;

@@ -1,7 +1,6 @@
 using Microsoft.Win32;
 using Music;
 using BelsaTra.ArtistBrowser;
-using BelsaTra.Localization;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Tormera;
 using BelsaTra.RSControls;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using CytaRo.Converters;
-using MediaManager.Utils;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 using System;

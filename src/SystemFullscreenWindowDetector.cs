@@ -1,5 +1,5 @@
 using BelsaTra.Utils;
-using BelsaTra.Utils.Win32Enums;
+using static BelsaTra.Utils.Win32Enums;
 using System;
 using System.Runtime.InteropServices;
 

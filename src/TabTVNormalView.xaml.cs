@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 
-using CytaRo.TabTVWebSites;
 
 using ManagedInterfaces;
 
@@ -12,7 +11,6 @@ using BelsaTra.Utils;
 
 using TVPrograms;
 using GlobalPlayer;
-using GlobalPlayer.URLPreView;
 
 using System.Windows;
 

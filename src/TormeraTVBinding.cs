@@ -1,6 +1,5 @@
 using TormeraComponents;
 using CefSharp;
-using CefSharp.ModelBinding;
 using System;
 using System.Linq.Expressions;
 using System.Windows;

@@ -20,6 +20,10 @@ namespace CytaRo
     Failed
   }
 
+  public class SearchProposalEventArgs : System.EventArgs
+  {
+  }
+
   public delegate void SearchProposalEventHandler( object sender,
                                                    SearchProposalEventArgs e );
 }

@@ -10,7 +10,6 @@ using System.Windows.Data;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 
-using BaseServices;
 
 using TormeraComponents;
 using TormeraComponents.Wishes;

@@ -1,11 +1,8 @@
-using TormeraBase.Files;
 using TormeraComponents;
-using TormeraComponents.Subtitles;
 using CytaRo.VideoEditor;
 using GlobalPlayer;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
-using Subtitles.ManagedInterfaces;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -6,7 +6,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
-    public partial class CmfPropertiesSelector : System.Windows.UIElement
+    public partial class CmfPropertiesSelector : System.Windows.DependencyObject
     {
 
         public virtual System.Windows.VerticalAlignment? GetVerticalAlignment(object item, System.Windows.DependencyObject container)

@@ -128,9 +128,9 @@ namespace ImproveFiles
 
         public BelsaTra.Utils.JobsViewVm ActiveVm { get; set; }
 
-        public ImproveFiles.AudioJobsVm AudioJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
 
-        public ImproveFiles.VideoJobsVm VideoJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; }
         public bool IsVideoMode { get; set; }
     }
 
@@ -512,9 +512,9 @@ namespace ImproveFiles
 
         public ImproveFiles.AllJobParents AllJobParents { get; set; }
 
-        public ImproveFiles.AudioJobsVm AudioJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
 
-        public ImproveFiles.VideoJobsVm VideoJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; }
         public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; }
     }
 
@@ -534,13 +534,6 @@ namespace ImproveFiles
         {
             return default;
         }
-    }
-
-    public partial class AudioJobsVm
-    {
-        public int RemainingJobsCount { get; set; }
-
-        public bool ShouldQueueRun { get; set; }
     }
 
     public partial class ChildrenInfo3
@@ -601,13 +594,6 @@ namespace ImproveFiles
     public partial class VideoInfoInfo
     {
         public TormeraBase.FFMpeg.VideoFileInfo.AudioStream CurrentAudio { get; set; }
-    }
-
-    public partial class VideoJobsVm
-    {
-        public int RemainingJobsCount { get; set; }
-
-        public bool ShouldQueueRun { get; set; }
     }
 
 

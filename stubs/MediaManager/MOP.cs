@@ -380,11 +380,8 @@ namespace MOP
 
         bool isImageItem();
 
-        MOP.ExtendedData GetExtendedData<T1>(string arg1, object arg2);
-
         bool isNormalItem();
 
-        void SetExtendedData(string arg1, HeaderItemExtension.IntBox arg2);
         bool isHeaderItem();
     }
 
@@ -1064,8 +1061,6 @@ namespace MOP
 
     public partial class UIState
     {
-
-        public static bool IsCleaningDuplicatesMode { get; set; }
 
         public static bool ShowFilterBar { get; set; }
 

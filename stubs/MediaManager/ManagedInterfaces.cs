@@ -59,13 +59,6 @@ namespace ManagedInterfaces
             return default;
         }
 
-        public object SetAndNotify(ref ImproveFiles.ImprovementJobParent selectedJobParent, ImproveFiles.ImprovementJobParent value, string arg3)
-        {
-            return default;
-        }
-        public void Notify(string arg1)
-        {
-        }
 
         public object IsInitialValue { get; set; }
 

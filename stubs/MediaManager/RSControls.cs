@@ -4,8 +4,6 @@ namespace RSControls
 {
     public partial class ContextMenu_StaysOpen
     {
-
-        public System.Windows.Controls.UserControl PlacementTarget { get; set; }
         public void closeContextMenu()
         {
         }

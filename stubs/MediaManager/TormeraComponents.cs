@@ -1169,8 +1169,6 @@ namespace TormeraComponents
     public partial class TVProgramsDataModel
     {
 
-        public bool IsTwoColumnsViewOn { get; set; }
-
         public bool IsProgramDetailsView { get; set; }
 
         public bool IsFavoritesSelected { get; set; }
@@ -2222,5 +2220,6 @@ namespace TormeraComponents
             return default;
         }
     }
+
 
 }

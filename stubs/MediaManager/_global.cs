@@ -318,24 +318,6 @@
         public SolneTor.SourceType ItemSourceType { get; set; }
     }
 
-    public partial class ItemFilter<T>
-    {
-
-        public static string GetUid(object item)
-        {
-            return default;
-        }
-
-        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<MediaTrack> items)
-        {
-            return default;
-        }
-        protected virtual bool PassItem(MediaTrack item)
-        {
-            return default;
-        }
-    }
-
     public enum ItemTypes
     {
         LongStreamLink,

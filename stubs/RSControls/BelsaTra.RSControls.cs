@@ -669,17 +669,8 @@ namespace BelsaTra.RSControls
         public object type_from_now { get; set; }
     }
 
-    public partial class TextBoxNormal
+    public partial class TextBoxNormal : WPFTextBox
     {
-
-        public int CaretIndex { get; set; }
-
-        public string Text { get; set; }
-        public event System.EventHandler<System.Windows.Controls.TextChangedEventArgs> TextChanged;
-
-        public void Paste()
-        {
-        }
     }
 
 
