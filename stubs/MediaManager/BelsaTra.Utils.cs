@@ -1425,11 +1425,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static double ObjectToDouble(string arg1)
-        {
-            return default;
-        }
-
         public static System.Windows.Rect ZoomRect(System.Windows.Rect wndRect, double zoomFactor, bool arg3)
         {
             return default;

@@ -397,3 +397,24 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace BelsaTra.Utils
+{
+    public partial class GenUtils
+    {
+        /// <summary>Number from a value of any numeric type or from its invariant text; 0 when it is none.</summary>
+        public static double ObjectToDouble(object value)
+        {
+            if (value is string text)
+                return double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var parsed) ? parsed : 0;
+            try
+            {
+                return System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            catch (System.Exception)
+            {
+                return 0;
+            }
+        }
+    }
+}
