@@ -380,17 +380,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class BrushAdorner
-    {
-
-        public BrushAdorner(System.Windows.FrameworkElement adornedElement, System.Windows.Media.SolidColorBrush arg2, System.Windows.Rect arg3)
-        {
-        }
-        public BrushAdorner()
-        {
-        }
-    }
-
     public partial class CaptureEncodingProfileManager
     {
 
@@ -1355,9 +1344,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void SetWindowOwner_MainWnd(BelsaTra.Utils.WaitingWindow waitingWindow)
-        {
-        }
 
         public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
         {
@@ -1393,11 +1379,6 @@ namespace BelsaTra.Utils
         }
 
         public static string normalizeStationName4DirectLinks(string stationName)
-        {
-            return default;
-        }
-
-        public static double ObjectToDouble(string arg1)
         {
             return default;
         }
@@ -1654,8 +1635,6 @@ namespace BelsaTra.Utils
 
     public partial interface IFilterOptionsCfg
     {
-
-        object CurrentSimpleMode { get; set; }
         bool? IsFilterToAvoidArtists { get; set; }
     }
 
@@ -3198,11 +3177,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum PlaylistSortToStringConverter
-    {
-        resources,
-    }
-
     public partial class PlaylistsMenu
     {
 
@@ -3971,10 +3945,6 @@ namespace BelsaTra.Utils
 
     public partial class StringNoLocale
     {
-        public static string format(string arg1, double scaledVideoRect_L, double scaledVideoRect_T)
-        {
-            return default;
-        }
     }
 
     public partial class SubtitleFileCollection
@@ -3983,12 +3953,6 @@ namespace BelsaTra.Utils
 
     public partial class TVProgramsZoomInfo
     {
-
-        public BelsaTra.Utils.RetryFullScreenIntervalMilliSecs retryFullScreenIntervalMilliSecs { get; set; }
-
-        public BelsaTra.Utils.VideoRect videoRect { get; set; }
-
-        public BelsaTra.Utils.BrowserSize browserSize { get; set; }
 
         public bool fullScreen { get; set; }
         public bool hideVideoControls { get; set; }
@@ -4364,7 +4328,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.DispatcherInfo Dispatcher { get; set; }
         public static void BeginInvoke(System.Action arg1)
         {
         }

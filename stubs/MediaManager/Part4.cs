@@ -78,36 +78,11 @@ namespace ManagedInterfaces
     public partial class BindableObject : System.ComponentModel.INotifyPropertyChanged
     {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        public bool SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
-            {
-                return false;
-            }
-            field = value;
-            Notify(propertyName);
-            return true;
-        }
-
-        public void Notify([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            AfterPropertyChanged(propertyName);
-        }
     }
 }
 
 namespace BelsaTra.Utils
 {
-    public partial class GUIUtils
-    {
-        public static string GetStringResource(string key, string defaultText)
-        {
-            return key;
-        }
-    }
-
     public static partial class DependencyObjectExtensions
     {
         public static T FindVisualAncestorByType<T>(this System.Windows.DependencyObject source) where T : System.Windows.DependencyObject

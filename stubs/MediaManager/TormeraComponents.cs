@@ -1186,8 +1186,6 @@ namespace TormeraComponents
     public partial class TVProgramsDataModel
     {
 
-        public bool IsTwoColumnsViewOn { get; set; }
-
         public bool IsProgramDetailsView { get; set; }
 
         public bool IsFavoritesSelected { get; set; }
@@ -2355,5 +2353,6 @@ namespace TormeraComponents
         {
         }
     }
+
 
 }
