@@ -6,7 +6,6 @@ using Utils;
 
 using PluginsManager;
 using RSWpfControls = BelsaTra.RSControls;
-using ButtonBehaviors;
 
 namespace CytaRo
 {

@@ -26,7 +26,6 @@ using System.Windows.Threading;
 using ManagedInterfaces;
 using TormeraComponents;
 using CytaRo.UserConfirmationDialogs;
-using CytaRo.Utils;
 using TormeraComponents.AutoRipContext;
 using TormeraComponents.TormeraSessions;
 using TormeraComponents.Utils;
@@ -39,7 +38,6 @@ using BelsaTra.ArtistBrowser;
 using GlobalPlayer;
 using ManagedConfig;
 using SolneTor;
-using Search;
 using Dashboard;
 using TVPrograms;
 using AutoRip;
@@ -53,6 +51,7 @@ using SearchMusic;
 using JobLimit;
 using Utils;
 using Microsoft.Win32;
+using Win32Structures = BelsaTra.Utils.Win32Structures;
 
 namespace CytaRo
 {
@@ -891,7 +890,7 @@ namespace CytaRo
 
         #endregion
 
-        private void buttonExit_Click(object sender, RoutedEventArgs e)
+        internal void buttonExit_Click(object sender, RoutedEventArgs e)
         {
             Logger.Instance().WriteLog(LogLevels.logINFO, "MainWnd.buttonExit_Click - begin");
             tormeraKernel.exitTormera(true);
@@ -1012,10 +1011,7 @@ namespace CytaRo
                 UIDispatcher.BeginInvoke(DispatcherPriority.Background,
                     new Action(() =>
                     {
-                        StopThreadMonitor();
-                        CommonConfig.Instance.CurrentSkinName = selectedSkin.ToLower();
-                        tormeraKernel.reloadSkin();
-                        StartThreadMonitor();
+                        ChangeAndReloadSkin(selectedSkin);
                     }));
             }
         }

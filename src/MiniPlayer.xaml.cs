@@ -5,7 +5,6 @@ using System.Windows.Controls.Primitives;
 using MOP;
 using BelsaTra.Utils;
 using System.Windows;
-using CommonUtils;
 using BelsaTra;
 using SolneTor;
 using TormeraComponents;

@@ -5,7 +5,6 @@ using GalaSoft.MvvmLight.Command;
 using ManagedInterfaces;
 using ActivityFlow;
 using BelsaTra.Utils;
-using MusicChart;
 
 namespace CytaRo
 {

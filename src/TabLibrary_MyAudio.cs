@@ -2,16 +2,16 @@ using BelsaTra.Utils;
 
 namespace CytaRo
 {
-    using AudialsComponents;
+    using TormeraComponents;
     using MediaManager;
 
     /// <summary>
     /// Library tab for audio; the view is built and set as normalView before the common settings
     /// are applied.
     /// </summary>
-    class TabLibrary_MyAudio : WpfAudialsTab<MaeUserControl_Audio>
+    class TabLibrary_MyAudio : WpfTormeraTab<MaeUserControl_Audio>
     {
-        public TabLibrary_MyAudio(AudialsTabInitializationData initData) : base()
+        public TabLibrary_MyAudio(TormeraTabInitializationData initData) : base()
         {
             using (new ScopedTraceNETSafe("TabLibrary_MyAudio"))
             {
@@ -25,7 +25,7 @@ namespace CytaRo
         /// The search proposals come from the media manager's audio handler, whichever tab view is
         /// passed.
         /// </summary>
-        public override SearchProposal.ISearchProposalsHandler getProposalsHandler(ManagedInterfaces.AudialsTabViews tabView)
+        public override TormeraComponents.SearchProposal.ISearchProposalsHandler getProposalsHandler(ManagedInterfaces.TormeraTabViews tabView)
         {
             return global::MediaManager.MoManager.Instance.MaeTabSearchProposalHandler_Audio;
         }

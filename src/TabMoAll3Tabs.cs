@@ -1,15 +1,11 @@
 namespace CytaRo {
     using System.Windows.Forms;
     using MOP;
-    using PluginData;
-    using TormeraTabData;
-    using TormeraAPI;
     using System.Windows;
     using TormeraBase;
     using TormeraComponents;
     using GlobalPlayer;
     using SolneTor;
-    using JamendoInterface;
     using CytaRo;
 
     /// <summary>

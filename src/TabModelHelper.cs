@@ -19,7 +19,7 @@ namespace CytaRo
         /// This entry is kept outside tabDataList, so it is never part of the sorted and grouped
         /// view.
         /// </summary>
-        TabData tormeraAppsTabData = new TabData(TormeraTabs.TormeraAppsTab);
+        TabData tormeraAppsTabData = new TabData(TormeraTabs.TormeraApps);
         List<TabData> tabDataList = new List<TabData>();
         Dictionary<TabButtonGroupType, GroupTab> groupsTabData = new Dictionary<TabButtonGroupType, GroupTab>();
 
@@ -219,7 +219,7 @@ namespace CytaRo
                 case TormeraTabs.RadioStationsTab:
                 case TormeraTabs.PodcastsTab:
                 case TormeraTabs.MoviesEntertainmentTab:
-                case TormeraTabs.TormeraAppsTab:
+                case TormeraTabs.TormeraApps:
                 case TormeraTabs.CaptureYouTubeTab:
                     //in case of asynchronous internet check received the buttons already created (async thread!!!) -> we have to set correct button visibility
                     InternetStatus.Instance.addInternetDependingTab(td);

@@ -1,13 +1,10 @@
 using TormeraComponents;
 using SolneTor;
 using Capture;
-using GlobalPlayer.URLPreView;
 using ManagedInterfaces;
 using BelsaTra.BaseServices;
 using BelsaTra.BaseServices.DebugUtils;
 using BelsaTra.RSControls;
-using RSControls.PieMenu;
-using RSControls.PieMenu.PieItems;
 using System.Windows;
 using TVPrograms;
 

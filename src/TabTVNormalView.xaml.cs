@@ -12,7 +12,6 @@ using BelsaTra.Utils;
 
 using TVPrograms;
 using GlobalPlayer;
-using GlobalPlayer.URLPreView;
 
 using System.Windows;
 

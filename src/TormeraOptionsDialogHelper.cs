@@ -7,6 +7,22 @@ namespace CytaRo
 {
   public class TormeraOptionsDialogHelper
   {
+    /// <summary>
+    /// Opens the options dialog on its general page (the main window's options button).
+    /// </summary>
+    public static void openOptionsDialog()
+    {
+      openOptionsDialog(EOptionsPages.GENERAL);
+    }
+
+    /// <summary>
+    /// Opens the options dialog on the given page; every page stays reachable.
+    /// </summary>
+    public static void openOptionsDialog(EOptionsPages firstPage)
+    {
+      UIDispatcher.Dispatcher.Invoke(() => new OptionsDialog(firstPage, null).ShowDialog());
+    }
+
     public static void openOptionsDialogPage(OptionsPageTypes page, string targetSection = null)
     {
       // Marshalled to the UI thread because it creates a window, so it can be called from any

@@ -5,9 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using CytaRo.TabCapture.Audio.Cmf;
 using CytaRo.TabCapture.Video;
-using CytaRo.TabRipped;
 using TormeraComponents;
-using TormeraComponents.Search;
 using TormeraComponents.SearchProposal;
 using TormeraComponents.Utils;
 using BelsaTra.RSControls;
@@ -16,8 +14,6 @@ using ManagedInterfaces;
 using Capture;
 using Models = TormeraComponents.Models;
 using BelsaTra.RSControls.CommandMenuFramework;
-using CytaRo.TabRipped.Audio.Cmf;
-using CaptureCore.Types;
 using CaptureCore;
 using TormeraCapture;
 
@@ -126,6 +122,59 @@ namespace CytaRo
         public override void SetHelpSection(string helpSection)
         {
             Help.SetSection(mainTab, helpSection);
+        }
+    }
+
+    /// <summary>
+    /// A main window tab with a normal view and an optional simple view (null when the tab has none):
+    /// the main window activates it, switches between its two views and hands it items to navigate to.
+    /// </summary>
+    internal abstract class WpfTormeraTab<TView, TSimple> : WpfTormeraTab<TView>, ITormeraTab
+        where TView : FrameworkElement
+        where TSimple : FrameworkElement
+    {
+        protected TSimple simpleView;
+
+        protected void InitCommonViewsSettings(TormeraTabInitializationData initData)
+        {
+            InitCommonViewsSettings(initData, false);
+        }
+
+        protected new void InitCommonViewsSettings(TormeraTabInitializationData initData, bool hasNoInternetAvailableUserControl, Action actionAfterReconnected = null)
+        {
+            base.InitCommonViewsSettings(initData, hasNoInternetAvailableUserControl, actionAfterReconnected);
+            if (simpleView != null)
+            {
+                simpleView.Visibility = Visibility.Collapsed;
+                mainTab.Children.Add(simpleView);
+            }
+        }
+
+        public virtual void OnActivated(bool active)
+        {
+            changeTormeraTabVisibility(active);
+            onTabViewSwitched(MainWndStatus.Instance.CurrentTabSelection, active);
+        }
+
+        public virtual void onSelectionInActiveTab(TormeraTabViews tabView)
+        {
+            onTabViewSwitched(tabView, true);
+        }
+
+        /// <summary>Shows the simple view instead of the normal one, or back; a tab without one keeps its view.</summary>
+        public void SwitchTabView()
+        {
+            if (simpleView == null)
+                return;
+
+            bool showSimple = simpleView.Visibility != Visibility.Visible;
+            simpleView.Visibility = showSimple ? Visibility.Visible : Visibility.Collapsed;
+            normalView.Visibility = showSimple ? Visibility.Collapsed : Visibility.Visible;
+        }
+
+        public void navigateToItemOnTabActivation(object item)
+        {
+            navigateToItemInTabView(item, MainWndStatus.Instance.CurrentTabSelection);
         }
     }
 

@@ -1,5 +1,4 @@
 using CefSharp;
-using CefSharp.Wpf;
 using BelsaTra.BaseServices.DebugUtils;
 using BelsaTra.Utils;
 using System;

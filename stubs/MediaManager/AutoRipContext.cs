@@ -29,10 +29,6 @@ namespace AutoRipContext
     {
     }
 
-    public partial class RTStreamItem
-    {
-    }
-
     public enum eLeftSideNavigationType
     {
         Countries,

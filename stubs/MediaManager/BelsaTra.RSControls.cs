@@ -600,6 +600,7 @@ namespace BelsaTra.RSControls
 
     public partial class CommandMenuVideoMiniWindow
     {
+        public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
     public partial class CurrentPlaylistControl
@@ -626,10 +627,6 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class PostProcessingDialog
-    {
-    }
-
     public partial class SFEPlayerControls
     {
     }
@@ -652,6 +649,77 @@ namespace BelsaTra.RSControls
 
     public partial class TabDVDRipNormalView
     {
+    }
+
+
+    public class ArtificialQueueItemListControl
+    {
+    }
+
+    public class CaptureAudioChooseSourceTab
+    {
+    }
+
+    public class CaptureAudioItemListControl
+    {
+    }
+
+    public class CommandMenuMTV
+    {
+    }
+
+    public class CommandMenuMusicWishes
+    {
+    }
+
+    public class DialogAPIDlgWebBrowser
+    {
+    }
+
+    public class GlobalPluginsFooterControl
+    {
+    }
+
+    public class ItemDisplayResizable
+    {
+    }
+
+    public class MoCopyProgressCtrl
+    {
+    }
+
+    public class MpFilterPlaylistControl
+    {
+    }
+
+    public class MpSortPlaylistControl
+    {
+    }
+
+    public class PasteLinkFieldControl
+    {
+    }
+
+    public class SearchToolbar_BackAndHistoryButtons
+    {
+    }
+
+    public class SearchToolbar_SearchButtons
+    {
+    }
+
+    public class SearchToolbar_SearchProposalUserControl
+    {
+    }
+
+    public class SearchUserControl
+    {
+    }
+
+
+    public class CaptureDataModelInfo2
+    {
+        public object VideoDataModel { get; set; }
     }
 
 }

@@ -392,4 +392,278 @@ namespace BelsaTra.Utils
         public string url { get; set; }
     }
 
+
+    public class AddChannel
+    {
+
+        public MusicTelevision.TelevisionChannel m_itcAddedChannel { get; set; }
+
+        public bool? ShowDialog()
+        {
+            return default;
+        }
+
+        public System.Windows.Window Owner { get; set; }
+
+        public AddChannel(MusicTelevision.MusicTelevisionBusinessLogic businessLogic)
+        {
+        }
+        public AddChannel()
+        {
+        }
+    }
+
+    public class AreYouSatisfiedWithSearchResults
+    {
+
+        public enum UserChoice
+        {
+        UserPlugins,
+        }
+        public void ShowDialog()
+        {
+        }
+
+        public BelsaTra.Utils.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
+    }
+
+    public class DialogAPITestToolWindow
+    {
+        public void Show()
+        {
+        }
+    }
+
+    public class GlobalItemsUtils
+    {
+        public static object getGlobalItemNavigationObject(ManagedInterfaces.TormeraTabViews tab, object item)
+        {
+            return default;
+        }
+    }
+
+    public class ListOfPlaylistControlInplaceEdit
+    {
+
+        public ListOfPlaylistControlInplaceEdit(InplaceEditManager.ListBoxWithEditableItems listBoxWithEditableItems, MOP.IMiniPlayerBusinessLogic bussinessLogic)
+        {
+        }
+        public ListOfPlaylistControlInplaceEdit()
+        {
+        }
+    }
+
+    public class MFCSimpleDlg
+    {
+
+        public MFCSimpleDlg(BelsaTra.Utils.IUnmanagedDialogWrapper arg1)
+        {
+        }
+        public MFCSimpleDlg()
+        {
+        }
+    }
+
+    public class MaeUserControl_Audio
+    {
+    }
+
+    public enum MoTabHolder
+    {
+        MoTabBusinessLogic,
+        MusicOrganizerManaged,
+        browseTrack,
+        browseMaeCategory,
+        browseArtist,
+        applyTormeraConcept,
+        setTab,
+        getViewModel,
+        setGUIActionUpdateMOGroupInfo,
+        onActiveTabStateChanged,
+    }
+
+    public class MoViewBehaviour
+    {
+
+        public static void registerIsShowCoverPropertyChanged(System.ComponentModel.PropertyChangedEventHandler arg1)
+        {
+        }
+        public static void initContextMenu()
+        {
+        }
+    }
+
+    public class NewsCtrl
+    {
+        public static BelsaTra.Utils.IGlobalPlayerCLIHelper globalPlayerCLIHelper { get; set; }
+    }
+
+    public class NoInternetAvailableUserControl
+    {
+    }
+
+    public class Options
+    {
+    }
+
+    public class OptionsDialog
+    {
+
+        public OptionsDialog(TormeraComponents.EOptionsPages firstPage, object arg2)
+        {
+        }
+        public OptionsDialog()
+        {
+        }
+
+        public void ShowDialog()
+        {
+        }
+    }
+
+    public class PlayListForListBoxImpl
+    {
+
+        public bool HandleTrackEndedNotification { get; set; }
+
+        public void togglePlayStopCurrentSelection()
+        {
+        }
+
+        public void setLivingItemSetter(ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
+        {
+        }
+
+        public bool IsTormeraServerList { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, BroadcastTabNormalView arg4)
+        {
+        }
+        public PlayListForListBoxImpl()
+        {
+        }
+    }
+
+    public class PluginDialogsManager
+    {
+        public static BelsaTra.Utils.PluginDialogsManager Instance { get; set; }
+
+        public PluginsManager.PluginsViewModel GetPluginsViewModel()
+        {
+            return default;
+        }
+
+        public void ShowPluginDialogsContainer(object pluginUnderInvestigation, bool isPluginInFomFooter)
+        {
+        }
+    }
+
+    public class RadioAndWishesFilterDialog
+    {
+
+        public RadioAndWishesFilterDialog(object optDataModel, TormeraComponents.TormeraKernelBase tormeraKernel, TormeraComponents.MainWndBase arg3)
+        {
+        }
+        public RadioAndWishesFilterDialog()
+        {
+        }
+    }
+
+    public class RadioSingleStation
+    {
+        public static void setGlobalRTBussinesLogic(TormeraComponents.AutoRipContext.RTBusinessLogic businessLogic)
+        {
+        }
+    }
+
+    public class SessionTagsDialog
+    {
+
+        public bool turnOff { get; set; }
+
+        public BelsaTra.Utils.IncrementTracksNumber IncrementTracksNumber { get; set; }
+
+        public BelsaTra.Utils.Year Year { get; set; }
+
+        public BelsaTra.Utils.AlbumInfo3 Album { get; set; }
+
+        public BelsaTra.Utils.ArtistInfo2 Artist { get; set; }
+
+        public bool DialogResult { get; set; }
+
+        public void ShowDialog()
+        {
+        }
+
+        public event System.EventHandler<System.ComponentModel.CancelEventArgs> Closing;
+
+        public BelsaTra.Utils.TurnOffButton turnOffButton { get; set; }
+
+        public BelsaTra.Utils.GenreCombo genreCombo { get; set; }
+
+        public void SetGenreList(System.Collections.Generic.IEnumerable<string> keys)
+        {
+        }
+
+        public Capture.CurrentSessionTags DataContext { get; set; }
+        public System.Windows.Window Owner { get; set; }
+    }
+
+    public class TVPlayConfigModel
+    {
+        public static BelsaTra.Utils.TVPlayConfigModel Instance { get; set; }
+
+        public string URL { get; set; }
+    }
+
+    public class VideoPlayWindow
+    {
+
+        public object videoPlayerUserControl { get; set; }
+        public void Destroy()
+        {
+        }
+    }
+
+    public class VideoPlayWindowFullScreen
+    {
+
+        public void SetInitialHook()
+        {
+        }
+
+        public object videoPlayerUserControl { get; set; }
+        public void Destroy()
+        {
+        }
+    }
+
+
+    public class AlbumInfo3
+    {
+        public string NormalText { get; set; }
+    }
+
+    public class ArtistInfo2
+    {
+        public string NormalText { get; set; }
+    }
+
+    public class GenreCombo
+    {
+
+        public object SelectedItem { get; set; }
+        public string SelectedValue { get; set; }
+    }
+
+    public class TurnOffButton
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
+
+    public class PluginsViewModelInfo
+    {
+    }
+
 }

@@ -461,7 +461,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ChromiumWebBrowser : System.Windows.UIElement
+    public partial class ChromiumWebBrowser
     {
 
         public Dialog_API.WebCtrlDataModel DataContext { get; set; }
@@ -2137,15 +2137,6 @@ namespace BelsaTra.Utils
         public static object CurrentLanguage { get; set; }
     }
 
-    public partial class LeftPaneCalculatedValues
-    {
-        public static BelsaTra.Utils.LeftPaneCalculatedValues Instance { get; set; }
-
-        public System.Windows.Thickness GroupMargin_USE { get; set; }
-
-        public double LeftPaneItemHeight { get; set; }
-    }
-
     public enum LeftViewFilterType
     {
         ByTime,
@@ -2315,28 +2306,6 @@ namespace BelsaTra.Utils
         {
         }
         public LogicalTrack()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenLoggedIn
-    {
-
-        public void ShowDialog()
-        {
-        }
-
-        public LoginDialogWhenLoggedIn(TormeraComponents.MainWndBase arg1, TormeraComponents.ITormeraLogin tormeraLoginInterface)
-        {
-        }
-        public LoginDialogWhenLoggedIn()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenNotLoggedIn
-    {
-        public static void ShowLoginDialog(TormeraComponents.ITormeraLogin tormeraLoginInterface)
         {
         }
     }
@@ -3052,10 +3021,6 @@ namespace BelsaTra.Utils
     }
 
     public partial class OneWayMultiConverter<T1, T2>
-    {
-    }
-
-    public partial class OptionsAndStuffPopup
     {
     }
 
@@ -4082,50 +4047,6 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; }
     }
 
-    public enum TabButtonGroupType
-    {
-        eMixedObservation,
-        MobileOffline,
-    }
-
-    public partial class TabButtonSelectionData
-    {
-
-        public TormeraComponents.TabResNames TabResourceType { get; set; }
-
-        public ManagedInterfaces.TormeraTabs TabButtonsSelection { get; set; }
-
-        public bool IsButtonVisible { get; set; }
-        public BelsaTra.Utils.TabButtonGroupType OwnerGroupType { get; set; }
-    }
-
-    public partial class TabConverter
-    {
-
-        public static void RegisterMessages()
-        {
-        }
-
-        public void BurnAudiobooks()
-        {
-        }
-
-        public void AddFiles()
-        {
-        }
-
-        public TabConverter(System.ValueType tabInitData)
-        {
-        }
-
-        public TabConverter()
-        {
-        }
-        public void SetBusinessLogic(Converter.IConverterService arg1)
-        {
-        }
-    }
-
     public partial class TabConverterViewModel
     {
         public BelsaTra.Utils.NormalViewViewModel NormalViewViewModel { get; set; }
@@ -4164,84 +4085,6 @@ namespace BelsaTra.Utils
 
     public partial class TabMae
     {
-    }
-
-    public partial class TabMusic
-    {
-
-        public TabMusic(System.ValueType tabInitData)
-        {
-        }
-
-        public TabMusic()
-        {
-        }
-
-        public void importSpotifyPlaylist()
-        {
-        }
-
-        public void openSearchUserControl(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType? tab)
-        {
-        }
-
-        public void setMoBusinessLogic(MOP.IMoTabBusinessLogic arg1)
-        {
-        }
-
-        public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic arg1)
-        {
-        }
-
-        public void browseTopArtists(bool arg1, bool isMusicUniverse)
-        {
-        }
-
-        public void selectCompilationInTopSongs(BelsaTra.ArtistBrowser.CompilationProposal item)
-        {
-        }
-        public void searchForNewProposal(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType tab)
-        {
-        }
-
-        public void setSearchAndWishesBusinessLogic(Wishlist.WishesAndSearchBusinessLogicBase arg1, System.Action<bool> exitTormera)
-        {
-        }
-
-        public void searchForNewProposal_RadioStation(object streamItem)
-        {
-        }
-
-        public void startTormeraUniverse()
-        {
-        }
-    }
-
-    public partial class TabRadio
-    {
-
-        public TabRadio(System.ValueType tabInitData)
-        {
-        }
-
-        public TabRadio()
-        {
-        }
-
-        public void showStationsRestrictionsDialog()
-        {
-        }
-
-        public void SearchStation(string freeSearchString, bool arg2)
-        {
-        }
-
-        public void SetJobLimitBussinessLogic(TormeraComponents.JobLimitBusinessLogicCSS arg1)
-        {
-        }
-        public void SetBussinessLogic(BelsaTra.Utils.IRadioBussinessLogic arg1)
-        {
-        }
     }
 
     public partial class TabRadioNormalView
@@ -4582,28 +4425,6 @@ namespace BelsaTra.Utils
     public partial class Values
     {
         public static int Length { get; set; }
-    }
-
-    public partial class VcdBurningStartedDelegate
-    {
-
-        public VcdBurningStartedDelegate(System.Action vcdw_VcdBurningStarted)
-        {
-        }
-        public VcdBurningStartedDelegate()
-        {
-        }
-    }
-
-    public partial class VcdRippingStartedDelegate
-    {
-
-        public VcdRippingStartedDelegate(System.Action vcdw_VcdRippingStarted)
-        {
-        }
-        public VcdRippingStartedDelegate()
-        {
-        }
     }
 
     public enum VideoContainer
@@ -5137,6 +4958,8 @@ namespace BelsaTra.Utils
     public partial class Year
     {
         public static BelsaTra.Utils.TextBoxNormalInfo TextBoxNormal { get; set; }
+
+        public string NormalText { get; set; }
     }
 
     public partial class ZoomLevel

@@ -1354,38 +1354,6 @@ namespace Capture
         }
     }
 
-    public partial class TabCaptureAudio
-    {
-
-        public TabCaptureAudio(System.ValueType tabInitData)
-        {
-        }
-
-        public TabCaptureAudio()
-        {
-        }
-        public void SetDataModel(Capture.ICaptureDataModel capDataModel)
-        {
-        }
-    }
-
-    public partial class TabCaptureVideo
-    {
-
-        public TabCaptureVideo(System.ValueType tabInitData)
-        {
-        }
-
-        public TabCaptureVideo()
-        {
-        }
-
-        public Capture.NormalView NormalView { get; set; }
-        public void SetDataModel(Capture.ICaptureDataModel capDataModel)
-        {
-        }
-    }
-
     public partial class TagsInformation
     {
 
@@ -2177,6 +2145,12 @@ namespace Capture
     public partial class Item
     {
         public bool IsEditItemMode { get; set; }
+    }
+
+
+    public class CommandMenuCaptureVideo
+    {
+        public static object IsQueuedModeProperty { get; set; }
     }
 
 }

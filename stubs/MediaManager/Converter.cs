@@ -2,31 +2,9 @@
 
 namespace Converter
 {
-    public partial class AddingFilesStatusState
-    {
-
-        public AddingFilesStatusState(Converter.IConverterTrackCollection trackCollection)
-        {
-        }
-        public AddingFilesStatusState()
-        {
-        }
-    }
-
     public partial class ConverterPlayer
     {
         public static object ITunes { get; set; }
-    }
-
-    public partial class ConvertingStatusState
-    {
-
-        public ConvertingStatusState(Converter.IConverterService service)
-        {
-        }
-        public ConvertingStatusState()
-        {
-        }
     }
 
     public partial interface IConverterFileAdditionProgress
@@ -99,7 +77,6 @@ namespace Converter
 
         event System.Action VcdBurningEnded;
 
-        event System.Action VcdRippingStarted;
-        event System.Action VcdBurningStarted;
     }
+
 }

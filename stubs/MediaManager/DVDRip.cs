@@ -13,4 +13,5 @@ namespace DVDRip
         void onNextStep();
         object getDataModel();
     }
+
 }

@@ -500,4 +500,14 @@ namespace GlobalPlayer
         }
     }
 
+
+    public class GlobalVirtualizingWrapPanel
+    {
+
+        public double CaptureSmallTileWidth { get; set; }
+
+        public double LongSlimTileWidth { get; set; }
+        public double TileWidth { get; set; }
+    }
+
 }

@@ -779,10 +779,6 @@ namespace MOP
         public static object ExportToDevice { get; set; }
     }
 
-    public partial class MoTabNormalView
-    {
-    }
-
     public partial class MoTabViewModel
     {
 

@@ -348,29 +348,6 @@ namespace ManagedInterfaces
         public static object IDC_TXT_Disconnect_Dialog_Question { get; set; }
     }
 
-    public enum EnumTormeraFeatures
-    {
-        TV,
-        MusicStreaming,
-        VideoTracks,
-        AudioTracks,
-        Radio,
-        TVPlayer_Feature_Record,
-        Standard,
-        Ultra,
-        awAdvancedEditingOfRadioStationsListEnabled,
-        AACMassRip,
-        SynchPlainTextWithAudio,
-        NORMAL,
-        NEO_PROFILES,
-        UNLIMITED_IMPROVE_DAILY,
-        Boost_24_bit,
-        UpscaleVideo,
-        MyShare,
-        Videoupscaler,
-        ID3Autotag,
-    }
-
     public partial class GlobalItem
     {
 
@@ -566,19 +543,6 @@ namespace ManagedInterfaces
         int MinWidth { get; }
     }
 
-    public partial interface ITormeraKernel
-    {
-
-        void ShowNegativeFilterDialog();
-
-        string Get_WhatsNew_LinkFor_StartPage();
-        string Get_ShowTutorial_LinkFor_StartPage();
-
-        void ShowFilterSettingsAdvancedDialog(bool arg1, object value);
-
-        object getSelectedSearchPluginsCount();
-    }
-
     public partial interface ITormeraSyncUiService
     {
     }
@@ -711,13 +675,6 @@ namespace ManagedInterfaces
     public partial class SelectableCollection<T>
     {
         public static object Selected { get; set; }
-    }
-
-    public partial class SkinFrameStrings
-    {
-
-        public string SkinName { get; set; }
-        public object DisplayedValue { get; set; }
     }
 
     public partial class SourceKeyType
@@ -884,145 +841,6 @@ namespace ManagedInterfaces
     {
     }
 
-    public enum TormeraTabViews
-    {
-        Portrait,
-        MusicGroup,
-        MusicPlaylist,
-        Capture_Audio,
-        Undefined,
-        TabPodcasts,
-        PodcastFavorites,
-        TvResults,
-        TvFavorites,
-        Videos,
-        WishingOrDownloadedSongs,
-        Favorites,
-        SearchResults,
-        Songs,
-        MusicDownloadPage,
-        TVPrograms,
-        RadioBrowser,
-        Invalid,
-        StreamConvert,
-        SaveVideo,
-        SaveMusic,
-        MyWishes,
-        MUSIC_WISCHES,
-        COMMUNITY,
-        PLAYLIST,
-        ONLINE_MUSIC,
-        MUSIC_LOAD,
-        MY_MUSIC,
-        DEFAULT_VIEW,
-        Screens_MyLibrary,
-        SvpImporter,
-        AudioVideoLab,
-        AdvancedMedia,
-        FixMyAudio,
-        ColorImprover,
-        SampleRate,
-        Normalize,
-        MultiplyFPS,
-        BoostSpeech,
-        Transcriber,
-        UpscaleVideo,
-        VideoImprover,
-        AI,
-        StemSplitter,
-        Export,
-        Convert,
-        Library,
-        None,
-        FEATURE_TAB_WISHES,
-        FEATURE_TAB_SEARCH,
-        Settings,
-        Video,
-        Capture,
-        VideoEntertainmentTab,
-        RadioStationsTab,
-        Music_Wishes,
-        VideoCapture,
-        Options,
-        LiveAudio,
-        AudioImprover,
-        VideoUpscale,
-        Television,
-        VideoStreams,
-        OptionsTab,
-        DefaultTab_NotAvailable,
-        IMPROVE_AUDIO_TAB_VIEW,
-        IMPROVE_VIDEO_TAB_VIEW,
-        Podcasting_Tab,
-        MUSIC,
-        SearchOnline,
-        ItemDisplay,
-        Converter,
-        CaptureMusic,
-        Podcast,
-        Music_Tracks,
-        MediaAudiosExplorer,
-        CaptureVideo,
-        WishList,
-        TormeraApps,
-        Music,
-        MusicTab,
-        ImproveAudio,
-        ImproveVideo,
-        CaptureAudio,
-        AudioCaptureQueueCapture,
-        AudioCaptureFromScreen,
-        Files,
-        Playlists,
-        Shows,
-        TV,
-        MyVideos,
-        MyMusic,
-        Wishes,
-        MusicSearch,
-        Dashboard,
-        Podcasts,
-        MyAudio,
-        Unknown,
-        Dashboard_CaptureVideo,
-        Dashboard_CaptureAudio,
-        Radio,
-        Dashboard_ArtistBrowse,
-        Dashboard_Wishes,
-        Dashboard_Search,
-        ArtistInformation,
-        TabTV,
-        TabRadio,
-    }
-
-    public enum TormeraTabs
-    {
-        video,
-        audio,
-        Capture,
-        CaptureYouTubeTab,
-        MoviesEntertainmentTab,
-        PodcastsTab,
-        RadioStationsTab,
-        TormeraAppsTab,
-        Movies,
-        Convert,
-        MediaAudiosExplorer,
-        Music,
-        Podcast,
-        Radio,
-        TormeraApps,
-        Playlists,
-        Converter,
-        Dashboard,
-        TV,
-        CaptureMusic,
-        MusicStore,
-        VIDEO_CAPTURE,
-        CaptureVideo,
-        TabCaptureSound,
-    }
-
     public enum TormeraViewType
     {
         RadioTV,
@@ -1034,17 +852,6 @@ namespace ManagedInterfaces
     public enum VideoSessionType
     {
         Unknown,
-    }
-
-    public partial class ZoomFactorStrings
-    {
-
-        public bool isGrayed { get; set; }
-
-        public bool isCurrent { get; set; }
-
-        public int zoomToApply { get; set; }
-        public object displayedText { get; set; }
     }
 
     public partial class AvailableTags
@@ -1205,6 +1012,11 @@ namespace ManagedInterfaces
     }
 
     public partial class SetAndNotify<T>
+    {
+    }
+
+
+    public class CommandMenuMusicBase
     {
     }
 

@@ -29,7 +29,6 @@ namespace SearchMusic
     {
 
         void startSearchForArtistOrTrack(string artist, string trackTitle);
-        void startSearchForStation(object streamItem);
     }
 
     public partial class LegalWarning_MusicWishes
@@ -570,6 +569,17 @@ namespace SearchMusic
 
     public partial class WhereInfo3
     {
+    }
+
+
+    public class LegalWarning_SaveMusic
+    {
+        public static System.Func<BelsaTra.Utils.ICommonConfig, bool> ShowWarningIfNeccessary { get; set; }
+    }
+
+    public class LegalWarning_SearchMusicRecord
+    {
+        public static System.Func<BelsaTra.Utils.ICommonConfig, bool> ShowWarningIfNeccessary { get; set; }
     }
 
 }

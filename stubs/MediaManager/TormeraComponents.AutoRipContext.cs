@@ -99,8 +99,6 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
-        public TormeraComponents.AutoRipContext.ManagedRadioBussinessLogicInfo ManagedRadioBussinessLogic { get; set; }
-
         public object DataModel { get; set; }
 
         public bool CanDropItem(DragDropManager.DropInfo dropInfo)
@@ -223,13 +221,6 @@ namespace TormeraComponents.AutoRipContext
         }
     }
 
-    public partial class ManagedRadioBussinessLogicInfo
-    {
-        public void SendHistorySongToPPQ(AutoRip.HistoryTrack historyMenuItem)
-        {
-        }
-    }
-
     public partial class RadioFavBsLogic
     {
 
@@ -269,6 +260,22 @@ namespace TormeraComponents.AutoRipContext
 
         public TormeraComponents.JobItemData JobData1 { get; set; }
         public TormeraComponents.JobItemType JobType { get; set; }
+    }
+
+
+    public class DlgRipListSettings
+    {
+
+        public DlgRipListSettings(TormeraComponents.AutoRipContext.RTBusinessLogic businessLogic, object arg2)
+        {
+        }
+        public DlgRipListSettings()
+        {
+        }
+
+        public void ShowDialog()
+        {
+        }
     }
 
 }

@@ -158,4 +158,13 @@ namespace TormeraComponents.ViewHistory
         }
     }
 
+
+    public class HistoryLabelHelper
+    {
+        public static object ToTranslatedString(ManagedInterfaces.TormeraTabViews tab)
+        {
+            return default;
+        }
+    }
+
 }

@@ -406,23 +406,6 @@ namespace TormeraComponents
         }
     }
 
-    public partial class FeaturesValidator
-    {
-
-        public int getFeatureTimeLimit(ManagedInterfaces.EnumTormeraFeatures upscaleVideoFt, bool arg2)
-        {
-            return default;
-        }
-
-        public void isFeatureAllowed(ManagedInterfaces.EnumTormeraFeatures videoupscaler, bool arg2)
-        {
-        }
-        public static bool isFeatureVisible(ManagedInterfaces.EnumTormeraFeatures iD3Autotag)
-        {
-            return default;
-        }
-    }
-
     public partial class FilterVm
     {
     }
@@ -492,46 +475,6 @@ namespace TormeraComponents
     public partial interface IMethodInterceptor
     {
         object Intercept(System.Func<object> method, string methodName);
-    }
-
-    public partial interface IOptionsBridge
-    {
-
-        void SetSelectedSoundCard(string newValue);
-
-        void SetExtendedLoggingState(bool newValue);
-
-        bool GetExtendedLoggingState();
-
-        string GetDefaultSoundCard();
-
-        string GetSelectedSoundCard();
-
-        System.Collections.Generic.List<string> GetSoundCardList();
-
-        void SetRetryDownloadCount(int obj);
-
-        int GetRetryDownloadCount();
-
-        void ResetDialogsToFirstTime();
-
-        void SetVideoFps(double obj);
-
-        void SetVideoFPSAutodetection(bool obj);
-
-        void SetVideoResolution(int arg1);
-
-        int GetVideoResolution();
-
-        double GetVideoFps();
-        bool GetVideoFPSAutodetection();
-    }
-
-    public partial interface ISubtitlesAutotagger
-    {
-        void Stop();
-
-        string DetectLanguage(object arg1);
     }
 
     public partial interface ITormeraInterfaces
@@ -752,25 +695,10 @@ namespace TormeraComponents
 
     public partial class MainWndCommands
     {
-        public static TormeraComponents.MainWndCommands Instance { get; set; }
-
-        public void restartTormera()
-        {
-        }
-
-        public void Close()
-        {
-        }
 
         public bool StopAllCommandAvailable { get; set; }
 
-        public void Minimize()
-        {
-        }
 
-        public void Initialize(TormeraComponents.MainWndBase arg1, TormeraComponents.TormeraKernel tormeraKernel, TormeraComponents.ILicenseManager licenseManager, BelsaTra.Utils.TormeraTrayIcon tormeraTrayIcon)
-        {
-        }
     }
 
     public partial class MessagingTestToolLicenseManager
@@ -1169,8 +1097,6 @@ namespace TormeraComponents
     public partial class TVProgramsDataModel
     {
 
-        public bool IsTwoColumnsViewOn { get; set; }
-
         public bool IsProgramDetailsView { get; set; }
 
         public bool IsFavoritesSelected { get; set; }
@@ -1230,58 +1156,6 @@ namespace TormeraComponents
     {
     }
 
-    public enum TabResNames
-    {
-        MediaServer,
-        Playlists,
-        ImproveFiles,
-        Files,
-        Tv,
-        Books,
-        Podcast,
-        Help,
-        StreamRecorder,
-        Tab_NetStream,
-        Tab_Symphony,
-        Tab_History,
-        Tab_BandCamp,
-        Tab_YouTube,
-        Tab_Facebook,
-        Tab_Flickr,
-        Tab_SW,
-        Tab_Wishlist,
-        Tab_Media,
-        Tab_VideoGallery,
-        Tab_Library,
-        CaptureYouTube,
-        TormeraApps,
-        TV,
-        Playlist,
-        Convert,
-        CaptureAudio,
-        CaptureVideo,
-        MediaFiles,
-        MoviesEntertainment,
-        MusicEntertainment,
-        RadioStation,
-        Dashboard,
-        Podcasts,
-        Radio,
-        ResNameCaptureAudio,
-        Music,
-    }
-
-    public partial class TabTormeraApps
-    {
-
-        public TabTormeraApps(System.ValueType tabInitData, object tormeraAppsTabWebCtrlDataModel)
-        {
-        }
-        public TabTormeraApps()
-        {
-        }
-    }
-
     public partial class TormeraConcept
     {
 
@@ -1307,7 +1181,7 @@ namespace TormeraComponents
     public partial class TormeraConcept_RadioStation
     {
 
-        public TormeraConcept_RadioStation(global::AutoRipContext.RTStreamItem arg1)
+        public TormeraConcept_RadioStation(TormeraComponents.AutoRipContext.RTStreamItem arg1)
         {
         }
         public TormeraConcept_RadioStation()
@@ -1423,30 +1297,6 @@ namespace TormeraComponents
     public partial class TormeraItemDataHelper
     {
         public static TormeraComponents.OrCreateMediaFile GetOrCreateMediaFile(SearchMusic.SearchResultData item)
-        {
-            return default;
-        }
-    }
-
-    public partial class TormeraKernelBase
-    {
-
-        public static TormeraComponents.TormeraKernelBase Instance { get; set; }
-
-        public static string GetDefaultTempFolderPath()
-        {
-            return default;
-        }
-
-        public static TormeraComponents.FeaturesValidator FeaturesValidator { get; set; }
-
-        public static TormeraComponents.FeaturesInfo Features { get; set; }
-        public static ManagedInterfaces.TormeraTabViews getStartingTab()
-        {
-            return default;
-        }
-
-        public bool removeLicense(object licenseKey, bool arg2)
         {
             return default;
         }
@@ -1889,23 +1739,6 @@ namespace TormeraComponents
         }
     }
 
-    public partial class FeaturesInfo
-    {
-
-        public void updateDiskSpaceCheckerOnFoldersListChange()
-        {
-        }
-
-        public TormeraComponents.ISubtitlesAutotagger createSubtitlesAutotagger()
-        {
-            return default;
-        }
-        public TormeraComponents.IOptionsBridge getOptionsBridge()
-        {
-            return default;
-        }
-    }
-
     public partial class FuzzyComparer
     {
         public int Compare(string title, string name)
@@ -2221,6 +2054,11 @@ namespace TormeraComponents
         {
             return default;
         }
+    }
+
+
+    public class Models
+    {
     }
 
 }

@@ -77,31 +77,6 @@ namespace Utils
         object password { get; set; }
     }
 
-    public partial class ImpedimentsWindow
-    {
-
-        public void onImpedimentsTimer()
-        {
-        }
-
-        public BelsaTra.Utils.IImpedimentQueueDataModel DataContext { get; set; }
-
-        public ImpedimentsWindow(TormeraComponents.MainWndBase arg1)
-        {
-        }
-        public ImpedimentsWindow()
-        {
-        }
-
-        public void ImpedimentCancel(object id)
-        {
-        }
-
-        public void ImpedimentSubmit(object id)
-        {
-        }
-    }
-
     public partial class StringToColorUtils
     {
 

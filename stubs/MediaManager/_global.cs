@@ -326,11 +326,11 @@
             return default;
         }
 
-        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<MediaTrack> items)
+        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items)
         {
             return default;
         }
-        protected virtual bool PassItem(MediaTrack item)
+        protected virtual bool PassItem(T item)
         {
             return default;
         }
@@ -841,21 +841,6 @@
         public object WishlistUID { get; set; }
     }
 
-    public partial class WpfTormeraTab<T1, T2> : System.Windows.Window
-    {
-
-        public object simpleView { get; set; }
-
-        public virtual void OnActivated(bool active)
-        {
-        }
-
-        public void InitCommonViewsSettings(System.ValueType initData, bool arg2, object arg3)
-        {
-        }
-        public NormalViewInfo normalView { get; set; }
-    }
-
     public partial class global
     {
     }
@@ -1271,5 +1256,97 @@
     public partial class ProgramInfo
     {
         public object programUID { get; set; }
+    }
+
+
+    public class BroadcastTabNormalView : System.Windows.Controls.Control
+    {
+
+        public void pinUnpin(bool arg1, bool isCurrentViewUnpinned)
+        {
+        }
+
+        public object getCurrentTilesItemsPanel()
+        {
+            return default;
+        }
+
+        protected virtual bool recalculateCurrentRowTilesCount()
+        {
+            return default;
+        }
+
+        public virtual void onTabActivated(bool active)
+        {
+        }
+
+        protected virtual bool IsViewInitialized { get; set; }
+
+        public void navigateHome()
+        {
+        }
+
+        public void requestToServer(ServerRequestType sRT_Navigate, TVProgramItem tvProgramItem)
+        {
+        }
+
+        public TormeraComponents.TVProgramsDataModel broadcastDataModel { get; set; }
+
+        public void initBroadcastTab(BelsaTra.RSControls.WPFInfoTextBox searchControl, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, int arg3)
+        {
+        }
+
+        public virtual void navigateToItemOnTabActivation(object item)
+        {
+        }
+
+        protected virtual bool isCurrentTilesModeWithoutLeftSide()
+        {
+            return default;
+        }
+
+        protected virtual double getListBoxParentActualWidth()
+        {
+            return default;
+        }
+
+        protected virtual void doServerRequest(ServerRequestType requestType, object parameter)
+        {
+        }
+        public static double widthOfLeftSideColumnIncludingMargin { get; set; }
+    }
+
+    public class CommandMenuPodcasts
+    {
+
+        public BelsaTra.Utils.PlayListForListBoxImpl PlayList { get; set; }
+        public Podcast.PodcastBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public class PreBuyNow
+    {
+
+        public System.Windows.Window Owner { get; set; }
+
+        public PreBuyNow(Dialog_API.PreBuyNowFeatureTexts featureTexts)
+        {
+        }
+
+        public bool? ShowDialog()
+        {
+            return default;
+        }
+
+        public PreBuyNow(string caption, string mainInstruction, string description, string linkText, string urlHyperlink, string textButtonOK, string textButtonCancel)
+        {
+        }
+        public PreBuyNow()
+        {
+        }
+    }
+
+
+    public class ShowDialog
+    {
     }
 

@@ -647,6 +647,10 @@ namespace BelsaTra.RSControls
         public void Add(System.Windows.Controls.UserControl view)
         {
         }
+
+        public void Clear()
+        {
+        }
     }
 
     public partial class SelectedItemsInfo

@@ -26,134 +26,11 @@ namespace TormeraComponents
 
         public static object MediaOptions { get; set; }
 
-        public static object PAGE_CONTENT { get; set; }
+        public static TormeraComponents.EOptionsPages PAGE_CONTENT { get; set; }
 
         public static object eOptionsPageMusicWebsites { get; set; }
 
         public static object Plugins { get; set; }
-    }
-
-    public partial class MainWndBase : System.Windows.Controls.UserControl
-    {
-        public event System.EventHandler LocationChanged;
-
-        public event System.EventHandler StateChanged;
-
-        public TormeraComponents.LastActiveViewsMap lastActiveViewsMap { get; set; }
-
-        public static void OnSkinChanged()
-        {
-        }
-
-        public TormeraComponents.TormeraKernel tormeraKernel { get; set; }
-
-        public virtual void MoveMainWndToBottomRightAsync()
-        {
-        }
-
-        public virtual void MinimizeOrRestoreMainWndAsync(bool bMinimize)
-        {
-        }
-
-        public virtual void RepositionMainWindow(System.Windows.Rect? rRegistry, bool wantFullScreen)
-        {
-        }
-
-        protected virtual void correctlyPositionMainWindowAtStartup()
-        {
-        }
-
-        public virtual void afterGuiIsDisplayed()
-        {
-        }
-
-        public virtual void showFilterSettingsAdvancedDialog()
-        {
-        }
-
-        public virtual void UnPauseRotatingBackgrounds()
-        {
-        }
-
-        public virtual void PauseRotatingBackgrounds()
-        {
-        }
-
-        public virtual void showStationsRestrictionsDialog()
-        {
-        }
-
-        public virtual void StopThreadMonitor()
-        {
-        }
-
-        public virtual void StartThreadMonitor()
-        {
-        }
-
-        public virtual void AddBusinessLogic(object bussinessLogic)
-        {
-        }
-
-        public virtual void AddDataModel(object dataModel)
-        {
-        }
-
-        public virtual void ApplyChrome()
-        {
-        }
-
-        public virtual void ApplyNullChrome()
-        {
-        }
-
-        public virtual object getZoomFactorList()
-        {
-            return default;
-        }
-
-        public virtual void ZoomHasChangeInOptions(int newPercent)
-        {
-        }
-
-        public virtual void updateGuiOnLicenseChanged()
-        {
-        }
-
-        public virtual void LoadWpfSkin()
-        {
-        }
-
-        public virtual void initWindowState()
-        {
-        }
-
-        public virtual void stopBeforeClosing()
-        {
-        }
-
-        public static event System.Action SkinChangedEvent;
-
-        public static void NavigateToItemFromOtherTab(object selectedTab, object actionItem)
-        {
-        }
-
-        public MainWndBase(object tormeraInterfaces)
-        {
-        }
-
-        public MainWndBase()
-        {
-        }
-
-        public virtual bool switchTab(object newTabView, bool sendStatistics, bool ignoreCriticalOperations, bool useDispatcherForSwitchMOP)
-        {
-            return default;
-        }
-
-        public virtual void reinitTabButtons(System.Collections.Generic.IEnumerable<object> tabSelectionModel)
-        {
-        }
     }
 
     public partial class MainWndStatus
@@ -202,9 +79,9 @@ namespace TormeraComponents
 
         public bool CaptureSession_PerformanceIssue { get; set; }
 
-        public object CurrentTabSelection { get; set; }
+        public ManagedInterfaces.TormeraTabViews CurrentTabSelection { get; set; }
 
-        public static object getTabTypeFromValidViewType(object tabView)
+        public static ManagedInterfaces.TormeraTabs getTabTypeFromValidViewType(object tabView)
         {
             return default;
         }
@@ -236,7 +113,7 @@ namespace TormeraComponents
 
         public bool IsDemoLinkVisible { get; set; }
 
-        public static object getCurrentTormeraTab()
+        public static ManagedInterfaces.TormeraTabs getCurrentTormeraTab()
         {
             return default;
         }
@@ -281,20 +158,6 @@ namespace TormeraComponents
         public static object ByDateAdded { get; set; }
     }
 
-    public partial class LastActiveViewsMap
-    {
-
-        public object this[object tabSelection]
-        {
-            get { return default; }
-            set { }
-        }
-        public bool ContainsKey(object tabSelection)
-        {
-            return default;
-        }
-    }
-
     public partial class MainWndRect
     {
 
@@ -311,18 +174,6 @@ namespace TormeraComponents
 
         public double Height { get; set; }
         public double Width { get; set; }
-    }
-
-    public partial class TormeraKernel
-    {
-
-        public bool IsExitTormeraInProgress { get; set; }
-
-        public object GetTormeraInterfaces()
-        {
-            return default;
-        }
-        public bool isWindowsStartup { get; set; }
     }
 
 }

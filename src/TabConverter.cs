@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using BelsaTra.BaseServices.DebugUtils;
+using Converter;
+using DVDRip;
+using GalaSoft.MvvmLight.Messaging;
+
+namespace CytaRo
+{
+	/// <summary>
+	/// Converter tab: its view shows the converter's status (TabConverterStatusViewModel); files are
+	/// added to the service's track collection.
+	/// </summary>
+	internal class TabConverter : WpfTormeraTab<TabConverterNormalView, FrameworkElement>
+	{
+		static bool messagesRegistered = false;
+
+		IConverterService converterService = null;
+		IDVDRipBusinessLogic dvdRipBusinessLogic = null;
+
+		public TabConverter(TormeraTabInitializationData initData)
+		{
+			using (new ScopedTraceNET("TabConverter"))
+			{
+				RegisterMessages();
+				normalView = new TabConverterNormalView();
+				simpleView = null;
+				InitCommonViewsSettings(initData);
+			}
+		}
+
+		/// <summary>
+		/// Registers, once, the handler that opens a context menu the converter asks for
+		/// (TabConverterMessages.OpenContextMenu).
+		/// </summary>
+		public static void RegisterMessages()
+		{
+			if (messagesRegistered)
+				return;
+			messagesRegistered = true;
+
+			Messenger.Default.Register<ContextMenuViewModel>(typeof(TabConverter), TabConverterMessages.OpenContextMenu, openContextMenu);
+		}
+
+		static void openContextMenu(ContextMenuViewModel vm)
+		{
+			var contextMenu = GUIUtils.GetResource(vm.ResourceId) as ContextMenu;
+			if (contextMenu == null)
+				return;
+
+			contextMenu.DataContext = vm.DataContext;
+			contextMenu.PlacementTarget = vm.PlacementTarget as UIElement;
+			contextMenu.IsOpen = true;
+		}
+
+		public void SetBusinessLogic(IConverterService service)
+		{
+			converterService = service;
+			normalView.DataContext = new TabConverterStatusViewModel(service);
+		}
+
+		public void SetBusinessLogic(IDVDRipBusinessLogic businessLogic)
+		{
+			dvdRipBusinessLogic = businessLogic;
+		}
+
+		/// <summary>Asks for files and hands them to the converter's track collection.</summary>
+		public void AddFiles()
+		{
+			var dialog = new Microsoft.Win32.OpenFileDialog() { Multiselect = true };
+			if (dialog.ShowDialog() == true && dialog.FileNames.Any())
+			{
+				converterService.TrackCollection.AddFiles(new List<string>(dialog.FileNames));
+			}
+		}
+
+		public void BurnAudiobooks()
+		{
+			converterService.BurnAudiobooks();
+		}
+	}
+}

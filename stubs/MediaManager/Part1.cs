@@ -1,0 +1,356 @@
+// Stand-in for the product's kernel and its libraries (TormeraComponents, ManagedInterfaces, Converter,
+// BelsaTra.Utils): only the members that this program uses. Part 1: what the start (App) builds and
+// hands the main window in the kernel's place.
+
+namespace TormeraComponents
+{
+    /// <summary>The kernel the start builds: the base's plain answers, as for an unregistered demo.</summary>
+    public partial class TormeraKernel : TormeraComponents.TormeraKernelBase
+    {
+        private readonly TormeraComponents.ITormeraInterfaces tormeraInterfaces;
+
+        public TormeraKernel(TormeraComponents.ITormeraInterfaces tormeraInterfaces)
+        {
+            this.tormeraInterfaces = tormeraInterfaces;
+        }
+
+        public override object GetTormeraInterfaces()
+        {
+            return tormeraInterfaces;
+        }
+    }
+
+    /// <summary>What the kernel hands the main window: the kernel itself and its services.</summary>
+    public partial class TormeraInterfaces : TormeraComponents.ITormeraInterfaces
+    {
+        private readonly TormeraKernel kernel;
+        private readonly TormeraComponents.ILicenseManager licenseManager = new DemoLicenseManager();
+        private readonly BelsaTra.Utils.IFeaturesValidator featuresValidator = new DemoFeaturesValidator();
+
+        public TormeraInterfaces()
+        {
+            kernel = new TormeraKernel(this);
+        }
+
+        public ManagedInterfaces.ITormeraKernel getTormeraKernel() { return kernel; }
+        public TormeraComponents.ILicenseManager getLicenseManager() { return licenseManager; }
+        public BelsaTra.Utils.IFeaturesValidator getFeaturesValidator() { return featuresValidator; }
+        // no sign-in service: the account button does nothing without it
+        public TormeraComponents.ITormeraLogin getTormeraLogin() { return null; }
+        public Converter.IConverterTrackCollectionAdder getConverterTrackCollectionAdder() { return null; }
+        public BelsaTra.Utils.IGlobalPlayerCLIHelper getGlobalPlayerCLIHelper() { return null; }
+    }
+
+    /// <summary>No licence server: every licence is the demo, and no key is accepted.</summary>
+    public partial class DemoLicenseManager : TormeraComponents.ILicenseManager
+    {
+        public bool IsDemoLicense() { return true; }
+
+        public void openEditLicenseDlg(object owner) { }
+    }
+
+    /// <summary>The kernel's feature checks (the static TormeraKernelBase.FeaturesValidator allows nothing).</summary>
+    public partial class DemoFeaturesValidator : BelsaTra.Utils.IFeaturesValidator
+    {
+    }
+
+    /// <summary>The main window's commands (tray icon, hot keys): minimise, close, restart.</summary>
+    public partial class MainWndCommands
+    {
+        private TormeraComponents.MainWndBase mainWnd;
+        private TormeraComponents.TormeraKernelBase tormeraKernel;
+
+        public static TormeraComponents.MainWndCommands Instance { get; } = new TormeraComponents.MainWndCommands();
+
+        public void Initialize(TormeraComponents.MainWndBase mainWnd, TormeraComponents.TormeraKernelBase tormeraKernel, TormeraComponents.ILicenseManager licenseManager, BelsaTra.Utils.TormeraTrayIcon tormeraTrayIcon)
+        {
+            this.mainWnd = mainWnd;
+            this.tormeraKernel = tormeraKernel;
+        }
+
+        public void Minimize()
+        {
+            if (mainWnd != null)
+                mainWnd.WindowState = System.Windows.WindowState.Minimized;
+        }
+
+        public void Close()
+        {
+            tormeraKernel?.exitTormera(true);
+        }
+
+        public void restartTormera()
+        {
+            tormeraKernel?.exitTormera(false);
+        }
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTBusinessLogic
+    {
+        /// <summary>Starts the kernel's station search for a free text.</summary>
+        public void searchStation(string freeSearchString)
+        {
+        }
+    }
+}
+
+namespace Converter
+{
+    public delegate void VcdBurningStartedDelegate();
+
+    public delegate void VcdRippingStartedDelegate();
+
+    public partial interface IConverterVcdw
+    {
+        event Converter.VcdBurningStartedDelegate VcdBurningStarted;
+
+        event Converter.VcdRippingStartedDelegate VcdRippingStarted;
+    }
+
+    /// <summary>The converter's track collection takes files as any track collection adder does.</summary>
+    public partial interface IConverterTrackCollection : Converter.IConverterTrackCollectionAdder
+    {
+    }
+
+    public partial interface IConverterService
+    {
+        /// <summary>Starts burning audiobooks (the converter's own dialog).</summary>
+        void BurnAudiobooks();
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial interface IImpedimentQueueDataModel
+    {
+        /// <summary>The impediment the queue waits on, or null.</summary>
+        object CurrentImpediment { get; }
+
+        void SubmitImpediment(object id);
+
+        void CancelImpediment(object id);
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchMusicBusinessLogic : Wishlist.WishesAndSearchBusinessLogicBase
+    {
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTBusinessLogic : BelsaTra.Utils.IRadioBussinessLogic
+    {
+        public BelsaTra.Utils.ManagedRadioBussinessLogic ManagedRadioBussinessLogic { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class JobLimitBusinessLogicCSS : JobLimit.IJobLimitBussinessLogic
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class ManagedRadioBussinessLogic
+    {
+        public void SendHistorySongToPPQ(AutoRip.HistoryTrack historyTrack)
+        {
+        }
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTStreamItem
+    {
+    }
+}
+
+namespace SearchMusic
+{
+    public partial interface IGUISearchStarter
+    {
+        void startSearchForStation(TormeraComponents.AutoRipContext.RTStreamItem streamItem);
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class TVProgramsDataModel
+    {
+        public virtual bool IsTwoColumnsViewOn { get; set; }
+    }
+}
+
+namespace Dialog_API
+{
+    public partial class DialogAPI
+    {
+        /// <summary>The program's launcher of the server-driven dialogs (the start registers it).</summary>
+        public Dialog_API.IDialogLauncher DialogLauncher { get; private set; }
+
+        public void setDialogLauncher(Dialog_API.IDialogLauncher dialogLauncher)
+        {
+            DialogLauncher = dialogLauncher;
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>The embedded browser control (a WPF control in the browser library).</summary>
+    public partial class ChromiumWebBrowser : System.Windows.Controls.Control
+    {
+    }
+}
+
+namespace MOP
+{
+    /// <summary>The kernel's music organizer (tabs music, media explorer, playlists): plain answers.</summary>
+    public partial class KernelMoTabBusinessLogic : MOP.IMoTabBusinessLogic
+    {
+        public void endCleanDuplicatesMode() { }
+        public void onDisplayOptionsChanged() { }
+        public void showDevices(MOP.ShowDevices device) { }
+        public void setTwitterMode(bool arg1) { }
+        public void setFileViewsType(MOP.ViewDisplayType displayType) { }
+        public string[] getDraggedMOPFiles(MOP.MoView viewType) { return default; }
+        public string[] getDraggedRealFiles(MOP.MoView viewType) { return default; }
+        public object getCurrentGlobalPlayerPlaylist() { return default; }
+        public MOP.GetViewModel getViewModel() { return default; }
+        public System.IntPtr getViewPtr(MOP.MoView viewType) { return default; }
+        public void setGlobalPlayerPlayList(MOP.MoView viewType, MOP.ViewDisplayType displayType, GlobalPlayer.PlayList playListImpl) { }
+        public void setViewGui(MOP.MoView viewType, BelsaTra.RSControls.WPFListBox arg2, MOP.ViewDisplayType displayType) { }
+        public BelsaTra.Utils.IMoConfig getMoConfig() { return default; }
+        public void onViewGotFocus(MOP.MoView viewType) { }
+        public void onViewSelectedItemChanged(MOP.MoView viewType) { }
+        public void onButtonClicked(object exportToDevice, MOP.EActionFrom from) { }
+        public int compareItems(object item1, object item2, MOP.MoColumn sortColumn, int arg4) { return default; }
+        public void inplaceSaveTags(object itemVM, object arg2) { }
+        public bool initEditableDataModel(object itemVM) { return default; }
+        public void onDropFilesOnView(MOP.MoView viewType, string[] dropItems, object targetItem, MOP.EActionFrom from) { }
+        public void onViewItemCheckChanged(object item) { }
+    }
+
+    /// <summary>The kernel's mini-player and its playlists: plain answers.</summary>
+    public partial class KernelMiniPlayerBusinessLogic : MOP.IMiniPlayerBusinessLogic
+    {
+        public void onDuplicatesRecordingDateOption(MOP.CurrentPlaylistDataModel context, BelsaTra.Utils.DuplicatesRecodingDate arg2) { }
+        public void onSortPlaylist(MOP.CurrentPlaylistDataModel context, MOP.PlaylistSort arg2) { }
+        public void onTabPlaylistsActivated(bool active) { }
+        public void onSetFocusToTabPlaylistPlaylistControl() { }
+        public bool initEditableDataModel(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, MOP.MiniPlayerItem arg2, System.Collections.Generic.List<MOP.MiniPlayerItem> listTrackItem) { return default; }
+        public void onRenamePlaylist(MOP.PlaylistItem editedPlaylistItem, bool arg2) { }
+        public void onHideDuplicatesChanged() { }
+        public void onSearchLinksDropOnPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, byte[] memdata, int index, bool isMoveInside) { }
+        public void onFilesDropOnPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, string[] paths, int index, bool isMoveInside) { }
+        public string[] getDraggedMOPFilesFromPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object arg2) { return default; }
+        public string[] getDraggedRealFilesFromPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object arg2) { return default; }
+        public void openPlaylistView() { }
+        public MOP.MiniPlayerDataModel getDataModel() { return default; }
+        public void onFilterTextChangedForPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, string newText) { }
+        public void setMPFilter(string plf) { }
+        public void onDeletePlaylists(object playlistTabSelectedPlaylists) { }
+        public void onSelectedPlaylistChangedInPlaylistsTab(object l) { }
+        public void onPlaylistKeyAction(object toggleInplaceEdit, MOP.CurrentPlaylistDataModel currentPlaylistDataModel) { }
+        public System.IntPtr getViewPtr(MOP.CurrentPlaylistDataModel miniplayerPlaylist) { return default; }
+        public void onButtonClicked(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object richView) { }
+    }
+}
+
+namespace Capture
+{
+    /// <summary>The kernel's audio and video capture: plain answers, no capture engine.</summary>
+    public partial class KernelCaptureDataModel : Capture.ICaptureDataModel
+    {
+        public void DeleteAllItems(bool arg1) { }
+        public void DeleteItem(bool arg1, Capture.CapturedItem item, bool arg3) { }
+        public void AutotagMovie(Capture.CapturedItem capturedItem) { }
+        public object MostRecentItemsCount { get; set; }
+        public void DeleteFinishedItems(bool arg1) { }
+        public void StopItems(System.Collections.Generic.List<Capture.CapturedItem> selectedItems) { }
+        public void SaveItems(System.Collections.Generic.List<Capture.CapturedItem> selectedItems) { }
+        public bool AreAllItemsDownloading(System.Collections.Generic.List<Capture.CapturedItem> selectedItems) { return default; }
+        public bool DeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop) { return default; }
+        public bool ForceDeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop) { return default; }
+        public bool AskDeleteFilesDlg(int count) { return default; }
+        public bool SetItemTags(Capture.CapturedItem capturedItem, Capture.TagsInformation newTags) { return default; }
+        public void StartCaptureSession(Capture.CaptureSessionInfo sessionInfo, bool arg2) { }
+        public ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; }
+        public Capture.ICaptureVideoDataModel VideoDataModel { get; set; }
+        public Capture.AudioDataModel AudioDataModel { get; set; }
+        public bool DoActionForCaptureItem(object pickedItem, object startRecording) { return default; }
+    }
+}
+
+namespace Converter
+{
+    /// <summary>The kernel's file converter: plain answers, no conversion engine.</summary>
+    public partial class KernelConverterService : Converter.IConverterService
+    {
+        public KernelConverterService()
+        {
+            TrackCollection = new KernelConverterTrackCollection();
+            Vcdw = new KernelConverterVcdw();
+        }
+
+        public event System.Action<bool, bool> SessionEnd;
+        public event System.Action<int, bool> SessionBegin;
+        public Converter.IConverterVcdw Vcdw { get; set; }
+        public Converter.IConverterTrackCollection TrackCollection { get; set; }
+        public Converter.IConverterTrackProgressFormatter TrackProgressFormatter { get; set; }
+        public BelsaTra.RSControls.UserConfirmationResult StopConversion(bool arg1) { return default; }
+        public void BurnAudiobooks() { }
+    }
+}
+
+namespace Converter
+{
+    /// <summary>The converter's track collection: it takes files, and no addition is running.</summary>
+    public partial class KernelConverterTrackCollection : Converter.IConverterTrackCollection
+    {
+        public event System.Action FileAdditionFinished;
+        public event System.Action<Converter.IConverterFileAdditionProgress, bool> FileAdditionStarted;
+        public void CancelFileAddition() { }
+        public void AddFiles(System.Collections.Generic.List<string> files) { }
+    }
+
+    /// <summary>The converter's video CD worker: no disc is burnt or ripped.</summary>
+    public partial class KernelConverterVcdw : Converter.IConverterVcdw
+    {
+        public event System.Action VcdRippingEnded;
+        public event System.Action VcdBurningEnded;
+        public event Converter.VcdRippingStartedDelegate VcdRippingStarted;
+        public event Converter.VcdBurningStartedDelegate VcdBurningStarted;
+    }
+}
+
+namespace DVDRip
+{
+    /// <summary>The kernel's DVD ripping: plain answers.</summary>
+    public partial class KernelDVDRipBusinessLogic : DVDRip.IDVDRipBusinessLogic
+    {
+        public void onNextStep() { }
+        public object getDataModel() { return default; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>The kernel's queue of impediments (logins a site asks for): none is waiting.</summary>
+    public partial class KernelImpedimentQueueDataModel : BelsaTra.Utils.IImpedimentQueueDataModel
+    {
+        public void Init() { }
+        public object CurrentImpediment { get; }
+        public void SubmitImpediment(object id) { }
+        public void CancelImpediment(object id) { }
+    }
+}
