@@ -716,10 +716,53 @@ namespace BelsaTra.RSControls
     {
     }
 
-
     public class CaptureDataModelInfo2
     {
         public object VideoDataModel { get; set; }
+    }
+
+    public class AudioCutterUserControl
+    {
+    }
+
+    public class CommandMenuExportPlaylist
+    {
+    }
+
+    public class CoverControlWithSuggestions
+    {
+    }
+
+    public class EditMode_Toolbar
+    {
+    }
+
+    public class ExtendedScrollBar
+    {
+    }
+
+    public class MultiPluginsFooter
+    {
+    }
+
+    public class ProgressControl
+    {
+    }
+
+    public class SecondaryFrameWindowButtons
+    {
+    }
+
+    public class VideoParentControl
+    {
+    }
+
+    public class Vlc
+    {
+    }
+
+    public class DragTargetUserControl
+    {
     }
 
 }

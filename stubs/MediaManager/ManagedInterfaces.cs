@@ -35,8 +35,6 @@ namespace ManagedInterfaces
     public partial class BindableObject
     {
 
-        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
-
         public void DelayNotify(int arg1, string arg2)
         {
         }
@@ -63,10 +61,6 @@ namespace ManagedInterfaces
         {
             return default;
         }
-        public void Notify(string arg1)
-        {
-        }
-
         public object IsInitialValue { get; set; }
 
         public object IsDefaultValue { get; set; }
@@ -262,24 +256,6 @@ namespace ManagedInterfaces
         ShowDialogForSingleLogin,
     }
 
-    public partial class EnumPluginFunctionality
-    {
-
-        public static ManagedInterfaces.EnumPluginFunctionality LocalPlayerPlugin { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality MusicPlugin { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality PluginFunctionality_Recording { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality DownloadMethod { get; set; }
-        public static ManagedInterfaces.EnumPluginFunctionality Preview { get; set; }
-
-        public static object PluginFunctionality_WebBased { get; set; }
-
-        public static object Player { get; set; }
-
-        public static object PLUGIN_FUNC_COMMAND { get; set; }
-    }
 
     public enum EnumPluginState
     {
@@ -417,6 +393,10 @@ namespace ManagedInterfaces
         {
             return default;
         }
+
+        public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
+        {
+        }
     }
 
     public partial interface IInternalBrowserHolder
@@ -524,7 +504,6 @@ namespace ManagedInterfaces
 
     public partial interface IPluginsOperations
     {
-        ManagedInterfaces.LocalPluginByName GetLocalPluginByName(string pluginName);
     }
 
     public partial interface IRadioSettingsStarter
@@ -913,17 +892,6 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class LocalPluginByName
-    {
-
-        public bool IsConnected { get; set; }
-
-        public int GetMaxDownloadLimitBeforeWarning()
-        {
-            return default;
-        }
-        public int TotalRecorded { get; set; }
-    }
 
     public partial class MediaTypeInfo
     {
@@ -1018,6 +986,13 @@ namespace ManagedInterfaces
 
     public class CommandMenuMusicBase
     {
+    }
+
+    public class AudioEncodingProfileDialog
+    {
+        public static void ShowAndChangeProfile(System.Collections.Generic.List<SolneTor.SourceType> arg1, string arg2)
+        {
+        }
     }
 
 }

@@ -749,6 +749,14 @@ namespace TormeraComponents
     public partial class MultiSelectionItemDisplayData
     {
         public TormeraComponents.ItemsListInfo ItemsList { get; set; }
+
+        public MultiSelectionItemDisplayData(System.Collections.Generic.List<ItemDisplayData> arg1, string multiSelectionSummaryTextKey)
+        {
+        }
+
+        public MultiSelectionItemDisplayData()
+        {
+        }
     }
 
     public partial class MusicUniverseArtistItemData
@@ -1002,6 +1010,10 @@ namespace TormeraComponents
         {
         }
         public static void Pause()
+        {
+        }
+
+        public static void PlayCurrentDisplayItem()
         {
         }
     }
@@ -1292,6 +1304,8 @@ namespace TormeraComponents
         public bool HasDashboardSearch { get; set; }
 
         public bool IsTormeraFreeware { get; set; }
+
+        public bool IsTormeraVisionEdition { get; set; }
     }
 
     public partial class TormeraItemDataHelper
@@ -1374,7 +1388,16 @@ namespace TormeraComponents
 
     public partial class TormeraOptionsDialogHelper
     {
-        public static void openOptionsDialog(TormeraComponents.OptionsPageTypes finalizing, bool arg2)
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes tabAudioDevices)
+        {
+        }
+
+        public static void openSettingsTab(TormeraComponents.OptionsPageTypes plugins)
+        {
+        }
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes mM_Subtitles, string arg2)
         {
         }
     }
@@ -1686,6 +1709,8 @@ namespace TormeraComponents
     public partial class preBuyNowFeatures
     {
         public static object PUSH_TO_ALL_FEATURES { get; set; }
+
+        public static object VIDEOEDITOR_BENEFIT_IMPROVE_FILES { get; set; }
     }
 
     public partial class AlbumList
@@ -2022,7 +2047,7 @@ namespace TormeraComponents
         public object Profile { get; set; }
         public bool IsAuto { get; set; }
 
-        public object OutputSummary { get; set; }
+        public string OutputSummary { get; set; }
     }
 
     public partial class SearchedItem
@@ -2058,6 +2083,32 @@ namespace TormeraComponents
 
 
     public class Models
+    {
+    }
+
+    public class FavorItemFilter
+    {
+        public static object GetUid(object value)
+        {
+            return default;
+        }
+    }
+
+    public class AreYouSatisfiedWithSearchResults
+    {
+
+        public enum UserChoice
+        {
+        UserPlugins,
+        }
+        public void ShowDialog()
+        {
+        }
+
+        public TormeraComponents.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
+    }
+
+    public interface ITormeraAction
     {
     }
 

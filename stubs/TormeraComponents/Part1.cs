@@ -126,6 +126,8 @@ namespace ManagedInterfaces
         ArtistInformation,
         TabTV,
         TabRadio,
+        Audio_Improvements,
+        Video_Improvements,
     }
 
     public enum TormeraTabs
@@ -194,6 +196,7 @@ namespace ManagedInterfaces
         MyShare,
         Videoupscaler,
         ID3Autotag,
+        TORMERAFEATURE_VISION_NEURAL_ENCODER,
     }
 }
 
