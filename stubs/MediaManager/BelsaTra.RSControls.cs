@@ -600,6 +600,7 @@ namespace BelsaTra.RSControls
 
     public partial class CommandMenuVideoMiniWindow
     {
+        public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
     public partial class CurrentPlaylistControl
@@ -623,10 +624,6 @@ namespace BelsaTra.RSControls
     }
 
     public partial class PlaylistsControl
-    {
-    }
-
-    public partial class PostProcessingDialog
     {
     }
 
@@ -721,4 +718,12 @@ namespace BelsaTra.RSControls
     {
     }
 
+}
+
+namespace BelsaTra.RSControls
+{
+    public class CaptureDataModelInfo2
+    {
+        public object VideoDataModel { get; set; }
+    }
 }

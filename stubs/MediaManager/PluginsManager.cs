@@ -12,4 +12,64 @@ namespace PluginsManager
         {
         }
     }
+
+    public partial class PluginsViewModel
+    {
+
+        public PluginsManager.StateNotifier StateNotifier { get; set; }
+
+        public System.Action PluginsInitializedAction { get; set; }
+
+        public void Initialize(Wishlist.WishesAndSearchBusinessLogicBase wnsBusLog)
+        {
+        }
+        public bool IsInitialized { get; set; }
+
+        public PluginsManager.BusinessLogicBridge BusinessLogicBridge { get; set; }
+
+        public PluginsManager.FooterPluginsViewModel FooterPluginsViewModel { get; set; }
+    }
+
+
+    public partial class StateNotifier
+    {
+        public void AddListener(System.Action notifyAboutPluginChangedStateAction)
+        {
+        }
+    }
+
+
+    public partial class BusinessLogicBridge
+    {
+        public void SavePluginConfig(object arg1)
+        {
+        }
+    }
+
+    public partial class FooterPluginsViewModel
+    {
+
+        public void AnalizeLocalPlugins(bool arg1)
+        {
+        }
+        public PluginsManager.FooterModelInfo FooterModel { get; set; }
+    }
+
+
+    public partial class FooterModelInfo
+    {
+
+        public PluginsManager.PluginUnderInvestigation PluginUnderInvestigation { get; set; }
+        public System.Enum FooterState { get; set; }
+    }
+
+
+    public partial class PluginUnderInvestigation
+    {
+        public object GetPluginId()
+        {
+            return default;
+        }
+    }
+
 }
