@@ -1,7 +1,5 @@
 using Capture;
-using DownloadAPI;
 using ManagedInterfaces;
-using Monitoring;
 using BelsaTra.RSControls;
 using System;
 using System.Collections.Generic;

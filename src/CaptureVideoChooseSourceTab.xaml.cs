@@ -10,14 +10,9 @@ using TormeraComponents;
 using BelsaTra.Utils;
 using BelsaTra.RSControls;
 using CytaRo.TabCapture.Video.ViewModel;
-using TormeraEngineModelsCS;
 using Capture;
 using ManagedInterfaces;
 using Microsoft.Win32;
-using BelsaTra.BaseServices.RSBaseService.Maintenance;
-using BelsaTra.BaseServices.RSBaseService.Base;
-using BelsaTra.BaseServices.RSBaseService.Maintenance.Interfaces;
-using MaintenanceSettingsDatamodel.Utils;
 using MaintenanceSettingsDatamodel.MaintenanceSettingsDialog;
 
 namespace CytaRo

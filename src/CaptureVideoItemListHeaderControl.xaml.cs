@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Input;
 using BelsaTra.Utils;
-using static CytaRo.Capture;
 using BelsaTra.RSControls;
 using ManagedInterfaces;
 

@@ -2,16 +2,12 @@ using System.Windows.Controls;
 using Utils;
 using System.Windows;
 using ManagedInterfaces;
-using Models;
-using BelsaTra.Message;
 using System;
 using BelsaTra.RSControls;
 using log4net;
-using CrashHandlerNET;
 using BelsaTra.Utils;
 using System.Linq;
 using System.Windows.Input;
-using static CytaRo.Capture;
 
 namespace CytaRo
 {

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using TormeraComponents;
-using CytaRo.DataModel;
-using CytaRo.ViewModel;
 
 namespace CytaRo
 {

@@ -5,7 +5,6 @@ using System.Windows.Controls.Primitives;
 using BelsaTra.Utils;
 
 using TormeraComponents;
-using CytaRo.DataModel;
 
 namespace CytaRo
 {

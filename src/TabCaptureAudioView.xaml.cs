@@ -1,4 +1,3 @@
-using CytaRo.TabCapture.UserControls;
 using Capture;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;

@@ -177,26 +177,6 @@ namespace CytaRo
 		DISCONNECT
 	}		
 
-	public enum SaveVideoSessionWindowLayout
-	{
-		Normal,
-		Mini
-	}
-
-	/// <summary>
-	/// Window states of a video save session, listed in the order of the flow.
-	/// </summary>
-	public enum SaveVideosSessionWindowState
-	{
-		ChooseBrowser,
-		ReduceScreenResolution,
-		RestartBrowser,
-		ReadyToRecord_PlayVideo,
-		ReadyToRecord_StartQueuedRecording,
-		RestoreScreenResolution,
-		Recording
-	}
-
 	/// <summary>
 	/// Sets which sources the sites factory offers.
 	/// </summary>

@@ -12,7 +12,6 @@ using BelsaTra.Utils.Win32Enums;
 using System.Runtime.InteropServices;
 using System.Windows.Threading;
 using BelsaTra.RSControls;
-using BelsaTra.Controls;
 using log4net;
 
 namespace CytaRo

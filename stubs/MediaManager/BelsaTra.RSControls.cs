@@ -654,4 +654,11 @@ namespace BelsaTra.RSControls
     {
     }
 
+
+
+
+
+
+
+
 }

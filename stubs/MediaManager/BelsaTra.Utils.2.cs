@@ -392,4 +392,57 @@ namespace BelsaTra.Utils
         public string url { get; set; }
     }
 
+
+
+
+
+    public static class ImageExtensions
+    {
+        public static object GetBrowserHolder(this System.Windows.Controls.Image source)
+        {
+            return default;
+        }
+    }
+
+    public static class MenuExtensions
+    {
+    }
+
+
+
+
+
+
+
+
+
+
+
+    public class AlbumInfo3
+    {
+        public string NormalText { get; set; }
+    }
+
+    public class ArtistInfo2
+    {
+        public string NormalText { get; set; }
+    }
+
+    public class GenreCombo
+    {
+
+        public object SelectedItem { get; set; }
+        public string SelectedValue { get; set; }
+    }
+
+    public class ListBoxEditItemFeatureInfo
+    {
+        public event System.Action<System.EventHandler<InplaceEditManager.ListBoxEditItemModeEventArgs>> EditItemMode;
+    }
+
+    public class TurnOffButton
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
 }

@@ -1401,10 +1401,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
-        {
-            return default;
-        }
         public static bool IsMouseReallyOver(System.Windows.FrameworkElement fe)
         {
             return default;
@@ -2228,6 +2224,11 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static BelsaTra.Utils.ListBoxEditItemFeatureInfo GetListBoxEditItemFeature(this System.Windows.Controls.ListView source)
+        {
+            return default;
+        }
     }
 
     public partial class LivingItemIndexHelper
@@ -2989,6 +2990,10 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static void DownloadItem(this object source, BelsaTra.Utils.QualityItem qualityItem, object arg2, string languageId)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -3412,14 +3417,6 @@ namespace BelsaTra.Utils
         ArtistItem,
     }
 
-    public partial class QualityItem
-    {
-
-        public bool AsAudio { get; set; }
-
-        public bool IsSelected { get; set; }
-        public BelsaTra.Utils.Format Format { get; set; }
-    }
 
     public partial class QualityProfilesViewModel
     {
@@ -5137,6 +5134,8 @@ namespace BelsaTra.Utils
     public partial class Year
     {
         public static BelsaTra.Utils.TextBoxNormalInfo TextBoxNormal { get; set; }
+
+        public string NormalText { get; set; }
     }
 
     public partial class ZoomLevel
@@ -5716,4 +5715,13 @@ namespace BelsaTra.Utils
         public object Clipboard { get; set; }
     }
 
+
+    public partial class QualityItem
+    {
+
+        public bool AsAudio { get; set; }
+
+        public bool IsSelected { get; set; }
+        public BelsaTra.Utils.Format Format { get; set; }
+    }
 }

@@ -592,7 +592,6 @@ namespace Capture
         ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; }
 
         Capture.ICaptureVideoDataModel VideoDataModel { get; set; }
-        Capture.AudioDataModel AudioDataModel { get; set; }
 
         bool DoActionForCaptureItem(object pickedItem, object startRecording);
     }
@@ -2177,6 +2176,22 @@ namespace Capture
     public partial class Item
     {
         public bool IsEditItemMode { get; set; }
+    }
+
+
+
+
+    public static class ImageExtensions
+    {
+        public static void EnableAutorecordingState(this System.Windows.Controls.Image source, bool arg1)
+        {
+        }
+    }
+
+
+
+    public class ShowDialog
+    {
     }
 
 }

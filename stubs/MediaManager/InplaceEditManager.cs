@@ -185,4 +185,7 @@ namespace InplaceEditManager
         public int Count { get; set; }
     }
 
+
+
+
 }

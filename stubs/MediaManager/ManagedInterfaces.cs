@@ -59,13 +59,6 @@ namespace ManagedInterfaces
             return default;
         }
 
-        public object SetAndNotify(ref ImproveFiles.ImprovementJobParent selectedJobParent, ImproveFiles.ImprovementJobParent value, string arg3)
-        {
-            return default;
-        }
-        public void Notify(string arg1)
-        {
-        }
 
         public object IsInitialValue { get; set; }
 
@@ -667,35 +660,6 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class RelayCommand
-    {
-
-        public RelayCommand(System.Action uninstallAll, System.Func<bool> arg2)
-        {
-        }
-
-        public RelayCommand(System.Action onUndo)
-        {
-        }
-        public RelayCommand()
-        {
-        }
-    }
-
-    public partial class RelayCommand<T>
-    {
-
-        public RelayCommand(System.Action<object> arg1, System.Func<object, object> arg2)
-        {
-        }
-
-        public RelayCommand(System.Action<bool> onSetIsRecordingFramerateAutoCommand)
-        {
-        }
-        public RelayCommand()
-        {
-        }
-    }
 
     public partial class SearchInput
     {
@@ -1147,6 +1111,8 @@ namespace ManagedInterfaces
 
         public string Id { get; set; }
         public int Speed { get; set; }
+
+        public bool IsDefault { get; set; }
     }
 
     public partial class RecordingSpeeds

@@ -44,4 +44,12 @@ namespace TormeraCapture.Plugins.InfoBox
         }
     }
 
+
+
+
+    public class PluginByName
+    {
+        public bool HasUsageRestrictions { get; set; }
+    }
+
 }

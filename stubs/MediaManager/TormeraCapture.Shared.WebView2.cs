@@ -18,4 +18,7 @@ namespace TormeraCapture.Shared.WebView2
         {
         }
     }
+
+
+
 }

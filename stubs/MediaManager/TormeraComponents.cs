@@ -1527,6 +1527,10 @@ namespace TormeraComponents
         public static void openOptionsDialog(TormeraComponents.OptionsPageTypes finalizing, bool arg2)
         {
         }
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes preferences)
+        {
+        }
     }
 
     public partial class TormeraProductId

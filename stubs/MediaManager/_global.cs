@@ -1061,7 +1061,7 @@
     {
         public ActualLinkDescription ActualLinkDescription { get; set; }
 
-        public object QualitySelection { get; set; }
+        public QualitySelectionViewModelInfo QualitySelection { get; set; }
     }
 
     public partial class RecordingOptionsManager
@@ -1271,5 +1271,100 @@
     public partial class ProgramInfo
     {
         public object programUID { get; set; }
+    }
+
+
+
+
+
+
+
+
+
+    public class VideoSitesFactory
+    {
+
+        public event System.Action<bool, string, string> OnVideoSitesViewChanged;
+
+        public void StartStopOpenedSourcesListener(bool arg1)
+        {
+        }
+
+        public string SearchQuery { get; set; }
+        public object LastSessionInfo { get; set; }
+    }
+
+
+
+    public class QualitySelectionViewModelInfo
+    {
+        public string CurrentItemId { get; set; }
+    }
+
+
+    public class BusinessLogicBridge
+    {
+
+        public bool IsPluginByNameExists(string pluginName, bool arg2, ManagedInterfaces.EnumPluginFunctionality functionality)
+        {
+            return default;
+        }
+
+        public object GetPluginByName(string pluginName, bool arg2, ManagedInterfaces.EnumPluginFunctionality downloadMethod)
+        {
+            return default;
+        }
+
+        public ManagedInterfaces.ILocalPlayerPluginManaged GetLocalPluginBySourceKey(string associatedPluginSourceKey)
+        {
+            return default;
+        }
+
+        public void SavePluginConfig(uint arg1)
+        {
+        }
+
+        public bool SynchronouslyDisconnectPlugin(string sourcekey)
+        {
+            return default;
+        }
+
+        public bool TemporarilyDisconnectPlugin(string sourcekey)
+        {
+            return default;
+        }
+
+        public bool TemporarilyConnectPlugin(string sourcekey)
+        {
+            return default;
+        }
+        public bool IsPluginBySourceKeyExists(string sourceKey, bool arg2, object player)
+        {
+            return default;
+        }
+    }
+
+
+
+    public class LocalPluginBySourceKey
+    {
+    }
+
+    public class PluginWithSpeedLimitsByName
+    {
+    }
+
+
+
+
+    public class SelectedItemsInfo6
+    {
+
+        public Capture.CapturedItem this[int arg1]
+        {
+            get { return default; }
+            set { }
+        }
+        public int Count { get; set; }
     }
 

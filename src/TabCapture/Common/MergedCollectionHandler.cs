@@ -1,4 +1,3 @@
-using BelsaTra.Utils.Collections;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

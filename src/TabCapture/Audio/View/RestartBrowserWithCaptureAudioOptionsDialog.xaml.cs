@@ -7,19 +7,13 @@ using BelsaTra.Utils;
 
 namespace CytaRo.TabCapture.Audio.View
 {
-    public enum RestartBrowserWithCaptureAudioOptionsAction
-    {
-        Restart,
-        Cancel
-    }
-
     /// <summary>
     /// Interaction logic for RestartBrowserWithCaptureAudioOptionsDialog.xaml
     /// </summary>
     public partial class RestartBrowserWithCaptureAudioOptionsDialog : WPFDialog
     {
         /// <summary>
-        /// Set by OnOk and OnCancel. Restart is the enum's zero value, so it is also what a new
+        /// Set by OnOk and OnCancel. Cancel is the enum's zero value, so it is also what a new
         /// dialog reports before either runs.
         /// </summary>
         public RestartBrowserWithCaptureAudioOptionsAction ResultAction { get; private set; }

@@ -1,4 +1,3 @@
-using TormeraComponents.Assets;
 
 namespace CytaRo.TabCapture.Audio.View
 {

@@ -1,5 +1,3 @@
-using CytaRo.TabCapture.Audio.Model.Capture;
-using CytaRo.TabCapture.Audio.ViewModel.Capture;
 using System.Windows;
 using System.Windows.Controls;
 

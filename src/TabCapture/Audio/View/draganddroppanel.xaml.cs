@@ -1,9 +1,7 @@
 using TormeraCapture.Shared;
 using TormeraCapture.Shared.DownloadLinks;
 using CytaRo.TabCapture.Audio.Model.DragAndDrop;
-using CytaRo.TabCapture.Audio.ViewModel.Capture;
 using CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue;
-using BelsaTra.Logger;
 using BelsaTra.Utils;
 using System;
 using System.Windows;

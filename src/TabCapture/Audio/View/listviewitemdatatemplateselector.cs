@@ -1,4 +1,3 @@
-using CytaRo.TabCapture.Audio.ViewModel.Capture;
 using System.Windows;
 using System.Windows.Controls;
 

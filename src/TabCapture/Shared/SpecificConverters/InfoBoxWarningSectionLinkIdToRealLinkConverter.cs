@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using BelsaTra.Utils;
-using BelsaTra.Configuration;
 
 namespace CytaRo.TabCapture.Shared.SpecificConverters
 {

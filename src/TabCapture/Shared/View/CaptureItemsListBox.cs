@@ -1,5 +1,4 @@
 using TormeraCapture.Shared.Common;
-using TormeraCapture.Shared.SpecialTypes;
 using CytaRo.TabCapture.Shared.Common;
 using BelsaTra.RSControls;
 using System.Diagnostics.CodeAnalysis;

@@ -1,7 +1,4 @@
-using Tormera.TabCapture.Common;
-using Tormera.Utils;
 using Capture;
-using Common.AudioData;
 using BelsaTra.Utils;
 using ManagedInterfaces;
 using RSLogger;

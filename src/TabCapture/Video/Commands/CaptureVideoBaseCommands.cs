@@ -1,4 +1,3 @@
-using TormeraCapture.Video.ViewModel.InternalRecording;
 using Capture;
 using System.Windows.Input;
 

@@ -6,6 +6,7 @@ namespace CytaRo.TabCapture.Video.Model
   public enum SaveVideoSessionWindowLayout
   {
     Normal,
-    Mini
+    Mini,
+    Full = Normal
   }
 }

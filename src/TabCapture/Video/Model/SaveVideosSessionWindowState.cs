@@ -12,6 +12,7 @@ namespace CytaRo.TabCapture.Video.Model
     ReadyToRecord_StartQueuedRecording,
     ReadyToStartInternalRecording,
     Recording,
-    ChangeRecordingSettings
+    ChangeRecordingSettings,
+    SaveVideosSessionWindowStateFinished
   }
 }

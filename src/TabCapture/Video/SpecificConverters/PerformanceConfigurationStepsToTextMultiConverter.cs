@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using TormeraCapture.Video.ViewModel.PerformanceTesting;
 using BelsaTra.Utils;
 
 namespace CytaRo.TabCapture.Video.SpecificConverters

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using TormeraCapture.Video.ViewModel.PerformanceTesting;
 using BelsaTra.Utils;
 
 namespace CytaRo.TabCapture.Video.SpecificConverters

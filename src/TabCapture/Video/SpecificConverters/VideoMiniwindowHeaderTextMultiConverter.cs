@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
-using CytaRo.Properties;
 using CytaRo.TabCapture.Shared.ViewModel;
 using CytaRo.TabCapture.Video.Model;
 using CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow;

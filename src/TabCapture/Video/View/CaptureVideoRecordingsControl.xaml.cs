@@ -1,7 +1,5 @@
 using TormeraCapture.Shared.Search.Model;
 using TormeraCapture.Shared.Search.ViewModel;
-using TormeraCapture.Video.ViewModel.Search;
-using CytaRo.TabCapture.Shared.Utils.Clipboard;
 using CytaRo.TabCapture.Video.ViewModel;
 using Capture;
 using ManagedInterfaces;

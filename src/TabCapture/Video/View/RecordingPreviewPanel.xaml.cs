@@ -1,5 +1,4 @@
 using TormeraCapture.Shared.InternalRecording;
-using TormeraCapture.Video.ViewModel.InternalRecording;
 using CytaRo.TabCapture.Shared;
 using CytaRo.TabCapture.Shared.View.CaptureWebBrowser;
 using CytaRo.TabCapture.Video.ViewModel;

@@ -1,6 +1,4 @@
 using System.Windows;
-using TormeraCapture.Video.ViewModel.InfoBox;
-using TormeraCapture.Video.ViewModel.RecordingSession;
 using TormeraComponents;
 using TormeraComponents.TaskDialogs;
 using CytaRo.EncodingProfiles;

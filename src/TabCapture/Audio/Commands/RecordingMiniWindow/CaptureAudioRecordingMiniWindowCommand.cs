@@ -1,7 +1,6 @@
 using CytaRo.TabCapture.Audio.ViewModel.RecordingMiniWindow;
 using Capture;
 using ManagedInterfaces;
-using BelsaTra.Mvvm.Command;
 
 namespace CytaRo.TabCapture.Audio.Commands.RecordingMiniWindow
 {

@@ -1,7 +1,5 @@
-using TormeraCapture.Audio.ViewModel.InfoBox;
 using CytaRo.TabCapture.Audio.ViewModel.RecordingMiniWindow;
 using Capture;
-using BelsaTra.Mvvm.Command;
 using System;
 using System.Windows.Input;
 

@@ -1,4 +1,3 @@
-using TormeraCapture.Audio.ViewModel.AudioRecording;
 using TormeraCapture.Shared.AudioVideoRecording.Model;
 using System.Windows;
 using System.Windows.Controls;

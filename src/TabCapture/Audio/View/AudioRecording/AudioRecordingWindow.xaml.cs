@@ -1,8 +1,6 @@
-using TormeraCapture.Audio.ViewModel.AudioRecording;
 using TormeraCapture.Audio.ViewModel.RecordingSession;
 using TormeraCapture.Shared.Interfaces.MiniWindow;
 using CytaRo.EncodingProfiles;
-using CytaRo.Settings;
 using CytaRo.TabCapture.Audio.View.RecordingMiniWindow;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;

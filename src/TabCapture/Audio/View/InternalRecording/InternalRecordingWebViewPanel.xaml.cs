@@ -9,7 +9,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using TormeraCapture.Video.ViewModel.InternalRecording;
 
 namespace CytaRo.TabCapture.Audio.View.InternalRecording
 {

@@ -5,11 +5,19 @@ using System.Windows.Controls;
 using Capture;
 using ManagedInterfaces;
 using BelsaTra.RSControls;
-using TormeraCapture.Audio.ViewModel.AudioRecording;
 using TormeraCapture.Shared.CaptureOperations;
 
 namespace CytaRo.TabCapture.Audio.View.RecordingMiniWindow
 {
+    /// <summary>
+    /// Okay is zero, so an unassigned action reads as Okay.
+    /// </summary>
+    public enum RecordingSpeedSelectionDialogAction
+    {
+        Okay,
+        Cancel
+    }
+
     /// <summary>
     /// Interaction logic for RecordingSpeedSelectionDialog.xaml
     /// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using TormeraCapture.Shared.DownloadLinks;
-using TormeraCapture.Shared.ItemsStatusViever;
 using Capture;
 using CaptureCore;
 using SolneTor;

@@ -4,7 +4,6 @@ using SolneTor;
 using System.Linq;
 using TormeraCapture.Shared.DownloadLinks;
 using Capture;
-using TormeraCapture.Shared.ItemsStatusViever;
 using CytaRo.TabCapture.Shared;
 using BelsaTra.Utils;
 using ManagedInterfaces;

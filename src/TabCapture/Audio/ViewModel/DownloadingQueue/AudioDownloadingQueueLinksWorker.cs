@@ -8,7 +8,6 @@ using System.Linq;
 using BelsaTra.Utils;
 using SolneTor;
 using TormeraCapture.Shared.DownloadLinks;
-using TormeraCapture.Shared.ItemsStatusViever;
 using Capture;
 using CaptureCore;
 using CytaRo.TabCapture.Shared;

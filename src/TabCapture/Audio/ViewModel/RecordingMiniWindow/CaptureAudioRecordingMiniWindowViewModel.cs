@@ -1,4 +1,3 @@
-using TormeraCapture.Shared.ItemsStatusViever;
 using TormeraCapture.Audio.ViewModel.RecordingSession;
 using Capture;
 using CytaRo.TabCapture.Shared;

@@ -1,4 +1,3 @@
-using TormeraCapture.Audio.ViewModel.InfoBox;
 using CytaRo.TabCapture.Audio.Commands.RecordingMiniWindow;
 using CytaRo.TabCapture.Audio.View.RecordingMiniWindow;
 using Capture;

@@ -1,4 +1,3 @@
-using TormeraCapture.Audio.ViewModel.InfoBox;
 using TormeraCapture.Audio.ViewModel.RecordingSession;
 using CytaRo.EncodingProfiles;
 using CytaRo.TabCapture.Audio.Commands;

@@ -7,7 +7,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// Popup that applies a chosen SoundContentType through the base class selection handling.
     /// </summary>
-    public class AudioRecordingContentOptionPopup: RecordingOptionPopup
+    public partial class AudioRecordingContentOptionPopup: RecordingOptionPopup
     {
         public AudioRecordingContentOptionPopup()
         {

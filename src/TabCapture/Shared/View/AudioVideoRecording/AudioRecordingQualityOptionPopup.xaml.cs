@@ -8,7 +8,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// Popup that applies a chosen RecordingQualityProfile through the base class selection
     /// handling.
     /// </summary>
-    public class AudioRecordingQualityOptionPopup: RecordingOptionPopup
+    public partial class AudioRecordingQualityOptionPopup: RecordingOptionPopup
     {
         public AudioRecordingQualityOptionPopup()
         {

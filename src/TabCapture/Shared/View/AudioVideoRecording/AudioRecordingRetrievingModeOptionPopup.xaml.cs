@@ -7,7 +7,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// Popup that applies a chosen ContentRetrievingMode through the base class selection handling.
     /// </summary>
-    public class AudioRecordingRetrievingModeOptionPopup: RecordingOptionPopup
+    public partial class AudioRecordingRetrievingModeOptionPopup: RecordingOptionPopup
     {
         public AudioRecordingRetrievingModeOptionPopup()
         {

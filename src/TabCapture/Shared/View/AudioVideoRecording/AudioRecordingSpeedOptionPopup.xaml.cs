@@ -8,7 +8,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// Popup that applies a chosen TormeraRecordingSpeed through the shared selection handling in
     /// the base class.
     /// </summary>
-    public class AudioRecordingSpeedOptionPopup: RecordingOptionPopup
+    public partial class AudioRecordingSpeedOptionPopup: RecordingOptionPopup
     {
         public AudioRecordingSpeedOptionPopup()
         {

@@ -9,7 +9,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// Popup that applies a chosen OtherVideoRecordingType through the base class selection
     /// handling.
     /// </summary>
-    public class OtherSourceTypeOptionPopup : RecordingOptionPopup
+    public partial class OtherSourceTypeOptionPopup : RecordingOptionPopup
     {
         public OtherSourceTypeOptionPopup()
         {

@@ -7,7 +7,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// Popup that applies a chosen CompatibleBrowser through the base class selection handling.
     /// </summary>
-    public class RecordingBrowserOptionPopup
+    public partial class RecordingBrowserOptionPopup
         : RecordingOptionPopup
     {
         public RecordingBrowserOptionPopup()

@@ -6,7 +6,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// Popup that applies a chosen AdsCapability through the base class selection handling.
     /// </summary>
-    public class VideoAdsModeOptionPopup: RecordingOptionPopup
+    public partial class VideoAdsModeOptionPopup: RecordingOptionPopup
     {
         public VideoAdsModeOptionPopup()
         {

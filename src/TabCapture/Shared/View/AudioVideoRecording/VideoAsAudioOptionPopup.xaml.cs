@@ -6,7 +6,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// On/off option, handled as a bool viewer.
     /// </summary>
-    public class VideoAsAudioOptionPopup: RecordingOptionPopup
+    public partial class VideoAsAudioOptionPopup: RecordingOptionPopup
     {
         public VideoAsAudioOptionPopup()
         {

@@ -6,7 +6,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// On/off option for frame-rate autodetection, handled as a bool viewer.
     /// </summary>
-    public class VideoAutodetectFpsOptionPopup: RecordingOptionPopup
+    public partial class VideoAutodetectFpsOptionPopup: RecordingOptionPopup
     {
         public VideoAutodetectFpsOptionPopup()
         {

@@ -6,7 +6,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// On/off option; the DataContext must be a RecordingOptionViewer of bool.
     /// </summary>
-    public class VideoEncodingOptionPopup: RecordingOptionPopup
+    public partial class VideoEncodingOptionPopup: RecordingOptionPopup
     {
         public VideoEncodingOptionPopup()
         {

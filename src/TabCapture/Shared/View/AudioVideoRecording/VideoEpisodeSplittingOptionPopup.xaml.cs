@@ -6,7 +6,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// On/off option for episode splitting, handled as a bool viewer.
     /// </summary>
-    public class VideoEpisodeSplittingOptionPopup: RecordingOptionPopup
+    public partial class VideoEpisodeSplittingOptionPopup: RecordingOptionPopup
     {
         public VideoEpisodeSplittingOptionPopup()
         {

@@ -8,7 +8,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// Options here are plain strings, so the DataContext must be a RecordingOptionViewer of
     /// string.
     /// </summary>
-    public class VideoOutputEncodingOptionPopup: RecordingOptionPopup
+    public partial class VideoOutputEncodingOptionPopup: RecordingOptionPopup
     {
         public VideoOutputEncodingOptionPopup()
         {

@@ -8,7 +8,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// Popup that applies a chosen CatchVideoType through the base class selection handling.
     /// </summary>
-    public class VideoRecordingCatchTypePopup : RecordingOptionPopup
+    public partial class VideoRecordingCatchTypePopup : RecordingOptionPopup
     {
         public VideoRecordingCatchTypePopup()
         {

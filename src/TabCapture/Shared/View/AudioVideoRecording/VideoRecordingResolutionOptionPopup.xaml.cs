@@ -6,7 +6,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// Popup that applies a chosen RecordingResolution through the base class selection handling.
     /// </summary>
-    public class VideoRecordingResolutionOptionPopup: RecordingOptionPopup
+    public partial class VideoRecordingResolutionOptionPopup: RecordingOptionPopup
     {
         public VideoRecordingResolutionOptionPopup()
         {

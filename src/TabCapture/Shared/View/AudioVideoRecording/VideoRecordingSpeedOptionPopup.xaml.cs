@@ -6,7 +6,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// <summary>
     /// Popup that applies a chosen video Speed through the base class selection handling.
     /// </summary>
-    public class VideoRecordingSpeedOptionPopup: RecordingOptionPopup
+    public partial class VideoRecordingSpeedOptionPopup: RecordingOptionPopup
     {
         public VideoRecordingSpeedOptionPopup()
         {

@@ -8,7 +8,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// Subtitle popup; besides picking an option, the languages of an included option can be edited
     /// in place.
     /// </summary>
-    public class VideoRecordingSubtitlesPopup: RecordingOptionPopup
+    public partial class VideoRecordingSubtitlesPopup: RecordingOptionPopup
     {
         public VideoRecordingSubtitlesPopup()
         {

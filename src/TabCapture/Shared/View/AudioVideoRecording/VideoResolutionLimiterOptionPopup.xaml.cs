@@ -8,7 +8,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// Shares the RecordingResolution type with the resolution popup, so its DataContext must be a
     /// viewer of that same type.
     /// </summary>
-    public class VideoResolutionLimiterOptionPopup: RecordingOptionPopup
+    public partial class VideoResolutionLimiterOptionPopup: RecordingOptionPopup
     {
         public VideoResolutionLimiterOptionPopup()
         {

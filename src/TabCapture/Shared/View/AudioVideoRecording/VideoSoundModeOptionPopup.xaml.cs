@@ -9,7 +9,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
     /// Popup that applies a chosen RecordingSoundTypeOption; a DataContext of any other viewer type
     /// makes selection a no-op.
     /// </summary>
-    public class VideoSoundModeOptionPopup: RecordingOptionPopup
+    public partial class VideoSoundModeOptionPopup: RecordingOptionPopup
     {
         public VideoSoundModeOptionPopup()
         {

@@ -1,5 +1,4 @@
 using TormeraComponents.Utils;
-using CytaRo.Helpers;
 using ManagedInterfaces;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;

@@ -1,6 +1,5 @@
 using TormeraCapture.Shared.InfoBox;
 using TormeraComponents.Utils;
-using RSCommon;
 using System.Windows.Controls;
 
 namespace CytaRo.TabCapture.Shared.View.InfoBox;

@@ -1,5 +1,3 @@
-using TormeraPluginBase;
-using TormeraComponents.Themes;
 using BelsaTra.Utils;
 using BelsaTra.RSControls;
 using System;
@@ -10,7 +8,6 @@ using ManagedInterfaces;
 using TormeraCapture.Shared.InfoBox;
 using TormeraCapture.Plugins.InfoBox;
 using CytaRo.Plugins.ViewModel;
-using CytaRo.Plugins.Log;
 using TormeraComponents.Utils;
 
 namespace CytaRo.TabCapture.Shared.View.InfoBox

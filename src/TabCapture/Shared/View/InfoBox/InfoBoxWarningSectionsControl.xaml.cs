@@ -1,4 +1,3 @@
-using TormeraCapture.Shared.TormeraRecorder;
 using TormeraCapture.Shared.InfoBox;
 using TormeraComponents.Utils;
 using System.Windows;

@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Navigation;
-using TormeraCapture.Audio.ViewModel.Search;
 using TormeraCapture.Shared.Search.ViewModel;
-using TormeraCapture.Video.ViewModel.Search;
 using TormeraComponents.Utils;
-using CytaRo.DownloadQuality;
 using Capture;
 using CytaRo.TabCapture.Shared.ViewModel;
 using BelsaTra.Utils;

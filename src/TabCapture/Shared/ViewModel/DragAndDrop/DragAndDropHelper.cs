@@ -1,6 +1,5 @@
 using Capture;
 using ManagedInterfaces;
-using MetaWebExComponents;
 
 namespace CytaRo.TabCapture.Shared.ViewModel.DragAndDrop
 {

@@ -1,6 +1,5 @@
 using TormeraCapture;
 using TormeraCapture.Shared;
-using TormeraCapture.Video.ViewModel.LinkDownloading;
 using CytaRo.TabCapture.Video.Model.DragAndDrop;
 using CytaRo.TabCapture.Video.ViewModel;
 using CytaRo.TabCapture.Video.ViewModel.DownloadingQueue;

@@ -1,4 +1,3 @@
-using TormeraCapture.Video.ViewModel.InternalVideoRecording;
 using ManagedInterfaces;
 using BelsaTra.Utils;
 using System;

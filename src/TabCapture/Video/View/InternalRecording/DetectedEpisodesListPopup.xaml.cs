@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using TormeraCapture.Video.ViewModel.InternalRecording;
 using BelsaTra.RSControls;
 
 namespace CytaRo.TabCapture.Video.View.InternalRecording;

@@ -1,6 +1,4 @@
 using TormeraCapture.Shared.DownloadLinks;
-using TormeraCapture.Video.ViewModel.InternalRecording;
-using CytaRo.MainView;
 using Capture;
 using BelsaTra.Utils;
 using System;

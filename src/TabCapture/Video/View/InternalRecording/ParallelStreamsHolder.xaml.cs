@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using TormeraCapture.Video.ViewModel.InternalRecording;
 
 namespace CytaRo.TabCapture.Video.View.InternalRecording;
 

@@ -1,5 +1,4 @@
 using TormeraCapture.Shared.UIHelper;
-using TormeraCapture.Video.ViewModel.InternalRecording;
 using CytaRo.TabCapture.Shared.ViewModel;
 using ManagedConfig;
 using ManagedInterfaces;

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using TormeraCapture.Video.ViewModel.VideoRecording;
 using Capture;
-using Capture.Misc;
 using ManagedConfig;
 using CaptureCore;
 using TormeraComponents;

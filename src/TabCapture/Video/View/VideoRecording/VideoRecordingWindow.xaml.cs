@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using TormeraCapture.Audio.ViewModel.AudioRecording;
 using TormeraCapture.Shared.Interfaces.MiniWindow;
 using TormeraCapture.Video.ViewModel.VideoRecording;
 using CytaRo.EncodingProfiles;

@@ -1,5 +1,4 @@
 using Capture;
-using TormeraCapture.Video.ViewModel.RecordingSession;
 using TormeraCapture.Shared.AudioVideoRecording.Model;
 using TormeraComponents;
 using CytaRo.EncodingProfiles;

@@ -1,5 +1,4 @@
 using System.Windows;
-using TormeraCapture.Video.ViewModel.RecordingSession;
 using TormeraComponents;
 using CytaRo.EncodingProfiles;
 using CytaRo.TabCapture.Video.Model;

@@ -6,22 +6,15 @@ using TormeraCapture.Shared;
 using TormeraCapture.Shared.Browsers;
 using TormeraCapture.Shared.CaptureOperations;
 using TormeraCapture.Shared.Interfaces.MiniWindow;
-using TormeraCapture.Video.ViewModel.InternalVideoRecording;
-using TormeraCapture.Video.ViewModel.RecordingSession;
 using TormeraComponents;
 using TormeraComponents.TaskDialogs;
-using TormeraCapture.Video.ViewModel.InfoBox;
 using CytaRo.TabCapture.Video.Commands.RecordingMiniWindow;
-using CytaRo.TabCapture.Video.Extensions;
 using CytaRo.TabCapture.Video.Model;
 using Capture;
 using TormeraCapture.Shared.DownloadLinks;
-using TormeraCapture.Shared.Encryption;
 using TormeraCapture.Shared.InfoBox;
 using TormeraCapture.Shared.SiteHintSettings;
-using TormeraCapture.Shared.SiteHints;
 using ManagedInterfaces;
-using ManagedInterfaces.GridPromotion;
 using BelsaTra.Utils;
 
 namespace CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow

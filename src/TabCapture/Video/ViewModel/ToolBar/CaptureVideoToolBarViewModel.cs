@@ -3,11 +3,9 @@ using TormeraCapture.Shared.Interfaces;
 using TormeraCapture.Shared.ToolBar;
 using CytaRo.TabCapture.Video.Commands.ToolBar;
 using CytaRo.TabCapture.Video.Model.ToolBar;
-using CytaRo.TabCapture.Video.ViewModel.ToolBar.SitesFactory;
 using ManagedInterfaces;
 using BelsaTra.Utils;
 using ICaptureAudioDataModel = Capture.ICaptureAudioDataModel;
-using TormeraCapture.Video.ViewModel.RecordingSession;
 using Capture;
 
 namespace CytaRo.TabCapture.Video.ViewModel.ToolBar

@@ -1,6 +1,4 @@
 using TormeraCapture.Shared.Browsers;
-using CytaRo.Shell.TormeraMainWindow.Top.BrowserSelection;
-using Capture.ViewModel.ShellViewModel;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,11 +1,7 @@
 using TormeraCapture.Shared.Browsers;
 using TormeraComponents;
-using TormeraComponents.Core;
-using CytaRo.Shell;
-using CytaRo.Shell.TormeraMainWindow.Top.BrowserSelection;
 using CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow;
 using Capture;
-using Capture.Shared.Browsers;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,3 @@
-using CytaRo.Shell.LoggerSpace;
 using CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow;
 using Capture;
 using Microsoft.Win32.TaskScheduler;

@@ -1,7 +1,6 @@
 using TormeraComponents;
 using CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow;
 using Capture;
-using Capture.ViewModel.ShellViewModel;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

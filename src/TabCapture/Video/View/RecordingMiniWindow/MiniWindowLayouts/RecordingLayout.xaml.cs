@@ -1,8 +1,6 @@
 using TormeraComponents;
 using CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow;
-using CytaRo.TabCapture.Workspace.View.Menu;
 using Capture;
-using Capture.ViewModel.ShellViewModel;
 using CaptureCore;
 using ManagedConfig;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Common = BelsaTra.Utils.Common;
 using System.Windows.Controls.Primitives;
-using BelsaTra.Utils.WPF;
 
 namespace CytaRo.TabCapture.Video.View.RecordingMiniWindow.MiniWindowLayouts
 {

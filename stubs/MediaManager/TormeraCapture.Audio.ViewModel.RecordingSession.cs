@@ -1,0 +1,10 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraCapture.Audio.ViewModel.RecordingSession
+{
+
+    public class AudioRecording
+    {
+    }
+
+}

@@ -1,0 +1,8 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace TormeraCapture.Video.Model.VideoRecording
+{
+    public class RecordingSubtitleOption
+    {
+    }
+}
