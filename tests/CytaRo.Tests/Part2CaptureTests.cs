@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using Capture;
+using CytaRo.Common;
+using CytaRo.TabCapture.Common;
+using Xunit;
+
+namespace CytaRo.Tests
+{
+    public class Part2MergedObservableCollectionTests
+    {
+        private static CapturedItem Item(bool queued) => new CapturedItem { IsQueuedItem = queued };
+
+        [Fact]
+        public void KeepsFirstCollectionBeforeSecondWhenEitherChanges()
+        {
+            var a = Item(false); var b = Item(false); var c = Item(false);
+            var q1 = Item(true); var q2 = Item(true);
+            var sub1 = new ObservableCollection<CapturedItem> { a };
+            var sub2 = new ObservableCollection<CapturedItem> { q1 };
+            var merged = new MergedObservableCollection<CapturedItem>(sub1, sub2);
+            Assert.Equal(new[] { a, q1 }, merged);
+
+            sub2.Add(q2);
+            sub1.Add(b);
+            sub1.Insert(0, c);
+            Assert.Equal(new[] { c, a, b, q1, q2 }, merged);
+
+            sub1.Remove(a);
+            Assert.Equal(new[] { c, b, q1, q2 }, merged);
+        }
+
+        [Fact]
+        public void MovesInSecondCollectionAreOffsetByFirstCollectionCount()
+        {
+            var a = Item(false); var b = Item(false);
+            var q1 = Item(true); var q2 = Item(true); var q3 = Item(true);
+            var sub1 = new ObservableCollection<CapturedItem> { a, b };
+            var sub2 = new ObservableCollection<CapturedItem> { q1, q2, q3 };
+            var merged = new MergedObservableCollection<CapturedItem>(sub1, sub2);
+
+            sub2.Move(0, 2);
+            Assert.Equal(new[] { a, b, q2, q3, q1 }, merged);
+
+            sub1.Move(1, 0);
+            Assert.Equal(new[] { b, a, q2, q3, q1 }, merged);
+        }
+    }
+
+    public class Part2RecordingSpeedHelperTests
+    {
+        private static List<RecordingSpeed> Speeds() => new List<RecordingSpeed>
+        {
+            new RecordingSpeed { AccurateSpeed = 1 },
+            new RecordingSpeed { AccurateSpeed = 2, IsDefault = true },
+            new RecordingSpeed { AccurateSpeed = 4 },
+        };
+
+        [Fact]
+        public void FindsExactSpeedElseFallsBackToDefault()
+        {
+            var speeds = Speeds();
+            Assert.Same(speeds[2], RecordingSpeedHelper.GetRecordingSpeedByValue(4, speeds));
+            Assert.Same(speeds[1], RecordingSpeedHelper.GetRecordingSpeedByValue(3, speeds));
+            Assert.Equal(-1, RecordingSpeedHelper.GetRecordingSpeedIndexInList(3, speeds));
+            Assert.Equal(2, RecordingSpeedHelper.GetRecordingSpeedIndexInList(4, speeds));
+
+            speeds[1].IsDefault = false;
+            Assert.Null(RecordingSpeedHelper.GetRecordingSpeedByValue(3, speeds));
+        }
+
+        [Fact]
+        public void NegativeIndexMeansDefaultAndIndexPastEndThrows()
+        {
+            var speeds = Speeds();
+            Assert.Same(speeds[0], RecordingSpeedHelper.GetRecordingSpeedByIndex(0, speeds));
+            Assert.Same(speeds[1], RecordingSpeedHelper.GetRecordingSpeedByIndex(-1, speeds));
+            Assert.Throws<ArgumentOutOfRangeException>(() => RecordingSpeedHelper.GetRecordingSpeedByIndex(3, speeds));
+        }
+    }
+}
