@@ -722,8 +722,15 @@ namespace BelsaTra.RSControls
 
 namespace BelsaTra.RSControls
 {
-    public class CaptureDataModelInfo2
+    public partial class CaptureDataModelInfo2
     {
         public object VideoDataModel { get; set; }
     }
+
+
+
+
+
+
+
 }

@@ -760,7 +760,7 @@ namespace BelsaTra.Utils
 
 namespace BelsaTra.Utils
 {
-    public class PlayListForListBoxImpl
+    public partial class PlayListForListBoxImpl
     {
 
         public bool HandleTrackEndedNotification { get; set; }
@@ -782,4 +782,57 @@ namespace BelsaTra.Utils
         {
         }
     }
+
+
+
+
+    public static partial class ImageExtensions
+    {
+        public static object GetBrowserHolder(this System.Windows.Controls.Image source)
+        {
+            return default;
+        }
+    }
+
+    public static partial class MenuExtensions
+    {
+    }
+
+
+
+
+
+
+
+
+
+
+
+    public partial class AlbumInfo3
+    {
+        public string NormalText { get; set; }
+    }
+
+    public partial class ArtistInfo2
+    {
+        public string NormalText { get; set; }
+    }
+
+    public partial class GenreCombo
+    {
+
+        public object SelectedItem { get; set; }
+        public string SelectedValue { get; set; }
+    }
+
+    public partial class ListBoxEditItemFeatureInfo
+    {
+        public event System.Action<System.EventHandler<InplaceEditManager.ListBoxEditItemModeEventArgs>> EditItemMode;
+    }
+
+    public partial class TurnOffButton
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
 }

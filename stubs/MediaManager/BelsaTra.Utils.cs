@@ -1345,10 +1345,6 @@ namespace BelsaTra.Utils
         }
 
 
-        public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
-        {
-            return default;
-        }
         public static bool IsMouseReallyOver(System.Windows.FrameworkElement fe)
         {
             return default;
@@ -2151,6 +2147,11 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static BelsaTra.Utils.ListBoxEditItemFeatureInfo GetListBoxEditItemFeature(this System.Windows.Controls.ListView source)
+        {
+            return default;
+        }
     }
 
     public partial class LivingItemIndexHelper
@@ -2894,6 +2895,10 @@ namespace BelsaTra.Utils
         public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
         {
         }
+
+        public static void DownloadItem(this object source, BelsaTra.Utils.QualityItem qualityItem, object arg2, string languageId)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -3294,14 +3299,6 @@ namespace BelsaTra.Utils
         ArtistItem,
     }
 
-    public partial class QualityItem
-    {
-
-        public bool AsAudio { get; set; }
-
-        public bool IsSelected { get; set; }
-        public BelsaTra.Utils.Format Format { get; set; }
-    }
 
     public partial class QualityProfilesViewModel
     {
@@ -5416,4 +5413,13 @@ namespace BelsaTra.Utils
         public object Clipboard { get; set; }
     }
 
+
+    public partial class QualityItem
+    {
+
+        public bool AsAudio { get; set; }
+
+        public bool IsSelected { get; set; }
+        public BelsaTra.Utils.Format Format { get; set; }
+    }
 }

@@ -592,7 +592,6 @@ namespace Capture
         ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; }
 
         Capture.ICaptureVideoDataModel VideoDataModel { get; set; }
-        Capture.AudioDataModel AudioDataModel { get; set; }
 
         bool DoActionForCaptureItem(object pickedItem, object startRecording);
     }
@@ -2151,6 +2150,22 @@ namespace Capture
     public partial class CommandMenuCaptureVideo
     {
         public static object IsQueuedModeProperty { get; set; }
+    }
+
+
+
+
+    public static partial class ImageExtensions
+    {
+        public static void EnableAutorecordingState(this System.Windows.Controls.Image source, bool arg1)
+        {
+        }
+    }
+
+
+
+    public partial class ShowDialog
+    {
     }
 
 }

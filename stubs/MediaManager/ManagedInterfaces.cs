@@ -610,35 +610,6 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class RelayCommand
-    {
-
-        public RelayCommand(System.Action uninstallAll, System.Func<bool> arg2)
-        {
-        }
-
-        public RelayCommand(System.Action onUndo)
-        {
-        }
-        public RelayCommand()
-        {
-        }
-    }
-
-    public partial class RelayCommand<T>
-    {
-
-        public RelayCommand(System.Action<object> arg1, System.Func<object, object> arg2)
-        {
-        }
-
-        public RelayCommand(System.Action<bool> onSetIsRecordingFramerateAutoCommand)
-        {
-        }
-        public RelayCommand()
-        {
-        }
-    }
 
     public partial class SearchInput
     {
@@ -922,6 +893,8 @@ namespace ManagedInterfaces
 
         public string Id { get; set; }
         public int Speed { get; set; }
+
+        public bool IsDefault { get; set; }
     }
 
     public partial class RecordingSpeeds

@@ -286,7 +286,7 @@ namespace Capture
         public void StartCaptureSession(Capture.CaptureSessionInfo sessionInfo, bool arg2) { }
         public ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; }
         public Capture.ICaptureVideoDataModel VideoDataModel { get; set; }
-        public Capture.AudioDataModel AudioDataModel { get; set; }
+        public Capture.ICaptureAudioDataModel AudioDataModel { get; set; }
         public bool DoActionForCaptureItem(object pickedItem, object startRecording) { return default; }
     }
 }
