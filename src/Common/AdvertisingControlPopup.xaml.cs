@@ -7,9 +7,6 @@ using TormeraComponents.Utils;
 using GalaSoft.MvvmLight.Messaging;
 using MediaManager;
 using MediaManager.DeviceConfig;
-using MediaManager.IO;
-using MediaManager.Localization;
-using BelsaTra.ActivityFlow;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 

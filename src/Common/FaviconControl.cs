@@ -8,7 +8,6 @@ namespace CytaRo.Common
     using System.Windows;
     using System.Windows.Controls;
     using TormeraComponents.Utils;
-    using global::MediaManager.Utils;
     using BelsaTra.Utils;
     using RSLogger;
     using System.Runtime.InteropServices;

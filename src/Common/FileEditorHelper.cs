@@ -1,6 +1,6 @@
-using TormeraComponents.TormeraBaseInterfaces;
 using TormeraComponents.TaskDialogs;
 using BelsaTra.Utils;
+using TaskDialogInterop;
 
 namespace CytaRo.Common;
 

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Dialog_API;
 using Dialog_API.FreewareAds;
 using BelsaTra.RSControls.CommandMenuFramework;
-using BelsaTra.RSControls.CommandMenuFramework.CommandItems;
 
 namespace CytaRo.Common;
 

@@ -1,4 +1,3 @@
-using TormeraComponents.Enums;
 using TormeraComponents.Utils;
 using BelsaTra.Utils;
 using System;

@@ -1,6 +1,5 @@
 using TormeraComponents.SubtitleSearchVm;
 using TormeraComponents.Utils;
-using BelsaTra.Extensions;
 using BelsaTra.Utils;
 using System;
 using System.Collections;

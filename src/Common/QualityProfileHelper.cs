@@ -1,6 +1,7 @@
 using TormeraComponents;
 using EncodingProfiles;
 using System;
+using ConversionSettings;
 
 namespace CytaRo.Common
 {

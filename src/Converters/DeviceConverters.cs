@@ -1,5 +1,3 @@
-using TormeraComponents.TormeraServerAPI.UserAPI;
-using CytaRo.Controls;
 using System;
 using System.Linq;
 using System.Windows;

@@ -1,4 +1,3 @@
-using Microsoft.Xaml.Behaviors.Media;
 using System;
 using System.Windows.Data;
 

@@ -1,3 +1,4 @@
+using MediaManager.Model;
 namespace CytaRo.Converters
 {
     using System;

@@ -5,7 +5,6 @@ using System.Windows.Media;
 using Utils;
 using System.Collections.Generic;
 using ColorMine.ColorSpaces;
-using ColorMine.ColorSpaces.Comparisons;
 using System.Linq;
 
 namespace CytaRo.Converters

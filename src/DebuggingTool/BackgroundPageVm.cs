@@ -1,4 +1,4 @@
-using AudialsComponents;
+using TormeraComponents;
 using ColorMine.ColorSpaces;
 using ManagedConfig;
 using ManagedInterfaces;
@@ -13,6 +13,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Xml.Serialization;
+using TormeraComponents.Utils;
 
 namespace CytaRo.DebuggingTool
 {
@@ -74,8 +75,8 @@ namespace CytaRo.DebuggingTool
 		public void Initialize()
 		{
 			// Marshalled to the UI thread because the handler changes the button.
-			PropertyChangedHelper.IfPropertyChanged(AudialsInfo.Instance, () => UIDispatcher.BeginInvoke(OnCurrentErrorChanged), nameof(AudialsInfo.Instance.CurrentError));
-			MainWnd.MakeAudialsPinkButton.Click += (s, e) => AudialsInfo.Instance.CurrentError = AudialsInfo.AudialsErrorType.None;
+			PropertyChangedHelper.IfPropertyChanged(TormeraInfo.Instance, () => UIDispatcher.BeginInvoke(OnCurrentErrorChanged), nameof(TormeraInfo.Instance.CurrentError));
+			MainWnd.MakeTormeraPinkButton.Click += (s, e) => TormeraInfo.Instance.CurrentError = TormeraInfo.TormeraErrorType.None;
 			SkinHelper.AccentColorChanged += OnAccentColorChanged;
 			SkinHelper.CurrentSkinChanged += OnCurrentSkinChanged;
 			// Registered before the first skin switch below, so that skin starts with these values
@@ -84,13 +85,13 @@ namespace CytaRo.DebuggingTool
 			OnCurrentSkinChanged(CurrentSkinName);
 		}
 
-		public static Dictionary<AudialsInfo.AudialsErrorType, Brush> AudialsErrors { get; } = new()
+		public static Dictionary<TormeraInfo.TormeraErrorType, Brush> TormeraErrors { get; } = new()
 		{
-			{ AudialsInfo.AudialsErrorType.TestMode, Brushes.DeepPink },
-			{ AudialsInfo.AudialsErrorType.Feedback, Brushes.OrangeRed }
+			{ TormeraInfo.TormeraErrorType.TestMode, Brushes.DeepPink },
+			{ TormeraInfo.TormeraErrorType.Feedback, Brushes.OrangeRed }
 		};
 
-		public static List<AudialsInfo.AudialsErrorType> AllErrors { get; } = Enum.GetValues(typeof(AudialsInfo.AudialsErrorType)).OfType<AudialsInfo.AudialsErrorType>().ToList();
+		public static List<TormeraInfo.TormeraErrorType> AllErrors { get; } = Enum.GetValues(typeof(TormeraInfo.TormeraErrorType)).OfType<TormeraInfo.TormeraErrorType>().ToList();
 
 		public class BackgroundPageXml : BindableObject
 		{
@@ -312,14 +313,14 @@ namespace CytaRo.DebuggingTool
 			if (!DebugConfig.Instance.EnableDebugMode)
 				return;
 
-			var button = MainWnd.MakeAudialsPinkButton;
-			var currentError = AudialsInfo.Instance.CurrentError;
+			var button = MainWnd.MakeTormeraPinkButton;
+			var currentError = TormeraInfo.Instance.CurrentError;
 			// Error types without a brush here, such as None, hide the button.
-			if (AudialsErrors.TryGetValue(currentError, out var brush))
+			if (TormeraErrors.TryGetValue(currentError, out var brush))
 			{
 				button.SetMouseOverBackground(brush);
 				button.SetMouseUpBackground(brush);
-				button.ToolTip = $"{currentError}\n{AudialsInfo.Instance.CurrentServerError}";
+				button.ToolTip = $"{currentError}\n{TormeraInfo.Instance.CurrentServerError}";
 				button.Visibility = Visibility.Visible;
 			}
 			else

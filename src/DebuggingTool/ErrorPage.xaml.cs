@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Windows;
-using TormeraComponents.TormeraKernelBase;
 using TormeraComponents.DebuggingTool;
 using BelsaTra.Utils;
 

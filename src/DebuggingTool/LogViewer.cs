@@ -18,6 +18,7 @@ namespace CytaRo.DebuggingTool
 		public LogViewer()
 		{
 			InitializeComponent();
+			((MenuItem)((ContextMenu)Resources["LogItemContextMenu"]).Items[0]).Click += MakeFirstItem_Click;
 
 			this.IfPropertyChanged(Vm, DetailsView.Refresh, nameof(LogViewerVm.AllItems));
 

@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using TormeraComponents.TormeraSync;
 using TormeraComponents.FileEditor.Video;
-using TormeraComponents.FileManager.Media;
-using TormeraComponents.FileManager.Media.FileGroups;
 using SolneTor;
 using Capture;
 using DialogAPI;
@@ -15,6 +13,7 @@ using MediaManager;
 using MediaManager.Model;
 using MediaManager.TabPlaylists;
 using MediaManager.ViewModel;
+using ManagedInterfaces;
 
 namespace CytaRo.DebuggingTool {
 
@@ -290,8 +289,8 @@ namespace CytaRo.DebuggingTool {
       Task.Run(LoadData);
     }
 
-    private TormeraSync GetTormeraSync() {
-      return TormeraSync.Instance();
+    private TormeraComponents.TormeraSync.TormeraSync GetTormeraSync() {
+      return TormeraComponents.TormeraSync.TormeraSync.Instance();
     }
 
     private void LoadData() {

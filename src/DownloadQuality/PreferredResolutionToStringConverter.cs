@@ -1,4 +1,4 @@
-using ManagedConfig.CaptureConfig;
+using static ManagedConfig.CaptureConfig;
 using BelsaTra.Utils;
 
 namespace CytaRo.DownloadQuality

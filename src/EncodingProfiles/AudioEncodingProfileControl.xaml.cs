@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using TormeraComponents;
 using CytaRo.Converters;
-using CytaRo.ViewModels;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using CytaRo.OptionsWindow;
 using EncodingProfiles;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;

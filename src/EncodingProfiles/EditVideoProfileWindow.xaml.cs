@@ -6,7 +6,6 @@ using System;
 using System.Windows;
 using CytaRo.EncodingProfiles;
 using TormeraComponents;
-using CytaRo.OptionsWindow;
 using TormeraComponents.TaskDialogs;
 using EncodingProfiles;
 

@@ -2,9 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using TormeraComponents;
-using TormeraComponents.Encoder;
 using BelsaTra.RSControls;
-using CytaRo.ViewModels;
 using BelsaTra.Utils;
 
 namespace CytaRo.EncodingProfiles

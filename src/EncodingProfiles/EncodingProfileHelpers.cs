@@ -3,6 +3,7 @@ using TormeraComponents;
 using TormeraComponents.TaskDialogs;
 using EncodingProfiles;
 using BelsaTra.Utils;
+using TaskDialogInterop;
 
 namespace CytaRo.EncodingProfiles
 {

@@ -8,6 +8,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
+using ConversionSettings;
+using MediaManager.Model;
 
 namespace CytaRo.EncodingProfiles
 {

@@ -12,6 +12,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using ConversionSettings;
+using TormeraComponents.Utils;
 
 namespace CytaRo.EncodingProfiles
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using FileSelection;
 using TormeraComponents;
 using ManagedConfig;
 using BelsaTra.Utils;
@@ -11,7 +10,6 @@ using TormeraComponents.Home;
 using DragDropManager;
 using System.Windows.Data;
 using System.Globalization;
-using TormeraComponents.HomeItem.ViewModels;
 
 namespace CytaRo.HomeViewControls
 {

@@ -1,9 +1,7 @@
 using System.Windows.Controls;
 using DragDropManager;
-using TormeraComponents.Home.ViewModels.HomeItem;
 using TormeraComponents.Home;
 using System.Windows;
-using TormeraComponents.HomeItem;
 
 namespace CytaRo.HomeViewControls
 {

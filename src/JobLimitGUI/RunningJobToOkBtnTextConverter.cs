@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Data;
-using TormeraCloudEngine;
 
 namespace CytaRo.JobLimitGUI
 {

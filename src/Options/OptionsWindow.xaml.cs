@@ -15,7 +15,8 @@ namespace CytaRo.Options
 		{
 			Owner = owner;
 			InitializeComponent();
-			DataContext = new OptionsVm(this);
+			DataContext = new OptionsVm();
+			Vm.LoadPages(this);
 		}
 
 		public OptionsVm Vm => DataContext as OptionsVm;

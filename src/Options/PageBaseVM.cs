@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Input;
 
 using TormeraComponents;
-using TormeraComponents.LicenseAssistant.MapAdapters;
-using TormeraComponents.osm;
 
 using ManagedInterfaces;
 

@@ -11,6 +11,7 @@ using TormeraComponents.TaskDialogs;
 using ManagedInterfaces;
 
 using BelsaTra.Utils;
+using TaskDialogInterop;
 
 namespace CytaRo.Options
 {

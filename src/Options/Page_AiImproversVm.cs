@@ -4,9 +4,9 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
 using ImproveFiles.AI;
 using ManagedInterfaces;
-using MediaImprovements.PackageManager;
 using BelsaTra.Utils;
 using RSLogger;
+using TormeraComponents.Utils;
 
 namespace CytaRo.Options
 {

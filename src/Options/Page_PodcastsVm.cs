@@ -7,7 +7,6 @@ using TormeraComponents;
 using GalaSoft.MvvmLight;
 using ImproveFiles;
 using MediaManager;
-using MediaManager.Images;
 using ImproveFiles.AI;
 using BelsaTra.Utils;
 

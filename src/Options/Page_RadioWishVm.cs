@@ -1,4 +1,3 @@
-using TormeraComponents.Wishes;
 using ManagedConfig;
 using ManagedInterfaces;
 using System.Windows;

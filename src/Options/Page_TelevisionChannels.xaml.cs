@@ -2,7 +2,6 @@ using TormeraComponents;
 using CytaRo.MediaManager.DeviceConfig;
 using ManagedInterfaces;
 using BelsaTra.RSControls;
-using BelsaTra.Types.Object;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,8 +9,6 @@ using System.Windows;
 using System.Windows.Controls;
 using static TormeraComponents.TormeraServerAPI.TVProgramsAPI;
 using static TormeraComponents.TvGroupLevels;
-using static CytaRo.ExternalApps.ExternalAppHelp;
-using static CytaRo.TVPrograms.TVProgramsBusinessLogic;
 
 namespace CytaRo.Options
 {

@@ -10,6 +10,7 @@ using System.Windows;
 using MediaManager.Config;
 using BelsaTra.Utils;
 using System.Linq;
+using TaskDialogInterop;
 
 namespace CytaRo.Options
 {

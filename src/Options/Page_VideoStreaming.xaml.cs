@@ -1,5 +1,4 @@
 using CytaRo.EncodingProfiles;
-using CytaRo.Windows;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

@@ -4,7 +4,6 @@ using ManagedInterfaces;
 using System.Windows.Input;
 using TormeraComponents;
 using TormeraComponents.Utils;
-using CytaRo.Windows;
 using System.Globalization;
 using System.Collections.ObjectModel;
 using System.Windows.Data;

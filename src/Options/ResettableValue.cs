@@ -44,5 +44,9 @@ namespace CytaRo.Options
 		public T DefaultValue { get; }
 
 		public virtual void ResetToDefault() => Value = DefaultValue;
+
+		public bool IsInitialValue => System.Collections.Generic.EqualityComparer<T>.Default.Equals(value, InitialValue);
+
+		public bool IsDefaultValue => System.Collections.Generic.EqualityComparer<T>.Default.Equals(value, DefaultValue);
 	}
 }

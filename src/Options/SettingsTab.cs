@@ -1,5 +1,4 @@
 using TormeraComponents;
-using TormeraComponents.ViewInterfaces;
 using BelsaTra.Utils;
 
 namespace CytaRo.Options

@@ -14,6 +14,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using static TormeraComponents.TormeraServerAPI.UserAPI;
+using TaskDialogInterop;
 
 namespace CytaRo.Options;
 

@@ -1,6 +1,5 @@
 #nullable enable
 using TormeraComponents;
-using TormeraComponents.Common;
 using TormeraComponents.TaskDialogs;
 using TormeraComponents.Utils;
 using BelsaTra.RSControls;
@@ -17,6 +16,7 @@ using System.Windows.Navigation;
 using System.Windows.Threading;
 using Application = System.Windows.Application;
 using Control = System.Windows.Controls.Control;
+using TaskDialogInterop;
 
 namespace CytaRo.TaskDialogs
 {

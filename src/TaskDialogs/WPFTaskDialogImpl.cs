@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
+using TaskDialogInterop;
 
 namespace CytaRo.TaskDialogs
 {

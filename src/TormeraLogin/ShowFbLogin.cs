@@ -1,7 +1,6 @@
 using BelsaTra.Utils;
 using System;
 using System.Windows;
-using BelsaTra.Auxtron;
 
 
 namespace CytaRo.TormeraLogin

@@ -149,7 +149,7 @@ namespace BelsaTra.RSControls
 
     public partial class EncodingQualitiesManager
     {
-        public void SelectEncodingOption(EncodingQualityOption option, bool arg2)
+        public void SelectEncodingOption(TormeraComponents.EncodingQualityOption option, bool arg2)
         {
         }
     }

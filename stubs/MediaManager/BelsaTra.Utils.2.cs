@@ -392,4 +392,13 @@ namespace BelsaTra.Utils
         public string url { get; set; }
     }
 
+
+    public static class ImageExtensions
+    {
+        public static void SetClosePopupCallback(this System.Windows.Controls.Image source, System.Action closeAttachedPopup)
+        {
+        }
+    }
+
+
 }

@@ -187,6 +187,23 @@ namespace BelsaTra.Utils
 
     public partial class AttributeSettings
     {
+        public enum AttributeType
+        {
+            Channels,
+            GPUBitRate,
+            AudioBitRate,
+            VideoBitRate,
+            FrameRate,
+            FrameSize,
+        }
+
+        public void SetVBRWithValueCache(bool? isChecked)
+        {
+        }
+
+        public BelsaTra.Utils.AttributeSettings.AttributeType Type { get; set; }
+
+        public object ModeSelection { get; set; }
     }
 
     public enum AudioChannelsType
@@ -706,20 +723,12 @@ namespace BelsaTra.Utils
 
     public static partial class DependencyObjectExtensions
     {
-        public static System.Windows.FrameworkElement FindAncestor<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
 
         public static object FindVisualDescendantByType<T1>(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
             return default;
         }
 
-        public static System.Windows.Controls.ListBoxItem FindVisualAncestorByType<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
 
         public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
@@ -1247,25 +1256,13 @@ namespace BelsaTra.Utils
 
     public static partial class FrameworkElementExtensions
     {
-        public static BelsaTra.Utils.VisualChild FindVisualChild<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
 
         public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
         {
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
 
-        public static BelsaTra.RSControls.WPFWindow FindVisualAncestorByType<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
     }
 
     public partial class GUIUtils
@@ -1322,10 +1319,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, object arg2)
-        {
-            return default;
-        }
 
         public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject arg2, out object treeLevel)
         {
@@ -1401,7 +1394,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
+        public static object GetResource(string arg1, System.Windows.ResourceDictionary resources = null)
         {
             return default;
         }
@@ -1410,10 +1403,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Controls.Canvas FindVisualChild<T1>(BelsaTra.Utils.Ancestor arg1)
-        {
-            return default;
-        }
     }
 
     public partial class GenUtils
@@ -1488,15 +1477,7 @@ namespace BelsaTra.Utils
 
     public static partial class GridExtensions
     {
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
 
-        public static object FindVisualChild<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
     }
 
     public partial class Group
@@ -2194,15 +2175,7 @@ namespace BelsaTra.Utils
 
     public static partial class ListBoxItemExtensions
     {
-        public static MediaManager.TabMae.MaeListBox FindAncestor<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
     }
 
     public static partial class ListExtensions
@@ -2219,15 +2192,7 @@ namespace BelsaTra.Utils
 
     public static partial class ListViewExtensions
     {
-        public static object FindVisualChild<T1>(this System.Windows.Controls.ListView source)
-        {
-            return default;
-        }
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
-        {
-            return default;
-        }
     }
 
     public partial class LivingItemIndexHelper
@@ -3045,10 +3010,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OneWayConverter<T>
-    {
     }
 
     public partial class OneWayMultiConverter<T1, T2>
@@ -4399,10 +4360,6 @@ namespace BelsaTra.Utils
 
     public static partial class TreeViewItemExtensions
     {
-        public static object FindAncestor<T1>(this System.Windows.Controls.TreeViewItem source)
-        {
-            return default;
-        }
     }
 
     public partial class UIDispatcher

@@ -15,6 +15,10 @@ namespace ConversionSettings
         }
 
         public object VideoSizeType { get; set; }
+
+        public MediaManager.Model.Category Category { get; set; }
+
+        public bool IsVisible { get; set; }
     }
 
     public partial class VideoSize

@@ -44,24 +44,26 @@ namespace EncodingProfiles
     {
         public string ProfileName { get; set; }
 
-        public object AudioChannelSettings { get; set; }
+        public BelsaTra.Utils.AttributeSettings AudioChannelSettings { get; set; }
 
-        public object WMVAudioSettings { get; set; }
+        public BelsaTra.Utils.AttributeSettings WMVAudioSettings { get; set; }
 
-        public object AudioBitRateSettings { get; set; }
+        public BelsaTra.Utils.AttributeSettings AudioBitRateSettings { get; set; }
 
-        public object GPUBitRateSettings { get; set; }
+        public BelsaTra.Utils.AttributeSettings GPUBitRateSettings { get; set; }
 
-        public object VideoBitRateSettings { get; set; }
+        public BelsaTra.Utils.AttributeSettings VideoBitRateSettings { get; set; }
 
-        public object FrameRateSettings { get; set; }
+        public BelsaTra.Utils.AttributeSettings FrameRateSettings { get; set; }
 
-        public object FrameSizeSettings { get; set; }
+        public BelsaTra.Utils.AttributeSettings FrameSizeSettings { get; set; }
     }
 
     public partial class WMAInfo
     {
         public bool UseSameSettings { get; set; }
     }
+
+
 
 }

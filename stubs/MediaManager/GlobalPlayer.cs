@@ -77,7 +77,7 @@ namespace GlobalPlayer
 
         public bool IsPlayCommandInProgress { get; set; }
 
-        public void setPlayingItemNEW(ItemDisplayData disItem)
+        public void setPlayingItemNEW(global::SolneTor.ItemDisplayData disItem)
         {
         }
 
@@ -209,7 +209,7 @@ namespace GlobalPlayer
         {
         }
 
-        public bool playPlayableItem(ItemDisplayData disItem, bool popUpVideoWindow, bool next)
+        public bool playPlayableItem(global::SolneTor.ItemDisplayData disItem, bool popUpVideoWindow, bool next)
         {
             return default;
         }
@@ -220,7 +220,7 @@ namespace GlobalPlayer
 
         public bool CanPlayNext { get; set; }
 
-        public void applyNewSelectionToItemDisplay(ItemDisplayData itemDisplayData)
+        public void applyNewSelectionToItemDisplay(global::SolneTor.ItemDisplayData itemDisplayData)
         {
         }
 
@@ -231,22 +231,22 @@ namespace GlobalPlayer
             return default;
         }
 
-        protected virtual ItemDisplayData startPlayNext(GlobalPlayer.PlayableItem currentPlayingItem, bool popUpVideoWindow, bool withError)
+        protected virtual global::SolneTor.ItemDisplayData startPlayNext(GlobalPlayer.PlayableItem currentPlayingItem, bool popUpVideoWindow, bool withError)
         {
             return default;
         }
 
-        protected virtual ItemDisplayData startPlayPrev(GlobalPlayer.PlayableItem currentPlayingItem)
+        protected virtual global::SolneTor.ItemDisplayData startPlayPrev(GlobalPlayer.PlayableItem currentPlayingItem)
         {
             return default;
         }
 
-        public virtual ItemDisplayData selectPreviousItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly)
+        public virtual global::SolneTor.ItemDisplayData selectPreviousItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly)
         {
             return default;
         }
 
-        public virtual ItemDisplayData selectNextItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly, bool withError)
+        public virtual global::SolneTor.ItemDisplayData selectNextItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly, bool withError)
         {
             return default;
         }
@@ -263,18 +263,18 @@ namespace GlobalPlayer
         {
         }
 
-        public void setDisplayItemAndPlay(ItemDisplayData itemToPlay)
+        public void setDisplayItemAndPlay(global::SolneTor.ItemDisplayData itemToPlay)
         {
         }
 
         public bool IsTormeraServerList { get; set; }
 
-        public ItemDisplayData convertToItemDisplayData(object arg1)
+        public global::SolneTor.ItemDisplayData convertToItemDisplayData(object arg1)
         {
             return default;
         }
 
-        protected virtual ItemDisplayData getSelectedObject()
+        protected virtual global::SolneTor.ItemDisplayData getSelectedObject()
         {
             return default;
         }
@@ -282,7 +282,7 @@ namespace GlobalPlayer
         protected virtual void Unload()
         {
         }
-        protected virtual void playDisplayItem(ItemDisplayData displayItem, bool popUpVideoWindow, bool nextOnError)
+        protected virtual void playDisplayItem(global::SolneTor.ItemDisplayData displayItem, bool popUpVideoWindow, bool nextOnError)
         {
         }
     }

@@ -101,6 +101,11 @@ namespace ImproveFiles.AI
 
     public partial class PluginVm
     {
+
+        public bool IsAnyCompatible { get; set; }
+
+        public bool IsInstalled { get; set; }
+        public bool IsPreviewEnabled { get; set; }
     }
 
     public partial class TimeEstimationCollection

@@ -32,7 +32,7 @@ namespace ImproveFiles.VideoImprover
     {
         public ImproveFiles.VideoImprover.CloudVmInfo CloudVm { get; set; }
 
-        public object IsInsufficientHardwareDetected(object plugin)
+        public bool IsInsufficientHardwareDetected(object plugin)
         {
             return default;
         }

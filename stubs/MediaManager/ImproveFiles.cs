@@ -615,4 +615,6 @@ namespace ImproveFiles
     {
     }
 
+
+
 }

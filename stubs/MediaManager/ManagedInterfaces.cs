@@ -35,8 +35,6 @@ namespace ManagedInterfaces
     public partial class BindableObject
     {
 
-        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
-
         public void DelayNotify(int arg1, string arg2)
         {
         }
@@ -59,17 +57,6 @@ namespace ManagedInterfaces
             return default;
         }
 
-        public object SetAndNotify(ref ImproveFiles.ImprovementJobParent selectedJobParent, ImproveFiles.ImprovementJobParent value, string arg3)
-        {
-            return default;
-        }
-        public void Notify(string arg1)
-        {
-        }
-
-        public object IsInitialValue { get; set; }
-
-        public object IsDefaultValue { get; set; }
     }
 
     public partial class BroadcastCommands
@@ -669,14 +656,6 @@ namespace ManagedInterfaces
 
     public partial class RelayCommand
     {
-
-        public RelayCommand(System.Action uninstallAll, System.Func<bool> arg2)
-        {
-        }
-
-        public RelayCommand(System.Action onUndo)
-        {
-        }
         public RelayCommand()
         {
         }
@@ -785,6 +764,20 @@ namespace ManagedInterfaces
 
     public partial class TabAutorip
     {
+
+        public class RecordingToGenreDialog
+        {
+
+        public RecordingToGenreDialog(System.Windows.Window optionsWindow)
+        {
+        }
+        public RecordingToGenreDialog()
+        {
+        }
+        }
+
+
+
     }
 
     public partial class TagsCollection
@@ -878,10 +871,6 @@ namespace ManagedInterfaces
         }
 
         public ManagedInterfaces.TagsViewModel.EFullTagsState FullTagsState { get; set; }
-    }
-
-    public partial class TormeraSync
-    {
     }
 
     public enum TormeraTabViews
@@ -1207,5 +1196,7 @@ namespace ManagedInterfaces
     public partial class SetAndNotify<T>
     {
     }
+
+
 
 }

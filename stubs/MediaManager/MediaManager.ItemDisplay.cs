@@ -27,7 +27,7 @@ namespace MediaManager.ItemDisplay
     {
 
         System.Collections.Generic.IEnumerable<object> Files { get; set; }
-        ItemDisplayData getDisplayItem();
+        global::SolneTor.ItemDisplayData getDisplayItem();
     }
 
     public enum InitialRelatedItems

@@ -4,6 +4,7 @@ namespace MediaManager.Model
 {
     public partial class Category
     {
+        public MediaManager.Model.Profiles Profiles { get; set; }
     }
 
     public partial class ChangeJobMessage
@@ -142,6 +143,10 @@ namespace MediaManager.Model
         Undefined,
         GetFriendlyName,
         AllAudioFiles_DoNotUse,
+        Karaoke,
+        AudioAndVideo,
+        Video,
+        Default,
     }
 
     public partial class RootDirectory
@@ -158,4 +163,13 @@ namespace MediaManager.Model
     public partial class UserPlaylist
     {
     }
+
+    public class Profiles
+    {
+        public object FirstOrDefault()
+        {
+            return default;
+        }
+    }
+
 }

@@ -2,6 +2,77 @@
 
 namespace SolneTor
 {
+    public partial class ItemDisplayData : System.Windows.Window
+    {
+
+        public string albumArtist { get; set; }
+
+        public string PodcastFirstEpisode { get; set; }
+
+        public string PodcastEpisodePublishDate { get; set; }
+
+        public bool IsAlbumModified { get; set; }
+
+        public virtual SolneTor.ePodcastType PodcastType { get; set; }
+
+        public virtual bool CanChangeCover { get; set; }
+
+        public virtual bool IsEditInDialogEnabled { get; set; }
+
+        public virtual bool IsNonMusicVideo { get; set; }
+
+        public virtual bool HasLyrics { get; set; }
+
+        public static ItemDisplayData CurrentMOPObject { get; set; }
+
+        public bool IsPlayable { get; set; }
+
+        public bool DisplayAsFile { get; set; }
+
+        public bool IsEditable { get; set; }
+
+        public string SourceURL { get; set; }
+
+        public System.Windows.Media.ImageSource PrimaryPicture { get; set; }
+
+        public string CountryCode { get; set; }
+
+        public string MediaType { get; set; }
+
+        public string FileName { get; set; }
+
+        public int Bitrate { get; set; }
+
+        public int Year { get; set; }
+
+        public string Genre { get; set; }
+
+        public string Album { get; set; }
+
+        public string Artist { get; set; }
+
+        public virtual bool CanStartPlay { get; set; }
+
+        public virtual bool IsPlaying { get; set; }
+
+        public virtual ItemDisplayData getDisplayItem()
+        {
+            return default;
+        }
+
+        public virtual GlobalPlayer.PlayableItem getPlayableItem()
+        {
+            return default;
+        }
+
+        public void setAttachedTabPlayingItem(GlobalPlayer.PlayableItem arg1)
+        {
+        }
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+
+        public SolneTor.SourceType ItemSourceType { get; set; }
+    }
+
     public partial class CoverDialog
     {
         public void ShowDialog()

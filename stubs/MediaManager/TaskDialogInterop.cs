@@ -5,14 +5,60 @@ namespace TaskDialogInterop
     public partial interface IActiveTaskDialog
     {
 
-        void ClickCommonButton(int arg1);
+        bool ClickCommonButton(int arg1);
 
-        void SetProgressBarMarquee(bool arg1, int arg2);
-
-        void SetMarqueeProgressBar(bool arg1);
+        bool SetMarqueeProgressBar(bool arg1);
 
         void SetCustomButtonEnabledState(int arg1, bool arg2);
-        void ClickCustomButton(int arg1);
+        bool ClickCustomButton(int arg1);
+
+        void UpdateFooterIcon(TaskDialogIcon icon);
+
+        void UpdateFooterIcon(object icon);
+
+        void UpdateMainIcon(TaskDialogIcon icon);
+
+        void UpdateMainIcon(object icon);
+
+        bool SetSecondaryInstruction(string secondaryInstruction);
+
+        bool SetMainInstruction(string mainInstruction);
+
+        bool SetFooter(string footer);
+
+        bool SelectTextBox();
+
+        bool FocusTextBox();
+
+        bool SetTextBoxButtonContent(object newContent);
+
+        bool SetTextBoxContent(string newText);
+
+        bool SetContent(string content);
+
+        bool SetWindowTitle(string title);
+
+        int SetProgressBarPosition(int newPosition);
+
+        bool SetProgressBarRange(short minRange, short maxRange);
+
+        bool SetProgressBarState(BelsaTra.Utils.ProgressBarState newState);
+
+        void SetRadioButtonEnabledState(int index, bool enabled);
+
+        void SetTextBoxButtonEnabledState(bool enabled);
+
+        void SetCustomButtonHighlightState(int index, bool highlighted);
+
+        void SetCommonButtonEnabledState(int index, bool enabled);
+
+        void SetCommandButtonEnabledState(int index, bool enabled);
+
+        void ClickVerification(bool checkedState, bool setKeyboardFocusToCheckBox);
+
+        bool ClickRadioButton(int index);
+
+        bool ClickCommandButton(int index);
     }
 
     public partial class ImportSpotifyPlaylistDialog
@@ -27,34 +73,6 @@ namespace TaskDialogInterop
         public object SpotifyLink { get; set; }
     }
 
-    public partial class TaskDialog
-    {
-
-        public static TaskDialogInterop.TaskDialogResult Show(TaskDialogInterop.TaskDialogOptions opts)
-        {
-            return default;
-        }
-        public partial class CombinedMainInstructionAndContent
-        {
-
-        public string Content { get; set; }
-
-        public string MainInstruction { get; set; }
-
-        public CombinedMainInstructionAndContent(string arg1)
-        {
-        }
-        public CombinedMainInstructionAndContent()
-        {
-        }
-        }
-
-        public static object GetButtonIndexForCommonButton(object commonButtons, TaskDialogInterop.TaskDialogSimpleResult no)
-        {
-            return default;
-        }
-    }
-
     public enum TaskDialogCommonButtons
     {
         YesNoCancel,
@@ -63,6 +81,11 @@ namespace TaskDialogInterop
         YesNo,
         Close,
         Cancel,
+        Yes,
+        OK,
+        RetryCancel,
+        OkCancel,
+        None,
     }
 
     public partial class TaskDialogOptions
@@ -85,7 +108,7 @@ namespace TaskDialogInterop
         public BelsaTra.RSControls.WPFWindow Owner { get; set; }
         public static TaskDialogInterop.TaskDialogOptions Default { get; set; }
 
-        public object MainIcon { get; set; }
+        public TaskDialogIcon MainIcon { get; set; }
 
         public object DefaultButtonIndex { get; set; }
 
@@ -99,7 +122,25 @@ namespace TaskDialogInterop
 
         public bool EnableCallbackTimer { get; set; }
 
-        public object FooterIcon { get; set; }
+        public TaskDialogIcon FooterIcon { get; set; }
+
+        public object DefaultRadioButtonIndex { get; set; }
+
+        public string TextBoxContent { get; set; }
+
+        public bool? VerificationByDefault { get; set; }
+
+        public TaskDialogInterop.RadioButtons RadioButtons { get; set; }
+
+        public object CustomFooterIcon { get; set; }
+
+        public object CustomMainIcon { get; set; }
+
+        public int MaxWidth { get; set; }
+
+        public int MinHeight { get; set; }
+
+        public int MinWidth { get; set; }
     }
 
     public partial class TaskDialogResult
@@ -111,6 +152,10 @@ namespace TaskDialogInterop
         public TaskDialogInterop.TaskDialogSimpleResult Result { get; set; }
 
         public object CommandButtonResult { get; set; }
+
+        public string TextBoxResult { get; set; }
+
+        public int RadioButtonResult { get; set; }
     }
 
     public enum TaskDialogSimpleResult
@@ -118,6 +163,11 @@ namespace TaskDialogInterop
         Ok,
         No,
         Yes,
+        CommandButtonClicked,
+        CustomButtonClicked,
+        Close,
+        Retry,
+        Cancel,
     }
 
     public partial class VistaTaskDialogIcon
@@ -148,6 +198,12 @@ namespace TaskDialogInterop
 
     public partial class CustomButtonResult
     {
+    }
+
+
+    public class RadioButtons
+    {
+        public int Length { get; set; }
     }
 
 }

@@ -193,4 +193,27 @@ namespace TormeraCapture
     {
     }
 
+
+    public class Audio
+    {
+
+        public static TormeraCapture.CaptureAudioSettings CaptureAudioSettings { get; set; }
+        public static TormeraCapture.CaptureAudioSettingsDialogInfo CaptureAudioSettingsDialog { get; set; }
+    }
+
+
+    public class CaptureAudioSettings
+    {
+        public TormeraCapture.CaptureAudioSettings Instance { get; set; }
+
+        public bool ShowWebAddressForWebView2 { get; set; }
+    }
+
+    public class CaptureAudioSettingsDialogInfo
+    {
+        public void Execute(bool arg1)
+        {
+        }
+    }
+
 }

@@ -22,6 +22,11 @@ namespace TormeraComponents.DebuggingTool
 
         public TormeraComponents.DebuggingTool.LogItem ScopedTraceRelatedItem { get; set; }
         public bool IsScopedTrace { get; set; }
+
+        public object GetData(object id)
+        {
+            return default;
+        }
     }
 
     public partial class MemoryPageVm

@@ -8,7 +8,7 @@ namespace TormeraComponents.TaskDialogs
 
     public partial class TaskDialog
     {
-        public static void ShowMessage(string arg1, object arg2)
+        public static void ShowMessage(string arg1, object arg2 = null)
         {
         }
 
@@ -17,10 +17,26 @@ namespace TormeraComponents.TaskDialogs
             return default;
         }
 
-        public static TormeraComponents.TaskDialogs.Show Show(object options)
+        public partial class CombinedMainInstructionAndContent
+        {
+
+        public string Content { get; set; }
+
+        public string MainInstruction { get; set; }
+
+        public CombinedMainInstructionAndContent(string arg1)
+        {
+        }
+        public CombinedMainInstructionAndContent()
+        {
+        }
+        }
+
+        public static object GetButtonIndexForCommonButton(object commonButtons, TaskDialogInterop.TaskDialogSimpleResult no)
         {
             return default;
         }
+    
     }
 
     public partial class TaskDialogCallbackResult

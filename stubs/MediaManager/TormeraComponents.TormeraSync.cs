@@ -4,5 +4,46 @@ namespace TormeraComponents.TormeraSync
 {
     public partial class SyncCollection<T>
     {
+
+        public TormeraComponents.TormeraSync.ServerDeletedItems GetServerDeletedItems()
+        {
+            return default;
+        }
+        public void CleanupServerData()
+        {
+        }
     }
+
+    public class PlaylistEntries
+    {
+        public System.Collections.Generic.IEnumerable<TormeraComponents.TormeraSync.ItemItem> Items()
+        {
+            return default;
+        }
+    }
+
+    public class PlaylistsInfo
+    {
+        public TormeraComponents.TormeraSync.ItemsFromList ItemsFromList(string arg1)
+        {
+            return default;
+        }
+    }
+
+    public class ServerDeletedItems
+    {
+    }
+
+
+    public class ItemItem
+    {
+        public System.Collections.Generic.IEnumerable<ManagedInterfaces.PlaylistEntry> Value { get; set; }
+
+        public object Key { get; set; }
+    }
+
+    public class ItemsFromList
+    {
+    }
+
 }

@@ -24,10 +24,6 @@ namespace TormeraComponents.ViewHistory
         }
     }
 
-    public partial class HistoryItemDto
-    {
-    }
-
     public partial interface IHistoryItem
     {
         ManagedInterfaces.TormeraTabViews Tab { get; set; }
@@ -35,9 +31,6 @@ namespace TormeraComponents.ViewHistory
 
     public partial interface ITabHistoryBs
     {
-
-        void ApplyHistoryItem(object item);
-        bool CanApplyHistoryItem(object item);
     }
 
     public partial class PodcastHistoryItem

@@ -2,6 +2,24 @@
 
 namespace TormeraComponents
 {
+    public partial class EncodingQuality
+    {
+        public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
+
+        public TormeraComponents.QualityProfile QualityProfile { get; set; }
+
+        public bool IsEnabled { get; set; }
+    }
+
+    public partial class EncodingQualityOption
+    {
+
+        public void SelectEncodingQuality(TormeraComponents.EncodingQuality quality2, bool arg2)
+        {
+        }
+        public bool IsActivated { get; set; }
+    }
+
     public partial class AbstractProfileGenerator
     {
         public static object GetEquivalentEncodingProfile(Capture.RecordingQualityProfile recordingQualityProfile, bool addIfAbsent)
@@ -9,7 +27,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public static object GetConvertedAbstractProfile(object abstractQualityProfile, object arg2, object arg3)
+        public static global::ConversionSettings.Profile GetConvertedAbstractProfile(object abstractQualityProfile, object arg2, object arg3)
         {
             return default;
         }
@@ -1527,6 +1545,10 @@ namespace TormeraComponents
         public static void openOptionsDialog(TormeraComponents.OptionsPageTypes finalizing, bool arg2)
         {
         }
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes preferences)
+        {
+        }
     }
 
     public partial class TormeraProductId
@@ -2190,6 +2212,8 @@ namespace TormeraComponents
         public bool IsAuto { get; set; }
 
         public object OutputSummary { get; set; }
+
+        public object EncodingProfileSampleRate { get; set; }
     }
 
     public partial class SearchedItem
@@ -2221,6 +2245,13 @@ namespace TormeraComponents
         {
             return default;
         }
+    }
+
+
+
+    public class QualityProfile
+    {
+        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
     }
 
 }

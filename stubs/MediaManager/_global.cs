@@ -128,22 +128,6 @@
         IsReadOnly,
     }
 
-    public partial class EncodingQuality
-    {
-        public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
-
-        public object QualityProfile { get; set; }
-    }
-
-    public partial class EncodingQualityOption
-    {
-
-        public void SelectEncodingQuality(EncodingQuality quality2, bool arg2)
-        {
-        }
-        public bool IsActivated { get; set; }
-    }
-
     public partial class FavoriteListItem
     {
 
@@ -247,77 +231,6 @@
         }
     }
 
-    public partial class ItemDisplayData : System.Windows.Window
-    {
-
-        public string albumArtist { get; set; }
-
-        public string PodcastFirstEpisode { get; set; }
-
-        public string PodcastEpisodePublishDate { get; set; }
-
-        public bool IsAlbumModified { get; set; }
-
-        public virtual SolneTor.ePodcastType PodcastType { get; set; }
-
-        public virtual bool CanChangeCover { get; set; }
-
-        public virtual bool IsEditInDialogEnabled { get; set; }
-
-        public virtual bool IsNonMusicVideo { get; set; }
-
-        public virtual bool HasLyrics { get; set; }
-
-        public static ItemDisplayData CurrentMOPObject { get; set; }
-
-        public bool IsPlayable { get; set; }
-
-        public bool DisplayAsFile { get; set; }
-
-        public bool IsEditable { get; set; }
-
-        public string SourceURL { get; set; }
-
-        public System.Windows.Media.ImageSource PrimaryPicture { get; set; }
-
-        public string CountryCode { get; set; }
-
-        public string MediaType { get; set; }
-
-        public string FileName { get; set; }
-
-        public int Bitrate { get; set; }
-
-        public int Year { get; set; }
-
-        public string Genre { get; set; }
-
-        public string Album { get; set; }
-
-        public string Artist { get; set; }
-
-        public virtual bool CanStartPlay { get; set; }
-
-        public virtual bool IsPlaying { get; set; }
-
-        public virtual ItemDisplayData getDisplayItem()
-        {
-            return default;
-        }
-
-        public GlobalPlayer.PlayableItem getPlayableItem()
-        {
-            return default;
-        }
-
-        public void setAttachedTabPlayingItem(GlobalPlayer.PlayableItem arg1)
-        {
-        }
-        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
-
-        public SolneTor.SourceType ItemSourceType { get; set; }
-    }
-
     public partial class ItemFilter<T>
     {
 
@@ -375,7 +288,7 @@
     public partial class MediaFileVm
     {
 
-        public ItemDisplayData ItemDisplayData { get; set; }
+        public global::SolneTor.ItemDisplayData ItemDisplayData { get; set; }
 
         public MediaManager.ViewModel.GenreVm Genre { get; set; }
 
@@ -1271,5 +1184,19 @@
     public partial class ProgramInfo
     {
         public object programUID { get; set; }
+    }
+
+
+
+    public class BusinessLogicBridge
+    {
+
+        public void ResetDialogsToFirstTime()
+        {
+        }
+        public object GetAllPluginsList()
+        {
+            return default;
+        }
     }
 

@@ -264,6 +264,22 @@ namespace BelsaTra.RSControls
 
     public partial class WPFDetailsView : System.Windows.Controls.ListView
     {
+
+        public event System.Func<object, object, object> ColumnFilterChanged;
+
+        public object PassColumnsFilter(object i)
+        {
+            return default;
+        }
+
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.ColumnHeaderItem> ColumnHeaders { get; set; }
+
+        public System.Func<object, object, object> OnGetColumnData { get; set; }
+
+        public System.Func<object, object> DefaultFilter { get; set; }
+        public System.Collections.Generic.Comparer<object> DefaultComparer { get; set; }
+
+        public object Refresh { get; set; }
     }
 
     public partial class WPFDialog : System.Windows.Window
@@ -501,7 +517,7 @@ namespace BelsaTra.RSControls
 
         public System.Windows.Style NormalTextBoxStyle { get; set; }
 
-        public BelsaTra.RSControls.Popup popup { get; set; }
+        public System.Windows.Controls.Primitives.Popup popup { get; set; }
 
         public string CurrentText { get; set; }
 
@@ -712,11 +728,6 @@ namespace BelsaTra.RSControls
         public double VerticalOffset { get; set; }
     }
 
-    public partial class Popup
-    {
-        public bool IsOpen { get; set; }
-    }
-
     public partial class UnselectedText
     {
     }
@@ -727,6 +738,19 @@ namespace BelsaTra.RSControls
         {
             return default;
         }
+    }
+
+
+    public class ColumnHeaderItem
+    {
+        public BelsaTra.RSControls.Content Content { get; set; }
+
+        public string Id { get; set; }
+    }
+
+
+    public class Content
+    {
     }
 
 }

@@ -45,6 +45,16 @@ namespace TormeraComponents.DebuggingTool
         }
 
         public static object Compare { get; set; }
+
+        public object RecreateColumnValues()
+        {
+            return default;
+        }
+
+        public bool Pass(object i)
+        {
+            return default;
+        }
     }
 
     public partial class AllItems
