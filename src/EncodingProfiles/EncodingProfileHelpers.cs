@@ -4,6 +4,7 @@ using TormeraComponents.TaskDialogs;
 using EncodingProfiles;
 using BelsaTra.Utils;
 using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 
 namespace CytaRo.EncodingProfiles
 {

@@ -12,6 +12,7 @@ using ManagedInterfaces;
 
 using BelsaTra.Utils;
 using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 
 namespace CytaRo.Options
 {

@@ -11,6 +11,7 @@ using MediaManager.Config;
 using BelsaTra.Utils;
 using System.Linq;
 using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 
 namespace CytaRo.Options
 {

@@ -15,6 +15,7 @@ using System.Windows;
 using System.Windows.Controls;
 using static TormeraComponents.TormeraServerAPI.UserAPI;
 using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 
 namespace CytaRo.Options;
 

@@ -174,4 +174,19 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         }
     }
 
+
+    public partial class CommandMenuTracks
+    {
+    }
+
+
+    public partial class Cmf
+    {
+    }
+
+    public partial class CommandMenuRadioForArtists
+    {
+        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
+    }
+
 }

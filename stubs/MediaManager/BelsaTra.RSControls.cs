@@ -654,4 +654,71 @@ namespace BelsaTra.RSControls
     {
     }
 
+
+    public partial class AudioCutterUserControl
+    {
+    }
+
+    public partial class CommandMenuExportPlaylist
+    {
+    }
+
+    public partial class CoverControlWithSuggestions
+    {
+    }
+
+    public partial class EditMode_Toolbar
+    {
+    }
+
+    public partial class ExtendedScrollBar
+    {
+    }
+
+    public partial class MultiPluginsFooter
+    {
+    }
+
+    public partial class ProgressControl
+    {
+    }
+
+    public partial class SearchToolbar_SearchButtons
+    {
+    }
+
+    public partial class SecondaryFrameWindowButtons
+    {
+    }
+
+    public partial class VideoParentControl
+    {
+    }
+
+    public partial class Vlc
+    {
+    }
+
+
+    public partial class DragTargetUserControl
+    {
+    }
+
+
+    public partial class DialogAPIWebBrowser
+    {
+    }
+
+    public partial class EditableTextBox_Lyrics
+    {
+    }
+
+    public partial class NewsCtrl
+    {
+    }
+
+    public partial class ThumbnailControl
+    {
+    }
+
 }

@@ -393,12 +393,369 @@ namespace BelsaTra.Utils
     }
 
 
-    public static class ImageExtensions
+    public static partial class ImageExtensions
     {
         public static void SetClosePopupCallback(this System.Windows.Controls.Image source, System.Action closeAttachedPopup)
         {
         }
     }
 
+
+
+    public static partial class ButtonExtensions
+    {
+        public static void attachContextMenu(this System.Windows.Controls.Button source, System.Windows.Controls.ContextMenu menu)
+        {
+        }
+    }
+
+    public partial class CoversListBox
+    {
+
+        public static object SelectedItem { get; set; }
+        public static System.Collections.Generic.IEnumerable<System.Windows.Media.ImageSource> ItemsSource { get; set; }
+    }
+
+    public partial class CoversPopup
+    {
+        public static bool IsOpen { get; set; }
+    }
+
+    public partial class ExportContextMenuHelper
+    {
+
+        public ExportContextMenuHelper(System.Windows.Controls.UserControl arg1)
+        {
+        }
+        public ExportContextMenuHelper()
+        {
+        }
+    }
+
+    public partial class FaviconControl
+    {
+    }
+
+    public partial interface IContextMenuWrapperListener
+    {
+
+        void onMenuItemClicked(ManagedInterfaces.ContextMenuWrapper menu, System.Windows.Controls.MenuItem menuItem);
+        object getMenuDataModel(ManagedInterfaces.ContextMenuWrapper menu);
+    }
+
+    public static partial class ImageExtensions
+    {
+        public static void SetScrollableContent(this System.Windows.Controls.Image source, BelsaTra.RSControls.WPFListViewBase lb)
+        {
+        }
+
+        public static void SetHeaderBackground(this System.Windows.Controls.Image source, object scrollableHeaderBgPlaceHolder)
+        {
+        }
+
+        public static void AddFixedElement(this System.Windows.Controls.Image source, object listHeader)
+        {
+        }
+
+        public static void SetHeader(this System.Windows.Controls.Image source, object selectedCategoriesParent)
+        {
+        }
+    }
+
+    public partial class ImprovementsHelperGUI
+    {
+
+        public static object GetStemTypeName(ImproveFiles.StemSplitter.eStemType stemType)
+        {
+            return default;
+        }
+        public static object GetJobIcon(ImproveFiles.JobTypes arg1)
+        {
+            return default;
+        }
+
+        public static object GetLyricsSyncName(object mediaFile, object lyricsForAi)
+        {
+            return default;
+        }
+    }
+
+    public partial class ListOfPlaylistControlInplaceEdit
+    {
+        public ListOfPlaylistControlInplaceEdit()
+        {
+        }
+    }
+
+    public partial class OverviewUserControl
+    {
+
+        public System.Windows.Controls.Control scrollContainer { get; set; }
+        public BelsaTra.Utils.OverviewBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public partial class PluginDialogsManager
+    {
+        public static BelsaTra.Utils.PluginDialogsManager Instance { get; set; }
+
+        public BelsaTra.Utils.PluginsViewModel PluginsViewModel { get; set; }
+
+        public void ChangePluginConnectionState(object plugin, object shouldBeConnected, bool arg3, ManagedInterfaces.EnumPluginConnectMode showDialogForSingleLogin, bool arg5)
+        {
+        }
+    }
+
+    public partial class SimplePlayControl
+    {
+        public double Volume { get; set; }
+    }
+
+
+    public partial class PluginsViewModel
+    {
+
+        public BelsaTra.Utils.StateNotifier StateNotifier { get; set; }
+        public BelsaTra.Utils.BusinessLogicBridge BusinessLogicBridge { get; set; }
+    }
+
+
+    public partial class BusinessLogicBridge
+    {
+
+        public object GetAllMoPluginsList()
+        {
+            return default;
+        }
+        public BelsaTra.Utils.AllPluginsList GetAllPluginsList()
+        {
+            return default;
+        }
+    }
+
+    public partial class StateNotifier
+    {
+        public void AddListener(System.Action onPluginStateChanged)
+        {
+        }
+    }
+
+
+    public partial class AllPluginsList
+    {
+        public BelsaTra.Utils.FirstOrDefaultInfo7 FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class FirstOrDefaultInfo7
+    {
+    }
+
+
+    public partial class ChooseJobUserControl
+    {
+    }
+
+    public partial class CommonPlayListImpl
+    {
+        public static void SetPlayList(BelsaTra.RSControls.WPFListBox jobsListBox, BelsaTra.Utils.CustomPlaylistForListBox arg2)
+        {
+        }
+    }
+
+    public partial class ConverterTrackViewModel
+    {
+    }
+
+    public partial class CustomPlaylistForListBox
+    {
+
+        public CustomPlaylistForListBox(BelsaTra.RSControls.WPFListBox jobsListBox)
+        {
+        }
+        public CustomPlaylistForListBox()
+        {
+        }
+    }
+
+    public partial class FolderBrowserHelper
+    {
+        public static string GetFolderPC(string text)
+        {
+            return default;
+        }
+    }
+
+    public partial class HighSpeedWarningDialog
+    {
+
+        public enum HighSpeedWarningDialogAction
+        {
+        Cancel,
+        }
+        public void ShowWarningDialog(ManagedInterfaces.ILocalPlayerPluginManaged plugin)
+        {
+        }
+
+        public BelsaTra.Utils.HighSpeedWarningDialog.HighSpeedWarningDialogAction ResultAction { get; set; }
+    }
+
+    public partial class MainWnd
+    {
+
+        public BelsaTra.Utils.SecondaryFrameAndTopBar secondaryFrameAndTopBar { get; set; }
+
+        public BelsaTra.Utils.MainFrameAndTopBar mainFrameAndTopBar { get; set; }
+
+        public void buttonMinimize_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+
+        public void buttonMaximize_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+
+        public void buttonExit_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+        public void ShowSecondaryFrame(System.Windows.Controls.UserControl jobFrame)
+        {
+        }
+    }
+
+
+    public partial class VideoFramePicker
+    {
+
+        public double Duration { get; set; }
+
+        public double Time { get; set; }
+
+        public BelsaTra.Utils.ShowDialog ShowDialog()
+        {
+            return default;
+        }
+        public static BelsaTra.Utils.AllowedLengths AllowedLengths { get; set; }
+
+        public System.Threading.Tasks.Task SetVideo(object videoInfo)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class AllowedLengths
+    {
+    }
+
+    public partial class MainFrameAndTopBar
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
+    public partial class SecondaryFrameAndTopBar
+    {
+
+        public BelsaTra.Utils.ChildrenInfo5 Children { get; set; }
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
+    public partial class ShowDialog
+    {
+    }
+
+
+    public partial class ChildrenInfo5
+    {
+    }
+
+
+    public partial class BackgroundPageVm
+    {
+        public static BelsaTra.Utils.BackgroundPageVm Instance { get; set; }
+
+        public void UpdateAll()
+        {
+        }
+    }
+
+    public partial class BroadcastTabNormalView
+    {
+        public static void OnVirtualizingPanel_Loaded(object sender)
+        {
+        }
+    }
+
+    public partial class CommandMenuMop
+    {
+
+        public void UpdateMenuItems()
+        {
+        }
+
+        public object menuInfo { get; set; }
+
+        protected virtual void OnRelatedItemsChanged()
+        {
+        }
+        protected virtual System.Collections.Generic.List<object> OnGetRelatedItems(System.Collections.Generic.List<object> value)
+        {
+            return default;
+        }
+
+        public object Location { get; set; }
+
+        public object ViewPtr { get; set; }
+    }
+
+    public partial class CommandMenuMusicArtists
+    {
+        public int Height { get; set; }
+    }
+
+    public partial class EqualizerButton
+    {
+    }
+
+    public partial class MainWnd
+    {
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_MP { get; set; }
+
+        public BelsaTra.Utils.VideoPlayerUserControl_Main videoPlayerUserControl_Main { get; set; }
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_ItemDisplayOnlyMode { get; set; }
+
+        public BelsaTra.Utils.VideoPlayWnd videoPlayWnd { get; set; }
+        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVProgramItem tvItem)
+        {
+        }
+    }
+
+    public partial class MoImageWithBackground
+    {
+    }
+
+    public partial class NoInternetAvailableUserControl
+    {
+
+        public void SetValue(System.Windows.DependencyProperty rowProperty, int arg2)
+        {
+        }
+        public System.Windows.Thickness Margin { get; set; }
+    }
+
+
+    public partial class VideoPlayWnd
+    {
+        public System.Windows.FrameworkElement videoPlayerUserControl { get; set; }
+    }
+
+    public partial class VideoPlayerUserControl_Main
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
 
 }

@@ -874,13 +874,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public enum EGuiState
-    {
-        Miniplayer,
-        itemDisplayOnly,
-        miniPlayer,
-        normalView,
-    }
 
     public enum EMfcOptionsPages
     {
@@ -1213,22 +1206,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class FooterPluginsStateViewModel
-    {
-
-        public void SetPluginsStateNotifier(BelsaTra.Utils.PluginsStateNotifier stateNotifier)
-        {
-        }
-
-        public void SetBusinessLogicBridge(object businessLogicBridge)
-        {
-        }
-
-        public void AnalizeLocalPlugins(bool arg1)
-        {
-        }
-        public BelsaTra.Utils.FooterModel FooterModel { get; set; }
-    }
 
     public enum FrameRateType
     {
@@ -1320,11 +1297,6 @@ namespace BelsaTra.Utils
         }
 
 
-        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject arg2, out object treeLevel)
-        {
-            treeLevel = default;
-            return default;
-        }
 
         public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
         {
@@ -1657,6 +1629,11 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static object SafeSingleOrDefault(this System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> source)
+        {
+            return default;
+        }
     }
 
     public partial interface IExportPlaylistFromContextMenu
@@ -1975,21 +1952,9 @@ namespace BelsaTra.Utils
         public static bool IsChecked { get; set; }
     }
 
-    public partial class InitialisingFailedDialog
-    {
-    }
 
-    public partial class InitialisingInProgressDialog
-    {
-    }
 
-    public partial class InitialisingSucceedDialog
-    {
-    }
 
-    public partial class InstallDialog
-    {
-    }
 
     public partial class InstallPackagesCommand
     {
@@ -1997,6 +1962,8 @@ namespace BelsaTra.Utils
         {
         Completed,
         }
+
+        public BelsaTra.Utils.InstallPackagesCommand.ExecutionState State { get; set; }
     }
 
     public partial class Interaction
@@ -2954,6 +2921,10 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -3010,10 +2981,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OneWayMultiConverter<T1, T2>
-    {
     }
 
     public partial class OptionsAndStuffPopup
@@ -3253,12 +3220,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class PluginsStateNotifier
-    {
-        public void AddListener(System.Func<object> arg1)
-        {
-        }
-    }
 
     public partial class PrimaryTags
     {
@@ -3512,7 +3473,6 @@ namespace BelsaTra.Utils
     public partial class RadioAndWishesFilterDataModel
     {
 
-        public static BelsaTra.Utils.ValidationResultInfo ValidationResult { get; set; }
 
         public bool IsCalledFromOptions { get; set; }
 
@@ -3523,10 +3483,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object SaveToConfig()
-        {
-            return default;
-        }
     }
 
     public enum RadioHistoryItemActionTypes
@@ -3585,7 +3541,6 @@ namespace BelsaTra.Utils
 
         public object StationsAvailableForBrowsing { get; set; }
 
-        public static BelsaTra.Utils.ERestrictType eRestrictType { get; set; }
 
         public void NotifyUpdateAdvancedSettings()
         {
@@ -3618,7 +3573,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object RestrictType { get; set; }
 
         public void SaveToConfig(object arg1)
         {
@@ -4207,6 +4161,9 @@ namespace BelsaTra.Utils
 
     public partial class TabRadioNormalView
     {
+        public void StartOrChange_RecordingJob()
+        {
+        }
     }
 
     public partial class TabTVAddCustom
@@ -4307,10 +4264,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object ParseTormeraId(string arg1)
-        {
-            return default;
-        }
     }
 
     public partial class TormeraTrayIcon
@@ -4753,7 +4706,7 @@ namespace BelsaTra.Utils
         public bool IsChecked { get; set; }
     }
 
-    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Panel
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.VirtualizingPanel
     {
 
         protected virtual bool AllowHorizontalScrolling()
@@ -5107,15 +5060,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum eRecordingTimerStatus
-    {
-        Missed,
-        Performed,
-        Stopping,
-        InProgress,
-        Starting,
-        Scheduled,
-    }
 
     public enum eRecordingTimerStopCode
     {
@@ -5273,12 +5217,6 @@ namespace BelsaTra.Utils
         public object edit { get; set; }
     }
 
-    public partial class ERestrictType
-    {
-
-        public object adminRestricted { get; set; }
-        public object eAdvanced { get; set; }
-    }
 
     public partial class EditableDataInfo3
     {
@@ -5550,12 +5488,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class ValidationResultInfo
-    {
-
-        public object MinGreaterThenMax { get; set; }
-        public object NonNumbersInMinMax { get; set; }
-    }
 
     public partial class VideoInfo
     {

@@ -47,7 +47,7 @@ namespace ImproveFiles.AI
 
     public partial class PluginCompatibilityHelper
     {
-        public static object GetPluginDeviceCompatibilityError(object plugin, ImproveFiles.AI.ComputeDeviceVm device)
+        public static string GetPluginDeviceCompatibilityError(object plugin, ImproveFiles.AI.ComputeDeviceVm device)
         {
             return default;
         }
@@ -106,6 +106,33 @@ namespace ImproveFiles.AI
 
         public bool IsInstalled { get; set; }
         public bool IsPreviewEnabled { get; set; }
+
+        public ImproveFiles.AI.PluginInfo3 Plugin { get; set; }
+
+        public void ReloadSettings()
+        {
+        }
+
+        public object InstallPackagesCommand { get; set; }
+
+        public void SaveSettings()
+        {
+        }
+
+        public bool CanUpdate { get; set; }
+
+        public bool CanInstall { get; set; }
+
+        public long Size { get; set; }
+
+        public bool IsUpdateAvailable { get; set; }
+
+        public bool IsCompatible(ImproveFiles.AI.ComputeDeviceVm device)
+        {
+            return default;
+        }
+
+        public object Name { get; set; }
     }
 
     public partial class TimeEstimationCollection
@@ -183,6 +210,12 @@ namespace ImproveFiles.AI
         {
             return default;
         }
+    }
+
+
+    public partial class PluginInfo3
+    {
+        public object Features { get; set; }
     }
 
 }

@@ -249,24 +249,6 @@ namespace ManagedInterfaces
         ShowDialogForSingleLogin,
     }
 
-    public partial class EnumPluginFunctionality
-    {
-
-        public static ManagedInterfaces.EnumPluginFunctionality LocalPlayerPlugin { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality MusicPlugin { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality PluginFunctionality_Recording { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality DownloadMethod { get; set; }
-        public static ManagedInterfaces.EnumPluginFunctionality Preview { get; set; }
-
-        public static object PluginFunctionality_WebBased { get; set; }
-
-        public static object Player { get; set; }
-
-        public static object PLUGIN_FUNC_COMMAND { get; set; }
-    }
 
     public enum EnumPluginState
     {
@@ -356,6 +338,7 @@ namespace ManagedInterfaces
         MyShare,
         Videoupscaler,
         ID3Autotag,
+        TORMERAFEATURE_VISION_NEURAL_ENCODER,
     }
 
     public partial class GlobalItem
@@ -426,6 +409,10 @@ namespace ManagedInterfaces
         public static string[] ToArrayIfNeeded(this System.Collections.Generic.IEnumerable<string> source)
         {
             return default;
+        }
+
+        public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
+        {
         }
     }
 
@@ -534,7 +521,6 @@ namespace ManagedInterfaces
 
     public partial interface IPluginsOperations
     {
-        ManagedInterfaces.LocalPluginByName GetLocalPluginByName(string pluginName);
     }
 
     public partial interface IRadioSettingsStarter
@@ -982,6 +968,8 @@ namespace ManagedInterfaces
         ArtistInformation,
         TabTV,
         TabRadio,
+        Audio_Improvements,
+        Video_Improvements,
     }
 
     public enum TormeraTabs
@@ -1095,17 +1083,6 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class LocalPluginByName
-    {
-
-        public bool IsConnected { get; set; }
-
-        public int GetMaxDownloadLimitBeforeWarning()
-        {
-            return default;
-        }
-        public int TotalRecorded { get; set; }
-    }
 
     public partial class MediaTypeInfo
     {
@@ -1198,5 +1175,20 @@ namespace ManagedInterfaces
     }
 
 
+    public partial class AudioEncodingProfileDialog
+    {
+        public static void ShowAndChangeProfile(System.Collections.Generic.List<SolneTor.SourceType> arg1, string arg2)
+        {
+        }
+    }
+
+
+    public enum MoTabHolder
+    {
+        MusicOrganizerManaged,
+        MiniPlayerBusinessLogic,
+        onTagsMenuAction,
+        getTagsMenuActionsState,
+    }
 
 }

@@ -27,7 +27,7 @@ namespace MediaManager.ItemDisplay
     {
 
         System.Collections.Generic.IEnumerable<object> Files { get; set; }
-        global::SolneTor.ItemDisplayData getDisplayItem();
+        global::ItemDisplayData getDisplayItem();
     }
 
     public enum InitialRelatedItems
@@ -134,6 +134,24 @@ namespace MediaManager.ItemDisplay
     public partial class VideoInfo3
     {
         public object Subtitles { get; set; }
+    }
+
+
+    public partial class GetItemDisplayLayoutConverter
+    {
+        public static System.Enum GetLayout(MoItemDisplayData itemDisplayData, MediaManager.Model.MediaTypes currentMediaType)
+        {
+            return default;
+        }
+    }
+
+    public partial class MainItemButton
+    {
+
+        public void UpdateMainItemButtonStateWithDelay()
+        {
+        }
+        public Music.MainItemButtonStates MainItemButtonState { get; set; }
     }
 
 }

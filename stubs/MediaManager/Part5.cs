@@ -3,28 +3,11 @@
 namespace ManagedInterfaces
 {
     /// <summary>Base of the program's view models: sets a field and raises PropertyChanged when the value changes.</summary>
-    public partial class BindableObject : System.ComponentModel.INotifyPropertyChanged
+    public partial class BindableObject
     {
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        public void Notify(string propertyName)
-        {
-            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            AfterPropertyChanged(propertyName);
-        }
-
         public void Notify<T>(System.Linq.Expressions.Expression<System.Func<T>> property)
         {
             Notify(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
-        }
-
-        public bool SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
-                return false;
-            field = value;
-            Notify(propertyName);
-            return true;
         }
 
         public bool SetAndNotify<T>(ref T field, T value, string propertyName, params string[] alsoChanged)
@@ -40,37 +23,6 @@ namespace ManagedInterfaces
         {
             return SetAndNotify(ref field, value, ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name, alsoChanged);
         }
-    }
-}
-
-namespace ImproveFiles.AI
-{
-    public partial class PluginVm
-    {
-        public enum Categories
-        {
-            General,
-            Anime,
-        }
-
-        public enum PluginType
-        {
-            SpeechToText,
-            VoiceActivityDetection,
-            StemSplitter,
-            SampleRateConverter,
-            FaceRestorator,
-            FaceDetector,
-            ColorCorrector,
-            FPSMultiplier,
-            VideoUpscaler,
-            Vad,
-            speechToTextSentences,
-        }
-
-        public static readonly object IsInstalledToken = new object();
-
-        public TormeraBase.Progress.ProgressItem InstallProgress { get; set; }
     }
 }
 
@@ -284,11 +236,6 @@ namespace BelsaTra.Utils
     public static partial class DependencyObjectExtensions
     {
         public static T FindAncestor<T>(this System.Windows.DependencyObject source) where T : class
-        {
-            return GUIUtils.FindAncestor<T>(source);
-        }
-
-        public static T FindVisualAncestorByType<T>(this System.Windows.DependencyObject source) where T : class
         {
             return GUIUtils.FindAncestor<T>(source);
         }

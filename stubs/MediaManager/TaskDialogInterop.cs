@@ -61,6 +61,34 @@ namespace TaskDialogInterop
         bool ClickCommandButton(int index);
     }
 
+    public partial class TaskDialog
+    {
+
+        public static TaskDialogInterop.TaskDialogResult Show(TaskDialogInterop.TaskDialogOptions opts)
+        {
+            return default;
+        }
+        public partial class CombinedMainInstructionAndContent
+        {
+
+        public string Content { get; set; }
+
+        public string MainInstruction { get; set; }
+
+        public CombinedMainInstructionAndContent(string arg1)
+        {
+        }
+        public CombinedMainInstructionAndContent()
+        {
+        }
+        }
+
+        public static object GetButtonIndexForCommonButton(object commonButtons, TaskDialogInterop.TaskDialogSimpleResult no)
+        {
+            return default;
+        }
+    }
+
     public partial class ImportSpotifyPlaylistDialog
     {
 
@@ -108,7 +136,7 @@ namespace TaskDialogInterop
         public BelsaTra.RSControls.WPFWindow Owner { get; set; }
         public static TaskDialogInterop.TaskDialogOptions Default { get; set; }
 
-        public TaskDialogIcon MainIcon { get; set; }
+        public object MainIcon { get; set; }
 
         public object DefaultButtonIndex { get; set; }
 

@@ -8,34 +8,11 @@ namespace TormeraComponents.TaskDialogs
 
     public partial class TaskDialog
     {
-        public static void ShowMessage(string arg1, object arg2 = null)
-        {
-        }
-
         public static object GetButtonIndexForCommonButton(object commonButtons, int arg2)
         {
             return default;
         }
 
-        public partial class CombinedMainInstructionAndContent
-        {
-
-        public string Content { get; set; }
-
-        public string MainInstruction { get; set; }
-
-        public CombinedMainInstructionAndContent(string arg1)
-        {
-        }
-        public CombinedMainInstructionAndContent()
-        {
-        }
-        }
-
-        public static object GetButtonIndexForCommonButton(object commonButtons, TaskDialogInterop.TaskDialogSimpleResult no)
-        {
-            return default;
-        }
     
     }
 
@@ -99,6 +76,14 @@ namespace TormeraComponents.TaskDialogs
         public bool VerificationChecked { get; set; }
 
         public object Result { get; set; }
+    }
+
+
+    public partial class TaskUtil
+    {
+        public static void Exec(System.Threading.Tasks.Task arg1)
+        {
+        }
     }
 
 }

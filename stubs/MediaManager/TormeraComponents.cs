@@ -183,6 +183,11 @@ namespace TormeraComponents
     public partial class BusinessLogic
     {
         public static TormeraComponents.DataModel DataModel { get; set; }
+
+        public static object getContextMenuItems(object viewPtr, MOP.MenuItems menuItems, object location, object cUVTreeNode, object arg5)
+        {
+            return default;
+        }
     }
 
     public partial class CommandMenuTV : System.Windows.Controls.ItemsControl
@@ -839,6 +844,14 @@ namespace TormeraComponents
     public partial class MultiSelectionItemDisplayData
     {
         public TormeraComponents.ItemsListInfo ItemsList { get; set; }
+
+        public MultiSelectionItemDisplayData(System.Collections.Generic.List<ItemDisplayData> arg1, string multiSelectionSummaryTextKey)
+        {
+        }
+
+        public MultiSelectionItemDisplayData()
+        {
+        }
     }
 
     public partial class MusicUniverseArtistItemData
@@ -1092,6 +1105,10 @@ namespace TormeraComponents
         {
         }
         public static void Pause()
+        {
+        }
+
+        public static void PlayCurrentDisplayItem()
         {
         }
     }
@@ -1436,6 +1453,8 @@ namespace TormeraComponents
         public bool HasDashboardSearch { get; set; }
 
         public bool IsTormeraFreeware { get; set; }
+
+        public bool IsTormeraVisionEdition { get; set; }
     }
 
     public partial class TormeraItemDataHelper
@@ -1542,11 +1561,16 @@ namespace TormeraComponents
 
     public partial class TormeraOptionsDialogHelper
     {
-        public static void openOptionsDialog(TormeraComponents.OptionsPageTypes finalizing, bool arg2)
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes tabAudioDevices)
         {
         }
 
-        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes preferences)
+        public static void openSettingsTab(TormeraComponents.OptionsPageTypes plugins)
+        {
+        }
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes mM_Subtitles, string arg2)
         {
         }
     }
@@ -1847,17 +1871,12 @@ namespace TormeraComponents
         Fulfilling,
     }
 
-    public enum eRadioViewNavigationType
-    {
-        RECORDINGS,
-        TITLE_HISTORY,
-        FAVLIST_ITEM,
-        FAVLIST,
-    }
 
     public partial class preBuyNowFeatures
     {
         public static object PUSH_TO_ALL_FEATURES { get; set; }
+
+        public static object VIDEOEDITOR_BENEFIT_IMPROVE_FILES { get; set; }
     }
 
     public partial class AlbumList
@@ -1902,6 +1921,10 @@ namespace TormeraComponents
         public bool IsProgramDetailsView { get; set; }
 
         public object ProgramDetailsView_ProgramUID { get; set; }
+
+        public object PodcastDetailView_Podcast { get; set; }
+
+        public bool IsPodcastDetailView { get; set; }
     }
 
     public partial class DebugDataModel
@@ -1954,6 +1977,15 @@ namespace TormeraComponents
 
     public partial class ItemsListInfo
     {
+
+        public ItemDisplayData FirstOrDefault()
+        {
+            return default;
+        }
+        public System.Collections.Generic.IEnumerator<ItemDisplayData> GetEnumerator()
+        {
+            yield break;
+        }
     }
 
     public partial class LicensedVersion
@@ -2211,9 +2243,8 @@ namespace TormeraComponents
         public object Profile { get; set; }
         public bool IsAuto { get; set; }
 
-        public object OutputSummary { get; set; }
-
         public object EncodingProfileSampleRate { get; set; }
+        public string OutputSummary { get; set; }
     }
 
     public partial class SearchedItem
@@ -2252,6 +2283,103 @@ namespace TormeraComponents
     public class QualityProfile
     {
         public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
+    }
+
+
+    public partial class FavorItemFilter
+    {
+        public static object GetUid(object value)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class AreYouSatisfiedWithSearchResults
+    {
+
+        public enum UserChoice
+        {
+        UserPlugins,
+        }
+        public void ShowDialog()
+        {
+        }
+
+        public TormeraComponents.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
+    }
+
+    public partial interface ITormeraAction
+    {
+    }
+
+
+    public partial class EditStylesWindow
+    {
+        public static bool ConfirmDeleteItems(object count)
+        {
+            return default;
+        }
+    }
+
+    public partial class GlobalMenuFavoritesHelper
+    {
+        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, bool arg2)
+        {
+        }
+
+        public static void EditStyles(object arg1)
+        {
+        }
+    }
+
+    public partial class Models
+    {
+
+        public static RTListDataContext RTListDataContextInstance { get; set; }
+        public static TormeraComponents.AutoRipContext.RTBusinessLogic RTBusinessLogicInstance { get; set; }
+    }
+
+    public partial class PlayListForListBoxImpl
+    {
+
+        public void stopCurrentItem()
+        {
+        }
+
+        public void playObject(object historyItem, bool arg2)
+        {
+        }
+
+        public bool IS_SINGLE_STATION_PLAYLIST { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string empty, System.Windows.Controls.ListBox arg3)
+        {
+        }
+
+        public void setLivingItemIndexHelper(System.Windows.Controls.UserControl arg1)
+        {
+        }
+
+        public void setLivingItemSetter(TormeraComponents.AutoRipContext.RTBusinessLogic bussinesLogic)
+        {
+        }
+
+        public bool IsTormeraServerList { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listResults, object arg4)
+        {
+        }
+        public PlayListForListBoxImpl()
+        {
+        }
+    }
+
+    public partial class ShareOnFacebookDialog
+    {
+        public static void ShareRadioStationOrPodcast(object arg1)
+        {
+        }
     }
 
 }

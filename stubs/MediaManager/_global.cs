@@ -159,21 +159,6 @@
         }
     }
 
-    public partial class HpcHelperNET
-    {
-
-        public HpcHelperNET(string arg1)
-        {
-        }
-        public HpcHelperNET()
-        {
-        }
-    }
-
-    public partial interface IAudioStream
-    {
-        string Name { get; set; }
-    }
 
     public partial interface IItemDisplayDataProvider
     {
@@ -231,22 +216,75 @@
         }
     }
 
-    public partial class ItemFilter<T>
+    public partial class ItemDisplayData : System.Windows.Window
     {
 
-        public static string GetUid(object item)
+        public string albumArtist { get; set; }
+
+        public string PodcastFirstEpisode { get; set; }
+
+        public string PodcastEpisodePublishDate { get; set; }
+
+        public bool IsAlbumModified { get; set; }
+
+        public virtual SolneTor.ePodcastType PodcastType { get; set; }
+
+        public virtual bool CanChangeCover { get; set; }
+
+        public virtual bool IsEditInDialogEnabled { get; set; }
+
+        public virtual bool IsNonMusicVideo { get; set; }
+
+        public virtual bool HasLyrics { get; set; }
+
+        public static ItemDisplayData CurrentMOPObject { get; set; }
+
+        public bool IsPlayable { get; set; }
+
+        public bool DisplayAsFile { get; set; }
+
+        public bool IsEditable { get; set; }
+
+        public string SourceURL { get; set; }
+
+        public System.Windows.Media.ImageSource PrimaryPicture { get; set; }
+
+        public string CountryCode { get; set; }
+
+        public string MediaType { get; set; }
+
+        public string FileName { get; set; }
+
+        public int Bitrate { get; set; }
+
+        public int Year { get; set; }
+
+        public string Genre { get; set; }
+
+        public string Album { get; set; }
+
+        public string Artist { get; set; }
+
+        public virtual bool CanStartPlay { get; set; }
+
+        public virtual bool IsPlaying { get; set; }
+
+        public virtual ItemDisplayData getDisplayItem()
         {
             return default;
         }
 
-        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<MediaTrack> items)
+        public virtual GlobalPlayer.PlayableItem getPlayableItem()
         {
             return default;
         }
-        protected virtual bool PassItem(MediaTrack item)
+
+        public void setAttachedTabPlayingItem(GlobalPlayer.PlayableItem arg1)
         {
-            return default;
         }
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+
+        public SolneTor.SourceType ItemSourceType { get; set; }
     }
 
     public enum ItemTypes
@@ -288,7 +326,7 @@
     public partial class MediaFileVm
     {
 
-        public global::SolneTor.ItemDisplayData ItemDisplayData { get; set; }
+        public global::ItemDisplayData ItemDisplayData { get; set; }
 
         public MediaManager.ViewModel.GenreVm Genre { get; set; }
 
@@ -420,7 +458,6 @@
     public partial class RTListDataContext
     {
 
-        public object CurrentSelectedServerItem { get; set; }
 
         public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; }
 
@@ -464,8 +501,6 @@
 
         public bool IsNavigable { get; set; }
         public string Name { get; set; }
-
-        public object NavType { get; set; }
     }
 
     public partial class RTListLeftSideFavlistItem
@@ -1198,5 +1233,11 @@
         {
             return default;
         }
+    }
+
+
+    public partial class CommandMenuMusicTracks : System.Windows.Controls.ItemsControl
+    {
+        public object musicTracksPlayStopCommandMenuItem { get; set; }
     }
 

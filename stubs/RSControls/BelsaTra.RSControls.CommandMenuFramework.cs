@@ -258,4 +258,14 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
+
+    public partial class ToListInfo3
+    {
+    }
+
+
+    public partial class ToListInfo4
+    {
+    }
+
 }
