@@ -393,6 +393,15 @@ namespace BelsaTra.Utils
     }
 
 
+    public static partial class ImageExtensions
+    {
+        public static void SetClosePopupCallback(this System.Windows.Controls.Image source, System.Action closeAttachedPopup)
+        {
+        }
+    }
+
+
+
     public static partial class ButtonExtensions
     {
         public static void attachContextMenu(this System.Windows.Controls.Button source, System.Windows.Controls.ContextMenu menu)
@@ -708,13 +717,6 @@ namespace BelsaTra.Utils
 
     public partial class EqualizerButton
     {
-    }
-
-    public partial class FreewareAddsMenuHelper
-    {
-        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, string arg2)
-        {
-        }
     }
 
     public partial class MainWnd

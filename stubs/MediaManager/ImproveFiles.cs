@@ -613,4 +613,6 @@ namespace ImproveFiles
     {
     }
 
+
+
 }

@@ -57,13 +57,6 @@ namespace ManagedInterfaces
             return default;
         }
 
-        public object SetAndNotify(ref ImproveFiles.ImprovementJobParent selectedJobParent, ImproveFiles.ImprovementJobParent value, string arg3)
-        {
-            return default;
-        }
-        public object IsInitialValue { get; set; }
-
-        public object IsDefaultValue { get; set; }
     }
 
     public partial class BroadcastCommands
@@ -692,6 +685,20 @@ namespace ManagedInterfaces
 
     public partial class TabAutorip
     {
+
+        public partial class RecordingToGenreDialog
+        {
+
+        public RecordingToGenreDialog(System.Windows.Window optionsWindow)
+        {
+        }
+        public RecordingToGenreDialog()
+        {
+        }
+        }
+
+
+
     }
 
     public partial class TagsCollection

@@ -2,6 +2,24 @@
 
 namespace TormeraComponents
 {
+    public partial class EncodingQuality
+    {
+        public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
+
+        public TormeraComponents.QualityProfile QualityProfile { get; set; }
+
+        public bool IsEnabled { get; set; }
+    }
+
+    public partial class EncodingQualityOption
+    {
+
+        public void SelectEncodingQuality(TormeraComponents.EncodingQuality quality2, bool arg2)
+        {
+        }
+        public bool IsActivated { get; set; }
+    }
+
     public partial class AbstractProfileGenerator
     {
         public static object GetEquivalentEncodingProfile(Capture.RecordingQualityProfile recordingQualityProfile, bool addIfAbsent)
@@ -9,7 +27,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public static object GetConvertedAbstractProfile(object abstractQualityProfile, object arg2, object arg3)
+        public static global::ConversionSettings.Profile GetConvertedAbstractProfile(object abstractQualityProfile, object arg2, object arg3)
         {
             return default;
         }
@@ -2058,6 +2076,7 @@ namespace TormeraComponents
         public object Profile { get; set; }
         public bool IsAuto { get; set; }
 
+        public object EncodingProfileSampleRate { get; set; }
         public string OutputSummary { get; set; }
     }
 
@@ -2090,6 +2109,13 @@ namespace TormeraComponents
         {
             return default;
         }
+    }
+
+
+
+    public partial class QualityProfile
+    {
+        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
     }
 
 
