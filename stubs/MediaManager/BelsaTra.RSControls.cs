@@ -149,7 +149,7 @@ namespace BelsaTra.RSControls
 
     public partial class EncodingQualitiesManager
     {
-        public void SelectEncodingOption(EncodingQualityOption option, bool arg2)
+        public void SelectEncodingOption(TormeraComponents.EncodingQualityOption option, bool arg2)
         {
         }
     }
@@ -600,6 +600,7 @@ namespace BelsaTra.RSControls
 
     public partial class CommandMenuVideoMiniWindow
     {
+        public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
     public partial class CurrentPlaylistControl
@@ -623,10 +624,6 @@ namespace BelsaTra.RSControls
     }
 
     public partial class PlaylistsControl
-    {
-    }
-
-    public partial class PostProcessingDialog
     {
     }
 
@@ -655,70 +652,85 @@ namespace BelsaTra.RSControls
     }
 
 
-    public class DialogAPIWebBrowser
+    public partial class AudioCutterUserControl
     {
     }
 
-    public class EditableTextBox_Lyrics
+    public partial class CommandMenuExportPlaylist
     {
     }
 
-    public class NewsCtrl
+    public partial class CoverControlWithSuggestions
     {
     }
 
-    public class ThumbnailControl
+    public partial class EditMode_Toolbar
     {
     }
 
-
-    public class AudioCutterUserControl
+    public partial class ExtendedScrollBar
     {
     }
 
-    public class CommandMenuExportPlaylist
+    public partial class MultiPluginsFooter
     {
     }
 
-    public class CoverControlWithSuggestions
+    public partial class ProgressControl
     {
     }
 
-    public class EditMode_Toolbar
+    public partial class SearchToolbar_SearchButtons
     {
     }
 
-    public class ExtendedScrollBar
+    public partial class SecondaryFrameWindowButtons
     {
     }
 
-    public class MultiPluginsFooter
+    public partial class VideoParentControl
     {
     }
 
-    public class ProgressControl
-    {
-    }
-
-    public class SearchToolbar_SearchButtons
-    {
-    }
-
-    public class SecondaryFrameWindowButtons
-    {
-    }
-
-    public class VideoParentControl
-    {
-    }
-
-    public class Vlc
+    public partial class Vlc
     {
     }
 
 
-    public class DragTargetUserControl
+    public partial class DragTargetUserControl
     {
     }
+
+
+    public partial class DialogAPIWebBrowser
+    {
+    }
+
+    public partial class EditableTextBox_Lyrics
+    {
+    }
+
+    public partial class NewsCtrl
+    {
+    }
+
+    public partial class ThumbnailControl
+    {
+    }
+
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class CaptureDataModelInfo2
+    {
+        public object VideoDataModel { get; set; }
+    }
+
+
+
+
+
+
 
 }

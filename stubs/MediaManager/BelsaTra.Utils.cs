@@ -187,6 +187,23 @@ namespace BelsaTra.Utils
 
     public partial class AttributeSettings
     {
+        public enum AttributeType
+        {
+            Channels,
+            GPUBitRate,
+            AudioBitRate,
+            VideoBitRate,
+            FrameRate,
+            FrameSize,
+        }
+
+        public void SetVBRWithValueCache(bool? isChecked)
+        {
+        }
+
+        public BelsaTra.Utils.AttributeSettings.AttributeType Type { get; set; }
+
+        public object ModeSelection { get; set; }
     }
 
     public enum AudioChannelsType
@@ -380,17 +397,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class BrushAdorner
-    {
-
-        public BrushAdorner(System.Windows.FrameworkElement adornedElement, System.Windows.Media.SolidColorBrush arg2, System.Windows.Rect arg3)
-        {
-        }
-        public BrushAdorner()
-        {
-        }
-    }
-
     public partial class CaptureEncodingProfileManager
     {
 
@@ -461,7 +467,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ChromiumWebBrowser : System.Windows.UIElement
+    public partial class ChromiumWebBrowser
     {
 
         public Dialog_API.WebCtrlDataModel DataContext { get; set; }
@@ -706,15 +712,12 @@ namespace BelsaTra.Utils
 
     public static partial class DependencyObjectExtensions
     {
-        public static System.Windows.FrameworkElement FindAncestor<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
 
         public static object FindVisualDescendantByType<T1>(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
             return default;
         }
+
 
         public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
@@ -1219,20 +1222,13 @@ namespace BelsaTra.Utils
 
     public static partial class FrameworkElementExtensions
     {
-        public static BelsaTra.Utils.VisualChild FindVisualChild<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
 
         public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
         {
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
+
     }
 
     public partial class GUIUtils
@@ -1355,14 +1351,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void SetWindowOwner_MainWnd(BelsaTra.Utils.WaitingWindow waitingWindow)
-        {
-        }
 
-        public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
-        {
-            return default;
-        }
         public static bool IsMouseReallyOver(System.Windows.FrameworkElement fe)
         {
             return default;
@@ -1389,11 +1378,6 @@ namespace BelsaTra.Utils
         }
 
         public static string normalizeStationName4DirectLinks(string stationName)
-        {
-            return default;
-        }
-
-        public static double ObjectToDouble(string arg1)
         {
             return default;
         }
@@ -1442,15 +1426,7 @@ namespace BelsaTra.Utils
 
     public static partial class GridExtensions
     {
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
 
-        public static object FindVisualChild<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
     }
 
     public partial class Group
@@ -1650,8 +1626,6 @@ namespace BelsaTra.Utils
 
     public partial interface IFilterOptionsCfg
     {
-
-        object CurrentSimpleMode { get; set; }
         bool? IsFilterToAvoidArtists { get; set; }
     }
 
@@ -2086,15 +2060,6 @@ namespace BelsaTra.Utils
         public static object CurrentLanguage { get; set; }
     }
 
-    public partial class LeftPaneCalculatedValues
-    {
-        public static BelsaTra.Utils.LeftPaneCalculatedValues Instance { get; set; }
-
-        public System.Windows.Thickness GroupMargin_USE { get; set; }
-
-        public double LeftPaneItemHeight { get; set; }
-    }
-
     public enum LeftViewFilterType
     {
         ByTime,
@@ -2143,15 +2108,7 @@ namespace BelsaTra.Utils
 
     public static partial class ListBoxItemExtensions
     {
-        public static MediaManager.TabMae.MaeListBox FindAncestor<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
     }
 
     public static partial class ListExtensions
@@ -2168,12 +2125,13 @@ namespace BelsaTra.Utils
 
     public static partial class ListViewExtensions
     {
-        public static object FindVisualChild<T1>(this System.Windows.Controls.ListView source)
+
+        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
         {
             return default;
         }
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
+        public static BelsaTra.Utils.ListBoxEditItemFeatureInfo GetListBoxEditItemFeature(this System.Windows.Controls.ListView source)
         {
             return default;
         }
@@ -2264,28 +2222,6 @@ namespace BelsaTra.Utils
         {
         }
         public LogicalTrack()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenLoggedIn
-    {
-
-        public void ShowDialog()
-        {
-        }
-
-        public LoginDialogWhenLoggedIn(TormeraComponents.MainWndBase arg1, TormeraComponents.ITormeraLogin tormeraLoginInterface)
-        {
-        }
-        public LoginDialogWhenLoggedIn()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenNotLoggedIn
-    {
-        public static void ShowLoginDialog(TormeraComponents.ITormeraLogin tormeraLoginInterface)
         {
         }
     }
@@ -2942,6 +2878,10 @@ namespace BelsaTra.Utils
         public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
         {
         }
+
+        public static void DownloadItem(this object source, BelsaTra.Utils.QualityItem qualityItem, object arg2, string languageId)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -2998,10 +2938,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OptionsAndStuffPopup
-    {
     }
 
     public partial class OptionsDataModel
@@ -3194,11 +3130,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum PlaylistSortToStringConverter
-    {
-        resources,
-    }
-
     public partial class PlaylistsMenu
     {
 
@@ -3351,14 +3282,6 @@ namespace BelsaTra.Utils
         ArtistItem,
     }
 
-    public partial class QualityItem
-    {
-
-        public bool AsAudio { get; set; }
-
-        public bool IsSelected { get; set; }
-        public BelsaTra.Utils.Format Format { get; set; }
-    }
 
     public partial class QualityProfilesViewModel
     {
@@ -3967,10 +3890,6 @@ namespace BelsaTra.Utils
 
     public partial class StringNoLocale
     {
-        public static string format(string arg1, double scaledVideoRect_L, double scaledVideoRect_T)
-        {
-            return default;
-        }
     }
 
     public partial class SubtitleFileCollection
@@ -3979,12 +3898,6 @@ namespace BelsaTra.Utils
 
     public partial class TVProgramsZoomInfo
     {
-
-        public BelsaTra.Utils.RetryFullScreenIntervalMilliSecs retryFullScreenIntervalMilliSecs { get; set; }
-
-        public BelsaTra.Utils.VideoRect videoRect { get; set; }
-
-        public BelsaTra.Utils.BrowserSize browserSize { get; set; }
 
         public bool fullScreen { get; set; }
         public bool hideVideoControls { get; set; }
@@ -4012,50 +3925,6 @@ namespace BelsaTra.Utils
         public System.Collections.Generic.List<FileVm> FilteredFiles { get; set; }
 
         public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; }
-    }
-
-    public enum TabButtonGroupType
-    {
-        eMixedObservation,
-        MobileOffline,
-    }
-
-    public partial class TabButtonSelectionData
-    {
-
-        public TormeraComponents.TabResNames TabResourceType { get; set; }
-
-        public ManagedInterfaces.TormeraTabs TabButtonsSelection { get; set; }
-
-        public bool IsButtonVisible { get; set; }
-        public BelsaTra.Utils.TabButtonGroupType OwnerGroupType { get; set; }
-    }
-
-    public partial class TabConverter
-    {
-
-        public static void RegisterMessages()
-        {
-        }
-
-        public void BurnAudiobooks()
-        {
-        }
-
-        public void AddFiles()
-        {
-        }
-
-        public TabConverter(System.ValueType tabInitData)
-        {
-        }
-
-        public TabConverter()
-        {
-        }
-        public void SetBusinessLogic(Converter.IConverterService arg1)
-        {
-        }
     }
 
     public partial class TabConverterViewModel
@@ -4096,84 +3965,6 @@ namespace BelsaTra.Utils
 
     public partial class TabMae
     {
-    }
-
-    public partial class TabMusic
-    {
-
-        public TabMusic(System.ValueType tabInitData)
-        {
-        }
-
-        public TabMusic()
-        {
-        }
-
-        public void importSpotifyPlaylist()
-        {
-        }
-
-        public void openSearchUserControl(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType? tab)
-        {
-        }
-
-        public void setMoBusinessLogic(MOP.IMoTabBusinessLogic arg1)
-        {
-        }
-
-        public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic arg1)
-        {
-        }
-
-        public void browseTopArtists(bool arg1, bool isMusicUniverse)
-        {
-        }
-
-        public void selectCompilationInTopSongs(BelsaTra.ArtistBrowser.CompilationProposal item)
-        {
-        }
-        public void searchForNewProposal(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType tab)
-        {
-        }
-
-        public void setSearchAndWishesBusinessLogic(Wishlist.WishesAndSearchBusinessLogicBase arg1, System.Action<bool> exitTormera)
-        {
-        }
-
-        public void searchForNewProposal_RadioStation(object streamItem)
-        {
-        }
-
-        public void startTormeraUniverse()
-        {
-        }
-    }
-
-    public partial class TabRadio
-    {
-
-        public TabRadio(System.ValueType tabInitData)
-        {
-        }
-
-        public TabRadio()
-        {
-        }
-
-        public void showStationsRestrictionsDialog()
-        {
-        }
-
-        public void SearchStation(string freeSearchString, bool arg2)
-        {
-        }
-
-        public void SetJobLimitBussinessLogic(TormeraComponents.JobLimitBusinessLogicCSS arg1)
-        {
-        }
-        public void SetBussinessLogic(BelsaTra.Utils.IRadioBussinessLogic arg1)
-        {
-        }
     }
 
     public partial class TabRadioNormalView
@@ -4330,10 +4121,6 @@ namespace BelsaTra.Utils
 
     public static partial class TreeViewItemExtensions
     {
-        public static object FindAncestor<T1>(this System.Windows.Controls.TreeViewItem source)
-        {
-            return default;
-        }
     }
 
     public partial class UIDispatcher
@@ -4360,7 +4147,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.DispatcherInfo Dispatcher { get; set; }
         public static void BeginInvoke(System.Action arg1)
         {
         }
@@ -4513,28 +4299,6 @@ namespace BelsaTra.Utils
     public partial class Values
     {
         public static int Length { get; set; }
-    }
-
-    public partial class VcdBurningStartedDelegate
-    {
-
-        public VcdBurningStartedDelegate(System.Action vcdw_VcdBurningStarted)
-        {
-        }
-        public VcdBurningStartedDelegate()
-        {
-        }
-    }
-
-    public partial class VcdRippingStartedDelegate
-    {
-
-        public VcdRippingStartedDelegate(System.Action vcdw_VcdRippingStarted)
-        {
-        }
-        public VcdRippingStartedDelegate()
-        {
-        }
     }
 
     public enum VideoContainer
@@ -5068,6 +4832,8 @@ namespace BelsaTra.Utils
     public partial class Year
     {
         public static BelsaTra.Utils.TextBoxNormalInfo TextBoxNormal { get; set; }
+
+        public string NormalText { get; set; }
     }
 
     public partial class ZoomLevel
@@ -5626,4 +5392,13 @@ namespace BelsaTra.Utils
         public object Clipboard { get; set; }
     }
 
+
+    public partial class QualityItem
+    {
+
+        public bool AsAudio { get; set; }
+
+        public bool IsSelected { get; set; }
+        public BelsaTra.Utils.Format Format { get; set; }
+    }
 }

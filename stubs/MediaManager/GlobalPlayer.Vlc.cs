@@ -2,7 +2,7 @@
 
 namespace GlobalPlayer.Vlc
 {
-    public class VlcPlayerCore
+    public partial class VlcPlayerCore
     {
     }
 }

@@ -19,7 +19,7 @@ namespace ImproveFiles.LyricsSync
         }
     }
 
-    public class LanguagesSwitchUserControl
+    public partial class LanguagesSwitchUserControl
     {
     }
 

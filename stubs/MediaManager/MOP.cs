@@ -380,11 +380,8 @@ namespace MOP
 
         bool isImageItem();
 
-        MOP.ExtendedData GetExtendedData<T1>(string arg1, object arg2);
-
         bool isNormalItem();
 
-        void SetExtendedData(string arg1, HeaderItemExtension.IntBox arg2);
         bool isHeaderItem();
     }
 
@@ -779,10 +776,6 @@ namespace MOP
         public static object ExportToDevice { get; set; }
     }
 
-    public partial class MoTabNormalView
-    {
-    }
-
     public partial class MoTabViewModel
     {
 
@@ -1064,8 +1057,6 @@ namespace MOP
 
     public partial class UIState
     {
-
-        public static bool IsCleaningDuplicatesMode { get; set; }
 
         public static bool ShowFilterBar { get; set; }
 
@@ -1384,7 +1375,7 @@ namespace MOP
     }
 
 
-    public interface IMoView
+    public partial interface IMoView
     {
 
         System.Windows.FrameworkElement getAdornedElement(System.Windows.RoutedEventArgs e);

@@ -181,19 +181,19 @@ namespace MediaManager.DeviceConfig
     }
 
 
-    public class DeviceInfo11
+    public partial class DeviceInfo11
     {
         public MediaManager.Model.DeviceTypes Type { get; set; }
     }
 
-    public class Login
+    public partial class Login
     {
         public System.Security.SecureString Password { get; set; }
 
         public object NextState { get; set; }
     }
 
-    public class StatesInfo
+    public partial class StatesInfo
     {
 
         public object None { get; set; }
@@ -207,12 +207,12 @@ namespace MediaManager.DeviceConfig
     }
 
 
-    public class AudioRules
+    public partial class AudioRules
     {
         public string BaseFolder { get; set; }
     }
 
-    public class VideoRules
+    public partial class VideoRules
     {
         public string BaseFolder { get; set; }
     }

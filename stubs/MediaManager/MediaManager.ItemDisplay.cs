@@ -27,7 +27,7 @@ namespace MediaManager.ItemDisplay
     {
 
         System.Collections.Generic.IEnumerable<object> Files { get; set; }
-        ItemDisplayData getDisplayItem();
+        global::ItemDisplayData getDisplayItem();
     }
 
     public enum InitialRelatedItems
@@ -136,7 +136,7 @@ namespace MediaManager.ItemDisplay
     }
 
 
-    public class GetItemDisplayLayoutConverter
+    public partial class GetItemDisplayLayoutConverter
     {
         public static System.Enum GetLayout(MoItemDisplayData itemDisplayData, MediaManager.Model.MediaTypes currentMediaType)
         {
@@ -144,7 +144,7 @@ namespace MediaManager.ItemDisplay
         }
     }
 
-    public class MainItemButton
+    public partial class MainItemButton
     {
 
         public void UpdateMainItemButtonStateWithDelay()

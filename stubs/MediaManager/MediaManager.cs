@@ -588,7 +588,7 @@ namespace MediaManager
     }
 
 
-    public class CommandMenuTracks
+    public partial class CommandMenuTracks
     {
     }
 

@@ -80,8 +80,14 @@ namespace BelsaTra.Utils
 namespace BelsaTra.RSControls.CommandMenuFramework
 {
     /// <summary>Lets a command menu item pass when its related items are all of type T and pass.</summary>
-    public partial class ItemFilter<T> : IItemFilter
+    public abstract partial class ItemFilter<T> : IItemFilter
     {
+        public static string GetUid(object item) => (item as IFavoriteItem)?.Uid?.ToString();
+
+        protected virtual bool PassItem(T item) => true;
+
+        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items) => System.Linq.Enumerable.All(items, PassItem);
+
         bool IItemFilter.PassItem(object item) => item is T t && PassItem(t);
 
         bool IItemFilter.PassRelatedItems(System.Collections.Generic.List<object> items)
@@ -399,14 +405,6 @@ namespace GlobalPlayer
     }
 }
 
-namespace BelsaTra.Utils
-{
-    public partial class GUIUtils
-    {
-        public static object GetResource(string key) => System.Windows.Application.Current?.TryFindResource(key);
-    }
-}
-
 namespace BelsaTra.Data
 {
     public partial class DataModelInterface
@@ -429,32 +427,9 @@ namespace TormeraComponents
 
 namespace BelsaTra.Utils
 {
-    public partial class ScopedTraceNETSafe : System.IDisposable
-    {
-        public void Dispose()
-        {
-        }
-    }
-
     public partial class GenUtils
     {
         public static object GetResource(System.Windows.ResourceDictionary resources, string key, object defaultValue)
             => resources != null && resources.Contains(key) ? resources[key] : defaultValue;
-    }
-
-    public partial class GUIUtils
-    {
-        /// <summary>The first visual descendant of type T, depth first.</summary>
-        public static T FindVisualChild<T>(System.Windows.DependencyObject parent) where T : System.Windows.DependencyObject
-        {
-            int count = parent == null ? 0 : System.Windows.Media.VisualTreeHelper.GetChildrenCount(parent);
-            for (int i = 0; i < count; i++)
-            {
-                var child = System.Windows.Media.VisualTreeHelper.GetChild(parent, i);
-                var found = child as T ?? FindVisualChild<T>(child);
-                if (found != null) return found;
-            }
-            return null;
-        }
     }
 }

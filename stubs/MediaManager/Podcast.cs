@@ -216,7 +216,7 @@ namespace Podcast
     }
 
 
-    public class CommandMenuPodcasts
+    public partial class CommandMenuPodcasts
     {
 
         public object FirstRelatedItem { get; set; }

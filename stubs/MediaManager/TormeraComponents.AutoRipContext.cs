@@ -99,7 +99,6 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
-        public TormeraComponents.AutoRipContext.ManagedRadioBussinessLogicInfo ManagedRadioBussinessLogic { get; set; }
 
         public TormeraComponents.AutoRipContext.DataModelInfo14 DataModel { get; set; }
 
@@ -271,13 +270,6 @@ namespace TormeraComponents.AutoRipContext
         }
     }
 
-    public partial class ManagedRadioBussinessLogicInfo
-    {
-        public void SendHistorySongToPPQ(AutoRip.HistoryTrack historyMenuItem)
-        {
-        }
-    }
-
     public partial class RadioFavBsLogic
     {
 
@@ -308,15 +300,31 @@ namespace TormeraComponents.AutoRipContext
     }
 
 
-    public class DataModelInfo14
+    public partial class DataModelInfo14
     {
         public RTListDataContext RipDataContext { get; set; }
     }
 
-    public class DurationInfo
+    public partial class DurationInfo
     {
         public double TotalSeconds { get; set; }
     }
 
+
+
+    public partial class DlgRipListSettings
+    {
+
+        public DlgRipListSettings(TormeraComponents.AutoRipContext.RTBusinessLogic businessLogic, object arg2)
+        {
+        }
+        public DlgRipListSettings()
+        {
+        }
+
+        public void ShowDialog()
+        {
+        }
+    }
 
 }

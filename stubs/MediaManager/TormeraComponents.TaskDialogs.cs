@@ -13,10 +13,7 @@ namespace TormeraComponents.TaskDialogs
             return default;
         }
 
-        public static TormeraComponents.TaskDialogs.Show Show(object options)
-        {
-            return default;
-        }
+    
     }
 
     public partial class TaskDialogCallbackResult
@@ -82,7 +79,7 @@ namespace TormeraComponents.TaskDialogs
     }
 
 
-    public class TaskUtil
+    public partial class TaskUtil
     {
         public static void Exec(System.Threading.Tasks.Task arg1)
         {

@@ -128,22 +128,6 @@
         IsReadOnly,
     }
 
-    public partial class EncodingQuality
-    {
-        public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
-
-        public object QualityProfile { get; set; }
-    }
-
-    public partial class EncodingQualityOption
-    {
-
-        public void SelectEncodingQuality(EncodingQuality quality2, bool arg2)
-        {
-        }
-        public bool IsActivated { get; set; }
-    }
-
     public partial class FavoriteListItem
     {
 
@@ -290,7 +274,7 @@
             return default;
         }
 
-        public GlobalPlayer.PlayableItem getPlayableItem()
+        public virtual GlobalPlayer.PlayableItem getPlayableItem()
         {
             return default;
         }
@@ -302,7 +286,6 @@
 
         public SolneTor.SourceType ItemSourceType { get; set; }
     }
-
 
     public enum ItemTypes
     {
@@ -343,7 +326,7 @@
     public partial class MediaFileVm
     {
 
-        public ItemDisplayData ItemDisplayData { get; set; }
+        public global::ItemDisplayData ItemDisplayData { get; set; }
 
         public MediaManager.ViewModel.GenreVm Genre { get; set; }
 
@@ -806,21 +789,6 @@
         public object WishlistUID { get; set; }
     }
 
-    public partial class WpfTormeraTab<T1, T2> : System.Windows.Window
-    {
-
-        public object simpleView { get; set; }
-
-        public virtual void OnActivated(bool active)
-        {
-        }
-
-        public void InitCommonViewsSettings(System.ValueType initData, bool arg2, object arg3)
-        {
-        }
-        public NormalViewInfo normalView { get; set; }
-    }
-
     public partial class global
     {
     }
@@ -1026,7 +994,7 @@
     {
         public ActualLinkDescription ActualLinkDescription { get; set; }
 
-        public object QualitySelection { get; set; }
+        public QualitySelectionViewModelInfo QualitySelection { get; set; }
     }
 
     public partial class RecordingOptionsManager
@@ -1239,8 +1207,209 @@
     }
 
 
-    public class CommandMenuMusicTracks : System.Windows.Controls.ItemsControl
+
+    public partial class BusinessLogicBridge
+    {
+
+        public void ResetDialogsToFirstTime()
+        {
+        }
+        public object GetAllPluginsList()
+        {
+            return default;
+        }
+    }
+
+
+    public partial class CommandMenuMusicTracks : System.Windows.Controls.ItemsControl
     {
         public object musicTracksPlayStopCommandMenuItem { get; set; }
+    }
+
+
+    public partial class BroadcastTabNormalView : System.Windows.Controls.Control
+    {
+
+        public void pinUnpin(bool arg1, bool isCurrentViewUnpinned)
+        {
+        }
+
+        public object getCurrentTilesItemsPanel()
+        {
+            return default;
+        }
+
+        protected virtual bool recalculateCurrentRowTilesCount()
+        {
+            return default;
+        }
+
+        public virtual void onTabActivated(bool active)
+        {
+        }
+
+        protected virtual bool IsViewInitialized { get; set; }
+
+        public void navigateHome()
+        {
+        }
+
+        public void requestToServer(ServerRequestType sRT_Navigate, TVProgramItem tvProgramItem)
+        {
+        }
+
+        public TormeraComponents.TVProgramsDataModel broadcastDataModel { get; set; }
+
+        public void initBroadcastTab(BelsaTra.RSControls.WPFInfoTextBox searchControl, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, int arg3)
+        {
+        }
+
+        public virtual void navigateToItemOnTabActivation(object item)
+        {
+        }
+
+        protected virtual bool isCurrentTilesModeWithoutLeftSide()
+        {
+            return default;
+        }
+
+        protected virtual double getListBoxParentActualWidth()
+        {
+            return default;
+        }
+
+        protected virtual void doServerRequest(ServerRequestType requestType, object parameter)
+        {
+        }
+        public static double widthOfLeftSideColumnIncludingMargin { get; set; }
+    }
+
+    public partial class CommandMenuPodcasts
+    {
+
+        public BelsaTra.Utils.PlayListForListBoxImpl PlayList { get; set; }
+        public Podcast.PodcastBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public partial class PreBuyNow
+    {
+
+        public System.Windows.Window Owner { get; set; }
+
+        public PreBuyNow(Dialog_API.PreBuyNowFeatureTexts featureTexts)
+        {
+        }
+
+        public bool? ShowDialog()
+        {
+            return default;
+        }
+
+        public PreBuyNow(string caption, string mainInstruction, string description, string linkText, string urlHyperlink, string textButtonOK, string textButtonCancel)
+        {
+        }
+        public PreBuyNow()
+        {
+        }
+    }
+
+
+    public partial class ShowDialog
+    {
+    }
+
+
+
+
+
+
+
+
+
+    public partial class VideoSitesFactory
+    {
+
+        public event System.Action<bool, string, string> OnVideoSitesViewChanged;
+
+        public void StartStopOpenedSourcesListener(bool arg1)
+        {
+        }
+
+        public string SearchQuery { get; set; }
+        public object LastSessionInfo { get; set; }
+    }
+
+
+
+    public partial class QualitySelectionViewModelInfo
+    {
+        public string CurrentItemId { get; set; }
+    }
+
+
+    public partial class BusinessLogicBridge
+    {
+
+        public bool IsPluginByNameExists(string pluginName, bool arg2, ManagedInterfaces.EnumPluginFunctionality functionality)
+        {
+            return default;
+        }
+
+        public object GetPluginByName(string pluginName, bool arg2, ManagedInterfaces.EnumPluginFunctionality downloadMethod)
+        {
+            return default;
+        }
+
+        public ManagedInterfaces.ILocalPlayerPluginManaged GetLocalPluginBySourceKey(string associatedPluginSourceKey)
+        {
+            return default;
+        }
+
+        public void SavePluginConfig(uint arg1)
+        {
+        }
+
+        public bool SynchronouslyDisconnectPlugin(string sourcekey)
+        {
+            return default;
+        }
+
+        public bool TemporarilyDisconnectPlugin(string sourcekey)
+        {
+            return default;
+        }
+
+        public bool TemporarilyConnectPlugin(string sourcekey)
+        {
+            return default;
+        }
+        public bool IsPluginBySourceKeyExists(string sourceKey, bool arg2, object player)
+        {
+            return default;
+        }
+    }
+
+
+
+    public partial class LocalPluginBySourceKey
+    {
+    }
+
+    public partial class PluginWithSpeedLimitsByName
+    {
+    }
+
+
+
+
+    public partial class SelectedItemsInfo6
+    {
+
+        public Capture.CapturedItem this[int arg1]
+        {
+            get { return default; }
+            set { }
+        }
+        public int Count { get; set; }
     }
 

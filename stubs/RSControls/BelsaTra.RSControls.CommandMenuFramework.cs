@@ -259,12 +259,12 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     }
 
 
-    public class ToListInfo3
+    public partial class ToListInfo3
     {
     }
 
 
-    public class ToListInfo4
+    public partial class ToListInfo4
     {
     }
 
