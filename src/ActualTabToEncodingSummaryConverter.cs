@@ -7,7 +7,7 @@ using CytaRo.Converters;
 
 namespace CytaRo
 {
-    class ActualTabToEncodingSummaryConverter : OneWayMultiConverter<TormeraTabViews, List<IEncodingSettings>>
+    class ActualTabToEncodingSummaryConverter : CytaRo.Converters.OneWayMultiConverter<TormeraTabViews, List<IEncodingSettings>>
     {
         /// <summary>
         /// The bound summary list is not read here; it only makes the binding re-run when the list

@@ -2,7 +2,6 @@ using BelsaTra.RSControls;
 using System.Windows;
 using System.Windows.Controls;
 using TormeraComponents;
-using MediathekOrganizer.Utils;
 using System.Drawing;
 using System.Windows.Media.Imaging;
 

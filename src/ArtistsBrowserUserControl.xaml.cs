@@ -3,7 +3,5 @@ using System.Windows.Controls;
 
 using BelsaTra.ArtistBrowser;
 using BelsaTra;
-using TormeraComponents.ArtistBrowser.ExternalData;
 using GalaSoft.MvvmLight.Messaging;
-using BelsaTra.Controls;
 using BelsaTra.Utils;

@@ -1,5 +1,4 @@
 using System;
-using CM = BelsaTra.Common;
 using Capture;
 using BelsaTra;
 using BelsaTra.RSControls;

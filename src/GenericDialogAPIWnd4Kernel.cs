@@ -22,7 +22,13 @@ namespace CytaRo
 
         }
 
-        bool Dialog_API.IDialogLauncher.LaunchPreBuyNowDialog(string caption, string mainInstruction, string description, string linkText, string urlHyperlink, string textButtonOK, string textButtonCancel)
+        // The newer interface hands the texts as one object; they are spread into the older form.
+        bool Dialog_API.IDialogLauncher.LaunchPreBuyNowDialog(Dialog_API.PreBuyNowFeatureTexts t, object ownerWindow)
+        {
+            return LaunchPreBuyNowDialog(t.Caption, t.MainInstruction, t.Description, t.LinkText, t.UrlHyperlink, t.TextButtonOK, t.TextButtonCancel);
+        }
+
+        bool LaunchPreBuyNowDialog(string caption, string mainInstruction, string description, string linkText, string urlHyperlink, string textButtonOK, string textButtonCancel)
         {
             PreBuyNow dlg = new PreBuyNow(caption, mainInstruction, description, linkText, urlHyperlink, textButtonOK, textButtonCancel);
             bool? show = dlg.ShowDialog();
@@ -39,5 +45,13 @@ namespace CytaRo
             // same path as the window's own close command.
             MainWndCommands.Instance.Close();
         }
+
+        // Members that only the newer interface has: this older launcher hands them to the newer one.
+        static Dialog_API.IDialogLauncher Newer => DialogAPILauncher.Instance;
+        void Dialog_API.IDialogLauncher.updateTormera() => Newer.updateTormera();
+        bool Dialog_API.IDialogLauncher.executeNavigationAction(object actionItem) => Newer.executeNavigationAction(actionItem);
+        void Dialog_API.IDialogLauncher.showTheEditLicenseDialog(Dialog_API.CDialogDescription dialogInfo, System.Windows.Window owner, System.Action afterDialogClose) => Newer.showTheEditLicenseDialog(dialogInfo, owner, afterDialogClose);
+        bool Dialog_API.IDialogLauncher.noFeatureUnavailableDialog() => Newer.noFeatureUnavailableDialog();
+        bool Dialog_API.IDialogLauncher.noInternetAvailable() => Newer.noInternetAvailable();
     }
 }

@@ -4,7 +4,7 @@ using CytaRo.Converters;
 
 namespace CytaRo
 {
-  public class GroupHeaderVideoItemTypeToTextConverter : OneWayConverter<CapturedItemType>
+  public class GroupHeaderVideoItemTypeToTextConverter : CytaRo.Converters.OneWayConverter<CapturedItemType>
   {
     /// <summary>
     /// Group header text for capture lists. A value outside the three known types gets the literal

@@ -6,7 +6,7 @@ using CytaRo.Converters;
 
 namespace CytaRo
 {
-    public class IsImproverParamsSelectedConverter : OneWayMultiConverter<System.Collections.Generic.IEnumerable<IImproverParams>, IImproverParams>
+    public class IsImproverParamsSelectedConverter : CytaRo.Converters.OneWayMultiConverter<System.Collections.Generic.IEnumerable<IImproverParams>, IImproverParams>
     {
         protected override object Convert(System.Collections.Generic.IEnumerable<IImproverParams> list, IImproverParams value, object parameter)
         {

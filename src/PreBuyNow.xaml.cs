@@ -12,6 +12,11 @@ namespace CytaRo
 	{
         private string hyperLink = null;
 
+        public PreBuyNow(Dialog_API.PreBuyNowFeatureTexts featureTexts)
+            : this(featureTexts.Caption, featureTexts.MainInstruction, featureTexts.Description, featureTexts.LinkText, featureTexts.UrlHyperlink, featureTexts.TextButtonOK, featureTexts.TextButtonCancel)
+        {
+        }
+
         public PreBuyNow(string caption, string mainInstruction, string description, string linkText, string urlHyperlink, string textButtonOK, string textButtonCancel)
         {
             InitializeComponent();

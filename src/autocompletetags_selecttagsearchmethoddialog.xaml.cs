@@ -4,7 +4,6 @@ using System.Windows.Controls;
 
 using BelsaTra.Utils;
 using BelsaTra.RSControls;
-using BelsaTra.WPFUtils;
 
 using TormeraComponents;
 

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
 using BelsaTra.Utils;
-using BelsaTra.WPFUtils;
 
 namespace CytaRo {
     public partial class BusyCtrl : UserControl {

@@ -174,4 +174,34 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         }
     }
 
+
+    public class Cmf
+    {
+    }
+
+    public interface ICommandMenuHost
+    {
+        BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu { get; set; }
+    }
+
+    public interface ICommandMenuWithWishes
+    {
+    }
+
+    public class UnwishItemFilter
+    {
+        public static bool CanUnwishItem(Wishlist.IWishableItem item)
+        {
+            return default;
+        }
+    }
+
+    public class WishItemFilter
+    {
+        public static bool CanWishItem(Wishlist.IWishableItem item)
+        {
+            return default;
+        }
+    }
+
 }

@@ -654,4 +654,57 @@ namespace BelsaTra.RSControls
     {
     }
 
+
+    public class DeviceConfigPopup
+    {
+
+        public void ToggleVisibility(BelsaTra.RSControls.WPFComboBox arg1, bool arg2)
+        {
+        }
+        public void ReleaseCapture()
+        {
+        }
+    }
+
+    public class FileBrowserUserControl
+    {
+        public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
+        {
+        }
+    }
+
+    public class MainWnd
+    {
+    }
+
+    public class MoDeviceUserCtrl
+    {
+    }
+
+    public class MusicUniverseCanvas
+    {
+
+        public object DataContext { get; set; }
+        public void Reset()
+        {
+        }
+    }
+
+    public class MusicUniverseUserControl
+    {
+    }
+
+    public class PasteVideoLinkControl
+    {
+    }
+
+    public class PinStateSelector
+    {
+        public object DataModel { get; set; }
+    }
+
+    public class SearchToolbar_SearchButtons
+    {
+    }
+
 }

@@ -392,4 +392,254 @@ namespace BelsaTra.Utils
         public string url { get; set; }
     }
 
+
+    public class EstimatedSizeToStringConverter
+    {
+
+        public string Format { get; set; }
+        public int DecimalPlaces { get; set; }
+    }
+
+    public enum GlobalAction
+    {
+        SearchMusicUniverse,
+        SearchTopArtists,
+        WishMusicUniverse,
+        WishTopArtists,
+        ImportSpotifyPlaylist,
+        SearchArtist,
+        WishArtist,
+        BrowseArtist,
+        RadioStationsArtist,
+        SearchTrack,
+        WishTrack,
+        SearchCompilation,
+        WishCompilation,
+        SaveMusic1,
+        SaveMusic2,
+        SaveVideo1,
+        SaveVideo2,
+        PlayBroadcastItem,
+        ShowBroadcastItem,
+    }
+
+    public class JobFrame
+    {
+    }
+
+    public class MoDuplicatesDialog
+    {
+        public static void manageDuplicates(string artist, string title, bool arg3)
+        {
+        }
+    }
+
+    public class MoImage
+    {
+    }
+
+    public class MoTabHolder
+    {
+
+        public static BelsaTra.Utils.MiniPlayerBusinessLogic MiniPlayerBusinessLogic { get; set; }
+
+        public static BelsaTra.Utils.MusicOrganizerManagedInfo MusicOrganizerManaged { get; set; }
+        public static BelsaTra.Utils.MoTabBusinessLogicInfo MoTabBusinessLogic { get; set; }
+    }
+
+    public class ProblemHelpingDialog
+    {
+
+        public ProblemHelpingDialog(object dataModel)
+        {
+        }
+        public ProblemHelpingDialog()
+        {
+        }
+
+        public void ShowDialog()
+        {
+        }
+    }
+
+    public class QueueFilters
+    {
+
+        public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter ResumeAlways { get; set; }
+        public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter Resume { get; set; }
+    }
+
+    public class SessionTagsDialog
+    {
+
+        public void SetGenreList(System.Collections.Generic.IEnumerable<string> keys)
+        {
+        }
+
+        public BelsaTra.Utils.TurnOffButton turnOffButton { get; set; }
+
+        public event System.EventHandler<System.ComponentModel.CancelEventArgs> Closing;
+
+        public void ShowDialog()
+        {
+        }
+
+        public bool DialogResult { get; set; }
+
+        public BelsaTra.Utils.ArtistInfo2 Artist { get; set; }
+
+        public BelsaTra.Utils.AlbumInfo3 Album { get; set; }
+
+        public BelsaTra.Utils.Year Year { get; set; }
+
+        public BelsaTra.Utils.GenreCombo genreCombo { get; set; }
+
+        public BelsaTra.Utils.IncrementTracksNumber IncrementTracksNumber { get; set; }
+        public bool turnOff { get; set; }
+    }
+
+    public class SessionWindowUtils
+    {
+        public static void SetTopmostWindow(BelsaTra.RSControls.WPFWindow arg1)
+        {
+        }
+    }
+
+    public class ShareOnFacebookDialog
+    {
+        public static void ShareRadioStationOrPodcast(Podcast.PodcastItem arg1)
+        {
+        }
+    }
+
+    public class SitesFactoryWorkingMode
+    {
+        public static System.Enum DIRECT_DOWNLOADING_ONLY { get; set; }
+    }
+
+    public class StatusState
+    {
+
+        public virtual BelsaTra.Utils.eState Type { get; set; }
+
+        public virtual bool IsVolatile { get; set; }
+
+        protected virtual void OnStart()
+        {
+        }
+        protected virtual void OnStop()
+        {
+        }
+    }
+
+    public class eState
+    {
+        public static BelsaTra.Utils.eState Burning { get; set; }
+    }
+
+
+    public class AlbumInfo3
+    {
+        public string NormalText { get; set; }
+    }
+
+    public class ArtistInfo2
+    {
+        public string NormalText { get; set; }
+    }
+
+    public class GenreCombo
+    {
+
+        public string SelectedValue { get; set; }
+        public BelsaTra.Utils.SelectedItem SelectedItem { get; set; }
+    }
+
+    public class MiniPlayerBusinessLogic
+    {
+        public BelsaTra.Utils.GetDataModelInfo getDataModel()
+        {
+            return default;
+        }
+    }
+
+    public class MoTabBusinessLogicInfo
+    {
+
+        public void setAlbumCover(object items, object cover)
+        {
+        }
+
+        public bool getAlbumCoverData(MOP.AlbumCoverViewModel viewModel)
+        {
+            return default;
+        }
+
+        public void showDevices(MOP.ShowDevices showWithoutUpdates)
+        {
+        }
+        public MOP.MoTabViewModel getViewModel()
+        {
+            return default;
+        }
+
+        public void showStationInItemDisplay(object arg1)
+        {
+        }
+    }
+
+    public class MusicOrganizerManagedInfo
+    {
+
+        public bool setReviewedFlag(object bestLocalTrackPath, bool arg2)
+        {
+            return default;
+        }
+
+        public void cutTrack(object bestLocalTrackPath)
+        {
+        }
+        public void onTagsMenuAction(object eDIT_TAGS, object arg2)
+        {
+        }
+    }
+
+    public class TurnOffButton
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
+
+    public class GetDataModelInfo
+    {
+
+        public MOP.CurrentPlaylistDataModel TabPlaylist { get; set; }
+        public MOP.CurrentPlaylistDataModel MiniplayerPlaylist { get; set; }
+    }
+
+    public class GetViewModelInfo2
+    {
+    }
+
+    public class SelectedItem
+    {
+    }
+
+
+    public interface ITormeraWebBrowser
+    {
+        bool canOpenPopup();
+    }
+
+    public class TormeraWebBrowserJsDialogHandler
+    {
+
+        public TormeraWebBrowserJsDialogHandler(BelsaTra.Utils.ChromiumWebBrowser arg1)
+        {
+        }
+        public TormeraWebBrowserJsDialogHandler()
+        {
+        }
+    }
+
 }

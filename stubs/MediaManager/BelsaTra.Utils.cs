@@ -1625,6 +1625,8 @@ namespace BelsaTra.Utils
 
         bool ShowLegalWarning_SaveMusic { get; set; }
         bool ShowLegalWarning_SearchMusicRecord { get; set; }
+
+        bool ShowLegalWarning_MusicWishes { get; set; }
     }
 
     public partial interface IDirectoryInfo
@@ -2635,16 +2637,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class NewChannel
-    {
-
-        public object Name { get; set; }
-        public BelsaTra.Utils.Url Url { get; set; }
-
-        public object Genre { get; set; }
-
-        public object CountryCode { get; set; }
-    }
 
     public partial class NewSessionEventsArgs
     {
@@ -4429,7 +4421,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.DispatcherInfo Dispatcher { get; set; }
         public static void BeginInvoke(System.Action arg1)
         {
         }
@@ -4541,7 +4532,6 @@ namespace BelsaTra.Utils
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SaveMusic_Delegate { get; set; }
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SearchMusicRecord_Delegate { get; set; }
 
-        public static object LegalWarning_MusicWishes_Delegate { get; set; }
     }
 
     public partial class UserTVHelper
@@ -5137,6 +5127,8 @@ namespace BelsaTra.Utils
     public partial class Year
     {
         public static BelsaTra.Utils.TextBoxNormalInfo TextBoxNormal { get; set; }
+
+        public string NormalText { get; set; }
     }
 
     public partial class ZoomLevel

@@ -2179,4 +2179,25 @@ namespace Capture
         public bool IsEditItemMode { get; set; }
     }
 
+
+    public class BrowserSelectionViewModel
+    {
+
+        public void SelectBrowser(Capture.SiteHintBrowser arg1)
+        {
+        }
+        public void ReInitialize()
+        {
+        }
+    }
+
+    public class InstallBrowserDialog
+    {
+
+        public System.Windows.Window Owner { get; set; }
+        public void ShowDialog()
+        {
+        }
+    }
+
 }

@@ -1,56 +1,61 @@
 // Stand-in for the product's MediaManager library: only the members that this program uses.
 
-namespace DialogAPI
+namespace Dialog_API
 {
-    public partial class Instance
+    public partial class DialogAPI
     {
 
-        public static void ShowPreBuyDialog(TormeraComponents.preBuyNowFeatures feature, out bool value)
+        public void ShowPreBuyDialog(TormeraComponents.preBuyNowFeatures feature, out bool value)
         {
             value = default;
         }
 
-        public static void SetAfterCloseAction_UpdateTormera()
+        public void SetAfterCloseAction_UpdateTormera()
         {
         }
 
-        public static void SetAfterCloseActionID(string actionId)
+        public void SetAfterCloseActionID(string actionId)
         {
         }
 
-        public static void GetAction(Dialog_API.ActionIDObject act)
+        public void GetAction(Dialog_API.ActionIDObject act)
         {
         }
 
-        public static Dialog_API.ActionIDObject getActionIDObject(string actionId)
+        public Dialog_API.ActionIDObject getActionIDObject(string actionId)
+        {
+            return default;
+        }
+
+        public void openBuyNowDialog(bool noPluginCheckAndForceToShow)
+        {
+        }
+        public Dialog_API.DialogAPI.FreewareAds GetFreewareAds()
         {
             return default;
         }
 
-        public static void openBuyNowDialog(bool noPluginCheckAndForceToShow)
+        public partial class FreewareAds
         {
+
+            public BelsaTra.Utils.InAppAdCollection InAppAds { get; set; }
+            public Dialog_API.DialogAPI.MenuAds MenuAds { get; set; }
         }
-        public static DialogAPI.FreewareAds GetFreewareAds()
+
+
+        public partial class MenuAds
         {
+            public bool TryGetValue(string menuKey, out Dialog_API.FreewareAds.MenuAd menuAd)
+            {
+                menuAd = default;
+                return default;
+            }
+        }
+
+        public static bool parseActionUrl(CefSharp.UrlInfo url, out string actionId)
+        {
+            actionId = default;
             return default;
         }
     }
-
-    public partial class FreewareAds
-    {
-
-        public BelsaTra.Utils.InAppAdCollection InAppAds { get; set; }
-        public DialogAPI.MenuAds MenuAds { get; set; }
-    }
-
-
-    public partial class MenuAds
-    {
-        public bool TryGetValue(string menuKey, out Dialog_API.FreewareAds.MenuAd menuAd)
-        {
-            menuAd = default;
-            return default;
-        }
-    }
-
 }

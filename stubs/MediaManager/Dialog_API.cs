@@ -81,9 +81,6 @@ namespace Dialog_API
     {
     }
 
-    public partial class LicenseEditDialogParams
-    {
-    }
 
     public partial class MusicSearchItem
     {
@@ -117,6 +114,10 @@ namespace Dialog_API
 
     public enum eDialogTimingStay_Type
     {
+        type_undefined,
+        type_from_now,
+        type_from_last_activity,
+        type_from_last_inactivity,
     }
 
     public partial class FrameInfo2
@@ -130,11 +131,6 @@ namespace Dialog_API
 
     public partial class General
     {
-
-        public object content { get; set; }
-
-        public object caption { get; set; }
-        public object modal { get; set; }
     }
 
     public partial class License

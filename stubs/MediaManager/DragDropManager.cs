@@ -102,4 +102,46 @@ namespace DragDropManager
         {
         }
     }
+
+    public class DragDropHelper
+    {
+
+        public static global::DragDropManager.MediaFilesInfo3 GetMediaFiles(global::DragDropManager.DropInfo d)
+        {
+            return default;
+        }
+        public static global::DragDropManager.ExpandDropFolders ExpandDropFolders(System.Collections.Generic.IEnumerable<string> arg1)
+        {
+            return default;
+        }
+    }
+
+
+    public class ExpandDropFolders
+    {
+    }
+
+    public class MediaFileVmsInfo
+    {
+    }
+
+    public class MediaFilesInfo3
+    {
+    }
+
+
+    public class MediaFileVmsInfo2
+    {
+    }
+
+
+    public class MediaFileVmsInfo3
+    {
+    }
+
+
+    public class MediaFileVmsInfo4
+    {
+    }
+
 }

@@ -508,7 +508,6 @@ namespace ImproveFiles
 
         public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; }
 
-        public object AllLocalJobs { get; set; }
 
         public ImproveFiles.AllJobParents AllJobParents { get; set; }
 
@@ -613,6 +612,15 @@ namespace ImproveFiles
 
     public partial class WhereInfo5
     {
+    }
+
+
+    public class ParamsEditorBase
+    {
+        public static object Create(ImproveFiles.ImprovementJob job)
+        {
+            return default;
+        }
     }
 
 }

@@ -862,6 +862,8 @@ namespace MOP
         public bool ShowOwnFileList { get; set; }
 
         public MOP.MoTab MoTab { get; set; }
+
+        public bool IsVisibleFirstDevice { get; set; }
     }
 
     public enum MoView

@@ -1208,4 +1208,24 @@ namespace ManagedInterfaces
     {
     }
 
+
+    public enum AudioSelectionStep
+    {
+        Methods,
+        Sites,
+    }
+
+    public class NavigationPaneDropAdornersManager
+    {
+    }
+
+    public class NavigationPaneVisualChildsExtractor
+    {
+    }
+
+    public enum VideoSelectionStep
+    {
+        Sites,
+    }
+
 }

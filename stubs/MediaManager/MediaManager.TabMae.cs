@@ -45,4 +45,9 @@ namespace MediaManager.TabMae
         }
     }
 
+
+    public class GetMaeMainCategoryTextConverter
+    {
+    }
+
 }

@@ -347,4 +347,12 @@ namespace MediaManager.ViewModel
     {
     }
 
+
+    public class PlayListForListBoxOrTreeView
+    {
+        public static void SelectItem(System.Windows.Controls.ListBoxItem item)
+        {
+        }
+    }
+
 }

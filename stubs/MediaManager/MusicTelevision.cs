@@ -19,10 +19,6 @@ namespace MusicTelevision
         {
         }
 
-        public bool TestChannel(BelsaTra.Utils.NewChannel newChannel)
-        {
-            return default;
-        }
         public event System.EventHandler OnTestFinished;
     }
 
@@ -48,16 +44,6 @@ namespace MusicTelevision
 
     public partial class CountryDictionary
     {
-
-        public string this[string arg1]
-        {
-            get { return default; }
-            set { }
-        }
-        public bool ContainsKey(string arg1)
-        {
-            return default;
-        }
     }
 
     public partial class DataModelInfo12

@@ -215,4 +215,12 @@ namespace Podcast
         public string PodcastUID { get; set; }
     }
 
+
+    public class TabPodcastNormalView
+    {
+        public void Navigate(Podcast.PodcastItem podcast)
+        {
+        }
+    }
+
 }

@@ -572,4 +572,21 @@ namespace SearchMusic
     {
     }
 
+
+    public class SearchDownloadQualitySelectionViewModel
+    {
+        public System.Collections.Generic.List<object> GetQualityItemList(BelsaTra.Utils.AlternativeQualityFormatList list)
+        {
+            return default;
+        }
+
+        public SearchDownloadQualitySelectionViewModel(object arg1)
+        {
+        }
+
+        public SearchDownloadQualitySelectionViewModel()
+        {
+        }
+    }
+
 }

@@ -82,7 +82,7 @@ namespace TaskDialogInterop
 
         public bool AllowDialogCancellation { get; set; }
 
-        public BelsaTra.RSControls.WPFWindow Owner { get; set; }
+        public System.Windows.Window Owner { get; set; }
         public static TaskDialogInterop.TaskDialogOptions Default { get; set; }
 
         public object MainIcon { get; set; }

@@ -77,4 +77,22 @@ namespace TormeraCapture.Shared.InternalRecording
         public System.Windows.FrameworkElement ParentFrameworkElement { get; set; }
     }
 
+
+    public class CaptureAudioHistoryItem
+    {
+
+        public bool ShowItemsInTableView { get; set; }
+        public bool IsQueuedItem { get; set; }
+    }
+
+    public class CaptureVideoHistoryItem
+    {
+        public TormeraCapture.Shared.InternalRecording.TabInfo5 Tab { get; set; }
+    }
+
+
+    public class TabInfo5
+    {
+    }
+
 }

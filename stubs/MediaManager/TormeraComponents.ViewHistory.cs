@@ -158,4 +158,10 @@ namespace TormeraComponents.ViewHistory
         }
     }
 
+
+    public class OptionsHistoryItem
+    {
+        public string PageTitle { get; set; }
+    }
+
 }

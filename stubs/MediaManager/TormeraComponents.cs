@@ -1343,7 +1343,7 @@ namespace TormeraComponents
 
         public bool HasDashboardConvert { get; set; }
 
-        public char AppName4GUI { get; set; }
+        public string AppName4GUI { get; set; }
 
         public bool IsPelmerelTVRecorder { get; set; }
 
@@ -2220,6 +2220,14 @@ namespace TormeraComponents
         public TormeraComponents.BreadcrumbItems ToList()
         {
             return default;
+        }
+    }
+
+
+    public class WishHelper
+    {
+        public static void RegisterWishCommands(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1)
+        {
         }
     }
 

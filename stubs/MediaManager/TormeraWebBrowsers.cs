@@ -20,5 +20,24 @@ namespace TormeraWebBrowsers
         public void SetNavigationHandlers(object arg1, System.Action<object> arg2)
         {
         }
+
+        public TormeraWebBrowser(object login, bool arg2)
+        {
+        }
+
+        public TormeraWebBrowser()
+        {
+        }
     }
+
+    public enum WebBrowserInitializationState
+    {
+        Created,
+    }
+
+    public class WebBrowserType
+    {
+        public static object Login { get; set; }
+    }
+
 }

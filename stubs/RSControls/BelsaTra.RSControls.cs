@@ -576,7 +576,6 @@ namespace BelsaTra.RSControls
 
     public partial class WPFWindow : System.Windows.Window
     {
-        public BelsaTra.RSControls.EDialogTimingStay_Type eDialogTimingStay_Type { get; set; }
 
         public object ZoomFactor { get; set; }
     }
@@ -660,14 +659,6 @@ namespace BelsaTra.RSControls
     }
 
 
-    public partial class EDialogTimingStay_Type
-    {
-
-        public object type_from_last_inactivity { get; set; }
-
-        public object type_from_last_activity { get; set; }
-        public object type_from_now { get; set; }
-    }
 
     public partial class TextBoxNormal
     {

@@ -1,0 +1,47 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace GlobalPlayer.Plugins
+{
+    public class PluginsViewModel
+    {
+
+        public GlobalPlayer.Plugins.BusinessLogicBridge BusinessLogicBridge { get; set; }
+
+        public bool IsInitialized { get; set; }
+        public GlobalPlayer.Plugins.FooterPluginsViewModel FooterPluginsViewModel { get; set; }
+    }
+
+    public class BusinessLogicBridge
+    {
+        public void SavePluginConfig(object arg1)
+        {
+        }
+    }
+
+    public class FooterPluginsViewModel
+    {
+
+        public GlobalPlayer.Plugins.FooterModelInfo FooterModel { get; set; }
+        public void AnalizeLocalPlugins(bool arg1)
+        {
+        }
+    }
+
+
+    public class FooterModelInfo
+    {
+
+        public System.Enum GlobalFooterState { get; set; }
+        public GlobalPlayer.Plugins.GlobalPluginUnderInvestigation GlobalPluginUnderInvestigation { get; set; }
+    }
+
+
+    public class GlobalPluginUnderInvestigation
+    {
+        public object GetPluginId()
+        {
+            return default;
+        }
+    }
+
+}
