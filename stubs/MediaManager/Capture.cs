@@ -2168,4 +2168,16 @@ namespace Capture
     {
     }
 
+
+    public partial class BrowserSelectionViewModel
+    {
+
+        public void SelectBrowser(Capture.SiteHintBrowser arg1)
+        {
+        }
+        public void ReInitialize()
+        {
+        }
+    }
+
 }

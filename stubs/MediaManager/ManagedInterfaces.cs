@@ -980,4 +980,24 @@ namespace ManagedInterfaces
         getTagsMenuActionsState,
     }
 
+
+    public enum AudioSelectionStep
+    {
+        Methods,
+        Sites,
+    }
+
+    public partial class NavigationPaneDropAdornersManager
+    {
+    }
+
+    public partial class NavigationPaneVisualChildsExtractor
+    {
+    }
+
+    public enum VideoSelectionStep
+    {
+        Sites,
+    }
+
 }

@@ -582,4 +582,21 @@ namespace SearchMusic
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> ShowWarningIfNeccessary { get; set; }
     }
 
+
+    public partial class SearchDownloadQualitySelectionViewModel
+    {
+        public System.Collections.Generic.List<object> GetQualityItemList(BelsaTra.Utils.AlternativeQualityFormatList list)
+        {
+            return default;
+        }
+
+        public SearchDownloadQualitySelectionViewModel(object arg1)
+        {
+        }
+
+        public SearchDownloadQualitySelectionViewModel()
+        {
+        }
+    }
+
 }
