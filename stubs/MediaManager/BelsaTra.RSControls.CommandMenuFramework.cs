@@ -189,4 +189,34 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
     }
 
+
+    public partial class Cmf
+    {
+    }
+
+    public partial interface ICommandMenuHost
+    {
+        BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu { get; set; }
+    }
+
+    public partial interface ICommandMenuWithWishes
+    {
+    }
+
+    public partial class UnwishItemFilter
+    {
+        public static bool CanUnwishItem(Wishlist.IWishableItem item)
+        {
+            return default;
+        }
+    }
+
+    public partial class WishItemFilter
+    {
+        public static bool CanWishItem(Wishlist.IWishableItem item)
+        {
+            return default;
+        }
+    }
+
 }

@@ -733,4 +733,57 @@ namespace BelsaTra.RSControls
 
 
 
+
+    public partial class DeviceConfigPopup
+    {
+
+        public void ToggleVisibility(BelsaTra.RSControls.WPFComboBox arg1, bool arg2)
+        {
+        }
+        public void ReleaseCapture()
+        {
+        }
+    }
+
+    public partial class FileBrowserUserControl
+    {
+        public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
+        {
+        }
+    }
+
+    public partial class MainWnd
+    {
+    }
+
+    public partial class MoDeviceUserCtrl
+    {
+    }
+
+    public partial class MusicUniverseCanvas
+    {
+
+        public object DataContext { get; set; }
+        public void Reset()
+        {
+        }
+    }
+
+    public partial class MusicUniverseUserControl
+    {
+    }
+
+    public partial class PasteVideoLinkControl
+    {
+    }
+
+    public partial class PinStateSelector
+    {
+        public object DataModel { get; set; }
+    }
+
+    public partial class SearchToolbar_SearchButtons
+    {
+    }
+
 }

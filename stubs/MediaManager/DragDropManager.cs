@@ -102,4 +102,46 @@ namespace DragDropManager
         {
         }
     }
+
+    public partial class DragDropHelper
+    {
+
+        public static global::DragDropManager.MediaFilesInfo3 GetMediaFiles(global::DragDropManager.DropInfo d)
+        {
+            return default;
+        }
+        public static global::DragDropManager.ExpandDropFolders ExpandDropFolders(System.Collections.Generic.IEnumerable<string> arg1)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class ExpandDropFolders
+    {
+    }
+
+    public partial class MediaFileVmsInfo
+    {
+    }
+
+    public partial class MediaFilesInfo3
+    {
+    }
+
+
+    public partial class MediaFileVmsInfo2
+    {
+    }
+
+
+    public partial class MediaFileVmsInfo3
+    {
+    }
+
+
+    public partial class MediaFileVmsInfo4
+    {
+    }
+
 }

@@ -855,6 +855,8 @@ namespace MOP
         public bool ShowOwnFileList { get; set; }
 
         public MOP.MoTab MoTab { get; set; }
+
+        public bool IsVisibleFirstDevice { get; set; }
     }
 
     public enum MoView

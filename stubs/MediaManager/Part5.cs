@@ -61,16 +61,6 @@ namespace TormeraComponents.ViewHistory.DTO
     }
 }
 
-namespace TaskDialogInterop
-{
-    public static partial class ActiveTaskDialogExtensions
-    {
-        public static void SetProgressBarMarquee(this IActiveTaskDialog dialog, bool startMarquee, int speed)
-        {
-        }
-    }
-}
-
 namespace TormeraComponents
 {
     public partial class EncodingAutoQualitiesModel

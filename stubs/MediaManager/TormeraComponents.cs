@@ -1249,7 +1249,7 @@ namespace TormeraComponents
 
         public bool HasDashboardConvert { get; set; }
 
-        public char AppName4GUI { get; set; }
+        public string AppName4GUI { get; set; }
 
         public bool IsPelmerelTVRecorder { get; set; }
 
@@ -2212,5 +2212,13 @@ namespace TormeraComponents
         }
     }
 
+
+
+    public partial class WishHelper
+    {
+        public static void RegisterWishCommands(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1)
+        {
+        }
+    }
 
 }
