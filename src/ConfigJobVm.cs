@@ -28,7 +28,9 @@ public class ConfigJobVm : BindableObject
         None,
         Queue,
         Instant,
-        Change
+        Change,
+        Select,
+        ForceQueue
     }
 
     /// <summary>

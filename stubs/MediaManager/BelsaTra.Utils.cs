@@ -1529,13 +1529,6 @@ namespace BelsaTra.Utils
         public static object HWND_TOPMOST { get; set; }
     }
 
-    public static partial class HashSetExtensions
-    {
-        public static System.Collections.Generic.List<string> ToListIfNeeded(this System.Collections.Generic.HashSet<string> source)
-        {
-            return default;
-        }
-    }
 
     public partial class HighPerfCounterNET
     {
@@ -1632,26 +1625,12 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void ForEach(this System.Collections.Generic.IEnumerable<BelsaTra.RSControls.SearchProposalDropdownMenuItem> source, System.Func<object, object> arg1)
-        {
-        }
-
-        public static object ToListIfNeeded(this System.Collections.Generic.IEnumerable<string> source)
-        {
-            return default;
-        }
-
         public static int FindIndex(this object source, System.Func<object, object> arg1)
         {
             return default;
         }
 
         public static BelsaTra.Utils.NotNull NotNull(this System.Collections.Generic.IEnumerable<string> source)
-        {
-            return default;
-        }
-
-        public static object SafeSingleOrDefault(this System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> source)
         {
             return default;
         }
@@ -2960,61 +2939,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ObservableList<T>
-    {
-
-        public bool Any(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-
-        public BelsaTra.Utils.First First()
-        {
-            return default;
-        }
-
-        public void RemoveWhere(System.Func<object, bool> arg1)
-        {
-        }
-
-        public void Insert(int index, ManagedInterfaces.BindableObject arg2)
-        {
-        }
-
-        public event System.EventHandler CollectionChanged;
-
-        public void AddRange(System.Collections.Generic.List<BelsaTra.Utils.AlbumProposal> albumsInSelection)
-        {
-        }
-
-        public void Clear()
-        {
-        }
-
-        public BelsaTra.Utils.ToList ToList()
-        {
-            return default;
-        }
-
-        public void Add(ImproveFiles.IImproverParams paramsToUse)
-        {
-        }
-
-        public int Count { get; set; }
-        public ImproveFiles.IImproverParams FirstOrDefault()
-        {
-            return default;
-        }
-
-        public object Select(System.Func<object, ImproveFiles.ImprovementJob> arg1)
-        {
-            return default;
-        }
-
-        public void SetAll(object arg1)
-        {
-        }
-    }
 
     public partial class OneWayConverter<T>
     {

@@ -90,9 +90,9 @@ namespace ImproveFiles
 
     public partial interface IImproverParams
     {
-        ImproveFiles.TypeInfo2 Type { get; set; }
+        ImproveFiles.JobTypes Type { get; set; }
 
-        object Clone();
+        ImproveFiles.IImproverParams Clone();
     }
 
     public partial class ImproveFilesBusinessLogic
@@ -162,46 +162,6 @@ namespace ImproveFiles
         public ImproveFiles.MediaFiles MediaFiles { get; set; }
     }
 
-    public partial class ImprovementJobCollection
-    {
-
-        public string Select(System.Func<ImproveFiles.IImproverParams, string> getJobLongDescription)
-        {
-            return default;
-        }
-
-        public object FirstValidationError { get; set; }
-
-        public int Count { get; set; }
-
-        public ImproveFiles.LastOrDefault LastOrDefault()
-        {
-            return default;
-        }
-
-        public ImproveFiles.Parent Parent { get; set; }
-
-        public bool Any(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-
-        public ImproveFiles.ImprovementJob FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-
-        public ImprovementJobCollection(ImproveFiles.ImprovementJobParent value)
-        {
-        }
-        public ImprovementJobCollection()
-        {
-        }
-
-        public void SetAll(object arg1)
-        {
-        }
-    }
 
     public partial class ImprovementJobParent
     {
@@ -224,7 +184,7 @@ namespace ImproveFiles
 
         public string SessionFolder { get; set; }
 
-        public ImproveFiles.ChildrenInfo3 Children { get; set; }
+        public ImproveFiles.ImprovementJobCollection Children { get; set; }
         public ImproveFiles.TargetInfo Target { get; set; }
 
         public System.TimeSpan FileDuration { get; set; }
@@ -252,8 +212,6 @@ namespace ImproveFiles
     public enum JobTypes
     {
         CreateMusicVideo,
-        IsUltraFeature,
-        IsDebugOnlyJob,
         TestErrorFailJob,
         TestErrorSuccessJob,
         TestVideoJob,
@@ -268,8 +226,6 @@ namespace ImproveFiles
         LyricsSyncJobType,
         ConvertToAudio,
         ConvertToVideo,
-        IsVideo,
-        GetCategory,
         TestAiModelTarget,
         TestJob2,
         TestAiModelSource,
@@ -362,7 +318,7 @@ namespace ImproveFiles
 
         public ImproveFiles.VideoInfoInfo VideoInfo { get; set; }
 
-        public object Params { get; set; }
+        public ImproveFiles.IImproverParams Params { get; set; }
         public ImproveFiles.Source Source { get; set; }
 
         public object FileAttributes { get; set; }
@@ -553,13 +509,6 @@ namespace ImproveFiles
         public bool ShouldQueueRun { get; set; }
     }
 
-    public partial class ChildrenInfo3
-    {
-        public bool Any(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
 
     public partial class ChildrenInfo4
     {
@@ -577,7 +526,7 @@ namespace ImproveFiles
     {
         public MediaFile Entity { get; set; }
 
-        public object Device { get; set; }
+        public DeviceVm Device { get; set; }
     }
 
     public static partial class ObjectExtensions
@@ -606,9 +555,6 @@ namespace ImproveFiles
         public bool CanPause { get; set; }
     }
 
-    public partial class TypeInfo2
-    {
-    }
 
     public partial class VideoInfoInfo
     {

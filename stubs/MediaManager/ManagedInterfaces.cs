@@ -57,10 +57,6 @@ namespace ManagedInterfaces
             return default;
         }
 
-        public object SetAndNotify(ref ImproveFiles.ImprovementJobParent selectedJobParent, ImproveFiles.ImprovementJobParent value, string arg3)
-        {
-            return default;
-        }
         public object IsInitialValue { get; set; }
 
         public object IsDefaultValue { get; set; }

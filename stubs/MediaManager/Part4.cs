@@ -1,5 +1,67 @@
 // Stand-in for the product's ImproveFiles, EncodingProfiles, ManagedInterfaces, BelsaTra.Utils, SearchMusic and TormeraComponents libraries: only the members that this program uses.
 
+namespace ImproveFiles
+{
+    /// <summary>
+    /// The improvement steps of one job parent.
+    /// </summary>
+    public partial class ImprovementJobCollection : System.Collections.ObjectModel.ObservableCollection<ImprovementJob>
+    {
+        public ImprovementJobCollection()
+        {
+        }
+
+        public ImprovementJobCollection(ImprovementJobParent parent)
+        {
+            Parent = parent;
+        }
+
+        public ImprovementJobParent Parent { get; set; }
+
+        public int FileCount { get; set; }
+
+        public object FirstValidationError { get; set; }
+
+        public void SetAll(System.Collections.Generic.IEnumerable<ImprovementJob> jobs)
+        {
+            System.Collections.Generic.List<ImprovementJob> newJobs = new System.Collections.Generic.List<ImprovementJob>(jobs);
+            Clear();
+            foreach (ImprovementJob job in newJobs)
+            {
+                Add(job);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The feature class of a job type. The stand-in does not know the classes, so it counts every
+    /// job as needing the paid editions: the feature checks stay in force.
+    /// </summary>
+    public static partial class JobTypesExtensions
+    {
+        public static bool IsUltraFeature(this JobTypes type)
+        {
+            return true;
+        }
+
+        public static bool IsStandardFeature(this JobTypes type)
+        {
+            return true;
+        }
+
+        public static bool IsDebugOnlyJob(this JobTypes type)
+        {
+            return false;
+        }
+
+        public static bool IsVideo(this JobTypes type)
+        {
+            return type == JobTypes.UpscaleVideo || type == JobTypes.MultiplyFps || type == JobTypes.VideoImprover
+                || type == JobTypes.FaceRestoration || type == JobTypes.FaceDetection || type == JobTypes.ColorImprover;
+        }
+    }
+}
+
 namespace ImproveFiles.AI
 {
     // The generator had taken PluginVm for a namespace; its nested types stand here.
@@ -90,6 +152,19 @@ namespace ManagedInterfaces
             return true;
         }
 
+        public bool SetAndNotify<T>(ref T field, T value, string propertyName, params string[] alsoChanged)
+        {
+            if (!SetAndNotify(ref field, value, propertyName))
+            {
+                return false;
+            }
+            foreach (string name in alsoChanged)
+            {
+                Notify(name);
+            }
+            return true;
+        }
+
         public void Notify(string propertyName)
         {
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
@@ -100,6 +175,66 @@ namespace ManagedInterfaces
 
 namespace BelsaTra.Utils
 {
+    public partial class ObservableList<T> : System.Collections.ObjectModel.ObservableCollection<T>
+    {
+        public void AddRange(System.Collections.Generic.IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                Add(item);
+            }
+        }
+
+        public void SetAll(System.Collections.Generic.IEnumerable<T> items)
+        {
+            System.Collections.Generic.List<T> newItems = new System.Collections.Generic.List<T>(items);
+            Clear();
+            AddRange(newItems);
+        }
+
+        public void RemoveWhere(System.Func<T, bool> predicate)
+        {
+            for (int i = Count - 1; i >= 0; i--)
+            {
+                if (predicate(this[i]))
+                {
+                    RemoveAt(i);
+                }
+            }
+        }
+    }
+
+    public static partial class IEnumerableExtensions
+    {
+        public static void ForEach<T>(this System.Collections.Generic.IEnumerable<T> source, System.Action<T> action)
+        {
+            foreach (T item in source)
+            {
+                action(item);
+            }
+        }
+
+        public static System.Collections.Generic.List<T> ToListIfNeeded<T>(this System.Collections.Generic.IEnumerable<T> source)
+        {
+            return source as System.Collections.Generic.List<T> ?? new System.Collections.Generic.List<T>(source);
+        }
+
+        public static T SafeSingleOrDefault<T>(this System.Collections.Generic.IEnumerable<T> source)
+        {
+            T found = default;
+            int count = 0;
+            foreach (T item in source)
+            {
+                found = item;
+                if (++count > 1)
+                {
+                    return default;
+                }
+            }
+            return found;
+        }
+    }
+
     public partial class GUIUtils
     {
         public static string GetStringResource(string key, string defaultText)
@@ -145,6 +280,26 @@ namespace TormeraComponents.TaskDialogs
     {
         public static void ShowMessage(string text, object title = null)
         {
+        }
+    }
+}
+
+namespace ActivityFlow.Models
+{
+    public partial class ActivityModel
+    {
+        public object ActionType { get; set; }
+        public ActivityFlow.Constants.Regions Region { get; set; }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class ActivityFlowHelpers
+    {
+        public static System.Threading.Tasks.Task AddActivityFlowItemAsync(ActivityFlow.Models.ActivityModel activity)
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 }

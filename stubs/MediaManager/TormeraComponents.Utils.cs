@@ -18,9 +18,6 @@ namespace TormeraComponents.Utils
         public static void AddFileSavedActivityFlowItemAsync(MediaManager.ViewModel.MoEditableData currentEditableData, bool isInSfe)
         {
         }
-        public static void AddActivityFlowItemAsync(ActivityFlow.Models.ActivityModel arg1)
-        {
-        }
     }
 
     public partial class BrowsingHelper
