@@ -2937,16 +2937,12 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
+        {
+        }
     }
 
-
-    public partial class OneWayConverter<T>
-    {
-    }
-
-    public partial class OneWayMultiConverter<T1, T2>
-    {
-    }
 
     public partial class OptionsAndStuffPopup
     {
