@@ -60,7 +60,7 @@ public class ConfigJobVm : BindableObject
         // fresh clones in AllParams, keyed by Type, so there is one entry per type.
         if (jobsMap.Count == 1)
         {
-            var job = jobsMap.Values.First()!;
+            var job = jobs[0].Children;
             SelectedParams.SetAll(jobs[0].Children.Select(j => j.Params));
 
             // make parameters of selected params current, so we don't have to reconfigure them each time
@@ -267,7 +267,7 @@ public class ConfigJobVm : BindableObject
     /// </summary>
     private void Cleanup()
     {
-        foreach (var kvp in jobsMap)
+        foreach (var kvp in jobsMap.ToList())
         {
             kvp.Value?.SetAll(Array.Empty<ImprovementJob>());
             jobsMap[kvp.Key] = null;

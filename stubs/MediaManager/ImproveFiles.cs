@@ -146,9 +146,6 @@ namespace ImproveFiles
 
         public object ParamsEditorBs { get; set; }
 
-        public ImprovementJob(object p)
-        {
-        }
 
         public ImprovementJob()
         {

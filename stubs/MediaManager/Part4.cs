@@ -2,6 +2,19 @@
 
 namespace ImproveFiles
 {
+    public partial class ImprovementJob
+    {
+        /// <summary>
+        /// A step of the given kind, configured by the given parameters.
+        /// </summary>
+        public ImprovementJob(IImproverParams improverParams)
+        {
+            Params = improverParams;
+            Type = improverParams.Type;
+            ImproverData = new ImproverData { Params = improverParams };
+        }
+    }
+
     /// <summary>
     /// The improvement steps of one job parent.
     /// </summary>
@@ -238,6 +251,11 @@ namespace BelsaTra.Utils
     public partial class GUIUtils
     {
         public static string GetStringResource(string key, string defaultText)
+        {
+            return key;
+        }
+
+        public static string GetFormatedStringResource(string key, params object[] args)
         {
             return key;
         }

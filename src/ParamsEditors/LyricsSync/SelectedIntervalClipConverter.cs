@@ -40,8 +40,8 @@ namespace CytaRo.ParamsEditors.LyricsSync
             // For example, position 30, duration 10 and end 100 give a start of 0.25 and an end of
             // 0.35. Clamping keeps both inside 0–1, so the window shrinks at the edges instead of
             // shifting. An interval end of 0 is not guarded.
-            double startFraction = Math.Clamp((sourcePosition / interval.End) - selectionDuration / interval.End / 2, 0, 1);
-            double endFraction = Math.Clamp(startFraction + selectionDuration / interval.End, 0, 1);
+            double startFraction = Math.Min(Math.Max((sourcePosition / interval.End) - selectionDuration / interval.End / 2, 0), 1);
+            double endFraction = Math.Min(Math.Max(startFraction + selectionDuration / interval.End, 0), 1);
 
             var geometry = new RectangleGeometry(new Rect(
                 startFraction * totalWidth,
