@@ -6,7 +6,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
-    public partial class CmfPropertiesSelector : System.Windows.UIElement
+    public partial class CmfPropertiesSelector : System.Windows.DependencyObject
     {
 
         public virtual System.Windows.VerticalAlignment? GetVerticalAlignment(object item, System.Windows.DependencyObject container)
@@ -175,8 +175,18 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     }
 
 
-    public class CommandMenuTracks
+    public partial class CommandMenuTracks
     {
+    }
+
+
+    public partial class Cmf
+    {
+    }
+
+    public partial class CommandMenuRadioForArtists
+    {
+        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
     }
 
 }

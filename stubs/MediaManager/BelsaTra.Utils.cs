@@ -380,17 +380,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class BrushAdorner
-    {
-
-        public BrushAdorner(System.Windows.FrameworkElement adornedElement, System.Windows.Media.SolidColorBrush arg2, System.Windows.Rect arg3)
-        {
-        }
-        public BrushAdorner()
-        {
-        }
-    }
-
     public partial class CaptureEncodingProfileManager
     {
 
@@ -860,13 +849,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public enum EGuiState
-    {
-        Miniplayer,
-        itemDisplayOnly,
-        miniPlayer,
-        normalView,
-    }
 
     public enum EMfcOptionsPages
     {
@@ -1296,16 +1278,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, object arg2)
-        {
-            return default;
-        }
 
-        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject arg2, out object treeLevel)
-        {
-            treeLevel = default;
-            return default;
-        }
 
         public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
         {
@@ -1371,9 +1344,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void SetWindowOwner_MainWnd(BelsaTra.Utils.WaitingWindow waitingWindow)
-        {
-        }
 
         public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
         {
@@ -1409,11 +1379,6 @@ namespace BelsaTra.Utils
         }
 
         public static string normalizeStationName4DirectLinks(string stationName)
-        {
-            return default;
-        }
-
-        public static double ObjectToDouble(string arg1)
         {
             return default;
         }
@@ -1649,8 +1614,6 @@ namespace BelsaTra.Utils
 
     public partial interface IFilterOptionsCfg
     {
-
-        object CurrentSimpleMode { get; set; }
         bool? IsFilterToAvoidArtists { get; set; }
     }
 
@@ -3138,11 +3101,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum PlaylistSortToStringConverter
-    {
-        resources,
-    }
-
     public partial class PlaylistsMenu
     {
 
@@ -3434,7 +3392,6 @@ namespace BelsaTra.Utils
     public partial class RadioAndWishesFilterDataModel
     {
 
-        public static BelsaTra.Utils.ValidationResultInfo ValidationResult { get; set; }
 
         public bool IsCalledFromOptions { get; set; }
 
@@ -3445,10 +3402,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object SaveToConfig()
-        {
-            return default;
-        }
     }
 
     public enum RadioHistoryItemActionTypes
@@ -3507,7 +3460,6 @@ namespace BelsaTra.Utils
 
         public object StationsAvailableForBrowsing { get; set; }
 
-        public static BelsaTra.Utils.ERestrictType eRestrictType { get; set; }
 
         public void NotifyUpdateAdvancedSettings()
         {
@@ -3540,7 +3492,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object RestrictType { get; set; }
 
         public void SaveToConfig(object arg1)
         {
@@ -3918,10 +3869,6 @@ namespace BelsaTra.Utils
 
     public partial class StringNoLocale
     {
-        public static string format(string arg1, double scaledVideoRect_L, double scaledVideoRect_T)
-        {
-            return default;
-        }
     }
 
     public partial class SubtitleFileCollection
@@ -3930,12 +3877,6 @@ namespace BelsaTra.Utils
 
     public partial class TVProgramsZoomInfo
     {
-
-        public BelsaTra.Utils.RetryFullScreenIntervalMilliSecs retryFullScreenIntervalMilliSecs { get; set; }
-
-        public BelsaTra.Utils.VideoRect videoRect { get; set; }
-
-        public BelsaTra.Utils.BrowserSize browserSize { get; set; }
 
         public bool fullScreen { get; set; }
         public bool hideVideoControls { get; set; }
@@ -4129,6 +4070,9 @@ namespace BelsaTra.Utils
 
     public partial class TabRadioNormalView
     {
+        public void StartOrChange_RecordingJob()
+        {
+        }
     }
 
     public partial class TabTVAddCustom
@@ -4229,10 +4173,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object ParseTormeraId(string arg1)
-        {
-            return default;
-        }
     }
 
     public partial class TormeraTrayIcon
@@ -4312,7 +4252,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.DispatcherInfo Dispatcher { get; set; }
         public static void BeginInvoke(System.Action arg1)
         {
         }
@@ -4679,7 +4618,7 @@ namespace BelsaTra.Utils
         public bool IsChecked { get; set; }
     }
 
-    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Panel
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.VirtualizingPanel
     {
 
         protected virtual bool AllowHorizontalScrolling()
@@ -5033,15 +4972,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum eRecordingTimerStatus
-    {
-        Missed,
-        Performed,
-        Stopping,
-        InProgress,
-        Starting,
-        Scheduled,
-    }
 
     public enum eRecordingTimerStopCode
     {
@@ -5199,12 +5129,6 @@ namespace BelsaTra.Utils
         public object edit { get; set; }
     }
 
-    public partial class ERestrictType
-    {
-
-        public object adminRestricted { get; set; }
-        public object eAdvanced { get; set; }
-    }
 
     public partial class EditableDataInfo3
     {
@@ -5476,12 +5400,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class ValidationResultInfo
-    {
-
-        public object MinGreaterThenMax { get; set; }
-        public object NonNumbersInMinMax { get; set; }
-    }
 
     public partial class VideoInfo
     {

@@ -153,36 +153,6 @@ namespace ManagedInterfaces
     public partial class BindableObject : System.ComponentModel.INotifyPropertyChanged
     {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-
-        public bool SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
-            {
-                return false;
-            }
-            field = value;
-            Notify(propertyName);
-            return true;
-        }
-
-        public bool SetAndNotify<T>(ref T field, T value, string propertyName, params string[] alsoChanged)
-        {
-            if (!SetAndNotify(ref field, value, propertyName))
-            {
-                return false;
-            }
-            foreach (string name in alsoChanged)
-            {
-                Notify(name);
-            }
-            return true;
-        }
-
-        public void Notify(string propertyName)
-        {
-            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            AfterPropertyChanged(propertyName);
-        }
     }
 }
 
@@ -250,11 +220,6 @@ namespace BelsaTra.Utils
 
     public partial class GUIUtils
     {
-        public static string GetStringResource(string key, string defaultText)
-        {
-            return key;
-        }
-
         public static string GetFormatedStringResource(string key, params object[] args)
         {
             return key;

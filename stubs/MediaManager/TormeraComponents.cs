@@ -165,6 +165,11 @@ namespace TormeraComponents
     public partial class BusinessLogic
     {
         public static TormeraComponents.DataModel DataModel { get; set; }
+
+        public static object getContextMenuItems(object viewPtr, MOP.MenuItems menuItems, object location, object cUVTreeNode, object arg5)
+        {
+            return default;
+        }
     }
 
     public partial class CommandMenuTV : System.Windows.Controls.ItemsControl
@@ -1181,8 +1186,6 @@ namespace TormeraComponents
     public partial class TVProgramsDataModel
     {
 
-        public bool IsTwoColumnsViewOn { get; set; }
-
         public bool IsProgramDetailsView { get; set; }
 
         public bool IsFavoritesSelected { get; set; }
@@ -1848,13 +1851,6 @@ namespace TormeraComponents
         Fulfilling,
     }
 
-    public enum eRadioViewNavigationType
-    {
-        RECORDINGS,
-        TITLE_HISTORY,
-        FAVLIST_ITEM,
-        FAVLIST,
-    }
 
     public partial class preBuyNowFeatures
     {
@@ -1905,6 +1901,10 @@ namespace TormeraComponents
         public bool IsProgramDetailsView { get; set; }
 
         public object ProgramDetailsView_ProgramUID { get; set; }
+
+        public object PodcastDetailView_Podcast { get; set; }
+
+        public bool IsPodcastDetailView { get; set; }
     }
 
     public partial class DebugDataModel
@@ -1957,6 +1957,15 @@ namespace TormeraComponents
 
     public partial class ItemsListInfo
     {
+
+        public ItemDisplayData FirstOrDefault()
+        {
+            return default;
+        }
+        public System.Collections.Generic.IEnumerator<ItemDisplayData> GetEnumerator()
+        {
+            yield break;
+        }
     }
 
     public partial class LicensedVersion
@@ -2249,7 +2258,7 @@ namespace TormeraComponents
     }
 
 
-    public class FavorItemFilter
+    public partial class FavorItemFilter
     {
         public static object GetUid(object value)
         {
@@ -2258,7 +2267,7 @@ namespace TormeraComponents
     }
 
 
-    public class AreYouSatisfiedWithSearchResults
+    public partial class AreYouSatisfiedWithSearchResults
     {
 
         public enum UserChoice
@@ -2272,8 +2281,78 @@ namespace TormeraComponents
         public TormeraComponents.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
     }
 
-    public interface ITormeraAction
+    public partial interface ITormeraAction
     {
     }
+
+
+    public partial class EditStylesWindow
+    {
+        public static bool ConfirmDeleteItems(object count)
+        {
+            return default;
+        }
+    }
+
+    public partial class GlobalMenuFavoritesHelper
+    {
+        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, bool arg2)
+        {
+        }
+
+        public static void EditStyles(object arg1)
+        {
+        }
+    }
+
+    public partial class Models
+    {
+
+        public static RTListDataContext RTListDataContextInstance { get; set; }
+        public static TormeraComponents.AutoRipContext.RTBusinessLogic RTBusinessLogicInstance { get; set; }
+    }
+
+    public partial class PlayListForListBoxImpl
+    {
+
+        public void stopCurrentItem()
+        {
+        }
+
+        public void playObject(object historyItem, bool arg2)
+        {
+        }
+
+        public bool IS_SINGLE_STATION_PLAYLIST { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string empty, System.Windows.Controls.ListBox arg3)
+        {
+        }
+
+        public void setLivingItemIndexHelper(System.Windows.Controls.UserControl arg1)
+        {
+        }
+
+        public void setLivingItemSetter(TormeraComponents.AutoRipContext.RTBusinessLogic bussinesLogic)
+        {
+        }
+
+        public bool IsTormeraServerList { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listResults, object arg4)
+        {
+        }
+        public PlayListForListBoxImpl()
+        {
+        }
+    }
+
+    public partial class ShareOnFacebookDialog
+    {
+        public static void ShareRadioStationOrPodcast(object arg1)
+        {
+        }
+    }
+
 
 }

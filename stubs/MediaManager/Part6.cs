@@ -1,0 +1,375 @@
+// Stand-in for the product's MediaManager library: only the members that this program uses.
+
+namespace BelsaTra.ArtistBrowser
+{
+    public partial class ArtistTitleItem
+    {
+        public int SequenceNumber { get; set; }
+        public int HitRank { get; set; }
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RecordingTimerJob
+    {
+        public System.DateTime StartDateTime { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>A skin resource holding a strip of icons.</summary>
+    public partial class ImageList
+    {
+        public System.Collections.Generic.List<System.Windows.Media.ImageSource> Icons { get; } = new System.Collections.Generic.List<System.Windows.Media.ImageSource>();
+
+        public int IconCount() => Icons.Count;
+
+        public System.Windows.Media.ImageSource GetIcon(int index) => index >= 0 && index < Icons.Count ? Icons[index] : null;
+    }
+
+    public partial class GenUtils
+    {
+        public static bool ObjectToBool(object value) => value is bool b && b;
+    }
+
+    public partial class DispatcherInfo
+    {
+        public void BeginInvoke(System.Action action)
+        {
+            System.Windows.Application.Current?.Dispatcher.BeginInvoke(action);
+        }
+    }
+
+    public partial class RadioStationsRestrictionsDataModel
+    {
+        public enum eRestrictType
+        {
+            adminRestricted,
+            eAdvanced,
+        }
+
+        public eRestrictType RestrictType { get; set; }
+    }
+
+    public partial class RadioAndWishesFilterDataModel
+    {
+        public enum ValidationResult
+        {
+            NoErrors,
+            NonNumbersInMinMax,
+            MinGreaterThenMax,
+        }
+
+        public ValidationResult SaveToConfig() => ValidationResult.NoErrors;
+    }
+}
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    /// <summary>Lets a command menu item pass when its related items are all of type T and pass.</summary>
+    public abstract partial class ItemFilter<T> : IItemFilter
+    {
+        public static string GetUid(object item) => (item as IFavoriteItem)?.Uid?.ToString();
+
+        protected virtual bool PassItem(T item) => true;
+
+        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items) => System.Linq.Enumerable.All(items, PassItem);
+
+        bool IItemFilter.PassItem(object item) => item is T t && PassItem(t);
+
+        bool IItemFilter.PassRelatedItems(System.Collections.Generic.List<object> items)
+            => items != null && items.Count > 0 && System.Linq.Enumerable.All(items, i => i is T) && PassRelatedItems(System.Linq.Enumerable.Cast<T>(items));
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTListServerItem : global::RTListItem
+    {
+        public TormeraComponents.Radio_Database.RadioStreamItem StreamItem { get; set; }
+
+        public bool IsListening { get; set; }
+
+        public AutoRip.eServerStatus ServerStatus { get; set; }
+
+        public bool IsPlaying { get; set; }
+
+        public object Genres { get; set; }
+
+        public string TitleName { get; set; }
+
+        public string ArtistName { get; set; }
+
+        public bool IsDownloading { get; set; }
+
+        public BelsaTra.Utils.RecordingStateType RecordingState { get; set; }
+
+        public bool IsContinous { get; set; }
+
+        public bool IsRecordingTimer { get; set; }
+
+        public bool IsActive { get; set; }
+
+        public event System.Action OnItemDataChanged;
+
+        public string getLivingItemBroadcastUID()
+        {
+            return default;
+        }
+
+        public object Name { get; set; }
+    }
+}
+
+namespace TormeraComponents.Radio_Database
+{
+    public partial class RadioStreamItem
+    {
+        public int FavStatStreamActiveList { get; set; }
+        public int FavStatStreamOtherList { get; set; }
+        public bool IsFavorite { get; set; }
+        public string StreamName { get; set; }
+        public int Bitrate { get; set; }
+        public string Country { get; set; }
+        public string WebSite { get; set; }
+
+        public object StationID { get; set; }
+
+        public object StreamID { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class TormeraIdGenerator
+    {
+        public static System.DateTime ParseTormeraId(string id) => default;
+    }
+
+    public partial class GUIUtils
+    {
+        /// <summary>The nearest visual parent of type T that passes the predicate (any, when it is null).</summary>
+        public static T FindAncestor<T>(System.Windows.DependencyObject start, System.Func<T, bool> predicate) where T : class
+        {
+            for (var d = start == null ? null : System.Windows.Media.VisualTreeHelper.GetParent(start); d != null; d = System.Windows.Media.VisualTreeHelper.GetParent(d))
+            {
+                if (d is T t && (predicate == null || predicate(t))) return t;
+            }
+            return null;
+        }
+    }
+}
+
+namespace RSLogger
+{
+    public partial interface IRSLogger
+    {
+        void ErrorExt(System.Exception e, params string[] context);
+    }
+
+    public partial class RSLogManager
+    {
+        public static RSLogger.IRSLogger GetLogger(string name) => default;
+    }
+
+    public partial class DefaultLogger
+    {
+        public void ErrorExt(System.Exception e, params string[] context)
+        {
+        }
+    }
+}
+
+public partial interface IAudioStream
+{
+    int Id { get; }
+    string Name { get; }
+    string Language { get; }
+    string Quality { get; }
+}
+
+public partial class RTListDataContext
+{
+    public TormeraComponents.AutoRipContext.RTListServerItem CurrentSelectedServerItem { get; set; }
+}
+
+namespace TormeraComponents
+{
+    public enum eRadioViewNavigationType
+    {
+        RECORDINGS,
+        TITLE_HISTORY,
+        FAVLIST_ITEM,
+        FAVLIST,
+        ToRecordFlat,
+        ToRecordTree,
+        ToWishHunting,
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public enum eRecordingTimerStatus
+    {
+        eFailed,
+        eFinished,
+        eOverdue,
+        ePaused,
+        eWaiting,
+        eActive,
+        Missed,
+        Performed,
+        Stopping,
+        InProgress,
+        Starting,
+        Scheduled,
+    }
+
+    public partial class RTDataModel
+    {
+        public string PartialStartStopBtnText { get; set; }
+        public global::RTListDataContext RipDataContext { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>Times the scope it is created for, until it is disposed.</summary>
+    public partial class HpcHelperNET : System.IDisposable
+    {
+        private readonly System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+
+        public HpcHelperNET(string scopeName)
+        {
+            ScopeName = scopeName;
+        }
+
+        public string ScopeName { get; }
+
+        public System.TimeSpan Elapsed => watch.Elapsed;
+
+        public void Dispose() => watch.Stop();
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        /// <summary>
+        /// Index of the item whose container holds the element, or -1; treeLevel tells how many
+        /// levels below the container the element is.
+        /// </summary>
+        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject element, out int treeLevel)
+        {
+            treeLevel = 0;
+            for (var d = element; d != null; d = System.Windows.Media.VisualTreeHelper.GetParent(d), treeLevel++)
+            {
+                int index = generator.IndexFromContainer(d);
+                if (index >= 0) return index;
+            }
+            treeLevel = 0;
+            return -1;
+        }
+    }
+
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Primitives.IScrollInfo
+    {
+        public bool CanVerticallyScroll { get; set; }
+        public bool CanHorizontallyScroll { get; set; }
+        public double ExtentWidth { get; protected set; }
+        public double ExtentHeight { get; protected set; }
+        public double HorizontalOffset { get; protected set; }
+        public double VerticalOffset { get; protected set; }
+        public System.Windows.Controls.ScrollViewer ScrollOwner { get; set; }
+
+        public virtual void SetVerticalOffset(double offset)
+        {
+            VerticalOffset = System.Math.Max(0, offset);
+            ScrollOwner?.InvalidateScrollInfo();
+            InvalidateMeasure();
+        }
+
+        public virtual void SetHorizontalOffset(double offset)
+        {
+            HorizontalOffset = System.Math.Max(0, offset);
+            ScrollOwner?.InvalidateScrollInfo();
+            InvalidateMeasure();
+        }
+
+        public void LineLeft() => SetHorizontalOffset(HorizontalOffset - 1);
+        public void LineRight() => SetHorizontalOffset(HorizontalOffset + 1);
+        public void PageLeft() => SetHorizontalOffset(HorizontalOffset - ViewportWidth);
+        public void PageRight() => SetHorizontalOffset(HorizontalOffset + ViewportWidth);
+        public void MouseWheelLeft() => LineLeft();
+        public void MouseWheelRight() => LineRight();
+
+        public System.Windows.Rect MakeVisible(System.Windows.Media.Visual visual, System.Windows.Rect rectangle) => rectangle;
+    }
+}
+
+public partial class RTListLabelItem
+{
+    public TormeraComponents.eRadioViewNavigationType NavType { get; set; }
+}
+
+namespace VlcRunner
+{
+    public partial class Player
+    {
+        public int CurrentAudioTrackId { get; set; }
+
+        /// <summary>The tracks of the loaded media (audio, video and subtitle track infos).</summary>
+        public System.Collections.Generic.List<object> Tracks { get; } = new System.Collections.Generic.List<object>();
+
+        /// <summary>0 to 100.</summary>
+        public int Volume { get; set; }
+
+        public event System.EventHandler MediaEnded;
+    }
+}
+
+namespace MediaManager
+{
+    /// <summary>The audio streams of a media and the one that plays.</summary>
+    public partial class MediaStreamCollection : ManagedInterfaces.BindableObject
+    {
+        private IAudioStream currentAudio;
+
+        public System.Collections.Generic.List<IAudioStream> AudioStreams { get; } = new System.Collections.Generic.List<IAudioStream>();
+
+        public IAudioStream CurrentAudio
+        {
+            get => currentAudio;
+            set => SetAndNotify(ref currentAudio, value);
+        }
+
+        public void SetAll(System.Collections.Generic.IEnumerable<IAudioStream> streams)
+        {
+            AudioStreams.Clear();
+            AudioStreams.AddRange(streams);
+            Notify(nameof(AudioStreams));
+        }
+
+        public void IfPropertyChanged(System.Action action, string propertyName)
+        {
+            PropertyChanged += (_, e) => { if (e.PropertyName == propertyName) action(); };
+        }
+    }
+}
+
+namespace MediaManager.Model
+{
+    public static partial class MediaTypesExtensions
+    {
+        public static bool IsMusic(this MediaTypes type) => type == MediaTypes.MusicFiles || type == MediaTypes.MusicVideos;
+
+        public static bool IsMovies(this MediaTypes type) => type == MediaTypes.Movies || type == MediaTypes.MOVIE;
+
+        public static bool IsVideo(this MediaTypes type) => type == MediaTypes.MusicVideos || type == MediaTypes.OtherVideos || type == MediaTypes.VideoPodcasts || type == MediaTypes.TvEpisode || type.IsMovies();
+
+        public static bool IsAudio(this MediaTypes type) => type == MediaTypes.MusicFiles || type == MediaTypes.OtherAudios || type == MediaTypes.AudioBooks || type == MediaTypes.AudioPodcasts || type == MediaTypes.RecordedStreams || type == MediaTypes.Ringtone;
+    }
+}
