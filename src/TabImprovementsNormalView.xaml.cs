@@ -1,4 +1,5 @@
 using TaskDialogInterop;
+using TaskDialog = TaskDialogInterop.TaskDialog;
 using TormeraComponents;
 using TormeraComponents.TaskDialogs;
 using CytaRo.Converters;

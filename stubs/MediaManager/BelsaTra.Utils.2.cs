@@ -287,13 +287,6 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.FileStates State { get; set; }
     }
 
-    public partial class LocalJobs
-    {
-        public BelsaTra.Utils.SelectManyInfo2 SelectMany(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-    }
 
     public partial class PrimaryFormatList
     {

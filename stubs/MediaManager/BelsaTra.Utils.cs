@@ -1989,7 +1989,6 @@ namespace BelsaTra.Utils
     {
         public BelsaTra.Utils.ImprovementJobsView ImprovementJobsView { get; set; }
 
-        public BelsaTra.Utils.LocalJobs LocalJobs { get; set; }
 
         public bool ContainsUnpausableRunningJobs { get; set; }
 
@@ -5245,9 +5244,6 @@ namespace BelsaTra.Utils
     public partial class NormalViewViewModel
     {
 
-        public void OpenContainingFolder(GalaSoft.MvvmLight.ViewModelBase arg1)
-        {
-        }
         public BelsaTra.Utils.BurnAudiobooksCommand BurnAudiobooksCommand { get; set; }
 
         public void RemoveFiles(object arg1)

@@ -286,3 +286,50 @@ namespace TormeraComponents.Utils
         }
     }
 }
+
+namespace BelsaTra.Utils
+{
+    public partial class JobsViewVm
+    {
+        public System.Collections.ObjectModel.ObservableCollection<ImproveFiles.ImprovementJobParent> LocalJobs { get; set; } = new System.Collections.ObjectModel.ObservableCollection<ImproveFiles.ImprovementJobParent>();
+    }
+
+    public partial class NormalViewViewModel
+    {
+        public void OpenContainingFolder(object track)
+        {
+        }
+    }
+}
+
+namespace TaskDialogInterop
+{
+    public partial class TaskDialogOptions
+    {
+        public System.Windows.Window Owner { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    /// <summary>
+    /// The demo's limits: the stand-in counts the daily improvements as used up.
+    /// </summary>
+    public partial class FeatureLimitations
+    {
+        public bool improversDailyLimitExceeded()
+        {
+            return true;
+        }
+    }
+}
+
+namespace DialogAPI
+{
+    public partial class Instance
+    {
+        public static void ShowPreBuyDialog(object feature, ManagedInterfaces.EnumTormeraFeatures tormeraFeature, object owner)
+        {
+        }
+    }
+}

@@ -63,6 +63,7 @@ namespace TaskDialogInterop
         YesNo,
         Close,
         Cancel,
+        RetryCancel,
     }
 
     public partial class TaskDialogOptions
@@ -82,7 +83,6 @@ namespace TaskDialogInterop
 
         public bool AllowDialogCancellation { get; set; }
 
-        public BelsaTra.RSControls.WPFWindow Owner { get; set; }
         public static TaskDialogInterop.TaskDialogOptions Default { get; set; }
 
         public object MainIcon { get; set; }
@@ -118,6 +118,8 @@ namespace TaskDialogInterop
         Ok,
         No,
         Yes,
+        Retry,
+        Cancel,
     }
 
     public partial class VistaTaskDialogIcon

@@ -405,10 +405,6 @@ namespace TormeraComponents
             return default;
         }
 
-        public bool improversDailyLimitExceeded()
-        {
-            return default;
-        }
     }
 
     public partial class FeaturesValidator

@@ -117,7 +117,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public bool IsItemVisible { get; set; }
 
-        public BelsaTra.RSControls.CommandMenuFramework.Value RelatedItems { get; set; }
         public object FirstRelatedItem { get; set; }
 
         public object CommandType { get; set; }
