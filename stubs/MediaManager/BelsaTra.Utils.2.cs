@@ -386,6 +386,15 @@ namespace BelsaTra.Utils
     }
 
 
+    public static partial class ImageExtensions
+    {
+        public static void SetClosePopupCallback(this System.Windows.Controls.Image source, System.Action closeAttachedPopup)
+        {
+        }
+    }
+
+
+
     public static partial class ButtonExtensions
     {
         public static void attachContextMenu(this System.Windows.Controls.Button source, System.Windows.Controls.ContextMenu menu)
@@ -703,13 +712,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class FreewareAddsMenuHelper
-    {
-        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, string arg2)
-        {
-        }
-    }
-
     public partial class MainWnd
     {
 
@@ -745,6 +747,85 @@ namespace BelsaTra.Utils
     }
 
     public partial class VideoPlayerUserControl_Main
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class PlayListForListBoxImpl
+    {
+
+        public bool HandleTrackEndedNotification { get; set; }
+
+        public void togglePlayStopCurrentSelection()
+        {
+        }
+
+        public void setLivingItemSetter(ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
+        {
+        }
+
+        public bool IsTormeraServerList { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, BroadcastTabNormalView arg4)
+        {
+        }
+        public PlayListForListBoxImpl()
+        {
+        }
+    }
+
+
+
+
+    public static partial class ImageExtensions
+    {
+        public static object GetBrowserHolder(this System.Windows.Controls.Image source)
+        {
+            return default;
+        }
+    }
+
+    public static partial class MenuExtensions
+    {
+    }
+
+
+
+
+
+
+
+
+
+
+
+    public partial class AlbumInfo3
+    {
+        public string NormalText { get; set; }
+    }
+
+    public partial class ArtistInfo2
+    {
+        public string NormalText { get; set; }
+    }
+
+    public partial class GenreCombo
+    {
+
+        public object SelectedItem { get; set; }
+        public string SelectedValue { get; set; }
+    }
+
+    public partial class ListBoxEditItemFeatureInfo
+    {
+        public event System.Action<System.EventHandler<InplaceEditManager.ListBoxEditItemModeEventArgs>> EditItemMode;
+    }
+
+    public partial class TurnOffButton
     {
         public System.Windows.Visibility Visibility { get; set; }
     }

@@ -556,4 +556,6 @@ namespace ImproveFiles
     {
     }
 
+
+
 }

@@ -57,9 +57,6 @@ namespace ManagedInterfaces
             return default;
         }
 
-        public object IsInitialValue { get; set; }
-
-        public object IsDefaultValue { get; set; }
     }
 
     public partial class BroadcastCommands
@@ -320,30 +317,6 @@ namespace ManagedInterfaces
         public static object IDC_TXT_Disconnect_Dialog_Question { get; set; }
     }
 
-    public enum EnumTormeraFeatures
-    {
-        TV,
-        MusicStreaming,
-        VideoTracks,
-        AudioTracks,
-        Radio,
-        TVPlayer_Feature_Record,
-        Standard,
-        Ultra,
-        awAdvancedEditingOfRadioStationsListEnabled,
-        AACMassRip,
-        SynchPlainTextWithAudio,
-        NORMAL,
-        NEO_PROFILES,
-        UNLIMITED_IMPROVE_DAILY,
-        Boost_24_bit,
-        UpscaleVideo,
-        MyShare,
-        Videoupscaler,
-        ID3Autotag,
-        TORMERAFEATURE_VISION_NEURAL_ENCODER,
-    }
-
     public partial class GlobalItem
     {
 
@@ -542,19 +515,6 @@ namespace ManagedInterfaces
         int MinWidth { get; }
     }
 
-    public partial interface ITormeraKernel
-    {
-
-        void ShowNegativeFilterDialog();
-
-        string Get_WhatsNew_LinkFor_StartPage();
-        string Get_ShowTutorial_LinkFor_StartPage();
-
-        void ShowFilterSettingsAdvancedDialog(bool arg1, object value);
-
-        object getSelectedSearchPluginsCount();
-    }
-
     public partial interface ITormeraSyncUiService
     {
     }
@@ -643,35 +603,6 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class RelayCommand
-    {
-
-        public RelayCommand(System.Action uninstallAll, System.Func<bool> arg2)
-        {
-        }
-
-        public RelayCommand(System.Action onUndo)
-        {
-        }
-        public RelayCommand()
-        {
-        }
-    }
-
-    public partial class RelayCommand<T>
-    {
-
-        public RelayCommand(System.Action<object> arg1, System.Func<object, object> arg2)
-        {
-        }
-
-        public RelayCommand(System.Action<bool> onSetIsRecordingFramerateAutoCommand)
-        {
-        }
-        public RelayCommand()
-        {
-        }
-    }
 
     public partial class SearchInput
     {
@@ -687,13 +618,6 @@ namespace ManagedInterfaces
     public partial class SelectableCollection<T>
     {
         public static object Selected { get; set; }
-    }
-
-    public partial class SkinFrameStrings
-    {
-
-        public string SkinName { get; set; }
-        public object DisplayedValue { get; set; }
     }
 
     public partial class SourceKeyType
@@ -761,6 +685,20 @@ namespace ManagedInterfaces
 
     public partial class TabAutorip
     {
+
+        public partial class RecordingToGenreDialog
+        {
+
+        public RecordingToGenreDialog(System.Windows.Window optionsWindow)
+        {
+        }
+        public RecordingToGenreDialog()
+        {
+        }
+        }
+
+
+
     }
 
     public partial class TagsCollection
@@ -860,147 +798,6 @@ namespace ManagedInterfaces
     {
     }
 
-    public enum TormeraTabViews
-    {
-        Portrait,
-        MusicGroup,
-        MusicPlaylist,
-        Capture_Audio,
-        Undefined,
-        TabPodcasts,
-        PodcastFavorites,
-        TvResults,
-        TvFavorites,
-        Videos,
-        WishingOrDownloadedSongs,
-        Favorites,
-        SearchResults,
-        Songs,
-        MusicDownloadPage,
-        TVPrograms,
-        RadioBrowser,
-        Invalid,
-        StreamConvert,
-        SaveVideo,
-        SaveMusic,
-        MyWishes,
-        MUSIC_WISCHES,
-        COMMUNITY,
-        PLAYLIST,
-        ONLINE_MUSIC,
-        MUSIC_LOAD,
-        MY_MUSIC,
-        DEFAULT_VIEW,
-        Screens_MyLibrary,
-        SvpImporter,
-        AudioVideoLab,
-        AdvancedMedia,
-        FixMyAudio,
-        ColorImprover,
-        SampleRate,
-        Normalize,
-        MultiplyFPS,
-        BoostSpeech,
-        Transcriber,
-        UpscaleVideo,
-        VideoImprover,
-        AI,
-        StemSplitter,
-        Export,
-        Convert,
-        Library,
-        None,
-        FEATURE_TAB_WISHES,
-        FEATURE_TAB_SEARCH,
-        Settings,
-        Video,
-        Capture,
-        VideoEntertainmentTab,
-        RadioStationsTab,
-        Music_Wishes,
-        VideoCapture,
-        Options,
-        LiveAudio,
-        AudioImprover,
-        VideoUpscale,
-        Television,
-        VideoStreams,
-        OptionsTab,
-        DefaultTab_NotAvailable,
-        IMPROVE_AUDIO_TAB_VIEW,
-        IMPROVE_VIDEO_TAB_VIEW,
-        Podcasting_Tab,
-        MUSIC,
-        SearchOnline,
-        ItemDisplay,
-        Converter,
-        CaptureMusic,
-        Podcast,
-        Music_Tracks,
-        MediaAudiosExplorer,
-        CaptureVideo,
-        WishList,
-        TormeraApps,
-        Music,
-        MusicTab,
-        ImproveAudio,
-        ImproveVideo,
-        CaptureAudio,
-        AudioCaptureQueueCapture,
-        AudioCaptureFromScreen,
-        Files,
-        Playlists,
-        Shows,
-        TV,
-        MyVideos,
-        MyMusic,
-        Wishes,
-        MusicSearch,
-        Dashboard,
-        Podcasts,
-        MyAudio,
-        Unknown,
-        Dashboard_CaptureVideo,
-        Dashboard_CaptureAudio,
-        Radio,
-        Dashboard_ArtistBrowse,
-        Dashboard_Wishes,
-        Dashboard_Search,
-        ArtistInformation,
-        TabTV,
-        TabRadio,
-        Audio_Improvements,
-        Video_Improvements,
-    }
-
-    public enum TormeraTabs
-    {
-        video,
-        audio,
-        Capture,
-        CaptureYouTubeTab,
-        MoviesEntertainmentTab,
-        PodcastsTab,
-        RadioStationsTab,
-        TormeraAppsTab,
-        Movies,
-        Convert,
-        MediaAudiosExplorer,
-        Music,
-        Podcast,
-        Radio,
-        TormeraApps,
-        Playlists,
-        Converter,
-        Dashboard,
-        TV,
-        CaptureMusic,
-        MusicStore,
-        VIDEO_CAPTURE,
-        CaptureVideo,
-        TabCaptureSound,
-    }
-
     public enum TormeraViewType
     {
         RadioTV,
@@ -1012,17 +809,6 @@ namespace ManagedInterfaces
     public enum VideoSessionType
     {
         Unknown,
-    }
-
-    public partial class ZoomFactorStrings
-    {
-
-        public bool isGrayed { get; set; }
-
-        public bool isCurrent { get; set; }
-
-        public int zoomToApply { get; set; }
-        public object displayedText { get; set; }
     }
 
     public partial class AvailableTags
@@ -1114,6 +900,8 @@ namespace ManagedInterfaces
 
         public string Id { get; set; }
         public int Speed { get; set; }
+
+        public bool IsDefault { get; set; }
     }
 
     public partial class RecordingSpeeds

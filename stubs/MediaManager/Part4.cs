@@ -80,11 +80,10 @@ namespace ImproveFiles.AI
     // The generator had taken PluginVm for a namespace; its nested types stand here.
     public partial class PluginVm
     {
-        public partial class Categories
+        public enum Categories
         {
-
-            public static global::ImproveFiles.AI.PluginVm.Categories Anime { get; set; }
-            public static global::ImproveFiles.AI.PluginVm.Categories General { get; set; }
+            General,
+            Anime,
         }
 
         public enum PluginType
@@ -267,15 +266,6 @@ namespace TormeraComponents.TaskDialogs
     }
 }
 
-namespace ActivityFlow.Models
-{
-    public partial class ActivityModel
-    {
-        public object ActionType { get; set; }
-        public ActivityFlow.Constants.Regions Region { get; set; }
-    }
-}
-
 namespace TormeraComponents.Utils
 {
     public partial class ActivityFlowHelpers
@@ -331,5 +321,13 @@ namespace DialogAPI
         public static void ShowPreBuyDialog(object feature, ManagedInterfaces.EnumTormeraFeatures tormeraFeature, object owner)
         {
         }
+    }
+}
+
+namespace ActivityFlow.Constants
+{
+    public partial class ActionTypes
+    {
+        public static ActionTypes ClickSelect { get; set; }
     }
 }

@@ -41,14 +41,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     }
 }
 
-namespace TormeraComponents
-{
-    public partial class TVProgramsDataModel
-    {
-        public virtual bool IsTwoColumnsViewOn { get; set; }
-    }
-}
-
 namespace ManagedInterfaces
 {
     public partial class BindableObject
