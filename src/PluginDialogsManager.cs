@@ -20,6 +20,8 @@ namespace CytaRo
             return pluginsViewModel;
         }
 
+        public PluginsViewModel PluginsViewModel => pluginsViewModel;
+
         /// <summary>
         /// ShowDialog blocks until the dialog closes, so the view model is disposed only after
         /// that. Each call creates its own container and view model. Application.Current must exist

@@ -2,6 +2,16 @@
 
 namespace ImproveFiles
 {
+    public partial class ImproverData
+    {
+        public ImproverError FirstError { get; set; }
+    }
+
+    public partial class ImproverError
+    {
+        public string ErrorMessage { get; set; }
+    }
+
     public partial class ImprovementJob
     {
         /// <summary>
