@@ -18,7 +18,6 @@ namespace ActivityFlow.Constants
 
         public static object Open { get; set; }
 
-        public static object ClickSelect { get; set; }
         public static object View { get; set; }
     }
 

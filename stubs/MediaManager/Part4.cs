@@ -1,5 +1,90 @@
 // Stand-in for the product's ImproveFiles, EncodingProfiles, ManagedInterfaces, BelsaTra.Utils, SearchMusic and TormeraComponents libraries: only the members that this program uses.
 
+namespace ImproveFiles
+{
+    public partial class ImproverData
+    {
+        public ImproverError FirstError { get; set; }
+    }
+
+    public partial class ImproverError
+    {
+        public string ErrorMessage { get; set; }
+    }
+
+    public partial class ImprovementJob
+    {
+        /// <summary>
+        /// A step of the given kind, configured by the given parameters.
+        /// </summary>
+        public ImprovementJob(IImproverParams improverParams)
+        {
+            Params = improverParams;
+            Type = improverParams.Type;
+            ImproverData = new ImproverData { Params = improverParams };
+        }
+    }
+
+    /// <summary>
+    /// The improvement steps of one job parent.
+    /// </summary>
+    public partial class ImprovementJobCollection : System.Collections.ObjectModel.ObservableCollection<ImprovementJob>
+    {
+        public ImprovementJobCollection()
+        {
+        }
+
+        public ImprovementJobCollection(ImprovementJobParent parent)
+        {
+            Parent = parent;
+        }
+
+        public ImprovementJobParent Parent { get; set; }
+
+        public int FileCount { get; set; }
+
+        public object FirstValidationError { get; set; }
+
+        public void SetAll(System.Collections.Generic.IEnumerable<ImprovementJob> jobs)
+        {
+            System.Collections.Generic.List<ImprovementJob> newJobs = new System.Collections.Generic.List<ImprovementJob>(jobs);
+            Clear();
+            foreach (ImprovementJob job in newJobs)
+            {
+                Add(job);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The feature class of a job type. The stand-in does not know the classes, so it counts every
+    /// job as needing the paid editions: the feature checks stay in force.
+    /// </summary>
+    public static partial class JobTypesExtensions
+    {
+        public static bool IsUltraFeature(this JobTypes type)
+        {
+            return true;
+        }
+
+        public static bool IsStandardFeature(this JobTypes type)
+        {
+            return true;
+        }
+
+        public static bool IsDebugOnlyJob(this JobTypes type)
+        {
+            return false;
+        }
+
+        public static bool IsVideo(this JobTypes type)
+        {
+            return type == JobTypes.UpscaleVideo || type == JobTypes.MultiplyFps || type == JobTypes.VideoImprover
+                || type == JobTypes.FaceRestoration || type == JobTypes.FaceDetection || type == JobTypes.ColorImprover;
+        }
+    }
+}
+
 namespace ImproveFiles.AI
 {
     // The generator had taken PluginVm for a namespace; its nested types stand here.
@@ -82,6 +167,74 @@ namespace ManagedInterfaces
 
 namespace BelsaTra.Utils
 {
+    public partial class ObservableList<T> : System.Collections.ObjectModel.ObservableCollection<T>
+    {
+        public void AddRange(System.Collections.Generic.IEnumerable<T> items)
+        {
+            foreach (T item in items)
+            {
+                Add(item);
+            }
+        }
+
+        public void SetAll(System.Collections.Generic.IEnumerable<T> items)
+        {
+            System.Collections.Generic.List<T> newItems = new System.Collections.Generic.List<T>(items);
+            Clear();
+            AddRange(newItems);
+        }
+
+        public void RemoveWhere(System.Func<T, bool> predicate)
+        {
+            for (int i = Count - 1; i >= 0; i--)
+            {
+                if (predicate(this[i]))
+                {
+                    RemoveAt(i);
+                }
+            }
+        }
+    }
+
+    public static partial class IEnumerableExtensions
+    {
+        public static void ForEach<T>(this System.Collections.Generic.IEnumerable<T> source, System.Action<T> action)
+        {
+            foreach (T item in source)
+            {
+                action(item);
+            }
+        }
+
+        public static System.Collections.Generic.List<T> ToListIfNeeded<T>(this System.Collections.Generic.IEnumerable<T> source)
+        {
+            return source as System.Collections.Generic.List<T> ?? new System.Collections.Generic.List<T>(source);
+        }
+
+        public static T SafeSingleOrDefault<T>(this System.Collections.Generic.IEnumerable<T> source)
+        {
+            T found = default;
+            int count = 0;
+            foreach (T item in source)
+            {
+                found = item;
+                if (++count > 1)
+                {
+                    return default;
+                }
+            }
+            return found;
+        }
+    }
+
+    public partial class GUIUtils
+    {
+        public static string GetFormatedStringResource(string key, params object[] args)
+        {
+            return key;
+        }
+    }
+
     public static partial class DependencyObjectExtensions
     {
         public static T FindVisualAncestorByType<T>(this System.Windows.DependencyObject source) where T : System.Windows.DependencyObject
@@ -120,5 +273,71 @@ namespace TormeraComponents.TaskDialogs
         public static void ShowMessage(string text, object title = null)
         {
         }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class ActivityFlowHelpers
+    {
+        public static System.Threading.Tasks.Task AddActivityFlowItemAsync(ActivityFlow.Models.ActivityModel activity)
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class JobsViewVm
+    {
+        public System.Collections.ObjectModel.ObservableCollection<ImproveFiles.ImprovementJobParent> LocalJobs { get; set; } = new System.Collections.ObjectModel.ObservableCollection<ImproveFiles.ImprovementJobParent>();
+    }
+
+    public partial class NormalViewViewModel
+    {
+        public void OpenContainingFolder(object track)
+        {
+        }
+    }
+}
+
+namespace TaskDialogInterop
+{
+    public partial class TaskDialogOptions
+    {
+        public System.Windows.Window Owner { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    /// <summary>
+    /// The demo's limits: the stand-in counts the daily improvements as used up.
+    /// </summary>
+    public partial class FeatureLimitations
+    {
+        public bool improversDailyLimitExceeded()
+        {
+            return true;
+        }
+    }
+}
+
+namespace Dialog_API
+{
+    public partial class DialogAPI
+    {
+        public void ShowPreBuyDialog(TormeraComponents.preBuyNowFeatures feature, ManagedInterfaces.EnumTormeraFeatures tormeraFeature, System.Windows.Window owner)
+        {
+        }
+    }
+}
+
+namespace ActivityFlow.Constants
+{
+    public partial class ActionTypes
+    {
+        public static ActionTypes ClickSelect { get; set; }
     }
 }

@@ -420,10 +420,6 @@ namespace TormeraComponents
             return default;
         }
 
-        public bool improversDailyLimitExceeded()
-        {
-            return default;
-        }
     }
 
     public partial class FilterVm
