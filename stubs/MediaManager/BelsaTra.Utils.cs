@@ -705,11 +705,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Controls.ListBoxItem FindVisualAncestorByType<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
-
         public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
             return default;
@@ -1193,22 +1188,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class FooterPluginsStateViewModel
-    {
-
-        public void SetPluginsStateNotifier(BelsaTra.Utils.PluginsStateNotifier stateNotifier)
-        {
-        }
-
-        public void SetBusinessLogicBridge(object businessLogicBridge)
-        {
-        }
-
-        public void AnalizeLocalPlugins(bool arg1)
-        {
-        }
-        public BelsaTra.Utils.FooterModel FooterModel { get; set; }
-    }
 
     public enum FrameRateType
     {
@@ -1247,11 +1226,6 @@ namespace BelsaTra.Utils
         }
 
         public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
-
-        public static BelsaTra.RSControls.WPFWindow FindVisualAncestorByType<T1>(this System.Windows.FrameworkElement source)
         {
             return default;
         }
@@ -1657,6 +1631,11 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static object SafeSingleOrDefault(this System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> source)
+        {
+            return default;
+        }
     }
 
     public partial interface IExportPlaylistFromContextMenu
@@ -1973,21 +1952,9 @@ namespace BelsaTra.Utils
         public static bool IsChecked { get; set; }
     }
 
-    public partial class InitialisingFailedDialog
-    {
-    }
 
-    public partial class InitialisingInProgressDialog
-    {
-    }
 
-    public partial class InitialisingSucceedDialog
-    {
-    }
 
-    public partial class InstallDialog
-    {
-    }
 
     public partial class InstallPackagesCommand
     {
@@ -1995,6 +1962,8 @@ namespace BelsaTra.Utils
         {
         Completed,
         }
+
+        public BelsaTra.Utils.InstallPackagesCommand.ExecutionState State { get; set; }
     }
 
     public partial class Interaction
@@ -2968,6 +2937,10 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -3024,14 +2997,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OneWayConverter<T>
-    {
-    }
-
-    public partial class OneWayMultiConverter<T1, T2>
-    {
     }
 
     public partial class OptionsAndStuffPopup
@@ -3266,12 +3231,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class PluginsStateNotifier
-    {
-        public void AddListener(System.Func<object> arg1)
-        {
-        }
-    }
 
     public partial class PrimaryTags
     {

@@ -5,12 +5,8 @@ using System.Linq;
 namespace BelsaTra.RSControls.CommandMenuFramework
 {
     /// <summary>Typed item filter: an item passes when it is a T that PassItem accepts.</summary>
-    public abstract partial class ItemFilter<T> : IItemFilter
+    public partial class ItemFilter<T> : IItemFilter
     {
-        protected virtual bool PassItem(T item) => true;
-
-        protected virtual bool PassRelatedItems(IEnumerable<T> items) => true;
-
         bool IItemFilter.PassItem(object item) => item is T t && PassItem(t);
 
         bool IItemFilter.PassRelatedItems(List<object> items) =>
@@ -65,40 +61,10 @@ namespace TormeraComponents
     }
 }
 
-namespace ManagedInterfaces
-{
-    public partial class BindableObject
-    {
-        /// <summary>Sets the field and notifies the property (and the other names given) when the value changes.</summary>
-        public bool SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null, params string[] otherPropertyNames)
-        {
-            if (EqualityComparer<T>.Default.Equals(field, value))
-                return false;
-
-            field = value;
-            Notify(propertyName);
-            foreach (var name in otherPropertyNames)
-                Notify(name);
-            return true;
-        }
-
-        public void Notify([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            AfterPropertyChanged(propertyName);
-        }
-    }
-}
-
 namespace BelsaTra.Utils
 {
     public partial class GUIUtils
     {
-        public static string GetStringResource(string key, string defaultValue)
-        {
-            return defaultValue ?? key;
-        }
-
         public static string GetStringResource(string key, System.Windows.ResourceDictionary resources)
         {
             return resources?[key] as string ?? key;
@@ -376,25 +342,6 @@ namespace MOP
     public partial class UIState
     {
         public bool IsCleaningDuplicatesMode { get; set; }
-    }
-}
-
-namespace BelsaTra.Utils
-{
-    /// <summary>Shows a playlist sort order by the text that the resources table holds for it.</summary>
-    public partial class PlaylistSortToStringConverter : System.Windows.Data.IValueConverter
-    {
-        public static Dictionary<MOP.PlaylistSort, string> resources;
-
-        public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
-        {
-            return value is MOP.PlaylistSort sort && resources != null && resources.TryGetValue(sort, out var text) ? text : value?.ToString();
-        }
-
-        public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
-        {
-            throw new System.NotSupportedException();
-        }
     }
 }
 
