@@ -175,8 +175,18 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     }
 
 
-    public class CommandMenuTracks
+    public partial class CommandMenuTracks
     {
+    }
+
+
+    public partial class Cmf
+    {
+    }
+
+    public partial class CommandMenuRadioForArtists
+    {
+        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
     }
 
 }

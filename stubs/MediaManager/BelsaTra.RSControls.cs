@@ -655,52 +655,69 @@ namespace BelsaTra.RSControls
     }
 
 
-    public class AudioCutterUserControl
+    public partial class AudioCutterUserControl
     {
     }
 
-    public class CommandMenuExportPlaylist
+    public partial class CommandMenuExportPlaylist
     {
     }
 
-    public class CoverControlWithSuggestions
+    public partial class CoverControlWithSuggestions
     {
     }
 
-    public class EditMode_Toolbar
+    public partial class EditMode_Toolbar
     {
     }
 
-    public class ExtendedScrollBar
+    public partial class ExtendedScrollBar
     {
     }
 
-    public class MultiPluginsFooter
+    public partial class MultiPluginsFooter
     {
     }
 
-    public class ProgressControl
+    public partial class ProgressControl
     {
     }
 
-    public class SearchToolbar_SearchButtons
+    public partial class SearchToolbar_SearchButtons
     {
     }
 
-    public class SecondaryFrameWindowButtons
+    public partial class SecondaryFrameWindowButtons
     {
     }
 
-    public class VideoParentControl
+    public partial class VideoParentControl
     {
     }
 
-    public class Vlc
+    public partial class Vlc
     {
     }
 
 
-    public class DragTargetUserControl
+    public partial class DragTargetUserControl
+    {
+    }
+
+
+    public partial class DialogAPIWebBrowser
+    {
+    }
+
+    public partial class EditableTextBox_Lyrics
+    {
+    }
+
+    public partial class NewsCtrl
+    {
+    }
+
+    public partial class ThumbnailControl
     {
     }
 

@@ -1180,11 +1180,20 @@ namespace ManagedInterfaces
     }
 
 
-    public class AudioEncodingProfileDialog
+    public partial class AudioEncodingProfileDialog
     {
         public static void ShowAndChangeProfile(System.Collections.Generic.List<SolneTor.SourceType> arg1, string arg2)
         {
         }
+    }
+
+
+    public enum MoTabHolder
+    {
+        MusicOrganizerManaged,
+        MiniPlayerBusinessLogic,
+        onTagsMenuAction,
+        getTagsMenuActionsState,
     }
 
 }

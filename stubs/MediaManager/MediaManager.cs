@@ -110,12 +110,6 @@ namespace MediaManager
         public string DeviceName { get; set; }
     }
 
-    public enum MediaStreamCollection
-    {
-        IfPropertyChanged,
-        CurrentAudio,
-        SetAll,
-    }
 
     public partial class MessengerTokens
     {
@@ -590,6 +584,11 @@ namespace MediaManager
 
 
     public partial class SelectInfo8
+    {
+    }
+
+
+    public partial class CommandMenuTracks
     {
     }
 

@@ -109,7 +109,7 @@ namespace NewArtistBrowser
     }
 
 
-    public class NewsCtrl
+    public partial class NewsCtrl
     {
         public void init(string arg1, System.Windows.Controls.Grid newsButtonsHost)
         {

@@ -2,18 +2,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-namespace BelsaTra.RSControls.CommandMenuFramework
-{
-    /// <summary>Typed item filter: an item passes when it is a T that PassItem accepts.</summary>
-    public partial class ItemFilter<T> : IItemFilter
-    {
-        bool IItemFilter.PassItem(object item) => item is T t && PassItem(t);
-
-        bool IItemFilter.PassRelatedItems(List<object> items) =>
-            items != null && items.All(i => i is T t && PassItem(t)) && PassRelatedItems(items.OfType<T>());
-    }
-}
-
 namespace MOP
 {
     /// <summary>Named values attached to any object (kept as long as the object lives).</summary>
@@ -152,13 +140,6 @@ namespace BelsaTra.BaseServices.DebugUtils
         public void Dispose()
         {
         }
-    }
-}
-
-public partial class HpcHelperNET : System.IDisposable
-{
-    public void Dispose()
-    {
     }
 }
 

@@ -165,6 +165,11 @@ namespace TormeraComponents
     public partial class BusinessLogic
     {
         public static TormeraComponents.DataModel DataModel { get; set; }
+
+        public static object getContextMenuItems(object viewPtr, MOP.MenuItems menuItems, object location, object cUVTreeNode, object arg5)
+        {
+            return default;
+        }
     }
 
     public partial class CommandMenuTV : System.Windows.Controls.ItemsControl
@@ -1846,13 +1851,6 @@ namespace TormeraComponents
         Fulfilling,
     }
 
-    public enum eRadioViewNavigationType
-    {
-        RECORDINGS,
-        TITLE_HISTORY,
-        FAVLIST_ITEM,
-        FAVLIST,
-    }
 
     public partial class preBuyNowFeatures
     {
@@ -1903,6 +1901,10 @@ namespace TormeraComponents
         public bool IsProgramDetailsView { get; set; }
 
         public object ProgramDetailsView_ProgramUID { get; set; }
+
+        public object PodcastDetailView_Podcast { get; set; }
+
+        public bool IsPodcastDetailView { get; set; }
     }
 
     public partial class DebugDataModel
@@ -1955,6 +1957,15 @@ namespace TormeraComponents
 
     public partial class ItemsListInfo
     {
+
+        public ItemDisplayData FirstOrDefault()
+        {
+            return default;
+        }
+        public System.Collections.Generic.IEnumerator<ItemDisplayData> GetEnumerator()
+        {
+            yield break;
+        }
     }
 
     public partial class LicensedVersion
@@ -2247,7 +2258,7 @@ namespace TormeraComponents
     }
 
 
-    public class FavorItemFilter
+    public partial class FavorItemFilter
     {
         public static object GetUid(object value)
         {
@@ -2256,7 +2267,7 @@ namespace TormeraComponents
     }
 
 
-    public class AreYouSatisfiedWithSearchResults
+    public partial class AreYouSatisfiedWithSearchResults
     {
 
         public enum UserChoice
@@ -2270,8 +2281,77 @@ namespace TormeraComponents
         public TormeraComponents.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
     }
 
-    public interface ITormeraAction
+    public partial interface ITormeraAction
     {
+    }
+
+
+    public partial class EditStylesWindow
+    {
+        public static bool ConfirmDeleteItems(object count)
+        {
+            return default;
+        }
+    }
+
+    public partial class GlobalMenuFavoritesHelper
+    {
+        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, bool arg2)
+        {
+        }
+
+        public static void EditStyles(object arg1)
+        {
+        }
+    }
+
+    public partial class Models
+    {
+
+        public static RTListDataContext RTListDataContextInstance { get; set; }
+        public static TormeraComponents.AutoRipContext.RTBusinessLogic RTBusinessLogicInstance { get; set; }
+    }
+
+    public partial class PlayListForListBoxImpl
+    {
+
+        public void stopCurrentItem()
+        {
+        }
+
+        public void playObject(object historyItem, bool arg2)
+        {
+        }
+
+        public bool IS_SINGLE_STATION_PLAYLIST { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string empty, System.Windows.Controls.ListBox arg3)
+        {
+        }
+
+        public void setLivingItemIndexHelper(System.Windows.Controls.UserControl arg1)
+        {
+        }
+
+        public void setLivingItemSetter(TormeraComponents.AutoRipContext.RTBusinessLogic bussinesLogic)
+        {
+        }
+
+        public bool IsTormeraServerList { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listResults, object arg4)
+        {
+        }
+        public PlayListForListBoxImpl()
+        {
+        }
+    }
+
+    public partial class ShareOnFacebookDialog
+    {
+        public static void ShareRadioStationOrPodcast(object arg1)
+        {
+        }
     }
 
 }

@@ -175,21 +175,6 @@
         }
     }
 
-    public partial class HpcHelperNET
-    {
-
-        public HpcHelperNET(string arg1)
-        {
-        }
-        public HpcHelperNET()
-        {
-        }
-    }
-
-    public partial interface IAudioStream
-    {
-        string Name { get; set; }
-    }
 
     public partial interface IItemDisplayDataProvider
     {
@@ -489,7 +474,6 @@
     public partial class RTListDataContext
     {
 
-        public object CurrentSelectedServerItem { get; set; }
 
         public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; }
 
@@ -533,8 +517,6 @@
 
         public bool IsNavigable { get; set; }
         public string Name { get; set; }
-
-        public object NavType { get; set; }
     }
 
     public partial class RTListLeftSideFavlistItem
@@ -1253,5 +1235,11 @@
     public partial class ProgramInfo
     {
         public object programUID { get; set; }
+    }
+
+
+    public partial class CommandMenuMusicTracks : System.Windows.Controls.ItemsControl
+    {
+        public object musicTracksPlayStopCommandMenuItem { get; set; }
     }
 
