@@ -144,15 +144,6 @@ namespace CytaRo
 		System.Windows.FrameworkElement getAdornedElement(System.Windows.RoutedEventArgs e);
 	}
 
-	public enum MoFileViewsTab
-	{
-		Thumbnails,
-		SimpleList,
-		RichList,
-		ColumnTable,
-		Twitter
-	}
-
 
 
 	public enum SaveVideoSessionWindowLayout
