@@ -450,7 +450,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ChromiumWebBrowser : System.Windows.UIElement
+    public partial class ChromiumWebBrowser
     {
 
         public Dialog_API.WebCtrlDataModel DataContext { get; set; }
@@ -1345,10 +1345,6 @@ namespace BelsaTra.Utils
         }
 
 
-        public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
-        {
-            return default;
-        }
         public static bool IsMouseReallyOver(System.Windows.FrameworkElement fe)
         {
             return default;
@@ -2069,15 +2065,6 @@ namespace BelsaTra.Utils
         public static object CurrentLanguage { get; set; }
     }
 
-    public partial class LeftPaneCalculatedValues
-    {
-        public static BelsaTra.Utils.LeftPaneCalculatedValues Instance { get; set; }
-
-        public System.Windows.Thickness GroupMargin_USE { get; set; }
-
-        public double LeftPaneItemHeight { get; set; }
-    }
-
     public enum LeftViewFilterType
     {
         ByTime,
@@ -2157,6 +2144,11 @@ namespace BelsaTra.Utils
         }
 
         public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.ListBoxEditItemFeatureInfo GetListBoxEditItemFeature(this System.Windows.Controls.ListView source)
         {
             return default;
         }
@@ -2247,28 +2239,6 @@ namespace BelsaTra.Utils
         {
         }
         public LogicalTrack()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenLoggedIn
-    {
-
-        public void ShowDialog()
-        {
-        }
-
-        public LoginDialogWhenLoggedIn(TormeraComponents.MainWndBase arg1, TormeraComponents.ITormeraLogin tormeraLoginInterface)
-        {
-        }
-        public LoginDialogWhenLoggedIn()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenNotLoggedIn
-    {
-        public static void ShowLoginDialog(TormeraComponents.ITormeraLogin tormeraLoginInterface)
         {
         }
     }
@@ -2925,6 +2895,10 @@ namespace BelsaTra.Utils
         public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
         {
         }
+
+        public static void DownloadItem(this object source, BelsaTra.Utils.QualityItem qualityItem, object arg2, string languageId)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -2981,10 +2955,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OptionsAndStuffPopup
-    {
     }
 
     public partial class OptionsDataModel
@@ -3329,14 +3299,6 @@ namespace BelsaTra.Utils
         ArtistItem,
     }
 
-    public partial class QualityItem
-    {
-
-        public bool AsAudio { get; set; }
-
-        public bool IsSelected { get; set; }
-        public BelsaTra.Utils.Format Format { get; set; }
-    }
 
     public partial class QualityProfilesViewModel
     {
@@ -3982,50 +3944,6 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; }
     }
 
-    public enum TabButtonGroupType
-    {
-        eMixedObservation,
-        MobileOffline,
-    }
-
-    public partial class TabButtonSelectionData
-    {
-
-        public TormeraComponents.TabResNames TabResourceType { get; set; }
-
-        public ManagedInterfaces.TormeraTabs TabButtonsSelection { get; set; }
-
-        public bool IsButtonVisible { get; set; }
-        public BelsaTra.Utils.TabButtonGroupType OwnerGroupType { get; set; }
-    }
-
-    public partial class TabConverter
-    {
-
-        public static void RegisterMessages()
-        {
-        }
-
-        public void BurnAudiobooks()
-        {
-        }
-
-        public void AddFiles()
-        {
-        }
-
-        public TabConverter(System.ValueType tabInitData)
-        {
-        }
-
-        public TabConverter()
-        {
-        }
-        public void SetBusinessLogic(Converter.IConverterService arg1)
-        {
-        }
-    }
-
     public partial class TabConverterViewModel
     {
         public BelsaTra.Utils.NormalViewViewModel NormalViewViewModel { get; set; }
@@ -4064,84 +3982,6 @@ namespace BelsaTra.Utils
 
     public partial class TabMae
     {
-    }
-
-    public partial class TabMusic
-    {
-
-        public TabMusic(System.ValueType tabInitData)
-        {
-        }
-
-        public TabMusic()
-        {
-        }
-
-        public void importSpotifyPlaylist()
-        {
-        }
-
-        public void openSearchUserControl(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType? tab)
-        {
-        }
-
-        public void setMoBusinessLogic(MOP.IMoTabBusinessLogic arg1)
-        {
-        }
-
-        public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic arg1)
-        {
-        }
-
-        public void browseTopArtists(bool arg1, bool isMusicUniverse)
-        {
-        }
-
-        public void selectCompilationInTopSongs(BelsaTra.ArtistBrowser.CompilationProposal item)
-        {
-        }
-        public void searchForNewProposal(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType tab)
-        {
-        }
-
-        public void setSearchAndWishesBusinessLogic(Wishlist.WishesAndSearchBusinessLogicBase arg1, System.Action<bool> exitTormera)
-        {
-        }
-
-        public void searchForNewProposal_RadioStation(object streamItem)
-        {
-        }
-
-        public void startTormeraUniverse()
-        {
-        }
-    }
-
-    public partial class TabRadio
-    {
-
-        public TabRadio(System.ValueType tabInitData)
-        {
-        }
-
-        public TabRadio()
-        {
-        }
-
-        public void showStationsRestrictionsDialog()
-        {
-        }
-
-        public void SearchStation(string freeSearchString, bool arg2)
-        {
-        }
-
-        public void SetJobLimitBussinessLogic(TormeraComponents.JobLimitBusinessLogicCSS arg1)
-        {
-        }
-        public void SetBussinessLogic(BelsaTra.Utils.IRadioBussinessLogic arg1)
-        {
-        }
     }
 
     public partial class TabRadioNormalView
@@ -4480,28 +4320,6 @@ namespace BelsaTra.Utils
     public partial class Values
     {
         public static int Length { get; set; }
-    }
-
-    public partial class VcdBurningStartedDelegate
-    {
-
-        public VcdBurningStartedDelegate(System.Action vcdw_VcdBurningStarted)
-        {
-        }
-        public VcdBurningStartedDelegate()
-        {
-        }
-    }
-
-    public partial class VcdRippingStartedDelegate
-    {
-
-        public VcdRippingStartedDelegate(System.Action vcdw_VcdRippingStarted)
-        {
-        }
-        public VcdRippingStartedDelegate()
-        {
-        }
     }
 
     public enum VideoContainer
@@ -5035,6 +4853,8 @@ namespace BelsaTra.Utils
     public partial class Year
     {
         public static BelsaTra.Utils.TextBoxNormalInfo TextBoxNormal { get; set; }
+
+        public string NormalText { get; set; }
     }
 
     public partial class ZoomLevel
@@ -5593,4 +5413,13 @@ namespace BelsaTra.Utils
         public object Clipboard { get; set; }
     }
 
+
+    public partial class QualityItem
+    {
+
+        public bool AsAudio { get; set; }
+
+        public bool IsSelected { get; set; }
+        public BelsaTra.Utils.Format Format { get; set; }
+    }
 }

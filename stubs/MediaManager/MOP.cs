@@ -776,10 +776,6 @@ namespace MOP
         public static object ExportToDevice { get; set; }
     }
 
-    public partial class MoTabNormalView
-    {
-    }
-
     public partial class MoTabViewModel
     {
 

@@ -1,4 +1,4 @@
-// Stand-in for the product's RSControls library: only the members that this program uses.
+// Stand-in for the product's MediaManager library: only the members that this program uses.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -41,11 +41,28 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     }
 }
 
-namespace TormeraComponents
+namespace ManagedInterfaces
 {
-    public partial class TVProgramsDataModel
+    public partial class BindableObject
     {
-        public virtual bool IsTwoColumnsViewOn { get; set; }
+        /// <summary>Sets the field and notifies the property (and the other names given) when the value changes.</summary>
+        public bool SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null, params string[] otherPropertyNames)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+                return false;
+
+            field = value;
+            Notify(propertyName);
+            foreach (var name in otherPropertyNames)
+                Notify(name);
+            return true;
+        }
+
+        public void Notify([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            AfterPropertyChanged(propertyName);
+        }
     }
 }
 
@@ -53,6 +70,11 @@ namespace BelsaTra.Utils
 {
     public partial class GUIUtils
     {
+        public static string GetStringResource(string key, string defaultValue)
+        {
+            return defaultValue ?? key;
+        }
+
         public static string GetStringResource(string key, System.Windows.ResourceDictionary resources)
         {
             return resources?[key] as string ?? key;
@@ -325,6 +347,7 @@ namespace MOP
         public bool IsCleaningDuplicatesMode { get; set; }
     }
 }
+
 
 namespace BelsaTra.Utils
 {

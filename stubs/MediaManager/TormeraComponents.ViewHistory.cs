@@ -158,4 +158,13 @@ namespace TormeraComponents.ViewHistory
         }
     }
 
+
+    public partial class HistoryLabelHelper
+    {
+        public static object ToTranslatedString(ManagedInterfaces.TormeraTabViews tab)
+        {
+            return default;
+        }
+    }
+
 }
