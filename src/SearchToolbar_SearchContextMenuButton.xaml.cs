@@ -33,7 +33,7 @@ namespace CytaRo
         /// Shows the drop-down button and gives the same menu to the button and the search control,
         /// with the menu anchored to this whole toolbar rather than to the button.
         /// </summary>
-        public void setUseExternalDropdownButton(ContextMenu_StaysOpen contextMenu)
+        public void setUseExternalDropdownButton(RSControls.ContextMenu_StaysOpen contextMenu)
         {
             buttonDropDownMenu_SearchMode.Visibility = Visibility.Visible;
             buttonDropDownMenu_SearchMode.attachContextMenu(contextMenu);

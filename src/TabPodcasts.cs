@@ -1,6 +1,6 @@
 namespace CytaRo
 {
-    using AudialsComponents;
+    using TormeraComponents;
     using ManagedInterfaces;
     using MediaManager;
     using Podcast;
@@ -11,9 +11,9 @@ namespace CytaRo
     /// Library tab for podcasts; it uses the media manager's podcast search handler, not the
     /// podcast browser's logic.
     /// </summary>
-    class TabLibrary_Podcasts : WpfAudialsTab<MaeUserControl_Podcasts>
+    class TabLibrary_Podcasts : WpfTormeraTab<MaeUserControl_Podcasts>
     {
-        public TabLibrary_Podcasts(AudialsTabInitializationData initData) : base()
+        public TabLibrary_Podcasts(TormeraTabInitializationData initData) : base()
         {
             using (new ScopedTraceNETSafe("TabLibrary_Podcasts"))
             {
@@ -23,7 +23,7 @@ namespace CytaRo
             }
         }
 
-        public override SearchProposal.ISearchProposalsHandler getProposalsHandler(ManagedInterfaces.AudialsTabViews tabView)
+        public override SearchProposal.ISearchProposalsHandler getProposalsHandler(ManagedInterfaces.TormeraTabViews tabView)
         {
             return global::MediaManager.MoManager.Instance.MaeTabSearchProposalHandler_Podcasts;
         }
@@ -33,9 +33,9 @@ namespace CytaRo
     /// <summary>
     /// Podcast search tab; it passes true to InitCommonViewsSettings, unlike the two library tabs.
     /// </summary>
-    class TabPodcasts_Search : WpfAudialsTab<PodcastsUserControl>
+    class TabPodcasts_Search : WpfTormeraTab<PodcastsUserControl>
     {
-        public TabPodcasts_Search(AudialsTabInitializationData initData) : base()
+        public TabPodcasts_Search(TormeraTabInitializationData initData) : base()
         {
             using (new ScopedTraceNETSafe("TabPodcasts_Search"))
             {
@@ -48,30 +48,30 @@ namespace CytaRo
         /// <summary>
         /// Going home requests the genre list from the server rather than resetting locally.
         /// </summary>
-        public override Action<AudialsTabViews> NavigateHomeAction
+        public override Action<TormeraTabViews> NavigateHomeAction
         {
             get
             {
-                return new Action<AudialsTabViews>(t => 
+                return new Action<TormeraTabViews>(t => 
                     {
                         PodcastBusinessLogic.Instance.doPodcastServerRequest(ServerRequestType.eGenreList, null, null);
                     });
             }
         }
 
-        public override void onTabViewSwitched(AudialsTabViews tabView, bool activated)
+        public override void onTabViewSwitched(TormeraTabViews tabView, bool activated)
         {
             // The base handling runs first, then the view is told about the switch.
             base.onTabViewSwitched(tabView, activated);
             this.normalView.onTabViewSwitched(activated);
         }
 
-        public override void navigateToItemInTabView(object item, AudialsTabViews tabView)
+        public override void navigateToItemInTabView(object item, TormeraTabViews tabView)
         {
             this.normalView.navigateToItemOnTabActivation(item);
         }
 
-        public override SearchProposal.ISearchProposalsHandler getProposalsHandler(ManagedInterfaces.AudialsTabViews tabView)
+        public override SearchProposal.ISearchProposalsHandler getProposalsHandler(ManagedInterfaces.TormeraTabViews tabView)
         {
             // Search proposals come from the view's own broadcast business logic.
             return normalView.BroadcastBusinessLogic;

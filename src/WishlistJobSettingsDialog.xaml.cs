@@ -12,7 +12,6 @@ using BelsaTra.Utils;
 
 
 using TormeraComponents;
-using TormeraComponents.Wishes;
 using TormeraComponents.AutoRipContext;
 using TormeraComponents.TormeraServerAPI;
 
