@@ -187,6 +187,23 @@ namespace BelsaTra.Utils
 
     public partial class AttributeSettings
     {
+        public enum AttributeType
+        {
+            Channels,
+            GPUBitRate,
+            AudioBitRate,
+            VideoBitRate,
+            FrameRate,
+            FrameSize,
+        }
+
+        public void SetVBRWithValueCache(bool? isChecked)
+        {
+        }
+
+        public BelsaTra.Utils.AttributeSettings.AttributeType Type { get; set; }
+
+        public object ModeSelection { get; set; }
     }
 
     public enum AudioChannelsType
@@ -695,15 +712,12 @@ namespace BelsaTra.Utils
 
     public static partial class DependencyObjectExtensions
     {
-        public static System.Windows.FrameworkElement FindAncestor<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
 
         public static object FindVisualDescendantByType<T1>(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
             return default;
         }
+
 
         public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
@@ -1208,20 +1222,13 @@ namespace BelsaTra.Utils
 
     public static partial class FrameworkElementExtensions
     {
-        public static BelsaTra.Utils.VisualChild FindVisualChild<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
 
         public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
         {
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
+
     }
 
     public partial class GUIUtils
@@ -1350,10 +1357,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Controls.Canvas FindVisualChild<T1>(BelsaTra.Utils.Ancestor arg1)
-        {
-            return default;
-        }
     }
 
     public partial class GenUtils
@@ -1423,15 +1426,7 @@ namespace BelsaTra.Utils
 
     public static partial class GridExtensions
     {
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
 
-        public static object FindVisualChild<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
     }
 
     public partial class Group
@@ -1560,6 +1555,8 @@ namespace BelsaTra.Utils
 
         bool ShowLegalWarning_SaveMusic { get; set; }
         bool ShowLegalWarning_SearchMusicRecord { get; set; }
+
+        bool ShowLegalWarning_MusicWishes { get; set; }
     }
 
     public partial interface IDirectoryInfo
@@ -2113,15 +2110,7 @@ namespace BelsaTra.Utils
 
     public static partial class ListBoxItemExtensions
     {
-        public static MediaManager.TabMae.MaeListBox FindAncestor<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
     }
 
     public static partial class ListExtensions
@@ -2138,10 +2127,6 @@ namespace BelsaTra.Utils
 
     public static partial class ListViewExtensions
     {
-        public static object FindVisualChild<T1>(this System.Windows.Controls.ListView source)
-        {
-            return default;
-        }
 
         public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
         {
@@ -2537,16 +2522,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class NewChannel
-    {
-
-        public object Name { get; set; }
-        public BelsaTra.Utils.Url Url { get; set; }
-
-        public object Genre { get; set; }
-
-        public object CountryCode { get; set; }
-    }
 
     public partial class NewSessionEventsArgs
     {
@@ -4138,10 +4113,6 @@ namespace BelsaTra.Utils
 
     public static partial class TreeViewItemExtensions
     {
-        public static object FindAncestor<T1>(this System.Windows.Controls.TreeViewItem source)
-        {
-            return default;
-        }
     }
 
     public partial class UIDispatcher
@@ -4279,7 +4250,6 @@ namespace BelsaTra.Utils
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SaveMusic_Delegate { get; set; }
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SearchMusicRecord_Delegate { get; set; }
 
-        public static object LegalWarning_MusicWishes_Delegate { get; set; }
     }
 
     public partial class UserTVHelper

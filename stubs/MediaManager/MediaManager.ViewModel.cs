@@ -352,4 +352,12 @@ namespace MediaManager.ViewModel
     {
     }
 
+
+    public partial class PlayListForListBoxOrTreeView
+    {
+        public static void SelectItem(System.Windows.Controls.ListBoxItem item)
+        {
+        }
+    }
+
 }

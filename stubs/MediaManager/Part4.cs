@@ -5,11 +5,10 @@ namespace ImproveFiles.AI
     // The generator had taken PluginVm for a namespace; its nested types stand here.
     public partial class PluginVm
     {
-        public partial class Categories
+        public enum Categories
         {
-
-            public static global::ImproveFiles.AI.PluginVm.Categories Anime { get; set; }
-            public static global::ImproveFiles.AI.PluginVm.Categories General { get; set; }
+            General,
+            Anime,
         }
 
         public enum PluginType

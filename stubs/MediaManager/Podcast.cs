@@ -235,4 +235,12 @@ namespace Podcast
         public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
     }
 
+
+    public partial class TabPodcastNormalView
+    {
+        public void Navigate(Podcast.PodcastItem podcast)
+        {
+        }
+    }
+
 }

@@ -90,4 +90,16 @@ namespace TormeraCapture
     {
     }
 
+
+}
+
+namespace TormeraCapture.Audio
+{
+    public partial class CaptureAudioSettings
+    {
+        public static TormeraCapture.Audio.CaptureAudioSettings Instance { get; } = new TormeraCapture.Audio.CaptureAudioSettings();
+
+        public bool ShowWebAddressForWebView2 { get; set; }
+    }
+
 }

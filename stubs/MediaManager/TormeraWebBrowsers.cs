@@ -107,8 +107,22 @@ namespace TormeraWebBrowsers
         {
         }
 
-        public TormeraWebBrowser(object captureBrowser, bool arg2)
+        public TormeraWebBrowser(TormeraWebBrowsers.WebBrowserType browserType, bool arg2)
         {
         }
+
+
     }
+
+    public enum WebBrowserInitializationState
+    {
+        Created,
+    }
+
+    public enum WebBrowserType
+    {
+        Login,
+        CaptureBrowser,
+    }
+
 }

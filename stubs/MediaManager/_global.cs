@@ -128,22 +128,6 @@
         IsReadOnly,
     }
 
-    public partial class EncodingQuality
-    {
-        public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
-
-        public object QualityProfile { get; set; }
-    }
-
-    public partial class EncodingQualityOption
-    {
-
-        public void SelectEncodingQuality(EncodingQuality quality2, bool arg2)
-        {
-        }
-        public bool IsActivated { get; set; }
-    }
-
     public partial class FavoriteListItem
     {
 
@@ -290,7 +274,7 @@
             return default;
         }
 
-        public GlobalPlayer.PlayableItem getPlayableItem()
+        public virtual GlobalPlayer.PlayableItem getPlayableItem()
         {
             return default;
         }
@@ -342,7 +326,7 @@
     public partial class MediaFileVm
     {
 
-        public ItemDisplayData ItemDisplayData { get; set; }
+        public global::ItemDisplayData ItemDisplayData { get; set; }
 
         public MediaManager.ViewModel.GenreVm Genre { get; set; }
 
@@ -1220,6 +1204,20 @@
     public partial class ProgramInfo
     {
         public object programUID { get; set; }
+    }
+
+
+
+    public partial class BusinessLogicBridge
+    {
+
+        public void ResetDialogsToFirstTime()
+        {
+        }
+        public object GetAllPluginsList()
+        {
+            return default;
+        }
     }
 
 
