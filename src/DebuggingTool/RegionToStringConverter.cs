@@ -1,4 +1,5 @@
 using ActivityFlow.Constants;
+using TormeraComponents.Utils;
 using System;
 using System.Windows.Data;
 

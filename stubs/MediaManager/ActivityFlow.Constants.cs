@@ -24,7 +24,6 @@ namespace ActivityFlow.Constants
 
     public enum Regions
     {
-        ToManagedString,
         TabVinylCapture,
         TabVideoCapture,
         TabAudioCapture,

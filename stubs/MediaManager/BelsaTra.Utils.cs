@@ -195,6 +195,7 @@ namespace BelsaTra.Utils
             VideoBitRate,
             FrameRate,
             FrameSize,
+            Format,
         }
 
         public void SetVBRWithValueCache(bool? isChecked)
@@ -1400,7 +1401,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static double ObjectToDouble(string arg1)
+        public static double ObjectToDouble(object arg1)
         {
             return default;
         }
@@ -1606,9 +1607,9 @@ namespace BelsaTra.Utils
 
     public static partial class IEnumerableExtensions
     {
-        public static BelsaTra.Utils.NotNullOrEmpty NotNullOrEmpty(this System.Collections.Generic.IEnumerable<string> source)
+        public static System.Collections.Generic.IEnumerable<string> NotNullOrEmpty(this System.Collections.Generic.IEnumerable<string> source)
         {
-            return default;
+            return System.Linq.Enumerable.Where(source, text => !string.IsNullOrEmpty(text));
         }
 
         public static void ForEach(this System.Collections.Generic.IEnumerable<BelsaTra.RSControls.SearchProposalDropdownMenuItem> source, System.Func<object, object> arg1)
@@ -4340,8 +4341,9 @@ namespace BelsaTra.Utils
         }
 
         public static BelsaTra.Utils.DispatcherInfo Dispatcher { get; set; }
-        public static void BeginInvoke(System.Action arg1)
+        public static System.Threading.Tasks.Task BeginInvoke(System.Action arg1)
         {
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public static void WaitForTask(object task)

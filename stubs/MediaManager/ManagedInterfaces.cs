@@ -1175,12 +1175,6 @@ namespace ManagedInterfaces
     }
 
 
-    public partial class AudioEncodingProfileDialog
-    {
-        public static void ShowAndChangeProfile(System.Collections.Generic.List<SolneTor.SourceType> arg1, string arg2)
-        {
-        }
-    }
 
 
     public enum MoTabHolder

@@ -142,8 +142,9 @@ namespace TormeraComponents.TaskDialogs
 {
     public partial class TaskDialog
     {
-        public static void ShowMessage(string text, object title = null)
+        public static TaskDialogInterop.TaskDialogSimpleResult ShowMessage(string text, object title = null, TaskDialogInterop.TaskDialogCommonButtons buttons = default)
         {
+            return default;
         }
     }
 }

@@ -291,3 +291,32 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace TormeraComponents.Utils
+{
+    public static partial class ManagedStringExtensions
+    {
+        public static string ToManagedString(this System.Enum value)
+        {
+            return value.ToString();
+        }
+    }
+}
+
+public partial class ItemDisplayData
+{
+    public virtual bool isEditable { get; set; }
+
+    public virtual bool isEditInDialogEnabled { get; set; }
+
+    public virtual string headline { get; set; }
+
+    public virtual bool IsMultiSelection { get; set; }
+}
+
+namespace TormeraComponents
+{
+    public partial class CaptureProfileManager : BelsaTra.Utils.CaptureEncodingProfileManager
+    {
+    }
+}

@@ -29,7 +29,7 @@ namespace TormeraCapture.Shared.Search.ViewModel
     public partial class VideoResolveItemsInfoViewModel
     {
 
-        public VideoResolveItemsInfoViewModel(Capture.ICaptureDataModel captureDataModel, System.Action closeAction, PreferredVideoResolution[] values)
+        public VideoResolveItemsInfoViewModel(Capture.ICaptureDataModel captureDataModel, System.Action closeAction, ManagedConfig.CaptureConfig.PreferredVideoResolution[] values)
         {
         }
         public VideoResolveItemsInfoViewModel()

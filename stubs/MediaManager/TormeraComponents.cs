@@ -1026,7 +1026,6 @@ namespace TormeraComponents
         Account,
         Root,
         Finalizing,
-        ToManagedString,
         Podcasts,
         StorageOutput,
         AiImprovers,

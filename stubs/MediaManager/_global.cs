@@ -433,21 +433,6 @@
         public string PodcastUID { get; set; }
     }
 
-    public partial class PreferredVideoResolution
-    {
-
-        public static PreferredVideoResolution MaxUltraHD { get; set; }
-
-        public static PreferredVideoResolution MaxQuadHD { get; set; }
-
-        public static PreferredVideoResolution MaxFullHD { get; set; }
-
-        public static PreferredVideoResolution MaxHD { get; set; }
-
-        public static PreferredVideoResolution Highest { get; set; }
-        public static PreferredVideoResolution Lowest { get; set; }
-    }
-
     public partial class RTHistoryItem : System.Windows.Window
     {
         public TrackInfo Track { get; set; }
