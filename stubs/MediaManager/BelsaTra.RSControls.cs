@@ -600,6 +600,7 @@ namespace BelsaTra.RSControls
 
     public partial class CommandMenuVideoMiniWindow
     {
+        public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
     public partial class CurrentPlaylistControl
@@ -623,10 +624,6 @@ namespace BelsaTra.RSControls
     }
 
     public partial class PlaylistsControl
-    {
-    }
-
-    public partial class PostProcessingDialog
     {
     }
 
@@ -720,5 +717,20 @@ namespace BelsaTra.RSControls
     public partial class ThumbnailControl
     {
     }
+
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class CaptureDataModelInfo2
+    {
+        public object VideoDataModel { get; set; }
+    }
+
+
+
+
+
+
 
 }

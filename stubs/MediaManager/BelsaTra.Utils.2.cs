@@ -759,3 +759,82 @@ namespace BelsaTra.Utils
     }
 
 }
+
+namespace BelsaTra.Utils
+{
+    public partial class PlayListForListBoxImpl
+    {
+
+        public bool HandleTrackEndedNotification { get; set; }
+
+        public void togglePlayStopCurrentSelection()
+        {
+        }
+
+        public void setLivingItemSetter(ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
+        {
+        }
+
+        public bool IsTormeraServerList { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, BroadcastTabNormalView arg4)
+        {
+        }
+        public PlayListForListBoxImpl()
+        {
+        }
+    }
+
+
+
+
+    public static partial class ImageExtensions
+    {
+        public static object GetBrowserHolder(this System.Windows.Controls.Image source)
+        {
+            return default;
+        }
+    }
+
+    public static partial class MenuExtensions
+    {
+    }
+
+
+
+
+
+
+
+
+
+
+
+    public partial class AlbumInfo3
+    {
+        public string NormalText { get; set; }
+    }
+
+    public partial class ArtistInfo2
+    {
+        public string NormalText { get; set; }
+    }
+
+    public partial class GenreCombo
+    {
+
+        public object SelectedItem { get; set; }
+        public string SelectedValue { get; set; }
+    }
+
+    public partial class ListBoxEditItemFeatureInfo
+    {
+        public event System.Action<System.EventHandler<InplaceEditManager.ListBoxEditItemModeEventArgs>> EditItemMode;
+    }
+
+    public partial class TurnOffButton
+    {
+        public System.Windows.Visibility Visibility { get; set; }
+    }
+
+}

@@ -398,17 +398,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class BrushAdorner
-    {
-
-        public BrushAdorner(System.Windows.FrameworkElement adornedElement, System.Windows.Media.SolidColorBrush arg2, System.Windows.Rect arg3)
-        {
-        }
-        public BrushAdorner()
-        {
-        }
-    }
-
     public partial class CaptureEncodingProfileManager
     {
 
@@ -479,7 +468,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ChromiumWebBrowser : System.Windows.UIElement
+    public partial class ChromiumWebBrowser
     {
 
         public Dialog_API.WebCtrlDataModel DataContext { get; set; }
@@ -1363,14 +1352,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void SetWindowOwner_MainWnd(BelsaTra.Utils.WaitingWindow waitingWindow)
-        {
-        }
 
-        public static object GetResource(string arg1, System.Windows.ResourceDictionary resources = null)
-        {
-            return default;
-        }
         public static bool IsMouseReallyOver(System.Windows.FrameworkElement fe)
         {
             return default;
@@ -1397,11 +1379,6 @@ namespace BelsaTra.Utils
         }
 
         public static string normalizeStationName4DirectLinks(string stationName)
-        {
-            return default;
-        }
-
-        public static double ObjectToDouble(object arg1)
         {
             return default;
         }
@@ -1650,8 +1627,6 @@ namespace BelsaTra.Utils
 
     public partial interface IFilterOptionsCfg
     {
-
-        object CurrentSimpleMode { get; set; }
         bool? IsFilterToAvoidArtists { get; set; }
     }
 
@@ -2086,15 +2061,6 @@ namespace BelsaTra.Utils
         public static object CurrentLanguage { get; set; }
     }
 
-    public partial class LeftPaneCalculatedValues
-    {
-        public static BelsaTra.Utils.LeftPaneCalculatedValues Instance { get; set; }
-
-        public System.Windows.Thickness GroupMargin_USE { get; set; }
-
-        public double LeftPaneItemHeight { get; set; }
-    }
-
     public enum LeftViewFilterType
     {
         ByTime,
@@ -2161,6 +2127,15 @@ namespace BelsaTra.Utils
     public static partial class ListViewExtensions
     {
 
+        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
+        {
+            return default;
+        }
+
+        public static BelsaTra.Utils.ListBoxEditItemFeatureInfo GetListBoxEditItemFeature(this System.Windows.Controls.ListView source)
+        {
+            return default;
+        }
     }
 
     public partial class LivingItemIndexHelper
@@ -2248,28 +2223,6 @@ namespace BelsaTra.Utils
         {
         }
         public LogicalTrack()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenLoggedIn
-    {
-
-        public void ShowDialog()
-        {
-        }
-
-        public LoginDialogWhenLoggedIn(TormeraComponents.MainWndBase arg1, TormeraComponents.ITormeraLogin tormeraLoginInterface)
-        {
-        }
-        public LoginDialogWhenLoggedIn()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenNotLoggedIn
-    {
-        public static void ShowLoginDialog(TormeraComponents.ITormeraLogin tormeraLoginInterface)
         {
         }
     }
@@ -2926,6 +2879,10 @@ namespace BelsaTra.Utils
         public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
         {
         }
+
+        public static void DownloadItem(this object source, BelsaTra.Utils.QualityItem qualityItem, object arg2, string languageId)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -2982,10 +2939,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OptionsAndStuffPopup
-    {
     }
 
     public partial class OptionsDataModel
@@ -3178,11 +3131,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum PlaylistSortToStringConverter
-    {
-        resources,
-    }
-
     public partial class PlaylistsMenu
     {
 
@@ -3335,14 +3283,6 @@ namespace BelsaTra.Utils
         ArtistItem,
     }
 
-    public partial class QualityItem
-    {
-
-        public bool AsAudio { get; set; }
-
-        public bool IsSelected { get; set; }
-        public BelsaTra.Utils.Format Format { get; set; }
-    }
 
     public partial class QualityProfilesViewModel
     {
@@ -3951,10 +3891,6 @@ namespace BelsaTra.Utils
 
     public partial class StringNoLocale
     {
-        public static string format(string arg1, double scaledVideoRect_L, double scaledVideoRect_T)
-        {
-            return default;
-        }
     }
 
     public partial class SubtitleFileCollection
@@ -3963,12 +3899,6 @@ namespace BelsaTra.Utils
 
     public partial class TVProgramsZoomInfo
     {
-
-        public BelsaTra.Utils.RetryFullScreenIntervalMilliSecs retryFullScreenIntervalMilliSecs { get; set; }
-
-        public BelsaTra.Utils.VideoRect videoRect { get; set; }
-
-        public BelsaTra.Utils.BrowserSize browserSize { get; set; }
 
         public bool fullScreen { get; set; }
         public bool hideVideoControls { get; set; }
@@ -3996,50 +3926,6 @@ namespace BelsaTra.Utils
         public System.Collections.Generic.List<FileVm> FilteredFiles { get; set; }
 
         public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; }
-    }
-
-    public enum TabButtonGroupType
-    {
-        eMixedObservation,
-        MobileOffline,
-    }
-
-    public partial class TabButtonSelectionData
-    {
-
-        public TormeraComponents.TabResNames TabResourceType { get; set; }
-
-        public ManagedInterfaces.TormeraTabs TabButtonsSelection { get; set; }
-
-        public bool IsButtonVisible { get; set; }
-        public BelsaTra.Utils.TabButtonGroupType OwnerGroupType { get; set; }
-    }
-
-    public partial class TabConverter
-    {
-
-        public static void RegisterMessages()
-        {
-        }
-
-        public void BurnAudiobooks()
-        {
-        }
-
-        public void AddFiles()
-        {
-        }
-
-        public TabConverter(System.ValueType tabInitData)
-        {
-        }
-
-        public TabConverter()
-        {
-        }
-        public void SetBusinessLogic(Converter.IConverterService arg1)
-        {
-        }
     }
 
     public partial class TabConverterViewModel
@@ -4080,84 +3966,6 @@ namespace BelsaTra.Utils
 
     public partial class TabMae
     {
-    }
-
-    public partial class TabMusic
-    {
-
-        public TabMusic(System.ValueType tabInitData)
-        {
-        }
-
-        public TabMusic()
-        {
-        }
-
-        public void importSpotifyPlaylist()
-        {
-        }
-
-        public void openSearchUserControl(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType? tab)
-        {
-        }
-
-        public void setMoBusinessLogic(MOP.IMoTabBusinessLogic arg1)
-        {
-        }
-
-        public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic arg1)
-        {
-        }
-
-        public void browseTopArtists(bool arg1, bool isMusicUniverse)
-        {
-        }
-
-        public void selectCompilationInTopSongs(BelsaTra.ArtistBrowser.CompilationProposal item)
-        {
-        }
-        public void searchForNewProposal(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType tab)
-        {
-        }
-
-        public void setSearchAndWishesBusinessLogic(Wishlist.WishesAndSearchBusinessLogicBase arg1, System.Action<bool> exitTormera)
-        {
-        }
-
-        public void searchForNewProposal_RadioStation(object streamItem)
-        {
-        }
-
-        public void startTormeraUniverse()
-        {
-        }
-    }
-
-    public partial class TabRadio
-    {
-
-        public TabRadio(System.ValueType tabInitData)
-        {
-        }
-
-        public TabRadio()
-        {
-        }
-
-        public void showStationsRestrictionsDialog()
-        {
-        }
-
-        public void SearchStation(string freeSearchString, bool arg2)
-        {
-        }
-
-        public void SetJobLimitBussinessLogic(TormeraComponents.JobLimitBusinessLogicCSS arg1)
-        {
-        }
-        public void SetBussinessLogic(BelsaTra.Utils.IRadioBussinessLogic arg1)
-        {
-        }
     }
 
     public partial class TabRadioNormalView
@@ -4340,7 +4148,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.DispatcherInfo Dispatcher { get; set; }
         public static System.Threading.Tasks.Task BeginInvoke(System.Action arg1)
         {
             return System.Threading.Tasks.Task.CompletedTask;
@@ -4494,28 +4301,6 @@ namespace BelsaTra.Utils
     public partial class Values
     {
         public static int Length { get; set; }
-    }
-
-    public partial class VcdBurningStartedDelegate
-    {
-
-        public VcdBurningStartedDelegate(System.Action vcdw_VcdBurningStarted)
-        {
-        }
-        public VcdBurningStartedDelegate()
-        {
-        }
-    }
-
-    public partial class VcdRippingStartedDelegate
-    {
-
-        public VcdRippingStartedDelegate(System.Action vcdw_VcdRippingStarted)
-        {
-        }
-        public VcdRippingStartedDelegate()
-        {
-        }
     }
 
     public enum VideoContainer
@@ -5049,6 +4834,8 @@ namespace BelsaTra.Utils
     public partial class Year
     {
         public static BelsaTra.Utils.TextBoxNormalInfo TextBoxNormal { get; set; }
+
+        public string NormalText { get; set; }
     }
 
     public partial class ZoomLevel
@@ -5607,4 +5394,13 @@ namespace BelsaTra.Utils
         public object Clipboard { get; set; }
     }
 
+
+    public partial class QualityItem
+    {
+
+        public bool AsAudio { get; set; }
+
+        public bool IsSelected { get; set; }
+        public BelsaTra.Utils.Format Format { get; set; }
+    }
 }

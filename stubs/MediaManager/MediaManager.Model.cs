@@ -160,7 +160,7 @@ namespace MediaManager.Model
     {
     }
 
-    public class Profiles
+    public partial class Profiles
     {
         public object FirstOrDefault()
         {

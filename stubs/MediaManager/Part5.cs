@@ -10,15 +10,6 @@ namespace ManagedInterfaces
             Notify(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
         }
 
-        public bool SetAndNotify<T>(ref T field, T value, string propertyName, params string[] alsoChanged)
-        {
-            if (!SetAndNotify(ref field, value, propertyName))
-                return false;
-            foreach (var name in alsoChanged)
-                Notify(name);
-            return true;
-        }
-
         public bool SetAndNotify<T>(ref T field, T value, System.Linq.Expressions.Expression<System.Func<T>> property, params string[] alsoChanged)
         {
             return SetAndNotify(ref field, value, ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name, alsoChanged);
@@ -155,43 +146,6 @@ namespace TormeraComponents.TaskDialogs
         public static TaskDialogInterop.TaskDialogResult Show(TaskDialogInterop.TaskDialogOptions opts)
         {
             return Implementation?.Show(opts);
-        }
-    }
-}
-
-namespace ManagedInterfaces
-{
-    public partial class RelayCommand : System.Windows.Input.ICommand
-    {
-        private readonly System.Action execute;
-        private readonly System.Func<bool> canExecute;
-
-        public RelayCommand(System.Action execute, System.Func<bool> canExecute)
-        {
-            this.execute = execute;
-            this.canExecute = canExecute;
-        }
-
-        public RelayCommand(System.Action execute)
-        {
-            this.execute = execute;
-        }
-
-        public event System.EventHandler CanExecuteChanged;
-
-        public bool CanExecute(object parameter)
-        {
-            return canExecute?.Invoke() ?? true;
-        }
-
-        public void Execute(object parameter)
-        {
-            execute?.Invoke();
-        }
-
-        public void RaiseCanExecuteChanged()
-        {
-            CanExecuteChanged?.Invoke(this, System.EventArgs.Empty);
         }
     }
 }

@@ -229,7 +229,7 @@ namespace TaskDialogInterop
     }
 
 
-    public class RadioButtons
+    public partial class RadioButtons
     {
         public int Length { get; set; }
     }

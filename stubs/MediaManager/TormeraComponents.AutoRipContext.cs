@@ -99,7 +99,6 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
-        public TormeraComponents.AutoRipContext.ManagedRadioBussinessLogicInfo ManagedRadioBussinessLogic { get; set; }
 
         public TormeraComponents.AutoRipContext.DataModelInfo14 DataModel { get; set; }
 
@@ -271,13 +270,6 @@ namespace TormeraComponents.AutoRipContext
         }
     }
 
-    public partial class ManagedRadioBussinessLogicInfo
-    {
-        public void SendHistorySongToPPQ(AutoRip.HistoryTrack historyMenuItem)
-        {
-        }
-    }
-
     public partial class RadioFavBsLogic
     {
 
@@ -318,5 +310,21 @@ namespace TormeraComponents.AutoRipContext
         public double TotalSeconds { get; set; }
     }
 
+
+
+    public partial class DlgRipListSettings
+    {
+
+        public DlgRipListSettings(TormeraComponents.AutoRipContext.RTBusinessLogic businessLogic, object arg2)
+        {
+        }
+        public DlgRipListSettings()
+        {
+        }
+
+        public void ShowDialog()
+        {
+        }
+    }
 
 }

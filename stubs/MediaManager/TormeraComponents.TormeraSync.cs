@@ -14,7 +14,7 @@ namespace TormeraComponents.TormeraSync
         }
     }
 
-    public class PlaylistEntries
+    public partial class PlaylistEntries
     {
         public System.Collections.Generic.IEnumerable<TormeraComponents.TormeraSync.ItemItem> Items()
         {
@@ -22,7 +22,7 @@ namespace TormeraComponents.TormeraSync
         }
     }
 
-    public class PlaylistsInfo
+    public partial class PlaylistsInfo
     {
         public TormeraComponents.TormeraSync.ItemsFromList ItemsFromList(string arg1)
         {
@@ -30,19 +30,19 @@ namespace TormeraComponents.TormeraSync
         }
     }
 
-    public class ServerDeletedItems
+    public partial class ServerDeletedItems
     {
     }
 
 
-    public class ItemItem
+    public partial class ItemItem
     {
         public System.Collections.Generic.IEnumerable<ManagedInterfaces.PlaylistEntry> Value { get; set; }
 
         public object Key { get; set; }
     }
 
-    public class ItemsFromList
+    public partial class ItemsFromList
     {
     }
 

@@ -663,6 +663,10 @@ namespace BelsaTra.RSControls
         public void Add(System.Windows.Controls.UserControl view)
         {
         }
+
+        public void Clear()
+        {
+        }
     }
 
     public partial class SelectedItemsInfo
@@ -685,17 +689,8 @@ namespace BelsaTra.RSControls
         public object type_from_now { get; set; }
     }
 
-    public partial class TextBoxNormal
+    public partial class TextBoxNormal : WPFTextBox
     {
-
-        public int CaretIndex { get; set; }
-
-        public string Text { get; set; }
-        public event System.EventHandler<System.Windows.Controls.TextChangedEventArgs> TextChanged;
-
-        public void Paste()
-        {
-        }
     }
 
 
@@ -741,7 +736,7 @@ namespace BelsaTra.RSControls
     }
 
 
-    public class ColumnHeaderItem
+    public partial class ColumnHeaderItem
     {
         public BelsaTra.RSControls.Content Content { get; set; }
 
@@ -749,7 +744,7 @@ namespace BelsaTra.RSControls
     }
 
 
-    public class Content
+    public partial class Content
     {
     }
 
