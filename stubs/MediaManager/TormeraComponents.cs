@@ -61,9 +61,6 @@ namespace TormeraComponents
         {
         }
 
-        public void triggerSearch(BelsaTra.Utils.WishableInterface arg1)
-        {
-        }
 
         public void RetrieveCompilation(string compilation)
         {
@@ -1251,7 +1248,7 @@ namespace TormeraComponents
 
         public bool HasDashboardConvert { get; set; }
 
-        public char AppName4GUI { get; set; }
+        public string AppName4GUI { get; set; }
 
         public bool IsPelmerelTVRecorder { get; set; }
 
@@ -2214,5 +2211,13 @@ namespace TormeraComponents
         }
     }
 
+
+
+    public partial class WishHelper
+    {
+        public static void RegisterWishCommands(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1)
+        {
+        }
+    }
 
 }
