@@ -62,9 +62,9 @@ namespace ImproveFiles.VideoImprover.Cloud
 
     public partial class AllJobs
     {
-        public System.Threading.Tasks.Task RequestAsync()
+        public System.Threading.Tasks.Task<object> RequestAsync()
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult<object>(null);
         }
     }
 

@@ -37,7 +37,7 @@ namespace TormeraComponents.Utils
         {
         }
 
-        public static void openUrl(object arg1, bool arg2)
+        public static void openUrl(object arg1, bool arg2 = false)
         {
         }
 
