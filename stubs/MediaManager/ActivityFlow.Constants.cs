@@ -23,7 +23,6 @@ namespace ActivityFlow.Constants
 
     public enum Regions
     {
-        ToManagedString,
         TabVinylCapture,
         TabVideoCapture,
         TabAudioCapture,

@@ -195,6 +195,7 @@ namespace BelsaTra.Utils
             VideoBitRate,
             FrameRate,
             FrameSize,
+            Format,
         }
 
         public void SetVBRWithValueCache(bool? isChecked)
@@ -1578,9 +1579,9 @@ namespace BelsaTra.Utils
 
     public static partial class IEnumerableExtensions
     {
-        public static BelsaTra.Utils.NotNullOrEmpty NotNullOrEmpty(this System.Collections.Generic.IEnumerable<string> source)
+        public static System.Collections.Generic.IEnumerable<string> NotNullOrEmpty(this System.Collections.Generic.IEnumerable<string> source)
         {
-            return default;
+            return System.Linq.Enumerable.Where(source, text => !string.IsNullOrEmpty(text));
         }
 
         public static int FindIndex(this object source, System.Func<object, object> arg1)
@@ -4062,8 +4063,9 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static void BeginInvoke(System.Action arg1)
+        public static System.Threading.Tasks.Task BeginInvoke(System.Action arg1)
         {
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public static void WaitForTask(object task)

@@ -947,7 +947,6 @@ namespace TormeraComponents
         Account,
         Root,
         Finalizing,
-        ToManagedString,
         Podcasts,
         StorageOutput,
         AiImprovers,
