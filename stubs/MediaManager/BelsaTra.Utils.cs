@@ -1548,6 +1548,8 @@ namespace BelsaTra.Utils
 
         bool ShowLegalWarning_SaveMusic { get; set; }
         bool ShowLegalWarning_SearchMusicRecord { get; set; }
+
+        bool ShowLegalWarning_MusicWishes { get; set; }
     }
 
     public partial interface IDirectoryInfo
@@ -2498,16 +2500,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class NewChannel
-    {
-
-        public object Name { get; set; }
-        public BelsaTra.Utils.Url Url { get; set; }
-
-        public object Genre { get; set; }
-
-        public object CountryCode { get; set; }
-    }
 
     public partial class NewSessionEventsArgs
     {
@@ -4181,7 +4173,6 @@ namespace BelsaTra.Utils
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SaveMusic_Delegate { get; set; }
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SearchMusicRecord_Delegate { get; set; }
 
-        public static object LegalWarning_MusicWishes_Delegate { get; set; }
     }
 
     public partial class UserTVHelper

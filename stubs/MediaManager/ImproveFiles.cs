@@ -471,7 +471,6 @@ namespace ImproveFiles
 
         public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; }
 
-        public object AllLocalJobs { get; set; }
 
         public ImproveFiles.AllJobParents AllJobParents { get; set; }
 
@@ -557,5 +556,14 @@ namespace ImproveFiles
     }
 
 
+
+
+    public partial class ParamsEditorBase
+    {
+        public static object Create(ImproveFiles.ImprovementJob job)
+        {
+            return default;
+        }
+    }
 
 }

@@ -302,14 +302,6 @@ namespace BelsaTra.Utils
     }
 }
 
-namespace TaskDialogInterop
-{
-    public partial class TaskDialogOptions
-    {
-        public System.Windows.Window Owner { get; set; }
-    }
-}
-
 namespace TormeraComponents
 {
     /// <summary>
@@ -324,11 +316,11 @@ namespace TormeraComponents
     }
 }
 
-namespace DialogAPI
+namespace Dialog_API
 {
-    public partial class Instance
+    public partial class DialogAPI
     {
-        public static void ShowPreBuyDialog(object feature, ManagedInterfaces.EnumTormeraFeatures tormeraFeature, object owner)
+        public void ShowPreBuyDialog(object feature, ManagedInterfaces.EnumTormeraFeatures tormeraFeature, object owner)
         {
         }
     }

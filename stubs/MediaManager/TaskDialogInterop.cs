@@ -9,6 +9,8 @@ namespace TaskDialogInterop
 
         bool SetMarqueeProgressBar(bool arg1);
 
+        void SetProgressBarMarquee(bool arg1, int arg2);
+
         void SetCustomButtonEnabledState(int arg1, bool arg2);
         bool ClickCustomButton(int arg1);
 
@@ -133,6 +135,7 @@ namespace TaskDialogInterop
 
         public bool AllowDialogCancellation { get; set; }
 
+        public System.Windows.Window Owner { get; set; }
         public static TaskDialogInterop.TaskDialogOptions Default { get; set; }
 
         public object MainIcon { get; set; }
@@ -200,8 +203,8 @@ namespace TaskDialogInterop
     public partial class VistaTaskDialogIcon
     {
 
-        public static object Error { get; set; }
-        public static object Warning { get; set; }
+        public static TaskDialogIcon Error { get; } = TaskDialogIcon.Error;
+        public static TaskDialogIcon Warning { get; } = TaskDialogIcon.Warning;
     }
 
     public enum VistaTaskDialogNotification

@@ -160,4 +160,10 @@ namespace TormeraComponents.ViewHistory
         }
     }
 
+
+    public partial class OptionsHistoryItem
+    {
+        public string PageTitle { get; set; }
+    }
+
 }

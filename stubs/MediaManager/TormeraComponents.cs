@@ -61,9 +61,6 @@ namespace TormeraComponents
         {
         }
 
-        public void triggerSearch(BelsaTra.Utils.WishableInterface arg1)
-        {
-        }
 
         public void RetrieveCompilation(string compilation)
         {
@@ -1248,7 +1245,7 @@ namespace TormeraComponents
 
         public bool HasDashboardConvert { get; set; }
 
-        public char AppName4GUI { get; set; }
+        public string AppName4GUI { get; set; }
 
         public bool IsPelmerelTVRecorder { get; set; }
 
@@ -2211,5 +2208,13 @@ namespace TormeraComponents
         }
     }
 
+
+
+    public partial class WishHelper
+    {
+        public static void RegisterWishCommands(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1)
+        {
+        }
+    }
 
 }
