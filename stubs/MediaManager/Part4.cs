@@ -303,14 +303,6 @@ namespace BelsaTra.Utils
     }
 }
 
-namespace TaskDialogInterop
-{
-    public partial class TaskDialogOptions
-    {
-        public System.Windows.Window Owner { get; set; }
-    }
-}
-
 namespace TormeraComponents
 {
     /// <summary>

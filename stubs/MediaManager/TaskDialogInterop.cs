@@ -120,6 +120,8 @@ namespace TaskDialogInterop
 
     public partial class TaskDialogOptions
     {
+        public System.Windows.Window Owner { get; set; }
+
 
         public System.Func<TaskDialogInterop.IActiveTaskDialog, TaskDialogInterop.VistaTaskDialogNotificationArgs, object, bool> Callback { get; set; }
 
