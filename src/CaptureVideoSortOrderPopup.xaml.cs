@@ -9,6 +9,8 @@ using ManagedInterfaces;
 
 namespace CytaRo
 {
+	public delegate void SortOrderChangedDelegate(CaptureVideoSortOrderViewModel.SortOrderItem selectedItem);
+
 	/// <summary>
 	/// Interaction logic for CaptureVideoSortOrderPopup.xaml
 	/// </summary>

@@ -661,4 +661,9 @@ namespace BelsaTra.RSControls
 
 
 
+
+
+
+
+
 }

@@ -445,4 +445,29 @@ namespace BelsaTra.Utils
         public System.Windows.Visibility Visibility { get; set; }
     }
 
+
+
+
+
+
+
+
+
+
+    public delegate void SortOrderChangedDelegate(object item);
+
+
+
+
+
+    public class AlbumInfo4
+    {
+        public string NormalText { get; set; }
+    }
+
+    public class ArtistInfo3
+    {
+        public string NormalText { get; set; }
+    }
+
 }

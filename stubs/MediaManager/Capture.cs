@@ -122,6 +122,10 @@ namespace Capture
         }
 
         public bool IsFeatureVisible { get; set; }
+
+        public Capture.ItemSaver ItemSaver { get; set; }
+
+        public string Id { get; set; }
     }
 
     public partial class CaptureSessionInfo
@@ -530,7 +534,7 @@ namespace Capture
 
         System.Collections.Generic.Dictionary<string, string> GetGenreDictionary();
 
-        Capture.InternalRecordingInfo InternalRecording { get; set; }
+        TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel InternalRecording { get; set; }
 
         Capture.ActiveSession ActiveSession { get; set; }
 
@@ -555,7 +559,7 @@ namespace Capture
 
         Capture.ActiveAudioPanel ActivePanel { get; set; }
 
-        void SetActivePanel(Capture.ActiveAudioPanel recordingSessionWindow, bool arg2, bool arg3);
+        void SetActivePanel(Capture.ActiveAudioPanel recordingSessionWindow, bool arg2 = false, bool arg3 = false);
 
         void ReportResolvingStatus(int count, object preview, string associatedSourceKey, string info, bool arg5);
     }
@@ -970,7 +974,7 @@ namespace Capture
 
         public object AssociatedPluginName { get; set; }
 
-        public object FullTitle { get; set; }
+        public string FullTitle { get; set; }
 
         public string Album { get; set; }
 
@@ -1062,14 +1066,6 @@ namespace Capture
         public bool IsDefaultForHighSpeedRecording { get; set; }
     }
 
-    public partial class ResolvingMode
-    {
-
-        public static object MainLink { get; set; }
-
-        public static object ResolveOnlyForSingleOrVideoLink { get; set; }
-        public static object Preview { get; set; }
-    }
 
     public partial class RunningParams
     {
@@ -1193,6 +1189,8 @@ namespace Capture
         public string GroupName { get; set; }
 
         public object SiteUrlForFavIcon { get; set; }
+
+        public System.Windows.Media.Imaging.BitmapSource DarkSkinsLogoBitmapSource { get; set; }
     }
 
     public enum SoundContentType
@@ -1404,6 +1402,7 @@ namespace Capture
         DownloadExternal,
         DontRecord,
         DownloadIntegrated,
+        ConvertAndBurnToVideo,
         }
     }
 
@@ -1627,7 +1626,7 @@ namespace Capture
 
         public string TotalCompletedInfo { get; set; }
 
-        public System.Windows.Media.Imaging.BitmapImage PreviewLiveThumbnail { get; set; }
+        public object PreviewLiveThumbnail { get; set; }
 
         public void hideFrameRateDifferentThenInOptionsHint()
         {
@@ -1670,6 +1669,8 @@ namespace Capture
         public string GroupName { get; set; }
 
         public string SiteSourceKey { get; set; }
+
+        public string SiteUrl { get; set; }
     }
 
     public partial class DataModelInfo3
@@ -1774,6 +1775,10 @@ namespace Capture
         {
         }
         public void SaveItem(Capture.CapturedItem item)
+        {
+        }
+
+        public void DeleteItem(bool forceListItemRemove, Capture.CapturedItem item, bool forceItemWasLinked)
         {
         }
     }
@@ -2193,5 +2198,10 @@ namespace Capture
     public class ShowDialog
     {
     }
+
+
+
+
+
 
 }

@@ -140,7 +140,7 @@ namespace Dashboard
     public partial class GlobalCaptureMethodItem
     {
 
-        public Dashboard.Method Method { get; set; }
+        public Dashboard.CaptureMethodInfo Method { get; set; }
         public bool IsMusic { get; set; }
     }
 

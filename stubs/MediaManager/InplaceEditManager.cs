@@ -188,4 +188,7 @@ namespace InplaceEditManager
 
 
 
+
+
+
 }

@@ -181,3 +181,96 @@ namespace Capture
         object HasVisibleItems { get; set; }
     }
 }
+
+namespace Capture
+{
+    public enum ResolvingMode
+    {
+        Preview,
+        MainLink,
+        ResolveOnlyForSingleOrVideoLink,
+    }
+
+    public partial class ComparableSizeInfo : System.IComparable
+    {
+        public int CompareTo(object obj)
+        {
+            return 0;
+        }
+    }
+}
+
+namespace TormeraCapture.Shared.DownloadLinks
+{
+    public partial class DragAndDropItem
+    {
+        public Capture.SiteSessionInfo SessionInfo { get; set; }
+
+        public System.Collections.Generic.List<string> Urls { get; set; }
+    }
+
+    public partial class LinksResolver
+    {
+        public static System.Threading.Tasks.Task<System.Collections.Generic.List<Capture.LinkDescription>> GetMultipeLinksDescriptionAsync(string info, Capture.ICaptureAudioDataModel captureAudioDataModel, Capture.ResolvingMode resolvingMode)
+        {
+            return System.Threading.Tasks.Task.FromResult(new System.Collections.Generic.List<Capture.LinkDescription>());
+        }
+    }
+}
+
+namespace TormeraCapture.Shared.InternalRecording
+{
+    public partial class InternalRecordingViewModel
+    {
+        public void StopRecording(bool arg1)
+        {
+        }
+
+        public System.Threading.Tasks.Task StartRecording()
+        {
+            return default;
+        }
+
+        public bool IsRecordingStarted()
+        {
+            return default;
+        }
+
+        public void SetFuncGetNewCaptureBrowserControl(System.Func<TormeraWebBrowsers.TormeraWebBrowser> getCaptureWebBrowserControl)
+        {
+        }
+    }
+}
+
+namespace InplaceEditManager
+{
+    public partial class InplaceTagsTextBox : System.Windows.Controls.TextBox
+    {
+    }
+}
+
+namespace Capture
+{
+    public partial class SiteHintBrowser
+    {
+        public virtual bool IsRunning(out RunningParams param)
+        {
+            param = default;
+            return false;
+        }
+
+        public virtual bool Launch(LaunchParams param)
+        {
+            return false;
+        }
+    }
+}
+
+
+namespace Dashboard
+{
+    public partial class CaptureMethodInfo
+    {
+        public object Method { get; set; }
+    }
+}

@@ -7,4 +7,6 @@ namespace TormeraCapture.Audio.ViewModel.RecordingSession
     {
     }
 
+
+
 }

@@ -52,4 +52,16 @@ namespace TormeraCapture.Plugins.InfoBox
         public bool HasUsageRestrictions { get; set; }
     }
 
+
+
+
+
+    public class BusinessLogicBridgeInfo
+    {
+        public void SavePluginConfig(uint arg1)
+        {
+        }
+    }
+
+
 }

@@ -77,10 +77,10 @@ namespace TormeraCapture.Shared.AudioVideoRecording.Model
     public partial class RecordingOptionViewer<T>
     {
 
-        public void OnIncludedOptionSelected(TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<object> recordingOption)
+        public void OnIncludedOptionSelected(TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<T> recordingOption)
         {
         }
-        public void OnOptionSelected(TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<object> selectedOption)
+        public void OnOptionSelected(TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<T> selectedOption)
         {
         }
     }

@@ -14,9 +14,7 @@ namespace TormeraCapture.Shared.DownloadLinks
     public partial class DragAndDropItem
     {
 
-        public TormeraCapture.Shared.DownloadLinks.SessionInfoInfo SessionInfo { get; set; }
 
-        public TormeraCapture.Shared.DownloadLinks.Urls Urls { get; set; }
 
         public bool SessionInfoResolved { get; set; }
 
@@ -48,10 +46,6 @@ namespace TormeraCapture.Shared.DownloadLinks
             return default;
         }
 
-        public static System.Threading.Tasks.Task<System.Collections.Generic.List<Capture.LinkDescription>> GetMultipeLinksDescriptionAsync(string info, Capture.ICaptureAudioDataModel captureAudioDataModel, object preview)
-        {
-            return default;
-        }
     }
 
     public partial class SessionInfoInfo

@@ -75,6 +75,14 @@ namespace TormeraCapture.Shared.InternalRecording
 
         public TormeraCapture.Shared.InternalRecording.InternalRecordingWindowMode Mode { get; set; }
         public System.Windows.FrameworkElement ParentFrameworkElement { get; set; }
+
+        public void SetParentFrameworkElementForWindow(System.Windows.Controls.Grid browserHolderContainer)
+        {
+        }
+
+        public void SetFuncGetNewInternalRecordingWindow(System.Func<TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel, System.Windows.Window> getInternalAudioRecordingWindow)
+        {
+        }
     }
 
 }

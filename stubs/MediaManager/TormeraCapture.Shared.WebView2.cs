@@ -21,4 +21,7 @@ namespace TormeraCapture.Shared.WebView2
 
 
 
+
+
+
 }

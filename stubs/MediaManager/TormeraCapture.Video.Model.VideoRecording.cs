@@ -5,4 +5,7 @@ namespace TormeraCapture.Video.Model.VideoRecording
     public class RecordingSubtitleOption
     {
     }
+
+
+
 }

@@ -110,5 +110,6 @@ namespace TormeraWebBrowsers
         public TormeraWebBrowser(object captureBrowser, bool arg2)
         {
         }
+
     }
 }

@@ -1352,6 +1352,19 @@
 
     public class PluginWithSpeedLimitsByName
     {
+
+        public uint GetPluginId()
+        {
+            return default;
+        }
+
+        public RecordingSpeedsInfo2 GetRecordingSpeeds()
+        {
+            return default;
+        }
+        public RecordingSpeedInfo2 RecordingSpeed { get; set; }
+
+        public object IsRecommendedSpeedSelected { get; set; }
     }
 
 
@@ -1366,5 +1379,72 @@
             set { }
         }
         public int Count { get; set; }
+    }
+
+
+
+
+
+
+
+
+
+
+    public class SelectedItemsInfo7
+    {
+
+        public Capture.CapturedItem this[int arg1]
+        {
+            get { return default; }
+            set { }
+        }
+        public int Count { get; set; }
+    }
+
+
+    public class PluginsViewModelInfo
+    {
+
+        public BusinessLogicBridge BusinessLogicBridge { get; set; }
+
+        public bool IsInitialized { get; set; }
+        public MultiPluginsViewModelInfo MultiPluginsViewModel { get; set; }
+    }
+
+
+    public class MultiPluginsViewModelInfo
+    {
+
+        public void SetDefaultHighSpeedRecording(string pluginName)
+        {
+        }
+
+        public void SetNormalSpeedRecording(string pluginName)
+        {
+        }
+
+        public void Update()
+        {
+        }
+        public PluginWithSpeedLimitsByName GetPluginWithSpeedLimitsByName(string pluginName)
+        {
+            return default;
+        }
+    }
+
+
+    public class RecordingSpeedInfo2
+    {
+        public uint Speed { get; set; }
+
+        public object IsDefault { get; set; }
+    }
+
+    public class RecordingSpeedsInfo2
+    {
+        public RecordingSpeedInfo2 First(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
     }
 

@@ -80,3 +80,47 @@ namespace CytaRo.Tests
         }
     }
 }
+
+namespace CytaRo.Tests
+{
+    using System.Collections;
+    using System.ComponentModel;
+    using System.Reflection;
+
+    public class Part2CaptureAudioTableViewComparerTests
+    {
+        private static IComparer Comparer(ListSortDirection direction, string sortBy)
+        {
+            var type = typeof(MergedObservableCollection<>).Assembly.GetType("CytaRo.TabCapture.Common.CaptureAudioTableViewComparer", true);
+            return (IComparer)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { direction, sortBy }, null);
+        }
+
+        private static CapturedItem Item(string title, bool queued = false) =>
+            new CapturedItem { IsQueuedItem = queued, CoreItem = new CoreItemInfo { Tags = new TagsInfo { Title = title } } };
+
+        [Theory]
+        [InlineData(ListSortDirection.Ascending)]
+        [InlineData(ListSortDirection.Descending)]
+        public void QueuedItemsStayLastWhateverTheDirection(ListSortDirection direction)
+        {
+            var comparer = Comparer(direction, "CoreItem.Tags.Title");
+            var queued = Item("a", queued: true);
+            var done = Item("z");
+            Assert.Equal(1, comparer.Compare(queued, done));
+            Assert.Equal(-1, comparer.Compare(done, queued));
+        }
+
+        [Fact]
+        public void DirectionFlipsTheKeyComparisonAndUnknownKeyGivesMinusOne()
+        {
+            var a = Item("a");
+            var b = Item("b");
+            Assert.True(Comparer(ListSortDirection.Ascending, "CoreItem.Tags.Title").Compare(a, b) < 0);
+            Assert.True(Comparer(ListSortDirection.Descending, "CoreItem.Tags.Title").Compare(a, b) > 0);
+
+            var unknown = Comparer(ListSortDirection.Ascending, "NoSuchKey");
+            Assert.Equal(-1, unknown.Compare(a, b));
+            Assert.Equal(-1, unknown.Compare(b, a));
+        }
+    }
+}

@@ -155,7 +155,7 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
                     this.dragAndDropItemInfo.Info = info;
                     this.dragAndDropItemInfo.Urls = links;
 
-                    var sessionInfo = DragAndDropHelper.GetLinkedSessionInfoFromDragAndDropInfo(checkRealLinkedSessionInfo: true, info, this.captureDataModel);
+                    var sessionInfo = DragAndDropHelper.GetLinkedSessionInfoFromDragAndDropInfo(isAudio: true, info, this.captureDataModel);
 
                     if (sessionInfo != null)
                     {

@@ -5,7 +5,6 @@ using TormeraComponents.Utils;
 using CytaRo.TabCapture.Shared.ViewModel;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
-using BelsaTra.Utils.GUIUtils;
 
 namespace CytaRo.TabCapture.Shared.View.CaptureDialogs
 {

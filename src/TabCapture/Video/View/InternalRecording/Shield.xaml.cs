@@ -319,7 +319,7 @@ namespace CytaRo.TabCapture.Video.View.InternalRecording
                         GUIUtils.GetStringResource("CaptureVideo_InternalRecording_Title_Text"),
                         GUIUtils.GetStringResource("CaptureVideo_ShieldWindow_EventsLock_Message_Text"),
                         GUIUtils.GetStringResource("CaptureVideo_ShieldWindow_EventsLock_Description_Text"),
-                        okButtonText: GUIUtils.GetStringResource("CaptureVideo_ShieldWindow_ProceedButton_Text")
+                        null, yesOptionButtonText: GUIUtils.GetStringResource("CaptureVideo_ShieldWindow_ProceedButton_Text")
                     );
 
                 if (allowMouseEvents)
