@@ -1,6 +1,7 @@
-using TormeraComponents.TormeraBaseInterfaces;
 using TormeraComponents.TaskDialogs;
 using BelsaTra.Utils;
+using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 
 namespace CytaRo.Common;
 

@@ -3,6 +3,8 @@ using TormeraComponents;
 using TormeraComponents.TaskDialogs;
 using EncodingProfiles;
 using BelsaTra.Utils;
+using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 
 namespace CytaRo.EncodingProfiles
 {

@@ -61,7 +61,7 @@ namespace CytaRo.Options
         public System.Windows.Input.ICommand CustomizeSavingCommand { get; }
         private void OnCustomizeSaving()
         {
-            TormeraCapture.Audio.CaptureAudioSettingsDialog.Execute(true);
+            CaptureAudioSettingsDialog.Execute(true);
         }
 
         /// <summary>

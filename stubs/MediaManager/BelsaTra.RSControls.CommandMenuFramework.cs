@@ -6,7 +6,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
-    public partial class CmfPropertiesSelector : System.Windows.UIElement
+    public partial class CmfPropertiesSelector : System.Windows.DependencyObject
     {
 
         public virtual System.Windows.VerticalAlignment? GetVerticalAlignment(object item, System.Windows.DependencyObject container)
@@ -169,6 +169,51 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     public static partial class ObjectExtensions
     {
         public static ImproveFiles.FirstOrDefault FirstOrDefault(this object source)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class CommandMenuTracks
+    {
+    }
+
+
+    public partial class Cmf
+    {
+    }
+
+    public partial class CommandMenuRadioForArtists
+    {
+        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
+    }
+
+
+    public partial class Cmf
+    {
+    }
+
+    public partial interface ICommandMenuHost
+    {
+        BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu { get; set; }
+    }
+
+    public partial interface ICommandMenuWithWishes
+    {
+    }
+
+    public partial class UnwishItemFilter
+    {
+        public static bool CanUnwishItem(Wishlist.IWishableItem item)
+        {
+            return default;
+        }
+    }
+
+    public partial class WishItemFilter
+    {
+        public static bool CanWishItem(Wishlist.IWishableItem item)
         {
             return default;
         }

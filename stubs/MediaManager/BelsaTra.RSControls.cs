@@ -149,7 +149,7 @@ namespace BelsaTra.RSControls
 
     public partial class EncodingQualitiesManager
     {
-        public void SelectEncodingOption(EncodingQualityOption option, bool arg2)
+        public void SelectEncodingOption(TormeraComponents.EncodingQualityOption option, bool arg2)
         {
         }
     }
@@ -600,6 +600,7 @@ namespace BelsaTra.RSControls
 
     public partial class CommandMenuVideoMiniWindow
     {
+        public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
     public partial class CurrentPlaylistControl
@@ -623,10 +624,6 @@ namespace BelsaTra.RSControls
     }
 
     public partial class PlaylistsControl
-    {
-    }
-
-    public partial class PostProcessingDialog
     {
     }
 
@@ -655,11 +652,139 @@ namespace BelsaTra.RSControls
     }
 
 
+    public partial class AudioCutterUserControl
+    {
+    }
+
+    public partial class CommandMenuExportPlaylist
+    {
+    }
+
+    public partial class CoverControlWithSuggestions
+    {
+    }
+
+    public partial class EditMode_Toolbar
+    {
+    }
+
+    public partial class ExtendedScrollBar
+    {
+    }
+
+    public partial class MultiPluginsFooter
+    {
+    }
+
+    public partial class ProgressControl
+    {
+    }
+
+    public partial class SearchToolbar_SearchButtons
+    {
+    }
+
+    public partial class SecondaryFrameWindowButtons
+    {
+    }
+
+    public partial class VideoParentControl
+    {
+    }
+
+    public partial class Vlc
+    {
+    }
+
+
+    public partial class DragTargetUserControl
+    {
+    }
+
+
+    public partial class DialogAPIWebBrowser
+    {
+    }
+
+    public partial class EditableTextBox_Lyrics
+    {
+    }
+
+    public partial class NewsCtrl
+    {
+    }
+
+    public partial class ThumbnailControl
+    {
+    }
+
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class CaptureDataModelInfo2
+    {
+        public object VideoDataModel { get; set; }
+    }
 
 
 
 
 
+
+
+
+    public partial class DeviceConfigPopup
+    {
+
+        public void ToggleVisibility(BelsaTra.RSControls.WPFComboBox arg1, bool arg2)
+        {
+        }
+        public void ReleaseCapture()
+        {
+        }
+    }
+
+    public partial class FileBrowserUserControl
+    {
+        public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
+        {
+        }
+    }
+
+    public partial class MainWnd
+    {
+    }
+
+    public partial class MoDeviceUserCtrl
+    {
+    }
+
+    public partial class MusicUniverseCanvas
+    {
+
+        public object DataContext { get; set; }
+        public void Reset()
+        {
+        }
+    }
+
+    public partial class MusicUniverseUserControl
+    {
+    }
+
+    public partial class PasteVideoLinkControl
+    {
+    }
+
+    public partial class PinStateSelector
+    {
+        public object DataModel { get; set; }
+    }
+
+    public partial class SearchToolbar_SearchButtons
+    {
+    }
 
 
 

@@ -187,6 +187,23 @@ namespace BelsaTra.Utils
 
     public partial class AttributeSettings
     {
+        public enum AttributeType
+        {
+            Channels,
+            GPUBitRate,
+            AudioBitRate,
+            VideoBitRate,
+            FrameRate,
+            FrameSize,
+        }
+
+        public void SetVBRWithValueCache(bool? isChecked)
+        {
+        }
+
+        public BelsaTra.Utils.AttributeSettings.AttributeType Type { get; set; }
+
+        public object ModeSelection { get; set; }
     }
 
     public enum AudioChannelsType
@@ -380,17 +397,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class BrushAdorner
-    {
-
-        public BrushAdorner(System.Windows.FrameworkElement adornedElement, System.Windows.Media.SolidColorBrush arg2, System.Windows.Rect arg3)
-        {
-        }
-        public BrushAdorner()
-        {
-        }
-    }
-
     public partial class CaptureEncodingProfileManager
     {
 
@@ -461,7 +467,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ChromiumWebBrowser : System.Windows.UIElement
+    public partial class ChromiumWebBrowser
     {
 
         public Dialog_API.WebCtrlDataModel DataContext { get; set; }
@@ -706,20 +712,12 @@ namespace BelsaTra.Utils
 
     public static partial class DependencyObjectExtensions
     {
-        public static System.Windows.FrameworkElement FindAncestor<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
 
         public static object FindVisualDescendantByType<T1>(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
             return default;
         }
 
-        public static System.Windows.Controls.ListBoxItem FindVisualAncestorByType<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
 
         public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
@@ -865,13 +863,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public enum EGuiState
-    {
-        Miniplayer,
-        itemDisplayOnly,
-        miniPlayer,
-        normalView,
-    }
 
     public enum EMfcOptionsPages
     {
@@ -1204,22 +1195,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class FooterPluginsStateViewModel
-    {
-
-        public void SetPluginsStateNotifier(BelsaTra.Utils.PluginsStateNotifier stateNotifier)
-        {
-        }
-
-        public void SetBusinessLogicBridge(object businessLogicBridge)
-        {
-        }
-
-        public void AnalizeLocalPlugins(bool arg1)
-        {
-        }
-        public BelsaTra.Utils.FooterModel FooterModel { get; set; }
-    }
 
     public enum FrameRateType
     {
@@ -1247,25 +1222,13 @@ namespace BelsaTra.Utils
 
     public static partial class FrameworkElementExtensions
     {
-        public static BelsaTra.Utils.VisualChild FindVisualChild<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
 
         public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
         {
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
 
-        public static BelsaTra.RSControls.WPFWindow FindVisualAncestorByType<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
     }
 
     public partial class GUIUtils
@@ -1322,16 +1285,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, object arg2)
-        {
-            return default;
-        }
 
-        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject arg2, out object treeLevel)
-        {
-            treeLevel = default;
-            return default;
-        }
 
         public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
         {
@@ -1397,19 +1351,12 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void SetWindowOwner_MainWnd(BelsaTra.Utils.WaitingWindow waitingWindow)
-        {
-        }
 
         public static bool IsMouseReallyOver(System.Windows.FrameworkElement fe)
         {
             return default;
         }
 
-        public static System.Windows.Controls.Canvas FindVisualChild<T1>(BelsaTra.Utils.Ancestor arg1)
-        {
-            return default;
-        }
     }
 
     public partial class GenUtils
@@ -1431,11 +1378,6 @@ namespace BelsaTra.Utils
         }
 
         public static string normalizeStationName4DirectLinks(string stationName)
-        {
-            return default;
-        }
-
-        public static double ObjectToDouble(string arg1)
         {
             return default;
         }
@@ -1484,15 +1426,7 @@ namespace BelsaTra.Utils
 
     public static partial class GridExtensions
     {
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
 
-        public static object FindVisualChild<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
     }
 
     public partial class Group
@@ -1621,6 +1555,8 @@ namespace BelsaTra.Utils
 
         bool ShowLegalWarning_SaveMusic { get; set; }
         bool ShowLegalWarning_SearchMusicRecord { get; set; }
+
+        bool ShowLegalWarning_MusicWishes { get; set; }
     }
 
     public partial interface IDirectoryInfo
@@ -1672,6 +1608,11 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static object SafeSingleOrDefault(this System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> source)
+        {
+            return default;
+        }
     }
 
     public partial interface IExportPlaylistFromContextMenu
@@ -1687,8 +1628,6 @@ namespace BelsaTra.Utils
 
     public partial interface IFilterOptionsCfg
     {
-
-        object CurrentSimpleMode { get; set; }
         bool? IsFilterToAvoidArtists { get; set; }
     }
 
@@ -1990,21 +1929,9 @@ namespace BelsaTra.Utils
         public static bool IsChecked { get; set; }
     }
 
-    public partial class InitialisingFailedDialog
-    {
-    }
 
-    public partial class InitialisingInProgressDialog
-    {
-    }
 
-    public partial class InitialisingSucceedDialog
-    {
-    }
 
-    public partial class InstallDialog
-    {
-    }
 
     public partial class InstallPackagesCommand
     {
@@ -2012,6 +1939,8 @@ namespace BelsaTra.Utils
         {
         Completed,
         }
+
+        public BelsaTra.Utils.InstallPackagesCommand.ExecutionState State { get; set; }
     }
 
     public partial class Interaction
@@ -2133,15 +2062,6 @@ namespace BelsaTra.Utils
         public static object CurrentLanguage { get; set; }
     }
 
-    public partial class LeftPaneCalculatedValues
-    {
-        public static BelsaTra.Utils.LeftPaneCalculatedValues Instance { get; set; }
-
-        public System.Windows.Thickness GroupMargin_USE { get; set; }
-
-        public double LeftPaneItemHeight { get; set; }
-    }
-
     public enum LeftViewFilterType
     {
         ByTime,
@@ -2190,15 +2110,7 @@ namespace BelsaTra.Utils
 
     public static partial class ListBoxItemExtensions
     {
-        public static MediaManager.TabMae.MaeListBox FindAncestor<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
     }
 
     public static partial class ListExtensions
@@ -2215,10 +2127,6 @@ namespace BelsaTra.Utils
 
     public static partial class ListViewExtensions
     {
-        public static object FindVisualChild<T1>(this System.Windows.Controls.ListView source)
-        {
-            return default;
-        }
 
         public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
         {
@@ -2316,28 +2224,6 @@ namespace BelsaTra.Utils
         {
         }
         public LogicalTrack()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenLoggedIn
-    {
-
-        public void ShowDialog()
-        {
-        }
-
-        public LoginDialogWhenLoggedIn(TormeraComponents.MainWndBase arg1, TormeraComponents.ITormeraLogin tormeraLoginInterface)
-        {
-        }
-        public LoginDialogWhenLoggedIn()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenNotLoggedIn
-    {
-        public static void ShowLoginDialog(TormeraComponents.ITormeraLogin tormeraLoginInterface)
         {
         }
     }
@@ -2636,16 +2522,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class NewChannel
-    {
-
-        public object Name { get; set; }
-        public BelsaTra.Utils.Url Url { get; set; }
-
-        public object Genre { get; set; }
-
-        public object CountryCode { get; set; }
-    }
 
     public partial class NewSessionEventsArgs
     {
@@ -2991,6 +2867,10 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
+        {
+        }
+
         public static void DownloadItem(this object source, BelsaTra.Utils.QualityItem qualityItem, object arg2, string languageId)
         {
         }
@@ -3050,18 +2930,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OneWayConverter<T>
-    {
-    }
-
-    public partial class OneWayMultiConverter<T1, T2>
-    {
-    }
-
-    public partial class OptionsAndStuffPopup
-    {
     }
 
     public partial class OptionsDataModel
@@ -3254,11 +3122,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum PlaylistSortToStringConverter
-    {
-        resources,
-    }
-
     public partial class PlaylistsMenu
     {
 
@@ -3297,12 +3160,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class PluginsStateNotifier
-    {
-        public void AddListener(System.Func<object> arg1)
-        {
-        }
-    }
 
     public partial class PrimaryTags
     {
@@ -3548,7 +3405,6 @@ namespace BelsaTra.Utils
     public partial class RadioAndWishesFilterDataModel
     {
 
-        public static BelsaTra.Utils.ValidationResultInfo ValidationResult { get; set; }
 
         public bool IsCalledFromOptions { get; set; }
 
@@ -3559,10 +3415,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object SaveToConfig()
-        {
-            return default;
-        }
     }
 
     public enum RadioHistoryItemActionTypes
@@ -3621,7 +3473,6 @@ namespace BelsaTra.Utils
 
         public object StationsAvailableForBrowsing { get; set; }
 
-        public static BelsaTra.Utils.ERestrictType eRestrictType { get; set; }
 
         public void NotifyUpdateAdvancedSettings()
         {
@@ -3654,7 +3505,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object RestrictType { get; set; }
 
         public void SaveToConfig(object arg1)
         {
@@ -4032,10 +3882,6 @@ namespace BelsaTra.Utils
 
     public partial class StringNoLocale
     {
-        public static string format(string arg1, double scaledVideoRect_L, double scaledVideoRect_T)
-        {
-            return default;
-        }
     }
 
     public partial class SubtitleFileCollection
@@ -4044,12 +3890,6 @@ namespace BelsaTra.Utils
 
     public partial class TVProgramsZoomInfo
     {
-
-        public BelsaTra.Utils.RetryFullScreenIntervalMilliSecs retryFullScreenIntervalMilliSecs { get; set; }
-
-        public BelsaTra.Utils.VideoRect videoRect { get; set; }
-
-        public BelsaTra.Utils.BrowserSize browserSize { get; set; }
 
         public bool fullScreen { get; set; }
         public bool hideVideoControls { get; set; }
@@ -4077,50 +3917,6 @@ namespace BelsaTra.Utils
         public System.Collections.Generic.List<FileVm> FilteredFiles { get; set; }
 
         public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; }
-    }
-
-    public enum TabButtonGroupType
-    {
-        eMixedObservation,
-        MobileOffline,
-    }
-
-    public partial class TabButtonSelectionData
-    {
-
-        public TormeraComponents.TabResNames TabResourceType { get; set; }
-
-        public ManagedInterfaces.TormeraTabs TabButtonsSelection { get; set; }
-
-        public bool IsButtonVisible { get; set; }
-        public BelsaTra.Utils.TabButtonGroupType OwnerGroupType { get; set; }
-    }
-
-    public partial class TabConverter
-    {
-
-        public static void RegisterMessages()
-        {
-        }
-
-        public void BurnAudiobooks()
-        {
-        }
-
-        public void AddFiles()
-        {
-        }
-
-        public TabConverter(System.ValueType tabInitData)
-        {
-        }
-
-        public TabConverter()
-        {
-        }
-        public void SetBusinessLogic(Converter.IConverterService arg1)
-        {
-        }
     }
 
     public partial class TabConverterViewModel
@@ -4163,86 +3959,11 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class TabMusic
-    {
-
-        public TabMusic(System.ValueType tabInitData)
-        {
-        }
-
-        public TabMusic()
-        {
-        }
-
-        public void importSpotifyPlaylist()
-        {
-        }
-
-        public void openSearchUserControl(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType? tab)
-        {
-        }
-
-        public void setMoBusinessLogic(MOP.IMoTabBusinessLogic arg1)
-        {
-        }
-
-        public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic arg1)
-        {
-        }
-
-        public void browseTopArtists(bool arg1, bool isMusicUniverse)
-        {
-        }
-
-        public void selectCompilationInTopSongs(BelsaTra.ArtistBrowser.CompilationProposal item)
-        {
-        }
-        public void searchForNewProposal(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType tab)
-        {
-        }
-
-        public void setSearchAndWishesBusinessLogic(Wishlist.WishesAndSearchBusinessLogicBase arg1, System.Action<bool> exitTormera)
-        {
-        }
-
-        public void searchForNewProposal_RadioStation(object streamItem)
-        {
-        }
-
-        public void startTormeraUniverse()
-        {
-        }
-    }
-
-    public partial class TabRadio
-    {
-
-        public TabRadio(System.ValueType tabInitData)
-        {
-        }
-
-        public TabRadio()
-        {
-        }
-
-        public void showStationsRestrictionsDialog()
-        {
-        }
-
-        public void SearchStation(string freeSearchString, bool arg2)
-        {
-        }
-
-        public void SetJobLimitBussinessLogic(TormeraComponents.JobLimitBusinessLogicCSS arg1)
-        {
-        }
-        public void SetBussinessLogic(BelsaTra.Utils.IRadioBussinessLogic arg1)
-        {
-        }
-    }
-
     public partial class TabRadioNormalView
     {
+        public void StartOrChange_RecordingJob()
+        {
+        }
     }
 
     public partial class TabTVAddCustom
@@ -4343,10 +4064,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object ParseTormeraId(string arg1)
-        {
-            return default;
-        }
     }
 
     public partial class TormeraTrayIcon
@@ -4396,10 +4113,6 @@ namespace BelsaTra.Utils
 
     public static partial class TreeViewItemExtensions
     {
-        public static object FindAncestor<T1>(this System.Windows.Controls.TreeViewItem source)
-        {
-            return default;
-        }
     }
 
     public partial class UIDispatcher
@@ -4426,7 +4139,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.DispatcherInfo Dispatcher { get; set; }
         public static void BeginInvoke(System.Action arg1)
         {
         }
@@ -4538,7 +4250,6 @@ namespace BelsaTra.Utils
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SaveMusic_Delegate { get; set; }
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SearchMusicRecord_Delegate { get; set; }
 
-        public static object LegalWarning_MusicWishes_Delegate { get; set; }
     }
 
     public partial class UserTVHelper
@@ -4579,28 +4290,6 @@ namespace BelsaTra.Utils
     public partial class Values
     {
         public static int Length { get; set; }
-    }
-
-    public partial class VcdBurningStartedDelegate
-    {
-
-        public VcdBurningStartedDelegate(System.Action vcdw_VcdBurningStarted)
-        {
-        }
-        public VcdBurningStartedDelegate()
-        {
-        }
-    }
-
-    public partial class VcdRippingStartedDelegate
-    {
-
-        public VcdRippingStartedDelegate(System.Action vcdw_VcdRippingStarted)
-        {
-        }
-        public VcdRippingStartedDelegate()
-        {
-        }
     }
 
     public enum VideoContainer
@@ -4793,7 +4482,7 @@ namespace BelsaTra.Utils
         public bool IsChecked { get; set; }
     }
 
-    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Panel
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.VirtualizingPanel
     {
 
         protected virtual bool AllowHorizontalScrolling()
@@ -5149,15 +4838,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum eRecordingTimerStatus
-    {
-        Missed,
-        Performed,
-        Stopping,
-        InProgress,
-        Starting,
-        Scheduled,
-    }
 
     public enum eRecordingTimerStopCode
     {
@@ -5315,12 +4995,6 @@ namespace BelsaTra.Utils
         public object edit { get; set; }
     }
 
-    public partial class ERestrictType
-    {
-
-        public object adminRestricted { get; set; }
-        public object eAdvanced { get; set; }
-    }
 
     public partial class EditableDataInfo3
     {
@@ -5592,12 +5266,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class ValidationResultInfo
-    {
-
-        public object MinGreaterThenMax { get; set; }
-        public object NonNumbersInMinMax { get; set; }
-    }
 
     public partial class VideoInfo
     {

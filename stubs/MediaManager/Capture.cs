@@ -1351,38 +1351,6 @@ namespace Capture
         }
     }
 
-    public partial class TabCaptureAudio
-    {
-
-        public TabCaptureAudio(System.ValueType tabInitData)
-        {
-        }
-
-        public TabCaptureAudio()
-        {
-        }
-        public void SetDataModel(Capture.ICaptureDataModel capDataModel)
-        {
-        }
-    }
-
-    public partial class TabCaptureVideo
-    {
-
-        public TabCaptureVideo(System.ValueType tabInitData)
-        {
-        }
-
-        public TabCaptureVideo()
-        {
-        }
-
-        public Capture.NormalView NormalView { get; set; }
-        public void SetDataModel(Capture.ICaptureDataModel capDataModel)
-        {
-        }
-    }
-
     public partial class TagsInformation
     {
 
@@ -2184,9 +2152,15 @@ namespace Capture
     }
 
 
+    public partial class CommandMenuCaptureVideo
+    {
+        public static object IsQueuedModeProperty { get; set; }
+    }
 
 
-    public static class ImageExtensions
+
+
+    public static partial class ImageExtensions
     {
         public static void EnableAutorecordingState(this System.Windows.Controls.Image source, bool arg1)
         {
@@ -2195,9 +2169,11 @@ namespace Capture
 
 
 
-    public class ShowDialog
+    public partial class ShowDialog
     {
     }
+
+
 
 
 

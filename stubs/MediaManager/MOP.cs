@@ -380,11 +380,8 @@ namespace MOP
 
         bool isImageItem();
 
-        MOP.ExtendedData GetExtendedData<T1>(string arg1, object arg2);
-
         bool isNormalItem();
 
-        void SetExtendedData(string arg1, HeaderItemExtension.IntBox arg2);
         bool isHeaderItem();
     }
 
@@ -779,10 +776,6 @@ namespace MOP
         public static object ExportToDevice { get; set; }
     }
 
-    public partial class MoTabNormalView
-    {
-    }
-
     public partial class MoTabViewModel
     {
 
@@ -862,6 +855,8 @@ namespace MOP
         public bool ShowOwnFileList { get; set; }
 
         public MOP.MoTab MoTab { get; set; }
+
+        public bool IsVisibleFirstDevice { get; set; }
     }
 
     public enum MoView
@@ -1065,8 +1060,6 @@ namespace MOP
     public partial class UIState
     {
 
-        public static bool IsCleaningDuplicatesMode { get; set; }
-
         public static bool ShowFilterBar { get; set; }
 
         public static bool IsDevicesTabVisible { get; set; }
@@ -1107,7 +1100,7 @@ namespace MOP
 
         public bool IsInplaceEditMode { get; set; }
 
-        public object findNextItemStartingWithStr(MOP.UVItemViewModel arg1, string keyStr)
+        public MOP.UVItemViewModel findNextItemStartingWithStr(MOP.UVItemViewModel arg1, string keyStr)
         {
             return default;
         }
@@ -1132,6 +1125,26 @@ namespace MOP
 
         public MOP.MoTabHolder.ClickedOnAllItem IsAllItem { get; set; }
         public bool IsNormalItem { get; set; }
+
+        public bool IsAlbum { get; set; }
+
+        public bool IsAllOrOtherItem { get; set; }
+
+        public MOP.UVItemType UVType { get; set; }
+
+        public bool IsImageItem { get; set; }
+
+        public bool IsHeaderItem { get; set; }
+
+        public MOP.UVItemViewModel.ItemTemplateType ItemTemplate { get; set; }
+
+        public bool IsDuplicateDeleted { get; set; }
+
+        public bool IsReviewed { get; set; }
+
+        public bool IsDuplicateVisible { get; set; }
+
+        public bool IsArtistType { get; set; }
     }
 
     public partial class UVListViewModel
@@ -1179,7 +1192,7 @@ namespace MOP
         public UVTreeViewModel()
         {
         }
-        public object SelectedItem { get; set; }
+        public MOP.UVItemViewModel SelectedItem { get; set; }
 
         public System.Collections.Generic.List<int> getItemPath(object item)
         {
@@ -1362,5 +1375,21 @@ namespace MOP
     {
         public bool IsEditItemMode { get; set; }
     }
+
+
+    public partial interface IMoView
+    {
+
+        System.Windows.FrameworkElement getAdornedElement(System.Windows.RoutedEventArgs e);
+
+        MOP.UVItemViewModel getSelectedItem();
+        MOP.UVItemListViewModel getItems();
+
+        void setSelectedItem(MOP.UVItemViewModel item);
+
+        MOP.UVItemViewModel getUVItemViewModel(System.Windows.RoutedEventArgs e);
+    }
+
+
 
 }

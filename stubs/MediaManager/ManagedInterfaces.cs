@@ -35,8 +35,6 @@ namespace ManagedInterfaces
     public partial class BindableObject
     {
 
-        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
-
         public void DelayNotify(int arg1, string arg2)
         {
         }
@@ -59,10 +57,6 @@ namespace ManagedInterfaces
             return default;
         }
 
-
-        public object IsInitialValue { get; set; }
-
-        public object IsDefaultValue { get; set; }
     }
 
     public partial class BroadcastCommands
@@ -255,24 +249,6 @@ namespace ManagedInterfaces
         ShowDialogForSingleLogin,
     }
 
-    public partial class EnumPluginFunctionality
-    {
-
-        public static ManagedInterfaces.EnumPluginFunctionality LocalPlayerPlugin { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality MusicPlugin { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality PluginFunctionality_Recording { get; set; }
-
-        public static ManagedInterfaces.EnumPluginFunctionality DownloadMethod { get; set; }
-        public static ManagedInterfaces.EnumPluginFunctionality Preview { get; set; }
-
-        public static object PluginFunctionality_WebBased { get; set; }
-
-        public static object Player { get; set; }
-
-        public static object PLUGIN_FUNC_COMMAND { get; set; }
-    }
 
     public enum EnumPluginState
     {
@@ -339,29 +315,6 @@ namespace ManagedInterfaces
 
         public static object IDC_TXT_InitialisingFailed_Question { get; set; }
         public static object IDC_TXT_Disconnect_Dialog_Question { get; set; }
-    }
-
-    public enum EnumTormeraFeatures
-    {
-        TV,
-        MusicStreaming,
-        VideoTracks,
-        AudioTracks,
-        Radio,
-        TVPlayer_Feature_Record,
-        Standard,
-        Ultra,
-        awAdvancedEditingOfRadioStationsListEnabled,
-        AACMassRip,
-        SynchPlainTextWithAudio,
-        NORMAL,
-        NEO_PROFILES,
-        UNLIMITED_IMPROVE_DAILY,
-        Boost_24_bit,
-        UpscaleVideo,
-        MyShare,
-        Videoupscaler,
-        ID3Autotag,
     }
 
     public partial class GlobalItem
@@ -432,6 +385,10 @@ namespace ManagedInterfaces
         public static string[] ToArrayIfNeeded(this System.Collections.Generic.IEnumerable<string> source)
         {
             return default;
+        }
+
+        public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
+        {
         }
     }
 
@@ -540,7 +497,6 @@ namespace ManagedInterfaces
 
     public partial interface IPluginsOperations
     {
-        ManagedInterfaces.LocalPluginByName GetLocalPluginByName(string pluginName);
     }
 
     public partial interface IRadioSettingsStarter
@@ -557,19 +513,6 @@ namespace ManagedInterfaces
 
         int MinHeight { get; }
         int MinWidth { get; }
-    }
-
-    public partial interface ITormeraKernel
-    {
-
-        void ShowNegativeFilterDialog();
-
-        string Get_WhatsNew_LinkFor_StartPage();
-        string Get_ShowTutorial_LinkFor_StartPage();
-
-        void ShowFilterSettingsAdvancedDialog(bool arg1, object value);
-
-        object getSelectedSearchPluginsCount();
     }
 
     public partial interface ITormeraSyncUiService
@@ -677,13 +620,6 @@ namespace ManagedInterfaces
         public static object Selected { get; set; }
     }
 
-    public partial class SkinFrameStrings
-    {
-
-        public string SkinName { get; set; }
-        public object DisplayedValue { get; set; }
-    }
-
     public partial class SourceKeyType
     {
 
@@ -749,6 +685,20 @@ namespace ManagedInterfaces
 
     public partial class TabAutorip
     {
+
+        public partial class RecordingToGenreDialog
+        {
+
+        public RecordingToGenreDialog(System.Windows.Window optionsWindow)
+        {
+        }
+        public RecordingToGenreDialog()
+        {
+        }
+        }
+
+
+
     }
 
     public partial class TagsCollection
@@ -848,145 +798,6 @@ namespace ManagedInterfaces
     {
     }
 
-    public enum TormeraTabViews
-    {
-        Portrait,
-        MusicGroup,
-        MusicPlaylist,
-        Capture_Audio,
-        Undefined,
-        TabPodcasts,
-        PodcastFavorites,
-        TvResults,
-        TvFavorites,
-        Videos,
-        WishingOrDownloadedSongs,
-        Favorites,
-        SearchResults,
-        Songs,
-        MusicDownloadPage,
-        TVPrograms,
-        RadioBrowser,
-        Invalid,
-        StreamConvert,
-        SaveVideo,
-        SaveMusic,
-        MyWishes,
-        MUSIC_WISCHES,
-        COMMUNITY,
-        PLAYLIST,
-        ONLINE_MUSIC,
-        MUSIC_LOAD,
-        MY_MUSIC,
-        DEFAULT_VIEW,
-        Screens_MyLibrary,
-        SvpImporter,
-        AudioVideoLab,
-        AdvancedMedia,
-        FixMyAudio,
-        ColorImprover,
-        SampleRate,
-        Normalize,
-        MultiplyFPS,
-        BoostSpeech,
-        Transcriber,
-        UpscaleVideo,
-        VideoImprover,
-        AI,
-        StemSplitter,
-        Export,
-        Convert,
-        Library,
-        None,
-        FEATURE_TAB_WISHES,
-        FEATURE_TAB_SEARCH,
-        Settings,
-        Video,
-        Capture,
-        VideoEntertainmentTab,
-        RadioStationsTab,
-        Music_Wishes,
-        VideoCapture,
-        Options,
-        LiveAudio,
-        AudioImprover,
-        VideoUpscale,
-        Television,
-        VideoStreams,
-        OptionsTab,
-        DefaultTab_NotAvailable,
-        IMPROVE_AUDIO_TAB_VIEW,
-        IMPROVE_VIDEO_TAB_VIEW,
-        Podcasting_Tab,
-        MUSIC,
-        SearchOnline,
-        ItemDisplay,
-        Converter,
-        CaptureMusic,
-        Podcast,
-        Music_Tracks,
-        MediaAudiosExplorer,
-        CaptureVideo,
-        WishList,
-        TormeraApps,
-        Music,
-        MusicTab,
-        ImproveAudio,
-        ImproveVideo,
-        CaptureAudio,
-        AudioCaptureQueueCapture,
-        AudioCaptureFromScreen,
-        Files,
-        Playlists,
-        Shows,
-        TV,
-        MyVideos,
-        MyMusic,
-        Wishes,
-        MusicSearch,
-        Dashboard,
-        Podcasts,
-        MyAudio,
-        Unknown,
-        Dashboard_CaptureVideo,
-        Dashboard_CaptureAudio,
-        Radio,
-        Dashboard_ArtistBrowse,
-        Dashboard_Wishes,
-        Dashboard_Search,
-        ArtistInformation,
-        TabTV,
-        TabRadio,
-    }
-
-    public enum TormeraTabs
-    {
-        video,
-        audio,
-        Capture,
-        CaptureYouTubeTab,
-        MoviesEntertainmentTab,
-        PodcastsTab,
-        RadioStationsTab,
-        TormeraAppsTab,
-        Movies,
-        Convert,
-        MediaAudiosExplorer,
-        Music,
-        Podcast,
-        Radio,
-        TormeraApps,
-        Playlists,
-        Converter,
-        Dashboard,
-        TV,
-        CaptureMusic,
-        MusicStore,
-        VIDEO_CAPTURE,
-        CaptureVideo,
-        TabCaptureSound,
-    }
-
     public enum TormeraViewType
     {
         RadioTV,
@@ -998,17 +809,6 @@ namespace ManagedInterfaces
     public enum VideoSessionType
     {
         Unknown,
-    }
-
-    public partial class ZoomFactorStrings
-    {
-
-        public bool isGrayed { get; set; }
-
-        public bool isCurrent { get; set; }
-
-        public int zoomToApply { get; set; }
-        public object displayedText { get; set; }
     }
 
     public partial class AvailableTags
@@ -1070,17 +870,6 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class LocalPluginByName
-    {
-
-        public bool IsConnected { get; set; }
-
-        public int GetMaxDownloadLimitBeforeWarning()
-        {
-            return default;
-        }
-        public int TotalRecorded { get; set; }
-    }
 
     public partial class MediaTypeInfo
     {
@@ -1172,6 +961,43 @@ namespace ManagedInterfaces
 
     public partial class SetAndNotify<T>
     {
+    }
+
+
+    public partial class AudioEncodingProfileDialog
+    {
+        public static void ShowAndChangeProfile(System.Collections.Generic.List<SolneTor.SourceType> arg1, string arg2)
+        {
+        }
+    }
+
+
+    public enum MoTabHolder
+    {
+        MusicOrganizerManaged,
+        MiniPlayerBusinessLogic,
+        onTagsMenuAction,
+        getTagsMenuActionsState,
+    }
+
+
+    public enum AudioSelectionStep
+    {
+        Methods,
+        Sites,
+    }
+
+    public partial class NavigationPaneDropAdornersManager
+    {
+    }
+
+    public partial class NavigationPaneVisualChildsExtractor
+    {
+    }
+
+    public enum VideoSelectionStep
+    {
+        Sites,
     }
 
 }

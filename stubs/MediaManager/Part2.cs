@@ -37,21 +37,6 @@ namespace ManagedInterfaces
 {
     public partial class BindableObject
     {
-        public bool SetAndNotify<T>(ref T field, T value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(field, value))
-            {
-                return false;
-            }
-            field = value;
-            Notify(propertyName);
-            return true;
-        }
-
-        public void Notify([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-        }
     }
 }
 
@@ -67,20 +52,8 @@ namespace BelsaTra.Utils
             }
             return System.Windows.Application.Current?.TryFindResource(key);
         }
-
-        public static string GetStringResource(string key, string defaultText)
-        {
-            return GetStringResource(key) ?? defaultText;
-        }
     }
 
-    public partial class DispatcherInfo
-    {
-        public void BeginInvoke(System.Action action)
-        {
-            BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, action);
-        }
-    }
 }
 
 namespace ManagedInterfaces

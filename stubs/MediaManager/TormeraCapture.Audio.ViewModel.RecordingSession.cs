@@ -3,7 +3,7 @@
 namespace TormeraCapture.Audio.ViewModel.RecordingSession
 {
 
-    public class AudioRecording
+    public partial class AudioRecording
     {
     }
 

@@ -47,7 +47,7 @@ namespace TormeraCapture.Plugins.InfoBox
 
 
 
-    public class PluginByName
+    public partial class PluginByName
     {
         public bool HasUsageRestrictions { get; set; }
     }

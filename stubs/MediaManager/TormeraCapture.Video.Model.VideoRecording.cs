@@ -2,7 +2,7 @@
 
 namespace TormeraCapture.Video.Model.VideoRecording
 {
-    public class RecordingSubtitleOption
+    public partial class RecordingSubtitleOption
     {
     }
 

@@ -2,6 +2,24 @@
 
 namespace TormeraComponents
 {
+    public partial class EncodingQuality
+    {
+        public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
+
+        public TormeraComponents.QualityProfile QualityProfile { get; set; }
+
+        public bool IsEnabled { get; set; }
+    }
+
+    public partial class EncodingQualityOption
+    {
+
+        public void SelectEncodingQuality(TormeraComponents.EncodingQuality quality2, bool arg2)
+        {
+        }
+        public bool IsActivated { get; set; }
+    }
+
     public partial class AbstractProfileGenerator
     {
         public static object GetEquivalentEncodingProfile(Capture.RecordingQualityProfile recordingQualityProfile, bool addIfAbsent)
@@ -9,7 +27,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public static object GetConvertedAbstractProfile(object abstractQualityProfile, object arg2, object arg3)
+        public static global::ConversionSettings.Profile GetConvertedAbstractProfile(object abstractQualityProfile, object arg2, object arg3)
         {
             return default;
         }
@@ -165,6 +183,11 @@ namespace TormeraComponents
     public partial class BusinessLogic
     {
         public static TormeraComponents.DataModel DataModel { get; set; }
+
+        public static object getContextMenuItems(object viewPtr, MOP.MenuItems menuItems, object location, object cUVTreeNode, object arg5)
+        {
+            return default;
+        }
     }
 
     public partial class CommandMenuTV : System.Windows.Controls.ItemsControl
@@ -406,23 +429,6 @@ namespace TormeraComponents
         }
     }
 
-    public partial class FeaturesValidator
-    {
-
-        public int getFeatureTimeLimit(ManagedInterfaces.EnumTormeraFeatures upscaleVideoFt, bool arg2)
-        {
-            return default;
-        }
-
-        public void isFeatureAllowed(ManagedInterfaces.EnumTormeraFeatures videoupscaler, bool arg2)
-        {
-        }
-        public static bool isFeatureVisible(ManagedInterfaces.EnumTormeraFeatures iD3Autotag)
-        {
-            return default;
-        }
-    }
-
     public partial class FilterVm
     {
     }
@@ -492,46 +498,6 @@ namespace TormeraComponents
     public partial interface IMethodInterceptor
     {
         object Intercept(System.Func<object> method, string methodName);
-    }
-
-    public partial interface IOptionsBridge
-    {
-
-        void SetSelectedSoundCard(string newValue);
-
-        void SetExtendedLoggingState(bool newValue);
-
-        bool GetExtendedLoggingState();
-
-        string GetDefaultSoundCard();
-
-        string GetSelectedSoundCard();
-
-        System.Collections.Generic.List<string> GetSoundCardList();
-
-        void SetRetryDownloadCount(int obj);
-
-        int GetRetryDownloadCount();
-
-        void ResetDialogsToFirstTime();
-
-        void SetVideoFps(double obj);
-
-        void SetVideoFPSAutodetection(bool obj);
-
-        void SetVideoResolution(int arg1);
-
-        int GetVideoResolution();
-
-        double GetVideoFps();
-        bool GetVideoFPSAutodetection();
-    }
-
-    public partial interface ISubtitlesAutotagger
-    {
-        void Stop();
-
-        string DetectLanguage(object arg1);
     }
 
     public partial interface ITormeraInterfaces
@@ -752,25 +718,10 @@ namespace TormeraComponents
 
     public partial class MainWndCommands
     {
-        public static TormeraComponents.MainWndCommands Instance { get; set; }
-
-        public void restartTormera()
-        {
-        }
-
-        public void Close()
-        {
-        }
 
         public bool StopAllCommandAvailable { get; set; }
 
-        public void Minimize()
-        {
-        }
 
-        public void Initialize(TormeraComponents.MainWndBase arg1, TormeraComponents.TormeraKernel tormeraKernel, TormeraComponents.ILicenseManager licenseManager, BelsaTra.Utils.TormeraTrayIcon tormeraTrayIcon)
-        {
-        }
     }
 
     public partial class MessagingTestToolLicenseManager
@@ -821,6 +772,14 @@ namespace TormeraComponents
     public partial class MultiSelectionItemDisplayData
     {
         public TormeraComponents.ItemsListInfo ItemsList { get; set; }
+
+        public MultiSelectionItemDisplayData(System.Collections.Generic.List<ItemDisplayData> arg1, string multiSelectionSummaryTextKey)
+        {
+        }
+
+        public MultiSelectionItemDisplayData()
+        {
+        }
     }
 
     public partial class MusicUniverseArtistItemData
@@ -1076,6 +1035,10 @@ namespace TormeraComponents
         public static void Pause()
         {
         }
+
+        public static void PlayCurrentDisplayItem()
+        {
+        }
     }
 
     public partial class PodcastItemLocation
@@ -1169,8 +1132,6 @@ namespace TormeraComponents
     public partial class TVProgramsDataModel
     {
 
-        public bool IsTwoColumnsViewOn { get; set; }
-
         public bool IsProgramDetailsView { get; set; }
 
         public bool IsFavoritesSelected { get; set; }
@@ -1230,58 +1191,6 @@ namespace TormeraComponents
     {
     }
 
-    public enum TabResNames
-    {
-        MediaServer,
-        Playlists,
-        ImproveFiles,
-        Files,
-        Tv,
-        Books,
-        Podcast,
-        Help,
-        StreamRecorder,
-        Tab_NetStream,
-        Tab_Symphony,
-        Tab_History,
-        Tab_BandCamp,
-        Tab_YouTube,
-        Tab_Facebook,
-        Tab_Flickr,
-        Tab_SW,
-        Tab_Wishlist,
-        Tab_Media,
-        Tab_VideoGallery,
-        Tab_Library,
-        CaptureYouTube,
-        TormeraApps,
-        TV,
-        Playlist,
-        Convert,
-        CaptureAudio,
-        CaptureVideo,
-        MediaFiles,
-        MoviesEntertainment,
-        MusicEntertainment,
-        RadioStation,
-        Dashboard,
-        Podcasts,
-        Radio,
-        ResNameCaptureAudio,
-        Music,
-    }
-
-    public partial class TabTormeraApps
-    {
-
-        public TabTormeraApps(System.ValueType tabInitData, object tormeraAppsTabWebCtrlDataModel)
-        {
-        }
-        public TabTormeraApps()
-        {
-        }
-    }
-
     public partial class TormeraConcept
     {
 
@@ -1307,7 +1216,7 @@ namespace TormeraComponents
     public partial class TormeraConcept_RadioStation
     {
 
-        public TormeraConcept_RadioStation(global::AutoRipContext.RTStreamItem arg1)
+        public TormeraConcept_RadioStation(TormeraComponents.AutoRipContext.RTStreamItem arg1)
         {
         }
         public TormeraConcept_RadioStation()
@@ -1343,7 +1252,7 @@ namespace TormeraComponents
 
         public bool HasDashboardConvert { get; set; }
 
-        public char AppName4GUI { get; set; }
+        public string AppName4GUI { get; set; }
 
         public bool IsPelmerelTVRecorder { get; set; }
 
@@ -1418,35 +1327,13 @@ namespace TormeraComponents
         public bool HasDashboardSearch { get; set; }
 
         public bool IsTormeraFreeware { get; set; }
+
+        public bool IsTormeraVisionEdition { get; set; }
     }
 
     public partial class TormeraItemDataHelper
     {
         public static TormeraComponents.OrCreateMediaFile GetOrCreateMediaFile(SearchMusic.SearchResultData item)
-        {
-            return default;
-        }
-    }
-
-    public partial class TormeraKernelBase
-    {
-
-        public static TormeraComponents.TormeraKernelBase Instance { get; set; }
-
-        public static string GetDefaultTempFolderPath()
-        {
-            return default;
-        }
-
-        public static TormeraComponents.FeaturesValidator FeaturesValidator { get; set; }
-
-        public static TormeraComponents.FeaturesInfo Features { get; set; }
-        public static ManagedInterfaces.TormeraTabViews getStartingTab()
-        {
-            return default;
-        }
-
-        public bool removeLicense(object licenseKey, bool arg2)
         {
             return default;
         }
@@ -1524,11 +1411,16 @@ namespace TormeraComponents
 
     public partial class TormeraOptionsDialogHelper
     {
-        public static void openOptionsDialog(TormeraComponents.OptionsPageTypes finalizing, bool arg2)
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes tabAudioDevices)
         {
         }
 
-        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes preferences)
+        public static void openSettingsTab(TormeraComponents.OptionsPageTypes plugins)
+        {
+        }
+
+        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes mM_Subtitles, string arg2)
         {
         }
     }
@@ -1829,17 +1721,12 @@ namespace TormeraComponents
         Fulfilling,
     }
 
-    public enum eRadioViewNavigationType
-    {
-        RECORDINGS,
-        TITLE_HISTORY,
-        FAVLIST_ITEM,
-        FAVLIST,
-    }
 
     public partial class preBuyNowFeatures
     {
         public static object PUSH_TO_ALL_FEATURES { get; set; }
+
+        public static object VIDEOEDITOR_BENEFIT_IMPROVE_FILES { get; set; }
     }
 
     public partial class AlbumList
@@ -1884,29 +1771,16 @@ namespace TormeraComponents
         public bool IsProgramDetailsView { get; set; }
 
         public object ProgramDetailsView_ProgramUID { get; set; }
+
+        public object PodcastDetailView_Podcast { get; set; }
+
+        public bool IsPodcastDetailView { get; set; }
     }
 
     public partial class DebugDataModel
     {
         public void UpdateLog(string arg1)
         {
-        }
-    }
-
-    public partial class FeaturesInfo
-    {
-
-        public void updateDiskSpaceCheckerOnFoldersListChange()
-        {
-        }
-
-        public TormeraComponents.ISubtitlesAutotagger createSubtitlesAutotagger()
-        {
-            return default;
-        }
-        public TormeraComponents.IOptionsBridge getOptionsBridge()
-        {
-            return default;
         }
     }
 
@@ -1936,6 +1810,15 @@ namespace TormeraComponents
 
     public partial class ItemsListInfo
     {
+
+        public ItemDisplayData FirstOrDefault()
+        {
+            return default;
+        }
+        public System.Collections.Generic.IEnumerator<ItemDisplayData> GetEnumerator()
+        {
+            yield break;
+        }
     }
 
     public partial class LicensedVersion
@@ -2193,7 +2076,8 @@ namespace TormeraComponents
         public object Profile { get; set; }
         public bool IsAuto { get; set; }
 
-        public object OutputSummary { get; set; }
+        public object EncodingProfileSampleRate { get; set; }
+        public string OutputSummary { get; set; }
     }
 
     public partial class SearchedItem
@@ -2224,6 +2108,119 @@ namespace TormeraComponents
         public TormeraComponents.BreadcrumbItems ToList()
         {
             return default;
+        }
+    }
+
+
+
+    public partial class QualityProfile
+    {
+        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
+    }
+
+
+    public partial class FavorItemFilter
+    {
+        public static object GetUid(object value)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class AreYouSatisfiedWithSearchResults
+    {
+
+        public enum UserChoice
+        {
+        UserPlugins,
+        }
+        public void ShowDialog()
+        {
+        }
+
+        public TormeraComponents.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
+    }
+
+    public partial interface ITormeraAction
+    {
+    }
+
+
+    public partial class EditStylesWindow
+    {
+        public static bool ConfirmDeleteItems(object count)
+        {
+            return default;
+        }
+    }
+
+    public partial class GlobalMenuFavoritesHelper
+    {
+        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, bool arg2)
+        {
+        }
+
+        public static void EditStyles(object arg1)
+        {
+        }
+    }
+
+    public partial class Models
+    {
+
+        public static RTListDataContext RTListDataContextInstance { get; set; }
+        public static TormeraComponents.AutoRipContext.RTBusinessLogic RTBusinessLogicInstance { get; set; }
+    }
+
+    public partial class PlayListForListBoxImpl
+    {
+
+        public void stopCurrentItem()
+        {
+        }
+
+        public void playObject(object historyItem, bool arg2)
+        {
+        }
+
+        public bool IS_SINGLE_STATION_PLAYLIST { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string empty, System.Windows.Controls.ListBox arg3)
+        {
+        }
+
+        public void setLivingItemIndexHelper(System.Windows.Controls.UserControl arg1)
+        {
+        }
+
+        public void setLivingItemSetter(TormeraComponents.AutoRipContext.RTBusinessLogic bussinesLogic)
+        {
+        }
+
+        public bool IsTormeraServerList { get; set; }
+
+        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listResults, object arg4)
+        {
+        }
+        public PlayListForListBoxImpl()
+        {
+        }
+    }
+
+    public partial class ShareOnFacebookDialog
+    {
+        public static void ShareRadioStationOrPodcast(object arg1)
+        {
+        }
+    }
+
+
+
+    public partial class WishHelper
+    {
+        public static void RegisterWishCommands(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1)
+        {
         }
     }
 

@@ -107,9 +107,23 @@ namespace TormeraWebBrowsers
         {
         }
 
-        public TormeraWebBrowser(object captureBrowser, bool arg2)
+        public TormeraWebBrowser(TormeraWebBrowsers.WebBrowserType browserType, bool arg2)
         {
         }
 
+
+
     }
+
+    public enum WebBrowserInitializationState
+    {
+        Created,
+    }
+
+    public enum WebBrowserType
+    {
+        Login,
+        CaptureBrowser,
+    }
+
 }

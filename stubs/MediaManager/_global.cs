@@ -128,22 +128,6 @@
         IsReadOnly,
     }
 
-    public partial class EncodingQuality
-    {
-        public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
-
-        public object QualityProfile { get; set; }
-    }
-
-    public partial class EncodingQualityOption
-    {
-
-        public void SelectEncodingQuality(EncodingQuality quality2, bool arg2)
-        {
-        }
-        public bool IsActivated { get; set; }
-    }
-
     public partial class FavoriteListItem
     {
 
@@ -175,21 +159,6 @@
         }
     }
 
-    public partial class HpcHelperNET
-    {
-
-        public HpcHelperNET(string arg1)
-        {
-        }
-        public HpcHelperNET()
-        {
-        }
-    }
-
-    public partial interface IAudioStream
-    {
-        string Name { get; set; }
-    }
 
     public partial interface IItemDisplayDataProvider
     {
@@ -305,7 +274,7 @@
             return default;
         }
 
-        public GlobalPlayer.PlayableItem getPlayableItem()
+        public virtual GlobalPlayer.PlayableItem getPlayableItem()
         {
             return default;
         }
@@ -316,24 +285,6 @@
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
 
         public SolneTor.SourceType ItemSourceType { get; set; }
-    }
-
-    public partial class ItemFilter<T>
-    {
-
-        public static string GetUid(object item)
-        {
-            return default;
-        }
-
-        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<MediaTrack> items)
-        {
-            return default;
-        }
-        protected virtual bool PassItem(MediaTrack item)
-        {
-            return default;
-        }
     }
 
     public enum ItemTypes
@@ -375,7 +326,7 @@
     public partial class MediaFileVm
     {
 
-        public ItemDisplayData ItemDisplayData { get; set; }
+        public global::ItemDisplayData ItemDisplayData { get; set; }
 
         public MediaManager.ViewModel.GenreVm Genre { get; set; }
 
@@ -507,7 +458,6 @@
     public partial class RTListDataContext
     {
 
-        public object CurrentSelectedServerItem { get; set; }
 
         public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; }
 
@@ -551,8 +501,6 @@
 
         public bool IsNavigable { get; set; }
         public string Name { get; set; }
-
-        public object NavType { get; set; }
     }
 
     public partial class RTListLeftSideFavlistItem
@@ -839,21 +787,6 @@
         public TormeraComponents.WishlistState FulfillingState { get; set; }
 
         public object WishlistUID { get; set; }
-    }
-
-    public partial class WpfTormeraTab<T1, T2> : System.Windows.Window
-    {
-
-        public object simpleView { get; set; }
-
-        public virtual void OnActivated(bool active)
-        {
-        }
-
-        public void InitCommonViewsSettings(System.ValueType initData, bool arg2, object arg3)
-        {
-        }
-        public NormalViewInfo normalView { get; set; }
     }
 
     public partial class global
@@ -1275,13 +1208,125 @@
 
 
 
+    public partial class BusinessLogicBridge
+    {
+
+        public void ResetDialogsToFirstTime()
+        {
+        }
+        public object GetAllPluginsList()
+        {
+            return default;
+        }
+    }
+
+
+    public partial class CommandMenuMusicTracks : System.Windows.Controls.ItemsControl
+    {
+        public object musicTracksPlayStopCommandMenuItem { get; set; }
+    }
+
+
+    public partial class BroadcastTabNormalView : System.Windows.Controls.Control
+    {
+
+        public void pinUnpin(bool arg1, bool isCurrentViewUnpinned)
+        {
+        }
+
+        public object getCurrentTilesItemsPanel()
+        {
+            return default;
+        }
+
+        protected virtual bool recalculateCurrentRowTilesCount()
+        {
+            return default;
+        }
+
+        public virtual void onTabActivated(bool active)
+        {
+        }
+
+        protected virtual bool IsViewInitialized { get; set; }
+
+        public void navigateHome()
+        {
+        }
+
+        public void requestToServer(ServerRequestType sRT_Navigate, TVProgramItem tvProgramItem)
+        {
+        }
+
+        public TormeraComponents.TVProgramsDataModel broadcastDataModel { get; set; }
+
+        public void initBroadcastTab(BelsaTra.RSControls.WPFInfoTextBox searchControl, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, int arg3)
+        {
+        }
+
+        public virtual void navigateToItemOnTabActivation(object item)
+        {
+        }
+
+        protected virtual bool isCurrentTilesModeWithoutLeftSide()
+        {
+            return default;
+        }
+
+        protected virtual double getListBoxParentActualWidth()
+        {
+            return default;
+        }
+
+        protected virtual void doServerRequest(ServerRequestType requestType, object parameter)
+        {
+        }
+        public static double widthOfLeftSideColumnIncludingMargin { get; set; }
+    }
+
+    public partial class CommandMenuPodcasts
+    {
+
+        public BelsaTra.Utils.PlayListForListBoxImpl PlayList { get; set; }
+        public Podcast.PodcastBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public partial class PreBuyNow
+    {
+
+        public System.Windows.Window Owner { get; set; }
+
+        public PreBuyNow(Dialog_API.PreBuyNowFeatureTexts featureTexts)
+        {
+        }
+
+        public bool? ShowDialog()
+        {
+            return default;
+        }
+
+        public PreBuyNow(string caption, string mainInstruction, string description, string linkText, string urlHyperlink, string textButtonOK, string textButtonCancel)
+        {
+        }
+        public PreBuyNow()
+        {
+        }
+    }
+
+
+    public partial class ShowDialog
+    {
+    }
 
 
 
 
 
 
-    public class VideoSitesFactory
+
+
+
+    public partial class VideoSitesFactory
     {
 
         public event System.Action<bool, string, string> OnVideoSitesViewChanged;
@@ -1296,13 +1341,13 @@
 
 
 
-    public class QualitySelectionViewModelInfo
+    public partial class QualitySelectionViewModelInfo
     {
         public string CurrentItemId { get; set; }
     }
 
 
-    public class BusinessLogicBridge
+    public partial class BusinessLogicBridge
     {
 
         public bool IsPluginByNameExists(string pluginName, bool arg2, ManagedInterfaces.EnumPluginFunctionality functionality)
@@ -1346,11 +1391,11 @@
 
 
 
-    public class LocalPluginBySourceKey
+    public partial class LocalPluginBySourceKey
     {
     }
 
-    public class PluginWithSpeedLimitsByName
+    public partial class PluginWithSpeedLimitsByName
     {
 
         public uint GetPluginId()
@@ -1370,7 +1415,7 @@
 
 
 
-    public class SelectedItemsInfo6
+    public partial class SelectedItemsInfo6
     {
 
         public Capture.CapturedItem this[int arg1]
