@@ -61,9 +61,6 @@ namespace TormeraComponents
         {
         }
 
-        public void triggerSearch(BelsaTra.Utils.WishableInterface arg1)
-        {
-        }
 
         public void RetrieveCompilation(string compilation)
         {
@@ -423,10 +420,6 @@ namespace TormeraComponents
             return default;
         }
 
-        public bool improversDailyLimitExceeded()
-        {
-            return default;
-        }
     }
 
     public partial class FilterVm
@@ -954,7 +947,6 @@ namespace TormeraComponents
         Account,
         Root,
         Finalizing,
-        ToManagedString,
         Podcasts,
         StorageOutput,
         AiImprovers,
