@@ -786,4 +786,9 @@ namespace BelsaTra.RSControls
     {
     }
 
+
+
+
+
+
 }

@@ -831,6 +831,31 @@ namespace BelsaTra.Utils
     }
 
 
+
+
+
+
+
+
+
+
+    public delegate void SortOrderChangedDelegate(object item);
+
+
+
+
+
+    public class AlbumInfo4
+    {
+        public string NormalText { get; set; }
+    }
+
+    public class ArtistInfo3
+    {
+        public string NormalText { get; set; }
+    }
+
+
     public partial class EstimatedSizeToStringConverter
     {
 

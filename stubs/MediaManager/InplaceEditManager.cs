@@ -180,4 +180,7 @@ namespace InplaceEditManager
 
 
 
+
+
+
 }

@@ -112,6 +112,7 @@ namespace TormeraWebBrowsers
         }
 
 
+
     }
 
     public enum WebBrowserInitializationState
