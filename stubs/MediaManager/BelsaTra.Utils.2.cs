@@ -845,12 +845,12 @@ namespace BelsaTra.Utils
 
 
 
-    public class AlbumInfo4
+    public partial class AlbumInfo4
     {
         public string NormalText { get; set; }
     }
 
-    public class ArtistInfo3
+    public partial class ArtistInfo3
     {
         public string NormalText { get; set; }
     }

@@ -56,7 +56,7 @@ namespace TormeraCapture.Plugins.InfoBox
 
 
 
-    public class BusinessLogicBridgeInfo
+    public partial class BusinessLogicBridgeInfo
     {
         public void SavePluginConfig(uint arg1)
         {

@@ -1420,7 +1420,7 @@
 
 
 
-    public class SelectedItemsInfo7
+    public partial class SelectedItemsInfo7
     {
 
         public Capture.CapturedItem this[int arg1]
@@ -1432,7 +1432,7 @@
     }
 
 
-    public class PluginsViewModelInfo
+    public partial class PluginsViewModelInfo
     {
 
         public BusinessLogicBridge BusinessLogicBridge { get; set; }
@@ -1442,7 +1442,7 @@
     }
 
 
-    public class MultiPluginsViewModelInfo
+    public partial class MultiPluginsViewModelInfo
     {
 
         public void SetDefaultHighSpeedRecording(string pluginName)
@@ -1463,14 +1463,14 @@
     }
 
 
-    public class RecordingSpeedInfo2
+    public partial class RecordingSpeedInfo2
     {
         public uint Speed { get; set; }
 
         public object IsDefault { get; set; }
     }
 
-    public class RecordingSpeedsInfo2
+    public partial class RecordingSpeedsInfo2
     {
         public RecordingSpeedInfo2 First(System.Func<object, bool> arg1)
         {
