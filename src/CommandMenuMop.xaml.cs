@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using TormeraComponents.Favorites;
 using TormeraComponents.Utils;
-using CytaRo.Common.Cmf;
 using GalaSoft.MvvmLight.Threading;
 using ManagedConfig;
 using ManagedInterfaces;

@@ -1,6 +1,6 @@
 using MOP;
 using BelsaTra.RSControls;
-using BelsaTra.BaseServices;
+using BelsaTra.BaseServices.DebugUtils;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -19,9 +19,9 @@ namespace CytaRo
 
         public MoCopyProgressCtrl()
         {
-            using (new DebugUtils.ScopedTraceNET("MoCopyProgressCtrl.InitializeComponent"))
+            using (new ScopedTraceNET("MoCopyProgressCtrl.InitializeComponent"))
             {
-                using (new DebugUtils.ScopedTraceNET("InitializeComponent"))
+                using (new ScopedTraceNET("InitializeComponent"))
                 {
                     InitializeComponent();
                     // Handlers are attached after InitializeComponent, which creates the named

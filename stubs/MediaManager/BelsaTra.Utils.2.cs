@@ -548,4 +548,13 @@ namespace BelsaTra.Utils
     {
     }
 
+
+    public class MoDuplicatesDialog
+    {
+        public static void manageDuplicates(MOP.UVItemViewModel item)
+        {
+        }
+    }
+
+
 }

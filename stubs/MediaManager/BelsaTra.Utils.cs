@@ -1387,10 +1387,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static string GetStringResource(string arg1)
-        {
-            return default;
-        }
 
         public static object FindVisualDescendant(System.Windows.Window mainWindow, System.Func<object, bool> arg2)
         {
@@ -2408,6 +2404,7 @@ namespace BelsaTra.Utils
 
     public enum MoColumns
     {
+        None,
         Actions,
         PriceVideo,
         PriceMusic,
@@ -2424,7 +2421,6 @@ namespace BelsaTra.Utils
         TrackNumber,
         Name,
         Performer,
-        None,
         Episode,
         Season,
         PublishedDate,
@@ -2470,7 +2466,15 @@ namespace BelsaTra.Utils
         MediaType,
         CATEGORY,
         MEDIATYPE,
-    }
+            Format,
+        FormatString,
+        Duplicates,
+        EpisodeNumber,
+        SeasonNumber,
+        IsReviewd,
+        ProductionCompanies,
+        TagId,
+}
 
     public partial class MoDuplicatesDialogInput
     {
@@ -3243,11 +3247,6 @@ namespace BelsaTra.Utils
         {
             return default;
         }
-    }
-
-    public enum PlaylistSortToStringConverter
-    {
-        resources,
     }
 
     public partial class PlaylistsMenu

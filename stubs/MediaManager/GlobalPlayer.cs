@@ -199,7 +199,7 @@ namespace GlobalPlayer
 
         public static GlobalPlayer.LivePlayerInstance LivePlayerInstance { get; set; }
 
-        public MOP.IMoTabBusinessLogic customLivePlayer { get; set; }
+        public GlobalPlayer.ICustomLivePlayer customLivePlayer { get; set; }
 
         public void stopCurrentItem()
         {

@@ -1,57 +1,48 @@
 // Stand-in for the product's MediaManager library: only the members that this program uses.
 
-namespace MOP.MoTabHolder
+namespace MOP
 {
-    public partial class ClickedOnAllItem
+    public partial class MoTabHolder
     {
-    }
+        public static bool ClickedOnAllItem { get; set; }
 
-    public partial class MoTabBusinessLogic
-    {
-        public static MOP.MoTabHolder.GetViewModelInfo getViewModel()
+        public partial class MoTabBusinessLogic
         {
-            return default;
-        }
+            public static MOP.MoTabViewModel getViewModel()
+            {
+                return default;
+            }
 
-        public static void onSelectedContextMenuItem(object arg1)
-        {
-        }
-    }
+            public static void onSelectedContextMenuItem(object arg1)
+            {
+            }
 
-    public partial class MusicOrganizerManaged
-    {
-
-        public static void onTagsMenuAction(ManagedInterfaces.TagsMenuActions action, object arg2)
+        public static void showStationInItemDisplay(string arg1)
         {
         }
-
-        public static object getTagsMenuActionsState(BelsaTra.Utils.MoFunctionsLocation location)
-        {
-            return default;
         }
 
-        public static void getDuplicateFilesInfo(BelsaTra.RSControls.DuplicateFilesPathsInfo f)
+        public partial class MusicOrganizerManaged
         {
+            public static void onTagsMenuAction(ManagedInterfaces.TagsMenuActions action, object arg2)
+            {
+            }
+
+            public static object getTagsMenuActionsState(BelsaTra.Utils.MoFunctionsLocation location)
+            {
+                return default;
+            }
+
+            public static void getDuplicateFilesInfo(BelsaTra.RSControls.DuplicateFilesPathsInfo f)
+            {
+            }
+
+            public static System.Collections.Generic.IEnumerable<string> getMusicCollectionGenresList()
+            {
+                return default;
+            }
         }
-        public static System.Collections.Generic.IEnumerable<string> getMusicCollectionGenresList()
-        {
-            return default;
-        }
+
+        public static MOP.MiniPlayerBusinessLogic MiniPlayerBusinessLogic { get; set; }
     }
-
-    public partial class GetMusicCollectionGenresList
-    {
-    }
-
-    public partial class GetViewModelInfo
-    {
-        public MOP.MoTabHolder.UIStateInfo UIState { get; set; }
-    }
-
-
-    public partial class UIStateInfo
-    {
-        public MOP.MoTab MoTab { get; set; }
-    }
-
 }

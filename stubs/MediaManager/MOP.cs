@@ -1000,7 +1000,7 @@ namespace MOP
 
         public BelsaTra.RSControls.UserControlEx PlaylistsMiniplayerGUIList { get; set; }
 
-        public object selectedPlaylistCanBeDragged { get; set; }
+        public bool selectedPlaylistCanBeDragged { get; set; }
     }
 
     public enum QualityTypes
@@ -1065,7 +1065,7 @@ namespace MOP
     public partial class UIState
     {
 
-        public static bool IsCleaningDuplicatesMode { get; set; }
+        public bool IsCleaningDuplicatesMode { get; set; }
 
         public static bool ShowFilterBar { get; set; }
 
@@ -1130,7 +1130,7 @@ namespace MOP
     public partial class UVItemViewModel
     {
 
-        public MOP.MoTabHolder.ClickedOnAllItem IsAllItem { get; set; }
+        public bool IsAllItem { get; set; }
         public bool IsNormalItem { get; set; }
 
         public bool IsAlbum { get; set; }
@@ -1152,6 +1152,10 @@ namespace MOP
         public bool IsDuplicateVisible { get; set; }
 
         public bool IsArtistType { get; set; }
+
+        public string StreamUID { get; set; }
+
+        public object StationWebSite { get; set; }
     }
 
     public partial class UVListViewModel
@@ -1284,6 +1288,9 @@ namespace MOP
 
     public partial class GetDataModel
     {
+
+        public MOP.CurrentPlaylistDataModel MiniplayerPlaylist { get; set; }
+        public MOP.CurrentPlaylistDataModel TabPlaylist { get; set; }
     }
 
     public partial class GetRelatedItems
@@ -1398,5 +1405,14 @@ namespace MOP
     }
 
 
+
+
+    public class MiniPlayerBusinessLogic
+    {
+        public MOP.GetDataModel getDataModel()
+        {
+            return default;
+        }
+    }
 
 }

@@ -820,7 +820,7 @@ namespace ManagedInterfaces
         public static object SwitchToEditMode { get; set; }
 
         public static object SaveTagsToCurrentAudioItem { get; set; }
-        public static object EDIT_TAGS { get; set; }
+        public static ManagedInterfaces.TagsMenuActions EDIT_TAGS { get; set; }
     }
 
     public partial class TagsViewModel

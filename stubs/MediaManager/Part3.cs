@@ -88,3 +88,58 @@ namespace GlobalPlayer
         }
     }
 }
+
+namespace TormeraComponents.TormeraSync
+{
+    public partial class PlaylistsSynchronizer
+    {
+    }
+}
+
+namespace BelsaTra.BaseServices.DebugUtils
+{
+    public partial class ScopedTraceNET : System.IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class ScopedTraceNETSafe : System.IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+}
+
+namespace MOP
+{
+    public partial interface IMiniPlayerBusinessLogic : MOP.IMopBusinessLogic
+    {
+    }
+
+    public partial interface IMoTabBusinessLogic : MOP.IMopBusinessLogic, GlobalPlayer.ICustomLivePlayer
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        /// <summary>The product's string table is absent: the key stands for its text.</summary>
+        public static string GetStringResource(string key)
+        {
+            return key;
+        }
+
+        public static object GetResource(string key)
+        {
+            return System.Windows.Application.Current?.TryFindResource(key);
+        }
+    }
+}

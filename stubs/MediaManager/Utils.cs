@@ -115,16 +115,7 @@ namespace Utils
         }
     }
 
-    public partial class TextBoxTimerListenerDelegate
-    {
-
-        public TextBoxTimerListenerDelegate(System.Action<string> filterTextChangedDelegate)
-        {
-        }
-        public TextBoxTimerListenerDelegate()
-        {
-        }
-    }
+    public delegate void TextBoxTimerListenerDelegate(string newText);
 
     public partial class TextBoxTimerNotifier
     {

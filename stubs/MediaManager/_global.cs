@@ -316,6 +316,8 @@
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
 
         public SolneTor.SourceType ItemSourceType { get; set; }
+
+        public bool IsBroadcastItem { get; set; }
     }
 
     public enum ItemTypes

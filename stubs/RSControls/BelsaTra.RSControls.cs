@@ -419,7 +419,7 @@ namespace BelsaTra.RSControls
         {
         }
 
-        public void SetIDragDropPlaylist(BelsaTra.RSControls.UserControlEx arg1)
+        public void SetIDragDropPlaylist(object dragDropPlaylist)
         {
         }
 
