@@ -380,17 +380,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class BrushAdorner
-    {
-
-        public BrushAdorner(System.Windows.FrameworkElement adornedElement, System.Windows.Media.SolidColorBrush arg2, System.Windows.Rect arg3)
-        {
-        }
-        public BrushAdorner()
-        {
-        }
-    }
-
     public partial class CaptureEncodingProfileManager
     {
 
@@ -716,11 +705,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Controls.ListBoxItem FindVisualAncestorByType<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
-
         public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
             return default;
@@ -865,13 +849,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public enum EGuiState
-    {
-        Miniplayer,
-        itemDisplayOnly,
-        miniPlayer,
-        normalView,
-    }
 
     public enum EMfcOptionsPages
     {
@@ -1204,22 +1181,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class FooterPluginsStateViewModel
-    {
-
-        public void SetPluginsStateNotifier(BelsaTra.Utils.PluginsStateNotifier stateNotifier)
-        {
-        }
-
-        public void SetBusinessLogicBridge(object businessLogicBridge)
-        {
-        }
-
-        public void AnalizeLocalPlugins(bool arg1)
-        {
-        }
-        public BelsaTra.Utils.FooterModel FooterModel { get; set; }
-    }
 
     public enum FrameRateType
     {
@@ -1258,11 +1219,6 @@ namespace BelsaTra.Utils
         }
 
         public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
-
-        public static BelsaTra.RSControls.WPFWindow FindVisualAncestorByType<T1>(this System.Windows.FrameworkElement source)
         {
             return default;
         }
@@ -1322,16 +1278,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, object arg2)
-        {
-            return default;
-        }
 
-        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject arg2, out object treeLevel)
-        {
-            treeLevel = default;
-            return default;
-        }
 
         public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
         {
@@ -1393,9 +1340,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void SetWindowOwner_MainWnd(BelsaTra.Utils.WaitingWindow waitingWindow)
-        {
-        }
 
         public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
         {
@@ -1431,11 +1375,6 @@ namespace BelsaTra.Utils
         }
 
         public static string normalizeStationName4DirectLinks(string stationName)
-        {
-            return default;
-        }
-
-        public static double ObjectToDouble(string arg1)
         {
             return default;
         }
@@ -1672,6 +1611,11 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static object SafeSingleOrDefault(this System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> source)
+        {
+            return default;
+        }
     }
 
     public partial interface IExportPlaylistFromContextMenu
@@ -1687,8 +1631,6 @@ namespace BelsaTra.Utils
 
     public partial interface IFilterOptionsCfg
     {
-
-        object CurrentSimpleMode { get; set; }
         bool? IsFilterToAvoidArtists { get; set; }
     }
 
@@ -1990,21 +1932,9 @@ namespace BelsaTra.Utils
         public static bool IsChecked { get; set; }
     }
 
-    public partial class InitialisingFailedDialog
-    {
-    }
 
-    public partial class InitialisingInProgressDialog
-    {
-    }
 
-    public partial class InitialisingSucceedDialog
-    {
-    }
 
-    public partial class InstallDialog
-    {
-    }
 
     public partial class InstallPackagesCommand
     {
@@ -2012,6 +1942,8 @@ namespace BelsaTra.Utils
         {
         Completed,
         }
+
+        public BelsaTra.Utils.InstallPackagesCommand.ExecutionState State { get; set; }
     }
 
     public partial class Interaction
@@ -3287,12 +3219,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class PluginsStateNotifier
-    {
-        public void AddListener(System.Func<object> arg1)
-        {
-        }
-    }
 
     public partial class PrimaryTags
     {
@@ -3546,7 +3472,6 @@ namespace BelsaTra.Utils
     public partial class RadioAndWishesFilterDataModel
     {
 
-        public static BelsaTra.Utils.ValidationResultInfo ValidationResult { get; set; }
 
         public bool IsCalledFromOptions { get; set; }
 
@@ -3557,10 +3482,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object SaveToConfig()
-        {
-            return default;
-        }
     }
 
     public enum RadioHistoryItemActionTypes
@@ -3619,7 +3540,6 @@ namespace BelsaTra.Utils
 
         public object StationsAvailableForBrowsing { get; set; }
 
-        public static BelsaTra.Utils.ERestrictType eRestrictType { get; set; }
 
         public void NotifyUpdateAdvancedSettings()
         {
@@ -3652,7 +3572,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object RestrictType { get; set; }
 
         public void SaveToConfig(object arg1)
         {
@@ -4030,10 +3949,6 @@ namespace BelsaTra.Utils
 
     public partial class StringNoLocale
     {
-        public static string format(string arg1, double scaledVideoRect_L, double scaledVideoRect_T)
-        {
-            return default;
-        }
     }
 
     public partial class SubtitleFileCollection
@@ -4042,12 +3957,6 @@ namespace BelsaTra.Utils
 
     public partial class TVProgramsZoomInfo
     {
-
-        public BelsaTra.Utils.RetryFullScreenIntervalMilliSecs retryFullScreenIntervalMilliSecs { get; set; }
-
-        public BelsaTra.Utils.VideoRect videoRect { get; set; }
-
-        public BelsaTra.Utils.BrowserSize browserSize { get; set; }
 
         public bool fullScreen { get; set; }
         public bool hideVideoControls { get; set; }
@@ -4241,6 +4150,9 @@ namespace BelsaTra.Utils
 
     public partial class TabRadioNormalView
     {
+        public void StartOrChange_RecordingJob()
+        {
+        }
     }
 
     public partial class TabTVAddCustom
@@ -4341,10 +4253,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object ParseTormeraId(string arg1)
-        {
-            return default;
-        }
     }
 
     public partial class TormeraTrayIcon
@@ -4424,7 +4332,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.DispatcherInfo Dispatcher { get; set; }
         public static void BeginInvoke(System.Action arg1)
         {
         }
@@ -4791,7 +4698,7 @@ namespace BelsaTra.Utils
         public bool IsChecked { get; set; }
     }
 
-    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Panel
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.VirtualizingPanel
     {
 
         protected virtual bool AllowHorizontalScrolling()
@@ -5145,15 +5052,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum eRecordingTimerStatus
-    {
-        Missed,
-        Performed,
-        Stopping,
-        InProgress,
-        Starting,
-        Scheduled,
-    }
 
     public enum eRecordingTimerStopCode
     {
@@ -5311,12 +5209,6 @@ namespace BelsaTra.Utils
         public object edit { get; set; }
     }
 
-    public partial class ERestrictType
-    {
-
-        public object adminRestricted { get; set; }
-        public object eAdvanced { get; set; }
-    }
 
     public partial class EditableDataInfo3
     {
@@ -5588,12 +5480,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class ValidationResultInfo
-    {
-
-        public object MinGreaterThenMax { get; set; }
-        public object NonNumbersInMinMax { get; set; }
-    }
 
     public partial class VideoInfo
     {

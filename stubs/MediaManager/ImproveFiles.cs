@@ -91,6 +91,8 @@ namespace ImproveFiles
     public partial interface IImproverParams
     {
         ImproveFiles.TypeInfo2 Type { get; set; }
+
+        object Clone();
     }
 
     public partial class ImproveFilesBusinessLogic
@@ -128,9 +130,9 @@ namespace ImproveFiles
 
         public BelsaTra.Utils.JobsViewVm ActiveVm { get; set; }
 
-        public ImproveFiles.AudioJobsVm AudioJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
 
-        public ImproveFiles.VideoJobsVm VideoJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; }
         public bool IsVideoMode { get; set; }
     }
 
@@ -195,6 +197,10 @@ namespace ImproveFiles
         public ImprovementJobCollection()
         {
         }
+
+        public void SetAll(object arg1)
+        {
+        }
     }
 
     public partial class ImprovementJobParent
@@ -220,6 +226,10 @@ namespace ImproveFiles
 
         public ImproveFiles.ChildrenInfo3 Children { get; set; }
         public ImproveFiles.TargetInfo Target { get; set; }
+
+        public System.TimeSpan FileDuration { get; set; }
+
+        public string Title { get; set; }
     }
 
     public partial class ImproverBase
@@ -512,9 +522,9 @@ namespace ImproveFiles
 
         public ImproveFiles.AllJobParents AllJobParents { get; set; }
 
-        public ImproveFiles.AudioJobsVm AudioJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
 
-        public ImproveFiles.VideoJobsVm VideoJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; }
         public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; }
     }
 
@@ -534,13 +544,6 @@ namespace ImproveFiles
         {
             return default;
         }
-    }
-
-    public partial class AudioJobsVm
-    {
-        public int RemainingJobsCount { get; set; }
-
-        public bool ShouldQueueRun { get; set; }
     }
 
     public partial class ChildrenInfo3
@@ -566,6 +569,8 @@ namespace ImproveFiles
     public partial class MediaFileInfo
     {
         public MediaFile Entity { get; set; }
+
+        public object Device { get; set; }
     }
 
     public static partial class ObjectExtensions
@@ -601,13 +606,6 @@ namespace ImproveFiles
     public partial class VideoInfoInfo
     {
         public TormeraBase.FFMpeg.VideoFileInfo.AudioStream CurrentAudio { get; set; }
-    }
-
-    public partial class VideoJobsVm
-    {
-        public int RemainingJobsCount { get; set; }
-
-        public bool ShouldQueueRun { get; set; }
     }
 
 

@@ -380,11 +380,8 @@ namespace MOP
 
         bool isImageItem();
 
-        MOP.ExtendedData GetExtendedData<T1>(string arg1, object arg2);
-
         bool isNormalItem();
 
-        void SetExtendedData(string arg1, HeaderItemExtension.IntBox arg2);
         bool isHeaderItem();
     }
 
@@ -1065,8 +1062,6 @@ namespace MOP
     public partial class UIState
     {
 
-        public bool IsCleaningDuplicatesMode { get; set; }
-
         public static bool ShowFilterBar { get; set; }
 
         public static bool IsDevicesTabVisible { get; set; }
@@ -1391,7 +1386,7 @@ namespace MOP
     }
 
 
-    public interface IMoView
+    public partial interface IMoView
     {
 
         System.Windows.FrameworkElement getAdornedElement(System.Windows.RoutedEventArgs e);

@@ -58,27 +58,6 @@ namespace MediaManager.DeviceConfig
     }
 }
 
-namespace BelsaTra.RSControls.CommandMenuFramework
-{
-    public partial class ItemFilter<T>
-    {
-        public static string GetUid(object item)
-        {
-            return default;
-        }
-
-        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items)
-        {
-            return default;
-        }
-
-        protected virtual bool PassItem(T item)
-        {
-            return default;
-        }
-    }
-}
-
 namespace GlobalPlayer
 {
     public partial class PlayList
@@ -93,26 +72,6 @@ namespace TormeraComponents.TormeraSync
 {
     public partial class PlaylistsSynchronizer
     {
-    }
-}
-
-namespace BelsaTra.BaseServices.DebugUtils
-{
-    public partial class ScopedTraceNET : System.IDisposable
-    {
-        public void Dispose()
-        {
-        }
-    }
-}
-
-namespace BelsaTra.Utils
-{
-    public partial class ScopedTraceNETSafe : System.IDisposable
-    {
-        public void Dispose()
-        {
-        }
     }
 }
 
@@ -135,11 +94,6 @@ namespace BelsaTra.Utils
         public static string GetStringResource(string key)
         {
             return key;
-        }
-
-        public static object GetResource(string key)
-        {
-            return System.Windows.Application.Current?.TryFindResource(key);
         }
     }
 }
