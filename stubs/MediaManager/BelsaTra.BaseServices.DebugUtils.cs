@@ -41,5 +41,9 @@ namespace BelsaTra.BaseServices.DebugUtils
         {
             return default;
         }
+
+        protected virtual void OnItemsChanged(object sender, System.Windows.Controls.Primitives.ItemsChangedEventArgs args)
+        {
+        }
     }
 }

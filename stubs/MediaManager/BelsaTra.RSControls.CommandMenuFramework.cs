@@ -189,4 +189,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
     }
 
+
+
 }

@@ -490,6 +490,11 @@ namespace BelsaTra.RSControls
         public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<MediaManager.Model.FileBase> arg1, DeviceVm device)
         {
         }
+
+        public static bool Any(this object source, System.Func<object, bool> arg1)
+        {
+            return default;
+        }
     }
 
     public partial class RecordingOptionViewerInfo
@@ -720,5 +725,7 @@ namespace BelsaTra.RSControls
     public partial class ThumbnailControl
     {
     }
+
+
 
 }

@@ -483,6 +483,8 @@ namespace BelsaTra.Utils
 
         public System.Windows.Controls.Control scrollContainer { get; set; }
         public BelsaTra.Utils.OverviewBusinessLogic BusinessLogic { get; set; }
+
+        public object tracksList { get; set; }
     }
 
     public partial class PluginDialogsManager
@@ -553,6 +555,11 @@ namespace BelsaTra.Utils
     {
         public static void SetPlayList(BelsaTra.RSControls.WPFListBox jobsListBox, BelsaTra.Utils.CustomPlaylistForListBox arg2)
         {
+        }
+
+        public static object GetPlayList(object listBox)
+        {
+            return default;
         }
     }
 
@@ -754,6 +761,11 @@ namespace BelsaTra.Utils
     public partial class VideoPlayerUserControl_Main
     {
         public System.Windows.Visibility Visibility { get; set; }
+    }
+
+
+    public class VisualDescendantByType
+    {
     }
 
 }

@@ -20,6 +20,44 @@ namespace MOP
         public static void showStationInItemDisplay(string arg1)
         {
         }
+
+        public static object hasSelAudioCutterDuplicate(System.Collections.IList items, out bool ac_modeIsActiveForSelection)
+        {
+            ac_modeIsActiveForSelection = default;
+            return default;
+        }
+
+        public static void showFileInFolder(MOP.UVItemViewModel item)
+        {
+        }
+
+        public static bool cutDuplicate(MOP.UVItemViewModel item, MOP.MoDuplicatesDialogViewModel viewModel, System.IntPtr arg3)
+        {
+            return default;
+        }
+
+        public static void finishManagingDuplicates(bool applyDuplicatesChangesOnClosing, MOP.MoDuplicatesDialogViewModel viewModel)
+        {
+        }
+
+        public static BelsaTra.Utils.IMoConfig getMoConfig()
+        {
+            return default;
+        }
+
+        public static bool startManagingDuplicates(BelsaTra.Utils.MoDuplicatesDialogInput input, MOP.MoDuplicatesDialogViewModel viewModel)
+        {
+            return default;
+        }
+
+        public static bool getAlbumCoverData(MOP.AlbumCoverViewModel viewModel)
+        {
+            return default;
+        }
+
+        public static void setAlbumCover(object items, object cover)
+        {
+        }
         }
 
         public partial class MusicOrganizerManaged

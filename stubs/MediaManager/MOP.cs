@@ -799,6 +799,10 @@ namespace MOP
 
         public MOP.MoDeviceViewModel firstDeviceViewModel { get; set; }
         public MOP.MoUIStateViewModel UIState { get; set; }
+
+        public object FirstDevice { get; set; }
+
+        public object SecondDevice { get; set; }
     }
 
     public partial class MoTormeraConceptUtils

@@ -1245,3 +1245,5 @@
         public object musicTracksPlayStopCommandMenuItem { get; set; }
     }
 
+
+

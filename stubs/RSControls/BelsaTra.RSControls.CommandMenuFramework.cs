@@ -268,4 +268,9 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
+
+    public class ToListInfo5
+    {
+    }
+
 }
