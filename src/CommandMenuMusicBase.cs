@@ -4,8 +4,6 @@ using System.Linq;
 using BelsaTra.RSControls.CommandMenuFramework;
 using BelsaTra.Utils;
 using BelsaTra;
-using BelsaTra.IO;
-using BelsaTra.CrossReferencing;
 
 using Wishlist;
 

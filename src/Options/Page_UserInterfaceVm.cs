@@ -10,6 +10,8 @@ using System.Windows;
 using MediaManager.Config;
 using BelsaTra.Utils;
 using System.Linq;
+using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 
 namespace CytaRo.Options
 {

@@ -149,7 +149,7 @@ namespace BelsaTra.RSControls
 
     public partial class EncodingQualitiesManager
     {
-        public void SelectEncodingOption(EncodingQualityOption option, bool arg2)
+        public void SelectEncodingOption(TormeraComponents.EncodingQualityOption option, bool arg2)
         {
         }
     }
@@ -605,6 +605,7 @@ namespace BelsaTra.RSControls
 
     public partial class CommandMenuVideoMiniWindow
     {
+        public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
     public partial class CurrentPlaylistControl
@@ -628,10 +629,6 @@ namespace BelsaTra.RSControls
     }
 
     public partial class PlaylistsControl
-    {
-    }
-
-    public partial class PostProcessingDialog
     {
     }
 
@@ -727,5 +724,73 @@ namespace BelsaTra.RSControls
     }
 
 
+
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class CaptureDataModelInfo2
+    {
+        public object VideoDataModel { get; set; }
+    }
+
+
+
+
+
+
+
+
+    public partial class DeviceConfigPopup
+    {
+
+        public void ToggleVisibility(BelsaTra.RSControls.WPFComboBox arg1, bool arg2)
+        {
+        }
+        public void ReleaseCapture()
+        {
+        }
+    }
+
+    public partial class FileBrowserUserControl
+    {
+        public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
+        {
+        }
+    }
+
+    public partial class MainWnd
+    {
+    }
+
+    public partial class MoDeviceUserCtrl
+    {
+    }
+
+    public partial class MusicUniverseCanvas
+    {
+
+        public object DataContext { get; set; }
+        public void Reset()
+        {
+        }
+    }
+
+    public partial class MusicUniverseUserControl
+    {
+    }
+
+    public partial class PasteVideoLinkControl
+    {
+    }
+
+    public partial class PinStateSelector
+    {
+        public object DataModel { get; set; }
+    }
+
+    public partial class SearchToolbar_SearchButtons
+    {
+    }
 
 }

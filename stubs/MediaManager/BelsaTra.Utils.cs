@@ -187,6 +187,23 @@ namespace BelsaTra.Utils
 
     public partial class AttributeSettings
     {
+        public enum AttributeType
+        {
+            Channels,
+            GPUBitRate,
+            AudioBitRate,
+            VideoBitRate,
+            FrameRate,
+            FrameSize,
+        }
+
+        public void SetVBRWithValueCache(bool? isChecked)
+        {
+        }
+
+        public BelsaTra.Utils.AttributeSettings.AttributeType Type { get; set; }
+
+        public object ModeSelection { get; set; }
     }
 
     public enum AudioChannelsType
@@ -450,7 +467,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ChromiumWebBrowser : System.Windows.UIElement
+    public partial class ChromiumWebBrowser
     {
 
         public Dialog_API.WebCtrlDataModel DataContext { get; set; }
@@ -695,15 +712,12 @@ namespace BelsaTra.Utils
 
     public static partial class DependencyObjectExtensions
     {
-        public static System.Windows.FrameworkElement FindAncestor<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
 
         public static object FindVisualDescendantByType<T1>(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
             return default;
         }
+
 
         public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
@@ -1208,20 +1222,13 @@ namespace BelsaTra.Utils
 
     public static partial class FrameworkElementExtensions
     {
-        public static BelsaTra.Utils.VisualChild FindVisualChild<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
 
         public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
         {
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
+
     }
 
     public partial class GUIUtils
@@ -1341,19 +1348,11 @@ namespace BelsaTra.Utils
         }
 
 
-        public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
-        {
-            return default;
-        }
         public static bool IsMouseReallyOver(System.Windows.FrameworkElement fe)
         {
             return default;
         }
 
-        public static System.Windows.Controls.Canvas FindVisualChild<T1>(BelsaTra.Utils.Ancestor arg1)
-        {
-            return default;
-        }
     }
 
     public partial class GenUtils
@@ -1423,15 +1422,7 @@ namespace BelsaTra.Utils
 
     public static partial class GridExtensions
     {
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
 
-        public static object FindVisualChild<T1>(this System.Windows.Controls.Grid source)
-        {
-            return default;
-        }
     }
 
     public partial class Group
@@ -1560,6 +1551,8 @@ namespace BelsaTra.Utils
 
         bool ShowLegalWarning_SaveMusic { get; set; }
         bool ShowLegalWarning_SearchMusicRecord { get; set; }
+
+        bool ShowLegalWarning_MusicWishes { get; set; }
     }
 
     public partial interface IDirectoryInfo
@@ -2065,15 +2058,6 @@ namespace BelsaTra.Utils
         public static object CurrentLanguage { get; set; }
     }
 
-    public partial class LeftPaneCalculatedValues
-    {
-        public static BelsaTra.Utils.LeftPaneCalculatedValues Instance { get; set; }
-
-        public System.Windows.Thickness GroupMargin_USE { get; set; }
-
-        public double LeftPaneItemHeight { get; set; }
-    }
-
     public enum LeftViewFilterType
     {
         ByTime,
@@ -2122,15 +2106,7 @@ namespace BelsaTra.Utils
 
     public static partial class ListBoxItemExtensions
     {
-        public static MediaManager.TabMae.MaeListBox FindAncestor<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListBoxItem source)
-        {
-            return default;
-        }
     }
 
     public static partial class ListExtensions
@@ -2147,12 +2123,13 @@ namespace BelsaTra.Utils
 
     public static partial class ListViewExtensions
     {
-        public static object FindVisualChild<T1>(this System.Windows.Controls.ListView source)
+
+        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
         {
             return default;
         }
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
+        public static BelsaTra.Utils.ListBoxEditItemFeatureInfo GetListBoxEditItemFeature(this System.Windows.Controls.ListView source)
         {
             return default;
         }
@@ -2243,28 +2220,6 @@ namespace BelsaTra.Utils
         {
         }
         public LogicalTrack()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenLoggedIn
-    {
-
-        public void ShowDialog()
-        {
-        }
-
-        public LoginDialogWhenLoggedIn(TormeraComponents.MainWndBase arg1, TormeraComponents.ITormeraLogin tormeraLoginInterface)
-        {
-        }
-        public LoginDialogWhenLoggedIn()
-        {
-        }
-    }
-
-    public partial class LoginDialogWhenNotLoggedIn
-    {
-        public static void ShowLoginDialog(TormeraComponents.ITormeraLogin tormeraLoginInterface)
         {
         }
     }
@@ -2571,16 +2526,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class NewChannel
-    {
-
-        public object Name { get; set; }
-        public BelsaTra.Utils.Url Url { get; set; }
-
-        public object Genre { get; set; }
-
-        public object CountryCode { get; set; }
-    }
 
     public partial class NewSessionEventsArgs
     {
@@ -2929,6 +2874,10 @@ namespace BelsaTra.Utils
         public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
         {
         }
+
+        public static void DownloadItem(this object source, BelsaTra.Utils.QualityItem qualityItem, object arg2, string languageId)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -2985,10 +2934,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OptionsAndStuffPopup
-    {
     }
 
     public partial class OptionsDataModel
@@ -3333,14 +3278,6 @@ namespace BelsaTra.Utils
         ArtistItem,
     }
 
-    public partial class QualityItem
-    {
-
-        public bool AsAudio { get; set; }
-
-        public bool IsSelected { get; set; }
-        public BelsaTra.Utils.Format Format { get; set; }
-    }
 
     public partial class QualityProfilesViewModel
     {
@@ -3986,50 +3923,6 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; }
     }
 
-    public enum TabButtonGroupType
-    {
-        eMixedObservation,
-        MobileOffline,
-    }
-
-    public partial class TabButtonSelectionData
-    {
-
-        public TormeraComponents.TabResNames TabResourceType { get; set; }
-
-        public ManagedInterfaces.TormeraTabs TabButtonsSelection { get; set; }
-
-        public bool IsButtonVisible { get; set; }
-        public BelsaTra.Utils.TabButtonGroupType OwnerGroupType { get; set; }
-    }
-
-    public partial class TabConverter
-    {
-
-        public static void RegisterMessages()
-        {
-        }
-
-        public void BurnAudiobooks()
-        {
-        }
-
-        public void AddFiles()
-        {
-        }
-
-        public TabConverter(System.ValueType tabInitData)
-        {
-        }
-
-        public TabConverter()
-        {
-        }
-        public void SetBusinessLogic(Converter.IConverterService arg1)
-        {
-        }
-    }
-
     public partial class TabConverterViewModel
     {
         public BelsaTra.Utils.NormalViewViewModel NormalViewViewModel { get; set; }
@@ -4068,84 +3961,6 @@ namespace BelsaTra.Utils
 
     public partial class TabMae
     {
-    }
-
-    public partial class TabMusic
-    {
-
-        public TabMusic(System.ValueType tabInitData)
-        {
-        }
-
-        public TabMusic()
-        {
-        }
-
-        public void importSpotifyPlaylist()
-        {
-        }
-
-        public void openSearchUserControl(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType? tab)
-        {
-        }
-
-        public void setMoBusinessLogic(MOP.IMoTabBusinessLogic arg1)
-        {
-        }
-
-        public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic arg1)
-        {
-        }
-
-        public void browseTopArtists(bool arg1, bool isMusicUniverse)
-        {
-        }
-
-        public void selectCompilationInTopSongs(BelsaTra.ArtistBrowser.CompilationProposal item)
-        {
-        }
-        public void searchForNewProposal(BelsaTra.ArtistBrowser.SearchProposalItem searchProposal, SearchMusic.SearchTabType tab)
-        {
-        }
-
-        public void setSearchAndWishesBusinessLogic(Wishlist.WishesAndSearchBusinessLogicBase arg1, System.Action<bool> exitTormera)
-        {
-        }
-
-        public void searchForNewProposal_RadioStation(object streamItem)
-        {
-        }
-
-        public void startTormeraUniverse()
-        {
-        }
-    }
-
-    public partial class TabRadio
-    {
-
-        public TabRadio(System.ValueType tabInitData)
-        {
-        }
-
-        public TabRadio()
-        {
-        }
-
-        public void showStationsRestrictionsDialog()
-        {
-        }
-
-        public void SearchStation(string freeSearchString, bool arg2)
-        {
-        }
-
-        public void SetJobLimitBussinessLogic(TormeraComponents.JobLimitBusinessLogicCSS arg1)
-        {
-        }
-        public void SetBussinessLogic(BelsaTra.Utils.IRadioBussinessLogic arg1)
-        {
-        }
     }
 
     public partial class TabRadioNormalView
@@ -4302,10 +4117,6 @@ namespace BelsaTra.Utils
 
     public static partial class TreeViewItemExtensions
     {
-        public static object FindAncestor<T1>(this System.Windows.Controls.TreeViewItem source)
-        {
-            return default;
-        }
     }
 
     public partial class UIDispatcher
@@ -4443,7 +4254,6 @@ namespace BelsaTra.Utils
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SaveMusic_Delegate { get; set; }
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SearchMusicRecord_Delegate { get; set; }
 
-        public static object LegalWarning_MusicWishes_Delegate { get; set; }
     }
 
     public partial class UserTVHelper
@@ -4484,28 +4294,6 @@ namespace BelsaTra.Utils
     public partial class Values
     {
         public static int Length { get; set; }
-    }
-
-    public partial class VcdBurningStartedDelegate
-    {
-
-        public VcdBurningStartedDelegate(System.Action vcdw_VcdBurningStarted)
-        {
-        }
-        public VcdBurningStartedDelegate()
-        {
-        }
-    }
-
-    public partial class VcdRippingStartedDelegate
-    {
-
-        public VcdRippingStartedDelegate(System.Action vcdw_VcdRippingStarted)
-        {
-        }
-        public VcdRippingStartedDelegate()
-        {
-        }
     }
 
     public enum VideoContainer
@@ -5039,6 +4827,8 @@ namespace BelsaTra.Utils
     public partial class Year
     {
         public static BelsaTra.Utils.TextBoxNormalInfo TextBoxNormal { get; set; }
+
+        public string NormalText { get; set; }
     }
 
     public partial class ZoomLevel
@@ -5597,4 +5387,13 @@ namespace BelsaTra.Utils
         public object Clipboard { get; set; }
     }
 
+
+    public partial class QualityItem
+    {
+
+        public bool AsAudio { get; set; }
+
+        public bool IsSelected { get; set; }
+        public BelsaTra.Utils.Format Format { get; set; }
+    }
 }

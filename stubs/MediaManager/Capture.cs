@@ -592,7 +592,6 @@ namespace Capture
         ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; }
 
         Capture.ICaptureVideoDataModel VideoDataModel { get; set; }
-        Capture.AudioDataModel AudioDataModel { get; set; }
 
         bool DoActionForCaptureItem(object pickedItem, object startRecording);
     }
@@ -1351,38 +1350,6 @@ namespace Capture
         public object Convert(object siteName, object arg2, object arg3, object arg4)
         {
             return default;
-        }
-    }
-
-    public partial class TabCaptureAudio
-    {
-
-        public TabCaptureAudio(System.ValueType tabInitData)
-        {
-        }
-
-        public TabCaptureAudio()
-        {
-        }
-        public void SetDataModel(Capture.ICaptureDataModel capDataModel)
-        {
-        }
-    }
-
-    public partial class TabCaptureVideo
-    {
-
-        public TabCaptureVideo(System.ValueType tabInitData)
-        {
-        }
-
-        public TabCaptureVideo()
-        {
-        }
-
-        public Capture.NormalView NormalView { get; set; }
-        public void SetDataModel(Capture.ICaptureDataModel capDataModel)
-        {
         }
     }
 
@@ -2177,6 +2144,40 @@ namespace Capture
     public partial class Item
     {
         public bool IsEditItemMode { get; set; }
+    }
+
+
+    public partial class CommandMenuCaptureVideo
+    {
+        public static object IsQueuedModeProperty { get; set; }
+    }
+
+
+
+
+    public static partial class ImageExtensions
+    {
+        public static void EnableAutorecordingState(this System.Windows.Controls.Image source, bool arg1)
+        {
+        }
+    }
+
+
+
+    public partial class ShowDialog
+    {
+    }
+
+
+    public partial class BrowserSelectionViewModel
+    {
+
+        public void SelectBrowser(Capture.SiteHintBrowser arg1)
+        {
+        }
+        public void ReInitialize()
+        {
+        }
     }
 
 }

@@ -518,7 +518,6 @@ namespace ImproveFiles
 
         public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; }
 
-        public object AllLocalJobs { get; set; }
 
         public ImproveFiles.AllJobParents AllJobParents { get; set; }
 
@@ -611,6 +610,17 @@ namespace ImproveFiles
 
     public partial class WhereInfo5
     {
+    }
+
+
+
+
+    public partial class ParamsEditorBase
+    {
+        public static object Create(ImproveFiles.ImprovementJob job)
+        {
+            return default;
+        }
     }
 
 }

@@ -776,10 +776,6 @@ namespace MOP
         public static object ExportToDevice { get; set; }
     }
 
-    public partial class MoTabNormalView
-    {
-    }
-
     public partial class MoTabViewModel
     {
 
@@ -863,6 +859,8 @@ namespace MOP
         public bool ShowOwnFileList { get; set; }
 
         public MOP.MoTab MoTab { get; set; }
+
+        public bool IsVisibleFirstDevice { get; set; }
     }
 
     public enum MoView

@@ -27,7 +27,7 @@ namespace MediaManager.ItemDisplay
     {
 
         System.Collections.Generic.IEnumerable<object> Files { get; set; }
-        ItemDisplayData getDisplayItem();
+        global::ItemDisplayData getDisplayItem();
     }
 
     public enum InitialRelatedItems
@@ -133,7 +133,6 @@ namespace MediaManager.ItemDisplay
 
     public partial class VideoInfo3
     {
-        public object Subtitles { get; set; }
     }
 
 

@@ -75,17 +75,6 @@ namespace TormeraComponents.TormeraSync
     }
 }
 
-namespace MOP
-{
-    public partial interface IMiniPlayerBusinessLogic : MOP.IMopBusinessLogic
-    {
-    }
-
-    public partial interface IMoTabBusinessLogic : MOP.IMopBusinessLogic, GlobalPlayer.ICustomLivePlayer
-    {
-    }
-}
-
 namespace BelsaTra.Utils
 {
     public partial class GUIUtils

@@ -13,10 +13,7 @@ namespace TormeraComponents.TaskDialogs
             return default;
         }
 
-        public static TormeraComponents.TaskDialogs.Show Show(object options)
-        {
-            return default;
-        }
+    
     }
 
     public partial class TaskDialogCallbackResult

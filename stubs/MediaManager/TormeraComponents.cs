@@ -2,6 +2,24 @@
 
 namespace TormeraComponents
 {
+    public partial class EncodingQuality
+    {
+        public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
+
+        public TormeraComponents.QualityProfile QualityProfile { get; set; }
+
+        public bool IsEnabled { get; set; }
+    }
+
+    public partial class EncodingQualityOption
+    {
+
+        public void SelectEncodingQuality(TormeraComponents.EncodingQuality quality2, bool arg2)
+        {
+        }
+        public bool IsActivated { get; set; }
+    }
+
     public partial class AbstractProfileGenerator
     {
         public static object GetEquivalentEncodingProfile(Capture.RecordingQualityProfile recordingQualityProfile, bool addIfAbsent)
@@ -9,7 +27,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public static object GetConvertedAbstractProfile(object abstractQualityProfile, object arg2, object arg3)
+        public static global::ConversionSettings.Profile GetConvertedAbstractProfile(object abstractQualityProfile, object arg2, object arg3)
         {
             return default;
         }
@@ -43,9 +61,6 @@ namespace TormeraComponents
         {
         }
 
-        public void triggerSearch(BelsaTra.Utils.WishableInterface arg1)
-        {
-        }
 
         public void RetrieveCompilation(string compilation)
         {
@@ -411,23 +426,6 @@ namespace TormeraComponents
         }
     }
 
-    public partial class FeaturesValidator
-    {
-
-        public int getFeatureTimeLimit(ManagedInterfaces.EnumTormeraFeatures upscaleVideoFt, bool arg2)
-        {
-            return default;
-        }
-
-        public void isFeatureAllowed(ManagedInterfaces.EnumTormeraFeatures videoupscaler, bool arg2)
-        {
-        }
-        public static bool isFeatureVisible(ManagedInterfaces.EnumTormeraFeatures iD3Autotag)
-        {
-            return default;
-        }
-    }
-
     public partial class FilterVm
     {
     }
@@ -497,46 +495,6 @@ namespace TormeraComponents
     public partial interface IMethodInterceptor
     {
         object Intercept(System.Func<object> method, string methodName);
-    }
-
-    public partial interface IOptionsBridge
-    {
-
-        void SetSelectedSoundCard(string newValue);
-
-        void SetExtendedLoggingState(bool newValue);
-
-        bool GetExtendedLoggingState();
-
-        string GetDefaultSoundCard();
-
-        string GetSelectedSoundCard();
-
-        System.Collections.Generic.List<string> GetSoundCardList();
-
-        void SetRetryDownloadCount(int obj);
-
-        int GetRetryDownloadCount();
-
-        void ResetDialogsToFirstTime();
-
-        void SetVideoFps(double obj);
-
-        void SetVideoFPSAutodetection(bool obj);
-
-        void SetVideoResolution(int arg1);
-
-        int GetVideoResolution();
-
-        double GetVideoFps();
-        bool GetVideoFPSAutodetection();
-    }
-
-    public partial interface ISubtitlesAutotagger
-    {
-        void Stop();
-
-        string DetectLanguage(object arg1);
     }
 
     public partial interface ITormeraInterfaces
@@ -757,25 +715,10 @@ namespace TormeraComponents
 
     public partial class MainWndCommands
     {
-        public static TormeraComponents.MainWndCommands Instance { get; set; }
-
-        public void restartTormera()
-        {
-        }
-
-        public void Close()
-        {
-        }
 
         public bool StopAllCommandAvailable { get; set; }
 
-        public void Minimize()
-        {
-        }
 
-        public void Initialize(TormeraComponents.MainWndBase arg1, TormeraComponents.TormeraKernel tormeraKernel, TormeraComponents.ILicenseManager licenseManager, BelsaTra.Utils.TormeraTrayIcon tormeraTrayIcon)
-        {
-        }
     }
 
     public partial class MessagingTestToolLicenseManager
@@ -1245,58 +1188,6 @@ namespace TormeraComponents
     {
     }
 
-    public enum TabResNames
-    {
-        MediaServer,
-        Playlists,
-        ImproveFiles,
-        Files,
-        Tv,
-        Books,
-        Podcast,
-        Help,
-        StreamRecorder,
-        Tab_NetStream,
-        Tab_Symphony,
-        Tab_History,
-        Tab_BandCamp,
-        Tab_YouTube,
-        Tab_Facebook,
-        Tab_Flickr,
-        Tab_SW,
-        Tab_Wishlist,
-        Tab_Media,
-        Tab_VideoGallery,
-        Tab_Library,
-        CaptureYouTube,
-        TormeraApps,
-        TV,
-        Playlist,
-        Convert,
-        CaptureAudio,
-        CaptureVideo,
-        MediaFiles,
-        MoviesEntertainment,
-        MusicEntertainment,
-        RadioStation,
-        Dashboard,
-        Podcasts,
-        Radio,
-        ResNameCaptureAudio,
-        Music,
-    }
-
-    public partial class TabTormeraApps
-    {
-
-        public TabTormeraApps(System.ValueType tabInitData, object tormeraAppsTabWebCtrlDataModel)
-        {
-        }
-        public TabTormeraApps()
-        {
-        }
-    }
-
     public partial class TormeraConcept
     {
 
@@ -1322,7 +1213,7 @@ namespace TormeraComponents
     public partial class TormeraConcept_RadioStation
     {
 
-        public TormeraConcept_RadioStation(global::AutoRipContext.RTStreamItem arg1)
+        public TormeraConcept_RadioStation(TormeraComponents.AutoRipContext.RTStreamItem arg1)
         {
         }
         public TormeraConcept_RadioStation()
@@ -1358,7 +1249,7 @@ namespace TormeraComponents
 
         public bool HasDashboardConvert { get; set; }
 
-        public char AppName4GUI { get; set; }
+        public string AppName4GUI { get; set; }
 
         public bool IsPelmerelTVRecorder { get; set; }
 
@@ -1440,30 +1331,6 @@ namespace TormeraComponents
     public partial class TormeraItemDataHelper
     {
         public static TormeraComponents.OrCreateMediaFile GetOrCreateMediaFile(SearchMusic.SearchResultData item)
-        {
-            return default;
-        }
-    }
-
-    public partial class TormeraKernelBase
-    {
-
-        public static TormeraComponents.TormeraKernelBase Instance { get; set; }
-
-        public static string GetDefaultTempFolderPath()
-        {
-            return default;
-        }
-
-        public static TormeraComponents.FeaturesValidator FeaturesValidator { get; set; }
-
-        public static TormeraComponents.FeaturesInfo Features { get; set; }
-        public static ManagedInterfaces.TormeraTabViews getStartingTab()
-        {
-            return default;
-        }
-
-        public bool removeLicense(object licenseKey, bool arg2)
         {
             return default;
         }
@@ -1914,23 +1781,6 @@ namespace TormeraComponents
         }
     }
 
-    public partial class FeaturesInfo
-    {
-
-        public void updateDiskSpaceCheckerOnFoldersListChange()
-        {
-        }
-
-        public TormeraComponents.ISubtitlesAutotagger createSubtitlesAutotagger()
-        {
-            return default;
-        }
-        public TormeraComponents.IOptionsBridge getOptionsBridge()
-        {
-            return default;
-        }
-    }
-
     public partial class FuzzyComparer
     {
         public int Compare(string title, string name)
@@ -2223,6 +2073,7 @@ namespace TormeraComponents
         public object Profile { get; set; }
         public bool IsAuto { get; set; }
 
+        public object EncodingProfileSampleRate { get; set; }
         public string OutputSummary { get; set; }
     }
 
@@ -2255,6 +2106,13 @@ namespace TormeraComponents
         {
             return default;
         }
+    }
+
+
+
+    public partial class QualityProfile
+    {
+        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
     }
 
 
@@ -2354,5 +2212,13 @@ namespace TormeraComponents
         }
     }
 
+
+
+    public partial class WishHelper
+    {
+        public static void RegisterWishCommands(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1)
+        {
+        }
+    }
 
 }
