@@ -195,6 +195,7 @@ namespace BelsaTra.Utils
             VideoBitRate,
             FrameRate,
             FrameSize,
+            Format,
         }
 
         public void SetVBRWithValueCache(bool? isChecked)
@@ -1481,13 +1482,6 @@ namespace BelsaTra.Utils
         public static object HWND_TOPMOST { get; set; }
     }
 
-    public static partial class HashSetExtensions
-    {
-        public static System.Collections.Generic.List<string> ToListIfNeeded(this System.Collections.Generic.HashSet<string> source)
-        {
-            return default;
-        }
-    }
 
     public partial class HighPerfCounterNET
     {
@@ -1581,18 +1575,9 @@ namespace BelsaTra.Utils
 
     public static partial class IEnumerableExtensions
     {
-        public static BelsaTra.Utils.NotNullOrEmpty NotNullOrEmpty(this System.Collections.Generic.IEnumerable<string> source)
+        public static System.Collections.Generic.IEnumerable<string> NotNullOrEmpty(this System.Collections.Generic.IEnumerable<string> source)
         {
-            return default;
-        }
-
-        public static void ForEach(this System.Collections.Generic.IEnumerable<BelsaTra.RSControls.SearchProposalDropdownMenuItem> source, System.Func<object, object> arg1)
-        {
-        }
-
-        public static object ToListIfNeeded(this System.Collections.Generic.IEnumerable<string> source)
-        {
-            return default;
+            return System.Linq.Enumerable.Where(source, text => !string.IsNullOrEmpty(text));
         }
 
         public static int FindIndex(this object source, System.Func<object, object> arg1)
@@ -1601,11 +1586,6 @@ namespace BelsaTra.Utils
         }
 
         public static BelsaTra.Utils.NotNull NotNull(this System.Collections.Generic.IEnumerable<string> source)
-        {
-            return default;
-        }
-
-        public static object SafeSingleOrDefault(this System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> source)
         {
             return default;
         }
@@ -1999,7 +1979,6 @@ namespace BelsaTra.Utils
     {
         public BelsaTra.Utils.ImprovementJobsView ImprovementJobsView { get; set; }
 
-        public BelsaTra.Utils.LocalJobs LocalJobs { get; set; }
 
         public bool ContainsUnpausableRunningJobs { get; set; }
 
@@ -2880,61 +2859,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ObservableList<T>
-    {
-
-        public bool Any(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-
-        public BelsaTra.Utils.First First()
-        {
-            return default;
-        }
-
-        public void RemoveWhere(System.Func<object, bool> arg1)
-        {
-        }
-
-        public void Insert(int index, ManagedInterfaces.BindableObject arg2)
-        {
-        }
-
-        public event System.EventHandler CollectionChanged;
-
-        public void AddRange(System.Collections.Generic.List<BelsaTra.Utils.AlbumProposal> albumsInSelection)
-        {
-        }
-
-        public void Clear()
-        {
-        }
-
-        public BelsaTra.Utils.ToList ToList()
-        {
-            return default;
-        }
-
-        public void Add(ImproveFiles.IImproverParams paramsToUse)
-        {
-        }
-
-        public int Count { get; set; }
-        public ImproveFiles.IImproverParams FirstOrDefault()
-        {
-            return default;
-        }
-
-        public object Select(System.Func<object, ImproveFiles.ImprovementJob> arg1)
-        {
-            return default;
-        }
-
-        public void SetAll(object arg1)
-        {
-        }
-    }
 
     public partial class OptionsDataModel
     {
@@ -4143,8 +4067,9 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static void BeginInvoke(System.Action arg1)
+        public static System.Threading.Tasks.Task BeginInvoke(System.Action arg1)
         {
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public static void WaitForTask(object task)
@@ -5115,9 +5040,6 @@ namespace BelsaTra.Utils
     public partial class NormalViewViewModel
     {
 
-        public void OpenContainingFolder(GalaSoft.MvvmLight.ViewModelBase arg1)
-        {
-        }
         public BelsaTra.Utils.BurnAudiobooksCommand BurnAudiobooksCommand { get; set; }
 
         public void RemoveFiles(object arg1)

@@ -420,10 +420,6 @@ namespace TormeraComponents
             return default;
         }
 
-        public bool improversDailyLimitExceeded()
-        {
-            return default;
-        }
     }
 
     public partial class FilterVm
@@ -951,7 +947,6 @@ namespace TormeraComponents
         Account,
         Root,
         Finalizing,
-        ToManagedString,
         Podcasts,
         StorageOutput,
         AiImprovers,
