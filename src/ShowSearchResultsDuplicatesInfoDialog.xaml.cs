@@ -1,6 +1,6 @@
 using TormeraComponents;
 using ManagedInterfaces;
-using MOP.MoTabHolder;
+using static MOP.MoTabHolder;
 using BelsaTra.RSControls;
 using System.Collections.Generic;
 using System.Windows;

@@ -1342,10 +1342,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static string GetStringResource(string arg1)
-        {
-            return default;
-        }
 
         public static object FindVisualDescendant(System.Windows.Window mainWindow, System.Func<object, bool> arg2)
         {
@@ -2274,6 +2270,7 @@ namespace BelsaTra.Utils
 
     public enum MoColumns
     {
+        None,
         Actions,
         PriceVideo,
         PriceMusic,
@@ -2290,7 +2287,6 @@ namespace BelsaTra.Utils
         TrackNumber,
         Name,
         Performer,
-        None,
         Episode,
         Season,
         PublishedDate,
@@ -2336,7 +2332,15 @@ namespace BelsaTra.Utils
         MediaType,
         CATEGORY,
         MEDIATYPE,
-    }
+            Format,
+        FormatString,
+        Duplicates,
+        EpisodeNumber,
+        SeasonNumber,
+        IsReviewd,
+        ProductionCompanies,
+        TagId,
+}
 
     public partial class MoDuplicatesDialogInput
     {

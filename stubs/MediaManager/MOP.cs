@@ -795,6 +795,10 @@ namespace MOP
 
         public MOP.MoDeviceViewModel firstDeviceViewModel { get; set; }
         public MOP.MoUIStateViewModel UIState { get; set; }
+
+        public object FirstDevice { get; set; }
+
+        public object SecondDevice { get; set; }
     }
 
     public partial class MoTormeraConceptUtils
@@ -995,7 +999,7 @@ namespace MOP
 
         public BelsaTra.RSControls.UserControlEx PlaylistsMiniplayerGUIList { get; set; }
 
-        public object selectedPlaylistCanBeDragged { get; set; }
+        public bool selectedPlaylistCanBeDragged { get; set; }
     }
 
     public enum QualityTypes
@@ -1123,7 +1127,7 @@ namespace MOP
     public partial class UVItemViewModel
     {
 
-        public MOP.MoTabHolder.ClickedOnAllItem IsAllItem { get; set; }
+        public bool IsAllItem { get; set; }
         public bool IsNormalItem { get; set; }
 
         public bool IsAlbum { get; set; }
@@ -1145,6 +1149,10 @@ namespace MOP
         public bool IsDuplicateVisible { get; set; }
 
         public bool IsArtistType { get; set; }
+
+        public string StreamUID { get; set; }
+
+        public object StationWebSite { get; set; }
     }
 
     public partial class UVListViewModel
@@ -1277,6 +1285,9 @@ namespace MOP
 
     public partial class GetDataModel
     {
+
+        public MOP.CurrentPlaylistDataModel MiniplayerPlaylist { get; set; }
+        public MOP.CurrentPlaylistDataModel TabPlaylist { get; set; }
     }
 
     public partial class GetRelatedItems
@@ -1391,5 +1402,14 @@ namespace MOP
     }
 
 
+
+
+    public class MiniPlayerBusinessLogic
+    {
+        public MOP.GetDataModel getDataModel()
+        {
+            return default;
+        }
+    }
 
 }

@@ -67,3 +67,22 @@ namespace GlobalPlayer
         }
     }
 }
+
+namespace TormeraComponents.TormeraSync
+{
+    public partial class PlaylistsSynchronizer
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        /// <summary>The product's string table is absent: the key stands for its text.</summary>
+        public static string GetStringResource(string key)
+        {
+            return key;
+        }
+    }
+}

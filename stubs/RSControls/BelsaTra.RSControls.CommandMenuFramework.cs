@@ -267,4 +267,9 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
+
+    public class ToListInfo5
+    {
+    }
+
 }

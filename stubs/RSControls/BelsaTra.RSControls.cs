@@ -435,7 +435,7 @@ namespace BelsaTra.RSControls
         {
         }
 
-        public void SetIDragDropPlaylist(BelsaTra.RSControls.UserControlEx arg1)
+        public void SetIDragDropPlaylist(object dragDropPlaylist)
         {
         }
 
