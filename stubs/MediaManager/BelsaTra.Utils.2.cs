@@ -759,7 +759,7 @@ namespace BelsaTra.Utils
     }
 
 
-    public class VisualDescendantByType
+    public partial class VisualDescendantByType
     {
     }
 

@@ -1404,7 +1404,7 @@ namespace MOP
 
 
 
-    public class MiniPlayerBusinessLogic
+    public partial class MiniPlayerBusinessLogic
     {
         public MOP.GetDataModel getDataModel()
         {

@@ -268,7 +268,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     }
 
 
-    public class ToListInfo5
+    public partial class ToListInfo5
     {
     }
 
