@@ -6,7 +6,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
-    public partial class CmfPropertiesSelector : System.Windows.UIElement
+    public partial class CmfPropertiesSelector : System.Windows.DependencyObject
     {
 
         public virtual System.Windows.VerticalAlignment? GetVerticalAlignment(object item, System.Windows.DependencyObject container)
@@ -175,33 +175,24 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     }
 
 
-    public class Cmf
+
+
+
+
+
+
+    public partial class CommandMenuTracks
     {
     }
 
-    public interface ICommandMenuHost
-    {
-        BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu { get; set; }
-    }
 
-    public interface ICommandMenuWithWishes
+    public partial class Cmf
     {
     }
 
-    public class UnwishItemFilter
+    public partial class CommandMenuRadioForArtists
     {
-        public static bool CanUnwishItem(Wishlist.IWishableItem item)
-        {
-            return default;
-        }
-    }
-
-    public class WishItemFilter
-    {
-        public static bool CanWishItem(Wishlist.IWishableItem item)
-        {
-            return default;
-        }
+        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
     }
 
 }

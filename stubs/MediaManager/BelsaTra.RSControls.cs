@@ -655,55 +655,79 @@ namespace BelsaTra.RSControls
     }
 
 
-    public class DeviceConfigPopup
-    {
 
-        public void ToggleVisibility(BelsaTra.RSControls.WPFComboBox arg1, bool arg2)
-        {
-        }
-        public void ReleaseCapture()
-        {
-        }
-    }
 
-    public class FileBrowserUserControl
-    {
-        public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
-        {
-        }
-    }
 
-    public class MainWnd
+
+
+
+
+
+
+
+    public partial class AudioCutterUserControl
     {
     }
 
-    public class MoDeviceUserCtrl
+    public partial class CommandMenuExportPlaylist
     {
     }
 
-    public class MusicUniverseCanvas
-    {
-
-        public object DataContext { get; set; }
-        public void Reset()
-        {
-        }
-    }
-
-    public class MusicUniverseUserControl
+    public partial class CoverControlWithSuggestions
     {
     }
 
-    public class PasteVideoLinkControl
+    public partial class EditMode_Toolbar
     {
     }
 
-    public class PinStateSelector
+    public partial class ExtendedScrollBar
     {
-        public object DataModel { get; set; }
     }
 
-    public class SearchToolbar_SearchButtons
+    public partial class MultiPluginsFooter
+    {
+    }
+
+    public partial class ProgressControl
+    {
+    }
+
+    public partial class SearchToolbar_SearchButtons
+    {
+    }
+
+    public partial class SecondaryFrameWindowButtons
+    {
+    }
+
+    public partial class VideoParentControl
+    {
+    }
+
+    public partial class Vlc
+    {
+    }
+
+
+    public partial class DragTargetUserControl
+    {
+    }
+
+
+    public partial class DialogAPIWebBrowser
+    {
+    }
+
+    public partial class EditableTextBox_Lyrics
+    {
+    }
+
+    public partial class NewsCtrl
+    {
+    }
+
+    public partial class ThumbnailControl
     {
     }
 

@@ -393,253 +393,397 @@ namespace BelsaTra.Utils
     }
 
 
-    public class EstimatedSizeToStringConverter
-    {
 
-        public string Format { get; set; }
-        public int DecimalPlaces { get; set; }
-    }
 
-    public enum GlobalAction
-    {
-        SearchMusicUniverse,
-        SearchTopArtists,
-        WishMusicUniverse,
-        WishTopArtists,
-        ImportSpotifyPlaylist,
-        SearchArtist,
-        WishArtist,
-        BrowseArtist,
-        RadioStationsArtist,
-        SearchTrack,
-        WishTrack,
-        SearchCompilation,
-        WishCompilation,
-        SaveMusic1,
-        SaveMusic2,
-        SaveVideo1,
-        SaveVideo2,
-        PlayBroadcastItem,
-        ShowBroadcastItem,
-    }
 
-    public class JobFrame
-    {
-    }
 
-    public class MoDuplicatesDialog
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+
+    public static partial class ButtonExtensions
     {
-        public static void manageDuplicates(string artist, string title, bool arg3)
+        public static void attachContextMenu(this System.Windows.Controls.Button source, System.Windows.Controls.ContextMenu menu)
         {
         }
     }
 
-    public class MoImage
+    public partial class CoversListBox
     {
+
+        public static object SelectedItem { get; set; }
+        public static System.Collections.Generic.IEnumerable<System.Windows.Media.ImageSource> ItemsSource { get; set; }
     }
 
-    public class MoTabHolder
+    public partial class CoversPopup
     {
-
-        public static BelsaTra.Utils.MiniPlayerBusinessLogic MiniPlayerBusinessLogic { get; set; }
-
-        public static BelsaTra.Utils.MusicOrganizerManagedInfo MusicOrganizerManaged { get; set; }
-        public static BelsaTra.Utils.MoTabBusinessLogicInfo MoTabBusinessLogic { get; set; }
+        public static bool IsOpen { get; set; }
     }
 
-    public class ProblemHelpingDialog
+    public partial class ExportContextMenuHelper
     {
 
-        public ProblemHelpingDialog(object dataModel)
+        public ExportContextMenuHelper(System.Windows.Controls.UserControl arg1)
         {
         }
-        public ProblemHelpingDialog()
-        {
-        }
-
-        public void ShowDialog()
+        public ExportContextMenuHelper()
         {
         }
     }
 
-    public class QueueFilters
+    public partial class FaviconControl
     {
-
-        public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter ResumeAlways { get; set; }
-        public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter Resume { get; set; }
     }
 
-    public class SessionTagsDialog
+    public partial interface IContextMenuWrapperListener
     {
 
-        public void SetGenreList(System.Collections.Generic.IEnumerable<string> keys)
+        void onMenuItemClicked(ManagedInterfaces.ContextMenuWrapper menu, System.Windows.Controls.MenuItem menuItem);
+        object getMenuDataModel(ManagedInterfaces.ContextMenuWrapper menu);
+    }
+
+    public static partial class ImageExtensions
+    {
+        public static void SetScrollableContent(this System.Windows.Controls.Image source, BelsaTra.RSControls.WPFListViewBase lb)
         {
         }
 
-        public BelsaTra.Utils.TurnOffButton turnOffButton { get; set; }
-
-        public event System.EventHandler<System.ComponentModel.CancelEventArgs> Closing;
-
-        public void ShowDialog()
+        public static void SetHeaderBackground(this System.Windows.Controls.Image source, object scrollableHeaderBgPlaceHolder)
         {
         }
 
-        public bool DialogResult { get; set; }
+        public static void AddFixedElement(this System.Windows.Controls.Image source, object listHeader)
+        {
+        }
 
-        public BelsaTra.Utils.ArtistInfo2 Artist { get; set; }
-
-        public BelsaTra.Utils.AlbumInfo3 Album { get; set; }
-
-        public BelsaTra.Utils.Year Year { get; set; }
-
-        public BelsaTra.Utils.GenreCombo genreCombo { get; set; }
-
-        public BelsaTra.Utils.IncrementTracksNumber IncrementTracksNumber { get; set; }
-        public bool turnOff { get; set; }
-    }
-
-    public class SessionWindowUtils
-    {
-        public static void SetTopmostWindow(BelsaTra.RSControls.WPFWindow arg1)
+        public static void SetHeader(this System.Windows.Controls.Image source, object selectedCategoriesParent)
         {
         }
     }
 
-    public class ShareOnFacebookDialog
+    public partial class ImprovementsHelperGUI
     {
-        public static void ShareRadioStationOrPodcast(Podcast.PodcastItem arg1)
+
+        public static object GetStemTypeName(ImproveFiles.StemSplitter.eStemType stemType)
         {
+            return default;
         }
-    }
-
-    public class SitesFactoryWorkingMode
-    {
-        public static System.Enum DIRECT_DOWNLOADING_ONLY { get; set; }
-    }
-
-    public class StatusState
-    {
-
-        public virtual BelsaTra.Utils.eState Type { get; set; }
-
-        public virtual bool IsVolatile { get; set; }
-
-        protected virtual void OnStart()
+        public static object GetJobIcon(ImproveFiles.JobTypes arg1)
         {
+            return default;
         }
-        protected virtual void OnStop()
-        {
-        }
-    }
 
-    public class eState
-    {
-        public static BelsaTra.Utils.eState Burning { get; set; }
-    }
-
-
-    public class AlbumInfo3
-    {
-        public string NormalText { get; set; }
-    }
-
-    public class ArtistInfo2
-    {
-        public string NormalText { get; set; }
-    }
-
-    public class GenreCombo
-    {
-
-        public string SelectedValue { get; set; }
-        public BelsaTra.Utils.SelectedItem SelectedItem { get; set; }
-    }
-
-    public class MiniPlayerBusinessLogic
-    {
-        public BelsaTra.Utils.GetDataModelInfo getDataModel()
+        public static object GetLyricsSyncName(object mediaFile, object lyricsForAi)
         {
             return default;
         }
     }
 
-    public class MoTabBusinessLogicInfo
+    public partial class ListOfPlaylistControlInplaceEdit
     {
-
-        public void setAlbumCover(object items, object cover)
-        {
-        }
-
-        public bool getAlbumCoverData(MOP.AlbumCoverViewModel viewModel)
-        {
-            return default;
-        }
-
-        public void showDevices(MOP.ShowDevices showWithoutUpdates)
-        {
-        }
-        public MOP.MoTabViewModel getViewModel()
-        {
-            return default;
-        }
-
-        public void showStationInItemDisplay(object arg1)
+        public ListOfPlaylistControlInplaceEdit()
         {
         }
     }
 
-    public class MusicOrganizerManagedInfo
+    public partial class OverviewUserControl
     {
 
-        public bool setReviewedFlag(object bestLocalTrackPath, bool arg2)
-        {
-            return default;
-        }
+        public System.Windows.Controls.Control scrollContainer { get; set; }
+        public BelsaTra.Utils.OverviewBusinessLogic BusinessLogic { get; set; }
+    }
 
-        public void cutTrack(object bestLocalTrackPath)
-        {
-        }
-        public void onTagsMenuAction(object eDIT_TAGS, object arg2)
+    public partial class PluginDialogsManager
+    {
+        public static BelsaTra.Utils.PluginDialogsManager Instance { get; set; }
+
+        public BelsaTra.Utils.PluginsViewModel PluginsViewModel { get; set; }
+
+        public void ChangePluginConnectionState(object plugin, object shouldBeConnected, bool arg3, ManagedInterfaces.EnumPluginConnectMode showDialogForSingleLogin, bool arg5)
         {
         }
     }
 
-    public class TurnOffButton
+    public partial class SimplePlayControl
+    {
+        public double Volume { get; set; }
+    }
+
+
+    public partial class PluginsViewModel
+    {
+
+        public BelsaTra.Utils.StateNotifier StateNotifier { get; set; }
+        public BelsaTra.Utils.BusinessLogicBridge BusinessLogicBridge { get; set; }
+    }
+
+
+    public partial class BusinessLogicBridge
+    {
+
+        public object GetAllMoPluginsList()
+        {
+            return default;
+        }
+        public BelsaTra.Utils.AllPluginsList GetAllPluginsList()
+        {
+            return default;
+        }
+    }
+
+    public partial class StateNotifier
+    {
+        public void AddListener(System.Action onPluginStateChanged)
+        {
+        }
+    }
+
+
+    public partial class AllPluginsList
+    {
+        public BelsaTra.Utils.FirstOrDefaultInfo7 FirstOrDefault(System.Func<object, bool> arg1)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class FirstOrDefaultInfo7
+    {
+    }
+
+
+    public partial class ChooseJobUserControl
+    {
+    }
+
+    public partial class CommonPlayListImpl
+    {
+        public static void SetPlayList(BelsaTra.RSControls.WPFListBox jobsListBox, BelsaTra.Utils.CustomPlaylistForListBox arg2)
+        {
+        }
+    }
+
+    public partial class ConverterTrackViewModel
+    {
+    }
+
+    public partial class CustomPlaylistForListBox
+    {
+
+        public CustomPlaylistForListBox(BelsaTra.RSControls.WPFListBox jobsListBox)
+        {
+        }
+        public CustomPlaylistForListBox()
+        {
+        }
+    }
+
+    public partial class FolderBrowserHelper
+    {
+        public static string GetFolderPC(string text)
+        {
+            return default;
+        }
+    }
+
+    public partial class HighSpeedWarningDialog
+    {
+
+        public enum HighSpeedWarningDialogAction
+        {
+        Cancel,
+        }
+        public void ShowWarningDialog(ManagedInterfaces.ILocalPlayerPluginManaged plugin)
+        {
+        }
+
+        public BelsaTra.Utils.HighSpeedWarningDialog.HighSpeedWarningDialogAction ResultAction { get; set; }
+    }
+
+    public partial class MainWnd
+    {
+
+        public BelsaTra.Utils.SecondaryFrameAndTopBar secondaryFrameAndTopBar { get; set; }
+
+        public BelsaTra.Utils.MainFrameAndTopBar mainFrameAndTopBar { get; set; }
+
+        public void buttonMinimize_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+
+        public void buttonMaximize_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+
+        public void buttonExit_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+        }
+        public void ShowSecondaryFrame(System.Windows.Controls.UserControl jobFrame)
+        {
+        }
+    }
+
+
+    public partial class VideoFramePicker
+    {
+
+        public double Duration { get; set; }
+
+        public double Time { get; set; }
+
+        public BelsaTra.Utils.ShowDialog ShowDialog()
+        {
+            return default;
+        }
+        public static BelsaTra.Utils.AllowedLengths AllowedLengths { get; set; }
+
+        public System.Threading.Tasks.Task SetVideo(object videoInfo)
+        {
+            return default;
+        }
+    }
+
+
+    public partial class AllowedLengths
+    {
+    }
+
+    public partial class MainFrameAndTopBar
     {
         public System.Windows.Visibility Visibility { get; set; }
     }
 
-
-    public class GetDataModelInfo
+    public partial class SecondaryFrameAndTopBar
     {
 
-        public MOP.CurrentPlaylistDataModel TabPlaylist { get; set; }
-        public MOP.CurrentPlaylistDataModel MiniplayerPlaylist { get; set; }
+        public BelsaTra.Utils.ChildrenInfo5 Children { get; set; }
+        public System.Windows.Visibility Visibility { get; set; }
     }
 
-    public class GetViewModelInfo2
-    {
-    }
-
-    public class SelectedItem
+    public partial class ShowDialog
     {
     }
 
 
-    public interface ITormeraWebBrowser
+    public partial class ChildrenInfo5
     {
-        bool canOpenPopup();
     }
 
-    public class TormeraWebBrowserJsDialogHandler
-    {
 
-        public TormeraWebBrowserJsDialogHandler(BelsaTra.Utils.ChromiumWebBrowser arg1)
+    public partial class BackgroundPageVm
+    {
+        public static BelsaTra.Utils.BackgroundPageVm Instance { get; set; }
+
+        public void UpdateAll()
         {
         }
-        public TormeraWebBrowserJsDialogHandler()
+    }
+
+    public partial class BroadcastTabNormalView
+    {
+        public static void OnVirtualizingPanel_Loaded(object sender)
         {
         }
+    }
+
+    public partial class CommandMenuMop
+    {
+
+        public void UpdateMenuItems()
+        {
+        }
+
+        public object menuInfo { get; set; }
+
+        protected virtual void OnRelatedItemsChanged()
+        {
+        }
+        protected virtual System.Collections.Generic.List<object> OnGetRelatedItems(System.Collections.Generic.List<object> value)
+        {
+            return default;
+        }
+
+        public object Location { get; set; }
+
+        public object ViewPtr { get; set; }
+    }
+
+    public partial class CommandMenuMusicArtists
+    {
+        public int Height { get; set; }
+    }
+
+    public partial class EqualizerButton
+    {
+    }
+
+    public partial class FreewareAddsMenuHelper
+    {
+        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, string arg2)
+        {
+        }
+    }
+
+    public partial class MainWnd
+    {
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_MP { get; set; }
+
+        public BelsaTra.Utils.VideoPlayerUserControl_Main videoPlayerUserControl_Main { get; set; }
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_ItemDisplayOnlyMode { get; set; }
+
+        public BelsaTra.Utils.VideoPlayWnd videoPlayWnd { get; set; }
+        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVProgramItem tvItem)
+        {
+        }
+    }
+
+    public partial class MoImageWithBackground
+    {
+    }
+
+    public partial class NoInternetAvailableUserControl
+    {
+
+        public void SetValue(System.Windows.DependencyProperty rowProperty, int arg2)
+        {
+        }
+        public System.Windows.Thickness Margin { get; set; }
+    }
+
+
+    public partial class VideoPlayWnd
+    {
+        public System.Windows.FrameworkElement videoPlayerUserControl { get; set; }
+    }
+
+    public partial class VideoPlayerUserControl_Main
+    {
+        public System.Windows.Visibility Visibility { get; set; }
     }
 
 }

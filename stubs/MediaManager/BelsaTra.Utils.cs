@@ -380,17 +380,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class BrushAdorner
-    {
-
-        public BrushAdorner(System.Windows.FrameworkElement adornedElement, System.Windows.Media.SolidColorBrush arg2, System.Windows.Rect arg3)
-        {
-        }
-        public BrushAdorner()
-        {
-        }
-    }
-
     public partial class CaptureEncodingProfileManager
     {
 
@@ -716,11 +705,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Controls.ListBoxItem FindVisualAncestorByType<T1>(this System.Windows.DependencyObject source)
-        {
-            return default;
-        }
-
         public static object FindVisualAncestor(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
         {
             return default;
@@ -865,13 +849,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public enum EGuiState
-    {
-        Miniplayer,
-        itemDisplayOnly,
-        miniPlayer,
-        normalView,
-    }
 
     public enum EMfcOptionsPages
     {
@@ -1204,22 +1181,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class FooterPluginsStateViewModel
-    {
-
-        public void SetPluginsStateNotifier(BelsaTra.Utils.PluginsStateNotifier stateNotifier)
-        {
-        }
-
-        public void SetBusinessLogicBridge(object businessLogicBridge)
-        {
-        }
-
-        public void AnalizeLocalPlugins(bool arg1)
-        {
-        }
-        public BelsaTra.Utils.FooterModel FooterModel { get; set; }
-    }
 
     public enum FrameRateType
     {
@@ -1258,11 +1219,6 @@ namespace BelsaTra.Utils
         }
 
         public static BelsaTra.Utils.Ancestor FindAncestor<T1>(this System.Windows.FrameworkElement source)
-        {
-            return default;
-        }
-
-        public static BelsaTra.RSControls.WPFWindow FindVisualAncestorByType<T1>(this System.Windows.FrameworkElement source)
         {
             return default;
         }
@@ -1322,16 +1278,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, object arg2)
-        {
-            return default;
-        }
 
-        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject arg2, out object treeLevel)
-        {
-            treeLevel = default;
-            return default;
-        }
 
         public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
         {
@@ -1397,9 +1344,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void SetWindowOwner_MainWnd(BelsaTra.Utils.WaitingWindow waitingWindow)
-        {
-        }
 
         public static object GetResource(string arg1, System.Windows.ResourceDictionary resources)
         {
@@ -1435,11 +1379,6 @@ namespace BelsaTra.Utils
         }
 
         public static string normalizeStationName4DirectLinks(string stationName)
-        {
-            return default;
-        }
-
-        public static double ObjectToDouble(string arg1)
         {
             return default;
         }
@@ -1678,6 +1617,11 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static object SafeSingleOrDefault(this System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> source)
+        {
+            return default;
+        }
     }
 
     public partial interface IExportPlaylistFromContextMenu
@@ -1693,8 +1637,6 @@ namespace BelsaTra.Utils
 
     public partial interface IFilterOptionsCfg
     {
-
-        object CurrentSimpleMode { get; set; }
         bool? IsFilterToAvoidArtists { get; set; }
     }
 
@@ -1996,21 +1938,9 @@ namespace BelsaTra.Utils
         public static bool IsChecked { get; set; }
     }
 
-    public partial class InitialisingFailedDialog
-    {
-    }
 
-    public partial class InitialisingInProgressDialog
-    {
-    }
 
-    public partial class InitialisingSucceedDialog
-    {
-    }
 
-    public partial class InstallDialog
-    {
-    }
 
     public partial class InstallPackagesCommand
     {
@@ -2018,6 +1948,8 @@ namespace BelsaTra.Utils
         {
         Completed,
         }
+
+        public BelsaTra.Utils.InstallPackagesCommand.ExecutionState State { get; set; }
     }
 
     public partial class Interaction
@@ -2981,6 +2913,10 @@ namespace BelsaTra.Utils
         {
             return default;
         }
+
+        public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
+        {
+        }
     }
 
     public partial class ObservableList<T>
@@ -3037,14 +2973,6 @@ namespace BelsaTra.Utils
         public void SetAll(object arg1)
         {
         }
-    }
-
-    public partial class OneWayConverter<T>
-    {
-    }
-
-    public partial class OneWayMultiConverter<T1, T2>
-    {
     }
 
     public partial class OptionsAndStuffPopup
@@ -3241,11 +3169,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum PlaylistSortToStringConverter
-    {
-        resources,
-    }
-
     public partial class PlaylistsMenu
     {
 
@@ -3284,12 +3207,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class PluginsStateNotifier
-    {
-        public void AddListener(System.Func<object> arg1)
-        {
-        }
-    }
 
     public partial class PrimaryTags
     {
@@ -3543,7 +3460,6 @@ namespace BelsaTra.Utils
     public partial class RadioAndWishesFilterDataModel
     {
 
-        public static BelsaTra.Utils.ValidationResultInfo ValidationResult { get; set; }
 
         public bool IsCalledFromOptions { get; set; }
 
@@ -3554,10 +3470,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object SaveToConfig()
-        {
-            return default;
-        }
     }
 
     public enum RadioHistoryItemActionTypes
@@ -3616,7 +3528,6 @@ namespace BelsaTra.Utils
 
         public object StationsAvailableForBrowsing { get; set; }
 
-        public static BelsaTra.Utils.ERestrictType eRestrictType { get; set; }
 
         public void NotifyUpdateAdvancedSettings()
         {
@@ -3649,7 +3560,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object RestrictType { get; set; }
 
         public void SaveToConfig(object arg1)
         {
@@ -4027,10 +3937,6 @@ namespace BelsaTra.Utils
 
     public partial class StringNoLocale
     {
-        public static string format(string arg1, double scaledVideoRect_L, double scaledVideoRect_T)
-        {
-            return default;
-        }
     }
 
     public partial class SubtitleFileCollection
@@ -4039,12 +3945,6 @@ namespace BelsaTra.Utils
 
     public partial class TVProgramsZoomInfo
     {
-
-        public BelsaTra.Utils.RetryFullScreenIntervalMilliSecs retryFullScreenIntervalMilliSecs { get; set; }
-
-        public BelsaTra.Utils.VideoRect videoRect { get; set; }
-
-        public BelsaTra.Utils.BrowserSize browserSize { get; set; }
 
         public bool fullScreen { get; set; }
         public bool hideVideoControls { get; set; }
@@ -4238,6 +4138,9 @@ namespace BelsaTra.Utils
 
     public partial class TabRadioNormalView
     {
+        public void StartOrChange_RecordingJob()
+        {
+        }
     }
 
     public partial class TabTVAddCustom
@@ -4338,10 +4241,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object ParseTormeraId(string arg1)
-        {
-            return default;
-        }
     }
 
     public partial class TormeraTrayIcon
@@ -4786,7 +4685,7 @@ namespace BelsaTra.Utils
         public bool IsChecked { get; set; }
     }
 
-    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Panel
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.VirtualizingPanel
     {
 
         protected virtual bool AllowHorizontalScrolling()
@@ -5142,15 +5041,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum eRecordingTimerStatus
-    {
-        Missed,
-        Performed,
-        Stopping,
-        InProgress,
-        Starting,
-        Scheduled,
-    }
 
     public enum eRecordingTimerStopCode
     {
@@ -5308,12 +5198,6 @@ namespace BelsaTra.Utils
         public object edit { get; set; }
     }
 
-    public partial class ERestrictType
-    {
-
-        public object adminRestricted { get; set; }
-        public object eAdvanced { get; set; }
-    }
 
     public partial class EditableDataInfo3
     {
@@ -5585,12 +5469,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class ValidationResultInfo
-    {
-
-        public object MinGreaterThenMax { get; set; }
-        public object NonNumbersInMinMax { get; set; }
-    }
 
     public partial class VideoInfo
     {

@@ -2180,24 +2180,6 @@ namespace Capture
     }
 
 
-    public class BrowserSelectionViewModel
-    {
 
-        public void SelectBrowser(Capture.SiteHintBrowser arg1)
-        {
-        }
-        public void ReInitialize()
-        {
-        }
-    }
-
-    public class InstallBrowserDialog
-    {
-
-        public System.Windows.Window Owner { get; set; }
-        public void ShowDialog()
-        {
-        }
-    }
 
 }

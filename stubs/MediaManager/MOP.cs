@@ -380,11 +380,8 @@ namespace MOP
 
         bool isImageItem();
 
-        MOP.ExtendedData GetExtendedData<T1>(string arg1, object arg2);
-
         bool isNormalItem();
 
-        void SetExtendedData(string arg1, HeaderItemExtension.IntBox arg2);
         bool isHeaderItem();
     }
 
@@ -1067,8 +1064,6 @@ namespace MOP
     public partial class UIState
     {
 
-        public static bool IsCleaningDuplicatesMode { get; set; }
-
         public static bool ShowFilterBar { get; set; }
 
         public static bool IsDevicesTabVisible { get; set; }
@@ -1109,7 +1104,7 @@ namespace MOP
 
         public bool IsInplaceEditMode { get; set; }
 
-        public object findNextItemStartingWithStr(MOP.UVItemViewModel arg1, string keyStr)
+        public MOP.UVItemViewModel findNextItemStartingWithStr(MOP.UVItemViewModel arg1, string keyStr)
         {
             return default;
         }
@@ -1134,6 +1129,26 @@ namespace MOP
 
         public MOP.MoTabHolder.ClickedOnAllItem IsAllItem { get; set; }
         public bool IsNormalItem { get; set; }
+
+        public bool IsAlbum { get; set; }
+
+        public bool IsAllOrOtherItem { get; set; }
+
+        public MOP.UVItemType UVType { get; set; }
+
+        public bool IsImageItem { get; set; }
+
+        public bool IsHeaderItem { get; set; }
+
+        public MOP.UVItemViewModel.ItemTemplateType ItemTemplate { get; set; }
+
+        public bool IsDuplicateDeleted { get; set; }
+
+        public bool IsReviewed { get; set; }
+
+        public bool IsDuplicateVisible { get; set; }
+
+        public bool IsArtistType { get; set; }
     }
 
     public partial class UVListViewModel
@@ -1181,7 +1196,7 @@ namespace MOP
         public UVTreeViewModel()
         {
         }
-        public object SelectedItem { get; set; }
+        public MOP.UVItemViewModel SelectedItem { get; set; }
 
         public System.Collections.Generic.List<int> getItemPath(object item)
         {
@@ -1364,5 +1379,21 @@ namespace MOP
     {
         public bool IsEditItemMode { get; set; }
     }
+
+
+    public partial interface IMoView
+    {
+
+        System.Windows.FrameworkElement getAdornedElement(System.Windows.RoutedEventArgs e);
+
+        MOP.UVItemViewModel getSelectedItem();
+        MOP.UVItemListViewModel getItems();
+
+        void setSelectedItem(MOP.UVItemViewModel item);
+
+        MOP.UVItemViewModel getUVItemViewModel(System.Windows.RoutedEventArgs e);
+    }
+
+
 
 }

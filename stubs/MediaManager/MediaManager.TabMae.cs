@@ -46,8 +46,5 @@ namespace MediaManager.TabMae
     }
 
 
-    public class GetMaeMainCategoryTextConverter
-    {
-    }
 
 }

@@ -348,11 +348,10 @@ namespace MediaManager.ViewModel
     }
 
 
-    public class PlayListForListBoxOrTreeView
+
+
+    public partial class FormatItemTimeConverter
     {
-        public static void SelectItem(System.Windows.Controls.ListBoxItem item)
-        {
-        }
     }
 
 }

@@ -106,23 +106,6 @@ namespace ImproveFiles
     }
 }
 
-namespace BelsaTra.Utils
-{
-    public partial class GUIUtils
-    {
-        public static void SetWindowOwner_MainWnd(System.Windows.Window window)
-        {
-            var main = System.Windows.Application.Current?.MainWindow;
-            if (main != null && main != window) window.Owner = main;
-        }
-    }
-
-    public partial class UIDispatcher
-    {
-        public static System.Windows.Threading.Dispatcher Dispatcher { get; set; } = System.Windows.Threading.Dispatcher.CurrentDispatcher;
-    }
-}
-
 namespace TormeraComponents
 {
     public partial class LicenseEditDialogParams

@@ -216,11 +216,25 @@ namespace Podcast
     }
 
 
-    public class TabPodcastNormalView
+
+
+    public partial class CommandMenuPodcasts
     {
-        public void Navigate(Podcast.PodcastItem podcast)
+
+        public object FirstRelatedItem { get; set; }
+
+        public bool IsShowCommandVisible { get; set; }
+
+        public object ItemType { get; set; }
+
+        protected virtual void OnLoaded()
         {
         }
+
+        protected virtual void OnShowPodcast(Podcast.PodcastItem podcast)
+        {
+        }
+        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
     }
 
 }

@@ -159,9 +159,5 @@ namespace TormeraComponents.ViewHistory
     }
 
 
-    public class OptionsHistoryItem
-    {
-        public string PageTitle { get; set; }
-    }
 
 }

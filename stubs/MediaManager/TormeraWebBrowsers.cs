@@ -30,14 +30,6 @@ namespace TormeraWebBrowsers
         }
     }
 
-    public enum WebBrowserInitializationState
-    {
-        Created,
-    }
 
-    public class WebBrowserType
-    {
-        public static object Login { get; set; }
-    }
 
 }

@@ -175,21 +175,6 @@
         }
     }
 
-    public partial class HpcHelperNET
-    {
-
-        public HpcHelperNET(string arg1)
-        {
-        }
-        public HpcHelperNET()
-        {
-        }
-    }
-
-    public partial interface IAudioStream
-    {
-        string Name { get; set; }
-    }
 
     public partial interface IItemDisplayDataProvider
     {
@@ -316,24 +301,6 @@
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
 
         public SolneTor.SourceType ItemSourceType { get; set; }
-    }
-
-    public partial class ItemFilter<T>
-    {
-
-        public static string GetUid(object item)
-        {
-            return default;
-        }
-
-        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<MediaTrack> items)
-        {
-            return default;
-        }
-        protected virtual bool PassItem(MediaTrack item)
-        {
-            return default;
-        }
     }
 
     public enum ItemTypes
@@ -507,7 +474,6 @@
     public partial class RTListDataContext
     {
 
-        public object CurrentSelectedServerItem { get; set; }
 
         public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; }
 
@@ -551,8 +517,6 @@
 
         public bool IsNavigable { get; set; }
         public string Name { get; set; }
-
-        public object NavType { get; set; }
     }
 
     public partial class RTListLeftSideFavlistItem
@@ -1271,5 +1235,11 @@
     public partial class ProgramInfo
     {
         public object programUID { get; set; }
+    }
+
+
+    public partial class CommandMenuMusicTracks : System.Windows.Controls.ItemsControl
+    {
+        public object musicTracksPlayStopCommandMenuItem { get; set; }
     }
 

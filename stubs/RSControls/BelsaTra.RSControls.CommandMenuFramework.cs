@@ -257,4 +257,14 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
+
+    public partial class ToListInfo3
+    {
+    }
+
+
+    public partial class ToListInfo4
+    {
+    }
+
 }

@@ -353,11 +353,11 @@ namespace BelsaTra.RSControls
 
         public BelsaTra.RSControls.TextBoxNormal TextBoxNormal { get; set; }
 
-        public static object GrayedTextBoxStyleProperty { get; set; }
+        public static System.Windows.DependencyProperty GrayedTextBoxStyleProperty { get; set; }
 
-        public static object AlarmingStateNormalTextBoxStyleProperty { get; set; }
+        public static System.Windows.DependencyProperty AlarmingStateNormalTextBoxStyleProperty { get; set; }
 
-        public static object NormalTextBoxStyleProperty { get; set; }
+        public static System.Windows.DependencyProperty NormalTextBoxStyleProperty { get; set; }
 
         public System.Windows.Style GrayedTextBoxStyle { get; set; }
 
@@ -660,17 +660,8 @@ namespace BelsaTra.RSControls
 
 
 
-    public partial class TextBoxNormal
+    public partial class TextBoxNormal : WPFTextBox
     {
-
-        public int CaretIndex { get; set; }
-
-        public string Text { get; set; }
-        public event System.EventHandler<System.Windows.Controls.TextChangedEventArgs> TextChanged;
-
-        public void Paste()
-        {
-        }
     }
 
 
