@@ -11,6 +11,8 @@ using TormeraComponents.TaskDialogs;
 using ManagedInterfaces;
 
 using BelsaTra.Utils;
+using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 
 namespace CytaRo.Options
 {

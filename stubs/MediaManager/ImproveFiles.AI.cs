@@ -102,6 +102,11 @@ namespace ImproveFiles.AI
     public partial class PluginVm
     {
 
+        public bool IsAnyCompatible { get; set; }
+
+        public bool IsInstalled { get; set; }
+        public bool IsPreviewEnabled { get; set; }
+
         public ImproveFiles.AI.PluginInfo3 Plugin { get; set; }
 
         public void ReloadSettings()
@@ -122,7 +127,6 @@ namespace ImproveFiles.AI
 
         public bool IsUpdateAvailable { get; set; }
 
-        public bool IsInstalled { get; set; }
         public bool IsCompatible(ImproveFiles.AI.ComputeDeviceVm device)
         {
             return default;

@@ -614,4 +614,13 @@ namespace ImproveFiles
 
 
 
+
+    public partial class ParamsEditorBase
+    {
+        public static object Create(ImproveFiles.ImprovementJob job)
+        {
+            return default;
+        }
+    }
+
 }

@@ -46,5 +46,8 @@ namespace MediaManager.TabMae
     }
 
 
+    public partial class GetMaeMainCategoryTextConverter
+    {
+    }
 
 }

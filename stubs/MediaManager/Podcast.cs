@@ -216,8 +216,6 @@ namespace Podcast
     }
 
 
-
-
     public partial class CommandMenuPodcasts
     {
 
@@ -235,6 +233,14 @@ namespace Podcast
         {
         }
         public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
+    }
+
+
+    public partial class TabPodcastNormalView
+    {
+        public void Navigate(Podcast.PodcastItem podcast)
+        {
+        }
     }
 
 }
