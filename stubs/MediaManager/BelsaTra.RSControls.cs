@@ -600,7 +600,6 @@ namespace BelsaTra.RSControls
 
     public partial class CommandMenuVideoMiniWindow
     {
-        public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
     public partial class CurrentPlaylistControl
@@ -652,116 +651,69 @@ namespace BelsaTra.RSControls
     }
 
 
-    public class ArtificialQueueItemListControl
+    public partial class AudioCutterUserControl
     {
     }
 
-    public class CaptureAudioChooseSourceTab
+    public partial class CommandMenuExportPlaylist
     {
     }
 
-    public class CaptureAudioItemListControl
+    public partial class CoverControlWithSuggestions
     {
     }
 
-    public class CommandMenuMTV
+    public partial class EditMode_Toolbar
     {
     }
 
-    public class CommandMenuMusicWishes
+    public partial class ExtendedScrollBar
     {
     }
 
-    public class DialogAPIDlgWebBrowser
+    public partial class MultiPluginsFooter
     {
     }
 
-    public class GlobalPluginsFooterControl
+    public partial class ProgressControl
     {
     }
 
-    public class ItemDisplayResizable
+    public partial class SearchToolbar_SearchButtons
     {
     }
 
-    public class MoCopyProgressCtrl
+    public partial class SecondaryFrameWindowButtons
     {
     }
 
-    public class MpFilterPlaylistControl
+    public partial class VideoParentControl
     {
     }
 
-    public class MpSortPlaylistControl
+    public partial class Vlc
     {
     }
 
-    public class PasteLinkFieldControl
+
+    public partial class DragTargetUserControl
     {
     }
 
-    public class SearchToolbar_BackAndHistoryButtons
+
+    public partial class DialogAPIWebBrowser
     {
     }
 
-    public class SearchToolbar_SearchButtons
+    public partial class EditableTextBox_Lyrics
     {
     }
 
-    public class SearchToolbar_SearchProposalUserControl
+    public partial class NewsCtrl
     {
     }
 
-    public class SearchUserControl
-    {
-    }
-
-    public class CaptureDataModelInfo2
-    {
-        public object VideoDataModel { get; set; }
-    }
-
-    public class AudioCutterUserControl
-    {
-    }
-
-    public class CommandMenuExportPlaylist
-    {
-    }
-
-    public class CoverControlWithSuggestions
-    {
-    }
-
-    public class EditMode_Toolbar
-    {
-    }
-
-    public class ExtendedScrollBar
-    {
-    }
-
-    public class MultiPluginsFooter
-    {
-    }
-
-    public class ProgressControl
-    {
-    }
-
-    public class SecondaryFrameWindowButtons
-    {
-    }
-
-    public class VideoParentControl
-    {
-    }
-
-    public class Vlc
-    {
-    }
-
-    public class DragTargetUserControl
+    public partial class ThumbnailControl
     {
     }
 

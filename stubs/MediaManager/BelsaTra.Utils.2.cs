@@ -393,301 +393,26 @@ namespace BelsaTra.Utils
     }
 
 
-    public class AddChannel
-    {
-
-        public MusicTelevision.TelevisionChannel m_itcAddedChannel { get; set; }
-
-        public bool? ShowDialog()
-        {
-            return default;
-        }
-
-        public System.Windows.Window Owner { get; set; }
-
-        public AddChannel(MusicTelevision.MusicTelevisionBusinessLogic businessLogic)
-        {
-        }
-        public AddChannel()
-        {
-        }
-    }
-
-    public class AreYouSatisfiedWithSearchResults
-    {
-
-        public enum UserChoice
-        {
-        UserPlugins,
-        }
-        public void ShowDialog()
-        {
-        }
-
-        public BelsaTra.Utils.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
-    }
-
-    public class DialogAPITestToolWindow
-    {
-        public void Show()
-        {
-        }
-    }
-
-    public class GlobalItemsUtils
-    {
-        public static object getGlobalItemNavigationObject(ManagedInterfaces.TormeraTabViews tab, object item)
-        {
-            return default;
-        }
-    }
-
-    public class ListOfPlaylistControlInplaceEdit
-    {
-
-        public ListOfPlaylistControlInplaceEdit(InplaceEditManager.ListBoxWithEditableItems listBoxWithEditableItems, MOP.IMiniPlayerBusinessLogic bussinessLogic)
-        {
-        }
-        public ListOfPlaylistControlInplaceEdit()
-        {
-        }
-    }
-
-    public class MFCSimpleDlg
-    {
-
-        public MFCSimpleDlg(BelsaTra.Utils.IUnmanagedDialogWrapper arg1)
-        {
-        }
-        public MFCSimpleDlg()
-        {
-        }
-    }
-
-    public class MaeUserControl_Audio
-    {
-    }
-
-    public enum MoTabHolder
-    {
-        MoTabBusinessLogic,
-        MusicOrganizerManaged,
-        browseTrack,
-        browseMaeCategory,
-        browseArtist,
-        applyTormeraConcept,
-        setTab,
-        getViewModel,
-        setGUIActionUpdateMOGroupInfo,
-        onActiveTabStateChanged,
-    }
-
-    public class MoViewBehaviour
-    {
-
-        public static void registerIsShowCoverPropertyChanged(System.ComponentModel.PropertyChangedEventHandler arg1)
-        {
-        }
-        public static void initContextMenu()
-        {
-        }
-    }
-
-    public class NewsCtrl
-    {
-        public static BelsaTra.Utils.IGlobalPlayerCLIHelper globalPlayerCLIHelper { get; set; }
-    }
-
-    public class NoInternetAvailableUserControl
-    {
-    }
-
-    public class Options
-    {
-    }
-
-    public class OptionsDialog
-    {
-
-        public OptionsDialog(TormeraComponents.EOptionsPages firstPage, object arg2)
-        {
-        }
-        public OptionsDialog()
-        {
-        }
-
-        public void ShowDialog()
-        {
-        }
-    }
-
-    public class PlayListForListBoxImpl
-    {
-
-        public bool HandleTrackEndedNotification { get; set; }
-
-        public void togglePlayStopCurrentSelection()
-        {
-        }
-
-        public void setLivingItemSetter(ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
-        {
-        }
-
-        public bool IsTormeraServerList { get; set; }
-
-        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, BroadcastTabNormalView arg4)
-        {
-        }
-        public PlayListForListBoxImpl()
-        {
-        }
-    }
-
-    public class PluginDialogsManager
-    {
-        public static BelsaTra.Utils.PluginDialogsManager Instance { get; set; }
-
-        public PluginsManager.PluginsViewModel GetPluginsViewModel()
-        {
-            return default;
-        }
-
-        public void ShowPluginDialogsContainer(object pluginUnderInvestigation, bool isPluginInFomFooter)
-        {
-        }
-        public BelsaTra.Utils.PluginsViewModel PluginsViewModel { get; set; }
-        public void ChangePluginConnectionState(object plugin, object shouldBeConnected, bool arg3, ManagedInterfaces.EnumPluginConnectMode showDialogForSingleLogin, bool arg5)
-        {
-        }
-    }
-
-    public class RadioAndWishesFilterDialog
-    {
-
-        public RadioAndWishesFilterDialog(object optDataModel, TormeraComponents.TormeraKernelBase tormeraKernel, TormeraComponents.MainWndBase arg3)
-        {
-        }
-        public RadioAndWishesFilterDialog()
-        {
-        }
-    }
-
-    public class RadioSingleStation
-    {
-        public static void setGlobalRTBussinesLogic(TormeraComponents.AutoRipContext.RTBusinessLogic businessLogic)
-        {
-        }
-    }
-
-    public class SessionTagsDialog
-    {
-
-        public bool turnOff { get; set; }
-
-        public BelsaTra.Utils.IncrementTracksNumber IncrementTracksNumber { get; set; }
-
-        public BelsaTra.Utils.Year Year { get; set; }
-
-        public BelsaTra.Utils.AlbumInfo3 Album { get; set; }
-
-        public BelsaTra.Utils.ArtistInfo2 Artist { get; set; }
-
-        public bool DialogResult { get; set; }
-
-        public void ShowDialog()
-        {
-        }
-
-        public event System.EventHandler<System.ComponentModel.CancelEventArgs> Closing;
-
-        public BelsaTra.Utils.TurnOffButton turnOffButton { get; set; }
-
-        public BelsaTra.Utils.GenreCombo genreCombo { get; set; }
-
-        public void SetGenreList(System.Collections.Generic.IEnumerable<string> keys)
-        {
-        }
-
-        public Capture.CurrentSessionTags DataContext { get; set; }
-        public System.Windows.Window Owner { get; set; }
-    }
-
-    public class TVPlayConfigModel
-    {
-        public static BelsaTra.Utils.TVPlayConfigModel Instance { get; set; }
-
-        public string URL { get; set; }
-    }
-
-    public class VideoPlayWindow
-    {
-
-        public object videoPlayerUserControl { get; set; }
-        public void Destroy()
-        {
-        }
-    }
-
-    public class VideoPlayWindowFullScreen
-    {
-
-        public void SetInitialHook()
-        {
-        }
-
-        public object videoPlayerUserControl { get; set; }
-        public void Destroy()
-        {
-        }
-    }
-
-    public class AlbumInfo3
-    {
-        public string NormalText { get; set; }
-    }
-
-    public class ArtistInfo2
-    {
-        public string NormalText { get; set; }
-    }
-
-    public class GenreCombo
-    {
-
-        public object SelectedItem { get; set; }
-        public string SelectedValue { get; set; }
-    }
-
-    public class TurnOffButton
-    {
-        public System.Windows.Visibility Visibility { get; set; }
-    }
-
-    public class PluginsViewModelInfo
-    {
-    }
-
-    public static class ButtonExtensions
+    public static partial class ButtonExtensions
     {
         public static void attachContextMenu(this System.Windows.Controls.Button source, System.Windows.Controls.ContextMenu menu)
         {
         }
     }
 
-    public class CoversListBox
+    public partial class CoversListBox
     {
 
         public static object SelectedItem { get; set; }
         public static System.Collections.Generic.IEnumerable<System.Windows.Media.ImageSource> ItemsSource { get; set; }
     }
 
-    public class CoversPopup
+    public partial class CoversPopup
     {
         public static bool IsOpen { get; set; }
     }
 
-    public class ExportContextMenuHelper
+    public partial class ExportContextMenuHelper
     {
 
         public ExportContextMenuHelper(System.Windows.Controls.UserControl arg1)
@@ -698,18 +423,18 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class FaviconControl
+    public partial class FaviconControl
     {
     }
 
-    public interface IContextMenuWrapperListener
+    public partial interface IContextMenuWrapperListener
     {
 
         void onMenuItemClicked(ManagedInterfaces.ContextMenuWrapper menu, System.Windows.Controls.MenuItem menuItem);
         object getMenuDataModel(ManagedInterfaces.ContextMenuWrapper menu);
     }
 
-    public static class ImageExtensions
+    public static partial class ImageExtensions
     {
         public static void SetScrollableContent(this System.Windows.Controls.Image source, BelsaTra.RSControls.WPFListViewBase lb)
         {
@@ -728,7 +453,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class ImprovementsHelperGUI
+    public partial class ImprovementsHelperGUI
     {
 
         public static object GetStemTypeName(ImproveFiles.StemSplitter.eStemType stemType)
@@ -746,26 +471,46 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class OverviewUserControl
+    public partial class ListOfPlaylistControlInplaceEdit
+    {
+        public ListOfPlaylistControlInplaceEdit()
+        {
+        }
+    }
+
+    public partial class OverviewUserControl
     {
 
         public System.Windows.Controls.Control scrollContainer { get; set; }
         public BelsaTra.Utils.OverviewBusinessLogic BusinessLogic { get; set; }
     }
 
-    public class SimplePlayControl
+    public partial class PluginDialogsManager
+    {
+        public static BelsaTra.Utils.PluginDialogsManager Instance { get; set; }
+
+        public BelsaTra.Utils.PluginsViewModel PluginsViewModel { get; set; }
+
+        public void ChangePluginConnectionState(object plugin, object shouldBeConnected, bool arg3, ManagedInterfaces.EnumPluginConnectMode showDialogForSingleLogin, bool arg5)
+        {
+        }
+    }
+
+    public partial class SimplePlayControl
     {
         public double Volume { get; set; }
     }
 
-    public class PluginsViewModel
+
+    public partial class PluginsViewModel
     {
 
         public BelsaTra.Utils.StateNotifier StateNotifier { get; set; }
         public BelsaTra.Utils.BusinessLogicBridge BusinessLogicBridge { get; set; }
     }
 
-    public class BusinessLogicBridge
+
+    public partial class BusinessLogicBridge
     {
 
         public object GetAllMoPluginsList()
@@ -778,14 +523,15 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class StateNotifier
+    public partial class StateNotifier
     {
         public void AddListener(System.Action onPluginStateChanged)
         {
         }
     }
 
-    public class AllPluginsList
+
+    public partial class AllPluginsList
     {
         public BelsaTra.Utils.FirstOrDefaultInfo7 FirstOrDefault(System.Func<object, bool> arg1)
         {
@@ -793,26 +539,28 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class FirstOrDefaultInfo7
+
+    public partial class FirstOrDefaultInfo7
     {
     }
 
-    public class ChooseJobUserControl
+
+    public partial class ChooseJobUserControl
     {
     }
 
-    public class CommonPlayListImpl
+    public partial class CommonPlayListImpl
     {
         public static void SetPlayList(BelsaTra.RSControls.WPFListBox jobsListBox, BelsaTra.Utils.CustomPlaylistForListBox arg2)
         {
         }
     }
 
-    public class ConverterTrackViewModel
+    public partial class ConverterTrackViewModel
     {
     }
 
-    public class CustomPlaylistForListBox
+    public partial class CustomPlaylistForListBox
     {
 
         public CustomPlaylistForListBox(BelsaTra.RSControls.WPFListBox jobsListBox)
@@ -823,7 +571,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class FolderBrowserHelper
+    public partial class FolderBrowserHelper
     {
         public static string GetFolderPC(string text)
         {
@@ -831,7 +579,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class HighSpeedWarningDialog
+    public partial class HighSpeedWarningDialog
     {
 
         public enum HighSpeedWarningDialogAction
@@ -845,7 +593,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.HighSpeedWarningDialog.HighSpeedWarningDialogAction ResultAction { get; set; }
     }
 
-    public class MainWnd
+    public partial class MainWnd
     {
 
         public BelsaTra.Utils.SecondaryFrameAndTopBar secondaryFrameAndTopBar { get; set; }
@@ -868,7 +616,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class VideoFramePicker
+
+    public partial class VideoFramePicker
     {
 
         public double Duration { get; set; }
@@ -887,28 +636,124 @@ namespace BelsaTra.Utils
         }
     }
 
-    public class AllowedLengths
+
+    public partial class AllowedLengths
     {
     }
 
-    public class MainFrameAndTopBar
+    public partial class MainFrameAndTopBar
     {
         public System.Windows.Visibility Visibility { get; set; }
     }
 
-    public class SecondaryFrameAndTopBar
+    public partial class SecondaryFrameAndTopBar
     {
 
         public BelsaTra.Utils.ChildrenInfo5 Children { get; set; }
         public System.Windows.Visibility Visibility { get; set; }
     }
 
-    public class ShowDialog
+    public partial class ShowDialog
     {
     }
 
-    public class ChildrenInfo5
+
+    public partial class ChildrenInfo5
     {
+    }
+
+
+    public partial class BackgroundPageVm
+    {
+        public static BelsaTra.Utils.BackgroundPageVm Instance { get; set; }
+
+        public void UpdateAll()
+        {
+        }
+    }
+
+    public partial class BroadcastTabNormalView
+    {
+        public static void OnVirtualizingPanel_Loaded(object sender)
+        {
+        }
+    }
+
+    public partial class CommandMenuMop
+    {
+
+        public void UpdateMenuItems()
+        {
+        }
+
+        public object menuInfo { get; set; }
+
+        protected virtual void OnRelatedItemsChanged()
+        {
+        }
+        protected virtual System.Collections.Generic.List<object> OnGetRelatedItems(System.Collections.Generic.List<object> value)
+        {
+            return default;
+        }
+
+        public object Location { get; set; }
+
+        public object ViewPtr { get; set; }
+    }
+
+    public partial class CommandMenuMusicArtists
+    {
+        public int Height { get; set; }
+    }
+
+    public partial class EqualizerButton
+    {
+    }
+
+    public partial class FreewareAddsMenuHelper
+    {
+        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, string arg2)
+        {
+        }
+    }
+
+    public partial class MainWnd
+    {
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_MP { get; set; }
+
+        public BelsaTra.Utils.VideoPlayerUserControl_Main videoPlayerUserControl_Main { get; set; }
+
+        public System.Windows.FrameworkElement videoPlayerUserControl_ItemDisplayOnlyMode { get; set; }
+
+        public BelsaTra.Utils.VideoPlayWnd videoPlayWnd { get; set; }
+        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVProgramItem tvItem)
+        {
+        }
+    }
+
+    public partial class MoImageWithBackground
+    {
+    }
+
+    public partial class NoInternetAvailableUserControl
+    {
+
+        public void SetValue(System.Windows.DependencyProperty rowProperty, int arg2)
+        {
+        }
+        public System.Windows.Thickness Margin { get; set; }
+    }
+
+
+    public partial class VideoPlayWnd
+    {
+        public System.Windows.FrameworkElement videoPlayerUserControl { get; set; }
+    }
+
+    public partial class VideoPlayerUserControl_Main
+    {
+        public System.Windows.Visibility Visibility { get; set; }
     }
 
 }

@@ -860,13 +860,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public enum EGuiState
-    {
-        Miniplayer,
-        itemDisplayOnly,
-        miniPlayer,
-        normalView,
-    }
 
     public enum EMfcOptionsPages
     {
@@ -1296,16 +1289,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static BelsaTra.Utils.Ancestor FindAncestor<T1>(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, object arg2)
-        {
-            return default;
-        }
 
-        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.DependencyObject arg2, out object treeLevel)
-        {
-            treeLevel = default;
-            return default;
-        }
 
         public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
         {
@@ -3475,7 +3459,6 @@ namespace BelsaTra.Utils
     public partial class RadioAndWishesFilterDataModel
     {
 
-        public static BelsaTra.Utils.ValidationResultInfo ValidationResult { get; set; }
 
         public bool IsCalledFromOptions { get; set; }
 
@@ -3486,10 +3469,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object SaveToConfig()
-        {
-            return default;
-        }
     }
 
     public enum RadioHistoryItemActionTypes
@@ -3548,7 +3527,6 @@ namespace BelsaTra.Utils
 
         public object StationsAvailableForBrowsing { get; set; }
 
-        public static BelsaTra.Utils.ERestrictType eRestrictType { get; set; }
 
         public void NotifyUpdateAdvancedSettings()
         {
@@ -3581,7 +3559,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object RestrictType { get; set; }
 
         public void SaveToConfig(object arg1)
         {
@@ -4048,6 +4025,9 @@ namespace BelsaTra.Utils
 
     public partial class TabRadioNormalView
     {
+        public void StartOrChange_RecordingJob()
+        {
+        }
     }
 
     public partial class TabTVAddCustom
@@ -4148,10 +4128,6 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object ParseTormeraId(string arg1)
-        {
-            return default;
-        }
     }
 
     public partial class TormeraTrayIcon
@@ -4576,7 +4552,7 @@ namespace BelsaTra.Utils
         public bool IsChecked { get; set; }
     }
 
-    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Panel
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.VirtualizingPanel
     {
 
         protected virtual bool AllowHorizontalScrolling()
@@ -4932,15 +4908,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum eRecordingTimerStatus
-    {
-        Missed,
-        Performed,
-        Stopping,
-        InProgress,
-        Starting,
-        Scheduled,
-    }
 
     public enum eRecordingTimerStopCode
     {
@@ -5098,12 +5065,6 @@ namespace BelsaTra.Utils
         public object edit { get; set; }
     }
 
-    public partial class ERestrictType
-    {
-
-        public object adminRestricted { get; set; }
-        public object eAdvanced { get; set; }
-    }
 
     public partial class EditableDataInfo3
     {
@@ -5375,12 +5336,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class ValidationResultInfo
-    {
-
-        public object MinGreaterThenMax { get; set; }
-        public object NonNumbersInMinMax { get; set; }
-    }
 
     public partial class VideoInfo
     {

@@ -1380,7 +1380,7 @@ namespace MOP
     }
 
 
-    public interface IMoView
+    public partial interface IMoView
     {
 
         System.Windows.FrameworkElement getAdornedElement(System.Windows.RoutedEventArgs e);

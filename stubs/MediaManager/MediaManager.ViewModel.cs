@@ -348,7 +348,7 @@ namespace MediaManager.ViewModel
     }
 
 
-    public class FormatItemTimeConverter
+    public partial class FormatItemTimeConverter
     {
     }
 

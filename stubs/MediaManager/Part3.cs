@@ -58,27 +58,6 @@ namespace MediaManager.DeviceConfig
     }
 }
 
-namespace BelsaTra.RSControls.CommandMenuFramework
-{
-    public partial class ItemFilter<T>
-    {
-        public static string GetUid(object item)
-        {
-            return default;
-        }
-
-        protected virtual bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items)
-        {
-            return default;
-        }
-
-        protected virtual bool PassItem(T item)
-        {
-            return default;
-        }
-    }
-}
-
 namespace GlobalPlayer
 {
     public partial class PlayList

@@ -99,7 +99,7 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
-        public object DataModel { get; set; }
+        public TormeraComponents.AutoRipContext.DataModelInfo14 DataModel { get; set; }
 
         public bool CanDropItem(DragDropManager.DropInfo dropInfo)
         {
@@ -150,21 +150,65 @@ namespace TormeraComponents.AutoRipContext
         public void NewApiNavigate2SingleStation(TormeraComponents.Radio_Database.RadioStreamItem radioStreamItem)
         {
         }
+
+        public void SearchMoreMusicForArtistAndTitle(object artist, string title)
+        {
+        }
+
+        public void RebuildHistoryList(bool isChecked)
+        {
+        }
+
+        public void RequestHistorySongs(object streamUID)
+        {
+        }
+
+        public void RequestFrequentlyPlayingArtists(object streamUID)
+        {
+        }
+
+        public void RequestSimilarStations(object streamUID)
+        {
+        }
+
+        public void RequestShowsAndPodcasts(object streamUID)
+        {
+        }
+
+        public void PauseResource(string arg1)
+        {
+        }
+
+        public void ResumeResource(string arg1)
+        {
+        }
+
+        public TormeraComponents.PlayListForListBoxImpl SingleStationGUIList { get; set; }
+
+        public void OpenAddManuallyStationMFCDialog(string empty)
+        {
+        }
+
+        public void NewApiNavigateHome(bool arg1)
+        {
+        }
     }
 
-    public enum RTDataModel
-    {
-        PartialStartStopBtnText,
-        RipDataContext,
-    }
 
     public partial class RecordingTimerJob
     {
 
-        public TormeraComponents.AutoRipContext.StartDateTime StartDateTime { get; set; }
         public bool IsScheduled { get; set; }
 
         public object TaskUID { get; set; }
+
+        public string Comment { get; set; }
+
+        public string ServerName { get; set; }
+
+        public TormeraComponents.AutoRipContext.DurationInfo Duration { get; set; }
+
+        public TormeraComponents.AutoRipContext.eRecordingTimerStatus RecordingStatus { get; set; }
     }
 
     public partial class RippingLimitationDataModel
@@ -191,6 +235,10 @@ namespace TormeraComponents.AutoRipContext
         public object getRadioStationsRestrictionsCfg()
         {
             return default;
+        }
+
+        public void setShowOnlyLocalHistoryTracks(bool isChecked)
+        {
         }
     }
 
@@ -237,21 +285,9 @@ namespace TormeraComponents.AutoRipContext
         public bool IsAutomaticRunning { get; set; }
     }
 
-    public partial class StartDateTime
-    {
-
-        public TormeraComponents.AutoRipContext.Minute Minute { get; set; }
-        public TormeraComponents.AutoRipContext.Hour Hour { get; set; }
-    }
 
 
-    public partial class Hour
-    {
-    }
 
-    public partial class Minute
-    {
-    }
 
     public partial class RunningJob
     {
@@ -263,19 +299,15 @@ namespace TormeraComponents.AutoRipContext
     }
 
 
-    public class DlgRipListSettings
+    public partial class DataModelInfo14
     {
-
-        public DlgRipListSettings(TormeraComponents.AutoRipContext.RTBusinessLogic businessLogic, object arg2)
-        {
-        }
-        public DlgRipListSettings()
-        {
-        }
-
-        public void ShowDialog()
-        {
-        }
+        public RTListDataContext RipDataContext { get; set; }
     }
+
+    public partial class DurationInfo
+    {
+        public double TotalSeconds { get; set; }
+    }
+
 
 }

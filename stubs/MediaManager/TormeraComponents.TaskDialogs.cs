@@ -82,7 +82,7 @@ namespace TormeraComponents.TaskDialogs
     }
 
 
-    public class TaskUtil
+    public partial class TaskUtil
     {
         public static void Exec(System.Threading.Tasks.Task arg1)
         {

@@ -175,21 +175,6 @@
         }
     }
 
-    public partial class HpcHelperNET
-    {
-
-        public HpcHelperNET(string arg1)
-        {
-        }
-        public HpcHelperNET()
-        {
-        }
-    }
-
-    public partial interface IAudioStream
-    {
-        string Name { get; set; }
-    }
 
     public partial interface IItemDisplayDataProvider
     {
@@ -489,7 +474,6 @@
     public partial class RTListDataContext
     {
 
-        public object CurrentSelectedServerItem { get; set; }
 
         public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; }
 
@@ -533,8 +517,6 @@
 
         public bool IsNavigable { get; set; }
         public string Name { get; set; }
-
-        public object NavType { get; set; }
     }
 
     public partial class RTListLeftSideFavlistItem
@@ -1241,94 +1223,8 @@
     }
 
 
-    public class BroadcastTabNormalView : System.Windows.Controls.Control
+    public partial class CommandMenuMusicTracks : System.Windows.Controls.ItemsControl
     {
-
-        public void pinUnpin(bool arg1, bool isCurrentViewUnpinned)
-        {
-        }
-
-        public object getCurrentTilesItemsPanel()
-        {
-            return default;
-        }
-
-        protected virtual bool recalculateCurrentRowTilesCount()
-        {
-            return default;
-        }
-
-        public virtual void onTabActivated(bool active)
-        {
-        }
-
-        protected virtual bool IsViewInitialized { get; set; }
-
-        public void navigateHome()
-        {
-        }
-
-        public void requestToServer(ServerRequestType sRT_Navigate, TVProgramItem tvProgramItem)
-        {
-        }
-
-        public TormeraComponents.TVProgramsDataModel broadcastDataModel { get; set; }
-
-        public void initBroadcastTab(BelsaTra.RSControls.WPFInfoTextBox searchControl, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, int arg3)
-        {
-        }
-
-        public virtual void navigateToItemOnTabActivation(object item)
-        {
-        }
-
-        protected virtual bool isCurrentTilesModeWithoutLeftSide()
-        {
-            return default;
-        }
-
-        protected virtual double getListBoxParentActualWidth()
-        {
-            return default;
-        }
-
-        protected virtual void doServerRequest(ServerRequestType requestType, object parameter)
-        {
-        }
-        public static double widthOfLeftSideColumnIncludingMargin { get; set; }
-    }
-
-    public class CommandMenuPodcasts
-    {
-
-        public BelsaTra.Utils.PlayListForListBoxImpl PlayList { get; set; }
-        public Podcast.PodcastBusinessLogic BusinessLogic { get; set; }
-    }
-
-    public class PreBuyNow
-    {
-
-        public System.Windows.Window Owner { get; set; }
-
-        public PreBuyNow(Dialog_API.PreBuyNowFeatureTexts featureTexts)
-        {
-        }
-
-        public bool? ShowDialog()
-        {
-            return default;
-        }
-
-        public PreBuyNow(string caption, string mainInstruction, string description, string linkText, string urlHyperlink, string textButtonOK, string textButtonCancel)
-        {
-        }
-        public PreBuyNow()
-        {
-        }
-    }
-
-
-    public class ShowDialog
-    {
+        public object musicTracksPlayStopCommandMenuItem { get; set; }
     }
 
