@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 
-using CytaRo.TabTVWebSites;
 
 using ManagedInterfaces;
 

@@ -182,14 +182,6 @@ namespace SearchMusic
     }
 }
 
-namespace TormeraComponents
-{
-    public partial class TVProgramsDataModel
-    {
-        public virtual bool IsTwoColumnsViewOn { get; set; }
-    }
-}
-
 namespace Dialog_API
 {
     public partial class DialogAPI

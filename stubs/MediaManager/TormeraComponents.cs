@@ -1111,7 +1111,6 @@ namespace TormeraComponents
     public partial class TVProgramsDataModel
     {
 
-
         public bool IsProgramDetailsView { get; set; }
 
         public bool IsFavoritesSelected { get; set; }
@@ -2186,5 +2185,6 @@ namespace TormeraComponents
         {
         }
     }
+
 
 }
