@@ -2148,9 +2148,4 @@ namespace Capture
     }
 
 
-    public class CommandMenuCaptureVideo
-    {
-        public static object IsQueuedModeProperty { get; set; }
-    }
-
 }

@@ -501,13 +501,4 @@ namespace GlobalPlayer
     }
 
 
-    public class GlobalVirtualizingWrapPanel
-    {
-
-        public double CaptureSmallTileWidth { get; set; }
-
-        public double LongSlimTileWidth { get; set; }
-        public double TileWidth { get; set; }
-    }
-
 }

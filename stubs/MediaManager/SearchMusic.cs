@@ -572,14 +572,4 @@ namespace SearchMusic
     }
 
 
-    public class LegalWarning_SaveMusic
-    {
-        public static System.Func<BelsaTra.Utils.ICommonConfig, bool> ShowWarningIfNeccessary { get; set; }
-    }
-
-    public class LegalWarning_SearchMusicRecord
-    {
-        public static System.Func<BelsaTra.Utils.ICommonConfig, bool> ShowWarningIfNeccessary { get; set; }
-    }
-
 }

@@ -159,12 +159,4 @@ namespace TormeraComponents.ViewHistory
     }
 
 
-    public class HistoryLabelHelper
-    {
-        public static object ToTranslatedString(ManagedInterfaces.TormeraTabViews tab)
-        {
-            return default;
-        }
-    }
-
 }

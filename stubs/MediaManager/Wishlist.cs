@@ -253,22 +253,6 @@ namespace Wishlist
     }
 
 
-    public class WishlistJobSettingsDialog
-    {
-
-        public Wishlist.ShowDialogInfo ShowDialog()
-        {
-            return default;
-        }
-
-        public WishlistJobSettingsDialog(BelsaTra.Utils.WishlistJobSettingsDialogDataModel dataModel, Wishlist.GetTormeraInterfaces arg2)
-        {
-        }
-        public WishlistJobSettingsDialog()
-        {
-        }
-    }
-
 
     public class ShowDialogInfo
     {

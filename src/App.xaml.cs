@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using System.Windows;
+using BelsaTra.Utils;
+using Capture;
+using Converter;
+using Dashboard;
+using DVDRip;
+using ManagedInterfaces;
+using MOP;
+using MusicTelevision;
+using Podcast;
+using SearchMusic;
+using TormeraComponents;
+using TormeraComponents.AutoRipContext;
+using TVPrograms;
+
+namespace CytaRo
+{
+	/// <summary>
+	/// The program's start. It does the absent kernel's part: it builds the kernel's interfaces (the
+	/// stand-ins), creates the main window with them, hands it the business logic and data models,
+	/// sets up its tab buttons and shows it. The licence, trial and start checks stay with the main
+	/// window and the kernel.
+	/// </summary>
+	public partial class App : Application
+	{
+		private void App_Startup(object sender, StartupEventArgs e)
+		{
+			ITormeraInterfaces tormeraInterfaces = new TormeraInterfaces();
+			Dialog_API.DialogAPI.Instance.setDialogLauncher(DialogAPILauncher.Instance);
+
+			MainWnd mainWnd = new MainWnd(tormeraInterfaces);
+			MainWindow = mainWnd;
+
+			foreach (object businessLogic in BusinessLogic())
+				mainWnd.AddBusinessLogic(businessLogic);
+
+			mainWnd.AddDataModel(new KernelCaptureDataModel());
+			mainWnd.AddDataModel(new KernelImpedimentQueueDataModel());
+
+			// before the window loads: loading switches to the starting tab
+			mainWnd.InitializeTabs(TabButtons());
+
+			mainWnd.Show();
+		}
+
+		/// <summary>The kernel's business logic, one object for each that the main window takes.</summary>
+		static List<object> BusinessLogic()
+		{
+			return new List<object>
+			{
+				new RTBusinessLogic(),
+				new PodcastBusinessLogic(),
+				new SearchMusicBusinessLogic(),
+				new TVProgramsBusinessLogic(),
+				new JobLimitBusinessLogicCSS(),
+				new DashboardBusinessLogic(),
+				new MusicTelevisionBusinessLogic(),
+				new KernelConverterService(),
+				new KernelDVDRipBusinessLogic(),
+				new KernelMoTabBusinessLogic(),
+				new KernelMiniPlayerBusinessLogic(),
+			};
+		}
+
+		/// <summary>The left pane's tab buttons, in their order; the music organizer's tabs form their own group.</summary>
+		internal static List<TabButtonSelectionData> TabButtons()
+		{
+			return new List<TabButtonSelectionData>
+			{
+				TabButton(TormeraTabs.Dashboard, TabResNames.Dashboard, TabButtonGroupType.eMixedObservation),
+				TabButton(TormeraTabs.MusicStore, TabResNames.MusicEntertainment, TabButtonGroupType.eMixedObservation),
+				TabButton(TormeraTabs.Radio, TabResNames.RadioStation, TabButtonGroupType.eMixedObservation),
+				TabButton(TormeraTabs.Podcast, TabResNames.Podcasts, TabButtonGroupType.eMixedObservation),
+				TabButton(TormeraTabs.TV, TabResNames.TV, TabButtonGroupType.eMixedObservation),
+				TabButton(TormeraTabs.CaptureVideo, TabResNames.CaptureVideo, TabButtonGroupType.eMixedObservation),
+				TabButton(TormeraTabs.CaptureMusic, TabResNames.CaptureAudio, TabButtonGroupType.eMixedObservation),
+				TabButton(TormeraTabs.Converter, TabResNames.Convert, TabButtonGroupType.eMixedObservation),
+				TabButton(TormeraTabs.Music, TabResNames.MediaFiles, TabButtonGroupType.MobileOffline),
+				TabButton(TormeraTabs.Playlists, TabResNames.Playlist, TabButtonGroupType.MobileOffline),
+			};
+		}
+
+		static TabButtonSelectionData TabButton(TormeraTabs tab, TabResNames resourceType, TabButtonGroupType group)
+		{
+			return new TabButtonSelectionData()
+			{
+				TabButtonsSelection = tab,
+				TabResourceType = resourceType,
+				OwnerGroupType = group,
+				IsButtonVisible = true,
+			};
+		}
+	}
+}
