@@ -7,7 +7,7 @@ namespace CytaRo
         /// <summary>
         /// Browser of type Login, used by the hidden login check and the data-clearing dialog.
         /// </summary>
-        public InformationWebBrowser() : base(WebBrowserType.Login, true)
+        public InformationWebBrowser() : base(TormeraWebBrowsers.WebBrowserType.Login, true)
         {
         
         }

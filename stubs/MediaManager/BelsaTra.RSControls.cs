@@ -149,7 +149,7 @@ namespace BelsaTra.RSControls
 
     public partial class EncodingQualitiesManager
     {
-        public void SelectEncodingOption(EncodingQualityOption option, bool arg2)
+        public void SelectEncodingOption(TormeraComponents.EncodingQualityOption option, bool arg2)
         {
         }
     }
@@ -600,6 +600,7 @@ namespace BelsaTra.RSControls
 
     public partial class CommandMenuVideoMiniWindow
     {
+        public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
     public partial class CurrentPlaylistControl
@@ -714,6 +715,74 @@ namespace BelsaTra.RSControls
     }
 
     public partial class ThumbnailControl
+    {
+    }
+
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class CaptureDataModelInfo2
+    {
+        public object VideoDataModel { get; set; }
+    }
+
+
+
+
+
+
+
+
+    public partial class DeviceConfigPopup
+    {
+
+        public void ToggleVisibility(BelsaTra.RSControls.WPFComboBox arg1, bool arg2)
+        {
+        }
+        public void ReleaseCapture()
+        {
+        }
+    }
+
+    public partial class FileBrowserUserControl
+    {
+        public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
+        {
+        }
+    }
+
+    public partial class MainWnd
+    {
+    }
+
+    public partial class MoDeviceUserCtrl
+    {
+    }
+
+    public partial class MusicUniverseCanvas
+    {
+
+        public object DataContext { get; set; }
+        public void Reset()
+        {
+        }
+    }
+
+    public partial class MusicUniverseUserControl
+    {
+    }
+
+    public partial class PasteVideoLinkControl
+    {
+    }
+
+    public partial class PinStateSelector
+    {
+        public object DataModel { get; set; }
+    }
+
+    public partial class SearchToolbar_SearchButtons
     {
     }
 

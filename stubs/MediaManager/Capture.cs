@@ -592,7 +592,6 @@ namespace Capture
         ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; }
 
         Capture.ICaptureVideoDataModel VideoDataModel { get; set; }
-        Capture.AudioDataModel AudioDataModel { get; set; }
 
         bool DoActionForCaptureItem(object pickedItem, object startRecording);
     }
@@ -2147,5 +2146,33 @@ namespace Capture
         public bool IsEditItemMode { get; set; }
     }
 
+
+
+
+
+    public static partial class ImageExtensions
+    {
+        public static void EnableAutorecordingState(this System.Windows.Controls.Image source, bool arg1)
+        {
+        }
+    }
+
+
+
+    public partial class ShowDialog
+    {
+    }
+
+
+    public partial class BrowserSelectionViewModel
+    {
+
+        public void SelectBrowser(Capture.SiteHintBrowser arg1)
+        {
+        }
+        public void ReInitialize()
+        {
+        }
+    }
 
 }

@@ -177,4 +177,7 @@ namespace InplaceEditManager
         public int Count { get; set; }
     }
 
+
+
+
 }

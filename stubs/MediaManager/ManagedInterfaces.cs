@@ -57,13 +57,6 @@ namespace ManagedInterfaces
             return default;
         }
 
-        public object SetAndNotify(ref ImproveFiles.ImprovementJobParent selectedJobParent, ImproveFiles.ImprovementJobParent value, string arg3)
-        {
-            return default;
-        }
-        public object IsInitialValue { get; set; }
-
-        public object IsDefaultValue { get; set; }
     }
 
     public partial class BroadcastCommands
@@ -610,35 +603,6 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class RelayCommand
-    {
-
-        public RelayCommand(System.Action uninstallAll, System.Func<bool> arg2)
-        {
-        }
-
-        public RelayCommand(System.Action onUndo)
-        {
-        }
-        public RelayCommand()
-        {
-        }
-    }
-
-    public partial class RelayCommand<T>
-    {
-
-        public RelayCommand(System.Action<object> arg1, System.Func<object, object> arg2)
-        {
-        }
-
-        public RelayCommand(System.Action<bool> onSetIsRecordingFramerateAutoCommand)
-        {
-        }
-        public RelayCommand()
-        {
-        }
-    }
 
     public partial class SearchInput
     {
@@ -721,6 +685,20 @@ namespace ManagedInterfaces
 
     public partial class TabAutorip
     {
+
+        public partial class RecordingToGenreDialog
+        {
+
+        public RecordingToGenreDialog(System.Windows.Window optionsWindow)
+        {
+        }
+        public RecordingToGenreDialog()
+        {
+        }
+        }
+
+
+
     }
 
     public partial class TagsCollection
@@ -922,6 +900,8 @@ namespace ManagedInterfaces
 
         public string Id { get; set; }
         public int Speed { get; set; }
+
+        public bool IsDefault { get; set; }
     }
 
     public partial class RecordingSpeeds
@@ -998,6 +978,26 @@ namespace ManagedInterfaces
         MiniPlayerBusinessLogic,
         onTagsMenuAction,
         getTagsMenuActionsState,
+    }
+
+
+    public enum AudioSelectionStep
+    {
+        Methods,
+        Sites,
+    }
+
+    public partial class NavigationPaneDropAdornersManager
+    {
+    }
+
+    public partial class NavigationPaneVisualChildsExtractor
+    {
+    }
+
+    public enum VideoSelectionStep
+    {
+        Sites,
     }
 
 }

@@ -4,6 +4,7 @@ namespace MediaManager.Model
 {
     public partial class Category
     {
+        public MediaManager.Model.Profiles Profiles { get; set; }
     }
 
     public partial class ChangeJobMessage
@@ -138,6 +139,10 @@ namespace MediaManager.Model
         Undefined,
         GetFriendlyName,
         AllAudioFiles_DoNotUse,
+        Karaoke,
+        AudioAndVideo,
+        Video,
+        Default,
     }
 
     public partial class RootDirectory
@@ -154,4 +159,13 @@ namespace MediaManager.Model
     public partial class UserPlaylist
     {
     }
+
+    public partial class Profiles
+    {
+        public object FirstOrDefault()
+        {
+            return default;
+        }
+    }
+
 }

@@ -13,7 +13,7 @@ namespace PluginsManager
         }
     }
 
-    public class PluginsViewModel
+    public partial class PluginsViewModel
     {
 
         public PluginsManager.StateNotifier StateNotifier { get; set; }
@@ -31,7 +31,7 @@ namespace PluginsManager
     }
 
 
-    public class StateNotifier
+    public partial class StateNotifier
     {
         public void AddListener(System.Action notifyAboutPluginChangedStateAction)
         {
@@ -39,14 +39,14 @@ namespace PluginsManager
     }
 
 
-    public class BusinessLogicBridge
+    public partial class BusinessLogicBridge
     {
         public void SavePluginConfig(object arg1)
         {
         }
     }
 
-    public class FooterPluginsViewModel
+    public partial class FooterPluginsViewModel
     {
 
         public void AnalizeLocalPlugins(bool arg1)
@@ -56,7 +56,7 @@ namespace PluginsManager
     }
 
 
-    public class FooterModelInfo
+    public partial class FooterModelInfo
     {
 
         public PluginsManager.PluginUnderInvestigation PluginUnderInvestigation { get; set; }
@@ -64,7 +64,7 @@ namespace PluginsManager
     }
 
 
-    public class PluginUnderInvestigation
+    public partial class PluginUnderInvestigation
     {
         public object GetPluginId()
         {

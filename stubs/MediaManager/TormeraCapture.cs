@@ -69,109 +69,6 @@ namespace TormeraCapture
         }
     }
 
-    public partial class Video
-    {
-
-        public partial class Model
-        {
-
-        public partial class RecordScreen
-        {
-        }
-
-        public partial class RecordingSession
-        {
-        public partial class Advanced
-        {
-        }
-        }
-
-        public partial class QueuedRecording
-        {
-        }
-
-        public partial class OrganizedRecording
-        {
-        }
-
-        public partial class InternalRecording
-        {
-        }
-        public partial class VideoRecording
-        {
-
-        public partial class Speed
-        {
-        }
-
-        public enum AutoRecordingMode
-        {
-        AutostopAfterTime,
-        }
-        public partial class RecordingResolution
-        {
-        }
-        }
-        }
-
-        public partial class ViewModel
-        {
-
-        public partial class InfoBox
-        {
-        }
-
-        public partial class ToolBar
-        {
-        public partial class SitesFactory
-        {
-        }
-        }
-
-        public partial class RecordingSession
-        {
-        }
-
-        public partial class QueueRecording
-        {
-        }
-
-        public partial class InternalVideoRecording
-        {
-        }
-
-        public partial class LinkDownloading
-        {
-        }
-
-        public partial class PerformanceTesting
-        {
-        }
-
-        public partial class Search
-        {
-        }
-
-        public partial class InternalRecording
-        {
-        }
-        public partial class VideoRecording
-        {
-        public partial class VideoRecordingController
-        {
-        }
-        }
-        }
-        public static TormeraCapture.CaptureVideoSettings CaptureVideoSettings { get; set; }
-    }
-
-    public partial class CaptureVideoSettings
-    {
-        public TormeraCapture.CaptureVideoSettings Instance { get; set; }
-
-        public bool ShowWebAddressForWebView2 { get; set; }
-    }
-
     public partial class RecordingItems
     {
 
@@ -191,6 +88,18 @@ namespace TormeraCapture
 
     public partial class QueuedItems
     {
+    }
+
+
+}
+
+namespace TormeraCapture.Audio
+{
+    public partial class CaptureAudioSettings
+    {
+        public static TormeraCapture.Audio.CaptureAudioSettings Instance { get; } = new TormeraCapture.Audio.CaptureAudioSettings();
+
+        public bool ShowWebAddressForWebView2 { get; set; }
     }
 
 }

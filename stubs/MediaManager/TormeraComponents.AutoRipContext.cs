@@ -99,6 +99,7 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
+
         public TormeraComponents.AutoRipContext.DataModelInfo14 DataModel { get; set; }
 
         public bool CanDropItem(DragDropManager.DropInfo dropInfo)
@@ -309,5 +310,21 @@ namespace TormeraComponents.AutoRipContext
         public double TotalSeconds { get; set; }
     }
 
+
+
+    public partial class DlgRipListSettings
+    {
+
+        public DlgRipListSettings(TormeraComponents.AutoRipContext.RTBusinessLogic businessLogic, object arg2)
+        {
+        }
+        public DlgRipListSettings()
+        {
+        }
+
+        public void ShowDialog()
+        {
+        }
+    }
 
 }

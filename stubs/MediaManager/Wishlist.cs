@@ -254,7 +254,7 @@ namespace Wishlist
 
 
 
-    public class ShowDialogInfo
+    public partial class ShowDialogInfo
     {
     }
 
