@@ -18,13 +18,11 @@ namespace ActivityFlow.Constants
 
         public static object Open { get; set; }
 
-        public static object ClickSelect { get; set; }
         public static object View { get; set; }
     }
 
     public enum Regions
     {
-        ToManagedString,
         TabVinylCapture,
         TabVideoCapture,
         TabAudioCapture,

@@ -2,7 +2,17 @@
 
 namespace BelsaTra.ArtistBrowser
 {
-    public partial class ArtistTitleItem
+    public partial class ArtistItem : BelsaTra.Utils.WishableInterface
+    {
+        public string Artist { get; set; }
+    }
+
+    public partial class AlbumItem : BelsaTra.Utils.WishableInterface
+    {
+        public string Artist { get; set; }
+    }
+
+    public partial class ArtistTitleItem : BelsaTra.Utils.WishableInterface
     {
         public int SequenceNumber { get; set; }
         public int HitRank { get; set; }
@@ -16,6 +26,7 @@ namespace TormeraComponents.AutoRipContext
         public System.DateTime StartDateTime { get; set; }
     }
 }
+
 
 namespace BelsaTra.Utils
 {
@@ -371,5 +382,54 @@ namespace MediaManager.Model
         public static bool IsVideo(this MediaTypes type) => type == MediaTypes.MusicVideos || type == MediaTypes.OtherVideos || type == MediaTypes.VideoPodcasts || type == MediaTypes.TvEpisode || type.IsMovies();
 
         public static bool IsAudio(this MediaTypes type) => type == MediaTypes.MusicFiles || type == MediaTypes.OtherAudios || type == MediaTypes.AudioBooks || type == MediaTypes.AudioPodcasts || type == MediaTypes.RecordedStreams || type == MediaTypes.Ringtone;
+    }
+}
+
+namespace MediaManager.ItemDisplay
+{
+    public partial class VideoInfo3
+    {
+        public System.Collections.Generic.List<global::SubtitleFile> Subtitles { get; set; }
+    }
+}
+
+public partial class SubtitleFile
+{
+    public bool IsDefault { get; set; }
+}
+
+namespace GlobalPlayer
+{
+    public partial class CurrentPlayingItem : PlayableItem
+    {
+    }
+}
+
+namespace BelsaTra.Data
+{
+    public partial class DataModelInterface
+    {
+        public virtual void InitializeArtistBrowserDataModel()
+        {
+        }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class ArtistBrowserDataModelBase : BelsaTra.Data.DataModelInterface
+    {
+        public void triggerSearch(object item)
+        {
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GenUtils
+    {
+        public static object GetResource(System.Windows.ResourceDictionary resources, string key, object defaultValue)
+            => resources != null && resources.Contains(key) ? resources[key] : defaultValue;
     }
 }

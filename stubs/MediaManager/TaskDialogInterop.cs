@@ -135,7 +135,6 @@ namespace TaskDialogInterop
 
         public bool AllowDialogCancellation { get; set; }
 
-        public System.Windows.Window Owner { get; set; }
         public static TaskDialogInterop.TaskDialogOptions Default { get; set; }
 
         public object MainIcon { get; set; }

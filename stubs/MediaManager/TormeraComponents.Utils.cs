@@ -18,9 +18,6 @@ namespace TormeraComponents.Utils
         public static void AddFileSavedActivityFlowItemAsync(MediaManager.ViewModel.MoEditableData currentEditableData, bool isInSfe)
         {
         }
-        public static void AddActivityFlowItemAsync(ActivityFlow.Models.ActivityModel arg1)
-        {
-        }
     }
 
     public partial class BrowsingHelper
@@ -37,7 +34,7 @@ namespace TormeraComponents.Utils
         {
         }
 
-        public static void openUrl(object arg1, bool arg2)
+        public static void openUrl(object arg1, bool arg2 = false)
         {
         }
 

@@ -5,9 +5,4 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
         public object ItemInfo { get; set; }
     }
-
-    public partial class CommandMenuItem
-    {
-        public System.Collections.Generic.List<object> RelatedItems { get; set; }
-    }
 }
