@@ -992,26 +992,6 @@ namespace BelsaTra.Utils
         public static System.Enum DIRECT_DOWNLOADING_ONLY { get; set; }
     }
 
-    public partial class StatusState
-    {
-
-        public virtual BelsaTra.Utils.eState Type { get; set; }
-
-        public virtual bool IsVolatile { get; set; }
-
-        protected virtual void OnStart()
-        {
-        }
-        protected virtual void OnStop()
-        {
-        }
-    }
-
-    public partial class eState
-    {
-        public static BelsaTra.Utils.eState Burning { get; set; }
-    }
-
 
     public partial class AlbumInfo3
     {

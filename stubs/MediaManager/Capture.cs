@@ -2152,11 +2152,6 @@ namespace Capture
     }
 
 
-    public partial class CommandMenuCaptureVideo
-    {
-        public static object IsQueuedModeProperty { get; set; }
-    }
-
 
 
 

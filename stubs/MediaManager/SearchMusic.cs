@@ -572,16 +572,6 @@ namespace SearchMusic
     }
 
 
-    public partial class LegalWarning_SaveMusic
-    {
-        public static System.Func<BelsaTra.Utils.ICommonConfig, bool> ShowWarningIfNeccessary { get; set; }
-    }
-
-    public partial class LegalWarning_SearchMusicRecord
-    {
-        public static System.Func<BelsaTra.Utils.ICommonConfig, bool> ShowWarningIfNeccessary { get; set; }
-    }
-
 
     public partial class SearchDownloadQualitySelectionViewModel
     {

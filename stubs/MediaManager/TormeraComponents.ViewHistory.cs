@@ -152,14 +152,6 @@ namespace TormeraComponents.ViewHistory
     }
 
 
-    public partial class HistoryLabelHelper
-    {
-        public static object ToTranslatedString(ManagedInterfaces.TormeraTabViews tab)
-        {
-            return default;
-        }
-    }
-
 
     public partial class OptionsHistoryItem
     {
