@@ -1046,7 +1046,7 @@ namespace Capture
 
         public object AbstractQualityProfile { get; set; }
 
-        public object SuggestedEncodingProfile { get; set; }
+        public string SuggestedEncodingProfile { get; set; }
     }
 
     public partial class RecordingSpeed

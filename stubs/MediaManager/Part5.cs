@@ -264,3 +264,124 @@ namespace TormeraComponents
     {
     }
 }
+
+namespace TormeraComponents
+{
+    /// <summary>The encoding profiles of the host: one selection per profile type (audio, high-quality audio, video).</summary>
+    public partial class EncodingProfilesDataModel
+    {
+        /// <summary>The profiles of one type and the one selected among them.</summary>
+        public partial class ProfileTypeDm
+        {
+            private global::ConversionSettings.Profile selectedProfile;
+
+            public System.Collections.Generic.IList<BelsaTra.Utils.Group> Groups { get; set; } = new System.Collections.Generic.List<BelsaTra.Utils.Group>();
+
+            public System.Collections.Generic.List<global::ConversionSettings.Profile> SimpleProfiles { get; set; } = new System.Collections.Generic.List<global::ConversionSettings.Profile>();
+
+            public System.Collections.Generic.List<global::ConversionSettings.Profile> AllProfiles { get; set; } = new System.Collections.Generic.List<global::ConversionSettings.Profile>();
+
+            public System.Collections.ObjectModel.ObservableCollection<global::ConversionSettings.Profile> RecentProfilesInCurrentSession { get; } = new System.Collections.ObjectModel.ObservableCollection<global::ConversionSettings.Profile>();
+
+            public global::ConversionSettings.Profile SelectedProfile
+            {
+                get { return selectedProfile; }
+                set
+                {
+                    if (ReferenceEquals(selectedProfile, value))
+                        return;
+                    selectedProfile = value;
+                    if (value != null && !RecentProfilesInCurrentSession.Contains(value))
+                        RecentProfilesInCurrentSession.Add(value);
+                    selectionChanged?.Invoke(value);
+                }
+            }
+
+            public event System.Action<global::ConversionSettings.Profile> selectionChanged;
+
+            public bool CanSelectProfile(global::ConversionSettings.Profile profile)
+            {
+                return profile != null;
+            }
+        }
+
+        private readonly System.Collections.Generic.Dictionary<string, string> redefinedAudioProfiles = new System.Collections.Generic.Dictionary<string, string>();
+
+        public EncodingProfilesDataModel()
+        {
+            Audio.selectionChanged += p => OnEncodingProfileSelectionChanged?.Invoke(p);
+            AudioHq.selectionChanged += p => OnEncodingProfileSelectionChanged?.Invoke(p);
+            Video.selectionChanged += p => OnEncodingProfileSelectionChanged?.Invoke(p);
+        }
+
+        public ProfileTypeDm Audio { get; } = new ProfileTypeDm();
+
+        public ProfileTypeDm AudioHq { get; } = new ProfileTypeDm();
+
+        public ProfileTypeDm Video { get; } = new ProfileTypeDm();
+
+        public event System.Action<global::ConversionSettings.Profile> OnEncodingProfileSelectionChanged;
+
+        public bool EnableConvertVideo { get; set; }
+
+        public bool Capture_VideoAsAudio { get; set; }
+
+        public string CurrentVideoProfileExtension => Video.SelectedProfile?.FileExtension;
+
+        /// <summary>The audio or video profile of that name, or null.</summary>
+        public global::ConversionSettings.Profile this[string profileName]
+        {
+            get
+            {
+                foreach (var profile in System.Linq.Enumerable.Concat(Audio.AllProfiles, Video.AllProfiles))
+                    if (profile.Name == profileName)
+                        return profile;
+                return null;
+            }
+        }
+
+        public System.Collections.Generic.List<global::ConversionSettings.Profile> GetAllProfiles(bool isAudio)
+        {
+            return isAudio ? Audio.AllProfiles : Video.AllProfiles;
+        }
+
+        public void SetRedefinedAudioProfileForSource(string source, string profileDescription)
+        {
+            redefinedAudioProfiles[source] = profileDescription;
+        }
+
+        public void DeleteTemporaryProfiles()
+        {
+            redefinedAudioProfiles.Clear();
+        }
+    }
+
+    public partial class EncodingProfileSettings
+    {
+        public int EncodingProfileSampleRate { get; set; }
+
+        public int EncodingProfileBitRate { get; set; }
+
+        public string EncodingProfileContainerFormat { get; set; }
+
+        public bool IsLossless { get; set; }
+
+        public bool IsKeepOriginal { get; set; }
+    }
+}
+
+namespace ConversionSettings
+{
+    public partial class Profile
+    {
+        public string Name { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        public bool IsGpuEncodingSupported { get; set; }
+
+        public string FileExtension { get; set; }
+
+        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
+    }
+}

@@ -2068,7 +2068,6 @@ namespace TormeraComponents
         public object Profile { get; set; }
         public bool IsAuto { get; set; }
 
-        public object EncodingProfileSampleRate { get; set; }
         public string OutputSummary { get; set; }
     }
 
