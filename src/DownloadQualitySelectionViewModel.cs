@@ -16,7 +16,7 @@ namespace CytaRo
     {
         #region private members
 
-        protected ConversionSettings _conversionSettings;
+        protected TormeraComponents.ConversionSettings _conversionSettings;
 
         /// <summary>
         /// When true, the single audio row goes above the video rows, otherwise below them.
@@ -45,7 +45,7 @@ namespace CytaRo
 
         #endregion abstract members
 
-        public DownloadQualitySelectionViewModel(ConversionSettings conversionSettings, bool videoAsAudio, bool isAudioBeforeVideo)
+        public DownloadQualitySelectionViewModel(TormeraComponents.ConversionSettings conversionSettings, bool videoAsAudio, bool isAudioBeforeVideo)
         {
             this._conversionSettings = conversionSettings;
             this._videoAsAudio = videoAsAudio;

@@ -14,7 +14,7 @@ namespace ConversionSettings
         OriginalSize,
         }
 
-        public object VideoSizeType { get; set; }
+        public VideoFrameSizeType VideoSizeType { get; set; }
 
         public MediaManager.Model.Category Category { get; set; }
 

@@ -385,3 +385,16 @@ namespace ConversionSettings
         public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
     }
 }
+
+namespace TormeraComponents
+{
+    /// <summary>Whether downloads are converted, and to which audio and video profiles.</summary>
+    public partial class ConversionSettings
+    {
+        public bool IsEnabled { get; set; }
+
+        public global::ConversionSettings.Profile AudioProfile { get; set; }
+
+        public global::ConversionSettings.Profile VideoProfile { get; set; }
+    }
+}

@@ -347,7 +347,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public object ConversionSettings { get; set; }
+        public TormeraComponents.ConversionSettings ConversionSettings { get; set; }
 
         public void deleteProfile(bool profilesTypeIsAudio, string name)
         {
