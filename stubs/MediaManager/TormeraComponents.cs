@@ -347,7 +347,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public object ConversionSettings { get; set; }
+        public TormeraComponents.ConversionSettings ConversionSettings { get; set; }
 
         public void deleteProfile(bool profilesTypeIsAudio, string name)
         {
@@ -2068,7 +2068,6 @@ namespace TormeraComponents
         public object Profile { get; set; }
         public bool IsAuto { get; set; }
 
-        public object EncodingProfileSampleRate { get; set; }
         public string OutputSummary { get; set; }
     }
 
