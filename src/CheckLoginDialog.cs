@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Runtime.InteropServices;
-using TormeraWebBrowsers;
 using Microsoft.Web.WebView2.Core;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
@@ -75,7 +74,7 @@ public partial class CheckLoginDialog : WPFDialog
     {
         informationWebBrowser.InitializationCompleted -= OnBrowserInitializationCompleted;
 
-        if (informationWebBrowser.InitializationState == WebBrowserInitializationState.Created)
+        if (informationWebBrowser.InitializationState == WebBrowserInitializationState.Completed)
         {
             browserCreated = true;
         }

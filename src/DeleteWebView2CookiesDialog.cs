@@ -1,5 +1,4 @@
 using TormeraComponents.TaskDialogs;
-using TormeraWebBrowsers;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 using System;
@@ -60,7 +59,7 @@ namespace CytaRo
         {
             informationWebBrowser.InitializationCompleted -= OnBrowserInitializationCompleted;
 
-            if (informationWebBrowser.InitializationState == WebBrowserInitializationState.Created)
+            if (informationWebBrowser.InitializationState == WebBrowserInitializationState.Completed)
             {
                 informationWebBrowser.ClearAllBrowserData();
                 

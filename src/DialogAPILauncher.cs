@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization.Json;
 using CytaRo;
-using TormeraWebBrowsers;
 using Dialog_API;
 
 

@@ -237,7 +237,7 @@ namespace CytaRo
         {
             // The browser lives in a 10x10 window placed off-screen at -5000,-5000, kept off the
             // taskbar, so the page can load and run script without being seen.
-            TormeraWebBrowsers.TormeraWebBrowser webBrowser = new TormeraWebBrowsers.TormeraWebBrowser();
+            TormeraWebBrowser webBrowser = new TormeraWebBrowser();
             Window window = new Window
             {
                 Content = webBrowser,

@@ -1,4 +1,3 @@
-using TormeraWebBrowsers;
 
 namespace CytaRo
 {
@@ -7,7 +6,7 @@ namespace CytaRo
         /// <summary>
         /// Browser of type Login, used by the hidden login check and the data-clearing dialog.
         /// </summary>
-        public InformationWebBrowser() : base(TormeraWebBrowsers.WebBrowserType.Login, true)
+        public InformationWebBrowser() : base(WebBrowserType.Information, true)
         {
         
         }

@@ -1,5 +1,4 @@
 using System.Windows;
-using TormeraWebBrowsers;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 

@@ -1,6 +1,7 @@
 using System.Windows;
 using BelsaTra.BaseServices.DebugUtils;
 using Dialog_API;
+using TormeraComponents;
 
 namespace CytaRo
 {

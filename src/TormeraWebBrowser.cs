@@ -1,8 +1,12 @@
 using CefSharp;
+using CefSharp.Wpf;
 using BelsaTra.BaseServices.DebugUtils;
 using BelsaTra.Utils;
+using CytaRo.Common.Chromium;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 
 namespace CytaRo
@@ -23,6 +27,153 @@ namespace CytaRo
             // Called after the handlers are set. CEF starts only once per process; later calls
             // return early.
             checkInitCef();
+        }
+
+        /// <summary>
+        /// A browser of the given type. With createOnLoad the browser is created as soon as the
+        /// control is loaded; otherwise its owner calls CreateBrowser.
+        /// </summary>
+        public TormeraWebBrowser(WebBrowserType browserType, bool createOnLoad) : this()
+        {
+            BrowserType = browserType;
+            if (createOnLoad)
+                Loaded += async (sender, e) => await CreateBrowser(string.Empty);
+        }
+
+        public WebBrowserType BrowserType { get; private set; }
+
+        public WebBrowserInitializationState InitializationState { get; private set; }
+
+        private string currentCommandLine;
+        private bool browserCreated;
+
+        /// <summary>
+        /// Creates the browser (once), registers it among the active browsers and opens the url
+        /// when one is given. CEF reads its command line only when it starts (checkInitCef), so
+        /// the arguments are kept to compare them with later requests.
+        /// </summary>
+        public Task CreateBrowser(string commandLine, string url = null)
+        {
+            if (!browserCreated)
+            {
+                InitializationState = WebBrowserInitializationState.Started;
+                try
+                {
+                    checkInitCef();
+                    currentCommandLine = commandLine ?? string.Empty;
+                    browserCreated = true;
+                    ActiveWebView2Storage.Instance.Add(this);
+                    InitializationState = WebBrowserInitializationState.Completed;
+                }
+                catch (Exception ex)
+                {
+                    Logger.Instance().WriteLog(LogLevels.Error, "TormeraWebBrowser.CreateBrowser: " + ex.Message);
+                    InitializationState = WebBrowserInitializationState.Failed;
+                }
+            }
+            if (!string.IsNullOrEmpty(url))
+                NavigateTo(url, true);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Closes this browser, or with closeAll every active browser.
+        /// </summary>
+        public Task CloseBrowser(bool closeAll = false)
+        {
+            var browsers = closeAll ? ActiveWebView2Storage.Instance.GetItemsFromBag() : new List<TormeraWebBrowser> { this };
+            foreach (var browser in browsers)
+                browser.close();
+            return Task.CompletedTask;
+        }
+
+        private void close()
+        {
+            if (!browserCreated)
+                return;
+            Address = "about:blank";
+            browserCreated = false;
+            InitializationState = WebBrowserInitializationState.Unset;
+            ActiveWebView2Storage.Instance.Remove(this);
+        }
+
+        public bool IsBrowserCreated()
+        {
+            return browserCreated;
+        }
+
+        public bool AreCurrentCommandLineArgumentsEquals(string commandLineArguments)
+        {
+            return string.Equals(currentCommandLine, commandLineArguments ?? string.Empty);
+        }
+
+        public void NavigateTo(string url, bool isInitialNavigate = false)
+        {
+            Address = url;
+        }
+
+        public string GetCurrentUrl()
+        {
+            return Address;
+        }
+
+        /// <summary>
+        /// Runs the script in the page and returns its result as text (null when it gave none).
+        /// </summary>
+        public async Task<string> ExecuteScriptAsync(string script)
+        {
+            JavascriptResponse response = await EvaluateScriptAsync(script);
+            return response?.Result?.ToString();
+        }
+
+        /// <summary>
+        /// The url's cookies as one "name=value; name=value" string.
+        /// </summary>
+        public async Task<string> GetCookies(string url)
+        {
+            var cookies = await Cef.GetGlobalCookieManager().VisitUrlCookiesAsync(url, true);
+            return string.Join("; ", cookies.Select(c => c.Name + "=" + c.Value));
+        }
+
+        public async Task ClearBrowsingDataAsync()
+        {
+            await Cef.GetGlobalCookieManager().DeleteCookiesAsync();
+            ClearBrowsingDataCompleted();
+        }
+
+        public void AddHostObjectToScript(string name, object hostObject)
+        {
+            if (!JavascriptObjectRepository.IsBound(name))
+                JavascriptObjectRepository.Register(name, hostObject, true);
+        }
+
+        /// <summary>
+        /// Opens, in the default browser, the page from which the WebView2 runtime is installed.
+        /// </summary>
+        public static void NavigateToMissingWebView2SupportLink()
+        {
+            BrowserHelper.OpenUrl(MissingWebView2SupportLink);
+        }
+        private const string MissingWebView2SupportLink = "https://developer.microsoft.com/microsoft-edge/webview2/";
+
+        protected virtual void ClearBrowsingDataCompleted()
+        {
+        }
+
+        protected virtual void CoreWebView2_HistoryChanged(object sender, object e)
+        {
+        }
+
+        protected virtual void TormeraWebBrowser_SourceChanged(object sender, Microsoft.Web.WebView2.Core.CoreWebView2SourceChangedEventArgs e)
+        {
+        }
+
+        protected virtual void TormeraWebBrowser_NavigationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs e)
+        {
+        }
+
+        protected virtual void TormeraWebBrowser_NavigationStarting(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationStartingEventArgs e)
+        {
         }
 
         public static void checkInitCef()

@@ -1076,20 +1076,4 @@ namespace BelsaTra.Utils
     }
 
 
-    public partial interface ITormeraWebBrowser
-    {
-        bool canOpenPopup();
-    }
-
-    public partial class TormeraWebBrowserJsDialogHandler
-    {
-
-        public TormeraWebBrowserJsDialogHandler(BelsaTra.Utils.ChromiumWebBrowser arg1)
-        {
-        }
-        public TormeraWebBrowserJsDialogHandler()
-        {
-        }
-    }
-
 }

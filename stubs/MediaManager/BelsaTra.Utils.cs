@@ -468,123 +468,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ChromiumWebBrowser
-    {
-
-        public Dialog_API.WebCtrlDataModel DataContext { get; set; }
-
-        public event System.EventHandler<Dialog_API.FrameLoadEndEventArgs> FrameLoadEnd;
-
-        public void Reload()
-        {
-        }
-
-        public void GoForward()
-        {
-        }
-
-        public void GoBack()
-        {
-        }
-
-        public bool CanReload()
-        {
-            return default;
-        }
-
-        public bool CanGoForward()
-        {
-            return default;
-        }
-
-        public bool CanGoBack()
-        {
-            return default;
-        }
-
-        public System.Threading.Tasks.Task ClearBrowsingDataAsync()
-        {
-            return default;
-        }
-
-        public void AddHostObjectToScript(string arg1, TormeraCapture.Shared.WebView2.WebView2CaptureEventsBindings captureEventsBinding)
-        {
-        }
-
-        public System.Threading.Tasks.Task<string> GetCookies(string url)
-        {
-            return default;
-        }
-
-        public string GetCurrentUrl()
-        {
-            return default;
-        }
-
-        public void NavigateTo(string url, bool isInitialNavigate)
-        {
-        }
-
-        public void ExecuteScriptAsync(string jsCode)
-        {
-        }
-
-        public System.Threading.Tasks.Task CloseBrowser(bool closeAll)
-        {
-            return default;
-        }
-
-        public System.Threading.Tasks.Task CreateBrowser(string commandLine, string url)
-        {
-            return default;
-        }
-
-        public bool AreCurrentCommandLineArgumentsEquals(string commandLineArguments)
-        {
-            return default;
-        }
-
-        public System.Enum InitializationState { get; set; }
-
-        public bool IsBrowserCreated()
-        {
-            return default;
-        }
-
-        protected virtual void ClearBrowsingDataCompleted()
-        {
-        }
-
-        protected virtual void CoreWebView2_HistoryChanged(object sender, object e)
-        {
-        }
-
-        protected virtual void TormeraWebBrowser_SourceChanged(object sender, Microsoft.Web.WebView2.Core.CoreWebView2SourceChangedEventArgs e)
-        {
-        }
-
-        protected virtual void TormeraWebBrowser_NavigationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs e)
-        {
-        }
-
-        protected virtual void TormeraWebBrowser_NavigationStarting(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationStartingEventArgs e)
-        {
-        }
-
-        public double ZoomLevel { get; set; }
-
-        public object JsDialogHandler { get; set; }
-
-        public object LifeSpanHandler { get; set; }
-
-        public BelsaTra.Utils.TormeraWebBrowserMenuHandler MenuHandler { get; set; }
-
-        public BelsaTra.Utils.TormeraWebBrowserRequestHandler RequestHandler { get; set; }
-        protected virtual void OnIsBrowserInitializedChanged(bool oldValue, bool newValue)
-        {
-        }
-    }
-
     public partial class CmfCommandFactory
     {
         public static System.Windows.Input.ICommand CreateArrayCommand<T1>(System.Action<System.Globalization.CultureInfo> removeLanguage)
@@ -1536,10 +1419,6 @@ namespace BelsaTra.Utils
         void setSelectedItem(object item);
     }
 
-    public partial interface IBrowserSettings
-    {
-    }
-
     public partial interface ICommonConfig
     {
 
@@ -1653,26 +1532,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial interface IJsDialogCallback
-    {
-        void Continue(bool arg1);
-    }
-
-    public partial interface IJsDialogHandler
-    {
-
-        void OnResetDialogState(CefSharp.IWebBrowser browserControl, CefSharp.IBrowser browser);
-
-        bool OnJSDialog(CefSharp.IWebBrowser browserControl, CefSharp.IBrowser browser, string originUrl, CefSharp.CefJsDialogType dialogType, string messageText, string defaultPromptText, BelsaTra.Utils.IJsDialogCallback callback, ref bool suppressMessage);
-
-        bool OnJSBeforeUnload(CefSharp.IWebBrowser browserControl, CefSharp.IBrowser browser, string message, bool isReload, BelsaTra.Utils.IJsDialogCallback callback);
-        void OnDialogClosed(CefSharp.IWebBrowser browserControl, CefSharp.IBrowser browser);
-    }
-
-    public partial interface ILifeSpanHandler
-    {
-    }
-
     public static partial class IListExtensions
     {
         public static int FindLastIndex(this System.Collections.Generic.IList<double> source, System.Func<object, bool> arg1)
@@ -1726,10 +1585,6 @@ namespace BelsaTra.Utils
     }
 
     public partial interface IPluginsOperationsManager
-    {
-    }
-
-    public partial interface IPopupFeatures
     {
     }
 
@@ -1828,10 +1683,6 @@ namespace BelsaTra.Utils
 
         int Height { get; set; }
         int Width { get; set; }
-    }
-
-    public partial interface IWindowInfo
-    {
     }
 
     public partial class ImageCache
@@ -4005,21 +3856,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class TormeraWebBrowserMenuHandler
-    {
-    }
-
-    public partial class TormeraWebBrowserRequestHandler
-    {
-
-        public TormeraWebBrowserRequestHandler(BelsaTra.Utils.ChromiumWebBrowser arg1)
-        {
-        }
-        public TormeraWebBrowserRequestHandler()
-        {
-        }
-    }
-
     public partial class TranslatableStrings
     {
         public static BelsaTra.Utils.TranslatableStrings Instance { get; set; }
@@ -4567,10 +4403,6 @@ namespace BelsaTra.Utils
         {
             return default;
         }
-    }
-
-    public partial class WindowOpenDisposition
-    {
     }
 
     public partial class Wininet

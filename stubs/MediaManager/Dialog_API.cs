@@ -49,11 +49,6 @@ namespace Dialog_API
         public object type { get; set; }
     }
 
-    public partial class FrameLoadEndEventArgs : System.EventArgs
-    {
-        public Dialog_API.FrameInfo2 Frame { get; set; }
-    }
-
     public partial interface IDialogLauncher
     {
 
@@ -118,15 +113,6 @@ namespace Dialog_API
         type_from_now,
         type_from_last_activity,
         type_from_last_inactivity,
-    }
-
-    public partial class FrameInfo2
-    {
-
-        public void ExecuteJavaScriptAsync(string arg1, string arg2, int arg3)
-        {
-        }
-        public bool IsMain { get; set; }
     }
 
     public partial class General

@@ -343,7 +343,7 @@ namespace ManagedInterfaces
 
     public partial interface ICaptureBrowser
     {
-        void NavigateToUrl(string url);
+        void NavigateToUrl(string url, bool isInitialNavigate = false);
     }
 
     public partial interface ICaptureVideoConfig

@@ -196,14 +196,6 @@ namespace Dialog_API
     }
 }
 
-namespace BelsaTra.Utils
-{
-    /// <summary>The embedded browser control (a WPF control in the browser library).</summary>
-    public partial class ChromiumWebBrowser : System.Windows.Controls.Control
-    {
-    }
-}
-
 namespace MOP
 {
     /// <summary>The kernel's music organizer (tabs music, media explorer, playlists): plain answers.</summary>

@@ -209,7 +209,7 @@ namespace TormeraCapture.Shared.InternalRecording
             return default;
         }
 
-        public void SetFuncGetNewCaptureBrowserControl(System.Func<TormeraWebBrowsers.TormeraWebBrowser> getCaptureWebBrowserControl)
+        public void SetFuncGetNewCaptureBrowserControl(System.Func<ManagedInterfaces.ICaptureBrowser> getCaptureWebBrowserControl)
         {
         }
     }
@@ -245,5 +245,168 @@ namespace Dashboard
     public partial class CaptureMethodInfo
     {
         public object Method { get; set; }
+    }
+}
+
+namespace CefSharp
+{
+    public partial interface IBrowserSettings { }
+    public partial interface IPopupFeatures { }
+    public partial interface IWindowInfo { }
+    public partial interface IContextMenuParams { }
+    public partial interface IRunContextMenuCallback { }
+
+    public enum WindowOpenDisposition { Unknown, CurrentTab, NewForegroundTab, NewBackgroundTab, NewPopup, NewWindow }
+
+    public enum CefMenuCommand { NotFound = -1 }
+
+    public enum CefEventFlags { None = 0 }
+
+    public partial interface IJsDialogCallback
+    {
+        void Continue(bool success);
+    }
+
+    public partial interface IJsDialogHandler
+    {
+        void OnResetDialogState(IWebBrowser browserControl, IBrowser browser);
+        bool OnJSDialog(IWebBrowser browserControl, IBrowser browser, string originUrl, CefJsDialogType dialogType, string messageText, string defaultPromptText, IJsDialogCallback callback, ref bool suppressMessage);
+        bool OnJSBeforeUnload(IWebBrowser browserControl, IBrowser browser, string message, bool isReload, IJsDialogCallback callback);
+        void OnDialogClosed(IWebBrowser browserControl, IBrowser browser);
+    }
+
+    public partial interface ILifeSpanHandler
+    {
+        bool DoClose(IWebBrowser browserControl, IBrowser browser);
+        void OnAfterCreated(IWebBrowser browserControl, IBrowser browser);
+        void OnBeforeClose(IWebBrowser browserControl, IBrowser browser);
+        bool OnBeforePopup(IWebBrowser browserControl, IBrowser browser, IFrame frame, string targetUrl, string targetFrameName, WindowOpenDisposition targetDisposition, bool userGesture, IPopupFeatures popupFeatures, IWindowInfo windowInfo, IBrowserSettings browserSettings, ref bool noJavascriptAccess, out IWebBrowser newBrowser);
+    }
+
+    public partial interface IRequestHandler
+    {
+        bool OnBeforeBrowse(IWebBrowser browserControl, IBrowser browser, IFrame frame, IRequest request, bool isRedirect);
+    }
+
+    public partial interface IContextMenuHandler
+    {
+        void OnBeforeContextMenu(IWebBrowser browserControl, IBrowser browser, IFrame frame, IContextMenuParams parameters, IMenuModel model);
+        bool OnContextMenuCommand(IWebBrowser browserControl, IBrowser browser, IFrame frame, IContextMenuParams parameters, CefMenuCommand commandId, CefEventFlags eventFlags);
+        void OnContextMenuDismissed(IWebBrowser browserControl, IBrowser browser, IFrame frame);
+        bool RunContextMenu(IWebBrowser browserControl, IBrowser browser, IFrame frame, IContextMenuParams parameters, IMenuModel model, IRunContextMenuCallback callback);
+    }
+
+    public partial interface IMenuModel
+    {
+        bool Clear();
+    }
+
+    public partial interface IFrame
+    {
+        bool IsMain { get; }
+        void ExecuteJavaScriptAsync(string code, string scriptUrl, int startLine);
+    }
+
+    public partial class FrameLoadEndEventArgs : System.EventArgs
+    {
+        public IFrame Frame { get; set; }
+    }
+
+    public partial class JavascriptResponse
+    {
+        public bool Success { get; set; }
+        public object Result { get; set; }
+        public string Message { get; set; }
+    }
+
+    public partial class Cookie
+    {
+        public string Name { get; set; }
+        public string Value { get; set; }
+    }
+
+    /// <summary>The engine's cookie store: the stand-in holds none.</summary>
+    public partial class CookieManager
+    {
+        public System.Threading.Tasks.Task<System.Collections.Generic.List<Cookie>> VisitUrlCookiesAsync(string url, bool includeHttpOnly)
+        {
+            return System.Threading.Tasks.Task.FromResult(new System.Collections.Generic.List<Cookie>());
+        }
+
+        public System.Threading.Tasks.Task<int> DeleteCookiesAsync(string url = null, string name = null)
+        {
+            return System.Threading.Tasks.Task.FromResult(0);
+        }
+    }
+
+    public partial class Cef
+    {
+        public static CookieManager GetGlobalCookieManager()
+        {
+            return new CookieManager();
+        }
+    }
+
+    /// <summary>Objects that pages may reach from script, by name.</summary>
+    public partial class JavascriptObjectRepository
+    {
+        private readonly System.Collections.Generic.Dictionary<string, object> bound = new System.Collections.Generic.Dictionary<string, object>();
+
+        public bool IsBound(string name)
+        {
+            return bound.ContainsKey(name);
+        }
+
+        public void Register(string name, object objectToBind, bool isAsync = false)
+        {
+            bound[name] = objectToBind;
+        }
+    }
+}
+
+namespace CefSharp.Wpf
+{
+    /// <summary>The engine's WPF browser control: a plain control that loads nothing.</summary>
+    public partial class ChromiumWebBrowser : System.Windows.Controls.Control, CefSharp.IWebBrowser
+    {
+        public event System.EventHandler<CefSharp.FrameLoadEndEventArgs> FrameLoadEnd;
+
+        public string Address { get; set; }
+        public bool IsBrowserInitialized { get; private set; }
+        public double ZoomLevel { get; set; }
+        public CefSharp.IRequestHandler RequestHandler { get; set; }
+        public CefSharp.IContextMenuHandler MenuHandler { get; set; }
+        public CefSharp.ILifeSpanHandler LifeSpanHandler { get; set; }
+        public CefSharp.IJsDialogHandler JsDialogHandler { get; set; }
+        public CefSharp.JavascriptObjectRepository JavascriptObjectRepository { get; } = new CefSharp.JavascriptObjectRepository();
+
+        public void Reload() { }
+        public void GoForward() { }
+        public void GoBack() { }
+        public bool CanReload() { return default; }
+        public bool CanGoForward() { return default; }
+        public bool CanGoBack() { return default; }
+
+        public System.Threading.Tasks.Task<CefSharp.JavascriptResponse> EvaluateScriptAsync(string script)
+        {
+            return System.Threading.Tasks.Task.FromResult(new CefSharp.JavascriptResponse());
+        }
+
+        protected virtual void OnIsBrowserInitializedChanged(bool oldValue, bool newValue)
+        {
+        }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    /// <summary>The capture browser's back/forward/url bar: plain bodies.</summary>
+    public partial class BrowserNavigationComponent : IBrowserNavigation
+    {
+        public void Start() { }
+        public void Stop() { }
+        public void Reset() { }
+        public void UpdateNavigationButtons() { }
+        public void NavigatingUrlChanged(string url) { }
     }
 }

@@ -369,14 +369,3 @@ namespace BelsaTra.Utils
         }
     }
 }
-
-namespace TormeraWebBrowsers
-{
-    public partial class TormeraWebBrowser
-    {
-        /// <summary>Opens the page that explains how to get the WebView2 runtime (the library's link).</summary>
-        public static void NavigateToMissingWebView2SupportLink()
-        {
-        }
-    }
-}

@@ -8,7 +8,7 @@ namespace TormeraCapture.Shared.InternalRecording
 
     public partial class InternalBrowserOperations
     {
-        public static void CreateCaptureBrowser(object siteHintBrowser, BelsaTra.Utils.ChromiumWebBrowser captureBrowser, object url, bool arg4)
+        public static void CreateCaptureBrowser(object siteHintBrowser, ManagedInterfaces.ICaptureBrowser captureBrowser, object url, bool arg4)
         {
         }
     }

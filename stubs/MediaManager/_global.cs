@@ -963,7 +963,7 @@
         }
 
         public RecordingWindowInfo RecordingWindow { get; set; }
-        public void SetFuncGetNewCaptureBrowserControl(System.Func<BelsaTra.Utils.ChromiumWebBrowser> getCaptureWebBrowserControl)
+        public void SetFuncGetNewCaptureBrowserControl(System.Func<ManagedInterfaces.ICaptureBrowser> getCaptureWebBrowserControl)
         {
         }
     }

@@ -1,7 +1,7 @@
 using TormeraCapture.Shared.InternalRecording;
+using CytaRo.Common.Chromium;
 using TormeraCapture.Shared.Interfaces;
 using TormeraCapture.Shared.WebView2;
-using TormeraWebBrowsers;
 using ManagedInterfaces;
 using System;
 using System.Threading.Tasks;
@@ -21,7 +21,7 @@ namespace CytaRo.TabCapture.Shared.View.CaptureWebBrowser
 
         #region Constructor
 
-        public CaptureWebBrowser() : base(WebBrowserType.CaptureBrowser, false) { }
+        public CaptureWebBrowser() : base(WebBrowserType.Capture, false) { }
 
         #endregion
 
