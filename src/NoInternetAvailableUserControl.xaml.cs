@@ -15,6 +15,11 @@ namespace CytaRo
         }
 
         /// <summary>
+        /// The tab view that this notice stands in front of.
+        /// </summary>
+        public FrameworkElement RelatedControl { get; set; }
+
+        /// <summary>
         /// Only asks for a new availability check; the notice itself is hidden or kept by whatever
         /// observes InternetStatus.
         /// </summary>

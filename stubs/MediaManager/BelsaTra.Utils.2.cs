@@ -738,16 +738,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class NoInternetAvailableUserControl
-    {
-
-        public void SetValue(System.Windows.DependencyProperty rowProperty, int arg2)
-        {
-        }
-        public System.Windows.Thickness Margin { get; set; }
-    }
-
-
     public partial class VideoPlayWnd
     {
         public System.Windows.FrameworkElement videoPlayerUserControl { get; set; }

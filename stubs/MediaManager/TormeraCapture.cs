@@ -86,7 +86,7 @@ namespace TormeraCapture
     }
 
 
-    public partial class QueuedItems
+    public partial class QueuedItems : System.Collections.ObjectModel.ObservableCollection<Capture.CapturedItem>
     {
     }
 

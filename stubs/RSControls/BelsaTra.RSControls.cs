@@ -64,9 +64,8 @@ namespace BelsaTra.RSControls
         public object CellTemplate { get; set; }
     }
 
-    public partial class GridEx : System.Windows.Controls.ItemsControl
+    public partial class GridEx : System.Windows.Controls.Grid
     {
-        public BelsaTra.RSControls.Children Children { get; set; }
     }
 
     public partial class HeaderControl : System.Windows.Controls.Control
