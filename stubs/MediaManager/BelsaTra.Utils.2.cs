@@ -767,28 +767,7 @@ namespace BelsaTra.Utils
 
 namespace BelsaTra.Utils
 {
-    public partial class PlayListForListBoxImpl
-    {
 
-        public bool HandleTrackEndedNotification { get; set; }
-
-        public void togglePlayStopCurrentSelection()
-        {
-        }
-
-        public void setLivingItemSetter(ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
-        {
-        }
-
-        public bool IsTormeraServerList { get; set; }
-
-        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, BroadcastTabNormalView arg4)
-        {
-        }
-        public PlayListForListBoxImpl()
-        {
-        }
-    }
 
 
 

@@ -290,7 +290,7 @@ namespace GlobalPlayer
     public partial class PlayableItem
     {
 
-        public object getDisplayItem()
+        public global::ItemDisplayData getDisplayItem()
         {
             return default;
         }

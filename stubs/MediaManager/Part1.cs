@@ -346,3 +346,46 @@ namespace BelsaTra.Utils
         public void CancelImpediment(object id) { }
     }
 }
+
+namespace GlobalPlayer
+{
+    /// <summary>The player's list: starting an item is the engine's work, so nothing plays.</summary>
+    public partial class PlayList
+    {
+        public bool playPlayableItem(GlobalPlayer.PlayableItem playableItem, bool popUpVideoWindow)
+        {
+            return false;
+        }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class ItemDisplayAndPlayerBusinessLogic
+    {
+        public void setCurrentDisplayItem(GlobalPlayer.PlayList playList, global::ItemDisplayData itemDisplayData)
+        {
+        }
+    }
+}
+
+namespace GlobalPlayer
+{
+    /// <summary>A playable entry is what the item display shows as its current item.</summary>
+    public partial class PlayableItem : SolneTor.CurrentDisplayItem
+    {
+    }
+}
+
+/// <summary>Display data of one entry: a playable item with the texts the item display shows.</summary>
+public partial class ItemDisplayData
+{
+    public string Title { get; set; }
+}
+
+namespace MediaManager.ItemDisplay
+{
+    public partial class MediaFileItemDisplayData : global::ItemDisplayData
+    {
+    }
+}

@@ -216,31 +216,9 @@ namespace Podcast
     }
 
 
-    public partial class CommandMenuPodcasts
-    {
-
-        public object FirstRelatedItem { get; set; }
-
-        public bool IsShowCommandVisible { get; set; }
-
-        public object ItemType { get; set; }
-
-        protected virtual void OnLoaded()
-        {
-        }
-
-        protected virtual void OnShowPodcast(Podcast.PodcastItem podcast)
-        {
-        }
-        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
-    }
 
 
-    public partial class TabPodcastNormalView
-    {
-        public void Navigate(Podcast.PodcastItem podcast)
-        {
-        }
-    }
+
+
 
 }

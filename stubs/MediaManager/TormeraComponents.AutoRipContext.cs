@@ -184,7 +184,7 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
-        public TormeraComponents.PlayListForListBoxImpl SingleStationGUIList { get; set; }
+        public GlobalPlayer.PlayList SingleStationGUIList { get; set; }
 
         public void OpenAddManuallyStationMFCDialog(string empty)
         {

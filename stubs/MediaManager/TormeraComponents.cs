@@ -762,18 +762,7 @@ namespace TormeraComponents
     {
     }
 
-    public partial class MultiSelectionItemDisplayData
-    {
-        public TormeraComponents.ItemsListInfo ItemsList { get; set; }
 
-        public MultiSelectionItemDisplayData(System.Collections.Generic.List<ItemDisplayData> arg1, string multiSelectionSummaryTextKey)
-        {
-        }
-
-        public MultiSelectionItemDisplayData()
-        {
-        }
-    }
 
     public partial class MusicUniverseArtistItemData
     {
@@ -2165,40 +2154,7 @@ namespace TormeraComponents
         public static TormeraComponents.AutoRipContext.RTBusinessLogic RTBusinessLogicInstance { get; set; }
     }
 
-    public partial class PlayListForListBoxImpl
-    {
 
-        public void stopCurrentItem()
-        {
-        }
-
-        public void playObject(object historyItem, bool arg2)
-        {
-        }
-
-        public bool IS_SINGLE_STATION_PLAYLIST { get; set; }
-
-        public PlayListForListBoxImpl(string arg1, string empty, System.Windows.Controls.ListBox arg3)
-        {
-        }
-
-        public void setLivingItemIndexHelper(System.Windows.Controls.UserControl arg1)
-        {
-        }
-
-        public void setLivingItemSetter(TormeraComponents.AutoRipContext.RTBusinessLogic bussinesLogic)
-        {
-        }
-
-        public bool IsTormeraServerList { get; set; }
-
-        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listResults, object arg4)
-        {
-        }
-        public PlayListForListBoxImpl()
-        {
-        }
-    }
 
     public partial class ShareOnFacebookDialog
     {

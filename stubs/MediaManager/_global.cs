@@ -216,7 +216,7 @@
         }
     }
 
-    public partial class ItemDisplayData : System.Windows.Window
+    public partial class ItemDisplayData : GlobalPlayer.PlayableItem
     {
 
         public string albumArtist { get; set; }
@@ -1271,12 +1271,7 @@
         public static double widthOfLeftSideColumnIncludingMargin { get; set; }
     }
 
-    public partial class CommandMenuPodcasts
-    {
 
-        public BelsaTra.Utils.PlayListForListBoxImpl PlayList { get; set; }
-        public Podcast.PodcastBusinessLogic BusinessLogic { get; set; }
-    }
 
     public partial class PreBuyNow
     {
