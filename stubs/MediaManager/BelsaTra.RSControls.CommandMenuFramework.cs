@@ -90,9 +90,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         object GetPrimaryItem(object secondaryItem);
     }
 
-    public partial interface IStateSelector
-    {
-    }
+
 
     public partial class ListView_TopHitsItem
     {

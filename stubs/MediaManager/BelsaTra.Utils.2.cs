@@ -729,7 +729,7 @@ namespace BelsaTra.Utils
         public System.Windows.FrameworkElement videoPlayerUserControl_ItemDisplayOnlyMode { get; set; }
 
         public BelsaTra.Utils.VideoPlayWnd videoPlayWnd { get; set; }
-        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVProgramItem tvItem)
+        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVPrograms.TVProgramItem tvItem)
         {
         }
     }

@@ -2263,7 +2263,7 @@ namespace BelsaTra.Utils
 
     public partial class MfcVideoHost
     {
-        public static void delayFirstPodcastPlayInTormeraTVPlayer(System.Func<object> arg1)
+        public static void delayFirstPodcastPlayInTormeraTVPlayer(System.Action arg1)
         {
         }
     }
@@ -2850,7 +2850,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
+        public static void setDisplayItemAndPlay(this object source, global::ItemDisplayData arg1, bool arg2, bool arg3)
         {
         }
 

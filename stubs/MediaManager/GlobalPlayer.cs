@@ -53,7 +53,7 @@ namespace GlobalPlayer
 
         public bool IsRecording { get; set; }
 
-        public object IsEnabledStartRecording { get; set; }
+        public bool IsEnabledStartRecording { get; set; }
 
         public bool IsVideoEmbedded { get; set; }
 

@@ -389,3 +389,50 @@ namespace MediaManager.ItemDisplay
     {
     }
 }
+
+namespace TVPrograms
+{
+    /// <summary>A programme of the TV guide.</summary>
+    public partial class TVProgramItem
+    {
+        public string ListViewFirstLine { get; set; }
+
+        public ServerObject ServerObject { get; set; }
+
+        public TVProgramItem(global::jData.broadcast.tv.ProgramListItem programitem, TormeraComponents.Program program, TormeraComponents.ProgramEpisode latestEpisode, bool arg4, object arg5, object arg6)
+        {
+        }
+
+        public TVProgramItem()
+        {
+        }
+
+        public object JDataListItem { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class SingleItemStateSelector<T> : BelsaTra.RSControls.CommandMenuFramework.IStateSelector
+    {
+    }
+}
+
+namespace Dialog_API
+{
+    public partial class DialogAPI
+    {
+        /// <summary>The shop is not part of this build: no dialog opens.</summary>
+        public void ShowBuyNowDialog(ManagedInterfaces.EnumTormeraFeatures feature)
+        {
+        }
+    }
+}
+
+namespace GlobalPlayer
+{
+    /// <summary>The list that plays now is one of the program's play lists.</summary>
+    public partial class CurrentPlayList : GlobalPlayer.PlayList
+    {
+    }
+}

@@ -205,7 +205,7 @@ namespace TormeraComponents
         {
         }
 
-        protected virtual void OnShowTV(TVProgramItem tvItem)
+        protected virtual void OnShowTV(TVPrograms.TVProgramItem tvItem)
         {
         }
         public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }

@@ -162,7 +162,7 @@
 
     public partial interface IItemDisplayDataProvider
     {
-        GetDisplayItem getDisplayItem();
+        global::ItemDisplayData getDisplayItem();
     }
 
     public partial interface IMetaProfile
@@ -594,22 +594,7 @@
     {
     }
 
-    public partial class TVProgramItem
-    {
-        public string ListViewFirstLine { get; set; }
 
-        public ServerObject ServerObject { get; set; }
-
-        public TVProgramItem(global::jData.broadcast.tv.ProgramListItem programitem, TormeraComponents.Program program, TormeraComponents.ProgramEpisode latestEpisode, bool arg4, object arg5, object arg6)
-        {
-        }
-
-        public TVProgramItem()
-        {
-        }
-
-        public object JDataListItem { get; set; }
-    }
 
     public enum TVProgram_LivingItemDisplayData
     {
@@ -944,10 +929,7 @@
         public bool IsEmpty { get; set; }
     }
 
-    public partial class GetDisplayItem
-    {
-        public bool CanStartPlay { get; set; }
-    }
+
 
     public partial class InternalRecording
     {
@@ -1241,7 +1223,7 @@
         {
         }
 
-        public void requestToServer(ServerRequestType sRT_Navigate, TVProgramItem tvProgramItem)
+        public void requestToServer(ServerRequestType sRT_Navigate, TVPrograms.TVProgramItem tvProgramItem)
         {
         }
 

@@ -4,7 +4,7 @@ namespace jData
 {
     public partial class CurrentListData
     {
-        public static void Add(TVProgramItem arg1)
+        public static void Add(TVPrograms.TVProgramItem arg1)
         {
         }
     }

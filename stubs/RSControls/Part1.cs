@@ -1,0 +1,20 @@
+// Stand-in for the product's RSControls library: only the members that this program uses.
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    /// <summary>Picks which entry of a multi-state menu item is shown.</summary>
+    public partial interface IStateSelector
+    {
+    }
+
+    public partial class CommandMenuItemMultiStates
+    {
+        public IStateSelector StateSelector { get; set; }
+    }
+
+    public partial class CommandMenuItem
+    {
+        /// <summary>The items the menu was opened for.</summary>
+        public System.Collections.Generic.List<object> RelatedItems { get; set; }
+    }
+}
