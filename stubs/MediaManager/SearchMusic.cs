@@ -345,7 +345,7 @@ namespace SearchMusic
     public partial class SearchMusicGroupBase
     {
 
-        public SearchMusic.SearchResultsInfo SearchResults { get; set; }
+        public System.Collections.Generic.List<SearchMusic.SearchResultData> SearchResults { get; set; }
         public bool WasExpanded { get; set; }
     }
 
@@ -392,7 +392,7 @@ namespace SearchMusic
     public partial class SearchResultData
     {
 
-        public SearchMusic.ParentGroup ParentGroup { get; set; }
+        public SearchMusic.SearchMusicGroupBase ParentGroup { get; set; }
 
         public bool CanBeDisplayedOnTwoLines { get; set; }
 
@@ -489,10 +489,7 @@ namespace SearchMusic
         public object groupID { get; set; }
     }
 
-    public partial class ParentGroup
-    {
-        public bool WasExpanded { get; set; }
-    }
+
 
     public partial class PluginsStore
     {
@@ -512,21 +509,7 @@ namespace SearchMusic
         public object HistoryItemText { get; set; }
     }
 
-    public partial class SearchResultsInfo
-    {
 
-        public SearchMusic.WhereInfo3 Where(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-
-        public object this[int arg1]
-        {
-            get { return default; }
-            set { }
-        }
-        public int Count { get; set; }
-    }
 
     public partial class SelectedPlugin
     {
