@@ -729,7 +729,7 @@ namespace BelsaTra.Utils
         public System.Windows.FrameworkElement videoPlayerUserControl_ItemDisplayOnlyMode { get; set; }
 
         public BelsaTra.Utils.VideoPlayWnd videoPlayWnd { get; set; }
-        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVProgramItem tvItem)
+        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVPrograms.TVProgramItem tvItem)
         {
         }
     }
@@ -757,28 +757,7 @@ namespace BelsaTra.Utils
 
 namespace BelsaTra.Utils
 {
-    public partial class PlayListForListBoxImpl
-    {
 
-        public bool HandleTrackEndedNotification { get; set; }
-
-        public void togglePlayStopCurrentSelection()
-        {
-        }
-
-        public void setLivingItemSetter(ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
-        {
-        }
-
-        public bool IsTormeraServerList { get; set; }
-
-        public PlayListForListBoxImpl(string arg1, string arg2, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, BroadcastTabNormalView arg4)
-        {
-        }
-        public PlayListForListBoxImpl()
-        {
-        }
-    }
 
 
 

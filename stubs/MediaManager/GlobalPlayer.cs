@@ -53,7 +53,7 @@ namespace GlobalPlayer
 
         public bool IsRecording { get; set; }
 
-        public object IsEnabledStartRecording { get; set; }
+        public bool IsEnabledStartRecording { get; set; }
 
         public bool IsVideoEmbedded { get; set; }
 
@@ -290,7 +290,7 @@ namespace GlobalPlayer
     public partial class PlayableItem
     {
 
-        public object getDisplayItem()
+        public global::ItemDisplayData getDisplayItem()
         {
             return default;
         }

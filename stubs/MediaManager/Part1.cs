@@ -338,3 +338,106 @@ namespace BelsaTra.Utils
         public void CancelImpediment(object id) { }
     }
 }
+
+namespace GlobalPlayer
+{
+    /// <summary>The player's list: starting an item is the engine's work, so nothing plays.</summary>
+    public partial class PlayList
+    {
+        public bool playPlayableItem(GlobalPlayer.PlayableItem playableItem, bool popUpVideoWindow)
+        {
+            return false;
+        }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class ItemDisplayAndPlayerBusinessLogic
+    {
+        public void setCurrentDisplayItem(GlobalPlayer.PlayList playList, global::ItemDisplayData itemDisplayData)
+        {
+        }
+    }
+}
+
+namespace GlobalPlayer
+{
+    /// <summary>A playable entry is what the item display shows as its current item.</summary>
+    public partial class PlayableItem : SolneTor.CurrentDisplayItem
+    {
+    }
+}
+
+/// <summary>Display data of one entry: a playable item with the texts the item display shows.</summary>
+public partial class ItemDisplayData
+{
+    public string Title { get; set; }
+}
+
+namespace MediaManager.ItemDisplay
+{
+    public partial class MediaFileItemDisplayData : global::ItemDisplayData
+    {
+    }
+}
+
+namespace TVPrograms
+{
+    /// <summary>A programme of the TV guide.</summary>
+    public partial class TVProgramItem
+    {
+        public string ListViewFirstLine { get; set; }
+
+        public ServerObject ServerObject { get; set; }
+
+        public TVProgramItem(global::jData.broadcast.tv.ProgramListItem programitem, TormeraComponents.Program program, TormeraComponents.ProgramEpisode latestEpisode, bool arg4, object arg5, object arg6)
+        {
+        }
+
+        public TVProgramItem()
+        {
+        }
+
+        public object JDataListItem { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class SingleItemStateSelector<T> : BelsaTra.RSControls.CommandMenuFramework.IStateSelector
+    {
+    }
+}
+
+namespace Dialog_API
+{
+    public partial class DialogAPI
+    {
+        /// <summary>The shop is not part of this build: no dialog opens.</summary>
+        public void ShowBuyNowDialog(ManagedInterfaces.EnumTormeraFeatures feature)
+        {
+        }
+    }
+}
+
+namespace GlobalPlayer
+{
+    /// <summary>The list that plays now is one of the program's play lists.</summary>
+    public partial class CurrentPlayList : GlobalPlayer.PlayList
+    {
+    }
+}
+
+namespace SearchMusic
+{
+    /// <summary>A group of search results (an album, an artist): playable as a whole.</summary>
+    public partial class SearchMusicGroupBase : GlobalPlayer.PlayableItem
+    {
+    }
+
+    /// <summary>One search result: a playable track.</summary>
+    public partial class SearchResultData : GlobalPlayer.PlayableItem
+    {
+    }
+}
