@@ -99,18 +99,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public object ListItemData { get; set; }
     }
 
-    public partial class MenuItemListViewModel
-    {
-
-        public BelsaTra.RSControls.CommandMenuFramework.SelectMany SelectMany(System.Func<object, System.Collections.Generic.IEnumerable<MOP.MenuItemViewModel>> arg1)
-        {
-            return default;
-        }
-        public void Clear()
-        {
-        }
-    }
-
     public partial class MoCheckMenuItem
     {
     }

@@ -2850,7 +2850,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static void setDisplayItemAndPlay(this object source, GetDisplayItem arg1, bool arg2, bool arg3)
+        public static void setDisplayItemAndPlay(this object source, SolneTor.ItemDisplayData arg1, bool arg2, bool arg3)
         {
         }
 

@@ -66,7 +66,7 @@ namespace Converter
 
         string FormatTrackProgress(string trackProgressFormat, int arg2);
 
-        string GetTrackProgressFormat(bool arg1, int trackDuration, int arg3, bool arg4, bool arg5, int arg6);
+        string GetTrackProgressFormat(bool arg1, int trackDuration, double captureSpeed, bool arg4, bool arg5, int arg6);
         string GetTrackLabel(string filePath);
     }
 

@@ -77,7 +77,7 @@ namespace GlobalPlayer
 
         public bool IsPlayCommandInProgress { get; set; }
 
-        public void setPlayingItemNEW(global::ItemDisplayData disItem)
+        public void setPlayingItemNEW(SolneTor.ItemDisplayData disItem)
         {
         }
 
@@ -209,7 +209,7 @@ namespace GlobalPlayer
         {
         }
 
-        public bool playPlayableItem(global::ItemDisplayData disItem, bool popUpVideoWindow, bool next)
+        public bool playPlayableItem(SolneTor.ItemDisplayData disItem, bool popUpVideoWindow, bool next)
         {
             return default;
         }
@@ -220,7 +220,7 @@ namespace GlobalPlayer
 
         public bool CanPlayNext { get; set; }
 
-        public void applyNewSelectionToItemDisplay(global::ItemDisplayData itemDisplayData)
+        public void applyNewSelectionToItemDisplay(SolneTor.ItemDisplayData itemDisplayData)
         {
         }
 
@@ -231,22 +231,22 @@ namespace GlobalPlayer
             return default;
         }
 
-        protected virtual global::ItemDisplayData startPlayNext(GlobalPlayer.PlayableItem currentPlayingItem, bool popUpVideoWindow, bool withError)
+        protected virtual SolneTor.ItemDisplayData startPlayNext(GlobalPlayer.PlayableItem currentPlayingItem, bool popUpVideoWindow, bool withError)
         {
             return default;
         }
 
-        protected virtual global::ItemDisplayData startPlayPrev(GlobalPlayer.PlayableItem currentPlayingItem)
+        protected virtual SolneTor.ItemDisplayData startPlayPrev(GlobalPlayer.PlayableItem currentPlayingItem)
         {
             return default;
         }
 
-        public virtual global::ItemDisplayData selectPreviousItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly)
+        public virtual SolneTor.ItemDisplayData selectPreviousItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly)
         {
             return default;
         }
 
-        public virtual global::ItemDisplayData selectNextItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly, bool withError)
+        public virtual SolneTor.ItemDisplayData selectNextItem(GlobalPlayer.PlayableItem currentItem, bool playableOnly, bool withError)
         {
             return default;
         }
@@ -263,18 +263,18 @@ namespace GlobalPlayer
         {
         }
 
-        public void setDisplayItemAndPlay(global::ItemDisplayData itemToPlay)
+        public void setDisplayItemAndPlay(SolneTor.ItemDisplayData itemToPlay)
         {
         }
 
         public bool IsTormeraServerList { get; set; }
 
-        public global::ItemDisplayData convertToItemDisplayData(object arg1)
+        public SolneTor.ItemDisplayData convertToItemDisplayData(object arg1)
         {
             return default;
         }
 
-        protected virtual global::ItemDisplayData getSelectedObject()
+        protected virtual SolneTor.ItemDisplayData getSelectedObject()
         {
             return default;
         }
@@ -282,7 +282,7 @@ namespace GlobalPlayer
         protected virtual void Unload()
         {
         }
-        protected virtual void playDisplayItem(global::ItemDisplayData displayItem, bool popUpVideoWindow, bool nextOnError)
+        protected virtual void playDisplayItem(SolneTor.ItemDisplayData displayItem, bool popUpVideoWindow, bool nextOnError)
         {
         }
     }

@@ -429,13 +429,6 @@ namespace MOP
         public static object Items { get; set; }
     }
 
-    public partial class MenuItemViewModel
-    {
-
-        public MOP.MenuItems MenuItems { get; set; }
-        public bool IsSeparator { get; set; }
-    }
-
     public partial class MiniPlayerBaseItem
     {
         public string ItemText { get; set; }
@@ -620,11 +613,6 @@ namespace MOP
         Title,
         MaeType,
         MoTabType,
-    }
-
-    public partial class MoContextMenuItemViewModel
-    {
-        public MOP.MenuItems MenuItems { get; set; }
     }
 
     public partial class MoCopyOpProgressViewModel
@@ -1321,14 +1309,6 @@ namespace MOP
     public partial class ItemInfo
     {
         public string SongDuration { get; set; }
-    }
-
-    public partial class MenuItems
-    {
-        public System.Collections.Generic.IEnumerable<object> SelectMany(System.Func<object, System.Collections.Generic.IEnumerable<MOP.MenuItemViewModel>> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class MopCommonFilters

@@ -27,7 +27,7 @@ namespace MediaManager.ItemDisplay
     {
 
         System.Collections.Generic.IEnumerable<object> Files { get; set; }
-        global::ItemDisplayData getDisplayItem();
+        SolneTor.ItemDisplayData getDisplayItem();
     }
 
     public enum InitialRelatedItems

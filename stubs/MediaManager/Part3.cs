@@ -62,7 +62,7 @@ namespace GlobalPlayer
 {
     public partial class PlayList
     {
-        protected virtual void playDisplayItem(ItemDisplayData displayItem, bool popUpVideoWindow, bool? next = null)
+        protected virtual void playDisplayItem(SolneTor.ItemDisplayData displayItem, bool popUpVideoWindow, bool? next = null)
         {
         }
     }

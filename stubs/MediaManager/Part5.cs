@@ -247,17 +247,6 @@ namespace TormeraComponents.Utils
     }
 }
 
-public partial class ItemDisplayData
-{
-    public virtual bool isEditable { get; set; }
-
-    public virtual bool isEditInDialogEnabled { get; set; }
-
-    public virtual string headline { get; set; }
-
-    public virtual bool IsMultiSelection { get; set; }
-}
-
 namespace TormeraComponents
 {
     public partial class CaptureProfileManager : BelsaTra.Utils.CaptureEncodingProfileManager

@@ -1,4 +1,4 @@
-// Stand-in for the product's Dialog_API and BelsaTra.Utils libraries: only the members that this program uses.
+// Stand-in for the product's Dialog_API, BelsaTra.Utils and SolneTor libraries: only the members that this program uses.
 namespace Dialog_API
 {
     public partial class DialogAPI
@@ -116,5 +116,137 @@ namespace TormeraComponents
         public object dialogAPIPosistioningData { get; set; }
         public System.Action actionAfterDialogClosing { get; set; }
         public System.Windows.Window owner { get; set; }
+    }
+}
+
+namespace SolneTor
+{
+    /// <summary>A row or view model that stands for one item and hands out its display data.</summary>
+    public partial interface IItemDisplayDataProvider
+    {
+        SolneTor.ItemDisplayData getDisplayItem();
+    }
+
+    /// <summary>The library's display data of one item (a track, station, episode...).</summary>
+    public partial class ItemDisplayData : System.ComponentModel.INotifyPropertyChanged
+    {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public string albumArtist { get; set; }
+
+        public string PodcastFirstEpisode { get; set; }
+
+        public string PodcastEpisodePublishDate { get; set; }
+
+        public bool IsAlbumModified { get; set; }
+
+        public virtual SolneTor.ePodcastType PodcastType { get; set; }
+
+        public virtual bool CanChangeCover { get; set; }
+
+        public virtual bool IsEditInDialogEnabled { get; set; }
+
+        public virtual bool IsNonMusicVideo { get; set; }
+
+        public virtual bool HasLyrics { get; set; }
+
+        public static ItemDisplayData CurrentMOPObject { get; set; }
+
+        public bool IsPlayable { get; set; }
+
+        public bool DisplayAsFile { get; set; }
+
+        public bool IsEditable { get; set; }
+
+        public string SourceURL { get; set; }
+
+        public System.Windows.Media.ImageSource PrimaryPicture { get; set; }
+
+        public string CountryCode { get; set; }
+
+        public string MediaType { get; set; }
+
+        public string FileName { get; set; }
+
+        public int Bitrate { get; set; }
+
+        public int Year { get; set; }
+
+        public string Genre { get; set; }
+
+        public string Album { get; set; }
+
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
+
+        public virtual bool CanStartPlay { get; set; }
+
+        public virtual bool IsPlaying { get; set; }
+
+        public virtual ItemDisplayData getDisplayItem()
+        {
+            return default;
+        }
+
+        public virtual GlobalPlayer.PlayableItem getPlayableItem()
+        {
+            return default;
+        }
+
+        public void setAttachedTabPlayingItem(GlobalPlayer.PlayableItem arg1)
+        {
+        }
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+
+        public SolneTor.SourceType ItemSourceType { get; set; }
+
+        public bool IsBroadcastItem { get; set; }
+
+        public virtual bool isEditable { get; set; }
+
+        public virtual bool isEditInDialogEnabled { get; set; }
+
+        public virtual string headline { get; set; }
+
+        public virtual bool IsMultiSelection { get; set; }
+    }
+}
+
+namespace MOP
+{
+    /// <summary>One entry of a context menu that the business logic fills; it may hold nested entries.</summary>
+    public partial class MenuItemViewModel
+    {
+        public MOP.MenuItems MenuItems { get; } = new MOP.MenuItems();
+
+        public bool IsSeparator { get; set; }
+
+        public bool IsVisible { get; set; }
+
+        public bool IsEnabled { get; set; }
+
+        public string Text { get; set; }
+    }
+
+    /// <summary>The nested entries of a menu entry.</summary>
+    public partial class MenuItems : System.Collections.ObjectModel.ObservableCollection<MOP.MenuItemViewModel>
+    {
+    }
+
+    /// <summary>A menu entry bound to one context menu action and its optional parameter.</summary>
+    public partial class MoContextMenuItemViewModel : MOP.MenuItemViewModel
+    {
+        public MOP.EContextMenuItem MenuItemAction { get; set; }
+
+        public int? MenuItemIntParam { get; set; }
+    }
+}
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    /// <summary>The top-level entries of a context menu, filled by getContextMenuItems.</summary>
+    public partial class MenuItemListViewModel : System.Collections.ObjectModel.ObservableCollection<MOP.MenuItemViewModel>
+    {
     }
 }

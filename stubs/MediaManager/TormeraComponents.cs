@@ -766,7 +766,7 @@ namespace TormeraComponents
     {
         public TormeraComponents.ItemsListInfo ItemsList { get; set; }
 
-        public MultiSelectionItemDisplayData(System.Collections.Generic.List<ItemDisplayData> arg1, string multiSelectionSummaryTextKey)
+        public MultiSelectionItemDisplayData(System.Collections.Generic.List<SolneTor.ItemDisplayData> arg1, string multiSelectionSummaryTextKey)
         {
         }
 
@@ -1115,7 +1115,7 @@ namespace TormeraComponents
 
     public partial class SingleItemStateSelector<T>
     {
-        protected virtual int GetStateIndex(IItemDisplayDataProvider item)
+        protected virtual int GetStateIndex(SolneTor.IItemDisplayDataProvider item)
         {
             return default;
         }
@@ -1803,11 +1803,11 @@ namespace TormeraComponents
     public partial class ItemsListInfo
     {
 
-        public ItemDisplayData FirstOrDefault()
+        public SolneTor.ItemDisplayData FirstOrDefault()
         {
             return default;
         }
-        public System.Collections.Generic.IEnumerator<ItemDisplayData> GetEnumerator()
+        public System.Collections.Generic.IEnumerator<SolneTor.ItemDisplayData> GetEnumerator()
         {
             yield break;
         }

@@ -160,11 +160,6 @@
     }
 
 
-    public partial interface IItemDisplayDataProvider
-    {
-        GetDisplayItem getDisplayItem();
-    }
-
     public partial interface IMetaProfile
     {
 
@@ -216,79 +211,6 @@
         }
     }
 
-    public partial class ItemDisplayData : System.Windows.Window
-    {
-
-        public string albumArtist { get; set; }
-
-        public string PodcastFirstEpisode { get; set; }
-
-        public string PodcastEpisodePublishDate { get; set; }
-
-        public bool IsAlbumModified { get; set; }
-
-        public virtual SolneTor.ePodcastType PodcastType { get; set; }
-
-        public virtual bool CanChangeCover { get; set; }
-
-        public virtual bool IsEditInDialogEnabled { get; set; }
-
-        public virtual bool IsNonMusicVideo { get; set; }
-
-        public virtual bool HasLyrics { get; set; }
-
-        public static ItemDisplayData CurrentMOPObject { get; set; }
-
-        public bool IsPlayable { get; set; }
-
-        public bool DisplayAsFile { get; set; }
-
-        public bool IsEditable { get; set; }
-
-        public string SourceURL { get; set; }
-
-        public System.Windows.Media.ImageSource PrimaryPicture { get; set; }
-
-        public string CountryCode { get; set; }
-
-        public string MediaType { get; set; }
-
-        public string FileName { get; set; }
-
-        public int Bitrate { get; set; }
-
-        public int Year { get; set; }
-
-        public string Genre { get; set; }
-
-        public string Album { get; set; }
-
-        public string Artist { get; set; }
-
-        public virtual bool CanStartPlay { get; set; }
-
-        public virtual bool IsPlaying { get; set; }
-
-        public virtual ItemDisplayData getDisplayItem()
-        {
-            return default;
-        }
-
-        public virtual GlobalPlayer.PlayableItem getPlayableItem()
-        {
-            return default;
-        }
-
-        public void setAttachedTabPlayingItem(GlobalPlayer.PlayableItem arg1)
-        {
-        }
-        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
-
-        public SolneTor.SourceType ItemSourceType { get; set; }
-
-        public bool IsBroadcastItem { get; set; }
-    }
-
     public enum ItemTypes
     {
         LongStreamLink,
@@ -328,7 +250,7 @@
     public partial class MediaFileVm
     {
 
-        public global::ItemDisplayData ItemDisplayData { get; set; }
+        public SolneTor.ItemDisplayData ItemDisplayData { get; set; }
 
         public MediaManager.ViewModel.GenreVm Genre { get; set; }
 
@@ -942,11 +864,6 @@
 
         public object Type { get; set; }
         public bool IsEmpty { get; set; }
-    }
-
-    public partial class GetDisplayItem
-    {
-        public bool CanStartPlay { get; set; }
     }
 
     public partial class InternalRecording
