@@ -359,7 +359,7 @@ namespace MOP
         void cancelImportExport();
 
         void onCancelProgressOp();
-        MOP.GetRelatedItems getRelatedItems(System.IntPtr ptr, object items);
+        System.Collections.Generic.List<MOP.UVItemViewModel> getRelatedItems(System.IntPtr ptr, System.Collections.Generic.List<MOP.UVItemViewModel> items);
 
         void onDeviceSelected(bool isFirstDevice, MOP.DeviceConfigItem deviceConfigItem);
 
@@ -429,7 +429,7 @@ namespace MOP
         public static object Items { get; set; }
     }
 
-    public partial class MiniPlayerBaseItem
+    public partial class MiniPlayerBaseItem : MOP.UVItemViewModel
     {
         public string ItemText { get; set; }
 

@@ -966,13 +966,7 @@ namespace ManagedInterfaces
 
 
 
-    public enum MoTabHolder
-    {
-        MusicOrganizerManaged,
-        MiniPlayerBusinessLogic,
-        onTagsMenuAction,
-        getTagsMenuActionsState,
-    }
+
 
 
     public enum AudioSelectionStep

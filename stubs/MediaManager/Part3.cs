@@ -26,9 +26,7 @@ namespace MOP
             NORMAL,
         }
 
-        public partial class ArtistUID
-        {
-        }
+        public string ArtistUID { get; set; }
     }
 }
 

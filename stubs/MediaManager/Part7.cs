@@ -250,3 +250,26 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 }
+
+namespace BelsaTra.Utils
+{
+    public partial class PropertyWatcher<T>
+    {
+        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner, System.Collections.Generic.List<T> items, System.Action onChanged)
+        {
+        }
+    }
+}
+
+namespace MOP
+{
+    public partial class UVItemViewModel
+    {
+        public bool IsPlayable { get; set; }
+    }
+
+    public partial class MiniPlayerBaseItem
+    {
+        public bool IsEditItemMode { get; set; }
+    }
+}

@@ -17,10 +17,6 @@ namespace Utils
         }
     }
 
-    public partial class GUIUtils
-    {
-    }
-
     public partial class HotKey
     {
 

@@ -74,6 +74,8 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public object RegisteredTarget { get; set; }
 
         public object RemoveFromQueueItem { get; set; }
+
+        public System.Collections.Generic.IEnumerable<object> AllChildren { get; set; }
     }
 
     public partial class CommandMenuItem : System.Windows.Controls.MenuItem
@@ -121,7 +123,11 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object CommandType { get; set; }
 
-        public object PropagateRelatedItems { get; set; }
+        public void PropagateRelatedItems()
+        {
+        }
+
+        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
     }
 
     public partial class CommandMenuItemMultiStates : System.Windows.Controls.ItemsControl
