@@ -355,7 +355,7 @@ namespace TormeraComponents
 {
     public partial class ItemDisplayAndPlayerBusinessLogic
     {
-        public void setCurrentDisplayItem(GlobalPlayer.PlayList playList, global::ItemDisplayData itemDisplayData)
+        public void setCurrentDisplayItem(GlobalPlayer.PlayList playList, SolneTor.ItemDisplayData itemDisplayData)
         {
         }
     }
@@ -369,15 +369,9 @@ namespace GlobalPlayer
     }
 }
 
-/// <summary>Display data of one entry: a playable item with the texts the item display shows.</summary>
-public partial class ItemDisplayData
-{
-    public string Title { get; set; }
-}
-
 namespace MediaManager.ItemDisplay
 {
-    public partial class MediaFileItemDisplayData : global::ItemDisplayData
+    public partial class MediaFileItemDisplayData : SolneTor.ItemDisplayData
     {
     }
 }

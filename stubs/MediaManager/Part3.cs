@@ -26,9 +26,7 @@ namespace MOP
             NORMAL,
         }
 
-        public partial class ArtistUID
-        {
-        }
+        public string ArtistUID { get; set; }
     }
 }
 
@@ -62,7 +60,7 @@ namespace GlobalPlayer
 {
     public partial class PlayList
     {
-        protected virtual void playDisplayItem(ItemDisplayData displayItem, bool popUpVideoWindow, bool? next = null)
+        protected virtual void playDisplayItem(SolneTor.ItemDisplayData displayItem, bool popUpVideoWindow, bool? next = null)
         {
         }
     }

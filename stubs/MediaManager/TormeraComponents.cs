@@ -1104,7 +1104,7 @@ namespace TormeraComponents
 
     public partial class SingleItemStateSelector<T>
     {
-        protected virtual int GetStateIndex(IItemDisplayDataProvider item)
+        protected virtual int GetStateIndex(SolneTor.IItemDisplayDataProvider item)
         {
             return default;
         }
@@ -1792,11 +1792,11 @@ namespace TormeraComponents
     public partial class ItemsListInfo
     {
 
-        public ItemDisplayData FirstOrDefault()
+        public SolneTor.ItemDisplayData FirstOrDefault()
         {
             return default;
         }
-        public System.Collections.Generic.IEnumerator<ItemDisplayData> GetEnumerator()
+        public System.Collections.Generic.IEnumerator<SolneTor.ItemDisplayData> GetEnumerator()
         {
             yield break;
         }

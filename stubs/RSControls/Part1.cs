@@ -11,10 +11,4 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
         public IStateSelector StateSelector { get; set; }
     }
-
-    public partial class CommandMenuItem
-    {
-        /// <summary>The items the menu was opened for.</summary>
-        public System.Collections.Generic.List<object> RelatedItems { get; set; }
-    }
 }
