@@ -1,147 +1,99 @@
 // Stand-in for the product's MediaManager library: only the members that this program uses.
 
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows;
+
 namespace DragDropManager
 {
-    public enum DragInfo
+    /// <summary>What is being dragged; Instance is the drag under way (null when none).</summary>
+    public partial class DragInfo
     {
-        eDropTarget,
-        Instance,
-        Into,
-        InBetween,
-        Index,
-        ITEM,
-        INVALID,
-        None,
-        Both,
-        VisualSource,
-        MoveOnly,
-        Absent,
+        public enum eDropTarget
+        {
+            NotSet, None, NONE, Nothing, NothingDragged, UnableToDrop, INVALID, Absent,
+            SortIntoList, Link, Insert, InsertIn, Into, InBetween, All, ALL, LIST, ITEM, Both, MoveOnly, HierarchyTarget,
+        }
+
+        public static DragInfo Instance { get; set; }
+
+        public object SourceItem { get; set; }
+
+        public IList SourceItems { get; set; } = new List<object>();
+
+        public int Index { get; set; }
+
+        public object VisualSource { get; set; }
+
+        public object VisualSourceItem { get; set; }
     }
 
+    /// <summary>Where the dragged data is dropped.</summary>
     public partial class DropInfo
     {
+        public enum eDropSourceItemPosition
+        {
+            Before,
+            AboveDropTarget,
+            TARGET,
+        }
+
+        public DragInfo DragInfo { get; set; }
+
+        public object Data { get; set; }
 
         public object TargetItem { get; set; }
 
+        public IEnumerable TargetCollection { get; set; }
+
         public int InsertIndex { get; set; }
 
-        public static void defaultTranslateDragAndDropItems(DragDropManager.DropInfo dropInfo, out int newIndex, out int oldIndex)
-        {
-            newIndex = default;
-            oldIndex = default;
-        }
+        public eDropSourceItemPosition DropSourceItemPosition { get; set; }
 
-        public DragDropManager.DragInfo DragInfo { get; set; }
-        public DragDropManager.DropInfo Data { get; set; }
+        public object VisualTarget { get; set; }
 
-        public enum eDropSourceItemPosition
+        public bool DropOnEmptySpace { get; set; }
+
+        /// <summary>Gives the new and old index of a drag inside one list.</summary>
+        public static void defaultTranslateDragAndDropItems(DropInfo dropInfo, out int newIndex, out int oldIndex)
         {
-        Before,
-        TARGET,
+            oldIndex = dropInfo.DragInfo?.Index ?? -1;
+            newIndex = oldIndex >= 0 && dropInfo.InsertIndex > oldIndex ? dropInfo.InsertIndex - 1 : dropInfo.InsertIndex;
         }
     }
 
+    /// <summary>Drag and drop on an items control; the host raises the events.</summary>
     public partial class ListViewDragDropManager<T>
     {
+        public delegate DragInfo.eDropTarget GetDragTarget_event(DropInfo dropInfo);
 
-        public partial class GetDragTarget_event
-        {
+        public delegate bool SelectedItemDraggable(DragInfo dragInfo);
 
-        public GetDragTarget_event(System.Func<global::DragDropManager.DropInfo, object> mainList_GetDragTraget)
-        {
-        }
-        public GetDragTarget_event()
-        {
-        }
-        }
+        public delegate void OnDropEvent(DropInfo dropInfo);
 
-        public partial class SelectedItemDraggable
+        public ListViewDragDropManager(FrameworkElement target, string name = null)
         {
-
-        public SelectedItemDraggable(System.Func<global::DragDropManager.DragInfo, bool> mainList_IsSelectedItemDraggable)
-        {
-        }
-        public SelectedItemDraggable()
-        {
-        }
+            Target = target;
+            Name = name;
         }
 
-        public partial class OnDropEvent
-        {
+        public FrameworkElement Target { get; }
 
-        public OnDropEvent(System.Action<global::DragDropManager.DropInfo> mainList_OnDrop)
-        {
-        }
-        public OnDropEvent()
-        {
-        }
-        }
+        public string Name { get; }
 
         public bool MultipleDragDrop { get; set; }
 
-        public event System.Func<object, bool> OnStopDragging;
+        public event Action<IDataObject> OnStartDragging;
 
-        public event System.Func<object, bool> OnStartDragging;
+        public event Action<IDataObject> OnStopDragging;
 
-        public ListViewDragDropManager(System.Windows.Controls.ListBox listBox, string arg2)
-        {
-        }
+        public event OnDropEvent OnDrop;
 
-        public event System.Action<object> OnDrop;
+        public event GetDragTarget_event GetDragTarget;
 
-        public event System.Func<object, global::DragInfo.eDropTarget> GetDragTarget;
+        public event SelectedItemDraggable IsSelectedItemDraggable;
 
-        public event System.Func<object, bool> IsSelectedItemDraggable;
-
-        public event System.Func<object, bool> CanAcceptData;
-
-        public ListViewDragDropManager(System.Windows.FrameworkElement target)
-        {
-        }
-        public ListViewDragDropManager()
-        {
-        }
+        public event Func<DropInfo, bool> CanAcceptData;
     }
-
-    public partial class DragDropHelper
-    {
-
-        public static global::DragDropManager.MediaFilesInfo3 GetMediaFiles(global::DragDropManager.DropInfo d)
-        {
-            return default;
-        }
-        public static global::DragDropManager.ExpandDropFolders ExpandDropFolders(System.Collections.Generic.IEnumerable<string> arg1)
-        {
-            return default;
-        }
-    }
-
-
-    public partial class ExpandDropFolders
-    {
-    }
-
-    public partial class MediaFileVmsInfo
-    {
-    }
-
-    public partial class MediaFilesInfo3
-    {
-    }
-
-
-    public partial class MediaFileVmsInfo2
-    {
-    }
-
-
-    public partial class MediaFileVmsInfo3
-    {
-    }
-
-
-    public partial class MediaFileVmsInfo4
-    {
-    }
-
 }

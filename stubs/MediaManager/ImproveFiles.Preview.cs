@@ -29,7 +29,7 @@ namespace ImproveFiles.Preview
 
         public ImproveFiles.Preview.Owner Owner { get; set; }
 
-        public ImproveFiles.Preview.Error Error { get; set; }
+        public System.Exception Error { get; set; }
 
         public enum States
         {

@@ -34,11 +34,11 @@ namespace ImproveFiles.VideoImprover.Cloud
         }
     }
 
-    public partial class CloudPreviewItem
+    public partial class CloudPreviewItem : ImproveFiles.Preview.ImprovedItemBase
     {
     }
 
-    public partial class CloudProgress
+    public partial class CloudProgress : TormeraBase.Progress.ProgressItem
     {
 
         public TormeraBase.Progress.ProgressItem Postprocessing { get; set; }

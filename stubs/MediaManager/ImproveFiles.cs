@@ -270,11 +270,6 @@ namespace ImproveFiles
         }
     }
 
-    public enum PluginImprovedItem
-    {
-        Plugin,
-    }
-
     public partial class QueueCommands
     {
 

@@ -334,3 +334,24 @@ namespace ActivityFlow.Constants
         public static ActionTypes ClickSelect { get; set; }
     }
 }
+
+namespace ImproveFiles
+{
+    public partial class PluginImprovedItem : ImproveFiles.Preview.ImprovedItemBase
+    {
+        public ImproveFiles.AI.PluginVm Plugin { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public static partial class ResourceKeyExtensions
+    {
+        /// <summary>Looks the key up from the element (or the application) resources.</summary>
+        public static object GetResource(this string key, System.Windows.FrameworkElement element)
+            => element?.TryFindResource(key) ?? System.Windows.Application.Current?.TryFindResource(key);
+
+        public static T GetResource<T>(this string key, System.Windows.FrameworkElement element) where T : class
+            => GetResource(key, element) as T;
+    }
+}

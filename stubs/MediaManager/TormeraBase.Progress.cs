@@ -21,7 +21,7 @@ namespace TormeraBase.Progress
         }
     }
 
-    public partial class ProgressCollection
+    public partial class ProgressCollection : ProgressItem
     {
 
         public void Add(TormeraBase.Progress.ProgressItem localPathProgress, double arg2)
@@ -38,7 +38,7 @@ namespace TormeraBase.Progress
 
         public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
 
-        public TormeraBase.Progress.AllChildrenInfo AllChildren { get; set; }
+        public System.Collections.Generic.IEnumerable<ProgressItem> AllChildren { get; set; } = new System.Collections.Generic.List<ProgressItem>();
 
         public ProgressCollection(string arg1)
         {
@@ -47,7 +47,7 @@ namespace TormeraBase.Progress
         public ProgressCollection()
         {
         }
-        public bool IsRunning { get; set; }
+        public new bool IsRunning { get; set; }
     }
 
     public partial class ProgressItem
@@ -98,10 +98,6 @@ namespace TormeraBase.Progress
         public void Stop()
         {
         }
-    }
-
-    public partial class AllChildrenInfo
-    {
     }
 
 
