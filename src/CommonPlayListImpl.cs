@@ -20,6 +20,14 @@ namespace CytaRo
             internalName4Logging = name;
         }
 
+        /// <summary>The play list that drives an items control (attached property).</summary>
+        public static readonly System.Windows.DependencyProperty PlayListProperty =
+            System.Windows.DependencyProperty.RegisterAttached("PlayList", typeof(CommonPlayListImpl), typeof(CommonPlayListImpl));
+
+        public static void SetPlayList(System.Windows.DependencyObject element, CommonPlayListImpl value) => element.SetValue(PlayListProperty, value);
+
+        public static CommonPlayListImpl GetPlayList(System.Windows.DependencyObject element) => (CommonPlayListImpl)element.GetValue(PlayListProperty);
+
         public void SetCurrentMOPObject()
         {
             // Only the list shown in the item display publishes its selection. The selection may

@@ -714,9 +714,19 @@ namespace BelsaTra.Utils
     public static partial class DependencyObjectExtensions
     {
 
-        public static object FindVisualDescendantByType<T1>(this System.Windows.DependencyObject source, System.Func<object, bool> arg1)
+        /// <summary>The first visual descendant of type T1 that the predicate accepts (depth first), or null.</summary>
+        public static T1 FindVisualDescendantByType<T1>(this System.Windows.DependencyObject source, System.Func<T1, bool> predicate) where T1 : System.Windows.DependencyObject
         {
-            return default;
+            for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(source); i++)
+            {
+                var child = System.Windows.Media.VisualTreeHelper.GetChild(source, i);
+                if (child is T1 match && predicate(match))
+                    return match;
+                var found = FindVisualDescendantByType(child, predicate);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
 
@@ -1580,9 +1590,17 @@ namespace BelsaTra.Utils
             return System.Linq.Enumerable.Where(source, text => !string.IsNullOrEmpty(text));
         }
 
-        public static int FindIndex(this object source, System.Func<object, object> arg1)
+        /// <summary>The index of the first element that the predicate accepts, or -1.</summary>
+        public static int FindIndex<T>(this System.Collections.Generic.IEnumerable<T> source, System.Func<T, bool> predicate)
         {
-            return default;
+            int index = 0;
+            foreach (var item in source)
+            {
+                if (predicate(item))
+                    return index;
+                index++;
+            }
+            return -1;
         }
 
         public static BelsaTra.Utils.NotNull NotNull(this System.Collections.Generic.IEnumerable<string> source)

@@ -355,3 +355,26 @@ namespace BelsaTra.Utils
             => GetResource(key, element) as T;
     }
 }
+
+namespace ImproveFiles
+{
+    public partial class ImprovementJob
+    {
+        /// <summary>The improver that runs this step.</summary>
+        public object Improver { get; set; }
+    }
+}
+
+namespace ImproveFiles.VideoImprover
+{
+    public partial class VideoImproverBase
+    {
+        public ImproveFiles.VideoImprover.Cloud.CloudImprover CloudImprover { get; set; }
+    }
+
+    public partial class VideoImproverParams
+    {
+        /// <summary>Credits a cloud job costs.</summary>
+        public int Price { get; set; }
+    }
+}
