@@ -1,4 +1,6 @@
 using TormeraComponents.TaskDialogs;
+using TaskDialogOptions = TaskDialogInterop.TaskDialogOptions;
+using TaskDialogCommonButtons = TaskDialogInterop.TaskDialogCommonButtons;
 using CytaRo.ItemDisplay;
 using ManagedInterfaces;
 using MediaManager;

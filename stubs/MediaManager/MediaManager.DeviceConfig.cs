@@ -171,14 +171,10 @@ namespace MediaManager.DeviceConfig
 
     public partial class DeviceInfo5
     {
-        public MediaManager.DeviceConfig.DeviceInfo9 Device { get; set; }
+        public MediaManager.Model.Device Device { get; set; }
     }
 
 
-    public partial class DeviceInfo9
-    {
-        public bool IsReadOnly { get; set; }
-    }
 
 
     public partial class DeviceInfo11

@@ -96,7 +96,7 @@ namespace MediaManager.Model
 
     public partial class FileBase
     {
-        public DeviceVm Device { get; set; }
+        public MediaManager.Model.Device Device { get; set; }
     }
 
     public enum MediaTypes

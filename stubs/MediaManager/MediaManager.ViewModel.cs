@@ -122,7 +122,7 @@ namespace MediaManager.ViewModel
 
     public partial interface IFilesProvider
     {
-        MediaManager.ViewModel.FilesInfo3 Files { get; set; }
+        System.Collections.Generic.IEnumerable<FileVm> Files { get; set; }
     }
 
     public partial interface IRichViewItem

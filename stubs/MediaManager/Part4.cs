@@ -378,3 +378,35 @@ namespace ImproveFiles.VideoImprover
         public int Price { get; set; }
     }
 }
+
+/// <summary>A media file entity (a file of a device).</summary>
+public partial class MediaFile : MediaManager.Model.FileBase
+{
+    public bool IsVideo { get; set; }
+}
+
+namespace MediaManager.Model
+{
+    public partial class FileBase
+    {
+        public string Path { get; set; }
+
+        public object FileInfo { get; set; }
+    }
+
+    public partial class Device
+    {
+        public bool IsReal { get; set; }
+    }
+}
+
+namespace MediaManager
+{
+    /// <summary>The library's log (the stand-in writes nothing).</summary>
+    public static partial class LogHelper
+    {
+        public static void Info(string message, System.Exception exception)
+        {
+        }
+    }
+}

@@ -145,7 +145,7 @@
     {
 
         public DeviceInfo Device { get; set; }
-        public Entity Entity { get; set; }
+        public MediaManager.Model.FileBase Entity { get; set; }
 
         public object FileName { get; set; }
     }
@@ -304,25 +304,6 @@
         genre,
         track,
         FolderName,
-    }
-
-    public enum MediaFile
-    {
-        Artist,
-        MediaType,
-        IsVideo,
-        Path,
-        TormeraId,
-        CoversFolder,
-        SourceName,
-        HistoryCollection,
-        AddedTime,
-        MusicSearch,
-        SourceType,
-        Video,
-        ArtistToUse,
-        Device,
-        Clone,
     }
 
     public partial class MediaFileVm
