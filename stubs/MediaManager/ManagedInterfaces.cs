@@ -382,9 +382,10 @@ namespace ManagedInterfaces
 
     public static partial class IEnumerableExtensions
     {
+        /// <summary>The sequence as an array: an array is returned as it is, anything else is copied.</summary>
         public static string[] ToArrayIfNeeded(this System.Collections.Generic.IEnumerable<string> source)
         {
-            return default;
+            return source as string[] ?? System.Linq.Enumerable.ToArray(source);
         }
 
         public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
