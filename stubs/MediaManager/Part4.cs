@@ -334,3 +334,79 @@ namespace ActivityFlow.Constants
         public static ActionTypes ClickSelect { get; set; }
     }
 }
+
+namespace ImproveFiles
+{
+    public partial class PluginImprovedItem : ImproveFiles.Preview.ImprovedItemBase
+    {
+        public ImproveFiles.AI.PluginVm Plugin { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public static partial class ResourceKeyExtensions
+    {
+        /// <summary>Looks the key up from the element (or the application) resources.</summary>
+        public static object GetResource(this string key, System.Windows.FrameworkElement element)
+            => element?.TryFindResource(key) ?? System.Windows.Application.Current?.TryFindResource(key);
+
+        public static T GetResource<T>(this string key, System.Windows.FrameworkElement element) where T : class
+            => GetResource(key, element) as T;
+    }
+}
+
+namespace ImproveFiles
+{
+    public partial class ImprovementJob
+    {
+        /// <summary>The improver that runs this step.</summary>
+        public object Improver { get; set; }
+    }
+}
+
+namespace ImproveFiles.VideoImprover
+{
+    public partial class VideoImproverBase
+    {
+        public ImproveFiles.VideoImprover.Cloud.CloudImprover CloudImprover { get; set; }
+    }
+
+    public partial class VideoImproverParams
+    {
+        /// <summary>Credits a cloud job costs.</summary>
+        public int Price { get; set; }
+    }
+}
+
+/// <summary>A media file entity (a file of a device).</summary>
+public partial class MediaFile : MediaManager.Model.FileBase
+{
+    public bool IsVideo { get; set; }
+}
+
+namespace MediaManager.Model
+{
+    public partial class FileBase
+    {
+        public string Path { get; set; }
+
+        public object FileInfo { get; set; }
+    }
+
+    public partial class Device
+    {
+        public bool IsReal { get; set; }
+    }
+}
+
+namespace MediaManager
+{
+    /// <summary>The library's log (the stand-in writes nothing).</summary>
+    public static partial class LogHelper
+    {
+        public static void Info(string message, System.Exception exception)
+        {
+        }
+    }
+}
