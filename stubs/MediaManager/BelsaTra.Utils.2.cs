@@ -913,15 +913,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class MoTabHolder
-    {
-
-        public static BelsaTra.Utils.MiniPlayerBusinessLogic MiniPlayerBusinessLogic { get; set; }
-
-        public static BelsaTra.Utils.MusicOrganizerManagedInfo MusicOrganizerManaged { get; set; }
-        public static BelsaTra.Utils.MoTabBusinessLogicInfo MoTabBusinessLogic { get; set; }
-    }
-
     public partial class ProblemHelpingDialog
     {
 

@@ -323,7 +323,7 @@ namespace MOP
 
         object getCurrentGlobalPlayerPlaylist();
 
-        MOP.GetViewModel getViewModel();
+        MOP.MoTabViewModel getViewModel();
 
         System.IntPtr getViewPtr(MOP.MoView viewType);
 

@@ -966,13 +966,6 @@ namespace ManagedInterfaces
 
 
 
-    public enum MoTabHolder
-    {
-        MusicOrganizerManaged,
-        MiniPlayerBusinessLogic,
-        onTagsMenuAction,
-        getTagsMenuActionsState,
-    }
 
 
     public enum AudioSelectionStep

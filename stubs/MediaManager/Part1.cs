@@ -217,7 +217,7 @@ namespace MOP
         public string[] getDraggedMOPFiles(MOP.MoView viewType) { return default; }
         public string[] getDraggedRealFiles(MOP.MoView viewType) { return default; }
         public object getCurrentGlobalPlayerPlaylist() { return default; }
-        public MOP.GetViewModel getViewModel() { return default; }
+        public MOP.MoTabViewModel getViewModel() { return default; }
         public System.IntPtr getViewPtr(MOP.MoView viewType) { return default; }
         public void setGlobalPlayerPlayList(MOP.MoView viewType, MOP.ViewDisplayType displayType, GlobalPlayer.PlayList playListImpl) { }
         public void setViewGui(MOP.MoView viewType, BelsaTra.RSControls.WPFListBox arg2, MOP.ViewDisplayType displayType) { }

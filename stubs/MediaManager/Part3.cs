@@ -86,3 +86,66 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace MOP
+{
+    /// <summary>Where the music organizer library hands out its live business-logic objects; the host sets them.</summary>
+    public static partial class MoTabHolder
+    {
+        public static bool ClickedOnAllItem { get; set; }
+        public static MOP.IMoTabBusinessLogic MoTabBusinessLogic { get; set; }
+        public static ManagedInterfaces.IMusicOrganizerManaged MusicOrganizerManaged { get; set; }
+        public static MOP.IMiniPlayerBusinessLogic MiniPlayerBusinessLogic { get; set; }
+    }
+
+    public partial interface IMoTabBusinessLogic
+    {
+        void onSelectedContextMenuItem(MOP.MoContextMenuItemViewModel item);
+        void showStationInItemDisplay(string streamUID);
+        bool hasSelAudioCutterDuplicate(System.Collections.IList items, out bool ac_modeIsActiveForSelection);
+        void showFileInFolder(MOP.UVItemViewModel item);
+        bool cutDuplicate(MOP.UVItemViewModel item, MOP.MoDuplicatesDialogViewModel viewModel, System.IntPtr wnd);
+        void finishManagingDuplicates(bool applyDuplicatesChangesOnClosing, MOP.MoDuplicatesDialogViewModel viewModel);
+        bool startManagingDuplicates(BelsaTra.Utils.MoDuplicatesDialogInput input, MOP.MoDuplicatesDialogViewModel viewModel);
+        bool getAlbumCoverData(MOP.AlbumCoverViewModel viewModel);
+        void setAlbumCover(object items, object cover);
+        void browseArtist(string artist);
+        void browseMaeCategory(string name);
+        void browseTrack(string path);
+    }
+
+    public partial class KernelMoTabBusinessLogic
+    {
+        public void onSelectedContextMenuItem(MOP.MoContextMenuItemViewModel item) { }
+        public void showStationInItemDisplay(string streamUID) { }
+        public bool hasSelAudioCutterDuplicate(System.Collections.IList items, out bool ac_modeIsActiveForSelection) { ac_modeIsActiveForSelection = false; return false; }
+        public void showFileInFolder(MOP.UVItemViewModel item) { }
+        public bool cutDuplicate(MOP.UVItemViewModel item, MOP.MoDuplicatesDialogViewModel viewModel, System.IntPtr wnd) { return false; }
+        public void finishManagingDuplicates(bool applyDuplicatesChangesOnClosing, MOP.MoDuplicatesDialogViewModel viewModel) { }
+        public bool startManagingDuplicates(BelsaTra.Utils.MoDuplicatesDialogInput input, MOP.MoDuplicatesDialogViewModel viewModel) { return false; }
+        public bool getAlbumCoverData(MOP.AlbumCoverViewModel viewModel) { return false; }
+        public void setAlbumCover(object items, object cover) { }
+        public void browseArtist(string artist) { }
+        public void browseMaeCategory(string name) { }
+        public void browseTrack(string path) { }
+    }
+
+    /// <summary>Which tag actions the organizer allows now.</summary>
+    public partial class TagsMenuActionsState
+    {
+        public bool IsSwitchToEditModeEnabled { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial interface IMusicOrganizerManaged
+    {
+        MOP.TagsMenuActionsState getTagsMenuActionsState(BelsaTra.Utils.MoFunctionsLocation location);
+        void getDuplicateFilesInfo(BelsaTra.RSControls.DuplicateFilesPathsInfo info);
+        System.Collections.Generic.IEnumerable<string> getMusicCollectionGenresList();
+        void onActiveTabStateChanged();
+        bool setReviewedFlag(string path, bool reviewed);
+        void cutTrack(string path);
+    }
+}

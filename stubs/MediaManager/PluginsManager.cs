@@ -5,7 +5,7 @@ namespace PluginsManager
     public partial class NavigationPaneDropManager
     {
 
-        public NavigationPaneDropManager(object icLeftTabSelectionPanel, MOP.MoTabHolder.MusicOrganizerManaged musicOrganizerManaged, Converter.IConverterTrackCollectionAdder converterTrackCollectionAdder)
+        public NavigationPaneDropManager(object icLeftTabSelectionPanel, ManagedInterfaces.IMusicOrganizerManaged musicOrganizerManaged, Converter.IConverterTrackCollectionAdder converterTrackCollectionAdder)
         {
         }
         public NavigationPaneDropManager()
