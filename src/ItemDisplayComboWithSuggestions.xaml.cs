@@ -1,4 +1,3 @@
-using CytaRo.Facades;
 using MOP;
 using BelsaTra.ArtistBrowser;
 using System;

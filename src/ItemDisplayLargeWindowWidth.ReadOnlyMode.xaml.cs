@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using TormeraProcessing;
 using BelsaTra.BaseServices.DebugUtils;
-using BelsaTra.BaseServices.Threading;
 
 namespace CytaRo
 {

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using TormeraProcessing;
-using BelsaTra.BaseServices.Threading;
 
 namespace CytaRo
 {

@@ -1,13 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using Tormera.Client;
-using Tormera.Station;
-using Tormera.Favorites;
 using jData;
-using CytaRo.Branding;
-using Tormera.Base;
 using System.Windows.Interop;
-using Tormera;
 using TormeraComponents;
 
 namespace CytaRo

@@ -1,7 +1,6 @@
 using TormeraComponents;
 using SolneTor;
 using Capture;
-using ConverterItems;
 using MediaManager;
 using MediaManager.ItemDisplay;
 using MediaManager.Model;

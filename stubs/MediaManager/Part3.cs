@@ -149,3 +149,46 @@ namespace ManagedInterfaces
         void cutTrack(string path);
     }
 }
+
+/// <summary>The music organizer's item shown in the item display: its files and their editable tags.</summary>
+public partial class MoItemDisplayData : ItemDisplayData
+{
+    /// <summary>The global edit mode of the item display.</summary>
+    public static bool IsInEditMode { get; set; }
+
+    public string Artist { get; set; }
+
+    public bool IsVideo { get; set; }
+
+    public System.Collections.Generic.List<MediaFileVm> Files { get; set; } = new System.Collections.Generic.List<MediaFileVm>();
+
+    public MoEditableItemData EditableData { get; set; }
+}
+
+/// <summary>The tags of a music organizer item while they are edited.</summary>
+public partial class MoEditableItemData : ManagedInterfaces.EditableItems.IEditableData
+{
+    public MediaManager.Model.MediaTypes? MediaType { get; set; }
+
+    public bool IsInEditMode { get; set; }
+
+    public void DiscardChanges()
+    {
+    }
+
+    public void SaveChanges()
+    {
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class AbstractDynamicContentControl
+    {
+        /// <summary>Event form of UpdateView, for handlers of content-changed events.</summary>
+        public void UpdateView(object sender, System.EventArgs e)
+        {
+            UpdateView();
+        }
+    }
+}

@@ -397,16 +397,6 @@
         }
     }
 
-    public enum MoItemDisplayData
-    {
-        Title,
-        Artist,
-        IsVideo,
-        Files,
-        EditableData,
-        IsInEditMode,
-    }
-
     public partial class Model
     {
     }
