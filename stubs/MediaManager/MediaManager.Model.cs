@@ -137,7 +137,6 @@ namespace MediaManager.Model
         Audio,
         Music,
         Undefined,
-        GetFriendlyName,
         AllAudioFiles_DoNotUse,
         Karaoke,
         AudioAndVideo,

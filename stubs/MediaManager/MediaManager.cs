@@ -348,11 +348,6 @@ namespace MediaManager
 
     public partial class ReorganizeManager
     {
-        public object FindRule(object d, object mediaType, out object value)
-        {
-            value = default;
-            return default;
-        }
     }
 
 

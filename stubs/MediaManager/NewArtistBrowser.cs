@@ -63,18 +63,6 @@ namespace NewArtistBrowser
     {
 
         public static NewArtistBrowser.InstanceUsedByAllOthersExceptMO InstanceUsedByAllOthersExceptMO { get; set; }
-        public static NewArtistBrowser.GetAllGenresAndSuperGenres getAllGenresAndSuperGenres()
-        {
-            return default;
-        }
-    }
-
-    public partial class GetAllGenresAndSuperGenres
-    {
-        public NewArtistBrowser.SelectInfo3 Select(System.Func<object, object> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class InstanceUsedByAllOthersExceptMO
@@ -91,9 +79,6 @@ namespace NewArtistBrowser
         public string ArtistUID { get; set; }
     }
 
-    public partial class SelectInfo3
-    {
-    }
 
 
     public partial class CommandMenuInfo

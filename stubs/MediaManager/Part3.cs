@@ -192,3 +192,67 @@ namespace BelsaTra.RSControls
         }
     }
 }
+
+namespace MediaManager
+{
+    /// <summary>A rule that says where the reorganizer puts the files of one media type on one device.</summary>
+    public partial class ReorganizeRule
+    {
+        public string Name { get; set; }
+    }
+
+    public partial class ReorganizeManager
+    {
+        /// <summary>The rule for the device and media type; null while no rule is configured.</summary>
+        public MediaManager.ReorganizeRule FindRule(object device, MediaManager.Model.MediaTypes mediaType, out object ruleSource)
+        {
+            ruleSource = null;
+            return null;
+        }
+    }
+}
+
+namespace MediaManager.Model
+{
+    public static partial class MediaTypesExtensions
+    {
+        /// <summary>The display name of the media type (the localisation is absent, so its name).</summary>
+        public static string GetFriendlyName(this MediaManager.Model.MediaTypes mediaType)
+        {
+            return mediaType.ToString();
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public static partial class IEnumerableExtensions
+    {
+        public static System.Collections.Generic.IEnumerable<T> NotNull<T>(this System.Collections.Generic.IEnumerable<T> source) where T : class
+        {
+            foreach (T item in source)
+                if (item != null)
+                    yield return item;
+        }
+    }
+}
+
+namespace NewArtistBrowser
+{
+    public partial class ArtistsDataProvider
+    {
+        /// <summary>The genre catalogue of the artist service; empty while no service answers.</summary>
+        public static System.Collections.Generic.List<BelsaTra.ArtistBrowser.GenreItem> getAllGenresAndSuperGenres()
+        {
+            return new System.Collections.Generic.List<BelsaTra.ArtistBrowser.GenreItem>();
+        }
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public partial class GenreItem
+    {
+        public string MajorGenre { get; set; }
+    }
+}

@@ -521,7 +521,6 @@ namespace BelsaTra.RSControls
 
         public string CurrentText { get; set; }
 
-        public System.Collections.ObjectModel.ObservableCollection<object> ItemsSource { get; set; }
 
         public System.Action<string> actionNeedProposalForDropdownButton { get; set; }
 
@@ -532,11 +531,6 @@ namespace BelsaTra.RSControls
         public string GrayedText { get; set; }
 
         public System.Windows.Style GrayedTextBoxStyle { get; set; }
-
-        public BelsaTra.RSControls.UnselectedText UnselectedText()
-        {
-            return default;
-        }
     }
 
     public partial class WPFSlider : System.Windows.Controls.Slider
@@ -714,9 +708,6 @@ namespace BelsaTra.RSControls
         public double VerticalOffset { get; set; }
     }
 
-    public partial class UnselectedText
-    {
-    }
 
     public partial class VisibleItems
     {

@@ -8,3 +8,18 @@ namespace BelsaTra.RSControls
         public bool AlarmingState { get; set; }
     }
 }
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFSearchProposalControl
+    {
+        /// <summary>The proposals shown in the dropdown.</summary>
+        public System.Collections.IEnumerable ItemsSource { get; set; }
+
+        /// <summary>The typed text without its selected (auto-completed) tail.</summary>
+        public string UnselectedText()
+        {
+            return Text ?? string.Empty;
+        }
+    }
+}
