@@ -1,6 +1,7 @@
 using TormeraComponents;
 using SolneTor;
 using Capture;
+using ConverterItems;
 using MediaManager;
 using MediaManager.ItemDisplay;
 using MediaManager.Model;

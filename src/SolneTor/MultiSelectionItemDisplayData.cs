@@ -11,6 +11,9 @@ namespace SolneTor
     {
         private List<ItemDisplayData> itemsList;
 
+        /// <summary>The selected items this summary stands for.</summary>
+        public List<ItemDisplayData> ItemsList => itemsList;
+
         /// <summary>
         /// The list is kept by reference, not copied; it must hold at least one item, since
         /// itemsList[0] is read unconditionally below.

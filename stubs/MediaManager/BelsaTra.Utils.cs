@@ -1394,11 +1394,6 @@ namespace BelsaTra.Utils
         MM_GROUP_GENRE_MODE_COVER_LARGE,
     }
 
-    public partial class GlobalTrackItemDisplayData
-    {
-        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
-    }
-
     public partial class GlobalUtils
     {
 

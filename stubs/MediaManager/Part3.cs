@@ -156,8 +156,6 @@ public partial class MoItemDisplayData : ItemDisplayData
     /// <summary>The global edit mode of the item display.</summary>
     public static bool IsInEditMode { get; set; }
 
-    public string Artist { get; set; }
-
     public bool IsVideo { get; set; }
 
     public System.Collections.Generic.List<MediaFileVm> Files { get; set; } = new System.Collections.Generic.List<MediaFileVm>();
@@ -255,4 +253,62 @@ namespace BelsaTra.ArtistBrowser
     {
         public string MajorGenre { get; set; }
     }
+}
+
+namespace TormeraComponents
+{
+    public partial class Podcast_LivingItemDisplayData : ItemDisplayData
+    {
+
+        public bool IsVideo { get; set; }
+
+        public string PodcastUID { get; set; }
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+    }
+
+    public partial class GlobalTrackItemDisplayData : ItemDisplayData
+    {
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+    }
+
+    public partial class TVProgram_LivingItemDisplayData : ItemDisplayData
+    {
+        /// <summary>The genre text shown for TV programs; the host sets it from its strings.</summary>
+        public static string GENRE_TVProgram { get; set; }
+
+        public bool IsLive { get; set; }
+
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+    }
+
+    public partial class Radio_LivingItemDisplayData : ItemDisplayData
+    {
+    }
+
+    public partial class ExternalUrlItemDisplayData : ItemDisplayData
+    {
+    }
+
+    public partial class DvdRipperDisplayItem : ItemDisplayData
+    {
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchItemBase : ItemDisplayData
+    {
+    }
+}
+
+namespace ConverterItems
+{
+    public partial class ConverterTrack : ItemDisplayData
+    {
+    }
+}
+
+public partial class ItemDisplayData
+{
+    public string Title { get; set; }
 }

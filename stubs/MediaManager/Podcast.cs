@@ -156,15 +156,6 @@ namespace Podcast
         public object PrimaryLanguage { get; set; }
     }
 
-    public partial class Podcast_LivingItemDisplayData
-    {
-
-        public bool IsVideo { get; set; }
-
-        public string PodcastUID { get; set; }
-        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
-    }
-
     public partial class CommonConfigInfo
     {
         public bool getShowPinCategoriesWarningMessage()

@@ -762,19 +762,6 @@ namespace TormeraComponents
     {
     }
 
-    public partial class MultiSelectionItemDisplayData
-    {
-        public TormeraComponents.ItemsListInfo ItemsList { get; set; }
-
-        public MultiSelectionItemDisplayData(System.Collections.Generic.List<ItemDisplayData> arg1, string multiSelectionSummaryTextKey)
-        {
-        }
-
-        public MultiSelectionItemDisplayData()
-        {
-        }
-    }
-
     public partial class MusicUniverseArtistItemData
     {
         public string UId { get; set; }

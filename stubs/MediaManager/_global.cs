@@ -216,7 +216,7 @@
         }
     }
 
-    public partial class ItemDisplayData : System.Windows.Window
+    public partial class ItemDisplayData
     {
 
         public string albumArtist { get; set; }
@@ -599,13 +599,6 @@
         }
 
         public object JDataListItem { get; set; }
-    }
-
-    public enum TVProgram_LivingItemDisplayData
-    {
-        GENRE_TVProgram,
-        IsLive,
-        AttachedTabPlayingItem,
     }
 
     public enum TaskDialogIcon
