@@ -84,3 +84,225 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace MOP
+{
+    /// <summary>Where the music organizer library hands out its live business-logic objects; the host sets them.</summary>
+    public static partial class MoTabHolder
+    {
+        public static bool ClickedOnAllItem { get; set; }
+        public static MOP.IMoTabBusinessLogic MoTabBusinessLogic { get; set; }
+        public static ManagedInterfaces.IMusicOrganizerManaged MusicOrganizerManaged { get; set; }
+        public static MOP.IMiniPlayerBusinessLogic MiniPlayerBusinessLogic { get; set; }
+    }
+
+    public partial interface IMoTabBusinessLogic
+    {
+        void onSelectedContextMenuItem(MOP.MoContextMenuItemViewModel item);
+        void showStationInItemDisplay(string streamUID);
+        bool hasSelAudioCutterDuplicate(System.Collections.IList items, out bool ac_modeIsActiveForSelection);
+        void showFileInFolder(MOP.UVItemViewModel item);
+        bool cutDuplicate(MOP.UVItemViewModel item, MOP.MoDuplicatesDialogViewModel viewModel, System.IntPtr wnd);
+        void finishManagingDuplicates(bool applyDuplicatesChangesOnClosing, MOP.MoDuplicatesDialogViewModel viewModel);
+        bool startManagingDuplicates(BelsaTra.Utils.MoDuplicatesDialogInput input, MOP.MoDuplicatesDialogViewModel viewModel);
+        bool getAlbumCoverData(MOP.AlbumCoverViewModel viewModel);
+        void setAlbumCover(object items, object cover);
+        void browseArtist(string artist);
+        void browseMaeCategory(string name);
+        void browseTrack(string path);
+    }
+
+    public partial class KernelMoTabBusinessLogic
+    {
+        public void onSelectedContextMenuItem(MOP.MoContextMenuItemViewModel item) { }
+        public void showStationInItemDisplay(string streamUID) { }
+        public bool hasSelAudioCutterDuplicate(System.Collections.IList items, out bool ac_modeIsActiveForSelection) { ac_modeIsActiveForSelection = false; return false; }
+        public void showFileInFolder(MOP.UVItemViewModel item) { }
+        public bool cutDuplicate(MOP.UVItemViewModel item, MOP.MoDuplicatesDialogViewModel viewModel, System.IntPtr wnd) { return false; }
+        public void finishManagingDuplicates(bool applyDuplicatesChangesOnClosing, MOP.MoDuplicatesDialogViewModel viewModel) { }
+        public bool startManagingDuplicates(BelsaTra.Utils.MoDuplicatesDialogInput input, MOP.MoDuplicatesDialogViewModel viewModel) { return false; }
+        public bool getAlbumCoverData(MOP.AlbumCoverViewModel viewModel) { return false; }
+        public void setAlbumCover(object items, object cover) { }
+        public void browseArtist(string artist) { }
+        public void browseMaeCategory(string name) { }
+        public void browseTrack(string path) { }
+    }
+
+    /// <summary>Which tag actions the organizer allows now.</summary>
+    public partial class TagsMenuActionsState
+    {
+        public bool IsSwitchToEditModeEnabled { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial interface IMusicOrganizerManaged
+    {
+        MOP.TagsMenuActionsState getTagsMenuActionsState(BelsaTra.Utils.MoFunctionsLocation location);
+        void getDuplicateFilesInfo(BelsaTra.RSControls.DuplicateFilesPathsInfo info);
+        System.Collections.Generic.IEnumerable<string> getMusicCollectionGenresList();
+        void onActiveTabStateChanged();
+        bool setReviewedFlag(string path, bool reviewed);
+        void cutTrack(string path);
+    }
+}
+
+/// <summary>The music organizer's item shown in the item display: its files and their editable tags.</summary>
+public partial class MoItemDisplayData : SolneTor.ItemDisplayData
+{
+    /// <summary>The global edit mode of the item display.</summary>
+    public static bool IsInEditMode { get; set; }
+
+    public bool IsVideo { get; set; }
+
+    public System.Collections.Generic.List<MediaFileVm> Files { get; set; } = new System.Collections.Generic.List<MediaFileVm>();
+
+    public MoEditableItemData EditableData { get; set; }
+}
+
+/// <summary>The tags of a music organizer item while they are edited.</summary>
+public partial class MoEditableItemData : ManagedInterfaces.EditableItems.IEditableData
+{
+    public MediaManager.Model.MediaTypes? MediaType { get; set; }
+
+    public bool IsInEditMode { get; set; }
+
+    public void DiscardChanges()
+    {
+    }
+
+    public void SaveChanges()
+    {
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class AbstractDynamicContentControl
+    {
+        /// <summary>Event form of UpdateView, for handlers of content-changed events.</summary>
+        public void UpdateView(object sender, System.EventArgs e)
+        {
+            UpdateView();
+        }
+    }
+}
+
+namespace MediaManager
+{
+    /// <summary>A rule that says where the reorganizer puts the files of one media type on one device.</summary>
+    public partial class ReorganizeRule
+    {
+        public string Name { get; set; }
+    }
+
+    public partial class ReorganizeManager
+    {
+        /// <summary>The rule for the device and media type; null while no rule is configured.</summary>
+        public MediaManager.ReorganizeRule FindRule(object device, MediaManager.Model.MediaTypes mediaType, out object ruleSource)
+        {
+            ruleSource = null;
+            return null;
+        }
+    }
+}
+
+namespace MediaManager.Model
+{
+    public static partial class MediaTypesExtensions
+    {
+        /// <summary>The display name of the media type (the localisation is absent, so its name).</summary>
+        public static string GetFriendlyName(this MediaManager.Model.MediaTypes mediaType)
+        {
+            return mediaType.ToString();
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public static partial class IEnumerableExtensions
+    {
+        public static System.Collections.Generic.IEnumerable<T> NotNull<T>(this System.Collections.Generic.IEnumerable<T> source) where T : class
+        {
+            foreach (T item in source)
+                if (item != null)
+                    yield return item;
+        }
+    }
+}
+
+namespace NewArtistBrowser
+{
+    public partial class ArtistsDataProvider
+    {
+        /// <summary>The genre catalogue of the artist service; empty while no service answers.</summary>
+        public static System.Collections.Generic.List<BelsaTra.ArtistBrowser.GenreItem> getAllGenresAndSuperGenres()
+        {
+            return new System.Collections.Generic.List<BelsaTra.ArtistBrowser.GenreItem>();
+        }
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public partial class GenreItem
+    {
+        public string MajorGenre { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class Podcast_LivingItemDisplayData : SolneTor.ItemDisplayData
+    {
+
+        public bool IsVideo { get; set; }
+
+        public string PodcastUID { get; set; }
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+    }
+
+    public partial class GlobalTrackItemDisplayData : SolneTor.ItemDisplayData
+    {
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+    }
+
+    public partial class TVProgram_LivingItemDisplayData : SolneTor.ItemDisplayData
+    {
+        /// <summary>The genre text shown for TV programs; the host sets it from its strings.</summary>
+        public static string GENRE_TVProgram { get; set; }
+
+        public bool IsLive { get; set; }
+
+        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
+    }
+
+    public partial class Radio_LivingItemDisplayData : SolneTor.ItemDisplayData
+    {
+    }
+
+    public partial class ExternalUrlItemDisplayData : SolneTor.ItemDisplayData
+    {
+    }
+
+    public partial class DvdRipperDisplayItem : SolneTor.ItemDisplayData
+    {
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchItemBase : SolneTor.ItemDisplayData
+    {
+    }
+}
+
+namespace ConverterItems
+{
+    public partial class ConverterTrack : SolneTor.ItemDisplayData
+    {
+    }
+}
+

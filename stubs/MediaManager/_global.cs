@@ -300,16 +300,6 @@
         }
     }
 
-    public enum MoItemDisplayData
-    {
-        Title,
-        Artist,
-        IsVideo,
-        Files,
-        EditableData,
-        IsInEditMode,
-    }
-
     public partial class Model
     {
     }
@@ -498,13 +488,6 @@
     }
 
 
-
-    public enum TVProgram_LivingItemDisplayData
-    {
-        GENRE_TVProgram,
-        IsLive,
-        AttachedTabPlayingItem,
-    }
 
     public enum TaskDialogIcon
     {

@@ -1,0 +1,25 @@
+// Stand-in for the product's RSControls library: only the members that this program uses.
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFInfoTextBox
+    {
+        /// <summary>True while the text differs from the saved value; the box then takes its alarming style.</summary>
+        public bool AlarmingState { get; set; }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFSearchProposalControl
+    {
+        /// <summary>The proposals shown in the dropdown.</summary>
+        public System.Collections.IEnumerable ItemsSource { get; set; }
+
+        /// <summary>The typed text without its selected (auto-completed) tail.</summary>
+        public string UnselectedText()
+        {
+            return Text ?? string.Empty;
+        }
+    }
+}
