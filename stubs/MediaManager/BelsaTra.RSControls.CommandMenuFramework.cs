@@ -161,48 +161,12 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     }
 
 
-    public partial class CommandMenuTracks
-    {
-    }
-
-
     public partial class Cmf
     {
     }
 
-    public partial class CommandMenuRadioForArtists
-    {
-        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
-    }
-
-
     public partial class Cmf
     {
-    }
-
-    public partial interface ICommandMenuHost
-    {
-        BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu { get; set; }
-    }
-
-    public partial interface ICommandMenuWithWishes
-    {
-    }
-
-    public partial class UnwishItemFilter
-    {
-        public static bool CanUnwishItem(Wishlist.IWishableItem item)
-        {
-            return default;
-        }
-    }
-
-    public partial class WishItemFilter
-    {
-        public static bool CanWishItem(Wishlist.IWishableItem item)
-        {
-            return default;
-        }
     }
 
 }

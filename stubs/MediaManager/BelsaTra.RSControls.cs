@@ -233,10 +233,6 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class MoDisplayOptionsAdvanced
-    {
-    }
-
     public partial class MoreButtonHelper
     {
 
@@ -267,13 +263,6 @@ namespace BelsaTra.RSControls
         public static BelsaTra.RSControls.PPQCountersAndStatus Instance { get; set; }
 
         public bool IsPPQVisible { get; set; }
-    }
-
-    public partial class PlayerControls
-    {
-        public static void ShowViewMenu(System.Windows.UIElement arg1)
-        {
-        }
     }
 
     public partial class PlayingItem_DataModel
@@ -355,24 +344,6 @@ namespace BelsaTra.RSControls
         public static void RegisterSnapLayout(System.Windows.Controls.UserControl arg1, object maximizeButton, object restoreButton)
         {
         }
-    }
-
-    public partial class TVPlayWebBrowser
-    {
-    }
-
-    public partial class TabConverterNormalView
-    {
-        public static void ChangeEncodingProfileDialog()
-        {
-        }
-    }
-
-    public partial class TabTVSettingDataModel
-    {
-
-        public object UseMinimalDurationFilter { get; set; }
-        public object MinimalDuration { get; set; }
     }
 
     public partial class TvCountries
@@ -576,13 +547,6 @@ namespace BelsaTra.RSControls
     }
 
 
-    public partial class BreadcrumbsControl
-    {
-        public void SetHandler(TormeraComponents.SearchProposal.ISearchProposalsHandler fbTabSearchProposalHandler)
-        {
-        }
-    }
-
     public partial class CaptureAudioDownloadingItemControl
     {
     }
@@ -608,15 +572,7 @@ namespace BelsaTra.RSControls
         public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
-    public partial class CurrentPlaylistControl
-    {
-    }
-
     public partial class MTVSpecificReorderableListBox
-    {
-    }
-
-    public partial class MpDisplayOptionsControl
     {
     }
 
@@ -624,105 +580,9 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class PlaylistToolBarControl
-    {
-    }
-
-    public partial class PlaylistsControl
-    {
-    }
-
-    public partial class SFEPlayerControls
-    {
-    }
-
-    public partial class SearchProposalsUserControl
-    {
-    }
-
-    public partial class SearchToolbar_MainItem
-    {
-    }
-
-    public partial class SkipIntervalControl
-    {
-    }
-
-    public partial class SubtitleViewer
-    {
-    }
-
-    public partial class TabDVDRipNormalView
-    {
-    }
-
-
-    public partial class AudioCutterUserControl
-    {
-    }
-
-    public partial class CommandMenuExportPlaylist
-    {
-    }
-
-    public partial class CoverControlWithSuggestions
-    {
-    }
-
-    public partial class EditMode_Toolbar
-    {
-    }
-
-    public partial class ExtendedScrollBar
-    {
-    }
-
-    public partial class MultiPluginsFooter
-    {
-    }
-
-    public partial class ProgressControl
-    {
-    }
-
-    public partial class SearchToolbar_SearchButtons
-    {
-    }
-
-    public partial class SecondaryFrameWindowButtons
-    {
-    }
-
-    public partial class VideoParentControl
-    {
-    }
-
     public partial class Vlc
     {
     }
-
-
-    public partial class DragTargetUserControl
-    {
-    }
-
-
-    public partial class DialogAPIWebBrowser
-    {
-    }
-
-    public partial class EditableTextBox_Lyrics
-    {
-    }
-
-    public partial class NewsCtrl
-    {
-    }
-
-    public partial class ThumbnailControl
-    {
-    }
-
 
 
 }
@@ -741,61 +601,11 @@ namespace BelsaTra.RSControls
 
 
 
-    public partial class DeviceConfigPopup
-    {
-
-        public void ToggleVisibility(BelsaTra.RSControls.WPFComboBox arg1, bool arg2)
-        {
-        }
-        public void ReleaseCapture()
-        {
-        }
-    }
-
     public partial class FileBrowserUserControl
     {
         public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
         {
         }
     }
-
-    public partial class MainWnd
-    {
-    }
-
-    public partial class MoDeviceUserCtrl
-    {
-    }
-
-    public partial class MusicUniverseCanvas
-    {
-
-        public object DataContext { get; set; }
-        public void Reset()
-        {
-        }
-    }
-
-    public partial class MusicUniverseUserControl
-    {
-    }
-
-    public partial class PasteVideoLinkControl
-    {
-    }
-
-    public partial class PinStateSelector
-    {
-        public object DataModel { get; set; }
-    }
-
-    public partial class SearchToolbar_SearchButtons
-    {
-    }
-
-
-
-
-
 
 }

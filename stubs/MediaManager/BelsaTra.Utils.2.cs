@@ -414,28 +414,6 @@ namespace BelsaTra.Utils
         public static bool IsOpen { get; set; }
     }
 
-    public partial class ExportContextMenuHelper
-    {
-
-        public ExportContextMenuHelper(System.Windows.Controls.UserControl arg1)
-        {
-        }
-        public ExportContextMenuHelper()
-        {
-        }
-    }
-
-    public partial class FaviconControl
-    {
-    }
-
-    public partial interface IContextMenuWrapperListener
-    {
-
-        void onMenuItemClicked(ManagedInterfaces.ContextMenuWrapper menu, System.Windows.Controls.MenuItem menuItem);
-        object getMenuDataModel(ManagedInterfaces.ContextMenuWrapper menu);
-    }
-
     public static partial class ImageExtensions
     {
         public static void SetScrollableContent(this System.Windows.Controls.Image source, BelsaTra.RSControls.WPFListViewBase lb)
@@ -454,65 +432,6 @@ namespace BelsaTra.Utils
         {
         }
     }
-
-    public partial class ImprovementsHelperGUI
-    {
-
-        public static object GetStemTypeName(ImproveFiles.StemSplitter.eStemType stemType)
-        {
-            return default;
-        }
-        public static object GetJobIcon(ImproveFiles.JobTypes arg1)
-        {
-            return default;
-        }
-
-        public static object GetLyricsSyncName(object mediaFile, object lyricsForAi)
-        {
-            return default;
-        }
-    }
-
-    public partial class ListOfPlaylistControlInplaceEdit
-    {
-        public ListOfPlaylistControlInplaceEdit()
-        {
-        }
-    }
-
-    public partial class OverviewUserControl
-    {
-
-        public System.Windows.Controls.Control scrollContainer { get; set; }
-        public BelsaTra.Utils.OverviewBusinessLogic BusinessLogic { get; set; }
-
-        public object tracksList { get; set; }
-    }
-
-    public partial class PluginDialogsManager
-    {
-        public static BelsaTra.Utils.PluginDialogsManager Instance { get; set; }
-
-        public BelsaTra.Utils.PluginsViewModel PluginsViewModel { get; set; }
-
-        public void ChangePluginConnectionState(object plugin, object shouldBeConnected, bool arg3, ManagedInterfaces.EnumPluginConnectMode showDialogForSingleLogin, bool arg5)
-        {
-        }
-    }
-
-    public partial class SimplePlayControl
-    {
-        public double Volume { get; set; }
-    }
-
-
-    public partial class PluginsViewModel
-    {
-
-        public BelsaTra.Utils.StateNotifier StateNotifier { get; set; }
-        public BelsaTra.Utils.BusinessLogicBridge BusinessLogicBridge { get; set; }
-    }
-
 
     public partial class BusinessLogicBridge
     {
@@ -549,37 +468,6 @@ namespace BelsaTra.Utils
     }
 
 
-    public partial class ChooseJobUserControl
-    {
-    }
-
-    public partial class CommonPlayListImpl
-    {
-        public static void SetPlayList(BelsaTra.RSControls.WPFListBox jobsListBox, BelsaTra.Utils.CustomPlaylistForListBox arg2)
-        {
-        }
-
-        public static object GetPlayList(object listBox)
-        {
-            return default;
-        }
-    }
-
-    public partial class ConverterTrackViewModel
-    {
-    }
-
-    public partial class CustomPlaylistForListBox
-    {
-
-        public CustomPlaylistForListBox(BelsaTra.RSControls.WPFListBox jobsListBox)
-        {
-        }
-        public CustomPlaylistForListBox()
-        {
-        }
-    }
-
     public partial class FolderBrowserHelper
     {
         public static string GetFolderPC(string text)
@@ -587,64 +475,6 @@ namespace BelsaTra.Utils
             return default;
         }
     }
-
-    public partial class HighSpeedWarningDialog
-    {
-
-        public enum HighSpeedWarningDialogAction
-        {
-        Cancel,
-        }
-        public void ShowWarningDialog(ManagedInterfaces.ILocalPlayerPluginManaged plugin)
-        {
-        }
-
-        public BelsaTra.Utils.HighSpeedWarningDialog.HighSpeedWarningDialogAction ResultAction { get; set; }
-    }
-
-    public partial class MainWnd
-    {
-
-        public BelsaTra.Utils.SecondaryFrameAndTopBar secondaryFrameAndTopBar { get; set; }
-
-        public BelsaTra.Utils.MainFrameAndTopBar mainFrameAndTopBar { get; set; }
-
-        public void buttonMinimize_Click(object sender, System.Windows.RoutedEventArgs e)
-        {
-        }
-
-        public void buttonMaximize_Click(object sender, System.Windows.RoutedEventArgs e)
-        {
-        }
-
-        public void buttonExit_Click(object sender, System.Windows.RoutedEventArgs e)
-        {
-        }
-        public void ShowSecondaryFrame(System.Windows.Controls.UserControl jobFrame)
-        {
-        }
-    }
-
-
-    public partial class VideoFramePicker
-    {
-
-        public double Duration { get; set; }
-
-        public double Time { get; set; }
-
-        public BelsaTra.Utils.ShowDialog ShowDialog()
-        {
-            return default;
-        }
-        public static BelsaTra.Utils.AllowedLengths AllowedLengths { get; set; }
-
-        public System.Threading.Tasks.Task SetVideo(object videoInfo)
-        {
-            return default;
-        }
-    }
-
 
     public partial class AllowedLengths
     {
@@ -672,64 +502,9 @@ namespace BelsaTra.Utils
     }
 
 
-    public partial class BackgroundPageVm
-    {
-        public static BelsaTra.Utils.BackgroundPageVm Instance { get; set; }
-
-        public void UpdateAll()
-        {
-        }
-    }
-
     public partial class BroadcastTabNormalView
     {
         public static void OnVirtualizingPanel_Loaded(object sender)
-        {
-        }
-    }
-
-    public partial class CommandMenuMop
-    {
-
-        public void UpdateMenuItems()
-        {
-        }
-
-        public object menuInfo { get; set; }
-
-        protected virtual void OnRelatedItemsChanged()
-        {
-        }
-        protected virtual System.Collections.Generic.List<object> OnGetRelatedItems(System.Collections.Generic.List<object> value)
-        {
-            return default;
-        }
-
-        public object Location { get; set; }
-
-        public object ViewPtr { get; set; }
-    }
-
-    public partial class CommandMenuMusicArtists
-    {
-        public int Height { get; set; }
-    }
-
-    public partial class EqualizerButton
-    {
-    }
-
-    public partial class MainWnd
-    {
-
-        public System.Windows.FrameworkElement videoPlayerUserControl_MP { get; set; }
-
-        public BelsaTra.Utils.VideoPlayerUserControl_Main videoPlayerUserControl_Main { get; set; }
-
-        public System.Windows.FrameworkElement videoPlayerUserControl_ItemDisplayOnlyMode { get; set; }
-
-        public BelsaTra.Utils.VideoPlayWnd videoPlayWnd { get; set; }
-        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews tabTV, TVPrograms.TVProgramItem tvItem)
         {
         }
     }
@@ -834,122 +609,6 @@ namespace BelsaTra.Utils
     public partial class ArtistInfo3
     {
         public string NormalText { get; set; }
-    }
-
-
-    public partial class EstimatedSizeToStringConverter
-    {
-
-        public string Format { get; set; }
-        public int DecimalPlaces { get; set; }
-    }
-
-    public enum GlobalAction
-    {
-        SearchMusicUniverse,
-        SearchTopArtists,
-        WishMusicUniverse,
-        WishTopArtists,
-        ImportSpotifyPlaylist,
-        SearchArtist,
-        WishArtist,
-        BrowseArtist,
-        RadioStationsArtist,
-        SearchTrack,
-        WishTrack,
-        SearchCompilation,
-        WishCompilation,
-        SaveMusic1,
-        SaveMusic2,
-        SaveVideo1,
-        SaveVideo2,
-        PlayBroadcastItem,
-        ShowBroadcastItem,
-    }
-
-    public partial class JobFrame
-    {
-    }
-
-    public partial class MoDuplicatesDialog
-    {
-        public static void manageDuplicates(string artist, string title, bool arg3)
-        {
-        }
-    }
-
-    public partial class MoImage
-    {
-    }
-
-    public partial class ProblemHelpingDialog
-    {
-
-        public ProblemHelpingDialog(object dataModel)
-        {
-        }
-        public ProblemHelpingDialog()
-        {
-        }
-
-        public void ShowDialog()
-        {
-        }
-    }
-
-    public partial class QueueFilters
-    {
-
-        public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter ResumeAlways { get; set; }
-        public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter Resume { get; set; }
-    }
-
-    public partial class SessionTagsDialog
-    {
-
-        public void SetGenreList(System.Collections.Generic.IEnumerable<string> keys)
-        {
-        }
-
-        public BelsaTra.Utils.TurnOffButton turnOffButton { get; set; }
-
-        public event System.EventHandler<System.ComponentModel.CancelEventArgs> Closing;
-
-        public void ShowDialog()
-        {
-        }
-
-        public bool DialogResult { get; set; }
-
-        public BelsaTra.Utils.ArtistInfo2 Artist { get; set; }
-
-        public BelsaTra.Utils.AlbumInfo3 Album { get; set; }
-
-        public BelsaTra.Utils.Year Year { get; set; }
-
-        public BelsaTra.Utils.GenreCombo genreCombo { get; set; }
-
-        public BelsaTra.Utils.IncrementTracksNumber IncrementTracksNumber { get; set; }
-        public bool turnOff { get; set; }
-    }
-
-    public partial class SessionWindowUtils
-    {
-        public static void SetTopmostWindow(BelsaTra.RSControls.WPFWindow arg1)
-        {
-        }
-    }
-
-    public partial class ShareOnFacebookDialog
-    {
-        public static void ShareRadioStationOrPodcast(Podcast.PodcastItem arg1)
-        {
-        }
-    }
-
-    public partial class SitesFactoryWorkingMode
-    {
-        public static System.Enum DIRECT_DOWNLOADING_ONLY { get; set; }
     }
 
 

@@ -949,10 +949,6 @@ namespace BelsaTra.Utils
         AlreadyExists,
     }
 
-    public partial class FavStarControl
-    {
-    }
-
     public partial class FbLoginDialog
     {
 
@@ -1809,10 +1805,6 @@ namespace BelsaTra.Utils
     public partial class ItemDisplay_SecondLine
     {
         public double ActualHeight { get; set; }
-    }
-
-    public partial class ItemFilterDuplicates
-    {
     }
 
     public enum ItemRecordingState
@@ -2746,37 +2738,6 @@ namespace BelsaTra.Utils
         {
         }
         public OptionsFiltersHelper()
-        {
-        }
-    }
-
-    public partial class OptionsPage
-    {
-
-        public void refreshPages()
-        {
-        }
-
-        public TormeraComponents.EOptionsPages PageType { get; set; }
-
-        public bool IsActive { get; set; }
-
-        public bool pagesCannotBeClosed(out string errMsg)
-        {
-            errMsg = default;
-            return default;
-        }
-
-        public System.Windows.Interop.HwndHost Gui { get; set; }
-
-        public void addMfcPage(BelsaTra.Utils.IOptionsPage newPage)
-        {
-        }
-
-        public OptionsPage(TormeraComponents.EOptionsPages pageType)
-        {
-        }
-        public OptionsPage()
         {
         }
     }
@@ -4803,17 +4764,6 @@ namespace BelsaTra.Utils
     public partial class Folder
     {
         public string Path { get; set; }
-    }
-
-    public partial class FooterModel
-    {
-
-        public ManagedInterfaces.ILocalPlayerPluginManaged PluginUnderInvestigation { get; set; }
-
-        public System.Enum FooterState { get; set; }
-
-        public ManagedInterfaces.ILocalPlayerPluginManaged GlobalPluginUnderInvestigation { get; set; }
-        public System.Enum GlobalFooterState { get; set; }
     }
 
     public static partial class ItemCollectionExtensions

@@ -67,21 +67,4 @@ namespace EncodingProfiles
 
 
 
-    public partial class MetaProfilesMenu
-    {
-
-        public System.Windows.Controls.CheckBox PlacementTarget { get; set; }
-
-        public System.Windows.Controls.Primitives.PlacementMode Placement { get; set; }
-
-        public event System.EventHandler Closed;
-
-        public double Width { get; set; }
-
-        public bool StaysOpen { get; set; }
-        public void OpenMetaProfilesMenu()
-        {
-        }
-    }
-
 }

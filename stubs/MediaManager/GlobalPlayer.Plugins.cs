@@ -2,14 +2,6 @@
 
 namespace GlobalPlayer.Plugins
 {
-    public partial class PluginsViewModel
-    {
-
-        public GlobalPlayer.Plugins.BusinessLogicBridge BusinessLogicBridge { get; set; }
-
-        public bool IsInitialized { get; set; }
-        public GlobalPlayer.Plugins.FooterPluginsViewModel FooterPluginsViewModel { get; set; }
-    }
 
     public partial class BusinessLogicBridge
     {

@@ -2,7 +2,4 @@
 
 namespace GlobalPlayer.Vlc
 {
-    public partial class VlcPlayerCore
-    {
-    }
 }

@@ -353,13 +353,6 @@ namespace GlobalPlayer
         }
     }
 
-    public partial class VideoPlayerUserControl
-    {
-
-        public object Parent { get; set; }
-        public System.Windows.Controls.Grid LinkedSFEPlayerControls { get; set; }
-    }
-
     public partial class CurrentPlayList
     {
 

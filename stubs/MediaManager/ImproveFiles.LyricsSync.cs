@@ -19,8 +19,4 @@ namespace ImproveFiles.LyricsSync
         }
     }
 
-    public partial class LanguagesSwitchUserControl
-    {
-    }
-
 }

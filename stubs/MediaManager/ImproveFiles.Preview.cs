@@ -2,14 +2,6 @@
 
 namespace ImproveFiles.Preview
 {
-    public partial interface IPlayerController
-    {
-
-        void Pause();
-
-        bool IsMuted { get; set; }
-        double Volume { get; set; }
-    }
 
     public partial interface IPreviewBsProvider
     {

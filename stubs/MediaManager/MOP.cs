@@ -1368,22 +1368,6 @@ namespace MOP
     }
 
 
-    public partial interface IMoView
-    {
-
-        System.Windows.FrameworkElement getAdornedElement(System.Windows.RoutedEventArgs e);
-
-        MOP.UVItemViewModel getSelectedItem();
-        MOP.UVItemListViewModel getItems();
-
-        void setSelectedItem(MOP.UVItemViewModel item);
-
-        MOP.UVItemViewModel getUVItemViewModel(System.Windows.RoutedEventArgs e);
-    }
-
-
-
-
     public partial class MiniPlayerBusinessLogic
     {
         public MOP.GetDataModel getDataModel()

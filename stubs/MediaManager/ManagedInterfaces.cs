@@ -970,23 +970,4 @@ namespace ManagedInterfaces
 
 
 
-    public enum AudioSelectionStep
-    {
-        Methods,
-        Sites,
-    }
-
-    public partial class NavigationPaneDropAdornersManager
-    {
-    }
-
-    public partial class NavigationPaneVisualChildsExtractor
-    {
-    }
-
-    public enum VideoSelectionStep
-    {
-        Sites,
-    }
-
 }

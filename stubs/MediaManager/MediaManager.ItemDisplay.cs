@@ -136,21 +136,4 @@ namespace MediaManager.ItemDisplay
     }
 
 
-    public partial class GetItemDisplayLayoutConverter
-    {
-        public static System.Enum GetLayout(MoItemDisplayData itemDisplayData, MediaManager.Model.MediaTypes currentMediaType)
-        {
-            return default;
-        }
-    }
-
-    public partial class MainItemButton
-    {
-
-        public void UpdateMainItemButtonStateWithDelay()
-        {
-        }
-        public Music.MainItemButtonStates MainItemButtonState { get; set; }
-    }
-
 }

@@ -46,8 +46,4 @@ namespace MediaManager.TabMae
     }
 
 
-    public partial class GetMaeMainCategoryTextConverter
-    {
-    }
-
 }

@@ -348,16 +348,4 @@ namespace MediaManager.ViewModel
     }
 
 
-    public partial class FormatItemTimeConverter
-    {
-    }
-
-
-    public partial class PlayListForListBoxOrTreeView
-    {
-        public static void SelectItem(System.Windows.Controls.ListBoxItem item)
-        {
-        }
-    }
-
 }

@@ -583,8 +583,4 @@ namespace MediaManager
     }
 
 
-    public partial class CommandMenuTracks
-    {
-    }
-
 }

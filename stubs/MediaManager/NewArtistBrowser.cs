@@ -94,11 +94,4 @@ namespace NewArtistBrowser
     }
 
 
-    public partial class NewsCtrl
-    {
-        public void init(string arg1, System.Windows.Controls.Grid newsButtonsHost)
-        {
-        }
-    }
-
 }

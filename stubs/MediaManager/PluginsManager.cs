@@ -13,24 +13,6 @@ namespace PluginsManager
         }
     }
 
-    public partial class PluginsViewModel
-    {
-
-        public PluginsManager.StateNotifier StateNotifier { get; set; }
-
-        public System.Action PluginsInitializedAction { get; set; }
-
-        public void Initialize(Wishlist.WishesAndSearchBusinessLogicBase wnsBusLog)
-        {
-        }
-        public bool IsInitialized { get; set; }
-
-        public PluginsManager.BusinessLogicBridge BusinessLogicBridge { get; set; }
-
-        public PluginsManager.FooterPluginsViewModel FooterPluginsViewModel { get; set; }
-    }
-
-
     public partial class StateNotifier
     {
         public void AddListener(System.Action notifyAboutPluginChangedStateAction)

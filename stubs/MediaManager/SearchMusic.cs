@@ -31,11 +31,6 @@ namespace SearchMusic
         void startSearchForArtistOrTrack(string artist, string trackTitle);
     }
 
-    public partial class LegalWarning_MusicWishes
-    {
-        public static object ShowWarningIfNeccessary { get; set; }
-    }
-
     public partial class ListView_AlbumBase
     {
 
@@ -555,21 +550,5 @@ namespace SearchMusic
     }
 
 
-
-    public partial class SearchDownloadQualitySelectionViewModel
-    {
-        public System.Collections.Generic.List<object> GetQualityItemList(BelsaTra.Utils.AlternativeQualityFormatList list)
-        {
-            return default;
-        }
-
-        public SearchDownloadQualitySelectionViewModel(object arg1)
-        {
-        }
-
-        public SearchDownloadQualitySelectionViewModel()
-        {
-        }
-    }
 
 }

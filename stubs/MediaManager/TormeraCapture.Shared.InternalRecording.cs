@@ -86,19 +86,6 @@ namespace TormeraCapture.Shared.InternalRecording
     }
 
 
-    public partial class CaptureAudioHistoryItem
-    {
-
-        public bool ShowItemsInTableView { get; set; }
-        public bool IsQueuedItem { get; set; }
-    }
-
-    public partial class CaptureVideoHistoryItem
-    {
-        public TormeraCapture.Shared.InternalRecording.TabInfo5 Tab { get; set; }
-    }
-
-
     public partial class TabInfo5
     {
     }

@@ -2,14 +2,4 @@
 
 namespace TormeraCapture.Shared.ToolBar
 {
-    public partial class CaptureToolBarViewModel
-    {
-
-        public virtual void UpdateToolBar()
-        {
-        }
-
-        public virtual TormeraCapture.CaptureVideoDataModelBase VideoDataModel { get; set; }
-        public virtual Capture.ICaptureAudioDataModel AudioDataModel { get; set; }
-    }
 }

@@ -312,19 +312,4 @@ namespace TormeraComponents.AutoRipContext
 
 
 
-    public partial class DlgRipListSettings
-    {
-
-        public DlgRipListSettings(TormeraComponents.AutoRipContext.RTBusinessLogic businessLogic, object arg2)
-        {
-        }
-        public DlgRipListSettings()
-        {
-        }
-
-        public void ShowDialog()
-        {
-        }
-    }
-
 }

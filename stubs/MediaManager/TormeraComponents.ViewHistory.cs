@@ -153,9 +153,4 @@ namespace TormeraComponents.ViewHistory
 
 
 
-    public partial class OptionsHistoryItem
-    {
-        public string PageTitle { get; set; }
-    }
-
 }

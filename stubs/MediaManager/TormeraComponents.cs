@@ -2099,41 +2099,10 @@ namespace TormeraComponents
     }
 
 
-    public partial class FavorItemFilter
-    {
-        public static object GetUid(object value)
-        {
-            return default;
-        }
-    }
-
-
-    public partial class AreYouSatisfiedWithSearchResults
-    {
-
-        public enum UserChoice
-        {
-        UserPlugins,
-        }
-        public void ShowDialog()
-        {
-        }
-
-        public TormeraComponents.AreYouSatisfiedWithSearchResults.UserChoice ButtonClicked { get; set; }
-    }
-
     public partial interface ITormeraAction
     {
     }
 
-
-    public partial class EditStylesWindow
-    {
-        public static bool ConfirmDeleteItems(object count)
-        {
-            return default;
-        }
-    }
 
     public partial class GlobalMenuFavoritesHelper
     {
@@ -2154,21 +2123,5 @@ namespace TormeraComponents
     }
 
 
-
-    public partial class ShareOnFacebookDialog
-    {
-        public static void ShareRadioStationOrPodcast(object arg1)
-        {
-        }
-    }
-
-
-
-    public partial class WishHelper
-    {
-        public static void RegisterWishCommands(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1)
-        {
-        }
-    }
 
 }

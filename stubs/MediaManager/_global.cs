@@ -82,13 +82,6 @@
         }
     }
 
-    public partial class CaptureAudioBaseViewModel
-    {
-
-        public InternalRecording InternalRecording { get; set; }
-        public CaptureDataModel CaptureDataModel { get; set; }
-    }
-
     public enum CaptureRecordingMode
     {
         DownloadingQueue,
@@ -1076,12 +1069,6 @@
     }
 
 
-    public partial class CommandMenuMusicTracks : System.Windows.Controls.ItemsControl
-    {
-        public object musicTracksPlayStopCommandMenuItem { get; set; }
-    }
-
-
     public partial class BroadcastTabNormalView : System.Windows.Controls.Control
     {
 
@@ -1139,29 +1126,6 @@
         public static double widthOfLeftSideColumnIncludingMargin { get; set; }
     }
 
-
-
-    public partial class PreBuyNow
-    {
-
-        public System.Windows.Window Owner { get; set; }
-
-        public PreBuyNow(Dialog_API.PreBuyNowFeatureTexts featureTexts)
-        {
-        }
-
-        public bool? ShowDialog()
-        {
-            return default;
-        }
-
-        public PreBuyNow(string caption, string mainInstruction, string description, string linkText, string urlHyperlink, string textButtonOK, string textButtonCancel)
-        {
-        }
-        public PreBuyNow()
-        {
-        }
-    }
 
 
     public partial class ShowDialog
