@@ -69,7 +69,7 @@ namespace CytaRo
                 // Title
                 if(TormeraComponents.TormeraInfo.Instance.IsDvdNextVersion)
                 {
-                    Title = string.Format(Utils.GUIUtils.GetStringResource("Video_Player_Name_DVDNext"), TormeraComponents.MainWndStatus.Instance.AppNameForGui);
+                    Title = string.Format(BelsaTra.Utils.GUIUtils.GetStringResource("Video_Player_Name_DVDNext"), TormeraComponents.MainWndStatus.Instance.AppNameForGui);
                 }
                 else
                 {

@@ -446,7 +446,7 @@ namespace BelsaTra.Utils
     public partial class ChromeCorrectionHelper
     {
 
-        public static void SetWindowPosition(TormeraComponents.MainWndBase arg1, System.Windows.Rect newPos)
+        public static void SetWindowPosition(System.Windows.Window arg1, System.Windows.Rect newPos)
         {
         }
 
@@ -459,11 +459,11 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Rect GetWndRect(TormeraComponents.MainWndBase arg1)
+        public static System.Windows.Rect GetWndRect(System.Windows.Window arg1)
         {
             return default;
         }
-        public static void Fix(TormeraComponents.MainWndBase arg1)
+        public static void Fix(System.Windows.Window arg1)
         {
         }
     }
@@ -1100,9 +1100,9 @@ namespace BelsaTra.Utils
     public partial class FramesManager
     {
 
-        public System.Threading.Tasks.Task GetFrameAsync(double time, double tolerance, System.Threading.CancellationToken token)
+        public System.Threading.Tasks.Task<string> GetFrameAsync(double time, double tolerance, System.Threading.CancellationToken token)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult<string>(null);
         }
 
         public bool IsInitialized { get; set; }
@@ -4354,7 +4354,7 @@ namespace BelsaTra.Utils
 
     public partial class WM
     {
-        public static object GETMINMAXINFO { get; set; }
+        public const int GETMINMAXINFO = 0x0024;
     }
 
     public partial class WPFPopupUtils

@@ -433,3 +433,89 @@ namespace BelsaTra.Utils
             => resources != null && resources.Contains(key) ? resources[key] : defaultValue;
     }
 }
+
+namespace TormeraComponents.FileEditor.Video
+{
+    public partial class SimpleFramesViewer
+    {
+        public BelsaTra.Utils.FramesManager FramesManager { get; } = new BelsaTra.Utils.FramesManager();
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class DelayHelper
+    {
+        public static void DelayFirstCall(int milliseconds, System.Action action)
+        {
+        }
+    }
+}
+
+namespace TormeraCapture
+{
+    public partial class LogHelper
+    {
+        public static void Error(string message, System.Exception exception)
+        {
+        }
+    }
+}
+
+namespace ManagedConfig
+{
+    public partial class PlayerConfig : System.ComponentModel.INotifyPropertyChanged
+    {
+        public enum SubtitlePositions
+        {
+            TopLeft,
+            TopCenter,
+            TopRight,
+            MiddleLeft,
+            Middle,
+            MiddleRight,
+            BottomLeft,
+            Bottom,
+            BottomRight,
+            Top,
+            Left,
+            Center,
+            Right,
+        }
+
+        public enum SubtitleSizes
+        {
+            Small,
+            Medium,
+            Large,
+        }
+
+        public static PlayerConfig Instance { get; } = new PlayerConfig();
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        private SubtitlePositions subtitlePosition = SubtitlePositions.Bottom;
+        public SubtitlePositions SubtitlePosition
+        {
+            get => subtitlePosition;
+            set { subtitlePosition = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(SubtitlePosition))); }
+        }
+
+        private SubtitleSizes subtitleSize = SubtitleSizes.Medium;
+        public SubtitleSizes SubtitleSize
+        {
+            get => subtitleSize;
+            set { subtitleSize = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(SubtitleSize))); }
+        }
+    }
+}
+
+namespace TormeraBase.Progress
+{
+    public partial class ProgressCollection
+    {
+        public ProgressCollection(ProgressStateSource stateSource)
+        {
+        }
+    }
+}
