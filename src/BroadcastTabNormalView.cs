@@ -183,9 +183,9 @@ namespace CytaRo
 					{
 						TormeraConcept.setNewTormeraConcept((parameter as BroadcastItem).getTormeraConcept());
 					}
-					else if (parameter is AutoRipContext.RTStreamItem)
+					else if (parameter is TormeraComponents.AutoRipContext.RTStreamItem)
 					{
-						TormeraConcept.setNewTormeraConcept(new TormeraConcept_RadioStation(parameter as AutoRipContext.RTStreamItem));
+						TormeraConcept.setNewTormeraConcept(new TormeraConcept_RadioStation(parameter as TormeraComponents.AutoRipContext.RTStreamItem));
 					}
 					else
 					{

@@ -4,7 +4,7 @@ using MediaManager.TabCloud;
 using MediaManager.TabMae;
 using MediaManager.ViewModel;
 using BelsaTra;
-using BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines;
+using static BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines;
 using BelsaTra.Utils;
 using System.Collections.Generic;
 using System.Windows;

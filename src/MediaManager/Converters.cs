@@ -7,7 +7,7 @@ using BelsaTra.Utils;
 using MediaManager.Model;
 using BelsaTra.RSControls;
 using MediaManager.TabPlaylists;
-using BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines;
+using static BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines;
 using System.Windows;
 using System.Windows.Markup;
 using MediaManager;

@@ -12,7 +12,7 @@ using MediaManager.TabMusic;
 using MediaManager.TabPlaylists;
 using MediaManager.ViewModel;
 using BelsaTra.RSControls;
-using BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines;
+using static BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines;
 using BelsaTra.Utils;
 using System;
 using System.Collections.Generic;

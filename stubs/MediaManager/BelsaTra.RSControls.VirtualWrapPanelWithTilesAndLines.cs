@@ -1,9 +1,32 @@
 // Stand-in for the product's MediaManager library: only the members that this program uses.
 
-namespace BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines
+namespace BelsaTra.RSControls
 {
-    public enum ItemType
+    /// <summary>
+    /// Plain stand-in for the library's tiles-and-lines virtualizing panel (a library control,
+    /// not rebuilt): it lays nothing out itself.
+    /// </summary>
+    public partial class VirtualWrapPanelWithTilesAndLines : System.Windows.Controls.VirtualizingPanel
     {
-        WrapItem,
+        public enum ItemType
+        {
+            WrapItem,
+            Tile,
+            Line,
+        }
+
+        public double TileWidth { get; set; }
+
+        private bool doNotComputeSizeOfItems;
+
+        public void setDoNOTcomputeSizeOfItems(bool value, string reason)
+        {
+            doNotComputeSizeOfItems = value;
+        }
+
+        protected virtual ItemType getItemType(object obj)
+        {
+            return ItemType.Tile;
+        }
     }
 }

@@ -382,9 +382,9 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public object DisableComputeItemsSizeOnResize { get; set; }
+        public bool DisableComputeItemsSizeOnResize { get; set; }
 
-        public object CurrentTilesItemsPanel { get; set; }
+        public BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines CurrentTilesItemsPanel { get; set; }
     }
 
     public partial class BrowserHelper

@@ -1182,7 +1182,7 @@ namespace TormeraComponents
 
         public static TormeraComponents.TormeraConcept CurrentTormeraConcept { get; set; }
 
-        public static void setNewTormeraConcept(TormeraComponents.TormeraConcept_SearchTerm arg1)
+        public static void setNewTormeraConcept(TormeraComponents.TormeraConcept arg1)
         {
         }
         public static void resetCurrentTormeraConcept()
@@ -1194,7 +1194,7 @@ namespace TormeraComponents
         public TormeraComponents.ConceptTypes ConceptType { get; set; }
     }
 
-    public partial class TormeraConcept_RadioStation
+    public partial class TormeraConcept_RadioStation : TormeraConcept
     {
 
         public TormeraConcept_RadioStation(TormeraComponents.AutoRipContext.RTStreamItem arg1)
@@ -1205,11 +1205,13 @@ namespace TormeraComponents
         }
     }
 
-    public partial class TormeraConcept_SearchTerm
+    public partial class TormeraConcept_SearchTerm : TormeraConcept
     {
+        public string SearchTerm { get; set; }
 
         public TormeraConcept_SearchTerm(string currentText)
         {
+            SearchTerm = currentText;
         }
         public TormeraConcept_SearchTerm()
         {
