@@ -185,7 +185,7 @@ namespace Podcast
     }
 
 
-    public partial class DataModelInfo10
+    public partial class DataModelInfo10 : BelsaTra.Utils.BroadcastViewDataModel
     {
 
         public Podcast.PodcastDetailView_Podcast PodcastDetailView_Podcast { get; set; }

@@ -488,7 +488,7 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class WPFReorderableListBox : System.Windows.Controls.ListBox
+    public partial class WPFReorderableListBox : WPFListBox
     {
     }
 
