@@ -306,3 +306,10 @@ namespace ConverterItems
     }
 }
 
+
+namespace Dashboard
+{
+    public partial class GlobalTrackItem : GlobalPlayer.PlayableItem
+    {
+    }
+}
