@@ -759,10 +759,6 @@ namespace BelsaTra.RSControls
         }
     }
 
-    public partial class MainWnd
-    {
-    }
-
     public partial class MoDeviceUserCtrl
     {
     }

@@ -313,3 +313,16 @@ namespace Dashboard
     {
     }
 }
+
+namespace TormeraComponents
+{
+    public partial class CommandMenuTV
+    {
+        public ManagedInterfaces.TVProgramsBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public partial class TVProgramsDataModel
+    {
+        public object ProgramDetailsView_ProgramUID { get; set; }
+    }
+}
