@@ -306,3 +306,23 @@ namespace ConverterItems
     }
 }
 
+
+namespace Dashboard
+{
+    public partial class GlobalTrackItem : GlobalPlayer.PlayableItem
+    {
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class CommandMenuTV
+    {
+        public ManagedInterfaces.TVProgramsBusinessLogic BusinessLogic { get; set; }
+    }
+
+    public partial class TVProgramsDataModel
+    {
+        public object ProgramDetailsView_ProgramUID { get; set; }
+    }
+}
