@@ -410,3 +410,21 @@ namespace ManagedInterfaces
         public void NavigatingUrlChanged(string url) { }
     }
 }
+
+namespace MOP
+{
+    public partial class MoTabViewModel
+    {
+        public MOP.ImportExport ImportExport { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class MoDuplicatesDialog
+    {
+        public static void manageDuplicates(MOP.UVItemViewModel itemVM)
+        {
+        }
+    }
+}
