@@ -24,7 +24,7 @@ namespace CytaRo
   /// </summary>
   public abstract class PlayListForListBoxOrTreeView : CommonPlayListImpl
   {
-    public PlayListForListBoxOrTreeView(ItemsControl selector) : this("", "", selector, (ICustomLivePlayer) MediaManager.Player.CustomLivePlayer.Instance)
+    public PlayListForListBoxOrTreeView(ItemsControl selector) : this("", "", selector, (ICustomLivePlayer) global::MediaManager.Player.CustomLivePlayer.Instance)
     {
     }
 
@@ -38,7 +38,7 @@ namespace CytaRo
     /// </summary>
     public PlayListForListBoxOrTreeView(string name, string multiSelectionSummaryTextKey, ItemsControl itemsControl, ICustomLivePlayer customLivePlayer = null) : base(name)
     {
-      this.customLivePlayer = customLivePlayer ?? MediaManager.Player.CustomLivePlayer.Instance;
+      this.customLivePlayer = customLivePlayer ?? global::MediaManager.Player.CustomLivePlayer.Instance;
       this.multiSelectionSummaryTextKey = multiSelectionSummaryTextKey;
       InitPlayList(itemsControl);
     }
@@ -183,7 +183,7 @@ namespace CytaRo
       {
         // We may reach here within the GenerateStatus so we are not sure if the function will work         
         // We use delay to wait for GenerateStatus to complete
-        DelayHelper.Delay(100, () => tryPlayFirstItem());
+        global::TormeraComponents.Utils.DelayHelper.Delay(100, () => tryPlayFirstItem());
       }
 
       bool tryPlayFirstItem()
@@ -251,11 +251,9 @@ namespace CytaRo
       var rv = false;
       if (!listBoxItem.IsSelected)
       {
-        if (listBox.SelectionMode != SelectionMode.None)
-        {
-          listBox.SelectedItems.Clear();
-          listBoxItem.IsSelected = true;
-        }
+        // A WPF ListBox has no selection mode without selection, so the item is always selected.
+        listBox.SelectedItems.Clear();
+        listBoxItem.IsSelected = true;
         rv = true;
       }
 

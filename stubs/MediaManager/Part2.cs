@@ -428,3 +428,10 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace MediaManager.ItemDisplay
+{
+    public partial class MultiMediaItemDisplayData : SolneTor.ItemDisplayData
+    {
+    }
+}

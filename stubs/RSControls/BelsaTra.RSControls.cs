@@ -576,7 +576,7 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class WPFTreeViewMultiSelect : System.Windows.Controls.Control
+    public partial class WPFTreeViewMultiSelect : System.Windows.Controls.ItemsControl
     {
 
         public event System.EventHandler SelectionChanged;
@@ -661,9 +661,8 @@ namespace BelsaTra.RSControls
         }
     }
 
-    public partial class SelectedItemsInfo
+    public partial class SelectedItemsInfo : System.Collections.ArrayList
     {
-        public int Count { get; set; }
     }
 
     public partial class TextBoxGrayed
