@@ -11,6 +11,7 @@ using MediaManager.Player;
 using MediaManager.TabPlaylists;
 using MediaManager.ViewModel;
 using BelsaTra.RSControls;
+using BelsaTra.Utils;
 using Action = System.Action;
 
 namespace CytaRo.MediaManager;

@@ -555,10 +555,6 @@ namespace BelsaTra.Utils
 
     public partial class CommonPlayListImpl
     {
-        public static void SetPlayList(BelsaTra.RSControls.WPFListBox jobsListBox, BelsaTra.Utils.CustomPlaylistForListBox arg2)
-        {
-        }
-
         public static object GetPlayList(object listBox)
         {
             return default;
@@ -567,17 +563,6 @@ namespace BelsaTra.Utils
 
     public partial class ConverterTrackViewModel
     {
-    }
-
-    public partial class CustomPlaylistForListBox
-    {
-
-        public CustomPlaylistForListBox(BelsaTra.RSControls.WPFListBox jobsListBox)
-        {
-        }
-        public CustomPlaylistForListBox()
-        {
-        }
     }
 
     public partial class FolderBrowserHelper

@@ -23,10 +23,8 @@ namespace MediaManager.ItemDisplay
         public System.Collections.Generic.IEnumerable<object> Tracks { get; set; }
     }
 
-    public partial interface ICustomItemDisplayDataProvider
+    public partial interface ICustomItemDisplayDataProvider : MediaManager.ViewModel.IFilesProvider
     {
-
-        System.Collections.Generic.IEnumerable<object> Files { get; set; }
         SolneTor.ItemDisplayData getDisplayItem();
     }
 

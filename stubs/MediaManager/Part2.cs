@@ -435,3 +435,22 @@ namespace MediaManager.ItemDisplay
     {
     }
 }
+
+namespace MediaManager.ItemDisplay
+{
+    public partial class ItemDisplayFactory
+    {
+        public static SolneTor.ItemDisplayData New(System.Collections.Generic.IEnumerable<FileVm> files)
+        {
+            return new MultiMediaItemDisplayData(files);
+        }
+    }
+}
+
+public partial class FileVm
+{
+    public virtual SolneTor.ItemDisplayData getDisplayItem()
+    {
+        return default;
+    }
+}
