@@ -410,3 +410,47 @@ namespace ManagedInterfaces
         public void NavigatingUrlChanged(string url) { }
     }
 }
+
+namespace MOP
+{
+    public partial class MoTabViewModel
+    {
+        public MOP.ImportExport ImportExport { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class MoDuplicatesDialog
+    {
+        public static void manageDuplicates(MOP.UVItemViewModel itemVM)
+        {
+        }
+    }
+}
+
+namespace MediaManager.ItemDisplay
+{
+    public partial class MultiMediaItemDisplayData : SolneTor.ItemDisplayData
+    {
+    }
+}
+
+namespace MediaManager.ItemDisplay
+{
+    public partial class ItemDisplayFactory
+    {
+        public static SolneTor.ItemDisplayData New(System.Collections.Generic.IEnumerable<FileVm> files)
+        {
+            return new MultiMediaItemDisplayData(files);
+        }
+    }
+}
+
+public partial class FileVm
+{
+    public virtual SolneTor.ItemDisplayData getDisplayItem()
+    {
+        return default;
+    }
+}
