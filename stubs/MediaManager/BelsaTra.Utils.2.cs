@@ -502,13 +502,6 @@ namespace BelsaTra.Utils
     }
 
 
-    public partial class BroadcastTabNormalView
-    {
-        public static void OnVirtualizingPanel_Loaded(object sender)
-        {
-        }
-    }
-
     public partial class MoImageWithBackground
     {
     }

@@ -1798,15 +1798,6 @@ namespace BelsaTra.Utils
         public bool IsFullscreenActivated { get; set; }
     }
 
-    public partial class ItemDisplay_NoSelection
-    {
-    }
-
-    public partial class ItemDisplay_SecondLine
-    {
-        public double ActualHeight { get; set; }
-    }
-
     public enum ItemRecordingState
     {
         Starting,

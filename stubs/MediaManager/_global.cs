@@ -1069,65 +1069,6 @@
     }
 
 
-    public partial class BroadcastTabNormalView : System.Windows.Controls.Control
-    {
-
-        public void pinUnpin(bool arg1, bool isCurrentViewUnpinned)
-        {
-        }
-
-        public object getCurrentTilesItemsPanel()
-        {
-            return default;
-        }
-
-        protected virtual bool recalculateCurrentRowTilesCount()
-        {
-            return default;
-        }
-
-        public virtual void onTabActivated(bool active)
-        {
-        }
-
-        protected virtual bool IsViewInitialized { get; set; }
-
-        public void navigateHome()
-        {
-        }
-
-        public void requestToServer(ServerRequestType sRT_Navigate, TVPrograms.TVProgramItem tvProgramItem)
-        {
-        }
-
-        public TormeraComponents.TVProgramsDataModel broadcastDataModel { get; set; }
-
-        public void initBroadcastTab(BelsaTra.RSControls.WPFInfoTextBox searchControl, BelsaTra.RSControls.WPFListBox listBoxTVPrograms, int arg3)
-        {
-        }
-
-        public virtual void navigateToItemOnTabActivation(object item)
-        {
-        }
-
-        protected virtual bool isCurrentTilesModeWithoutLeftSide()
-        {
-            return default;
-        }
-
-        protected virtual double getListBoxParentActualWidth()
-        {
-            return default;
-        }
-
-        protected virtual void doServerRequest(ServerRequestType requestType, object parameter)
-        {
-        }
-        public static double widthOfLeftSideColumnIncludingMargin { get; set; }
-    }
-
-
-
     public partial class ShowDialog
     {
     }
