@@ -31,6 +31,8 @@ using System.Windows;
 
 namespace CytaRo
 {
+    using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
+
     public class ImprovementsHelperGUI
     {
         private ITormeraAction ledAction;

@@ -455,24 +455,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ImprovementsHelperGUI
-    {
-
-        public static object GetStemTypeName(ImproveFiles.StemSplitter.eStemType stemType)
-        {
-            return default;
-        }
-        public static object GetJobIcon(ImproveFiles.JobTypes arg1)
-        {
-            return default;
-        }
-
-        public static object GetLyricsSyncName(object mediaFile, object lyricsForAi)
-        {
-            return default;
-        }
-    }
-
     public partial class ListOfPlaylistControlInplaceEdit
     {
         public ListOfPlaylistControlInplaceEdit()
@@ -637,7 +619,7 @@ namespace BelsaTra.Utils
         {
             return default;
         }
-        public static BelsaTra.Utils.AllowedLengths AllowedLengths { get; set; }
+        public static System.Collections.Generic.List<double> AllowedLengths { get; set; } = new System.Collections.Generic.List<double>();
 
         public System.Threading.Tasks.Task SetVideo(object videoInfo)
         {
@@ -865,10 +847,6 @@ namespace BelsaTra.Utils
         SaveVideo2,
         PlayBroadcastItem,
         ShowBroadcastItem,
-    }
-
-    public partial class JobFrame
-    {
     }
 
     public partial class MoDuplicatesDialog

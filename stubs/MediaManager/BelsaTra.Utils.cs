@@ -1020,7 +1020,7 @@ namespace BelsaTra.Utils
     public partial class FileCollectionChangedEventArgs : System.EventArgs
     {
 
-        public BelsaTra.Utils.FilesInfo Files { get; set; }
+        public System.Collections.Generic.IEnumerable<MediaFile> Files { get; set; } = new MediaFile[0];
         public bool AddedOrRemoved { get; set; }
     }
 

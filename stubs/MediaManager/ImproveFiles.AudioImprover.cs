@@ -4,7 +4,7 @@ namespace ImproveFiles.AudioImprover
 {
     public partial class AddAudiobookItemToImproveMessage
     {
-        public ImproveFiles.AudioImprover.FilePaths FilePaths { get; set; }
+        public string[] FilePaths { get; set; } = new string[0];
     }
 
     public partial class AudioParamsEditorBs

@@ -11,7 +11,7 @@ namespace ImproveFiles.Convert
 
     public partial class ImproverParams
     {
-        public object ProfileName { get; set; }
+        public string ProfileName { get; set; }
     }
 
     public partial class ParentBs

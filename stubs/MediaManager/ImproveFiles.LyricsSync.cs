@@ -8,7 +8,7 @@ namespace ImproveFiles.LyricsSync
 
     public partial class LyricsSyncDisplayName
     {
-        public static string GetName(MediaFile mediaFile, string lyrics)
+        public static string GetName(MediaFile mediaFile, string lyrics = null)
         {
             return default;
         }

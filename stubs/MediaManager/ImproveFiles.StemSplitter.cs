@@ -4,7 +4,7 @@ namespace ImproveFiles.StemSplitter
 {
     public partial class ImproverParams
     {
-        public ImproveFiles.StemSplitter.StemTypes StemTypes { get; set; }
+        public System.Collections.Generic.Dictionary<ImproveFiles.StemSplitter.eStemType, bool> StemTypes { get; set; } = new System.Collections.Generic.Dictionary<ImproveFiles.StemSplitter.eStemType, bool>();
     }
 
     public partial class ImproverParamsOneStem

@@ -24,13 +24,6 @@ namespace ImproveFiles.TestJob
         ImproveQuality,
     }
 
-    public partial class JobFactory
-    {
-        public static ImproveFiles.ImprovementJobParent Create(ImproveFiles.ImprovementJobParent jobParent)
-        {
-            return default;
-        }
-    }
 
     public partial class ParameterWrapper
     {

@@ -8,7 +8,7 @@ namespace ImproveFiles.UpscaleVideo
 
         public object PluginId { get; set; }
 
-        public object Height { get; set; }
+        public int Height { get; set; }
     }
 
     public partial class ParamsEditorBs
@@ -33,7 +33,11 @@ namespace ImproveFiles.UpscaleVideo
     {
 
         public ImproveFiles.UpscaleVideo.SizeInfo Size { get; set; }
-        public static ImproveFiles.UpscaleVideo.StandardResolutions StandardResolutions { get; set; }
+        public static System.Collections.Generic.List<VideoResolution> StandardResolutions { get; set; } = new System.Collections.Generic.List<VideoResolution>();
+
+        public int Height { get; set; }
+
+        public string Name { get; set; }
     }
 
     public partial class SizeInfo

@@ -13,11 +13,11 @@ namespace ImproveFiles
 
         public bool OpenChooseWindow { get; set; }
 
-        public ImproveFiles.FilePathsInfo FilePaths { get; set; }
+        public string[] FilePaths { get; set; } = new string[0];
 
-        public ImproveFiles.MediaFiles MediaFiles { get; set; }
+        public MediaFileVm[] MediaFiles { get; set; } = new MediaFileVm[0];
 
-        public ImproveFiles.JobParents JobParents { get; set; }
+        public ImproveFiles.ImprovementJobParent[] JobParents { get; set; } = new ImproveFiles.ImprovementJobParent[0];
 
         public AddFilesToImproveMessage(bool openChooseWindow, bool arg2, string[] files, object arg4)
         {
@@ -33,7 +33,7 @@ namespace ImproveFiles
 
     public partial class Defaults
     {
-        public static ImproveFiles.AllAudioParams AllAudioParams { get; set; }
+        public static System.Collections.Generic.List<ImproveFiles.IImproverParams> AllAudioParams { get; set; } = new System.Collections.Generic.List<ImproveFiles.IImproverParams>();
 
         public static ImproveFiles.IImproverParams GetParams(ImproveFiles.JobTypes convertToAudio)
         {
@@ -61,12 +61,12 @@ namespace ImproveFiles
     public partial class IImproveFilesBs
     {
 
-        public System.Threading.Tasks.Task AddOrChangeJobs(System.Collections.Generic.List<ImproveFiles.ImprovementJobParent> jobList, System.Collections.Generic.List<ImproveFiles.IImproverParams> arg2)
+        public System.Threading.Tasks.Task AddOrChangeJobs(System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> jobList, System.Collections.Generic.IEnumerable<ImproveFiles.IImproverParams> arg2)
         {
             return default;
         }
 
-        public System.Threading.Tasks.Task DeleteJobs(ImproveFiles.ImprovementJobParent[] arg1, bool deleteSourceFiles)
+        public System.Threading.Tasks.Task DeleteJobs(System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> arg1, bool deleteSourceFiles)
         {
             return default;
         }
@@ -78,7 +78,7 @@ namespace ImproveFiles
         }
         public static ImproveFiles.IImproveFilesBs Instance { get; set; }
 
-        public System.Threading.Tasks.Task StartImprovementJobDirectly(ImproveFiles.ImprovementJobParent arg1, BelsaTra.Utils.ToList jobParams)
+        public System.Threading.Tasks.Task StartImprovementJobDirectly(ImproveFiles.ImprovementJobParent arg1, System.Collections.Generic.IEnumerable<ImproveFiles.IImproverParams> jobParams)
         {
             return default;
         }
@@ -424,7 +424,7 @@ namespace ImproveFiles
         public string FilePath { get; set; }
 
         public ImproveFiles.MediaFileInfo MediaFile { get; set; }
-        public ImproveFiles.FileExtension FileExtension { get; set; }
+        public string FileExtension { get; set; }
     }
 
     public partial class StartQueueCommand
@@ -458,7 +458,7 @@ namespace ImproveFiles
         public DeviceVm? Device { get; set; }
 
         public bool Overwrite { get; set; }
-        public object MediaFile { get; set; }
+        public ImproveFiles.MediaFileInfo MediaFile { get; set; }
     }
 
     public partial class Vm
@@ -467,7 +467,7 @@ namespace ImproveFiles
         public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; }
 
 
-        public ImproveFiles.AllJobParents AllJobParents { get; set; }
+        public System.Collections.Generic.List<ImproveFiles.ImprovementJobParent> AllJobParents { get; set; } = new System.Collections.Generic.List<ImproveFiles.ImprovementJobParent>();
 
         public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
 

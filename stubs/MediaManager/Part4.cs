@@ -77,6 +77,11 @@ namespace ImproveFiles
             return false;
         }
 
+        public static ImproveFiles.TestJob.JobCategories GetCategory(this JobTypes type)
+        {
+            return type == JobTypes.TestJob ? ImproveFiles.TestJob.JobCategories.Debug : ImproveFiles.TestJob.JobCategories.ImproveQuality;
+        }
+
         public static bool IsVideo(this JobTypes type)
         {
             return type == JobTypes.UpscaleVideo || type == JobTypes.MultiplyFps || type == JobTypes.VideoImprover
@@ -406,6 +411,68 @@ namespace MediaManager
     public static partial class LogHelper
     {
         public static void Info(string message, System.Exception exception)
+        {
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class JobsViewVm
+    {
+        public System.Collections.Generic.List<ImproveFiles.IImproverParams> AllParams { get; set; } = new System.Collections.Generic.List<ImproveFiles.IImproverParams>();
+
+        public ImproveFiles.IImproverParams DefaultParams { get; set; }
+
+        public System.Collections.ObjectModel.ObservableCollection<ImproveFiles.ImprovementJobParent> ImprovementJobs => LocalJobs;
+
+        public ObservableList<ImproveFiles.ImprovementJobParent> SelectedJobs { get; } = new ObservableList<ImproveFiles.ImprovementJobParent>();
+    }
+}
+
+namespace ImproveFiles
+{
+    public partial class JobFactory
+    {
+        public static ImprovementJobParent Create(MediaFileVm mediaFile)
+        {
+            return Create(mediaFile?.Entity?.Path as string);
+        }
+
+        public static ImprovementJobParent Create(ImprovementJobParent jobParent)
+        {
+            return Create(jobParent?.Source?.FilePath);
+        }
+
+        public static ImprovementJobParent Create(string filePath)
+        {
+            return new ImprovementJobParent { Source = new Source { FilePath = filePath, FileExtension = System.IO.Path.GetExtension(filePath ?? string.Empty) } };
+        }
+    }
+
+    public partial class Vm
+    {
+        public bool IsAudiobookRippingMode { get; set; }
+    }
+}
+
+namespace ImproveFiles.LyricsSync
+{
+    public partial class LyricsSyncDisplayName
+    {
+        public static string GetName(System.Collections.Generic.IEnumerable<MediaFile> mediaFiles)
+        {
+            return default;
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class JobFrame
+    {
+        // Stands in for the program's own JobFrame (src/JobFrame.xaml.cs) until that view compiles.
+        public static void Show(object vm)
         {
         }
     }

@@ -115,6 +115,7 @@ namespace TaskDialogInterop
         OK,
         RetryCancel,
         OkCancel,
+        Buy_Full_version,
         None,
     }
 
@@ -134,6 +135,8 @@ namespace TaskDialogInterop
         public string Content { get; set; }
 
         public string MainInstruction { get; set; }
+
+        public string SecondaryInstruction { get; set; }
 
         public bool AllowDialogCancellation { get; set; }
 

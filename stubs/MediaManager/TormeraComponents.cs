@@ -1707,7 +1707,7 @@ namespace TormeraComponents
     {
         public static object PUSH_TO_ALL_FEATURES { get; set; }
 
-        public static object VIDEOEDITOR_BENEFIT_IMPROVE_FILES { get; set; }
+        public static preBuyNowFeatures VIDEOEDITOR_BENEFIT_IMPROVE_FILES { get; } = new preBuyNowFeatures();
     }
 
     public partial class AlbumList
