@@ -258,7 +258,6 @@ namespace ImproveFiles
         VideoClone,
         Video,
         Upscale,
-        IsAiFeature,
         LoudnessMeter,
     }
 

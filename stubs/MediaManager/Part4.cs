@@ -82,6 +82,12 @@ namespace ImproveFiles
             return type == JobTypes.TestJob ? ImproveFiles.TestJob.JobCategories.Debug : ImproveFiles.TestJob.JobCategories.ImproveQuality;
         }
 
+        /// <summary>The stand-in counts the video improvers and the AI lyrics sync as AI features.</summary>
+        public static bool IsAiFeature(this JobTypes type)
+        {
+            return type.IsVideo() || type == JobTypes.LyricsSyncAI;
+        }
+
         public static bool IsVideo(this JobTypes type)
         {
             return type == JobTypes.UpscaleVideo || type == JobTypes.MultiplyFps || type == JobTypes.VideoImprover
