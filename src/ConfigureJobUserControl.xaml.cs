@@ -13,6 +13,8 @@ using BelsaTra.Utils;
 
 namespace CytaRo
 {
+    using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
+
     public partial class ConfigureJobUserControl : UserControl
     {
         public ConfigureJobUserControl()

@@ -481,5 +481,9 @@ namespace BelsaTra.Utils
         public static void Show(object vm)
         {
         }
+
+        public void Finish(bool success)
+        {
+        }
     }
 }
