@@ -431,7 +431,7 @@ namespace TormeraComponents
         }
 
         public bool canExitTormera() { return true; }
-        public bool ICE_AllowsTormeraStart() { return true; }
+        public bool ICE_AllowsTormeraStart() { return false; }
         public bool checkEllemexRegistration_TrialEnded() { return true; }
         public bool checkExportAndTempFolders() { return true; }
         public bool allowDisturbingCriticalOperations() { return true; }
