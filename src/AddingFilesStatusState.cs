@@ -6,7 +6,7 @@ namespace CytaRo
 {
     /// <summary>
     /// Status state of the file addition: it stays shown after the addition ends, as the converter's
-    /// resting display, and counts the files the last addition added.
+    /// resting display.
     /// </summary>
     class AddingFilesStatusState : StatusState
     {
