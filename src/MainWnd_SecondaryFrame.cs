@@ -1,4 +1,5 @@
 using System.Globalization;
+using ManagedConfig;
 using System.Windows;
 using System.Windows.Controls;
 using CytaRo.Converters;

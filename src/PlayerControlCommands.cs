@@ -36,6 +36,23 @@ namespace CytaRo
             commandHandlingInProgress = false;
         }
 
+        /// <summary>
+        /// Plays the item that the item display shows (its play buttons).
+        /// </summary>
+        public static void PlayCurrentDisplayItem()
+        {
+            Play();
+        }
+
+        /// <summary>
+        /// Continues a paused item; does nothing when nothing is paused.
+        /// </summary>
+        public static void Resume()
+        {
+            if (dataModel.PlayerCommandState.IsPaused)
+                Pause();
+        }
+
         public static bool CanExecutePlay()
         {
             return ((GlobalPlayer.PlayableItem)SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayItem).CanStartPlay;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using BelsaTra.BaseServices.DebugUtils;
+using BelsaTra.Utils;
 using Converter;
 using DVDRip;
 using GalaSoft.MvvmLight.Messaging;

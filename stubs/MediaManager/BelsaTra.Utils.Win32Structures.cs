@@ -4,6 +4,7 @@ namespace BelsaTra.Utils.Win32Structures
 {
     public partial class MINMAXINFO
     {
+        public POINT ptMaxTrackSize { get; set; } = new POINT();
     }
 
     public partial class POINT

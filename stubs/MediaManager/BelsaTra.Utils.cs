@@ -1177,9 +1177,9 @@ namespace BelsaTra.Utils
 
 
 
-        public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
+        public static System.Windows.Rect GetMyWorkArea(System.Windows.Window window)
         {
-            return default;
+            return System.Windows.SystemParameters.WorkArea;
         }
 
         public static void PopWindowToFront(System.Windows.Window mainWindow)
@@ -1324,7 +1324,10 @@ namespace BelsaTra.Utils
 
         public GroupTab(BelsaTra.Utils.TabButtonGroupType ownerGroupType)
         {
+            GroupType = ownerGroupType;
         }
+
+        public bool IsGroupHeaderVisible { get; set; }
 
         public GroupTab()
         {
@@ -1471,11 +1474,6 @@ namespace BelsaTra.Utils
                 index++;
             }
             return -1;
-        }
-
-        public static BelsaTra.Utils.NotNull NotNull(this System.Collections.Generic.IEnumerable<string> source)
-        {
-            return default;
         }
     }
 
@@ -1936,12 +1934,7 @@ namespace BelsaTra.Utils
     }
 
     public static partial class ListExtensions
-    {
-        public static BelsaTra.Utils.NotNull NotNull(this System.Collections.Generic.List<string> source)
-        {
-            return default;
-        }
-    }
+    {    }
 
     public partial class ListItemBase
     {
@@ -3146,21 +3139,6 @@ namespace BelsaTra.Utils
         public object CurrentRecordingTimerJob { get; set; }
     }
 
-    public partial class RadioAndWishesFilterDataModel
-    {
-
-
-        public bool IsCalledFromOptions { get; set; }
-
-        public RadioAndWishesFilterDataModel(TormeraComponents.AutoRipContext.IAutoRipConfig autoRipConfig, bool arg2)
-        {
-        }
-        public RadioAndWishesFilterDataModel()
-        {
-        }
-
-    }
-
     public enum RadioHistoryItemActionTypes
     {
         ShowAllLink,
@@ -3696,7 +3674,7 @@ namespace BelsaTra.Utils
         public bool IsGroupHeader { get; set; }
 
         public ManagedInterfaces.TormeraTabs TormeraTabType { get; set; }
-        public BelsaTra.Utils.Group Group { get; set; }
+        public BelsaTra.Utils.GroupTab Group { get; set; }
     }
 
     public partial class TabMae
@@ -4351,15 +4329,15 @@ namespace BelsaTra.Utils
         public static BelsaTra.Utils.HookType HookType { get; set; }
     }
 
-    public enum Win32Messages
+    public static partial class Win32Messages
     {
-        WM_POWERBROADCAST,
-        WM_QUIT,
-        WM_CLOSE,
-        WM_ENDSESSION,
-        WM_QUERYENDSESSION,
-        WM_DISPLAYCHANGE,
-        WM_GETMINMAXINFO,
+        public const int WM_POWERBROADCAST = 0x0218;
+        public const int WM_QUIT = 0x0012;
+        public const int WM_CLOSE = 0x0010;
+        public const int WM_ENDSESSION = 0x0016;
+        public const int WM_QUERYENDSESSION = 0x0011;
+        public const int WM_DISPLAYCHANGE = 0x007E;
+        public const int WM_GETMINMAXINFO = 0x0024;
     }
 
     public partial class WindowHelper

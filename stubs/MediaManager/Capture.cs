@@ -583,7 +583,7 @@ namespace Capture
 
         bool AreAllItemsDownloading(System.Collections.Generic.List<Capture.CapturedItem> selectedItems);
 
-        bool DeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop);
+        bool DeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop = false);
 
         bool ForceDeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop);
 

@@ -162,7 +162,7 @@ namespace Dashboard
 
     public partial class GlobalMaeCategory
     {
-        public object Name { get; set; }
+        public string Name { get; set; }
     }
 
     public partial class GlobalPodcastEpisodeItem

@@ -184,7 +184,7 @@ namespace ImproveFiles
         public ImproveFiles.ImprovementJobCollection Children { get; set; }
         public ImproveFiles.TargetInfo Target { get; set; }
 
-        public System.TimeSpan FileDuration { get; set; }
+        public System.TimeSpan? FileDuration { get; set; }
 
         public string Title { get; set; }
     }

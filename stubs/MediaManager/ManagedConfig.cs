@@ -130,13 +130,13 @@ namespace ManagedConfig
 
         public bool AppFullScreen { get; set; }
 
-        public sbyte ItemDisplayOnlyRectHeight { get; set; }
+        public int ItemDisplayOnlyRectHeight { get; set; }
 
-        public sbyte ItemDisplayOnlyRectWidth { get; set; }
+        public int ItemDisplayOnlyRectWidth { get; set; }
 
-        public sbyte ItemDisplayOnlyRectTop { get; set; }
+        public int ItemDisplayOnlyRectTop { get; set; }
 
-        public sbyte ItemDisplayOnlyRectLeft { get; set; }
+        public int ItemDisplayOnlyRectLeft { get; set; }
 
         public int MiniplayerWidth { get; set; }
 

@@ -209,7 +209,7 @@ namespace MOP
         public string[] getDraggedMOPFiles(MOP.MoView viewType) { return default; }
         public string[] getDraggedRealFiles(MOP.MoView viewType) { return default; }
         public object getCurrentGlobalPlayerPlaylist() { return default; }
-        public MOP.MoTabViewModel getViewModel() { return default; }
+        public MOP.MoTabViewModel getViewModel() { return viewModel; }
         public System.IntPtr getViewPtr(MOP.MoView viewType) { return default; }
         public void setGlobalPlayerPlayList(MOP.MoView viewType, MOP.ViewDisplayType displayType, GlobalPlayer.PlayList playListImpl) { }
         public void setViewGui(MOP.MoView viewType, BelsaTra.RSControls.WPFListBox arg2, MOP.ViewDisplayType displayType) { }
@@ -263,7 +263,7 @@ namespace Capture
         public void StopItems(System.Collections.Generic.List<Capture.CapturedItem> selectedItems) { }
         public void SaveItems(System.Collections.Generic.List<Capture.CapturedItem> selectedItems) { }
         public bool AreAllItemsDownloading(System.Collections.Generic.List<Capture.CapturedItem> selectedItems) { return default; }
-        public bool DeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop) { return default; }
+        public bool DeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop = false) { return default; }
         public bool ForceDeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop) { return default; }
         public bool AskDeleteFilesDlg(int count) { return default; }
         public bool SetItemTags(Capture.CapturedItem capturedItem, Capture.TagsInformation newTags) { return default; }
@@ -434,4 +434,131 @@ namespace SearchMusic
     public partial class SearchResultData : GlobalPlayer.PlayableItem
     {
     }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    /// <summary>The radio and wishes filter settings that the filter dialog edits.</summary>
+    public partial class RadioAndWishesFilterDataModel
+    {
+        public bool IsCalledFromOptions { get; set; }
+
+        public RadioAndWishesFilterDataModel(TormeraComponents.AutoRipContext.IAutoRipConfig autoRipConfig, bool isCalledFromOptions)
+        {
+            IsCalledFromOptions = isCalledFromOptions;
+        }
+
+        public RadioAndWishesFilterDataModel()
+        {
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class User32
+    {
+        /// <summary>No pointer position is read here: the call reports failure.</summary>
+        public static bool GetCursorPos(ref BelsaTra.Utils.Win32Structures.POINT point)
+        {
+            return false;
+        }
+    }
+
+    public partial class GUIUtils
+    {
+        /// <summary>The screen's device pixels per WPF unit (the main window sets it once it is shown).</summary>
+        public static double sysDPI { get; set; } = 1.0;
+
+        /// <summary>Sets an application-wide resource.</summary>
+        public static void SetResource(string key, object value)
+        {
+            if (System.Windows.Application.Current != null)
+                System.Windows.Application.Current.Resources[key] = value;
+        }
+
+        /// <summary>Fills the window's minimum and maximum track sizes; the caller may then adjust them.</summary>
+        public static void WmGetMinMaxInfo_AdjustedToWorkArea(System.IntPtr hwnd, System.IntPtr lParam, System.Action<BelsaTra.Utils.Win32Structures.MINMAXINFO> adjust)
+        {
+            WmGetMinMaxInfo_AdjustedToWorkArea(hwnd, lParam);
+            adjust?.Invoke(new BelsaTra.Utils.Win32Structures.MINMAXINFO());
+        }
+    }
+}
+
+namespace MOP
+{
+    public partial interface IMoTabBusinessLogic
+    {
+        /// <summary>The window's action that shows the state of a music organizer group (its device icon and text).</summary>
+        void setGUIActionUpdateMOGroupInfo(System.Action<ManagedInterfaces.EGroupTabMoDeviceIcon, string> updateMOGroupInfo);
+
+        void applyTormeraConcept(TormeraComponents.TormeraConcept concept);
+    }
+
+    public partial class KernelMoTabBusinessLogic
+    {
+        private readonly MOP.MoTabViewModel viewModel = new MOP.MoTabViewModel() { UIState = new MOP.MoUIStateViewModel() };
+
+        public void setGUIActionUpdateMOGroupInfo(System.Action<ManagedInterfaces.EGroupTabMoDeviceIcon, string> updateMOGroupInfo) { }
+        public void applyTormeraConcept(TormeraComponents.TormeraConcept concept) { }
+    }
+
+    public partial class MoUIStateViewModel
+    {
+        public bool IsLoading { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial interface IMusicOrganizerManaged
+    {
+        void setTab(ManagedInterfaces.TormeraTabViews tabView);
+    }
+}
+
+namespace Dialog_API
+{
+    public partial class DialogAPI
+    {
+        /// <summary>The main window's handler for the dialogs' links into a tab.</summary>
+        public static System.Action<ManagedInterfaces.TormeraTabViews, object> NavigateToItemFromOtherTab { get; set; }
+
+        /// <summary>The main window's refresh of its buy and update buttons, called when the server's dialog data change.</summary>
+        public System.Action actionRefreshButtons { get; set; }
+
+        public Dialog_API.WebCtrlDataModel mainWndFooterWebCtrlDataModel { get; } = new Dialog_API.WebCtrlDataModel();
+
+        public Dialog_API.WebCtrlDataModel tormeraAppsTabWebCtrlDataModel { get; } = new Dialog_API.WebCtrlDataModel();
+
+        public Dashboard.DashboardProposalsWebCtrlDataModel dashboardProposalsWebCtrlDataModel { get; } = new Dashboard.DashboardProposalsWebCtrlDataModel();
+
+        /// <summary>No server: the buy button keeps its plain state and the program's own caption.</summary>
+        public Dialog_API.BuyNowButtonData GetBuyNowButtonData()
+        {
+            return new Dialog_API.BuyNowButtonData();
+        }
+
+        public void WindowsShuttingDown()
+        {
+        }
+
+        /// <summary>No update server: no dialog opens.</summary>
+        public void ShowUpdateDialog()
+        {
+        }
+
+        /// <summary>No server: a search item from a dialog gives no proposal.</summary>
+        public static BelsaTra.ArtistBrowser.SearchProposalItem createSearchProposal(Dialog_API.MusicSearchItem musicSearchItem)
+        {
+            return null;
+        }
+    }
+}
+
+public partial class MediaFile
+{
+    /// <summary>The id of the captured item that the file was recorded from (null for other files).</summary>
+    public string TormeraId { get; set; }
 }

@@ -63,7 +63,10 @@ namespace BelsaTra.Utils
 
         public eRestrictType RestrictType { get; set; }
     }
+}
 
+namespace TormeraComponents.AutoRipContext
+{
     public partial class RadioAndWishesFilterDataModel
     {
         public enum ValidationResult

@@ -10,13 +10,9 @@ namespace TormeraComponents.AutoRipContext
         }
     }
 
-    public partial class CustomWindowAutomationPeer
+    public partial class CustomWindowAutomationPeer : System.Windows.Automation.Peers.WindowAutomationPeer
     {
-
-        public CustomWindowAutomationPeer(TormeraComponents.MainWndBase arg1)
-        {
-        }
-        public CustomWindowAutomationPeer()
+        public CustomWindowAutomationPeer(TormeraComponents.MainWndBase owner) : base(owner)
         {
         }
     }

@@ -995,33 +995,6 @@ namespace TormeraComponents
         }
     }
 
-    public partial class PlayerControlCommands
-    {
-
-        public static void Previous()
-        {
-        }
-
-        public static void Next()
-        {
-        }
-
-        public static void Play()
-        {
-        }
-
-        public static void Stop()
-        {
-        }
-        public static void Pause()
-        {
-        }
-
-        public static void PlayCurrentDisplayItem()
-        {
-        }
-    }
-
     public partial class PodcastItemLocation
     {
         public static object eUnknown { get; set; }
@@ -1525,7 +1498,7 @@ namespace TormeraComponents
         {
         }
 
-        public static void SaveVideo_Incident(object problemReport, int arg2, string vendorId, System.Collections.Generic.Dictionary<string, string> problem)
+        public static void SaveVideo_Incident(object incidentType, int metaWebId = -1, string sessionId = null, System.Collections.Generic.Dictionary<string, string> fields = null)
         {
         }
     }

@@ -145,11 +145,8 @@
 
     public partial class GUITabSelector
     {
-        public static GUITabSelector Instance { get; set; }
-
-        public void selectTab(ManagedInterfaces.TormeraTabViews musicTab)
-        {
-        }
+        /// <summary>The main window, which switches the tabs.</summary>
+        public static BelsaTra.Utils.IGUITabSelector Instance { get; set; }
     }
 
 

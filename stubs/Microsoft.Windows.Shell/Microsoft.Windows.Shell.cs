@@ -2,8 +2,13 @@
 
 namespace Microsoft.Windows.Shell
 {
-    public partial class WindowChrome
+    public partial class WindowChrome : System.Windows.Freezable
     {
+        protected override System.Windows.Freezable CreateInstanceCore()
+        {
+            return new WindowChrome();
+        }
+
         public static readonly System.Windows.DependencyProperty IsHitTestVisibleInChromeProperty = System.Windows.DependencyProperty.RegisterAttached("IsHitTestVisibleInChrome", typeof(bool), typeof(WindowChrome), new System.Windows.PropertyMetadata(default(bool)));
 
         public static bool GetIsHitTestVisibleInChrome(System.Windows.DependencyObject element)
@@ -16,9 +21,13 @@ namespace Microsoft.Windows.Shell
             element.SetValue(IsHitTestVisibleInChromeProperty, value);
         }
 
-        public double CaptionHeight { get; set; }
+        public static readonly System.Windows.DependencyProperty CaptionHeightProperty = System.Windows.DependencyProperty.Register("CaptionHeight", typeof(double), typeof(WindowChrome), new System.Windows.PropertyMetadata(0.0));
 
-        public static System.Windows.DependencyProperty CaptionHeightProperty { get; set; }
+        public double CaptionHeight
+        {
+            get { return (double)GetValue(CaptionHeightProperty); }
+            set { SetValue(CaptionHeightProperty, value); }
+        }
 
         public System.Windows.Thickness GlassFrameThickness { get; set; }
 

@@ -12,3 +12,12 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public IStateSelector StateSelector { get; set; }
     }
 }
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public partial class CommandMenuItem
+    {
+        /// <summary>The help section that the item's help button opens.</summary>
+        public string HelpSection { get; set; }
+    }
+}

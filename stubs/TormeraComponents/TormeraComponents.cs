@@ -2,35 +2,23 @@
 
 namespace TormeraComponents
 {
-    public partial class EOptionsPages
+    /// <summary>The pages of the options dialog.</summary>
+    public enum EOptionsPages
     {
-        public static TormeraComponents.EOptionsPages GENERAL { get; set; }
-
-        public static TormeraComponents.EOptionsPages NETWORK { get; set; }
-
-        public static TormeraComponents.EOptionsPages RADIOANDWISHES { get; set; }
-
-        public static TormeraComponents.EOptionsPages SEARCHPLUGINS { get; set; }
-
-        public static TormeraComponents.EOptionsPages AUDIOPROCESSING { get; set; }
-
-        public static TormeraComponents.EOptionsPages STORAGESANDOUTPUT { get; set; }
-
-        public static TormeraComponents.EOptionsPages VIDEORECORDING { get; set; }
-
-        public static TormeraComponents.EOptionsPages ANYWHERE { get; set; }
-
-        public static TormeraComponents.EOptionsPages UISETTINGS { get; set; }
-
-        public static TormeraComponents.EOptionsPages AUDIORECORDING { get; set; }
-
-        public static object MediaOptions { get; set; }
-
-        public static TormeraComponents.EOptionsPages PAGE_CONTENT { get; set; }
-
-        public static object eOptionsPageMusicWebsites { get; set; }
-
-        public static object Plugins { get; set; }
+        GENERAL,
+        NETWORK,
+        RADIOANDWISHES,
+        SEARCHPLUGINS,
+        AUDIOPROCESSING,
+        STORAGESANDOUTPUT,
+        VIDEORECORDING,
+        ANYWHERE,
+        UISETTINGS,
+        AUDIORECORDING,
+        MediaOptions,
+        PAGE_CONTENT,
+        eOptionsPageMusicWebsites,
+        Plugins,
     }
 
     public partial class MainWndStatus
@@ -127,7 +115,7 @@ namespace TormeraComponents
 
         public double HeightOfTabItemDisplay { get; set; }
 
-        public TormeraComponents.MainWndRect MainWndRect { get; set; }
+        public System.Windows.Rect MainWndRect { get; set; }
 
         public int MiniplayerGridDesiredWidth { get; set; }
 
@@ -155,17 +143,6 @@ namespace TormeraComponents
         public static object ByArtist { get; set; }
 
         public static object ByDateAdded { get; set; }
-    }
-
-    public partial class MainWndRect
-    {
-
-        public double Height { get; set; }
-
-        public double Width { get; set; }
-
-        public double Top { get; set; }
-        public double Left { get; set; }
     }
 
     public partial class MainWndStartupSize
