@@ -897,7 +897,7 @@ namespace CytaRo
             Logger.Instance().WriteLog(LogLevels.logINFO, "MainWnd.buttonExit_Click - end");
         }
 
-        private void buttonMinimize_Click(object sender, RoutedEventArgs e)
+        internal void buttonMinimize_Click(object sender, RoutedEventArgs e)
         {
             MainWndCommands.Instance.Minimize();
         }
@@ -1041,7 +1041,7 @@ namespace CytaRo
             Dialog_API.DialogAPI.Instance.openBuyNowDialog(false);
         }
 
-        private void buttonMaximize_Click(object sender, RoutedEventArgs e)
+        internal void buttonMaximize_Click(object sender, RoutedEventArgs e)
         {
             this.WindowState = (this.WindowState == WindowState.Maximized) ? WindowState.Normal : WindowState.Maximized;
         }
@@ -2157,9 +2157,12 @@ namespace CytaRo
             }
         }
 
+        /// <summary>The opacity that the current item's picture fades in to (the debugging tool sets it from a skin's background page).</summary>
+        internal double CurrentDisplayItem_PrimaryPic_MaxOpacity { get; set; } = 0.22;
+
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            double toAnimate = 0.22;
+            double toAnimate = CurrentDisplayItem_PrimaryPic_MaxOpacity;
             double oldOpacity = 0.0;
             double time = 0.5; // X sec
 

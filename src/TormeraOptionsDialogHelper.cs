@@ -8,6 +8,11 @@ namespace CytaRo
   public class TormeraOptionsDialogHelper
   {
     /// <summary>
+    /// Opens the search plugins' options over the given window; optional, null when no opener is registered.
+    /// </summary>
+    public static System.Action<Window> OpenSearchPluginsOptionsDialog { get; set; }
+
+    /// <summary>
     /// Opens the options dialog on its general page (the main window's options button).
     /// </summary>
     public static void openOptionsDialog()
