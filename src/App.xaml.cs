@@ -47,6 +47,12 @@ namespace CytaRo
 		/// <summary>The kernel's business logic, one object for each that the main window takes.</summary>
 		static List<object> BusinessLogic()
 		{
+			var moTabBusinessLogic = new KernelMoTabBusinessLogic();
+			var miniPlayerBusinessLogic = new KernelMiniPlayerBusinessLogic();
+			// the organizer library's holder, where the views that the window does not reach find them
+			MoTabHolder.MoTabBusinessLogic = moTabBusinessLogic;
+			MoTabHolder.MiniPlayerBusinessLogic = miniPlayerBusinessLogic;
+
 			return new List<object>
 			{
 				new RTBusinessLogic(),
@@ -58,8 +64,8 @@ namespace CytaRo
 				new MusicTelevisionBusinessLogic(),
 				new KernelConverterService(),
 				new KernelDVDRipBusinessLogic(),
-				new KernelMoTabBusinessLogic(),
-				new KernelMiniPlayerBusinessLogic(),
+				moTabBusinessLogic,
+				miniPlayerBusinessLogic,
 			};
 		}
 

@@ -1220,6 +1220,7 @@ namespace CytaRo
                 if (dataModel is ICaptureDataModel)
                 {
                     lstDataModel.Add(dataModel);
+                    TabCaptureMoFileWatcher.Instance.CaptureDataModel = dataModel as ICaptureDataModel;
                 }
                 else if (dataModel is IImpedimentQueueDataModel)
                 {
