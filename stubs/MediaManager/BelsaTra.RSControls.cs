@@ -260,7 +260,7 @@ namespace BelsaTra.RSControls
 
     public partial class PPQCountersAndStatus
     {
-        public static BelsaTra.RSControls.PPQCountersAndStatus Instance { get; set; }
+        public static BelsaTra.RSControls.PPQCountersAndStatus Instance { get; set; } = new BelsaTra.RSControls.PPQCountersAndStatus();
 
         public bool IsPPQVisible { get; set; }
     }

@@ -984,7 +984,7 @@ namespace BelsaTra.Utils
 
     public partial class Feedback
     {
-        public static BelsaTra.Utils.Feedback Instance { get; set; }
+        public static BelsaTra.Utils.Feedback Instance { get; set; } = new BelsaTra.Utils.Feedback();
 
         public void TriggerUserTriggeredFeedback()
         {
@@ -1353,7 +1353,7 @@ namespace BelsaTra.Utils
 
     public partial class GuiUsageStats
     {
-        public static BelsaTra.Utils.GuiUsageStats Instance { get; set; }
+        public static BelsaTra.Utils.GuiUsageStats Instance { get; set; } = new BelsaTra.Utils.GuiUsageStats();
 
         public void applyUsageStatsToButtons(TormeraComponents.MainWndBase arg1)
         {
@@ -2013,9 +2013,11 @@ namespace BelsaTra.Utils
         public static BelsaTra.Utils.KernelLog kernelLog { get; set; }
 
         public static BelsaTra.Utils.QaRadioLog qaRadioLog { get; set; }
+        private static readonly BelsaTra.Utils.Logger instance = new BelsaTra.Utils.Logger();
+
         public static BelsaTra.Utils.Logger Instance()
         {
-            return default;
+            return instance;
         }
 
         public void DialogAPILog(object ll_NORMAL, string arg2)
@@ -3566,7 +3568,7 @@ namespace BelsaTra.Utils
 
     public partial class StartupTaskManager
     {
-        public static BelsaTra.Utils.StartupTaskManager Instance { get; set; }
+        public static BelsaTra.Utils.StartupTaskManager Instance { get; set; } = new BelsaTra.Utils.StartupTaskManager();
 
         public object GetCompletionTask(string tabName)
         {
@@ -3653,6 +3655,7 @@ namespace BelsaTra.Utils
 
         public TabData(ManagedInterfaces.TormeraTabs tabButtonType)
         {
+            TormeraTabType = tabButtonType;
         }
 
         public TabData()
@@ -3801,7 +3804,7 @@ namespace BelsaTra.Utils
 
     public partial class TranslatableStrings
     {
-        public static BelsaTra.Utils.TranslatableStrings Instance { get; set; }
+        public static BelsaTra.Utils.TranslatableStrings Instance { get; set; } = new BelsaTra.Utils.TranslatableStrings();
 
         public string getFormattedAmountLimit(int megabytes, bool isMegabytes)
         {

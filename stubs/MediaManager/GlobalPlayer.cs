@@ -43,7 +43,7 @@ namespace GlobalPlayer
         public GlobalPlayer.CurrentPlayerDataModel CurrentPlayerDataModel { get; set; }
 
         public GlobalPlayer.PlayerCommandState PlayerCommandState { get; set; }
-        public static GlobalPlayer.GlobalPlayerControlsDataModel Instance { get; set; }
+        public static GlobalPlayer.GlobalPlayerControlsDataModel Instance { get; set; } = new GlobalPlayer.GlobalPlayerControlsDataModel();
 
         public bool PlayTVInIE { get; set; }
 

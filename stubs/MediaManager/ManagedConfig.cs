@@ -86,7 +86,7 @@ namespace ManagedConfig
     {
 
         public static ManagedConfig.UserPreferredPhoneForAdsProperty UserPreferredPhoneForAdsProperty { get; set; }
-        public static ManagedConfig.CommonConfig Instance { get; set; }
+        public static ManagedConfig.CommonConfig Instance { get; set; } = new ManagedConfig.CommonConfig();
 
         public bool ShowAdultContent { get; set; }
 
@@ -163,7 +163,7 @@ namespace ManagedConfig
 
     public partial class ConfigUpdate
     {
-        public static ManagedConfig.ConfigUpdate Instance { get; set; }
+        public static ManagedConfig.ConfigUpdate Instance { get; set; } = new ManagedConfig.ConfigUpdate();
 
         public string uuid { get; set; }
 
@@ -264,7 +264,7 @@ namespace ManagedConfig
 
     public partial class PostProcessingConfig
     {
-        public static ManagedConfig.PostProcessingConfig Instance { get; set; }
+        public static ManagedConfig.PostProcessingConfig Instance { get; set; } = new ManagedConfig.PostProcessingConfig();
 
         public int MaxDownloadLimit { get; set; }
 
@@ -348,7 +348,7 @@ namespace ManagedConfig
 
     public partial class VisibleTabsConfig
     {
-        public static ManagedConfig.VisibleTabsConfig Instance { get; set; }
+        public static ManagedConfig.VisibleTabsConfig Instance { get; set; } = new ManagedConfig.VisibleTabsConfig();
 
         public bool GetTabHidden(string arg1)
         {

@@ -582,11 +582,13 @@ namespace ManagedInterfaces
     public partial class RSConfigWrapper
     {
 
+        private readonly ManagedInterfaces.GetCommonConfig commonConfig = new ManagedInterfaces.GetCommonConfig();
+
         public ManagedInterfaces.GetCommonConfig getCommonConfig()
         {
-            return default;
+            return commonConfig;
         }
-        public static ManagedInterfaces.RSConfigWrapper Instance { get; set; }
+        public static ManagedInterfaces.RSConfigWrapper Instance { get; set; } = new ManagedInterfaces.RSConfigWrapper();
 
         public ManagedInterfaces.ICaptureVideoConfig getCaptureVideoConfig()
         {

@@ -6,7 +6,7 @@ namespace TormeraComponents.TormeraSessions
     {
 
         public static event System.Action<BelsaTra.Utils.NewSessionEventsArgs> TormeraSessionChanged_OnMainThread;
-        public static TormeraComponents.TormeraSessions.TormeraSession Instance { get; set; }
+        public static TormeraComponents.TormeraSessions.TormeraSession Instance { get; set; } = new TormeraComponents.TormeraSessions.TormeraSession();
 
         public void renewSession(object debugging)
         {

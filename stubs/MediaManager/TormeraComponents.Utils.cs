@@ -79,7 +79,7 @@ namespace TormeraComponents.Utils
 
     public partial class SplashScreenHelper
     {
-        public static TormeraComponents.Utils.SplashScreenHelper Instance { get; set; }
+        public static TormeraComponents.Utils.SplashScreenHelper Instance { get; set; } = new TormeraComponents.Utils.SplashScreenHelper();
 
         public void splashText(string arg1)
         {

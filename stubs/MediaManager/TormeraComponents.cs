@@ -565,7 +565,7 @@ namespace TormeraComponents
 
     public partial class InternetStatus
     {
-        public static TormeraComponents.InternetStatus Instance { get; set; }
+        public static TormeraComponents.InternetStatus Instance { get; set; } = new TormeraComponents.InternetStatus();
 
         public void addInternetDependingTab(BelsaTra.Utils.TabData td)
         {
@@ -1200,7 +1200,7 @@ namespace TormeraComponents
     {
 
         public string AppVersion { get; set; }
-        public static TormeraComponents.TormeraInfo Instance { get; set; }
+        public static TormeraComponents.TormeraInfo Instance { get; set; } = new TormeraComponents.TormeraInfo();
 
         public bool CaptureVideoHasOnlyYoutube { get; set; }
 
@@ -1312,7 +1312,7 @@ namespace TormeraComponents
 
     public partial class TormeraLoginDataModel
     {
-        public static TormeraComponents.TormeraLoginDataModel Instance { get; set; }
+        public static TormeraComponents.TormeraLoginDataModel Instance { get; set; } = new TormeraComponents.TormeraLoginDataModel();
 
         public bool IsFbLoginTemporary { get; set; }
 
@@ -1408,7 +1408,7 @@ namespace TormeraComponents
 
     public partial class TormeraStatus
     {
-        public static TormeraComponents.TormeraStatus Instance { get; set; }
+        public static TormeraComponents.TormeraStatus Instance { get; set; } = new TormeraComponents.TormeraStatus();
 
         public bool ShutDownInProgress { get; set; }
 
@@ -1422,7 +1422,7 @@ namespace TormeraComponents
 
     public partial class TormeraUpdateGuiData
     {
-        public static TormeraComponents.TormeraUpdateGuiData Instance { get; set; }
+        public static TormeraComponents.TormeraUpdateGuiData Instance { get; set; } = new TormeraComponents.TormeraUpdateGuiData();
 
         public void DEBUG_toggleUpdateButtonVisibility()
         {
@@ -1439,7 +1439,7 @@ namespace TormeraComponents
 
     public partial class TormeraView
     {
-        public static TormeraComponents.TormeraView Instance { get; set; }
+        public static TormeraComponents.TormeraView Instance { get; set; } = new TormeraComponents.TormeraView();
 
         public object getDefaultSkin()
         {

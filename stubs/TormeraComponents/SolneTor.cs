@@ -4,7 +4,7 @@ namespace SolneTor
 {
     public partial class GlobalItemDisplayDataModel
     {
-        public static SolneTor.GlobalItemDisplayDataModel Instance { get; set; }
+        public static SolneTor.GlobalItemDisplayDataModel Instance { get; set; } = new SolneTor.GlobalItemDisplayDataModel();
 
         public bool IsEditMode { get; set; }
 

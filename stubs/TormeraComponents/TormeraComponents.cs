@@ -23,7 +23,7 @@ namespace TormeraComponents
 
     public partial class MainWndStatus
     {
-        public static TormeraComponents.MainWndStatus Instance { get; set; }
+        public static TormeraComponents.MainWndStatus Instance { get; set; } = new TormeraComponents.MainWndStatus();
 
         public enum eItemDisplayPosition
         {
