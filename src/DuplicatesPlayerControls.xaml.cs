@@ -145,7 +145,7 @@ namespace CytaRo
         {
             if (this.dataModel.CurrentPlayerDataModel.PlayingState != PlayingStateType.Buffering)
             {
-                TormeraComponents.PlayerControlCommands.Pause();
+                PlayerControlCommands.Pause();
                 this.pausedBySeek = true;
             }
             this.isDragging = true;
@@ -158,7 +158,7 @@ namespace CytaRo
             // defers its seek the same way a click does.
             if (this.pausedBySeek)
             {
-                TormeraComponents.PlayerControlCommands.Pause();
+                PlayerControlCommands.Pause();
                 this.pausedBySeek = false;
                 this.seekToPosition();
                 this.dataModel.getCurrentItemPlayer().CanAutoUpdateTimeAndPosition = true;
@@ -213,13 +213,13 @@ namespace CytaRo
 
         private void buttonStop_Click(object sender, RoutedEventArgs e)
         {
-            TormeraComponents.PlayerControlCommands.Stop();
+            PlayerControlCommands.Stop();
         }
 
         bool needsSeekAtUnpause = false;
         private void buttonPause_Click(object sender, RoutedEventArgs e)
         {
-            TormeraComponents.PlayerControlCommands.Pause();
+            PlayerControlCommands.Pause();
             // Applies a seek deferred while buffering and turns automatic time updates back on.
             // The flag is cleared either way.
             if (this.needsSeekAtUnpause)
@@ -237,17 +237,17 @@ namespace CytaRo
 
         private void buttonPlay_Click(object sender, RoutedEventArgs e)
         {
-            TormeraComponents.PlayerControlCommands.Play();
+            PlayerControlCommands.Play();
         }
 
         private void buttonNext_Click(object sender, RoutedEventArgs e)
         {
-            TormeraComponents.PlayerControlCommands.Next();
+            PlayerControlCommands.Next();
         }
 
         private void buttonPrevious_Click(object sender, RoutedEventArgs e)
         {
-            TormeraComponents.PlayerControlCommands.Previous();
+            PlayerControlCommands.Previous();
         }
 
         /// <summary>

@@ -902,7 +902,7 @@ namespace CytaRo
             MainWndCommands.Instance.Minimize();
         }
 
-        private void buttonSwitchSkin_Click(object sender, RoutedEventArgs e)
+        internal void buttonSwitchSkin_Click(object sender, RoutedEventArgs e)
         {
             FrameworkElement placementTarget = GlobalPlayerControlsDataModel.Instance.IsItemDisplayOnlyMode ? buttonMicroPlayerMenu : TormeraInfo.Instance.IsMusicTube ? buttonMicroPlayerMenu_MusicTube : buttonSwitchSkin;
             openSkinAndZoomMenu(placementTarget);
@@ -1506,7 +1506,7 @@ namespace CytaRo
             contextMenu.IsOpen = true;
         }
 
-        private void buttonTormeraAppsTab_Click(object sender, RoutedEventArgs e)
+        internal void buttonTormeraAppsTab_Click(object sender, RoutedEventArgs e)
         {
             switchTab(TormeraTabViews.TormeraApps, true, true, false);
         }
@@ -2927,7 +2927,7 @@ namespace CytaRo
             RepositionMainWindow(rRegistryZoomed, CommonConfig.Instance.AppFullScreen);
         }
 
-        public override void RepositionMainWindow(Rect? rRegistry, bool wantFullScreen)
+        public override void RepositionMainWindow(Rect? rRegistry, bool wantFullScreen = false)
         {
             using (new ScopedTraceNET("RepositionMainWindow"))
             {

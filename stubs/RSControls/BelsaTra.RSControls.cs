@@ -295,8 +295,12 @@ namespace BelsaTra.RSControls
 
         public object OkContent { get; set; }
 
-        public void SetWindowOwner_MainWnd(BelsaTra.RSControls.WPFDialog arg1)
+        /// <summary>Makes the application's main window the owner of this dialog.</summary>
+        public void SetWindowOwner_MainWnd()
         {
+            System.Windows.Window mainWindow = System.Windows.Application.Current?.MainWindow;
+            if (mainWindow != null && mainWindow != this)
+                Owner = mainWindow;
         }
 
         protected virtual void OnCancel()

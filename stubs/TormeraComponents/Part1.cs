@@ -365,7 +365,7 @@ namespace TormeraComponents
         public virtual bool switchTab(ManagedInterfaces.TormeraTabViews newTabView, bool sendStatistics, bool ignoreCriticalOperations, bool useDispatcherForSwitchMOP) { return false; }
         public virtual void afterGuiIsDisplayed() { }
         protected virtual void correctlyPositionMainWindowAtStartup() { }
-        public virtual void RepositionMainWindow(System.Windows.Rect? rRegistry, bool wantFullScreen) { }
+        public virtual void RepositionMainWindow(System.Windows.Rect? rRegistry, bool wantFullScreen = false) { }
         public virtual void reinitTabButtons(System.Collections.Generic.IEnumerable<BelsaTra.Utils.TabButtonSelectionData> tabSelectionModel) { }
         public virtual void MoveMainWndToBottomRightAsync() { }
         public virtual void MinimizeOrRestoreMainWndAsync(bool bMinimize) { }
