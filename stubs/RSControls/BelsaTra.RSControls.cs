@@ -303,6 +303,11 @@ namespace BelsaTra.RSControls
                 Owner = mainWindow;
         }
 
+        public void SetWindowOwner_MainWnd(BelsaTra.RSControls.WPFDialog dialog)
+        {
+            dialog.SetWindowOwner_MainWnd();
+        }
+
         protected virtual void OnCancel()
         {
         }
