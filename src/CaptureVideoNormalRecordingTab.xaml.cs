@@ -1,3 +1,4 @@
+using Capture;
 using System.Windows.Controls;
 using Utils;
 using System.Windows;

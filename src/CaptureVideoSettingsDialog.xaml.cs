@@ -29,7 +29,7 @@ namespace CytaRo
             CaptureVideoSettingsDialog dialog = new CaptureVideoSettingsDialog();
             // Owner and Title rely on App.Current.MainWindow, so the main window must exist before
             // Execute is called.
-            dialog.Owner = App.Current.MainWindow;
+            dialog.Owner = Application.Current.MainWindow;
             dialog.DataContext = viewModel;
             bool? res = dialog.ShowDialog();
 

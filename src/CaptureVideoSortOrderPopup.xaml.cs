@@ -9,7 +9,6 @@ using ManagedInterfaces;
 
 namespace CytaRo
 {
-	public delegate void SortOrderChangedDelegate(CaptureVideoSortOrderViewModel.SortOrderItem selectedItem);
 
 	/// <summary>
 	/// Interaction logic for CaptureVideoSortOrderPopup.xaml

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BelsaTra.RSControls;
 using TormeraComponents;
-using TormeraEngineModelsCS;
 
 namespace CytaRo
 {

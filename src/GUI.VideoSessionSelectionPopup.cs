@@ -1,4 +1,3 @@
-using CM = BelsaTra.Common;
 using Capture;
 using BelsaTra;
 using BelsaTra.RSControls;
@@ -34,7 +33,7 @@ namespace CytaRo
             _recordScreenAutoVideoSession = new VideoSessionViewModel((VideoSession)_model.RecordScreenAutoVideoSession);
             _recordScreenManualVideoSession = new VideoSessionViewModel((VideoSession)_model.RecordScreenManualVideoSession);
 
-            Sites = new CommonAudioVideo_SessionSelectionStep_Sites(_model);
+            Sites = new CommonAudioVideo_SessionSelectionStep_Sites((CommonAudioVideoDataModel)_model);
             Methods = new VideoSessionSelectionStep_Methods(_pickVideoSession, _saveAllVideoSession, _recordScreenAutoVideoSession, _recordScreenManualVideoSession);
         }
 

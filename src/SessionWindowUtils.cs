@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using BelsaTra.Utils;
-using BelsaTra.Utils.Win32Enums;
 
 namespace CytaRo
 {

@@ -130,7 +130,7 @@ namespace CytaRo
 
         private void ButtonAddFiles_Click(object sender, RoutedEventArgs e)
         {
-            executeConvertCommand(GlobalConvertItem.ActionType.AddFiles);
+            executeConvertCommand(GlobalConvertItem.ActionType.AddFilesToConvert);
         }
         private void ButtonBurnAudiobooks_Click(object sender, RoutedEventArgs e)
         {

@@ -46,7 +46,7 @@ namespace BelsaTra.RSControls
     {
         public BelsaTra.RSControls.AudioSitesFactory AudioSitesFactory { get; set; }
 
-        public ChooseAudioSourceViewModel(Capture.AudioDataModel audioDataModel, ManagedInterfaces.IDomainRecognizer domainRecognizer, System.Enum dIRECT_DOWNLOADING_ONLY)
+        public ChooseAudioSourceViewModel(Capture.ICaptureAudioDataModel audioDataModel, ManagedInterfaces.IDomainRecognizer domainRecognizer, System.Enum dIRECT_DOWNLOADING_ONLY)
         {
         }
 
@@ -68,10 +68,6 @@ namespace BelsaTra.RSControls
         public object FavStyleBrush { get; set; }
     }
 
-    public partial class CommandMenuCaptureAudio
-    {
-        public BelsaTra.RSControls.CaptureDataModelInfo CaptureDataModel { get; set; }
-    }
 
     public partial class Compilation
     {
@@ -547,13 +543,7 @@ namespace BelsaTra.RSControls
     }
 
 
-    public partial class CaptureAudioDownloadingItemControl
-    {
-    }
 
-    public partial class CaptureAudioSorcesViewControl
-    {
-    }
 
     public partial class CaptureSessionHeaderControl
     {

@@ -645,8 +645,12 @@ namespace BelsaTra.Utils
 
     public static partial class DictionaryExtensions
     {
-        public static void TryAdd(this System.Collections.Generic.Dictionary<string, string> source, object pluginName, object associatedSourceKey)
+        public static bool TryAdd<TKey, TValue>(this System.Collections.Generic.Dictionary<TKey, TValue> source, TKey key, TValue value)
         {
+            if (source.ContainsKey(key))
+                return false;
+            source.Add(key, value);
+            return true;
         }
     }
 
@@ -3350,14 +3354,9 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class RenameItemDlg
+    public partial class RenameItemDlg : System.Windows.Window
     {
-
-        public object Text { get; set; }
-        public bool ShowDialog()
-        {
-            return default;
-        }
+        public string Text { get; set; }
     }
 
     public partial class RichListMoreButtonPropertiesSelector
@@ -3442,8 +3441,9 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class SaveVideosSessionWindow
+    public partial class SaveVideosSessionWindow : System.Windows.Window
     {
+        public bool IsPickVideoSession { get; set; }
     }
 
     public partial class ScopedTraceNETSafe

@@ -55,30 +55,6 @@ namespace Capture
         }
     }
 
-    public partial class CaptureDownloadQualitySelectionViewModel
-    {
-        public void DownloadItem(object qualityItem)
-        {
-        }
-
-        public System.Collections.Generic.List<object> GetQualityItemList(object list)
-        {
-            return default;
-        }
-
-        public object GetQualityFormats()
-        {
-            return default;
-        }
-
-        public CaptureDownloadQualitySelectionViewModel(Capture.ICaptureVideoDataModel videoDataModel, object conversionSettings, object url, object arg4, bool arg5)
-        {
-        }
-
-        public CaptureDownloadQualitySelectionViewModel()
-        {
-        }
-    }
 
     public partial class CaptureRecordingModeSelector
     {
@@ -176,7 +152,7 @@ namespace Capture
 
         public Capture.SiteHintPlayerType PlayerType { get; set; }
 
-        public static Capture.CaptureSessionInfo getMethodSessionInfo(Capture.CaptureSessionMethod pickVideo, bool arg2, bool arg3)
+        public static Capture.CaptureSessionInfo getMethodSessionInfo(Capture.CaptureSessionMethod pickVideo, bool arg2 = false, bool arg3 = false)
         {
             return default;
         }
@@ -445,7 +421,7 @@ namespace Capture
 
         public event System.Action OnSessionInformationsReceived;
 
-        public System.Collections.Generic.IEnumerable<Capture.SiteSessionInfo> getAllSites()
+        public System.Collections.Generic.List<Capture.SiteSessionInfo> getAllSites()
         {
             return default;
         }
@@ -486,7 +462,7 @@ namespace Capture
 
         public bool IsFeatureEnabled { get; set; }
 
-        public object LastSelectedSessionType { get; set; }
+        public Capture.CaptureSessionMethod LastSelectedSessionType { get; set; }
 
         public ManagedInterfaces.LastSelected WhatWasSelectedLast { get; set; }
 
@@ -589,7 +565,7 @@ namespace Capture
 
         bool AskDeleteFilesDlg(int count);
 
-        bool SetItemTags(Capture.CapturedItem capturedItem, Capture.TagsInformation newTags);
+        bool SetItemTags(Capture.CapturedItem capturedItem, SolneTor.TagsInformation newTags);
 
         void StartCaptureSession(Capture.CaptureSessionInfo sessionInfo, bool arg2);
 
@@ -960,7 +936,7 @@ namespace Capture
         public string Url { get; set; }
 
         public string AssociatedSourceKey { get; set; }
-        public Capture.AlternativeQualityFormats AlternativeQualityFormats { get; set; }
+        public System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat> AlternativeQualityFormats { get; set; }
 
         public object ClipUID { get; set; }
 
@@ -1284,7 +1260,7 @@ namespace Capture
     {
     }
 
-    public partial class SoundRecordingWithTaggingAudioSession : System.Windows.Window
+    public partial class SoundRecordingWithTaggingAudioSession : Capture.CaptureSession
     {
 
         public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
@@ -1351,16 +1327,6 @@ namespace Capture
         }
     }
 
-    public partial class TagsInformation
-    {
-
-        public int TrackNumber { get; set; }
-
-        public string Album { get; set; }
-
-        public string Title { get; set; }
-        public string Artist { get; set; }
-    }
 
     public partial class VideoRecordingBase
     {
@@ -1574,11 +1540,11 @@ namespace Capture
 
         public string SessionId { get; set; }
 
-        public object DownloadUrl { get; set; }
+        public string DownloadUrl { get; set; }
 
         public bool HasUserDescription { get; set; }
 
-        public object Name { get; set; }
+        public string Name { get; set; }
 
         public bool IsSoundcardCaptured { get; set; }
 
@@ -1995,7 +1961,7 @@ namespace Capture
         public string Genre { get; set; }
     }
 
-    public partial class EditableItem
+    public partial class EditableItem : InplaceEditManager.CapturedInplaceEditableItem
     {
 
         public bool EnableNotifications { get; set; }
@@ -2004,9 +1970,7 @@ namespace Capture
 
         public string Album { get; set; }
 
-        public string Title { get; set; }
 
-        public string Artist { get; set; }
         public Capture.Item Item { get; set; }
     }
 
@@ -2020,7 +1984,7 @@ namespace Capture
     public partial class ItemData4PPQ
     {
 
-        public void modifyTagsWhileInPPQ(Capture.TagsInformation tags)
+        public void modifyTagsWhileInPPQ(SolneTor.TagsInformation tags)
         {
         }
         public Capture.SearchData searchData { get; set; }

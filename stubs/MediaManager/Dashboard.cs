@@ -38,7 +38,7 @@ namespace Dashboard
             return default;
         }
 
-        public Dashboard.GetCaptureInterface getCaptureInterface()
+        public Capture.ICaptureDataModel getCaptureInterface()
         {
             return default;
         }

@@ -74,7 +74,7 @@ namespace ManagedInterfaces
             item = default;
         }
 
-        public static void executeNavigateToTabItemCommand(ManagedInterfaces.TormeraTabViews tab, object globalItem, System.Windows.UIElement target)
+        public static void executeNavigateToTabItemCommand(ManagedInterfaces.TormeraTabViews tab, object globalItem, System.Windows.IInputElement target)
         {
         }
         public static void executePlayCommand(object globalItem, System.Windows.UIElement target)
@@ -829,7 +829,7 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class BroadcastNavigateCommand
+    public partial class BroadcastNavigateCommand : System.Windows.Input.RoutedCommand
     {
         public void Execute(Dashboard.GlobalCaptureItem captureItem, System.Windows.IInputElement target)
         {

@@ -266,7 +266,7 @@ namespace Capture
         public bool DeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop) { return default; }
         public bool ForceDeleteItems(bool arg1, System.Collections.Generic.List<Capture.CapturedItem> selectedItems, bool deleteFromMop) { return default; }
         public bool AskDeleteFilesDlg(int count) { return default; }
-        public bool SetItemTags(Capture.CapturedItem capturedItem, Capture.TagsInformation newTags) { return default; }
+        public bool SetItemTags(Capture.CapturedItem capturedItem, SolneTor.TagsInformation newTags) { return default; }
         public void StartCaptureSession(Capture.CaptureSessionInfo sessionInfo, bool arg2) { }
         public ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; }
         public Capture.ICaptureVideoDataModel VideoDataModel { get; set; }

@@ -52,6 +52,11 @@ namespace BelsaTra.Utils
             }
             return System.Windows.Application.Current?.TryFindResource(key);
         }
+
+        public static object GetResource_NO_THROW(string key, System.Windows.ResourceDictionary resources)
+        {
+            return GetResource(key, resources);
+        }
     }
 
 }
@@ -452,5 +457,114 @@ public partial class FileVm
     public virtual SolneTor.ItemDisplayData getDisplayItem()
     {
         return default;
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class User32
+    {
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+        public struct LASTINPUTINFO
+        {
+            public uint cbSize;
+            public uint dwTime;
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        public static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
+
+        public static bool SetWindowPos(System.IntPtr hWnd, object hWndInsertAfter, int x, int y, int cx, int cy, SetWindowPosFlags uFlags)
+        {
+            return false;
+        }
+    }
+}
+
+namespace SolneTor
+{
+    public partial class TagsInformation
+    {
+        public int TrackNumber { get; set; }
+        public string Album { get; set; }
+        public string Title { get; set; }
+        public string Artist { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class PropertyWatcher<T>
+    {
+        /// <summary>Watches the named property of each item (reached through the selector) until it changes.</summary>
+        public void Start(string propertyName, System.Func<T, object> selector)
+        {
+        }
+    }
+}
+
+namespace Capture
+{
+    public partial interface ICaptureDataModel : GlobalPlayer.ICustomLivePlayer
+    {
+    }
+
+    public partial class KernelCaptureDataModel
+    {
+        public bool PlayItem(object item) { return false; }
+        public GlobalPlayer.DataModelInfo13 DataModel { get; set; }
+        public void linkSearchResultsToPlayer(object sourceList) { }
+    }
+}
+
+namespace Capture
+{
+    public partial class SiteSessionInfo : CaptureSessionInfo
+    {
+    }
+
+    public partial class CaptureSessionInfoGroup
+    {
+        public CaptureSessionInfoGroup(Capture.CaptureSessionInfo sessionInfo)
+        {
+            CenterSite = sessionInfo;
+        }
+    }
+}
+
+namespace TormeraCapture.Shared.Search.ViewModel
+{
+    public partial class AudioResolveItemsInfoViewModel : ResolveItemsInfoViewModel
+    {
+    }
+
+    public partial class VideoResolveItemsInfoViewModel : ResolveItemsInfoViewModel
+    {
+    }
+}
+
+namespace Capture
+{
+    public partial class DownloadingQueue
+    {
+        public bool IsDownloadingQueueEmpty()
+        {
+            return QueueItems == null || QueueItems.Count == 0;
+        }
+    }
+}
+
+namespace Dashboard
+{
+    public partial class GlobalConvertItem
+    {
+        public GlobalConvertItem()
+        {
+        }
+
+        public GlobalConvertItem(ActionType action)
+        {
+            Action = action;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
+using BelsaTra.Utils;
 
 namespace CytaRo.TabCapture.Shared
 {

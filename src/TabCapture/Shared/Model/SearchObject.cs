@@ -19,7 +19,7 @@ namespace CytaRo.TabCapture.Shared.Model
 
         /// <summary>
         /// Every enum property keeps its default value here, so the placeholder depends on whether
-        /// that default is TextSearch.
+        /// that default is Single (a text search).
         /// </summary>
         public SearchObject() 
         {
@@ -43,7 +43,7 @@ namespace CytaRo.TabCapture.Shared.Model
         /// </summary>
         private void SetPlaceholder()
         {
-            Placeholder = (SearchObjectType == SearchObjectType.TextSearch ? SerachQuery : "<group search>");
+            Placeholder = (SearchObjectType == SearchObjectType.Single ? SerachQuery : "<group search>");
         }
     }
 }

@@ -26,7 +26,7 @@ namespace CytaRo.TabCapture.Shared.View.AudioVideoRecording
         /// </summary>
         private void LanguagesSwitchUserControl_SelectedLanguagesChanged(object sender, System.EventArgs e)
         {
-            if (sender is Common.LanguagesSwitchUserControl switchControl)
+            if (sender is CytaRo.Common.LanguagesSwitchUserControl switchControl)
             {
                 if (switchControl.DataContext is TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<RecordingSubtitleOption> recordingOption)
                 {

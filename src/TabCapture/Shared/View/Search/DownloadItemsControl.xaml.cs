@@ -33,7 +33,7 @@ namespace CytaRo.TabCapture.Shared.View.Search
                 // Audio uses the audio resolver; video also takes the default preferred
                 // resolutions. Both get closeAction so they can close the popup.
                 resolveItemsInfo = isAudio ? new AudioResolveItemsInfoViewModel(captureDataModel, closeAction) :
-                    new VideoResolveItemsInfoViewModel(captureDataModel, closeAction, DefaultPreferredResolutionValues.Values);
+                    new VideoResolveItemsInfoViewModel(captureDataModel, closeAction, CytaRo.DownloadQuality.DefaultPreferredResolutionValues.Values);
 
                 DataContext = resolveItemsInfo;
             }
