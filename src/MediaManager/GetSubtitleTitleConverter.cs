@@ -1,4 +1,4 @@
-using MediaManager.ViewModel.SubtitlesEditorVm;
+using static MediaManager.ViewModel.SubtitlesEditorVm;
 using BelsaTra.Utils;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using SolneTor;
 using System.Windows.Controls;
 
 namespace CytaRo.MediaManager

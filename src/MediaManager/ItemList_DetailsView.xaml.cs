@@ -17,7 +17,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using TormeraComponents;
 using TormeraComponents.Utils;
-using DialogAPI;
 using GalaSoft.MvvmLight.Messaging;
 using ManagedInterfaces;
 using MediaManager;

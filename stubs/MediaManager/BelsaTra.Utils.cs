@@ -160,31 +160,6 @@ namespace BelsaTra.Utils
         MM_GROUP_ARTIST_MODE_COVER_LARGE,
     }
 
-    public partial class AssociatedObject
-    {
-
-        public int ActualHeight { get; set; }
-
-        public int ActualWidth { get; set; }
-
-        public static object Clip { get; set; }
-
-        public static event System.EventHandler<System.Windows.SizeChangedEventArgs> SizeChanged;
-
-        public static bool IsVisible { get; set; }
-
-        public static void ClearValue(System.Windows.DependencyProperty isMouseOverParentAreaProperty)
-        {
-        }
-
-        public static event System.EventHandler<System.Windows.DependencyPropertyChangedEventArgs> IsVisibleChanged;
-
-        public static event System.EventHandler<System.Windows.Input.MouseButtonEventArgs> MouseDoubleClick;
-
-        public static event System.EventHandler<System.Windows.Input.MouseButtonEventArgs> PreviewMouseLeftButtonUp;
-        public static event System.EventHandler<System.Windows.Input.MouseButtonEventArgs> PreviewMouseLeftButtonDown;
-    }
-
     public partial class AttributeSettings
     {
         public enum AttributeType
@@ -321,17 +296,6 @@ namespace BelsaTra.Utils
         TraditionalAutotag,
         IdentifyMusicAndFingerprint,
         Cancel,
-        }
-    }
-
-    public partial class Behavior<T>
-    {
-
-        protected virtual void OnDetaching()
-        {
-        }
-        protected virtual void OnAttached()
-        {
         }
     }
 
@@ -969,17 +933,6 @@ namespace BelsaTra.Utils
 
         public string Text { get; set; }
         public System.Windows.Forms.FormStartPosition StartPosition { get; set; }
-    }
-
-    public partial class Features
-    {
-
-        public static void normalizeFile(string file)
-        {
-        }
-        public static void crashTormera_CPP()
-        {
-        }
     }
 
     public partial class Feedback
@@ -1713,10 +1666,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ImageRounded
-    {
-    }
-
     public partial class ImageUtils
     {
 
@@ -1777,14 +1726,6 @@ namespace BelsaTra.Utils
         }
 
         public BelsaTra.Utils.InstallPackagesCommand.ExecutionState State { get; set; }
-    }
-
-    public partial class Interaction
-    {
-        public static BelsaTra.Utils.Behaviors GetBehaviors(object listBox)
-        {
-            return default;
-        }
     }
 
     public partial class InternalRecordingShieldWindowViewModel
@@ -3789,7 +3730,7 @@ namespace BelsaTra.Utils
     {
 
         public TormeraComponents.FileEditor.TimeInterval ShortRangeInterval { get; set; }
-        public BelsaTra.Utils.CurrentInterval CurrentInterval { get; set; }
+        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; }
 
         public void Offset(object arg1)
         {
@@ -4640,17 +4581,6 @@ namespace BelsaTra.Utils
         public sbyte ScrollableWidth { get; set; }
     }
 
-    public partial class Behaviors
-    {
-        public void Add(BelsaTra.Utils.Behavior<System.Windows.Controls.ItemsControl> arg1)
-        {
-        }
-
-        public void Remove(object arg1)
-        {
-        }
-    }
-
     public partial class BrowserSize
     {
 
@@ -4682,11 +4612,6 @@ namespace BelsaTra.Utils
     public partial class Cropper
     {
         public bool IsCropping { get; set; }
-    }
-
-    public partial class CurrentInterval
-    {
-        public double Start { get; set; }
     }
 
     public partial class DefaultCollectionWrapper

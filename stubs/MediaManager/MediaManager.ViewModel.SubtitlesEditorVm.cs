@@ -1,9 +1,14 @@
 // Stand-in for the product's MediaManager library: only the members that this program uses.
 
-namespace MediaManager.ViewModel.SubtitlesEditorVm
+namespace MediaManager.ViewModel
 {
-    public partial class SubtitleFileWrapper
+    public partial class SubtitlesEditorVm
     {
-        public object SubtitleFile { get; set; }
+        public static log4net.ILog Logger { get; } = log4net.LogManager.GetLogger(typeof(SubtitlesEditorVm));
+
+        public partial class SubtitleFileWrapper
+        {
+            public object SubtitleFile { get; set; }
+        }
     }
 }

@@ -113,12 +113,6 @@ namespace MediaManager.ViewModel
         public object Name { get; set; }
     }
 
-    public static partial class IEnumerableExtensions
-    {
-        public static void ForEach(this System.Collections.Generic.IEnumerable<string> source, System.Func<object, int> arg1)
-        {
-        }
-    }
 
     public partial interface IFilesProvider
     {

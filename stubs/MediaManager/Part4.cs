@@ -487,3 +487,113 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace ManagedInterfaces
+{
+    public partial class PropertyChangedHelper
+    {
+        /// <summary>Runs action whenever source raises PropertyChanged for one of propertyNames (owner is the listener).</summary>
+        public static void IfPropertyChanged(object owner, object source, System.Action action, string[] propertyNames)
+        {
+            if (source is System.ComponentModel.INotifyPropertyChanged notifier)
+                notifier.PropertyChanged += (s, e) =>
+                {
+                    if (System.Array.IndexOf(propertyNames, e.PropertyName) >= 0)
+                        action();
+                };
+        }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    public static partial class IEnumerableExtensions
+    {
+        public static void ForEach(this System.Collections.Generic.IEnumerable<string> source, System.Action<string> action)
+        {
+            foreach (var item in source)
+                action(item);
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>An object that attaches to one element at a time.</summary>
+    public interface IAttachedObject
+    {
+        System.Windows.DependencyObject AssociatedObject { get; }
+        void Attach(System.Windows.DependencyObject dependencyObject);
+        void Detach();
+    }
+
+    /// <summary>Behaviour attached to one element of type T.</summary>
+    public abstract partial class Behavior<T> : IAttachedObject where T : System.Windows.DependencyObject
+    {
+        public T AssociatedObject { get; private set; }
+
+        System.Windows.DependencyObject IAttachedObject.AssociatedObject => AssociatedObject;
+
+        public void Attach(System.Windows.DependencyObject dependencyObject)
+        {
+            AssociatedObject = (T)dependencyObject;
+            OnAttached();
+        }
+
+        public void Detach()
+        {
+            OnDetaching();
+            AssociatedObject = null;
+        }
+
+        protected virtual void OnAttached()
+        {
+        }
+
+        protected virtual void OnDetaching()
+        {
+        }
+    }
+
+    /// <summary>The behaviours of one element: added ones attach to it, removed ones detach.</summary>
+    public partial class Behaviors : System.Collections.ObjectModel.Collection<IAttachedObject>
+    {
+        private readonly System.Windows.DependencyObject owner;
+
+        public Behaviors(System.Windows.DependencyObject owner)
+        {
+            this.owner = owner;
+        }
+
+        protected override void InsertItem(int index, IAttachedObject item)
+        {
+            if (item == null)
+                return;
+            base.InsertItem(index, item);
+            item.Attach(owner);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            this[index].Detach();
+            base.RemoveItem(index);
+        }
+    }
+
+    public static partial class Interaction
+    {
+        private static readonly System.Windows.DependencyProperty BehaviorsProperty = System.Windows.DependencyProperty.RegisterAttached(
+            "ShadowBehaviors", typeof(Behaviors), typeof(Interaction), new System.Windows.PropertyMetadata(null));
+
+        public static Behaviors GetBehaviors(System.Windows.DependencyObject obj)
+        {
+            var behaviors = (Behaviors)obj.GetValue(BehaviorsProperty);
+            if (behaviors == null)
+            {
+                behaviors = new Behaviors(obj);
+                obj.SetValue(BehaviorsProperty, behaviors);
+            }
+            return behaviors;
+        }
+    }
+}

@@ -2,6 +2,14 @@
 
 namespace TormeraComponents.DebuggingTool
 {
+    /// <summary>The kernel's native test hooks.</summary>
+    public partial class Features
+    {
+        public static void crashTormera_CPP()
+        {
+        }
+    }
+
     public partial class DebugWindowVm
     {
         public static TormeraComponents.DebuggingTool.DebugWindowVm Instance { get; set; }

@@ -1,8 +1,15 @@
 // Stand-in for the product's MediaManager library: only the members that this program uses.
 
-namespace TormeraComponents.SubtitleSearchVm
+namespace TormeraComponents
 {
-    public partial class SubtitleItem
+    public partial class SubtitleSearchVm : ManagedInterfaces.BindableObject
     {
+        public static System.Collections.Generic.HashSet<string> DownloadedUrls { get; } = new System.Collections.Generic.HashSet<string>();
+
+        public SimpleSearchState SearchState { get; set; }
+
+        public partial class SubtitleItem
+        {
+        }
     }
 }

@@ -68,13 +68,14 @@ namespace TormeraComponents.Utils
             return default;
         }
 
-        public static TormeraComponents.Utils.AllNeutralCultures AllNeutralCultures { get; set; }
+        public static System.Collections.Generic.List<System.Globalization.CultureInfo> AllNeutralCultures { get; } =
+            new System.Collections.Generic.List<System.Globalization.CultureInfo>(System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.NeutralCultures));
 
         public static System.Globalization.CultureInfo GetCulture(string selectedLanguagesText)
         {
             return default;
         }
-        public static TormeraComponents.Utils.PreferredLanguages PreferredLanguages { get; set; }
+        public static System.Collections.Generic.List<System.Globalization.CultureInfo> PreferredLanguages { get; } = new System.Collections.Generic.List<System.Globalization.CultureInfo>();
     }
 
     public partial class SplashScreenHelper
@@ -97,34 +98,5 @@ namespace TormeraComponents.Utils
         }
     }
 
-    public partial class AllNeutralCultures
-    {
-        public object FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
-
-    public partial class PreferredLanguages
-    {
-        public TormeraComponents.Utils.Concat Concat(TormeraComponents.Utils.AllNeutralCultures allNeutralCultures)
-        {
-            return default;
-        }
-    }
-
-
-    public partial class Concat
-    {
-        public TormeraComponents.Utils.DistinctInfo4 Distinct()
-        {
-            return default;
-        }
-    }
-
-
-    public partial class DistinctInfo4
-    {
-    }
 
 }

@@ -255,7 +255,7 @@
         {
         }
 
-        public System.Collections.Generic.IEnumerable<object> ImagePaths { get; set; }
+        public System.Collections.Generic.IEnumerable<string> ImagePaths { get; set; }
     }
 
     public partial class MediaTrack
