@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ActivityFlow.Constants;
 using ActivityFlow.Models;
-using TormeraBaseInterfaces;
 using TormeraComponents.Utils;
 using GalaSoft.MvvmLight.Command;
 using ImproveFiles;

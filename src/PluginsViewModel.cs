@@ -36,6 +36,22 @@ namespace CytaRo
         public Plugins.ViewModel.PluginsStateNotifier StateNotifier { get; private set; } 
             = new Plugins.ViewModel.PluginsStateNotifier();
 
+        /// <summary>
+        /// The player plugins' view model (speed, content mode, recording quality and footers); it
+        /// works through its own bridge to the music search business logic.
+        /// </summary>
+        public Plugins.ViewModel.MultiPluginsViewModel MultiPluginsViewModel { get; private set; }
+            = new Plugins.ViewModel.MultiPluginsViewModel();
+        private readonly Plugins.ViewModel.PluginsBusinessLogicBridge multiPluginsBridge
+            = new Plugins.ViewModel.PluginsBusinessLogicBridge();
+
+        public bool IsGlobalPluginsFooterVisible
+        {
+            get { return isGlobalPluginsFooterVisible; }
+            set { SetAndNotify(ref isGlobalPluginsFooterVisible, value, nameof(IsGlobalPluginsFooterVisible)); }
+        }
+        private bool isGlobalPluginsFooterVisible;
+
         public PluginsViewModel()
         {
             PluginsInitializedAction = new Action(OnPluginsInitialized);
@@ -55,6 +71,13 @@ namespace CytaRo
 
                 FooterPluginsViewModel.SetPluginsStateNotifier(StateNotifier);
 
+                if (businessLogic is SearchMusicBusinessLogic searchMusicBusinessLogic)
+                {
+                    multiPluginsBridge.SetWishesAndSearchBusinessLogic(searchMusicBusinessLogic);
+                    MultiPluginsViewModel.SetBusinessLogicBridge(multiPluginsBridge);
+                    MultiPluginsViewModel.SetPluginsStateNotifier(StateNotifier);
+                }
+
                 IsInitialized = true;
             }
         }
@@ -68,6 +91,12 @@ namespace CytaRo
                 if (IsInitialized)
                 {
                     FooterPluginsViewModel.AnalizeLocalPlugins(true);
+
+                    if (!MultiPluginsViewModel.IsInitialized)
+                    {
+                        MultiPluginsViewModel.InitializeMultiPlugins();
+                    }
+                    MultiPluginsViewModel.Update();
 
                     OnPluginViewModelInitialized?.Invoke();
                 }

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using CytaRo.DragDropManager;
+using DragDropManager;
 using ManagedInterfaces;
 using CytaRo.Plugins.Model;
 using TormeraCapture.Plugins;

@@ -1,3 +1,4 @@
+using SolneTor;
 using System;
 using System.Collections;
 using System.Windows.Controls;

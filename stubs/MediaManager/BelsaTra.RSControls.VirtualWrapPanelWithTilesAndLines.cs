@@ -28,5 +28,10 @@ namespace BelsaTra.RSControls
         {
             return ItemType.Tile;
         }
+
+        protected virtual bool allowNavigateToItem(object obj)
+        {
+            return true;
+        }
     }
 }

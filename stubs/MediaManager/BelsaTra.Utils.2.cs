@@ -502,10 +502,6 @@ namespace BelsaTra.Utils
     }
 
 
-    public partial class MoImageWithBackground
-    {
-    }
-
     public partial class VideoPlayWnd
     {
         public System.Windows.FrameworkElement videoPlayerUserControl { get; set; }

@@ -499,6 +499,8 @@ namespace Capture
     public partial class ContentRetrievingMode
     {
         public string Id { get; set; }
+
+        public bool IsDefault { get; set; }
     }
 
     public partial interface ICaptureAudioDataModel
@@ -1036,6 +1038,8 @@ namespace Capture
     {
 
         public int BitRate { get; set; }
+
+        public int BitsPerSample { get; set; }
 
         public int SampleRate { get; set; }
         public bool IsLossless { get; set; }

@@ -398,22 +398,22 @@ namespace ManagedInterfaces
         void NavigateToUrl(string url);
     }
 
-    public partial interface ILocalPlayerPluginManaged
+    public partial interface ILocalPlayerPluginManaged : IPluginManaged
     {
 
         void DisconnectSync();
 
-        object PluginName { get; set; }
+        new string PluginName { get; set; }
 
         bool IsSelectedForSearch { get; set; }
 
         System.Collections.Generic.List<Capture.RecordingSpeed> GetRecordingSpeeds();
 
-        ManagedInterfaces.RecordingQualityProfileInfo RecordingQualityProfile { get; set; }
+        Capture.RecordingQualityProfile RecordingQualityProfile { get; set; }
 
         bool IsRecommendedSpeedSelected { get; set; }
 
-        ManagedInterfaces.RecordingSpeedInfo RecordingSpeed { get; set; }
+        Capture.RecordingSpeed RecordingSpeed { get; set; }
 
         string AssociatedSourceKey { get; set; }
 
@@ -424,6 +424,8 @@ namespace ManagedInterfaces
         void Disconnect();
 
         void Connect();
+
+        void Connect(EnumPluginConnectMode connectMode);
 
         ManagedInterfaces.EnumPluginState GetCurrentState();
 
@@ -472,7 +474,7 @@ namespace ManagedInterfaces
 
         string GetName();
 
-        object PluginName { get; set; }
+        string PluginName { get; set; }
 
         void SetRecordingModeActionsListener(object recordinFunctionalityActionsListener);
 
@@ -836,19 +838,8 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class ContentRetrievingModes
+    public partial class ContentRetrievingModes : System.Collections.Generic.List<Capture.ContentRetrievingMode>
     {
-
-        public ManagedInterfaces.FirstOrDefaultInfo4 FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-        public int Count { get; set; }
-
-        public object FindIndex(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class CurrentTab
@@ -887,24 +878,6 @@ namespace ManagedInterfaces
     {
     }
 
-    public partial class RecordingQualityProfileInfo
-    {
-
-        public object BitRate { get; set; }
-
-        public object BitsPerSample { get; set; }
-        public object SampleRate { get; set; }
-    }
-
-    public partial class RecordingSpeedInfo
-    {
-
-        public string Id { get; set; }
-        public int Speed { get; set; }
-
-        public bool IsDefault { get; set; }
-    }
-
     public partial class RecordingSpeeds
     {
     }
@@ -918,11 +891,6 @@ namespace ManagedInterfaces
         public object Tags { get; set; }
     }
 
-
-    public partial class FirstOrDefaultInfo4
-    {
-        public string Id { get; set; }
-    }
 
     public partial class GetCaptureAudioConfig
     {

@@ -597,3 +597,54 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace ImproveFiles.Preview
+{
+    /// <summary>Playback of an improver's preview: volume, mute and pause.</summary>
+    public partial interface IPlayerController
+    {
+        double Volume { get; set; }
+        bool IsMuted { get; set; }
+        void Pause();
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    /// <summary>A track of the media library, with the plugin it came from.</summary>
+    public partial class MediaTrack
+    {
+        public string PluginName { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public static partial class IEnumerableExtensions
+    {
+        public static System.Collections.Generic.IEnumerable<string> NotNullOrEmpty(this System.Collections.Generic.IEnumerable<string> source)
+        {
+            return System.Linq.Enumerable.Where(source, text => !string.IsNullOrEmpty(text));
+        }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class EncodingProfileSettings
+    {
+        public int EncodingProfileAudioBitsPerSample { get; set; }
+
+        public int EncodingProfileAudioBitRate { get; set; }
+
+        public bool IsAudioVBR { get; set; }
+    }
+}
+
+namespace ConversionSettings
+{
+    public partial class Profile
+    {
+        public string Description { get; set; }
+    }
+}

@@ -22,7 +22,7 @@ namespace TormeraComponents
 
     public partial class AbstractProfileGenerator
     {
-        public static object GetEquivalentEncodingProfile(Capture.RecordingQualityProfile recordingQualityProfile, bool addIfAbsent)
+        public static global::ConversionSettings.Profile GetEquivalentEncodingProfile(Capture.RecordingQualityProfile recordingQualityProfile, bool addIfAbsent)
         {
             return default;
         }
@@ -645,11 +645,11 @@ namespace TormeraComponents
 
     public partial class Json
     {
-        public static TormeraComponents.Json Instance { get; set; }
+        public static TormeraComponents.Json Instance { get; } = new TormeraComponents.Json();
 
-        public object ToObject<T1>(string eventDescription)
+        public T1 ToObject<T1>(string eventDescription)
         {
-            return default;
+            return string.IsNullOrEmpty(eventDescription) ? default : System.Text.Json.JsonSerializer.Deserialize<T1>(eventDescription);
         }
     }
 
@@ -1412,21 +1412,19 @@ namespace TormeraComponents
     {
     }
 
-    public partial class TormeraRecordingQualityProfile
+    public partial class TormeraRecordingQualityProfile : Capture.RecordingQualityProfile
     {
 
         public TormeraRecordingQualityProfile(bool isLossless, int sampleRate, int bitDepth, int bitRate)
         {
+            IsLossless = isLossless;
+            SampleRate = sampleRate;
+            BitsPerSample = bitDepth;
+            BitRate = bitRate;
         }
         public TormeraRecordingQualityProfile()
         {
         }
-
-        public object BitRate { get; set; }
-
-        public object BitsPerSample { get; set; }
-
-        public object SampleRate { get; set; }
     }
 
     public partial class TormeraRegistrationType
@@ -1942,7 +1940,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public object GetMaxAllowedProfile(string associatedSourceKey)
+        public global::ConversionSettings.Profile GetMaxAllowedProfile(string associatedSourceKey)
         {
             return default;
         }

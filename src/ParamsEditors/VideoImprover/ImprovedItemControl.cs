@@ -13,7 +13,6 @@ using System.Windows.Media.Imaging;
 using TormeraBase.FFMpeg;
 using TormeraComponents.Utils;
 using GlobalPlayer;
-using GlobalPlayer.Vlc;
 using ImproveFiles;
 using ImproveFiles.Preview;
 using ManagedInterfaces;

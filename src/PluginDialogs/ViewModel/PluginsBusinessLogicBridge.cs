@@ -25,6 +25,11 @@ namespace CytaRo.PluginDialogs.ViewModel
             this.businessLogic = businessLogic;
         }
 
+        public List<IPluginManaged> GetAllPluginsList()
+        {
+            return (businessLogic as SearchMusicBusinessLogic)?.GetAllPluginsList();
+        }
+
         public List<ILocalPlayerPluginManaged> GetLocalPluginsList()
         {
             if (businessLogic != null)

@@ -61,4 +61,10 @@ public enum PluginExecuteCommandType
 {
   ShowActiveRecording,
   HideActiveRecording,
+  ShowBrowser,
+  HideBrowser,
+  OpenInstance,
+  CloseInstance,
+  SHOW_RECORDING_APP,
+  CLOSE_RECORDING_APP,
 }

@@ -142,7 +142,7 @@ namespace CytaRo.Plugins.ViewModel
                         int bitRate = 256;
                         // An automatic association has no fixed profile, so the highest profile
                         // allowed for the source is used instead.
-                        var profile = association.IsAuto ? manager.GetMaxAllowedProfile(plugin.AssociatedSourceKey) : association.Profile as EncodingProfiles.Profile;
+                        var profile = association.IsAuto ? manager.GetMaxAllowedProfile(plugin.AssociatedSourceKey) : association.Profile as Profile;
                         if (profile != null)
                         {
                             var src = profile.EncodingProfileSettings;
