@@ -385,12 +385,12 @@ namespace ImproveFiles
         }
     }
 
-    public partial class ProgressInfo
+    public partial class ProgressInfo : TormeraBase.Progress.ProgressCollection
     {
 
-        public ImproveFiles.StateSource StateSource { get; set; }
+        public new ImproveFiles.StateSource StateSource { get; set; }
 
-        public bool IsPaused { get; set; }
+        public new bool IsPaused { get; set; }
 
         public bool IsRunning { get; set; }
 

@@ -648,3 +648,27 @@ namespace ConversionSettings
         public string Description { get; set; }
     }
 }
+
+namespace TormeraComponents.FileEditor
+{
+    public partial class TimeInterval
+    {
+        /// <summary>True when position lies within the interval, its ends included.</summary>
+        public bool Contains(double position)
+        {
+            return Start <= position && position <= End;
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        /// <summary>The application resource under key when it is a T, else defaultValue.</summary>
+        public static T GetResource<T>(string key, T defaultValue = default)
+        {
+            return GetResource(key) is T value ? value : defaultValue;
+        }
+    }
+}

@@ -65,15 +65,12 @@ namespace TormeraComponents.FileEditor.Audio
     public partial class TimelineInfo
     {
 
-        public TormeraComponents.FileEditor.Audio.CurrentIntervalInfo CurrentInterval { get; set; }
+        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; }
 
         public int CurrentPosition { get; set; }
         public object ExportPartInterval { get; set; }
     }
 
 
-    public partial class CurrentIntervalInfo
-    {
-    }
 
 }

@@ -10,6 +10,13 @@ namespace TormeraComponents
 
         public partial class SubtitleItem
         {
+            public SubtitleSearchResult SearchResult { get; set; }
+        }
+
+        /// <summary>One subtitle found on a subtitle site.</summary>
+        public partial class SubtitleSearchResult
+        {
+            public string PageUrl { get; set; }
         }
     }
 }

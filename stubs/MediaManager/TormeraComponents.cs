@@ -1705,7 +1705,7 @@ namespace TormeraComponents
 
     public partial class preBuyNowFeatures
     {
-        public static object PUSH_TO_ALL_FEATURES { get; set; }
+        public static preBuyNowFeatures PUSH_TO_ALL_FEATURES { get; } = new preBuyNowFeatures();
 
         public static preBuyNowFeatures VIDEOEDITOR_BENEFIT_IMPROVE_FILES { get; } = new preBuyNowFeatures();
     }
