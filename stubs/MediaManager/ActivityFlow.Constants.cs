@@ -10,15 +10,15 @@ namespace ActivityFlow.Constants
             return default;
         }
 
-        public static ActionTypes ViewTab { get; } = new ActionTypes();
+        public static ActionTypes ViewTab { get; set; }
 
-        public static ActionTypes ClickButton { get; } = new ActionTypes();
+        public static ActionTypes ClickButton { get; set; }
 
-        public static ActionTypes Swtch { get; } = new ActionTypes();
+        public static ActionTypes Swtch { get; set; }
 
-        public static ActionTypes Open { get; } = new ActionTypes();
+        public static ActionTypes Open { get; set; }
 
-        public static ActionTypes View { get; } = new ActionTypes();
+        public static ActionTypes View { get; set; }
     }
 
     public enum Regions
