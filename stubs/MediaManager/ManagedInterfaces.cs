@@ -618,10 +618,6 @@ namespace ManagedInterfaces
         public bool IsMovie { get; set; }
     }
 
-    public partial class SelectableCollection<T>
-    {
-        public static object Selected { get; set; }
-    }
 
     public partial class SourceKeyType
     {

@@ -672,3 +672,60 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace ManagedInterfaces
+{
+    /// <summary>A collection with one selected item; Selected raises PropertyChanged.</summary>
+    public partial class SelectableCollection<T> : System.Collections.ObjectModel.ObservableCollection<T>
+    {
+        private T selected;
+
+        public T Selected
+        {
+            get => selected;
+            set
+            {
+                if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(selected, value))
+                {
+                    selected = value;
+                    OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(nameof(Selected)));
+                }
+            }
+        }
+
+        public void SetAll(System.Collections.Generic.IEnumerable<T> items)
+        {
+            Clear();
+            foreach (var item in items)
+                Add(item);
+        }
+
+        /// <summary>Runs action whenever propertyName changes.</summary>
+        public void IfPropertyChanged(System.Action action, string propertyName)
+        {
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == propertyName)
+                    action();
+            };
+        }
+    }
+}
+
+namespace ImproveFiles.AudioEffects.EffectModel
+{
+    /// <summary>An effect parameter set with a slider.</summary>
+    public partial class SliderParameter : Parameter
+    {
+    }
+
+    /// <summary>An effect parameter chosen from a list.</summary>
+    public partial class DropdownParameter : Parameter
+    {
+    }
+
+    /// <summary>An effect parameter switched on or off.</summary>
+    public partial class ToggleParameter : Parameter
+    {
+    }
+}
