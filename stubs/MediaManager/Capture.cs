@@ -475,6 +475,8 @@ namespace Capture
     public partial class ContentRetrievingMode
     {
         public string Id { get; set; }
+
+        public bool IsDefault { get; set; }
     }
 
     public partial interface ICaptureAudioDataModel
@@ -1012,6 +1014,8 @@ namespace Capture
     {
 
         public int BitRate { get; set; }
+
+        public int BitsPerSample { get; set; }
 
         public int SampleRate { get; set; }
         public bool IsLossless { get; set; }
