@@ -465,7 +465,7 @@ namespace BelsaTra.Utils
     public partial class User32
     {
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
-        public struct LASTINPUTINFO
+        public partial struct LASTINPUTINFO
         {
             public uint cbSize;
             public uint dwTime;

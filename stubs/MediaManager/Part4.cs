@@ -520,7 +520,7 @@ namespace MediaManager.ViewModel
 namespace BelsaTra.Utils
 {
     /// <summary>An object that attaches to one element at a time.</summary>
-    public interface IAttachedObject
+    public partial interface IAttachedObject
     {
         System.Windows.DependencyObject AssociatedObject { get; }
         void Attach(System.Windows.DependencyObject dependencyObject);

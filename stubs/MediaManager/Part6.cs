@@ -455,15 +455,6 @@ namespace TormeraComponents.Utils
     }
 }
 
-namespace TormeraCapture
-{
-    public partial class LogHelper
-    {
-        public static void Error(string message, System.Exception exception)
-        {
-        }
-    }
-}
 
 namespace ManagedConfig
 {
@@ -518,6 +509,16 @@ namespace TormeraBase.Progress
     public partial class ProgressCollection
     {
         public ProgressCollection(ProgressStateSource stateSource)
+        {
+        }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class LogHelper
+    {
+        public static void Error(string message, System.Exception exception)
         {
         }
     }

@@ -58,16 +58,6 @@ namespace TormeraCapture
         public bool ShowAdultContent { get; set; }
     }
 
-    public partial class LogHelper
-    {
-
-        public static void Error(string arg1, string arg2, string arg3)
-        {
-        }
-        public static void Info(string arg1, string arg2, string arg3)
-        {
-        }
-    }
 
     public partial class RecordingItems
     {
