@@ -295,6 +295,11 @@ namespace BelsaTra.RSControls
 
         public object OkContent { get; set; }
 
+        public void SetWindowOwner_MainWnd(BelsaTra.RSControls.WPFDialog dialog)
+        {
+            dialog?.SetWindowOwner_MainWnd();
+        }
+
         /// <summary>Makes the application's main window the owner of this dialog.</summary>
         public void SetWindowOwner_MainWnd()
         {
