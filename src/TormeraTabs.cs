@@ -114,6 +114,11 @@ namespace CytaRo
             }
         }
 
+        protected void InitCommonViewsSettings(TormeraTabInitializationData initData)
+        {
+            InitCommonViewsSettings(initData, false);
+        }
+
         public override void changeTormeraTabVisibility(bool active)
         {
             mainTab.Visibility = active ? Visibility.Visible : inactiveTabsVisibilityState;
@@ -135,7 +140,7 @@ namespace CytaRo
     {
         protected TSimple simpleView;
 
-        protected void InitCommonViewsSettings(TormeraTabInitializationData initData)
+        protected new void InitCommonViewsSettings(TormeraTabInitializationData initData)
         {
             InitCommonViewsSettings(initData, false);
         }
