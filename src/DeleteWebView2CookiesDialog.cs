@@ -3,7 +3,6 @@ using BelsaTra.RSControls;
 using BelsaTra.Utils;
 using System;
 using System.Windows;
-using CytaRo.Capture;
 
 namespace CytaRo
 {

@@ -159,22 +159,9 @@ namespace CytaRo
 
         void ChangeEncodingProfile_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            ChangeEncodingProfile s = new ChangeEncodingProfile();
-            s.Owner = App.Current.MainWindow;
-
-            EncodingProfilesDataModel dm = EncodingProfilesDataModel.Instance;
-            EncodingProfiles.IMetaProfile oldProfile = dm.SelectedMetaProfile;
-            bool oldConvertState = dm.EnableConvert;
-
-            s.setDataModel(dm);
-            bool? result = s.ShowDialog();
-            // Only an explicit cancel restores the profile and convert flag captured before the
-            // dialog; OK keeps the edits. The popup closes either way.
-            if (result.HasValue && result == false)
-            {
-                dm.SelectedMetaProfile = oldProfile;
-                dm.EnableConvert = oldConvertState;
-            }
+            // The dialog writes the profile and the convert flag only on OK, so a cancel keeps
+            // what was selected before. The popup closes either way.
+            EncodingProfiles.ChangeEncodingProfile.SelectVideoProfile(true, Application.Current.MainWindow);
             this.IsOpen = false;
         }
 

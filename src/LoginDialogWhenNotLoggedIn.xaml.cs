@@ -20,7 +20,13 @@ namespace CytaRo
 
 		public static void ShowLoginDialog(ITormeraLogin tormeraLogin)
 		{
-			var dialog = new LoginDialogWhenNotLoggedIn(tormeraLogin) { Owner = Application.Current.MainWindow };
+			ShowLoginDialog(Application.Current.MainWindow, tormeraLogin);
+		}
+
+		/// <summary>The options window's account page shows the dialog over itself.</summary>
+		public static void ShowLoginDialog(Window owner, ITormeraLogin tormeraLogin)
+		{
+			var dialog = new LoginDialogWhenNotLoggedIn(tormeraLogin) { Owner = owner };
 			dialog.ShowDialog();
 		}
 

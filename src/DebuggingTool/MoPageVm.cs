@@ -7,7 +7,6 @@ using TormeraComponents.TormeraSync;
 using TormeraComponents.FileEditor.Video;
 using SolneTor;
 using Capture;
-using DialogAPI;
 using ManagedInterfaces;
 using MediaManager;
 using MediaManager.Model;

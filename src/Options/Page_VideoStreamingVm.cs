@@ -9,6 +9,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Data;
 using BelsaTra.Utils;
 using EncodingProfiles;
+using CytaRo.EncodingProfiles;
 using System;
 using CaptureConfig = ManagedConfig.CaptureConfig;
 using System.Linq;
@@ -147,7 +148,8 @@ namespace CytaRo.Options
 
 		private void OnCustomizeConverter()
 		{
-			ChangeEncodingProfile.SelectVideoProfile(saveToConfig: true);
+			// The dialog saves the chosen profile to the config when it is closed with OK.
+			ChangeEncodingProfile.SelectVideoProfile(allowOriginalFormat: true);
 		}
 
 		public ICommand CustomizeAdsCommand { get; }

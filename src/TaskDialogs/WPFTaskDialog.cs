@@ -754,6 +754,12 @@ namespace CytaRo.TaskDialogs
             return progressBar.IsVisible;
         }
 
+        void IActiveTaskDialog.SetProgressBarMarquee(bool marquee, int speed)
+        {
+            // The indeterminate bar runs at its own pace: the speed has nothing to set.
+            ((IActiveTaskDialog)this).SetMarqueeProgressBar(marquee);
+        }
+
         bool IActiveTaskDialog.SetProgressBarState(ProgressBarState newState)
         {
             // Any other state leaves the colour unchanged.

@@ -1296,9 +1296,11 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static string GetLogFolder(string arg1)
+        /// <summary>The product's log folder (under the temp folder here), or its named subfolder.</summary>
+        public static string GetLogFolder(string subFolder = null)
         {
-            return default;
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Logs");
+            return subFolder == null ? folder : System.IO.Path.Combine(folder, subFolder);
         }
         public static BelsaTra.Utils.TormeraForeverGeneration TormeraForeverGeneration { get; set; }
 

@@ -1,6 +1,7 @@
 // Stand-in for the product's MediaManager library: only the members that this program uses.
 
-namespace BroadcastViewsMode
+/// <summary>How the broadcast lists (radio, podcasts, TV) are shown, and on which tab.</summary>
+public partial class BroadcastViewsMode
 {
     public enum ViewAs
     {
@@ -17,10 +18,9 @@ namespace BroadcastViewsMode
         Details,
     }
 
-    public enum Instance
-    {
-        ViewMode,
-        IsRadioTab,
-    }
+    public static BroadcastViewsMode Instance { get; } = new BroadcastViewsMode();
 
+    public ViewAs ViewMode { get; set; }
+
+    public bool IsRadioTab { get; set; }
 }

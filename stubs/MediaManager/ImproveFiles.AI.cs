@@ -135,12 +135,14 @@ namespace ImproveFiles.AI
         public object Name { get; set; }
     }
 
-    public partial class TimeEstimationCollection
+    /// <summary>The estimated processing time of one plugin.</summary>
+    public partial class TimeEstimation
     {
-        public object FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
+        public ImproveFiles.AI.PluginVm Plugin { get; set; }
+    }
+
+    public partial class TimeEstimationCollection : System.Collections.ObjectModel.ObservableCollection<TimeEstimation>
+    {
     }
 
     public partial class Marked

@@ -368,7 +368,7 @@ namespace ManagedConfig
     {
         public static ManagedConfig.NewHomeConfig Instance { get; set; }
 
-        public object SectionsInOrder { get; set; }
+        public string SectionsInOrder { get; set; }
     }
 
 }

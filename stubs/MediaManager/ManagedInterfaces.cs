@@ -570,7 +570,7 @@ namespace ManagedInterfaces
 
     public partial class PropertyChangedHelper
     {
-        public static void IfPropertyChanged(System.ComponentModel.INotifyPropertyChanged arg1, System.Func<object> arg2, string arg3)
+        public static void IfPropertyChanged(object source, System.Action action, string propertyName)
         {
         }
 

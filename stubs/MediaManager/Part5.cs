@@ -387,3 +387,24 @@ namespace TormeraComponents
         public global::ConversionSettings.Profile VideoProfile { get; set; }
     }
 }
+
+namespace ManagedConfig
+{
+    public partial class PlayerConfig
+    {
+        public bool ShowSkipButtons { get; set; } = true;
+
+        public int SkipDuration { get; set; } = 10;
+
+        public bool ShowDefaultSubtitle { get; set; } = true;
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class EncodingQuality
+    {
+        /// <summary>A placeholder entry of a quality list, with no real profile behind it.</summary>
+        public bool IsFake { get; set; }
+    }
+}

@@ -20,9 +20,10 @@ namespace TormeraComponents.Home.ViewModels
 
     public partial class HomeViewConfigParser
     {
-        public static object SectionsToString(object arg1)
+        /// <summary>The config form of the home sections' order: their types, comma-separated.</summary>
+        public static string SectionsToString(System.Collections.Generic.IEnumerable<BelsaTra.Utils.SectionTypes> sections)
         {
-            return default;
+            return string.Join(",", sections);
         }
     }
 
@@ -32,11 +33,8 @@ namespace TormeraComponents.Home.ViewModels
     }
 
 
-    public partial class Sections
+    public partial class Sections : System.Collections.ObjectModel.ObservableCollection<HomeViewSection>
     {
-        public void Move(int sourceIndex, int targetIndex)
-        {
-        }
     }
 
 }

@@ -73,7 +73,7 @@ namespace TormeraComponents.ViewHistory
         {
         }
 
-        public void Register(ManagedInterfaces.BindableObject arg1, object arg2)
+        public void Register(ManagedInterfaces.BindableObject arg1, System.Collections.Generic.IEnumerable<ManagedInterfaces.TormeraTabViews> arg2)
         {
         }
 

@@ -513,7 +513,7 @@ namespace TormeraComponents
         bool tryLoginWithFacebook(string title, BelsaTra.RSControls.WPFWindow arg2);
     }
 
-    public partial interface ITormeraLoginManager
+    public partial interface ITormeraLoginManager : TormeraComponents.ITormeraLogin
     {
         void signOut(System.Windows.Window optionsWindow);
     }
@@ -670,9 +670,9 @@ namespace TormeraComponents
         }
 
         public bool IsInvalid { get; set; }
-        public object ProductName { get; set; }
+        public string ProductName { get; set; }
 
-        public object LicenseKey { get; set; }
+        public string LicenseKey { get; set; }
     }
 
     public partial class LicenseInfo
@@ -1324,16 +1324,17 @@ namespace TormeraComponents
 
     public partial class TormeraLicenses
     {
-        public static TormeraComponents.TormeraLicenses Instance { get; set; }
+        public static TormeraComponents.TormeraLicenses Instance { get; set; } = new TormeraComponents.TormeraLicenses();
 
-        public TormeraComponents.GetOldLicenses getOldLicenses()
+        /// <summary>The licence server is absent: no licence was ever accepted, old or current.</summary>
+        public System.Collections.Generic.List<string> getOldLicenses()
         {
-            return default;
+            return new System.Collections.Generic.List<string>();
         }
 
-        public TormeraComponents.GetAllLicenses getAllLicenses()
+        public System.Collections.Generic.List<string> getAllLicenses()
         {
-            return default;
+            return new System.Collections.Generic.List<string>();
         }
     }
 
@@ -1979,24 +1980,8 @@ namespace TormeraComponents
         }
     }
 
-    public partial class GetAllLicenses
-    {
-        public TormeraComponents.SelectInfo6 Select(System.Func<object, TormeraComponents.LicenseGUIData> arg1)
-        {
-            return default;
-        }
-    }
-
     public partial class GetDemoCounter
     {
-    }
-
-    public partial class GetOldLicenses
-    {
-        public TormeraComponents.SelectInfo7 Select(System.Func<object, TormeraComponents.LicenseGUIData> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class InfoBoxSettings
@@ -2067,14 +2052,6 @@ namespace TormeraComponents
 
         public int ZIndex { get; set; }
         public System.Windows.UIElement VisualElement { get; set; }
-    }
-
-    public partial class SelectInfo6
-    {
-    }
-
-    public partial class SelectInfo7
-    {
     }
 
     public partial class Skip

@@ -9,3 +9,15 @@ namespace TormeraComponents.DebuggingTool
         }
     }
 }
+
+namespace TormeraComponents
+{
+    public partial class FeaturesValidator
+    {
+        /// <summary>The same check, with the window that owns its dialog: the demo is allowed nothing.</summary>
+        public bool isFeatureAllowed(ManagedInterfaces.EnumTormeraFeatures feature, bool showDialog, System.Windows.Window owner)
+        {
+            return isFeatureAllowed(feature, showDialog);
+        }
+    }
+}
