@@ -70,6 +70,7 @@ namespace CytaRo
                     Logger.Instance().WriteLog(LogLevels.Error, "TormeraWebBrowser.CreateBrowser: " + ex.Message);
                     InitializationState = WebBrowserInitializationState.Failed;
                 }
+                InitializationCompleted?.Invoke(this, EventArgs.Empty);
             }
             if (!string.IsNullOrEmpty(url))
                 NavigateTo(url, true);
@@ -166,14 +167,70 @@ namespace CytaRo
 
         protected virtual void TormeraWebBrowser_SourceChanged(object sender, Microsoft.Web.WebView2.Core.CoreWebView2SourceChangedEventArgs e)
         {
+            sourceChangedHandler?.Invoke(e);
         }
 
         protected virtual void TormeraWebBrowser_NavigationCompleted(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs e)
         {
+            navigationCompletedHandler?.Invoke(e);
         }
 
         protected virtual void TormeraWebBrowser_NavigationStarting(object sender, Microsoft.Web.WebView2.Core.CoreWebView2NavigationStartingEventArgs e)
         {
+            navigationStartingHandler?.Invoke(e);
+        }
+
+        /// <summary>
+        /// Raised once CreateBrowser has finished, whether it succeeded or not: InitializationState
+        /// tells which.
+        /// </summary>
+        public event EventHandler InitializationCompleted;
+
+        private Action<Microsoft.Web.WebView2.Core.CoreWebView2NavigationStartingEventArgs> navigationStartingHandler;
+        private Action<Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs> navigationCompletedHandler;
+        private Action<Microsoft.Web.WebView2.Core.CoreWebView2SourceChangedEventArgs> sourceChangedHandler;
+
+        /// <summary>
+        /// The owner's handlers of the navigation start and end; null detaches a handler.
+        /// </summary>
+        public void SetNavigationHandlers(Action<Microsoft.Web.WebView2.Core.CoreWebView2NavigationStartingEventArgs> starting,
+            Action<Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs> completed)
+        {
+            navigationStartingHandler = starting;
+            navigationCompletedHandler = completed;
+        }
+
+        /// <summary>
+        /// The owner's handler of a change of the page's url; null detaches it.
+        /// </summary>
+        public void SetSourceChangedHandler(Action<Microsoft.Web.WebView2.Core.CoreWebView2SourceChangedEventArgs> changed)
+        {
+            sourceChangedHandler = changed;
+        }
+
+        /// <summary>
+        /// Mutes or unmutes the page's sound (nothing to do while no browser is created).
+        /// </summary>
+        public void SetMuted(bool muted)
+        {
+            this.GetBrowserHost()?.SetAudioMuted(muted);
+        }
+
+        /// <summary>
+        /// Clears the cookies and stored data of every site.
+        /// </summary>
+        public async void ClearAllBrowserData()
+        {
+            await ClearBrowsingDataAsync();
+        }
+
+        /// <summary>
+        /// Amazon's pages are patched before the first navigation. The patch concerns the WebView2
+        /// control; the CEF browser loads them as they are, so there is nothing to apply here.
+        /// </summary>
+        public Task PatchForAmazon()
+        {
+            return Task.CompletedTask;
         }
 
         public static void checkInitCef()

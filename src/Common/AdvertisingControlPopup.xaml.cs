@@ -131,7 +131,7 @@ public partial class AdvertisingControlPopup : UserControl
            .Any(d => d.Type == RemovableDeviceTypes.Storage && !d.IsConfigured);
         // Assigned on the UI dispatcher whatever thread called in. AllDevices is read when the
         // action runs, later than the USB list.
-        UIDispatcher.BeginInvoke(new Action(() =>  this.IsUSBConnectButtonVisible = showConnectUSBbutton || MoManager.Instance.DeviceManager.AllDevices.All(d => d.Type != MediaManager.Model.DeviceTypes.MtpIpodClassic)));
+        UIDispatcher.BeginInvoke(new Action(() =>  this.IsUSBConnectButtonVisible = showConnectUSBbutton || MoManager.Instance.DeviceManager.AllDevices.All(d => d.Type != global::MediaManager.Model.DeviceTypes.MtpIpodClassic)));
     }
 
     private void RefreshText()

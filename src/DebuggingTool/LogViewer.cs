@@ -49,14 +49,14 @@ namespace CytaRo.DebuggingTool
 			// pushed once so content already there is seen. On hide, Stop runs before unhooking.
 			if ((bool)e.NewValue)
 			{
-				ClipboardViewer.Instance.ClipboardTextChanged += Vm.OnClipboardTextChanged;
+				ClipboardViewer.Instance.OnClipboardDataChanged += Vm.OnClipboardTextChanged;
 				Vm.Initialize();
-				Vm.OnClipboardTextChanged(ClipboardViewer.Instance.Text);
+				Vm.OnClipboardTextChanged(ClipboardViewer.Instance.AskCurrentClipboardContent());
 			}
 			else
 			{
 				Vm.Stop();
-				ClipboardViewer.Instance.ClipboardTextChanged -= Vm.OnClipboardTextChanged;
+				ClipboardViewer.Instance.OnClipboardDataChanged -= Vm.OnClipboardTextChanged;
 			}
 		}
 

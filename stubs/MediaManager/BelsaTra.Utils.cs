@@ -869,9 +869,10 @@ namespace BelsaTra.Utils
 
     public static partial class ExceptionExtensions
     {
-        public static object GetExceptionMessage(this System.Exception source, bool arg1)
+        /// <summary>The exception's message, or with details its full text (inner exceptions and stack).</summary>
+        public static string GetExceptionMessage(this System.Exception source, bool withDetails)
         {
-            return default;
+            return withDetails ? source.ToString() : source.Message;
         }
     }
 
@@ -1700,9 +1701,10 @@ namespace BelsaTra.Utils
     {
         public static BelsaTra.Utils.ImageCache Instance { get; set; }
 
-        public System.Threading.Tasks.Task GetImagePathAsync(string iconUrl)
+        /// <summary>The local copy of an image; the stand-in downloads nothing, so there is none.</summary>
+        public System.Threading.Tasks.Task<string> GetImagePathAsync(string iconUrl)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult<string>(null);
         }
 
         public System.Threading.Tasks.Task<System.Windows.Media.ImageSource> GetLocalOrServerImageAsync(string path)
@@ -1864,10 +1866,11 @@ namespace BelsaTra.Utils
 
     public partial class LanguageItem
     {
-        public BelsaTra.Utils.Language Language { get; set; }
+        public System.Globalization.CultureInfo Language { get; set; }
 
-        public LanguageItem(object c)
+        public LanguageItem(System.Globalization.CultureInfo c)
         {
+            Language = c;
         }
 
         public LanguageItem()
@@ -3962,9 +3965,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class UserAccountDetails
+    public partial class UserAccountDetails : TormeraComponents.TormeraServerAPI.UserAPI.UserDevices
     {
-        public System.Collections.Generic.List<UserDevice> devices { get; set; }
     }
 
     public partial class UserConfirmationDialogs

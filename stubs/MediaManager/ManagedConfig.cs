@@ -158,7 +158,7 @@ namespace ManagedConfig
 
         public string CurrentSkinName { get; set; }
 
-        public object TormeraHome { get; set; }
+        public string TormeraHome { get; set; }
     }
 
     public partial class ConfigUpdate

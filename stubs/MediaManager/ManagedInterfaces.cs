@@ -171,17 +171,23 @@ namespace ManagedInterfaces
     public partial class DeviceSettings
     {
 
-        public object Name { get; set; }
+        public string Id { get; set; }
+
+        public string Uuid { get; set; }
+
+        public string Name { get; set; }
 
         public void Save()
         {
         }
 
-        public static ManagedInterfaces.DeviceSettings Load(string deviceId, System.Func<object> arg2)
+        /// <summary>A device's stored settings; nothing is stored here, so they are created anew.</summary>
+        public static ManagedInterfaces.DeviceSettings Load(string deviceId, System.Func<ManagedInterfaces.DeviceSettings> create)
         {
-            return default;
+            return create();
         }
-        public System.Collections.Generic.IEnumerable<object> RootFolders { get; set; }
+
+        public System.Collections.Generic.List<MediaManager.MediaRootFolderSettings> RootFolders { get; set; }
     }
 
     public partial class DialogMessage

@@ -124,6 +124,9 @@ namespace MediaManager.DeviceConfig
 
     public partial class RemovabeDeviceInfo
     {
+        public RemovableDeviceTypes Type { get; set; }
+
+        public bool IsConfigured { get; set; }
     }
 
     public enum RemovableDeviceTypes

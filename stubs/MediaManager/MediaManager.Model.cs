@@ -53,6 +53,7 @@ namespace MediaManager.Model
     public enum DeviceTypes
     {
         Anywhere_Device,
+        MtpIpodClassic,
         LongStream_Device,
         GoogleDrive_Device,
         Dropbox_Device,

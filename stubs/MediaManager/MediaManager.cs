@@ -249,9 +249,9 @@ namespace MediaManager
 
         public MediaManager.VmInfo Vm { get; set; }
 
-        public MediaManager.AllDevicesInfo AllDevices { get; set; }
+        public MediaManager.AllDevicesInfo AllDevices { get; set; } = new MediaManager.AllDevicesInfo();
 
-        public MediaManager.DeviceEditorVmInfo DeviceEditorVm { get; set; }
+        public MediaManager.DeviceEditorVmInfo DeviceEditorVm { get; set; } = new MediaManager.DeviceEditorVmInfo();
         public event System.EventHandler DevicesChanged;
 
         public void SetMoPlugins(object allPlugins)
@@ -351,12 +351,8 @@ namespace MediaManager
     }
 
 
-    public partial class AllDevicesInfo
+    public partial class AllDevicesInfo : System.Collections.Generic.List<MediaManager.DeviceInfo8>
     {
-        public bool All(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class AllPlaylists
@@ -380,7 +376,7 @@ namespace MediaManager
     {
 
         public MediaManager.DeviceInfo8 Device { get; set; }
-        public MediaManager.UsbDevicesView UsbDevicesView { get; set; }
+        public MediaManager.UsbDevicesView UsbDevicesView { get; set; } = new MediaManager.UsbDevicesView();
     }
 
     public partial class FilesInfo4
@@ -526,7 +522,8 @@ namespace MediaManager
         }
     }
 
-    public partial class UsbDevicesView
+    /// <summary>The removable devices that are plugged in.</summary>
+    public partial class UsbDevicesView : System.Collections.ObjectModel.ObservableCollection<object>
     {
     }
 

@@ -408,3 +408,148 @@ namespace TormeraComponents
         public bool IsFake { get; set; }
     }
 }
+
+namespace CefSharp
+{
+    /// <summary>The host of a created browser.</summary>
+    public partial interface IBrowserHost
+    {
+        void SetAudioMuted(bool mute);
+    }
+
+    public static partial class WebBrowserExtensions
+    {
+        /// <summary>The host of the browser; the stand-in engine creates none, so this is null.</summary>
+        public static IBrowserHost GetBrowserHost(this IWebBrowser browser)
+        {
+            return null;
+        }
+    }
+}
+
+namespace TaskDialogInterop
+{
+    public static partial class TaskDialogCallbackExtensions
+    {
+        /// <summary>
+        /// Calls a task dialog's callback in whichever form it was given. A Vista-form callback
+        /// hears of the dialog's creation, its timer and its hyperlinks; for the timer, true resets
+        /// the tick count, and a hyperlink is the callback's to open (as in a native task dialog).
+        /// </summary>
+        public static TormeraComponents.TaskDialogs.TaskDialogCallbackResult Invoke(this System.Delegate callback, TormeraComponents.TaskDialogs.TaskDialogNotificationArgs e)
+        {
+            if (callback is System.Func<TormeraComponents.TaskDialogs.TaskDialogNotificationArgs, TormeraComponents.TaskDialogs.TaskDialogCallbackResult> wpfCallback)
+                return wpfCallback(e);
+            if (callback is System.Func<IActiveTaskDialog, VistaTaskDialogNotificationArgs, object, bool> vistaCallback)
+            {
+                VistaTaskDialogNotification notification;
+                switch (e.Notification)
+                {
+                    case TormeraComponents.TaskDialogs.TaskDialogNotificationType.Initialized:
+                        notification = VistaTaskDialogNotification.Created;
+                        break;
+                    case TormeraComponents.TaskDialogs.TaskDialogNotificationType.Timer:
+                        notification = VistaTaskDialogNotification.Timer;
+                        break;
+                    case TormeraComponents.TaskDialogs.TaskDialogNotificationType.HyperlinkClicked:
+                        notification = VistaTaskDialogNotification.HyperlinkClicked;
+                        break;
+                    default:
+                        return null;
+                }
+                bool result = vistaCallback(e.Dialog, new VistaTaskDialogNotificationArgs { Notification = notification, Hyperlink = e.Hyperlink }, null);
+                return new TormeraComponents.TaskDialogs.TaskDialogCallbackResult
+                {
+                    ResetTimer = notification == VistaTaskDialogNotification.Timer && result,
+                    PreventHyperlinkNavigate = notification == VistaTaskDialogNotification.HyperlinkClicked
+                };
+            }
+            return null;
+        }
+    }
+}
+
+namespace TaskDialogInterop
+{
+    public partial class TaskDialogOptions
+    {
+        /// <summary>The caption over the dialog's text box.</summary>
+        public string TextBoxLabel { get; set; }
+
+        public bool ShowTextBox { get; set; }
+    }
+}
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    /// <summary>True when every bound value is true.</summary>
+    public partial class BooleanAndOperatorMultiConverter : System.Windows.Data.IMultiValueConverter
+    {
+        public object Convert(object[] values, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return System.Linq.Enumerable.All(values, v => v is bool b && b);
+        }
+
+        public object[] ConvertBack(object value, System.Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new System.NotSupportedException();
+        }
+    }
+}
+
+namespace TormeraComponents
+{
+    /// <summary>True when the bound number is greater than the parameter.</summary>
+    public partial class ValueGreaterThanParamConverter : System.Windows.Data.IValueConverter
+    {
+        public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            var invariant = System.Globalization.CultureInfo.InvariantCulture;
+            return value != null && parameter != null && System.Convert.ToDouble(value, invariant) > System.Convert.ToDouble(parameter, invariant);
+        }
+
+        public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new System.NotSupportedException();
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class ExceptionHelper
+    {
+        public static string GetExceptionMessage(System.Exception exception, bool withDetails)
+        {
+            return exception.GetExceptionMessage(withDetails);
+        }
+    }
+}
+
+namespace RSLogger
+{
+    public partial interface IRSLogger
+    {
+        void Error(string message, System.Exception exception);
+    }
+}
+
+namespace MediaManager.Model
+{
+    public partial class Device
+    {
+        public string Name { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public static partial class PropertyChangedExtensions
+    {
+        /// <summary>Runs action whenever source raises PropertyChanged for propertyName (owner is the listener).</summary>
+        public static void IfPropertyChanged(this object owner, object source, System.Action action, string propertyName)
+        {
+            PropertyChangedHelper.IfPropertyChanged(owner, source, action, propertyName);
+        }
+    }
+}

@@ -66,9 +66,10 @@ namespace TaskDialogInterop
     public partial class TaskDialog
     {
 
+        /// <summary>Shown by the program's own task dialog, as every task dialog is.</summary>
         public static TaskDialogInterop.TaskDialogResult Show(TaskDialogInterop.TaskDialogOptions opts)
         {
-            return default;
+            return TormeraComponents.TaskDialogs.TaskDialog.Show(opts);
         }
         public partial class CombinedMainInstructionAndContent
         {
@@ -124,7 +125,12 @@ namespace TaskDialogInterop
         public System.Windows.Window Owner { get; set; }
 
 
-        public System.Func<TaskDialogInterop.IActiveTaskDialog, TaskDialogInterop.VistaTaskDialogNotificationArgs, object, bool> Callback { get; set; }
+        /// <summary>
+        /// The program's files hand in callbacks of two forms: the Vista form
+        /// (dialog, args, callbackData) => bool and the WPF dialog's form args => result.
+        /// TaskDialogCallbackExtensions.Invoke calls either.
+        /// </summary>
+        public System.Delegate Callback { get; set; }
 
         public string[] CustomButtons { get; set; }
 
@@ -142,9 +148,9 @@ namespace TaskDialogInterop
 
         public static TaskDialogInterop.TaskDialogOptions Default { get; set; }
 
-        public object MainIcon { get; set; }
+        public TaskDialogIcon MainIcon { get; set; }
 
-        public object DefaultButtonIndex { get; set; }
+        public int? DefaultButtonIndex { get; set; }
 
         public string FooterText { get; set; }
 
@@ -158,13 +164,13 @@ namespace TaskDialogInterop
 
         public TaskDialogIcon FooterIcon { get; set; }
 
-        public object DefaultRadioButtonIndex { get; set; }
+        public int? DefaultRadioButtonIndex { get; set; }
 
         public string TextBoxContent { get; set; }
 
         public bool? VerificationByDefault { get; set; }
 
-        public TaskDialogInterop.RadioButtons RadioButtons { get; set; }
+        public string[] RadioButtons { get; set; }
 
         public object CustomFooterIcon { get; set; }
 
@@ -181,7 +187,7 @@ namespace TaskDialogInterop
     {
 
         public int CustomButtonResult { get; set; }
-        public bool VerificationChecked { get; set; }
+        public bool? VerificationChecked { get; set; }
 
         public TaskDialogInterop.TaskDialogSimpleResult Result { get; set; }
 
@@ -235,9 +241,5 @@ namespace TaskDialogInterop
     }
 
 
-    public partial class RadioButtons
-    {
-        public int Length { get; set; }
-    }
 
 }

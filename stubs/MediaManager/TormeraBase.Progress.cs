@@ -2,12 +2,10 @@
 
 namespace TormeraBase.Progress
 {
-    public partial class AutoIncrementProgressItem
+    /// <summary>A progress that advances by itself over a given time.</summary>
+    public partial class AutoIncrementProgressItem : ProgressItem
     {
-
-        public void Finish(bool arg1)
-        {
-        }
+        public TormeraBase.Progress.ProgressStateSource StateSource { get; set; }
 
         public void Start()
         {

@@ -17,18 +17,6 @@ namespace TormeraComponents.DebuggingTool
         public bool SimulatingError { get; set; }
     }
 
-    public partial class LogItem
-    {
-
-        public TormeraComponents.DebuggingTool.LogItem ScopedTraceRelatedItem { get; set; }
-        public bool IsScopedTrace { get; set; }
-
-        public object GetData(object id)
-        {
-            return default;
-        }
-    }
-
     public partial class MemoryPageVm
     {
 

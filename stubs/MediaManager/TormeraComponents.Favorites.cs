@@ -4,14 +4,17 @@ namespace TormeraComponents.Favorites
 {
     public partial class ColorsCollection
     {
-        public static TormeraComponents.Favorites.ColorsCollection Instance { get; set; }
+        public static TormeraComponents.Favorites.ColorsCollection Instance { get; set; } = new TormeraComponents.Favorites.ColorsCollection();
 
-        public int Count { get; set; }
+        private readonly System.Collections.Generic.Dictionary<int, BelsaTra.RSControls.ColorsHost> colors = new System.Collections.Generic.Dictionary<int, BelsaTra.RSControls.ColorsHost>();
 
-        public object this[object colorIndex]
+        public int Count => colors.Count;
+
+        /// <summary>The colours of a favourite list's colour index (empty colours for an index that has none).</summary>
+        public BelsaTra.RSControls.ColorsHost this[int colorIndex]
         {
-            get { return default; }
-            set { }
+            get { return colors.TryGetValue(colorIndex, out var host) ? host : new BelsaTra.RSControls.ColorsHost(); }
+            set { colors[colorIndex] = value; }
         }
     }
 

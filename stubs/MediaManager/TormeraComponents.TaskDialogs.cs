@@ -8,7 +8,7 @@ namespace TormeraComponents.TaskDialogs
 
     public partial class TaskDialog
     {
-        public static object GetButtonIndexForCommonButton(object commonButtons, int arg2)
+        public static int? GetButtonIndexForCommonButton(object commonButtons, int arg2)
         {
             return default;
         }
@@ -23,23 +23,37 @@ namespace TormeraComponents.TaskDialogs
         public bool ResetTimer { get; set; }
 
         public bool PreventClose { get; set; }
+
+        public bool PreventHyperlinkNavigate { get; set; }
     }
 
     public partial class TaskDialogNotificationArgs
     {
 
-        public object Notification { get; set; }
+        public TormeraComponents.TaskDialogs.TaskDialogNotificationType Notification { get; set; }
 
         public TaskDialogNotificationArgs(TormeraComponents.TaskDialogs.TaskDialogNotificationType notification)
         {
+            Notification = notification;
         }
 
         public TaskDialogNotificationArgs()
         {
         }
-        public TormeraComponents.TaskDialogs.Dialog Dialog { get; set; }
 
-        public object Config { get; set; }
+        public TaskDialogInterop.IActiveTaskDialog Dialog { get; set; }
+
+        public TaskDialogInterop.TaskDialogOptions Config { get; set; }
+
+        public uint TimerTickCount { get; set; }
+
+        public int ButtonIndex { get; set; }
+
+        public string TextBoxContent { get; set; }
+
+        public bool VerificationFlagChecked { get; set; }
+
+        public string Hyperlink { get; set; }
     }
 
     public enum TaskDialogNotificationType
@@ -60,12 +74,6 @@ namespace TormeraComponents.TaskDialogs
         Created,
     }
 
-    public partial class Dialog
-    {
-        public void SetCustomButtonHighlightState(int arg1, bool arg2)
-        {
-        }
-    }
 
     public partial class Show
     {

@@ -154,16 +154,17 @@ namespace TormeraComponents.TormeraServerAPI
 
         public partial class UserDevices
         {
-        public TormeraComponents.TormeraServerAPI.Devices devices { get; set; }
+        public System.Collections.Generic.List<UserDevice> devices { get; set; } = new System.Collections.Generic.List<UserDevice>();
         }
 
         public static System.Threading.Tasks.Task deleteClientInstallations(UserDevice d)
         {
             return default;
         }
+        /// <summary>The account's devices; the account server is absent, so there are none.</summary>
         public static System.Threading.Tasks.Task<BelsaTra.Utils.UserAccountDetails> getUserDevicesAsync()
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult(new BelsaTra.Utils.UserAccountDetails());
         }
 
         public static System.Threading.Tasks.Task<object> redeemAsync(object normalText)
@@ -202,14 +203,6 @@ namespace TormeraComponents.TormeraServerAPI
         public object Wish { get; set; }
     }
 
-
-    public partial class Devices
-    {
-        public bool Any(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-    }
 
     public partial class INSIDE
     {

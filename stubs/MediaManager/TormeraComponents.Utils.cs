@@ -60,21 +60,43 @@ namespace TormeraComponents.Utils
         }
     }
 
-    public partial class LanguageHelper
+    public static partial class LanguageHelper
     {
 
-        public static bool PassFilter(System.Globalization.CultureInfo culture, string languageFilter)
+        /// <summary>
+        /// True when the filter is empty or the culture's code, English or native name contains it
+        /// (ignoring case).
+        /// </summary>
+        public static bool PassFilter(this System.Globalization.CultureInfo culture, string languageFilter)
         {
-            return default;
+            if (string.IsNullOrEmpty(languageFilter))
+                return true;
+            return System.Linq.Enumerable.Any(new[] { culture.Name, culture.EnglishName, culture.NativeName },
+                n => n.IndexOf(languageFilter, System.StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
-        public static TormeraComponents.Utils.AllNeutralCultures AllNeutralCultures { get; set; }
+        /// <summary>Every neutral culture (a language without a country), by English name.</summary>
+        public static System.Collections.Generic.List<System.Globalization.CultureInfo> AllNeutralCultures { get; } =
+            System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(
+                System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.NeutralCultures),
+                c => c.EnglishName));
 
+        /// <summary>The culture of a language code, or null for an unknown code.</summary>
         public static System.Globalization.CultureInfo GetCulture(string selectedLanguagesText)
         {
-            return default;
+            try
+            {
+                return System.Globalization.CultureInfo.GetCultureInfo(selectedLanguagesText);
+            }
+            catch (System.Globalization.CultureNotFoundException)
+            {
+                return null;
+            }
         }
-        public static TormeraComponents.Utils.PreferredLanguages PreferredLanguages { get; set; }
+
+        /// <summary>The user's preferred languages: the language of the user's interface.</summary>
+        public static System.Collections.Generic.List<System.Globalization.CultureInfo> PreferredLanguages { get; } =
+            new System.Collections.Generic.List<System.Globalization.CultureInfo> { System.Globalization.CultureInfo.CurrentUICulture.IsNeutralCulture ? System.Globalization.CultureInfo.CurrentUICulture : System.Globalization.CultureInfo.CurrentUICulture.Parent };
     }
 
     public partial class SplashScreenHelper
@@ -97,34 +119,6 @@ namespace TormeraComponents.Utils
         }
     }
 
-    public partial class AllNeutralCultures
-    {
-        public object FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
 
-    public partial class PreferredLanguages
-    {
-        public TormeraComponents.Utils.Concat Concat(TormeraComponents.Utils.AllNeutralCultures allNeutralCultures)
-        {
-            return default;
-        }
-    }
-
-
-    public partial class Concat
-    {
-        public TormeraComponents.Utils.DistinctInfo4 Distinct()
-        {
-            return default;
-        }
-    }
-
-
-    public partial class DistinctInfo4
-    {
-    }
 
 }

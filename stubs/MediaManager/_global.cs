@@ -131,7 +131,7 @@
 
         public object Uid { get; set; }
 
-        public object ColorIndex { get; set; }
+        public int ColorIndex { get; set; }
     }
 
     public partial class FileVm
@@ -504,6 +504,8 @@
         public string tormeraKind { get; set; }
 
         public bool IsActiveDevice { get; set; }
+
+        public bool IsWindows { get; set; }
     }
 
     public partial class VideoRecordingController

@@ -264,21 +264,32 @@ namespace BelsaTra.RSControls
     public partial class WPFDetailsView : System.Windows.Controls.ListView
     {
 
-        public event System.Func<object, object, object> ColumnFilterChanged;
+        public event System.EventHandler ColumnFilterChanged;
 
-        public object PassColumnsFilter(object i)
+        /// <summary>True when the item passes the filters set on the columns (none are set here).</summary>
+        public bool PassColumnsFilter(object i)
         {
-            return default;
+            return true;
         }
 
         public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.ColumnHeaderItem> ColumnHeaders { get; set; }
 
         public System.Func<object, object, object> OnGetColumnData { get; set; }
 
-        public System.Func<object, object> DefaultFilter { get; set; }
-        public System.Collections.Generic.Comparer<object> DefaultComparer { get; set; }
+        public System.Predicate<object> DefaultFilter { get; set; }
 
-        public object Refresh { get; set; }
+        public System.Collections.IComparer DefaultComparer { get; set; }
+
+        /// <summary>Re-applies the filter and the sort order to the items.</summary>
+        public void Refresh()
+        {
+            if (System.Windows.Data.CollectionViewSource.GetDefaultView(ItemsSource) is System.Windows.Data.ListCollectionView view)
+            {
+                view.Filter = DefaultFilter;
+                view.CustomSort = DefaultComparer;
+            }
+            Items.Refresh();
+        }
     }
 
     public partial class WPFDialog : System.Windows.Window
