@@ -8,6 +8,7 @@ using System.Windows.Input;
 using TormeraComponents;
 
 using ManagedInterfaces;
+using BelsaTra.Utils;
 
 namespace CytaRo.Options
 {

@@ -2495,9 +2495,10 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Collections.Generic.IEnumerable<ManagedInterfaces.SkinFrameStrings> getAvailableSkinList(this object source)
+        /// <summary>The skins the product can show; the skin files are absent, so there are none.</summary>
+        public static System.Collections.Generic.List<ManagedInterfaces.SkinFrameStrings> getAvailableSkinList(this object source)
         {
-            return default;
+            return new System.Collections.Generic.List<ManagedInterfaces.SkinFrameStrings>();
         }
 
         public static bool IsAllowingDisturbingCO(this object source)

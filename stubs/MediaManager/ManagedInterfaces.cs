@@ -394,9 +394,6 @@ namespace ManagedInterfaces
             return source as string[] ?? System.Linq.Enumerable.ToArray(source);
         }
 
-        public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
-        {
-        }
     }
 
     public partial interface IInternalBrowserHolder

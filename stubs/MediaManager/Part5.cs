@@ -553,3 +553,12 @@ namespace ManagedInterfaces
         }
     }
 }
+
+namespace TormeraComponents
+{
+    public partial class LicenseGUIData
+    {
+        /// <summary>The product version the licence is for.</summary>
+        public int TormeraVersion { get; set; }
+    }
+}

@@ -191,7 +191,7 @@ namespace TaskDialogInterop
 
         public TaskDialogInterop.TaskDialogSimpleResult Result { get; set; }
 
-        public object CommandButtonResult { get; set; }
+        public int? CommandButtonResult { get; set; }
 
         public string TextBoxResult { get; set; }
 

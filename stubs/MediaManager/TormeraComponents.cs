@@ -468,9 +468,6 @@ namespace TormeraComponents
             return default;
         }
 
-        public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
-        {
-        }
 
         public static void RemoveAt(this System.Collections.Generic.IEnumerable<TormeraComponents.VideoSourceSettings> source, int i)
         {
@@ -1243,7 +1240,7 @@ namespace TormeraComponents
 
         public bool AllowImportExportPlaylists { get; set; }
 
-        public object Language { get; set; }
+        public string Language { get; set; }
 
         public System.Collections.IEnumerable AvailableLanguages { get; set; }
 

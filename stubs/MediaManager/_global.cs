@@ -494,7 +494,7 @@
     public partial class UserDevice
     {
 
-        public object deviceName { get; set; }
+        public string deviceName { get; set; }
 
         public bool IsThisTormera { get; set; }
 
