@@ -837,9 +837,10 @@ namespace BelsaTra.Utils
 
     public static partial class ExceptionExtensions
     {
-        public static object GetExceptionMessage(this System.Exception source, bool arg1)
+        /// <summary>The exception's message, or with details its full text (inner exceptions and stack).</summary>
+        public static string GetExceptionMessage(this System.Exception source, bool withDetails)
         {
-            return default;
+            return withDetails ? source.ToString() : source.Message;
         }
     }
 
@@ -1253,9 +1254,11 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static string GetLogFolder(string arg1)
+        /// <summary>The product's log folder (under the temp folder here), or its named subfolder.</summary>
+        public static string GetLogFolder(string subFolder = null)
         {
-            return default;
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Logs");
+            return subFolder == null ? folder : System.IO.Path.Combine(folder, subFolder);
         }
         public static BelsaTra.Utils.TormeraForeverGeneration TormeraForeverGeneration { get; set; }
 
@@ -1653,9 +1656,10 @@ namespace BelsaTra.Utils
     {
         public static BelsaTra.Utils.ImageCache Instance { get; set; }
 
-        public System.Threading.Tasks.Task GetImagePathAsync(string iconUrl)
+        /// <summary>The local copy of an image; the stand-in downloads nothing, so there is none.</summary>
+        public System.Threading.Tasks.Task<string> GetImagePathAsync(string iconUrl)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult<string>(null);
         }
 
         public System.Threading.Tasks.Task<System.Windows.Media.ImageSource> GetLocalOrServerImageAsync(string path)
@@ -1805,10 +1809,11 @@ namespace BelsaTra.Utils
 
     public partial class LanguageItem
     {
-        public BelsaTra.Utils.Language Language { get; set; }
+        public System.Globalization.CultureInfo Language { get; set; }
 
-        public LanguageItem(object c)
+        public LanguageItem(System.Globalization.CultureInfo c)
         {
+            Language = c;
         }
 
         public LanguageItem()
@@ -2430,9 +2435,10 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Collections.Generic.IEnumerable<ManagedInterfaces.SkinFrameStrings> getAvailableSkinList(this object source)
+        /// <summary>The skins the product can show; the skin files are absent, so there are none.</summary>
+        public static System.Collections.Generic.List<ManagedInterfaces.SkinFrameStrings> getAvailableSkinList(this object source)
         {
-            return default;
+            return new System.Collections.Generic.List<ManagedInterfaces.SkinFrameStrings>();
         }
 
         public static bool IsAllowingDisturbingCO(this object source)
@@ -3882,9 +3888,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class UserAccountDetails
+    public partial class UserAccountDetails : TormeraComponents.TormeraServerAPI.UserAPI.UserDevices
     {
-        public System.Collections.Generic.List<UserDevice> devices { get; set; }
     }
 
     public partial class UserConfirmationDialogs

@@ -158,7 +158,7 @@ namespace ManagedConfig
 
         public string CurrentSkinName { get; set; }
 
-        public object TormeraHome { get; set; }
+        public string TormeraHome { get; set; }
     }
 
     public partial class ConfigUpdate
@@ -368,7 +368,7 @@ namespace ManagedConfig
     {
         public static ManagedConfig.NewHomeConfig Instance { get; set; }
 
-        public object SectionsInOrder { get; set; }
+        public string SectionsInOrder { get; set; }
     }
 
 }

@@ -171,17 +171,23 @@ namespace ManagedInterfaces
     public partial class DeviceSettings
     {
 
-        public object Name { get; set; }
+        public string Id { get; set; }
+
+        public string Uuid { get; set; }
+
+        public string Name { get; set; }
 
         public void Save()
         {
         }
 
-        public static ManagedInterfaces.DeviceSettings Load(string deviceId, System.Func<object> arg2)
+        /// <summary>A device's stored settings; nothing is stored here, so they are created anew.</summary>
+        public static ManagedInterfaces.DeviceSettings Load(string deviceId, System.Func<ManagedInterfaces.DeviceSettings> create)
         {
-            return default;
+            return create();
         }
-        public System.Collections.Generic.IEnumerable<object> RootFolders { get; set; }
+
+        public System.Collections.Generic.List<MediaManager.MediaRootFolderSettings> RootFolders { get; set; }
     }
 
     public partial class DialogMessage
@@ -388,9 +394,6 @@ namespace ManagedInterfaces
             return source as string[] ?? System.Linq.Enumerable.ToArray(source);
         }
 
-        public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
-        {
-        }
     }
 
     public partial interface IInternalBrowserHolder
@@ -572,7 +575,7 @@ namespace ManagedInterfaces
 
     public partial class PropertyChangedHelper
     {
-        public static void IfPropertyChanged(System.ComponentModel.INotifyPropertyChanged arg1, System.Func<object> arg2, string arg3)
+        public static void IfPropertyChanged(object source, System.Action action, string propertyName)
         {
         }
 

@@ -131,7 +131,7 @@
 
         public object Uid { get; set; }
 
-        public object ColorIndex { get; set; }
+        public int ColorIndex { get; set; }
     }
 
     public partial class FileVm
@@ -491,7 +491,7 @@
     public partial class UserDevice
     {
 
-        public object deviceName { get; set; }
+        public string deviceName { get; set; }
 
         public bool IsThisTormera { get; set; }
 
@@ -501,6 +501,8 @@
         public string tormeraKind { get; set; }
 
         public bool IsActiveDevice { get; set; }
+
+        public bool IsWindows { get; set; }
     }
 
     public partial class VideoRecordingController
