@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using BelsaTra.RSControls;
 using SolneTor;
-using CommonTabXData;
 using TormeraComponents;
 using BelsaTra.Utils;
 using GlobalPlayer;

@@ -9,20 +9,13 @@ using System.Windows;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
-using AudioEditor;
-using sundier;
 using SolneTor;
 using TormeraComponents;
 using TormeraComponents.AutoRipContext;
 using TormeraComponents.Favorites;
-using SolneTorBase;
-using BelsaTra.Downloads;
 using BelsaTra.RSControls;
 using BelsaTra.RSControls.CommandMenuFramework;
 using BelsaTra.Utils;
-using BelsaTra.WindowsID3;
-using BelsaTra.WindowsLogger;
-using BelsaTra.RSControls.AutoCompleteBehaviorNS;
 using ManagedInterfaces;
 
 ///////////////////////////////////////////////////////////////////////////////

@@ -3,16 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using TormeraComponents;
-using CytaRo.Dialogs;
-using CytaRo.ImproveFiles.Operations.Update;
-using CytaRo.msgbox;
 using ManagedInterfaces.EditableItems;
-using MediaManager.Helpers;
 using MediaManager.ItemDisplay;
 using MediaManager.Model;
 using MediaManager.ViewModel;
 using BelsaTra.RSControls;
-using BelsaTra.Services;
 using BelsaTra.Utils;
 
 namespace CytaRo.ItemDisplay

@@ -9,7 +9,6 @@ using TormeraComponents.Utils;
 using SolneTor;
 using ManagedInterfaces;
 using ManagedInterfaces.EditableItems;
-using MediaLibraryBackStage;
 using MediaManager;
 using MediaManager.ItemDisplay;
 using MediaManager.Model;

@@ -1,4 +1,3 @@
-using CytaRo.SearchMusic;
 using Microsoft.Windows.Shell;
 using BelsaTra.BaseServices.DebugUtils;
 using BelsaTra.RSControls;

@@ -1,10 +1,7 @@
 using TormeraComponents;
 using TormeraComponents.AutoRipContext;
 using TormeraComponents.Favorites;
-using TormeraComponents.FilterContext;
-using TormeraComponents.OwnSongs;
 using TormeraComponents.Radio_Database;
-using TormeraComponents.UiContext;
 using TormeraComponents.Utils;
 using AutoRip;
 using GlobalPlayer;

@@ -14,7 +14,7 @@ namespace AutoRipContext
         public object JDataListItem { get; set; }
     }
 
-    public partial class RTListArtistItem_WithoutNavigation
+    public partial class RTListArtistItem_WithoutNavigation : RTListArtistItem
     {
 
         public RTListArtistItem_WithoutNavigation(global::jData.broadcast.Artist arg1)

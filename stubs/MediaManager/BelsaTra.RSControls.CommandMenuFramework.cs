@@ -116,28 +116,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         Running,
     }
 
-    public partial class SimilarItemsFilter<T> : System.EventArgs
-    {
-
-        public virtual int GetHashCode(object obj)
-        {
-            return default;
-        }
-
-        public virtual bool Equals(object x, object y)
-        {
-            return default;
-        }
-
-        protected virtual bool PassSingleItem(object item)
-        {
-            return default;
-        }
-        protected virtual object GetItem(object item)
-        {
-            return default;
-        }
-    }
 
     public partial class SingleItemFilter<T>
     {

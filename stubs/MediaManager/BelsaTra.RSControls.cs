@@ -68,11 +68,6 @@ namespace BelsaTra.RSControls
         public object FavStyleBrush { get; set; }
     }
 
-    public partial class CommandMenuCaptureAudio
-    {
-        public BelsaTra.RSControls.CaptureDataModelInfo CaptureDataModel { get; set; }
-    }
-
     public partial class Compilation
     {
         public int itemID { get; set; }
@@ -485,11 +480,6 @@ namespace BelsaTra.RSControls
         public int Count { get; set; }
     }
 
-    public partial class CaptureDataModelInfo
-    {
-        public BelsaTra.RSControls.AudioDataModelInfo AudioDataModel { get; set; }
-    }
-
     public partial class CurrentTvCountry
     {
         public string CountryCode { get; set; }
@@ -535,11 +525,6 @@ namespace BelsaTra.RSControls
         public TormeraCapture.Shared.CaptureOperations.TormeraRecordingSpeed Value { get; set; }
     }
 
-
-    public partial class AudioDataModelInfo
-    {
-        public object DownloadingQueue { get; set; }
-    }
 
     public partial class ValueInfo3
     {

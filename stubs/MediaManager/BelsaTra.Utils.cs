@@ -1961,8 +1961,9 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class LivingItemIndexHelper
+    public partial interface LivingItemIndexHelper
     {
+        int getLivingItemIndexInList(string uid);
     }
 
     public partial class LogLevels
@@ -2994,7 +2995,7 @@ namespace BelsaTra.Utils
     public partial class PropertyWatcher<T>
     {
 
-        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<PodcastGUIItemBase> items)
+        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<TormeraComponents.PodcastGUIItemBase> items)
         {
         }
 

@@ -214,7 +214,12 @@ namespace GlobalPlayer
             return default;
         }
 
-        public GlobalPlayer.LivingItemIndexHelperInfo livingItemIndexHelper { get; set; }
+        public BelsaTra.Utils.LivingItemIndexHelper livingItemIndexHelper { get; set; }
+
+        public void setLivingItemIndexHelper(BelsaTra.Utils.LivingItemIndexHelper helper)
+        {
+            livingItemIndexHelper = helper;
+        }
 
         public bool CanPlayPrevious { get; set; }
 
@@ -466,14 +471,6 @@ namespace GlobalPlayer
         public GlobalPlayer.SubtitleFiles SubtitleFiles { get; set; }
 
         public object CurrentSubtitle { get; set; }
-    }
-
-    public partial class LivingItemIndexHelperInfo
-    {
-        public int getLivingItemIndexInList(string uid)
-        {
-            return default;
-        }
     }
 
 

@@ -519,3 +519,67 @@ namespace TormeraBase.Progress
         }
     }
 }
+
+namespace Capture
+{
+    public partial class DownloadingQueue
+    {
+        public void MoveToTopOfQueue(CapturedItem item)
+        {
+        }
+
+        public void RemoveFromQueue(CapturedItem item)
+        {
+        }
+    }
+}
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    /// <summary>Passes when all related items are alike (Equals) and the first one passes on its own.</summary>
+    public partial class SimilarItemsFilter<T> : ItemFilter<T>
+    {
+        public virtual bool Equals(T x, T y) => object.Equals(GetItem(x), GetItem(y));
+
+        public virtual int GetHashCode(T obj) => GetItem(obj)?.GetHashCode() ?? 0;
+
+        protected virtual bool PassSingleItem(T item) => true;
+
+        protected virtual object GetItem(object item) => item;
+
+        protected override bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items)
+        {
+            var list = System.Linq.Enumerable.ToList(items);
+            return list.Count > 0 && System.Linq.Enumerable.All(list, i => Equals(list[0], i))
+                && GetItem(list[0]) is T first && PassSingleItem(first);
+        }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class VirtualWrapPanelWithTilesAndLines
+    {
+        protected virtual bool allowNavigateToItem(object item) => true;
+    }
+}
+
+namespace NewArtistBrowser
+{
+    public partial class ArtistBrowserUserControlDataModel
+    {
+        public bool IsPinned { get; set; }
+
+        public object ArtistError { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class PodcastGUIItemBase
+    {
+        public bool IsVideo { get; set; }
+
+        public string PodcastUID { get; set; }
+    }
+}

@@ -30,11 +30,11 @@ namespace Podcast
         {
         }
 
-        public void stopItems(System.Collections.Generic.List<PodcastGUIItemBase> itemList)
+        public void stopItems(System.Collections.Generic.List<TormeraComponents.PodcastGUIItemBase> itemList)
         {
         }
 
-        public void recordItems(System.Collections.Generic.List<PodcastGUIItemBase> itemList, bool convertToMp3)
+        public void recordItems(System.Collections.Generic.List<TormeraComponents.PodcastGUIItemBase> itemList, bool convertToMp3)
         {
         }
 

@@ -4,13 +4,6 @@
     {
     }
 
-    public partial class ArtistBrowserUserControlDataModel
-    {
-        public bool IsPinned { get; set; }
-
-        public object ArtistError { get; set; }
-    }
-
     public partial class AudioCutterBusinessLogic
     {
 
@@ -314,12 +307,6 @@
     {
     }
 
-    public partial class PodcastGUIItemBase
-    {
-
-        public bool IsVideo { get; set; }
-        public string PodcastUID { get; set; }
-    }
 
     public partial class RTHistoryItem : System.Windows.Window
     {

@@ -130,7 +130,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
     }
 
-    public partial class CommandMenuItemMultiStates : System.Windows.Controls.ItemsControl
+    public partial class CommandMenuItemMultiStates : CommandMenuItem
     {
     }
 
