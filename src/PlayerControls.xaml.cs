@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 
 namespace CytaRo
@@ -11,6 +12,18 @@ namespace CytaRo
 		public PlayerControls()
 		{
 			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Opens the view menu (the context menu) of the button that asks for it, under that button.
+		/// </summary>
+		public static void ShowViewMenu(UIElement button)
+		{
+			if (button is FrameworkElement element && element.ContextMenu != null)
+			{
+				element.ContextMenu.PlacementTarget = element;
+				element.ContextMenu.IsOpen = true;
+			}
 		}
 	}
 }

@@ -18,6 +18,11 @@ namespace CytaRo
 
 		public Panel VideoPlaceHolder { get; set; }
 
+		/// <summary>
+		/// The control bar that drives this player (set by the video parent that hosts it).
+		/// </summary>
+		public SFEPlayerControls LinkedSFEPlayerControls { get; set; }
+
 		public void setVisible(bool visible)
 		{
 			Visibility = visible ? Visibility.Visible : Visibility.Collapsed;

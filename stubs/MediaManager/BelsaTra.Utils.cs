@@ -3454,7 +3454,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public ScopedTraceNETSafe(string arg1, System.Windows.Controls.UserControl arg2)
+        public ScopedTraceNETSafe(string arg1, object arg2)
         {
         }
         public ScopedTraceNETSafe()

@@ -35,7 +35,7 @@ namespace GlobalPlayer
 
         public GlobalPlayer.CurrentPlayingItem CurrentPlayingItem { get; set; }
 
-        public GlobalPlayer.GetCurrentItemPlayer getCurrentItemPlayer()
+        public GlobalPlayer.ItemPlayerBase getCurrentItemPlayer()
         {
             return default;
         }
@@ -166,12 +166,6 @@ namespace GlobalPlayer
         System.Windows.Controls.Panel VideoPlaceHolder { get; set; }
     }
 
-    public enum ItemPlayerBase
-    {
-        PlaybackStartedToken,
-        CanAutoUpdateTimeAndPosition,
-        CanSeekWhilePaused,
-    }
 
     public partial class MediaPlayerNET
     {
@@ -188,7 +182,7 @@ namespace GlobalPlayer
 
         public System.Windows.Controls.UserControl RealMediaPlayer { get; set; }
 
-        public static object GetFilePath(GlobalPlayer.CurrentPlayingItem currentPlayingItem)
+        public static string GetFilePath(GlobalPlayer.CurrentPlayingItem currentPlayingItem)
         {
             return default;
         }
@@ -421,8 +415,9 @@ namespace GlobalPlayer
         public bool CanBePaused { get; set; }
     }
 
-    public partial class GetCurrentItemPlayer
+    public partial class ItemPlayerBase
     {
+        public static readonly object PlaybackStartedToken = new object();
 
         public bool trySeekTo(double percentageTimePosition)
         {

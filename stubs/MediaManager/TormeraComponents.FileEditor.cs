@@ -36,8 +36,11 @@ namespace TormeraComponents.FileEditor
 
         public bool IsIncluded { get; set; }
 
-        public TimeInterval(double p, double arg2)
+        public TimeInterval(double start, double end)
         {
+            Start = start;
+            End = end;
+            Length = end - start;
         }
 
         public TimeInterval()
@@ -57,29 +60,6 @@ namespace TormeraComponents.FileEditor
         }
 
         public static BelsaTra.Utils.AllIntervals MergeIntervals(object allIntervals)
-        {
-            return default;
-        }
-    }
-
-    public partial class TimeToPixelHelper
-    {
-
-        public static object TimeToPixel(double time, TormeraComponents.FileEditor.TimeInterval interval, double width)
-        {
-            return default;
-        }
-        public static object TimeLengthToPixel(double time, TormeraComponents.FileEditor.TimeInterval interval, double width)
-        {
-            return default;
-        }
-
-        public static double PixelToTimeLength(double horizontalChange, object currentInterval, object actualWidth)
-        {
-            return default;
-        }
-
-        public static double PixelToTime(double x, object currentInterval, object actualWidth)
         {
             return default;
         }

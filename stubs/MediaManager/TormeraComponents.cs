@@ -997,6 +997,10 @@ namespace TormeraComponents
 
     public partial class PlayerControlCommands
     {
+        public static void Resume()
+        {
+        }
+
 
         public static void Previous()
         {
@@ -1125,7 +1129,7 @@ namespace TormeraComponents
         public object SelectedTVItem { get; set; }
     }
 
-    public partial class TVProgramsPlayer
+    public partial class TVProgramsPlayer : GlobalPlayer.ItemPlayerBase
     {
 
         public static TormeraComponents.TVProgramsPlayer Instance { get; set; }
