@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using BelsaTra.ArtistBrowser;
 using BelsaTra.BaseServices.DebugUtils;
 
-using TormeraComponents.ArtistBrowser;
 
 
 namespace CytaRo

@@ -5,13 +5,10 @@ using System.Windows;
 using System.Windows.Controls;
 
 
-using Tormera;
 
 using ManagedInterfaces;
 
 using BelsaTra.Utils;
-using Tormera.UI;
-using BelsaTra.LogUtils;
 using Capture;
 using Dashboard;
 using GlobalPlayer;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ManagedInterfaces;
 using BelsaTra.ArtistBrowser;
-using BelsaTra.BaseServices.UtilsNET.Miscellaneous;
 using BelsaTra.RSControls;
 
 namespace CytaRo

@@ -5,14 +5,11 @@ using System.Windows.Controls;
 
 using System.Windows.Input;
 
-using Tormera;
-using Tormera.UI;
 using ManagedInterfaces;
 using TormeraComponents;
 using Capture;
 using Dashboard;
 using BelsaTra.Utils;
-using BelsaTra.LogUtils;
 
 namespace CytaRo
 {

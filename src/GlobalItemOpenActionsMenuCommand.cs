@@ -7,14 +7,11 @@ using System.Windows.Controls.Primitives;
 
 using GalaSoft.MvvmLight.Command;
 
-using Tormera;
-using Tormera.UI;
 using ManagedInterfaces;
 using TormeraComponents;
 using Capture;
 using Dashboard;
 using BelsaTra.Utils;
-using BelsaTra.LogUtils;
 
 namespace CytaRo
 {

@@ -6,7 +6,6 @@ using TormeraComponents;
 using TormeraComponents.Utils;
 using BelsaTra.RSControls;
 using GlobalPlayer;
-using TormeraComponents.ItemDisplayAndPlayerBusinessLogic;
 using SolneTor;
 using BelsaTra.RSControls.CommandMenuFramework;
 

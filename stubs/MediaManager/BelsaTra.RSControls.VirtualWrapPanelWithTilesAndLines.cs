@@ -13,6 +13,8 @@ namespace BelsaTra.RSControls
             WrapItem,
             Tile,
             Line,
+            TilesBig,
+            Normal,
         }
 
         public double TileWidth { get; set; }

@@ -324,17 +324,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class Behavior<T>
-    {
-
-        protected virtual void OnDetaching()
-        {
-        }
-        protected virtual void OnAttached()
-        {
-        }
-    }
-
     public enum BitRateType
     {
         KeepQuality,
@@ -1779,14 +1768,6 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.InstallPackagesCommand.ExecutionState State { get; set; }
     }
 
-    public partial class Interaction
-    {
-        public static BelsaTra.Utils.Behaviors GetBehaviors(object listBox)
-        {
-            return default;
-        }
-    }
-
     public partial class InternalRecordingShieldWindowViewModel
     {
 
@@ -1941,10 +1922,6 @@ namespace BelsaTra.Utils
         {
             return default;
         }
-    }
-
-    public partial class ListItemBase
-    {
     }
 
     public static partial class ListViewExtensions
@@ -3493,13 +3470,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class SimpleCommand
-    {
-        public virtual void Execute(object sender, System.EventArgs e)
-        {
-        }
-    }
-
     public partial class SiteHintPlayerApp
     {
         public bool IsRestartNeededForRecordingQualityProfile(int currentProfileIndex, int targetProfileIndex)
@@ -4639,17 +4609,6 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.InfoTextBox InfoTextBox { get; set; }
 
         public sbyte ScrollableWidth { get; set; }
-    }
-
-    public partial class Behaviors
-    {
-        public void Add(BelsaTra.Utils.Behavior<System.Windows.Controls.ItemsControl> arg1)
-        {
-        }
-
-        public void Remove(object arg1)
-        {
-        }
     }
 
     public partial class BrowserSize

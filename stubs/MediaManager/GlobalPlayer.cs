@@ -323,15 +323,12 @@ namespace GlobalPlayer
         public GlobalPlayer.PlayingStateType PlayingState { get; set; }
     }
 
-    public partial class PlayerMediaState
+    public enum PlayerMediaState
     {
-
-        public static object Error { get; set; }
-
-        public static object Buffering { get; set; }
-
-        public static object Paused { get; set; }
-        public static object Playing { get; set; }
+        Playing,
+        Paused,
+        Buffering,
+        Error,
     }
 
     public enum PlayingStateType

@@ -481,6 +481,8 @@ namespace ManagedConfig
             Left,
             Center,
             Right,
+            LeftCenter,
+            RightCenter,
         }
 
         public enum SubtitleSizes
@@ -581,5 +583,12 @@ namespace TormeraComponents
         public bool IsVideo { get; set; }
 
         public string PodcastUID { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class ListItemBase
+    {
     }
 }
