@@ -8,7 +8,6 @@ using TormeraComponents;
 using BelsaTra.Utils;
 using GlobalPlayer;
 using MOP;
-using TabMediaOnPlayer;
 
 
 namespace CytaRo

@@ -29,6 +29,22 @@ namespace CytaRo {
                     GlobalItemDisplayDataModel.Instance.setMessage_CannotEnterEditMode(GUIUtils.GetStringResource("ItemDisplay_EditModeNotPossible"));
                 }
                 commandMenuMo.BusinessLogic = MoTabHolder.MiniPlayerBusinessLogic;
+                // The bulk-edit area follows the music command menu's visibility, so it is
+                // re-evaluated whenever that menu shows or hides.
+                commandMenuMo.IsVisibleChanged += CommandMenuMusicMo_IsVisibleChanged;
+            }
+        }
+
+        void CommandMenuMusicMo_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            var bulkEditParent = this.FindVisualDescendantByType((System.Windows.Controls.Border b) => b.Name == "BulkEditParent");
+            if (bulkEditParent != null)
+            {
+                // Shown only while the menu is visible and the bound item is editable. A missing
+                // or non-ItemDisplayData context counts as not editable.
+                bulkEditParent.Visibility = (bool)e.NewValue && (bulkEditParent.DataContext as ItemDisplayData)?.IsEditable == true
+                    ? Visibility.Visible
+                    : Visibility.Collapsed;
             }
         }
 

@@ -1,8 +1,6 @@
-using TormeraForms;
 using CytaRo.MediaManager;
 using TormeraServerAPI;
 using GlobalPlayer;
-using HandlerValues;
 using MediaManager;
 using MediaManager.Model;
 using MediaManager.ViewModel;

@@ -1,3 +1,4 @@
+using SearchMusic;
 using Microsoft.Windows.Shell;
 using BelsaTra.BaseServices.DebugUtils;
 using BelsaTra.RSControls;

@@ -542,7 +542,7 @@ namespace BelsaTra.Utils
 
     public partial class CursorUtils
     {
-        public static void ChangeCursor(System.Windows.Controls.ContentControl arg1, object zOOM)
+        public static void ChangeCursor(System.Windows.FrameworkElement arg1, object zOOM)
         {
         }
     }
@@ -1180,9 +1180,9 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Controls.Grid FindName<T1>(string browserHolderContainerName, System.Windows.Controls.UserControl arg2)
+        public static T1 FindName<T1>(string name, System.Windows.FrameworkElement scope) where T1 : class
         {
-            return default;
+            return scope.FindName(name) as T1;
         }
 
         public static System.Windows.Rect GetElementWorkArea(System.Windows.FrameworkElement parentElement, double sizeZoomFactor)

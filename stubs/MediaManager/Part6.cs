@@ -592,3 +592,38 @@ namespace TormeraComponents
     {
     }
 }
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        public const int WM_GETMINMAXINFO = 0x0024;
+
+        /// <summary>The display's scale (1 at 96 dpi); the stand-in host does not scale.</summary>
+        public static double sysDPI { get; set; } = 1;
+
+        public static void WmGetMinMaxInfo_AdjustedToWorkArea(System.IntPtr hwnd, System.IntPtr lParam, int minWidth, int minHeight)
+        {
+        }
+    }
+}
+
+namespace Dialog_API
+{
+    public partial class DialogAPI
+    {
+        public void ShowUpdateDialog()
+        {
+        }
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchMusicBusinessLogic
+    {
+        public void SetAlwaysAutoPlayForMusicUniverse()
+        {
+        }
+    }
+}

@@ -764,7 +764,7 @@ namespace TormeraComponents
 
 
 
-    public partial class MusicUniverseArtistItemData
+    public partial class MusicUniverseArtistItemData : MusicUniverseBaseItem
     {
         public string UId { get; set; }
     }
@@ -794,7 +794,7 @@ namespace TormeraComponents
         {
         }
 
-        public object Importance { get; set; }
+        public double Importance { get; set; }
 
         public BelsaTra.Utils.MusicUniverseItemSize ItemSize { get; set; }
     }
@@ -901,7 +901,7 @@ namespace TormeraComponents
         }
     }
 
-    public partial class MusicUniverseGenreItemData
+    public partial class MusicUniverseGenreItemData : MusicUniverseBaseItem
     {
 
         public enum GenreLevelEnum
@@ -915,11 +915,11 @@ namespace TormeraComponents
         public TormeraComponents.MusicUniverseGenreItemData.GenreLevelEnum GenreLevel { get; set; }
     }
 
-    public partial class MusicUniverseRadioStationItemData
+    public partial class MusicUniverseRadioStationItemData : MusicUniverseBaseItem
     {
     }
 
-    public partial class MusicUniverseTrackItemData
+    public partial class MusicUniverseTrackItemData : MusicUniverseBaseItem
     {
     }
 
@@ -1728,7 +1728,7 @@ namespace TormeraComponents
         }
     }
 
-    public partial class ArtistsSectionDataModel
+    public partial class ArtistsSectionDataModel : MUSectionDataModel
     {
         public object SuportingPointsListForItemsize { get; set; }
     }

@@ -181,15 +181,15 @@ namespace BelsaTra.RSControls.CommandMenuFramework
             element.SetValue(OverlayCommandMenu2Property, value);
         }
 
-        public static void SetMargin(System.Windows.Controls.ContentControl arg1, System.Windows.Thickness arg2)
+        public static void SetMargin(System.Windows.DependencyObject arg1, System.Windows.Thickness arg2)
         {
         }
 
-        public static void SetVerticalAlignment(System.Windows.Controls.ContentControl arg1, System.Windows.VerticalAlignment bottom)
+        public static void SetVerticalAlignment(System.Windows.DependencyObject arg1, System.Windows.VerticalAlignment bottom)
         {
         }
 
-        public static void SetHorizontalAlignment(BelsaTra.RSControls.WPFListBox arg1, System.Windows.HorizontalAlignment right)
+        public static void SetHorizontalAlignment(System.Windows.DependencyObject arg1, System.Windows.HorizontalAlignment right)
         {
         }
 
