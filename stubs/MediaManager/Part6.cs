@@ -627,3 +627,40 @@ namespace SearchMusic
         }
     }
 }
+
+namespace BelsaTra.Utils
+{
+    /// <summary>Plain stand-in for the Win32 hook and cursor calls: no hook is installed here.</summary>
+    public partial class User32
+    {
+        public static System.IntPtr SetWindowsHookEx(object hookType, HookProc hookProc, System.IntPtr module, int threadId)
+        {
+            return System.IntPtr.Zero;
+        }
+
+        public static bool UnhookWindowsHookEx(System.IntPtr hook)
+        {
+            return true;
+        }
+
+        public static System.IntPtr CallNextHookEx(System.IntPtr hook, int code, System.IntPtr wParam, System.IntPtr lParam)
+        {
+            return System.IntPtr.Zero;
+        }
+
+        public static bool GetCursorPos(ref Win32Structures.POINT point)
+        {
+            return false;
+        }
+    }
+
+    public partial class GUIUtils
+    {
+        /// <summary>True when the screen point lies inside the window's bounds.</summary>
+        public static bool IsMouseOverWindow(System.Windows.Window window, Win32Structures.POINT point)
+        {
+            return window != null && point.x >= window.Left && point.x < window.Left + window.ActualWidth
+                && point.y >= window.Top && point.y < window.Top + window.ActualHeight;
+        }
+    }
+}
