@@ -1,4 +1,4 @@
-using CytaRo.SearchMusic;
+using SearchMusic;
 using Microsoft.Windows.Shell;
 using BelsaTra.BaseServices.DebugUtils;
 using BelsaTra.RSControls;

@@ -481,11 +481,6 @@ namespace BelsaTra.RSControls
         public int Count { get; set; }
     }
 
-    public partial class CaptureDataModelInfo
-    {
-        public BelsaTra.RSControls.AudioDataModelInfo AudioDataModel { get; set; }
-    }
-
     public partial class CurrentTvCountry
     {
         public string CountryCode { get; set; }
@@ -531,11 +526,6 @@ namespace BelsaTra.RSControls
         public TormeraCapture.Shared.CaptureOperations.TormeraRecordingSpeed Value { get; set; }
     }
 
-
-    public partial class AudioDataModelInfo
-    {
-        public object DownloadingQueue { get; set; }
-    }
 
     public partial class ValueInfo3
     {

@@ -517,7 +517,7 @@ namespace BelsaTra.Utils
 
     public partial class CursorUtils
     {
-        public static void ChangeCursor(System.Windows.Controls.ContentControl arg1, object zOOM)
+        public static void ChangeCursor(System.Windows.FrameworkElement arg1, object zOOM)
         {
         }
     }
@@ -1149,9 +1149,9 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Windows.Controls.Grid FindName<T1>(string browserHolderContainerName, System.Windows.Controls.UserControl arg2)
+        public static T1 FindName<T1>(string name, System.Windows.FrameworkElement scope) where T1 : class
         {
-            return default;
+            return scope.FindName(name) as T1;
         }
 
         public static System.Windows.Rect GetElementWorkArea(System.Windows.FrameworkElement parentElement, double sizeZoomFactor)
@@ -1886,10 +1886,6 @@ namespace BelsaTra.Utils
     public static partial class ListExtensions
     {    }
 
-    public partial class ListItemBase
-    {
-    }
-
     public static partial class ListViewExtensions
     {
 
@@ -1904,8 +1900,9 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class LivingItemIndexHelper
+    public partial interface LivingItemIndexHelper
     {
+        int getLivingItemIndexInList(string uid);
     }
 
     public partial class LogLevels
@@ -2940,7 +2937,7 @@ namespace BelsaTra.Utils
     public partial class PropertyWatcher<T>
     {
 
-        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<PodcastGUIItemBase> items)
+        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<TormeraComponents.PodcastGUIItemBase> items)
         {
         }
 
@@ -3380,7 +3377,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public ScopedTraceNETSafe(string arg1, System.Windows.Controls.UserControl arg2)
+        public ScopedTraceNETSafe(string arg1, object arg2)
         {
         }
         public ScopedTraceNETSafe()
@@ -3417,13 +3414,6 @@ namespace BelsaTra.Utils
 
     public partial class Shell32
     {
-    }
-
-    public partial class SimpleCommand
-    {
-        public virtual void Execute(object sender, System.EventArgs e)
-        {
-        }
     }
 
     public partial class SiteHintPlayerApp

@@ -35,7 +35,7 @@ namespace GlobalPlayer
 
         public GlobalPlayer.CurrentPlayingItem CurrentPlayingItem { get; set; }
 
-        public GlobalPlayer.GetCurrentItemPlayer getCurrentItemPlayer()
+        public GlobalPlayer.ItemPlayerBase getCurrentItemPlayer()
         {
             return default;
         }
@@ -166,12 +166,6 @@ namespace GlobalPlayer
         System.Windows.Controls.Panel VideoPlaceHolder { get; set; }
     }
 
-    public enum ItemPlayerBase
-    {
-        PlaybackStartedToken,
-        CanAutoUpdateTimeAndPosition,
-        CanSeekWhilePaused,
-    }
 
     public partial class MediaPlayerNET
     {
@@ -188,7 +182,7 @@ namespace GlobalPlayer
 
         public System.Windows.Controls.UserControl RealMediaPlayer { get; set; }
 
-        public static object GetFilePath(GlobalPlayer.CurrentPlayingItem currentPlayingItem)
+        public static string GetFilePath(GlobalPlayer.CurrentPlayingItem currentPlayingItem)
         {
             return default;
         }
@@ -214,7 +208,12 @@ namespace GlobalPlayer
             return default;
         }
 
-        public GlobalPlayer.LivingItemIndexHelperInfo livingItemIndexHelper { get; set; }
+        public BelsaTra.Utils.LivingItemIndexHelper livingItemIndexHelper { get; set; }
+
+        public void setLivingItemIndexHelper(BelsaTra.Utils.LivingItemIndexHelper helper)
+        {
+            livingItemIndexHelper = helper;
+        }
 
         public bool CanPlayPrevious { get; set; }
 
@@ -324,15 +323,12 @@ namespace GlobalPlayer
         public GlobalPlayer.PlayingStateType PlayingState { get; set; }
     }
 
-    public partial class PlayerMediaState
+    public enum PlayerMediaState
     {
-
-        public static object Error { get; set; }
-
-        public static object Buffering { get; set; }
-
-        public static object Paused { get; set; }
-        public static object Playing { get; set; }
+        Playing,
+        Paused,
+        Buffering,
+        Error,
     }
 
     public enum PlayingStateType
@@ -416,8 +412,9 @@ namespace GlobalPlayer
         public bool CanBePaused { get; set; }
     }
 
-    public partial class GetCurrentItemPlayer
+    public partial class ItemPlayerBase
     {
+        public static readonly object PlaybackStartedToken = new object();
 
         public bool trySeekTo(double percentageTimePosition)
         {
@@ -466,14 +463,6 @@ namespace GlobalPlayer
         public GlobalPlayer.SubtitleFiles SubtitleFiles { get; set; }
 
         public object CurrentSubtitle { get; set; }
-    }
-
-    public partial class LivingItemIndexHelperInfo
-    {
-        public int getLivingItemIndexInList(string uid)
-        {
-            return default;
-        }
     }
 
 

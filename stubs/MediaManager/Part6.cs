@@ -475,6 +475,8 @@ namespace ManagedConfig
             Left,
             Center,
             Right,
+            LeftCenter,
+            RightCenter,
         }
 
         public enum SubtitleSizes
@@ -520,6 +522,139 @@ namespace TormeraComponents.Utils
     {
         public static void Error(string message, System.Exception exception)
         {
+        }
+    }
+}
+
+namespace Capture
+{
+    public partial class DownloadingQueue
+    {
+        public void MoveToTopOfQueue(CapturedItem item)
+        {
+        }
+
+        public void RemoveFromQueue(CapturedItem item)
+        {
+        }
+    }
+}
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    /// <summary>Passes when all related items are alike (Equals) and the first one passes on its own.</summary>
+    public partial class SimilarItemsFilter<T> : ItemFilter<T>
+    {
+        public virtual bool Equals(T x, T y) => object.Equals(GetItem(x), GetItem(y));
+
+        public virtual int GetHashCode(T obj) => GetItem(obj)?.GetHashCode() ?? 0;
+
+        protected virtual bool PassSingleItem(T item) => true;
+
+        protected virtual object GetItem(object item) => item;
+
+        protected override bool PassRelatedItems(System.Collections.Generic.IEnumerable<T> items)
+        {
+            var list = System.Linq.Enumerable.ToList(items);
+            return list.Count > 0 && System.Linq.Enumerable.All(list, i => Equals(list[0], i))
+                && GetItem(list[0]) is T first && PassSingleItem(first);
+        }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class VirtualWrapPanelWithTilesAndLines
+    {
+    }
+}
+
+namespace NewArtistBrowser
+{
+    public partial class ArtistBrowserUserControlDataModel
+    {
+        public bool IsPinned { get; set; }
+
+        public object ArtistError { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class PodcastGUIItemBase
+    {
+        public bool IsVideo { get; set; }
+
+        public string PodcastUID { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class ListItemBase
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        public const int WM_GETMINMAXINFO = 0x0024;
+
+
+        public static void WmGetMinMaxInfo_AdjustedToWorkArea(System.IntPtr hwnd, System.IntPtr lParam, int minWidth, int minHeight)
+        {
+        }
+    }
+}
+
+namespace Dialog_API
+{
+    public partial class DialogAPI
+    {
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchMusicBusinessLogic
+    {
+        public void SetAlwaysAutoPlayForMusicUniverse()
+        {
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>Plain stand-in for the Win32 hook and cursor calls: no hook is installed here.</summary>
+    public partial class User32
+    {
+        public static System.IntPtr SetWindowsHookEx(object hookType, HookProc hookProc, System.IntPtr module, int threadId)
+        {
+            return System.IntPtr.Zero;
+        }
+
+        public static bool UnhookWindowsHookEx(System.IntPtr hook)
+        {
+            return true;
+        }
+
+        public static System.IntPtr CallNextHookEx(System.IntPtr hook, int code, System.IntPtr wParam, System.IntPtr lParam)
+        {
+            return System.IntPtr.Zero;
+        }
+
+    }
+
+    public partial class GUIUtils
+    {
+        /// <summary>True when the screen point lies inside the window's bounds.</summary>
+        public static bool IsMouseOverWindow(System.Windows.Window window, Win32Structures.POINT point)
+        {
+            return window != null && point.x >= window.Left && point.x < window.Left + window.ActualWidth
+                && point.y >= window.Top && point.y < window.Top + window.ActualHeight;
         }
     }
 }

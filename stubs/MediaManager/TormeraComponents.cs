@@ -761,7 +761,7 @@ namespace TormeraComponents
 
 
 
-    public partial class MusicUniverseArtistItemData
+    public partial class MusicUniverseArtistItemData : MusicUniverseBaseItem
     {
         public string UId { get; set; }
     }
@@ -791,7 +791,7 @@ namespace TormeraComponents
         {
         }
 
-        public object Importance { get; set; }
+        public double Importance { get; set; }
 
         public BelsaTra.Utils.MusicUniverseItemSize ItemSize { get; set; }
     }
@@ -898,7 +898,7 @@ namespace TormeraComponents
         }
     }
 
-    public partial class MusicUniverseGenreItemData
+    public partial class MusicUniverseGenreItemData : MusicUniverseBaseItem
     {
 
         public enum GenreLevelEnum
@@ -912,11 +912,11 @@ namespace TormeraComponents
         public TormeraComponents.MusicUniverseGenreItemData.GenreLevelEnum GenreLevel { get; set; }
     }
 
-    public partial class MusicUniverseRadioStationItemData
+    public partial class MusicUniverseRadioStationItemData : MusicUniverseBaseItem
     {
     }
 
-    public partial class MusicUniverseTrackItemData
+    public partial class MusicUniverseTrackItemData : MusicUniverseBaseItem
     {
     }
 
@@ -989,6 +989,37 @@ namespace TormeraComponents
         {
             playerPath = default;
             return default;
+        }
+    }
+
+    public partial class PlayerControlCommands
+    {
+        public static void Resume()
+        {
+        }
+
+
+        public static void Previous()
+        {
+        }
+
+        public static void Next()
+        {
+        }
+
+        public static void Play()
+        {
+        }
+
+        public static void Stop()
+        {
+        }
+        public static void Pause()
+        {
+        }
+
+        public static void PlayCurrentDisplayItem()
+        {
         }
     }
 
@@ -1095,7 +1126,7 @@ namespace TormeraComponents
         public object SelectedTVItem { get; set; }
     }
 
-    public partial class TVProgramsPlayer
+    public partial class TVProgramsPlayer : GlobalPlayer.ItemPlayerBase
     {
 
         public static TormeraComponents.TVProgramsPlayer Instance { get; set; }
@@ -1693,7 +1724,7 @@ namespace TormeraComponents
         }
     }
 
-    public partial class ArtistsSectionDataModel
+    public partial class ArtistsSectionDataModel : MUSectionDataModel
     {
         public object SuportingPointsListForItemsize { get; set; }
     }
