@@ -130,7 +130,7 @@ public partial class BreadcrumbsControl : UserControl
 
         // The icon's content binds to its DataContext, so a favorite item wins over the logo URL;
         // both null leaves it empty.
-        iconContentControl.DataContext = dm.FavListItem ?? dm.LogoUrl;
+        iconContentControl.DataContext = (object?)dm.FavListItem ?? dm.LogoUrl;
     }
 
     public FrameworkElement TextHeightAdjustingControl

@@ -25,6 +25,8 @@ namespace CytaRo
             {
                 return true;
             }
+
+            public bool PassItem(object item) => true;
         }
 
         public CommandMenuMusicAlbums()

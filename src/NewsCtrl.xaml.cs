@@ -12,6 +12,7 @@ using ManagedInterfaces;
 using BelsaTra.Utils;
 using BelsaTra.RSControls;
 using ManagedConfig;
+using TormeraComponents;
 
 namespace CytaRo
 {

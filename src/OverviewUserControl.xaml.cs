@@ -21,8 +21,6 @@ using CytaRo.MediaManager;
 using BelsaTra.Utils.Commands;
 using MediaManager.TabPlaylists;
 using MediaManager.Model;
-using MediaManager.Commands;
-using BelsaTra.RSControls.CommandMenuFramework.CommandMenuImpl.Music;
 using Wishlist;
 using ManagedInterfaces;
 using jData;

@@ -9,7 +9,6 @@ using BelsaTra.Utils;
 using ManagedInterfaces;
 using SolneTor;
 using TormeraComponents;
-using BelsaTra.ControlsBinding;
 using BelsaTra.ArtistBrowser;
 using BelsaTra.RSControls.CommandMenuFramework;
 using SearchMusic;

@@ -176,12 +176,12 @@ namespace BelsaTra.ArtistBrowser
 
         public string SearchProposal_DisplayText { get; set; }
 
-        public static BelsaTra.ArtistBrowser.SearchProposalItem getArtistTrackProposalFromServer(string artist, string trackTitle, bool arg3)
+        public static BelsaTra.ArtistBrowser.ArtistTrackProposal getArtistTrackProposalFromServer(string artist, string trackTitle, bool arg3)
         {
             return default;
         }
 
-        public static BelsaTra.ArtistBrowser.SearchProposalItem getArtistProposalFromCacheOrServer(string artist)
+        public static BelsaTra.ArtistBrowser.ArtistProposal getArtistProposalFromCacheOrServer(string artist)
         {
             return default;
         }

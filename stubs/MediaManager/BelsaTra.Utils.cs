@@ -128,9 +128,9 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class AlternativeQualityFormatList
+    public partial class AlternativeQualityFormatList : System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat>
     {
-        public static object ParseJson(object arg1)
+        public static BelsaTra.Utils.AlternativeQualityFormatList ParseJson(string json)
         {
             return default;
         }
@@ -2994,7 +2994,11 @@ namespace BelsaTra.Utils
     public partial class PropertyWatcher<T>
     {
 
-        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<PodcastGUIItemBase> items)
+        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<T> items)
+        {
+        }
+
+        public void Start(string propertyName, System.Func<T, object> getSource)
         {
         }
 

@@ -273,3 +273,77 @@ namespace MOP
         public bool IsEditItemMode { get; set; }
     }
 }
+
+namespace SearchMusic
+{
+    /// <summary>What the search tab shows and plays: a track, a group (album, artist) or a result.</summary>
+    public partial class SearchMusicItemBase : GlobalPlayer.PlayableItem
+    {
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
+    }
+
+    public partial class SearchMusicDataModel
+    {
+        public BelsaTra.Utils.RecordChoiceType RecordChoice { get; set; }
+
+        public bool IsMusicTracks { get; set; }
+
+        public bool IsRecordingAllowed { get; set; }
+
+        /// <summary>The given items with the tracks and results that stand for them.</summary>
+        public System.Collections.Generic.List<object> BuildListForTracksAndSearchResults(System.Collections.Generic.List<object> items)
+        {
+            return items;
+        }
+    }
+
+    public partial class SearchMusicBusinessLogic
+    {
+        public void linkSearchResultsToPlayer(System.Collections.Generic.List<SearchMusic.SearchResultData> results)
+        {
+        }
+
+        public void Record(System.Collections.Generic.List<SearchMusic.SearchResultData> results)
+        {
+        }
+
+        public void RecordAsAudio(System.Collections.Generic.List<SearchMusic.SearchResultData> results)
+        {
+        }
+
+        public void RecordVideoInSpecificFormat(System.Collections.Generic.List<SearchMusic.SearchResultData> results, TormeraComponents.AlternativeQualityFormat format)
+        {
+        }
+
+        public void StopRecord(System.Collections.Generic.List<SearchMusic.SearchResultData> results)
+        {
+        }
+
+        /// <summary>The plug-in's quality choices for a result, as JSON; null while no plug-in answers.</summary>
+        public string retrieveQualityChoosingDataFromPlugin(SearchMusic.SearchResultData result)
+        {
+            return null;
+        }
+    }
+
+    public partial class TabMusicNormalView
+    {
+        public void onTabViewButtonClicked(ManagedInterfaces.TormeraTabViews view)
+        {
+        }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class DelayHelper
+    {
+        /// <summary>Runs the action once after the given number of seconds.</summary>
+        public static void Delay(double seconds, System.Action action)
+        {
+            System.Threading.Tasks.Task.Delay(System.TimeSpan.FromSeconds(seconds)).ContinueWith(_ => action());
+        }
+    }
+}

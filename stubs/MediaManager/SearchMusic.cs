@@ -4,7 +4,7 @@ namespace SearchMusic
 {
     public partial class ArtistDataForTrackSearch
     {
-        public object Artist { get; set; }
+        public string Artist { get; set; }
     }
 
     public partial class ExportPlaylistDataModel
@@ -344,14 +344,6 @@ namespace SearchMusic
         public bool WasExpanded { get; set; }
     }
 
-    public enum SearchMusicItemBase
-    {
-        Title,
-        Artist,
-        ReferenceComparer,
-        ListItemData,
-    }
-
     public partial class SearchPluginInfo
     {
 
@@ -521,15 +513,10 @@ namespace SearchMusic
         }
     }
 
-    public partial class TracksAndSearchResults
+    public partial class TracksAndSearchResults : System.Collections.ObjectModel.ObservableCollection<SearchMusic.SearchMusicItemBase>
     {
 
         public System.Windows.Controls.UserControl PinnedItem { get; set; }
-        public event System.EventHandler<System.Collections.Specialized.NotifyCollectionChangedEventArgs> CollectionChanged;
-
-        public void Remove(SearchMusic.SearchMusicItemBase searchMusicItem)
-        {
-        }
     }
 
 

@@ -152,6 +152,14 @@ namespace TormeraComponents
     {
         public string Text { get; set; }
 
+        public string LogoUrl { get; set; }
+
+        public FavoriteListItem FavListItem { get; set; }
+
+        public bool IsClickable { get; set; }
+
+        public bool IsLastItem { get; set; }
+
         public BreadcrumbItem(object item, object arg2)
         {
         }
@@ -164,7 +172,7 @@ namespace TormeraComponents
     public partial class BreadcrumbItemsData
     {
 
-        public TormeraComponents.BreadcrumbItems breadcrumbItems { get; set; }
+        public System.Collections.Generic.List<TormeraComponents.BreadcrumbItem> breadcrumbItems { get; set; }
 
         public string SearchText { get; set; }
         public bool IsSearchView { get; set; }
@@ -1668,7 +1676,7 @@ namespace TormeraComponents
 
         public object BestLocalTrack { get; set; }
 
-        public object BestLocalTrackPath { get; set; }
+        public string BestLocalTrackPath { get; set; }
     }
 
     public enum WishItemType
@@ -1727,26 +1735,6 @@ namespace TormeraComponents
     public partial class ArtistsSectionDataModel
     {
         public object SuportingPointsListForItemsize { get; set; }
-    }
-
-    public partial class BreadcrumbItems
-    {
-
-        public TormeraComponents.LastOrDefaultInfo LastOrDefault()
-        {
-            return default;
-        }
-
-        public TormeraComponents.Last Last()
-        {
-            return default;
-        }
-        public int Count { get; set; }
-
-        public TormeraComponents.Take Take(int arg1)
-        {
-            return default;
-        }
     }
 
     public partial class DataModel
@@ -2004,22 +1992,6 @@ namespace TormeraComponents
         public bool DoNotShowAgain { get; set; }
     }
 
-    public partial class Last
-    {
-
-        public bool IsClickable { get; set; }
-
-        public string Text { get; set; }
-
-        public FavoriteListItem FavListItem { get; set; }
-        public string LogoUrl { get; set; }
-    }
-
-    public partial class LastOrDefaultInfo
-    {
-        public bool IsLastItem { get; set; }
-    }
-
     public static partial class ObjectExtensions
     {
         public static void setBusinessLogic(this object source, MOP.IMoTabBusinessLogic bussinessLogic, bool arg2)
@@ -2084,16 +2056,6 @@ namespace TormeraComponents
             return default;
         }
     }
-
-    public partial class Take
-    {
-        public TormeraComponents.BreadcrumbItems ToList()
-        {
-            return default;
-        }
-    }
-
-
 
     public partial class QualityProfile
     {
