@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using TormeraComponents;
 using TormeraComponents.TormeraServerAPI;
-using TormeraComponents.Common;
 using TormeraComponents.Templist;
 using TormeraComponents.TaskDialogs;
 using ManagedConfig;
@@ -106,6 +105,10 @@ namespace CytaRo
 		void IWishlistChangedListener.onWishesRemoved(IEnumerable<WishItem> removedWishes)
 		{
 			
+		}
+
+		void IWishlistChangedListener.UpdateAfterWishlistChanged()
+		{
 		}
 
 		#endregion

@@ -57,5 +57,9 @@ namespace CytaRo
         /// </summary>
         public bool QueuedRecordingTestingEnabled { get { return false; } }
         public int QueuedRecordingTestingTimePerTrack { get { return 60; } }
+        public string VideoRecordingWithTaggingSettings { get; set; }
+        public bool DoNotShowRAMLimitsWarningAgain { get; set; }
+        public bool FirefoxForceFullHDAddonInstalled { get; set; }
+        public string PreselectedBrowserId { get; set; }
     }
 }

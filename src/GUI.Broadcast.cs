@@ -1,10 +1,7 @@
-using CM = BelsaTra.Common;
 using Capture;
 using BelsaTra;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
-using Streaming;
-using Streaming.Proxy;
 using System;
 using System.Windows.Controls;
 using System.Windows.Forms;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Data;
 using System.Windows;
-using AudialsComponents;
+using TormeraComponents;
 namespace CytaRo
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using TormeraComponents;
 using BelsaTra.Utils;
+using MediaManager.Model;
 using System;
 using System.Windows.Data;
 

@@ -1,8 +1,7 @@
-using TormeraComponents.RTBusinessLogic;
-using CytaRo.Dashboard;
-using CytaRo.Podcast;
-using CytaRo.SearchMusic;
-using CytaRo.TVPrograms;
+using Dashboard;
+using Podcast;
+using SearchMusic;
+using TVPrograms;
 using ImproveFiles;
 using ManagedInterfaces;
 using MediaManager;

@@ -1,5 +1,5 @@
-using CytaRo.SearchMusic;
-using CytaRo.TVPrograms;
+using SearchMusic;
+using TVPrograms;
 using ManagedInterfaces;
 using MediaManager.TabMusic;
 using BelsaTra.Utils;

@@ -6,6 +6,7 @@ using GalaSoft.MvvmLight.Messaging;
 using BelsaTra.RSControls;
 using BelsaTra.RSControls.CommandMenuFramework;
 using BelsaTra.Utils;
+using TormeraComponents.Utils;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -3496,13 +3496,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class SimpleCommand
-    {
-        public virtual void Execute(object sender, System.EventArgs e)
-        {
-        }
-    }
-
     public partial class SiteHintPlayerApp
     {
         public bool IsRestartNeededForRecordingQualityProfile(int currentProfileIndex, int targetProfileIndex)
@@ -4096,7 +4089,7 @@ namespace BelsaTra.Utils
 
         public BelsaTra.Utils.Cropper Cropper { get; set; }
 
-        public BelsaTra.Utils.Timeline Timeline { get; set; }
+        public BelsaTra.Utils.TimelineInfo3 Timeline { get; set; }
         public bool CanApply { get; set; }
 
         public object ThumbnailHeightInPixels { get; set; }
@@ -4939,7 +4932,7 @@ namespace BelsaTra.Utils
         public int RowTilesCount_WithoutLeftSide { get; set; }
     }
 
-    public partial class Timeline
+    public partial class TimelineInfo3
     {
 
         public double ZoomValue { get; set; }

@@ -340,10 +340,10 @@ namespace TormeraComponents.Utils
 {
     public partial class DelayHelper
     {
-        /// <summary>Runs the action once after the given number of seconds.</summary>
-        public static void Delay(double seconds, System.Action action)
+        /// <summary>Runs the action once, on a worker thread, after the given number of milliseconds.</summary>
+        public static void Delay(double milliseconds, System.Action action)
         {
-            System.Threading.Tasks.Task.Delay(System.TimeSpan.FromSeconds(seconds)).ContinueWith(_ => action());
+            System.Threading.Tasks.Task.Delay(System.TimeSpan.FromMilliseconds(milliseconds)).ContinueWith(_ => action());
         }
     }
 }

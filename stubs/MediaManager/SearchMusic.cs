@@ -438,6 +438,11 @@ namespace SearchMusic
         BASIC,
         DEFAULT,
         TopArtists,
+        Overview,
+        Tracks,
+        TopCharts,
+        MusicZoom,
+        News,
     }
 
     public partial class SearchTrackData

@@ -41,7 +41,7 @@ namespace TormeraBase.FFMpeg
     }
 
 
-    public partial class AudioStreams
+    public partial class AudioStreams : System.Collections.Generic.List<TormeraBase.FFMpeg.VideoFileInfo.AudioStream>
     {
     }
 

@@ -45,9 +45,6 @@ namespace TormeraComponents.Utils
 
     public partial class DelayHelper
     {
-        public static void Delay(int arg1, System.Action onDevicesChanged)
-        {
-        }
     }
 
     public partial class EasyUpdateHelper
