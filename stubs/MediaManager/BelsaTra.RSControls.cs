@@ -39,7 +39,7 @@ namespace BelsaTra.RSControls
 
     public partial class AudioRecordingBaseOptionManager<T>
     {
-        public BelsaTra.RSControls.RecordingOptionViewerInfo RecordingOptionViewer { get; set; }
+        public TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOptionViewer<T> RecordingOptionViewer { get; set; }
     }
 
     public partial class ChooseAudioSourceViewModel

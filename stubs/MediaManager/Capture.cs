@@ -1200,7 +1200,7 @@ namespace Capture
         Audiobook,
     }
 
-    public partial class SoundRecordingAudioSession
+    public partial class SoundRecordingAudioSession : Capture.ActiveSession
     {
 
         public Capture.SoundRecordingState RecordingState { get; set; }
@@ -1284,7 +1284,7 @@ namespace Capture
     {
     }
 
-    public partial class SoundRecordingWithTaggingAudioSession : System.Windows.Window
+    public partial class SoundRecordingWithTaggingAudioSession : Capture.SoundRecordingAudioSession
     {
 
         public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
@@ -1612,7 +1612,7 @@ namespace Capture
 
         public object GroupName { get; set; }
 
-        public Capture.PluginName PluginName { get; set; }
+        public string PluginName { get; set; }
         public Capture.TagsInfo Tags { get; set; }
 
         public double ItemFrameRate { get; set; }
@@ -1681,7 +1681,7 @@ namespace Capture
         public Capture.AudioDataModel AudioDataModel { get; set; }
     }
 
-    public partial class DownloadingQueue
+    public partial class DownloadingQueue : BelsaTra.Utils.DownloadingQueueViewModel
     {
 
         public Capture.QueueItems QueueItems { get; set; }
@@ -1855,7 +1855,7 @@ namespace Capture
         }
     }
 
-    public partial class RecordingModeSelector
+    public partial class RecordingModeSelector : Capture.CaptureRecordingModeSelector
     {
 
         public void StopRecordingMode(CaptureRecordingMode downloadingQueue)

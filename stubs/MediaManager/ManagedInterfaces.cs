@@ -11,27 +11,6 @@ namespace ManagedInterfaces
         Default,
     }
 
-    public partial class AudioSiteHintSettings
-    {
-
-        public double CustomSpeed { get; set; }
-
-        public int RecommendedSpeed { get; set; }
-
-        public int AccurateSpeed { get; set; }
-
-        public bool IsRecommendedRecordingSpeed { get; set; }
-
-        public bool IsNormalRecordingSpeed { get; set; }
-
-        public uint StudioQualitySampleRate { get; set; }
-
-        public bool IsStudioQualityEnabled { get; set; }
-
-        public object QualityProfileId { get; set; }
-        public bool IsOptimizedForAudiobooksEnabled { get; set; }
-    }
-
     public partial class BindableObject
     {
 

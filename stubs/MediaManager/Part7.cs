@@ -347,3 +347,28 @@ namespace TormeraComponents.Utils
         }
     }
 }
+
+namespace TormeraCapture.Audio.ViewModel.AudioRecording
+{
+    /// <summary>The library's audio recording operation, under the namespace the recording window names.</summary>
+    public partial class AudioRecordingOperation : BelsaTra.Utils.AudioRecordingOperation
+    {
+    }
+
+    /// <summary>The library's audio recording controller, under the namespace the recording window names.</summary>
+    public partial class AudioRecordingController : global::AudioRecordingController
+    {
+    }
+}
+
+namespace Capture
+{
+    public partial class LinkDescription
+    {
+        public bool IsPlaylistItem { get; set; }
+
+        public string PlaylistTitle { get; set; }
+
+        public string PlaylistThumbnailUrl { get; set; }
+    }
+}

@@ -7,6 +7,27 @@ namespace TormeraCapture.Audio.ViewModel.RecordingSession
     {
     }
 
+    public partial class AudioSiteHintSettings
+    {
+
+        public double CustomSpeed { get; set; }
+
+        public int RecommendedSpeed { get; set; }
+
+        public int AccurateSpeed { get; set; }
+
+        public bool IsRecommendedRecordingSpeed { get; set; }
+
+        public bool IsNormalRecordingSpeed { get; set; }
+
+        public uint StudioQualitySampleRate { get; set; }
+
+        public bool IsStudioQualityEnabled { get; set; }
+
+        public object QualityProfileId { get; set; }
+        public bool IsOptimizedForAudiobooksEnabled { get; set; }
+    }
+
 
 
 }

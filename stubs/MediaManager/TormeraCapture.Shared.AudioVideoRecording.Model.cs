@@ -49,7 +49,7 @@ namespace TormeraCapture.Shared.AudioVideoRecording.Model
 
     public partial class RecordingOption<T>
     {
-        public TormeraCapture.Shared.AudioVideoRecording.Model.ValueInfo Value { get; set; }
+        public T Value { get; set; }
     }
 
     public enum RecordingOptionType
@@ -76,6 +76,10 @@ namespace TormeraCapture.Shared.AudioVideoRecording.Model
 
     public partial class RecordingOptionViewer<T>
     {
+        public System.Collections.Generic.List<TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<T>> RecordingOptions { get; } = new System.Collections.Generic.List<TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<T>>();
+
+        /// <summary>The selected option, held so that the viewer can announce its changes.</summary>
+        public TormeraCapture.Shared.AudioVideoRecording.Model.SelectedRecordingOptionHolder<T> SelectedRecordingOption { get; } = new TormeraCapture.Shared.AudioVideoRecording.Model.SelectedRecordingOptionHolder<T>();
 
         public void OnIncludedOptionSelected(TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<T> recordingOption)
         {
@@ -117,6 +121,11 @@ namespace TormeraCapture.Shared.AudioVideoRecording.Model
         {
             return default;
         }
+    }
+
+    public partial class SelectedRecordingOptionHolder<T>
+    {
+        public TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<T> Value { get; set; }
     }
 
     public partial class ValueInfo

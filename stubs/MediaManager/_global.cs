@@ -69,10 +69,10 @@
     public partial class AudioSiteHintsSettingsManager
     {
 
-        public void SaveRecordingSettings(ManagedInterfaces.AudioSiteHintSettings recordingSettings, Capture.SoundRecordingBase soundRecording)
+        public void SaveRecordingSettings(TormeraCapture.Audio.ViewModel.RecordingSession.AudioSiteHintSettings recordingSettings, Capture.SoundRecordingBase soundRecording)
         {
         }
-        public ManagedInterfaces.AudioSiteHintSettings ExtractSettings(string sourceName, bool arg2)
+        public TormeraCapture.Audio.ViewModel.RecordingSession.AudioSiteHintSettings ExtractSettings(string sourceName, bool arg2)
         {
             return default;
         }

@@ -1,4 +1,5 @@
 using System.Windows;
+using Capture;
 using System.Windows.Controls;
 
 namespace CytaRo.TabCapture.Audio.View

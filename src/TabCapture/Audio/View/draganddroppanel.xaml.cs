@@ -3,6 +3,8 @@ using TormeraCapture.Shared.DownloadLinks;
 using CytaRo.TabCapture.Audio.Model.DragAndDrop;
 using CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue;
 using BelsaTra.Utils;
+using Capture;
+using CytaRo.TabCapture.Audio.ViewModel;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -99,7 +101,7 @@ namespace CytaRo.TabCapture.Audio.View
         /// </summary>
         private void SetLayerLevel(int index)
         {
-            SetValue(ZIndexProperty, index);
+            SetValue(Panel.ZIndexProperty, index);
         }
 
         public void OnExternalDragEnter(object sender, DragEventArgs e)
@@ -269,7 +271,7 @@ namespace CytaRo.TabCapture.Audio.View
         {
             // A z-index of 0 means the drag already left or dropped. A preview arriving after that
             // only clears the popup and never shows stale information.
-            if ((int)GetValue(ZIndexProperty) == 0)
+            if ((int)GetValue(Panel.ZIndexProperty) == 0)
             {
                 CleanDraggingPopup();
             }

@@ -1,6 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 
+using Capture;
+
 namespace CytaRo.TabCapture.Audio.View
 {
     /// <summary>

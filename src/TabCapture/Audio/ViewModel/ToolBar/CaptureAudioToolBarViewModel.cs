@@ -1,7 +1,8 @@
-using TormeraCapture.Shared.ToolBar;
+using CytaRo.TabCapture.Shared.ViewModel;
 using CytaRo.TabCapture.Audio.Commands.ToolBar;
 using CytaRo.TabCapture.Audio.Model.ToolBar;
 using Capture;
+using ManagedInterfaces;
 using BelsaTra.Utils;
 using TormeraCapture.Shared.InternalRecording;
 using System.Windows.Input;
@@ -25,6 +26,16 @@ namespace CytaRo.TabCapture.Audio.ViewModel.ToolBar
 
 		public override ICaptureVideoDataModel VideoDataModel
 		{ 
+			get { return null; }
+		}
+
+
+		/// <summary>
+		/// The audio toolbar recognizes no links itself; the source views use the capture data
+		/// model's recognizer.
+		/// </summary>
+		public override IDomainRecognizer DomainRecognizer
+		{
 			get { return null; }
 		}
 
