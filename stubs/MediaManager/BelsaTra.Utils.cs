@@ -2994,11 +2994,7 @@ namespace BelsaTra.Utils
     public partial class PropertyWatcher<T>
     {
 
-        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<T> items)
-        {
-        }
-
-        public void Start(string propertyName, System.Func<T, object> getSource)
+        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu arg1, System.Collections.Generic.List<PodcastGUIItemBase> items)
         {
         }
 

@@ -258,6 +258,14 @@ namespace BelsaTra.Utils
         public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner, System.Collections.Generic.List<T> items, System.Action onChanged)
         {
         }
+
+        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner, System.Collections.Generic.List<T> items)
+        {
+        }
+
+        public void Start(string propertyName, System.Func<T, object> getSource)
+        {
+        }
     }
 }
 
@@ -370,5 +378,31 @@ namespace Capture
         public string PlaylistTitle { get; set; }
 
         public string PlaylistThumbnailUrl { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    using TormeraComponents.Favorites;
+
+    public partial class BreadcrumbItem
+    {
+        public string LogoUrl { get; set; }
+
+        public FavoriteListItem FavListItem { get; set; }
+
+        public bool IsClickable { get; set; }
+
+        public bool IsLastItem { get; set; }
+    }
+}
+
+namespace Podcast
+{
+    using TormeraComponents;
+
+    /// <summary>A podcast is one of the podcast tab's GUI items.</summary>
+    public partial class PodcastItem : PodcastGUIItemBase
+    {
     }
 }

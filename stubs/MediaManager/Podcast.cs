@@ -119,7 +119,7 @@ namespace Podcast
     {
     }
 
-    public partial class PodcastItem : global::PodcastGUIItemBase
+    public partial class PodcastItem
     {
 
         public bool IsSearchResult { get; set; }

@@ -152,14 +152,6 @@ namespace TormeraComponents
     {
         public string Text { get; set; }
 
-        public string LogoUrl { get; set; }
-
-        public FavoriteListItem FavListItem { get; set; }
-
-        public bool IsClickable { get; set; }
-
-        public bool IsLastItem { get; set; }
-
         public BreadcrumbItem(object item, object arg2)
         {
         }
@@ -1737,6 +1729,26 @@ namespace TormeraComponents
         public object SuportingPointsListForItemsize { get; set; }
     }
 
+    public partial class BreadcrumbItems
+    {
+
+        public TormeraComponents.LastOrDefaultInfo LastOrDefault()
+        {
+            return default;
+        }
+
+        public TormeraComponents.Last Last()
+        {
+            return default;
+        }
+        public int Count { get; set; }
+
+        public TormeraComponents.Take Take(int arg1)
+        {
+            return default;
+        }
+    }
+
     public partial class DataModel
     {
         public bool IsProgramDetailsView { get; set; }
@@ -1992,6 +2004,22 @@ namespace TormeraComponents
         public bool DoNotShowAgain { get; set; }
     }
 
+    public partial class Last
+    {
+
+        public bool IsClickable { get; set; }
+
+        public string Text { get; set; }
+
+        public FavoriteListItem FavListItem { get; set; }
+        public string LogoUrl { get; set; }
+    }
+
+    public partial class LastOrDefaultInfo
+    {
+        public bool IsLastItem { get; set; }
+    }
+
     public static partial class ObjectExtensions
     {
         public static void setBusinessLogic(this object source, MOP.IMoTabBusinessLogic bussinessLogic, bool arg2)
@@ -2056,6 +2084,16 @@ namespace TormeraComponents
             return default;
         }
     }
+
+    public partial class Take
+    {
+        public TormeraComponents.BreadcrumbItems ToList()
+        {
+            return default;
+        }
+    }
+
+
 
     public partial class QualityProfile
     {
