@@ -1284,7 +1284,7 @@ namespace Capture
     {
     }
 
-    public partial class SoundRecordingWithTaggingAudioSession : Capture.SoundRecordingAudioSession
+    public partial class SoundRecordingWithTaggingAudioSession : System.Windows.Window
     {
 
         public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
