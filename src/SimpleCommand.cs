@@ -4,16 +4,26 @@ using System.Windows.Input;
 namespace CytaRo
 {
     /// <summary>
-    /// A command that is always executable. The command parameter is handed on as the sender: it is
-    /// the element that raised the command.
+    /// A command that acts on the element that raised it: the command parameter is handed on as
+    /// the sender. It can always run.
     /// </summary>
     public abstract class SimpleCommand : ICommand
     {
-        public event EventHandler CanExecuteChanged { add { } remove { } }
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
 
-        public bool CanExecute(object parameter) => true;
+        public bool CanExecute(object parameter)
+        {
+            return true;
+        }
 
-        public void Execute(object parameter) => Execute(parameter, EventArgs.Empty);
+        public void Execute(object parameter)
+        {
+            Execute(parameter, EventArgs.Empty);
+        }
 
         internal abstract void Execute(object sender, EventArgs e);
     }
