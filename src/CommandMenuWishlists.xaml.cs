@@ -9,6 +9,8 @@ using TormeraComponents.TormeraServerAPI;
 using TormeraComponents.Templist;
 using TormeraComponents.TaskDialogs;
 using ManagedConfig;
+using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 using BelsaTra.RSControls.CommandMenuFramework;
 using BelsaTra.Utils;
 using SearchMusic;

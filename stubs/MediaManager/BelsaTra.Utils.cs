@@ -2076,9 +2076,9 @@ namespace BelsaTra.Utils
     {
         public static BelsaTra.Utils.SeparatorInfo Separator { get; set; }
 
-        public object Content { get; set; }
+        public string Content { get; set; }
 
-        public object MainInstruction { get; set; }
+        public string MainInstruction { get; set; }
 
         public MainInstructionAndContent(string arg1, object dot)
         {
@@ -5069,7 +5069,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public BelsaTra.Utils.AllWishes GetAllWishes(System.Func<object, object> arg1)
+        public System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> GetAllWishes(System.Func<TormeraComponents.WishItem, bool> predicate)
         {
             return default;
         }

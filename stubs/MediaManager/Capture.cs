@@ -1158,7 +1158,7 @@ namespace Capture
         }
         public string Id { get; set; }
 
-        public object LaunchParams { get; set; }
+        public Capture.LaunchParams LaunchParams { get; set; }
     }
 
     public enum SiteHintPlayerType

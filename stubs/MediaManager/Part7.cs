@@ -406,3 +406,21 @@ namespace Podcast
     {
     }
 }
+
+namespace TormeraComponents.TormeraServerAPI
+{
+    /// <summary>The library's wishlist server calls, under the namespace the wishlists menu names.</summary>
+    public partial class WishlistAPI : global::TormeraServerAPI.WishlistAPI
+    {
+    }
+}
+
+namespace TormeraComponents.Templist
+{
+    public partial class LogicalTemplist
+    {
+        public LogicalTemplist(string name, System.Collections.Generic.IEnumerable<BelsaTra.Utils.LogicalTrack> tracks)
+        {
+        }
+    }
+}

@@ -60,7 +60,7 @@ namespace TormeraCapture.Shared.InternalRecording
     {
 
         public object SiteUrl { get; set; }
-        public object InternalBrowser { get; set; }
+        public Capture.SiteHintBrowser InternalBrowser { get; set; }
     }
 
     public partial class BrowserHolders
