@@ -426,12 +426,12 @@ namespace GlobalPlayer
 namespace SearchMusic
 {
     /// <summary>A group of search results (an album, an artist): playable as a whole.</summary>
-    public partial class SearchMusicGroupBase : SearchMusicItemBase
+    public partial class SearchMusicGroupBase : GlobalPlayer.PlayableItem
     {
     }
 
     /// <summary>One search result: a playable track.</summary>
-    public partial class SearchResultData : SearchMusicItemBase
+    public partial class SearchResultData : SearchMusic.SearchMusicItemBase
     {
     }
 }
