@@ -897,12 +897,12 @@ namespace CytaRo
             Logger.Instance().WriteLog(LogLevels.logINFO, "MainWnd.buttonExit_Click - end");
         }
 
-        private void buttonMinimize_Click(object sender, RoutedEventArgs e)
+        internal void buttonMinimize_Click(object sender, RoutedEventArgs e)
         {
             MainWndCommands.Instance.Minimize();
         }
 
-        private void buttonSwitchSkin_Click(object sender, RoutedEventArgs e)
+        internal void buttonSwitchSkin_Click(object sender, RoutedEventArgs e)
         {
             FrameworkElement placementTarget = GlobalPlayerControlsDataModel.Instance.IsItemDisplayOnlyMode ? buttonMicroPlayerMenu : TormeraInfo.Instance.IsMusicTube ? buttonMicroPlayerMenu_MusicTube : buttonSwitchSkin;
             openSkinAndZoomMenu(placementTarget);
@@ -1041,7 +1041,7 @@ namespace CytaRo
             Dialog_API.DialogAPI.Instance.openBuyNowDialog(false);
         }
 
-        private void buttonMaximize_Click(object sender, RoutedEventArgs e)
+        internal void buttonMaximize_Click(object sender, RoutedEventArgs e)
         {
             this.WindowState = (this.WindowState == WindowState.Maximized) ? WindowState.Normal : WindowState.Maximized;
         }
@@ -1220,6 +1220,7 @@ namespace CytaRo
                 if (dataModel is ICaptureDataModel)
                 {
                     lstDataModel.Add(dataModel);
+                    TabCaptureMoFileWatcher.Instance.CaptureDataModel = dataModel as ICaptureDataModel;
                 }
                 else if (dataModel is IImpedimentQueueDataModel)
                 {
@@ -1505,7 +1506,7 @@ namespace CytaRo
             contextMenu.IsOpen = true;
         }
 
-        private void buttonTormeraAppsTab_Click(object sender, RoutedEventArgs e)
+        internal void buttonTormeraAppsTab_Click(object sender, RoutedEventArgs e)
         {
             switchTab(TormeraTabViews.TormeraApps, true, true, false);
         }
@@ -2157,9 +2158,12 @@ namespace CytaRo
             }
         }
 
+        /// <summary>The opacity that the current item's picture fades in to (the debugging tool sets it from a skin's background page).</summary>
+        internal double CurrentDisplayItem_PrimaryPic_MaxOpacity { get; set; } = 0.22;
+
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            double toAnimate = 0.22;
+            double toAnimate = CurrentDisplayItem_PrimaryPic_MaxOpacity;
             double oldOpacity = 0.0;
             double time = 0.5; // X sec
 
@@ -2923,7 +2927,7 @@ namespace CytaRo
             RepositionMainWindow(rRegistryZoomed, CommonConfig.Instance.AppFullScreen);
         }
 
-        public override void RepositionMainWindow(Rect? rRegistry, bool wantFullScreen)
+        public override void RepositionMainWindow(Rect? rRegistry, bool wantFullScreen = false)
         {
             using (new ScopedTraceNET("RepositionMainWindow"))
             {

@@ -46,7 +46,7 @@ namespace BelsaTra.RSControls
     {
         public BelsaTra.RSControls.AudioSitesFactory AudioSitesFactory { get; set; }
 
-        public ChooseAudioSourceViewModel(Capture.AudioDataModel audioDataModel, ManagedInterfaces.IDomainRecognizer domainRecognizer, System.Enum dIRECT_DOWNLOADING_ONLY)
+        public ChooseAudioSourceViewModel(Capture.ICaptureAudioDataModel audioDataModel, ManagedInterfaces.IDomainRecognizer domainRecognizer, System.Enum dIRECT_DOWNLOADING_ONLY)
         {
         }
 
@@ -65,13 +65,9 @@ namespace BelsaTra.RSControls
         public object FavStyle_ControlMo { get; set; }
 
         public object FavStyle_ControlUp { get; set; }
-        public object FavStyleBrush { get; set; }
+        public System.Windows.Media.Brush FavStyleBrush { get; set; }
     }
 
-    public partial class CommandMenuCaptureAudio
-    {
-        public BelsaTra.RSControls.CaptureDataModelInfo CaptureDataModel { get; set; }
-    }
 
     public partial class Compilation
     {
@@ -260,7 +256,7 @@ namespace BelsaTra.RSControls
 
     public partial class PPQCountersAndStatus
     {
-        public static BelsaTra.RSControls.PPQCountersAndStatus Instance { get; set; }
+        public static BelsaTra.RSControls.PPQCountersAndStatus Instance { get; set; } = new BelsaTra.RSControls.PPQCountersAndStatus();
 
         public bool IsPPQVisible { get; set; }
     }
@@ -547,13 +543,7 @@ namespace BelsaTra.RSControls
     }
 
 
-    public partial class CaptureAudioDownloadingItemControl
-    {
-    }
 
-    public partial class CaptureAudioSorcesViewControl
-    {
-    }
 
     public partial class CaptureSessionHeaderControl
     {

@@ -487,3 +487,245 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace ManagedInterfaces
+{
+    public partial class PropertyChangedHelper
+    {
+        /// <summary>Runs action whenever source raises PropertyChanged for one of propertyNames (owner is the listener).</summary>
+        public static void IfPropertyChanged(object owner, object source, System.Action action, string[] propertyNames)
+        {
+            if (source is System.ComponentModel.INotifyPropertyChanged notifier)
+                notifier.PropertyChanged += (s, e) =>
+                {
+                    if (System.Array.IndexOf(propertyNames, e.PropertyName) >= 0)
+                        action();
+                };
+        }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    public static partial class IEnumerableExtensions
+    {
+        public static void ForEach(this System.Collections.Generic.IEnumerable<string> source, System.Action<string> action)
+        {
+            foreach (var item in source)
+                action(item);
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>An object that attaches to one element at a time.</summary>
+    public partial interface IAttachedObject
+    {
+        System.Windows.DependencyObject AssociatedObject { get; }
+        void Attach(System.Windows.DependencyObject dependencyObject);
+        void Detach();
+    }
+
+    /// <summary>Behaviour attached to one element of type T.</summary>
+    public abstract partial class Behavior<T> : IAttachedObject where T : System.Windows.DependencyObject
+    {
+        public T AssociatedObject { get; private set; }
+
+        System.Windows.DependencyObject IAttachedObject.AssociatedObject => AssociatedObject;
+
+        public void Attach(System.Windows.DependencyObject dependencyObject)
+        {
+            AssociatedObject = (T)dependencyObject;
+            OnAttached();
+        }
+
+        public void Detach()
+        {
+            OnDetaching();
+            AssociatedObject = null;
+        }
+
+        protected virtual void OnAttached()
+        {
+        }
+
+        protected virtual void OnDetaching()
+        {
+        }
+    }
+
+    /// <summary>The behaviours of one element: added ones attach to it, removed ones detach.</summary>
+    public partial class Behaviors : System.Collections.ObjectModel.Collection<IAttachedObject>
+    {
+        private readonly System.Windows.DependencyObject owner;
+
+        public Behaviors(System.Windows.DependencyObject owner)
+        {
+            this.owner = owner;
+        }
+
+        protected override void InsertItem(int index, IAttachedObject item)
+        {
+            if (item == null)
+                return;
+            base.InsertItem(index, item);
+            item.Attach(owner);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            this[index].Detach();
+            base.RemoveItem(index);
+        }
+    }
+
+    public static partial class Interaction
+    {
+        private static readonly System.Windows.DependencyProperty BehaviorsProperty = System.Windows.DependencyProperty.RegisterAttached(
+            "ShadowBehaviors", typeof(Behaviors), typeof(Interaction), new System.Windows.PropertyMetadata(null));
+
+        public static Behaviors GetBehaviors(System.Windows.DependencyObject obj)
+        {
+            var behaviors = (Behaviors)obj.GetValue(BehaviorsProperty);
+            if (behaviors == null)
+            {
+                behaviors = new Behaviors(obj);
+                obj.SetValue(BehaviorsProperty, behaviors);
+            }
+            return behaviors;
+        }
+    }
+}
+
+namespace ImproveFiles.Preview
+{
+    /// <summary>Playback of an improver's preview: volume, mute and pause.</summary>
+    public partial interface IPlayerController
+    {
+        double Volume { get; set; }
+        bool IsMuted { get; set; }
+        void Pause();
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    /// <summary>A track of the media library, with the plugin it came from.</summary>
+    public partial class MediaTrack
+    {
+        public string PluginName { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public static partial class IEnumerableExtensions
+    {
+        public static System.Collections.Generic.IEnumerable<string> NotNullOrEmpty(this System.Collections.Generic.IEnumerable<string> source)
+        {
+            return System.Linq.Enumerable.Where(source, text => !string.IsNullOrEmpty(text));
+        }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class EncodingProfileSettings
+    {
+        public int EncodingProfileAudioBitsPerSample { get; set; }
+
+        public int EncodingProfileAudioBitRate { get; set; }
+
+        public bool IsAudioVBR { get; set; }
+    }
+}
+
+namespace ConversionSettings
+{
+    public partial class Profile
+    {
+        public string Description { get; set; }
+    }
+}
+
+namespace TormeraComponents.FileEditor
+{
+    public partial class TimeInterval
+    {
+        /// <summary>True when position lies within the interval, its ends included.</summary>
+        public bool Contains(double position)
+        {
+            return Start <= position && position <= End;
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        /// <summary>The application resource under key when it is a T, else defaultValue.</summary>
+        public static T GetResource<T>(string key, T defaultValue = default)
+        {
+            return GetResource(key) is T value ? value : defaultValue;
+        }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    /// <summary>A collection with one selected item; Selected raises PropertyChanged.</summary>
+    public partial class SelectableCollection<T> : System.Collections.ObjectModel.ObservableCollection<T>
+    {
+        private T selected;
+
+        public T Selected
+        {
+            get => selected;
+            set
+            {
+                if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(selected, value))
+                {
+                    selected = value;
+                    OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(nameof(Selected)));
+                }
+            }
+        }
+
+        public void SetAll(System.Collections.Generic.IEnumerable<T> items)
+        {
+            Clear();
+            foreach (var item in items)
+                Add(item);
+        }
+
+        /// <summary>Runs action whenever propertyName changes.</summary>
+        public void IfPropertyChanged(System.Action action, string propertyName)
+        {
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == propertyName)
+                    action();
+            };
+        }
+    }
+}
+
+namespace ImproveFiles.AudioEffects.EffectModel
+{
+    /// <summary>An effect parameter set with a slider.</summary>
+    public partial class SliderParameter : Parameter
+    {
+    }
+
+    /// <summary>An effect parameter chosen from a list.</summary>
+    public partial class DropdownParameter : Parameter
+    {
+    }
+
+    /// <summary>An effect parameter switched on or off.</summary>
+    public partial class ToggleParameter : Parameter
+    {
+    }
+}

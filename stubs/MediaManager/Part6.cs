@@ -63,7 +63,10 @@ namespace BelsaTra.Utils
 
         public eRestrictType RestrictType { get; set; }
     }
+}
 
+namespace TormeraComponents.AutoRipContext
+{
     public partial class RadioAndWishesFilterDataModel
     {
         public enum ValidationResult
@@ -452,15 +455,6 @@ namespace TormeraComponents.Utils
     }
 }
 
-namespace TormeraCapture
-{
-    public partial class LogHelper
-    {
-        public static void Error(string message, System.Exception exception)
-        {
-        }
-    }
-}
 
 namespace ManagedConfig
 {
@@ -515,6 +509,16 @@ namespace TormeraBase.Progress
     public partial class ProgressCollection
     {
         public ProgressCollection(ProgressStateSource stateSource)
+        {
+        }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class LogHelper
+    {
+        public static void Error(string message, System.Exception exception)
         {
         }
     }

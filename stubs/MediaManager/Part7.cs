@@ -263,9 +263,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public void Start(string propertyName, System.Func<T, object> getSource)
-        {
-        }
     }
 }
 

@@ -131,7 +131,7 @@
 
         public object Uid { get; set; }
 
-        public object ColorIndex { get; set; }
+        public int ColorIndex { get; set; }
     }
 
     public partial class FileVm
@@ -145,11 +145,8 @@
 
     public partial class GUITabSelector
     {
-        public static GUITabSelector Instance { get; set; }
-
-        public void selectTab(ManagedInterfaces.TormeraTabViews musicTab)
-        {
-        }
+        /// <summary>The main window, which switches the tabs.</summary>
+        public static BelsaTra.Utils.IGUITabSelector Instance { get; set; }
     }
 
 
@@ -255,7 +252,7 @@
         {
         }
 
-        public System.Collections.Generic.IEnumerable<object> ImagePaths { get; set; }
+        public System.Collections.Generic.IEnumerable<string> ImagePaths { get; set; }
     }
 
     public partial class MediaTrack
@@ -494,7 +491,7 @@
     public partial class UserDevice
     {
 
-        public object deviceName { get; set; }
+        public string deviceName { get; set; }
 
         public bool IsThisTormera { get; set; }
 
@@ -504,6 +501,8 @@
         public string tormeraKind { get; set; }
 
         public bool IsActiveDevice { get; set; }
+
+        public bool IsWindows { get; set; }
     }
 
     public partial class VideoRecordingController

@@ -264,21 +264,32 @@ namespace BelsaTra.RSControls
     public partial class WPFDetailsView : System.Windows.Controls.ListView
     {
 
-        public event System.Func<object, object, object> ColumnFilterChanged;
+        public event System.EventHandler ColumnFilterChanged;
 
-        public object PassColumnsFilter(object i)
+        /// <summary>True when the item passes the filters set on the columns (none are set here).</summary>
+        public bool PassColumnsFilter(object i)
         {
-            return default;
+            return true;
         }
 
         public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.ColumnHeaderItem> ColumnHeaders { get; set; }
 
         public System.Func<object, object, object> OnGetColumnData { get; set; }
 
-        public System.Func<object, object> DefaultFilter { get; set; }
-        public System.Collections.Generic.Comparer<object> DefaultComparer { get; set; }
+        public System.Predicate<object> DefaultFilter { get; set; }
 
-        public object Refresh { get; set; }
+        public System.Collections.IComparer DefaultComparer { get; set; }
+
+        /// <summary>Re-applies the filter and the sort order to the items.</summary>
+        public void Refresh()
+        {
+            if (System.Windows.Data.CollectionViewSource.GetDefaultView(ItemsSource) is System.Windows.Data.ListCollectionView view)
+            {
+                view.Filter = DefaultFilter;
+                view.CustomSort = DefaultComparer;
+            }
+            Items.Refresh();
+        }
     }
 
     public partial class WPFDialog : System.Windows.Window
@@ -295,10 +306,18 @@ namespace BelsaTra.RSControls
 
         public object OkContent { get; set; }
 
-        public void SetWindowOwner_MainWnd(BelsaTra.RSControls.WPFDialog arg1)
+        public void SetWindowOwner_MainWnd(BelsaTra.RSControls.WPFDialog dialog)
         {
+            dialog?.SetWindowOwner_MainWnd();
         }
 
+        /// <summary>Makes the application's main window the owner of this dialog.</summary>
+        public void SetWindowOwner_MainWnd()
+        {
+            System.Windows.Window mainWindow = System.Windows.Application.Current?.MainWindow;
+            if (mainWindow != null && mainWindow != this)
+                Owner = mainWindow;
+        }
         protected virtual void OnCancel()
         {
         }
