@@ -6,10 +6,11 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using TormeraComponents;
 using TormeraComponents.TormeraServerAPI;
-using TormeraComponents.Common;
 using TormeraComponents.Templist;
 using TormeraComponents.TaskDialogs;
 using ManagedConfig;
+using TaskDialogInterop;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 using BelsaTra.RSControls.CommandMenuFramework;
 using BelsaTra.Utils;
 using SearchMusic;
@@ -106,6 +107,10 @@ namespace CytaRo
 		void IWishlistChangedListener.onWishesRemoved(IEnumerable<WishItem> removedWishes)
 		{
 			
+		}
+
+		void IWishlistChangedListener.UpdateAfterWishlistChanged()
+		{
 		}
 
 		#endregion

@@ -128,9 +128,9 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class AlternativeQualityFormatList
+    public partial class AlternativeQualityFormatList : System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat>
     {
-        public static object ParseJson(object arg1)
+        public static BelsaTra.Utils.AlternativeQualityFormatList ParseJson(string json)
         {
             return default;
         }
@@ -2018,9 +2018,9 @@ namespace BelsaTra.Utils
     {
         public static BelsaTra.Utils.SeparatorInfo Separator { get; set; }
 
-        public object Content { get; set; }
+        public string Content { get; set; }
 
-        public object MainInstruction { get; set; }
+        public string MainInstruction { get; set; }
 
         public MainInstructionAndContent(string arg1, object dot)
         {
@@ -4009,7 +4009,7 @@ namespace BelsaTra.Utils
 
         public BelsaTra.Utils.Cropper Cropper { get; set; }
 
-        public BelsaTra.Utils.Timeline Timeline { get; set; }
+        public BelsaTra.Utils.TimelineInfo3 Timeline { get; set; }
         public bool CanApply { get; set; }
 
         public object ThumbnailHeightInPixels { get; set; }
@@ -4836,7 +4836,7 @@ namespace BelsaTra.Utils
         public int RowTilesCount_WithoutLeftSide { get; set; }
     }
 
-    public partial class Timeline
+    public partial class TimelineInfo3
     {
 
         public double ZoomValue { get; set; }
@@ -4977,7 +4977,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public BelsaTra.Utils.AllWishes GetAllWishes(System.Func<object, object> arg1)
+        public System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> GetAllWishes(System.Func<TormeraComponents.WishItem, bool> predicate)
         {
             return default;
         }

@@ -1138,7 +1138,7 @@ namespace Capture
         }
         public string Id { get; set; }
 
-        public object LaunchParams { get; set; }
+        public Capture.LaunchParams LaunchParams { get; set; }
     }
 
     public enum SiteHintPlayerType
@@ -1180,7 +1180,7 @@ namespace Capture
         Audiobook,
     }
 
-    public partial class SoundRecordingAudioSession
+    public partial class SoundRecordingAudioSession : Capture.ActiveSession
     {
 
         public Capture.SoundRecordingState RecordingState { get; set; }
@@ -1582,7 +1582,7 @@ namespace Capture
 
         public object GroupName { get; set; }
 
-        public Capture.PluginName PluginName { get; set; }
+        public string PluginName { get; set; }
         public Capture.TagsInfo Tags { get; set; }
 
         public double ItemFrameRate { get; set; }
@@ -1651,7 +1651,7 @@ namespace Capture
         public Capture.AudioDataModel AudioDataModel { get; set; }
     }
 
-    public partial class DownloadingQueue
+    public partial class DownloadingQueue : BelsaTra.Utils.DownloadingQueueViewModel
     {
 
         public Capture.QueueItems QueueItems { get; set; }
@@ -1825,7 +1825,7 @@ namespace Capture
         }
     }
 
-    public partial class RecordingModeSelector
+    public partial class RecordingModeSelector : Capture.CaptureRecordingModeSelector
     {
 
         public void StopRecordingMode(CaptureRecordingMode downloadingQueue)

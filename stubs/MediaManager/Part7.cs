@@ -258,6 +258,11 @@ namespace BelsaTra.Utils
         public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner, System.Collections.Generic.List<T> items, System.Action onChanged)
         {
         }
+
+        public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner, System.Collections.Generic.List<T> items)
+        {
+        }
+
     }
 }
 
@@ -271,5 +276,148 @@ namespace MOP
     public partial class MiniPlayerBaseItem
     {
         public bool IsEditItemMode { get; set; }
+    }
+}
+
+namespace SearchMusic
+{
+    /// <summary>What the search tab shows and plays: a track, a group (album, artist) or a result.</summary>
+    public partial class SearchMusicItemBase : GlobalPlayer.PlayableItem
+    {
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
+    }
+
+    public partial class SearchMusicDataModel
+    {
+        public BelsaTra.Utils.RecordChoiceType RecordChoice { get; set; }
+
+        public bool IsMusicTracks { get; set; }
+
+        public bool IsRecordingAllowed { get; set; }
+
+        /// <summary>The given items with the tracks and results that stand for them.</summary>
+        public System.Collections.Generic.List<object> BuildListForTracksAndSearchResults(System.Collections.Generic.List<object> items)
+        {
+            return items;
+        }
+    }
+
+    public partial class SearchMusicBusinessLogic
+    {
+        public void linkSearchResultsToPlayer(System.Collections.Generic.List<SearchMusic.SearchResultData> results)
+        {
+        }
+
+        public void Record(System.Collections.Generic.List<SearchMusic.SearchResultData> results)
+        {
+        }
+
+        public void RecordAsAudio(System.Collections.Generic.List<SearchMusic.SearchResultData> results)
+        {
+        }
+
+        public void RecordVideoInSpecificFormat(System.Collections.Generic.List<SearchMusic.SearchResultData> results, TormeraComponents.AlternativeQualityFormat format)
+        {
+        }
+
+        public void StopRecord(System.Collections.Generic.List<SearchMusic.SearchResultData> results)
+        {
+        }
+
+        /// <summary>The plug-in's quality choices for a result, as JSON; null while no plug-in answers.</summary>
+        public string retrieveQualityChoosingDataFromPlugin(SearchMusic.SearchResultData result)
+        {
+            return null;
+        }
+    }
+
+    public partial class TabMusicNormalView
+    {
+        public void onTabViewButtonClicked(ManagedInterfaces.TormeraTabViews view)
+        {
+        }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class DelayHelper
+    {
+        /// <summary>Runs the action once, on a worker thread, after the given number of milliseconds.</summary>
+        public static void Delay(double milliseconds, System.Action action)
+        {
+            System.Threading.Tasks.Task.Delay(System.TimeSpan.FromMilliseconds(milliseconds)).ContinueWith(_ => action());
+        }
+    }
+}
+
+namespace TormeraCapture.Audio.ViewModel.AudioRecording
+{
+    /// <summary>The library's audio recording operation, under the namespace the recording window names.</summary>
+    public partial class AudioRecordingOperation : BelsaTra.Utils.AudioRecordingOperation
+    {
+    }
+
+    /// <summary>The library's audio recording controller, under the namespace the recording window names.</summary>
+    public partial class AudioRecordingController : global::AudioRecordingController
+    {
+    }
+}
+
+namespace Capture
+{
+    public partial class LinkDescription
+    {
+        public bool IsPlaylistItem { get; set; }
+
+        public string PlaylistTitle { get; set; }
+
+        public string PlaylistThumbnailUrl { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    using TormeraComponents.Favorites;
+
+    public partial class BreadcrumbItem
+    {
+        public string LogoUrl { get; set; }
+
+        public FavoriteListItem FavListItem { get; set; }
+
+        public bool IsClickable { get; set; }
+
+        public bool IsLastItem { get; set; }
+    }
+}
+
+namespace Podcast
+{
+    using TormeraComponents;
+
+    /// <summary>A podcast is one of the podcast tab's GUI items.</summary>
+    public partial class PodcastItem : PodcastGUIItemBase
+    {
+    }
+}
+
+namespace TormeraComponents.TormeraServerAPI
+{
+    /// <summary>The library's wishlist server calls, under the namespace the wishlists menu names.</summary>
+    public partial class WishlistAPI : global::TormeraServerAPI.WishlistAPI
+    {
+    }
+}
+
+namespace TormeraComponents.Templist
+{
+    public partial class LogicalTemplist
+    {
+        public LogicalTemplist(string name, System.Collections.Generic.IEnumerable<BelsaTra.Utils.LogicalTrack> tracks)
+        {
+        }
     }
 }

@@ -164,7 +164,7 @@ namespace TormeraComponents
     public partial class BreadcrumbItemsData
     {
 
-        public TormeraComponents.BreadcrumbItems breadcrumbItems { get; set; }
+        public System.Collections.Generic.List<TormeraComponents.BreadcrumbItem> breadcrumbItems { get; set; }
 
         public string SearchText { get; set; }
         public bool IsSearchView { get; set; }
@@ -1668,7 +1668,7 @@ namespace TormeraComponents
 
         public object BestLocalTrack { get; set; }
 
-        public object BestLocalTrackPath { get; set; }
+        public string BestLocalTrackPath { get; set; }
     }
 
     public enum WishItemType
