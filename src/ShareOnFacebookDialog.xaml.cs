@@ -17,7 +17,7 @@ namespace CytaRo
                 ShareRadioStream(radioStation.StreamItem);
         }
 
-        static public void ShareRadioStationOrPodcast(CytaRo.Podcast.PodcastItem podcastItem)
+        static public void ShareRadioStationOrPodcast(Podcast.PodcastItem podcastItem)
         {
             // A podcast uses its PodcastUID both as the server share id and in the public link.
             if(podcastItem != null)

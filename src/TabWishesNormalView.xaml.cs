@@ -923,7 +923,7 @@ namespace CytaRo
 			// its config; otherwise it asks about satisfaction with the results.
 			if (pluginsViewModel != null && pluginsViewModel.IsInitialized && pluginsViewModel.FooterPluginsViewModel.FooterModel.FooterState == PluginFooterState.PLUGIN_UNDER_INVESTIGATION)
 			{
-				PluginDialogsManager.Instance.ShowPluginDialogsContainer(pluginsViewModel.FooterPluginsViewModel.FooterModel.PluginUnderInvestigation, isPluginInFomFooter: true);
+				PluginDialogsManager.Instance.ShowPluginDialogsContainer(pluginsViewModel.FooterPluginsViewModel.FooterModel.PluginUnderInvestigation, isConnectDialog: true);
 				pluginsViewModel.BusinessLogicBridge.SavePluginConfig(pluginsViewModel.FooterPluginsViewModel.FooterModel.PluginUnderInvestigation.GetPluginId());
 			}
 			else

@@ -310,7 +310,7 @@ namespace CytaRo
                         == CytaRo.PluginDialogs.Model.PluginFooterState.PLUGIN_UNDER_INVESTIGATION)
             {
                 PluginDialogsManager.Instance.ShowPluginDialogsContainer(viewModel.FooterPluginsViewModel.FooterModel.PluginUnderInvestigation, 
-                                                                                                                isOpenedAsSubDialog: true);
+                                                                                                                isConnectDialog: true);
                 viewModel.BusinessLogicBridge.SavePluginConfig(viewModel.FooterPluginsViewModel.FooterModel.PluginUnderInvestigation.GetPluginId());
             }
             else

@@ -24,10 +24,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         }
     }
 
-    public partial class CommandMenuDashboardRadio
-    {
-    }
-
     public enum CommandTypes
     {
         OverlayRemoveTracks,

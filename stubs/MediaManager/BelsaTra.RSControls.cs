@@ -229,7 +229,7 @@ namespace BelsaTra.RSControls
         }
     }
 
-    public partial class LivingItemDisplayData
+    public partial class LivingItemDisplayData : SolneTor.ItemDisplayData
     {
     }
 
@@ -559,21 +559,9 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class CommandMenuDashboardPodcast
-    {
-    }
-
-    public partial class CommandMenuDashboardTV
-    {
-    }
-
     public partial class CommandMenuVideoMiniWindow
     {
         public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
-    }
-
-    public partial class MTVSpecificReorderableListBox
-    {
     }
 
     public partial class MusicStyleControl

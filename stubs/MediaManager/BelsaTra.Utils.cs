@@ -484,22 +484,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class CommandMenuDashboardGlobalTracks
-    {
-
-        protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
-        {
-            return default;
-        }
-
-        public object ItemFilterBindingConverter { get; set; }
-
-        public object ItemFilterBindingPath { get; set; }
-
-        public object ItemType { get; set; }
-        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
-    }
-
     public partial class CommonFileDialogFolderChangeEventArgs : System.EventArgs
     {
 
@@ -1413,8 +1397,6 @@ namespace BelsaTra.Utils
 
     public partial interface IBroadcastTabView
     {
-
-        void ResetToTop();
 
         void focus();
         void setSelectedItem(object item);
@@ -4465,7 +4447,7 @@ namespace BelsaTra.Utils
     public partial class WishlistJobSettingsDialogDataModel
     {
 
-        public WishlistJobSettingsDialogDataModel(bool arg1)
+        public WishlistJobSettingsDialogDataModel(bool visualMode)
         {
         }
 
@@ -4521,7 +4503,7 @@ namespace BelsaTra.Utils
 
         public object CombineSourcesMethod { get; set; }
 
-        public object WishJobMediaType { get; set; }
+        public ManagedConfig.MediaTypes WishJobMediaType { get; set; }
     }
 
     public partial class XmlSerializerHelper

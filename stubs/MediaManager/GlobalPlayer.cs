@@ -128,10 +128,6 @@ namespace GlobalPlayer
     public partial interface ICustomLivePlayer
     {
         bool PlayItem(object item);
-
-        GlobalPlayer.DataModelInfo13 DataModel { get; set; }
-
-        void linkSearchResultsToPlayer(object sourceList);
     }
 
     public partial interface IMediaPlayer
@@ -476,14 +472,6 @@ namespace GlobalPlayer
         }
     }
 
-
-    public partial class DataModelInfo13
-    {
-        public System.Collections.Generic.List<SearchMusic.SearchResultData> BuildSearchResultList(object arg1)
-        {
-            return default;
-        }
-    }
 
     public partial class SubtitleFiles
     {

@@ -673,12 +673,12 @@ namespace ManagedInterfaces
         {
         }
 
-        public object getUseMinimalDurationFilter()
+        public bool getUseMinimalDurationFilter()
         {
             return default;
         }
 
-        public object getMinimalDuration()
+        public int getMinimalDuration()
         {
             return default;
         }

@@ -48,9 +48,9 @@ namespace MusicTelevision
 
     public partial class DataModelInfo12
     {
-        public object AllChannels { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<MusicTelevision.TelevisionGenericItem> AllChannels { get; set; } = new System.Collections.ObjectModel.ObservableCollection<MusicTelevision.TelevisionGenericItem>();
 
-        public object FavoriteChannels { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<MusicTelevision.TelevisionGenericItem> FavoriteChannels { get; set; } = new System.Collections.ObjectModel.ObservableCollection<MusicTelevision.TelevisionGenericItem>();
     }
 
 }

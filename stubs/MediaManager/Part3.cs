@@ -255,7 +255,7 @@ namespace BelsaTra.ArtistBrowser
 
 namespace TormeraComponents
 {
-    public partial class Podcast_LivingItemDisplayData : SolneTor.ItemDisplayData
+    public partial class Podcast_LivingItemDisplayData : BelsaTra.RSControls.LivingItemDisplayData
     {
 
         public bool IsVideo { get; set; }
@@ -269,7 +269,7 @@ namespace TormeraComponents
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
-    public partial class TVProgram_LivingItemDisplayData : SolneTor.ItemDisplayData
+    public partial class TVProgram_LivingItemDisplayData : BelsaTra.RSControls.LivingItemDisplayData
     {
         /// <summary>The genre text shown for TV programs; the host sets it from its strings.</summary>
         public static string GENRE_TVProgram { get; set; }
@@ -279,7 +279,7 @@ namespace TormeraComponents
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
-    public partial class Radio_LivingItemDisplayData : SolneTor.ItemDisplayData
+    public partial class Radio_LivingItemDisplayData : BelsaTra.RSControls.LivingItemDisplayData
     {
     }
 
@@ -316,11 +316,6 @@ namespace Dashboard
 
 namespace TormeraComponents
 {
-    public partial class CommandMenuTV
-    {
-        public ManagedInterfaces.TVProgramsBusinessLogic BusinessLogic { get; set; }
-    }
-
     public partial class TVProgramsDataModel
     {
         public object ProgramDetailsView_ProgramUID { get; set; }

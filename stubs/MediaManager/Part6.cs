@@ -141,14 +141,11 @@ namespace TormeraComponents.Radio_Database
         public int FavStatStreamActiveList { get; set; }
         public int FavStatStreamOtherList { get; set; }
         public bool IsFavorite { get; set; }
-        public string StreamName { get; set; }
         public int Bitrate { get; set; }
         public string Country { get; set; }
         public string WebSite { get; set; }
 
         public object StationID { get; set; }
-
-        public object StreamID { get; set; }
     }
 }
 

@@ -369,3 +369,127 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+// ---- round 4: dashboard, podcast, TV, search and wishes views ----
+namespace GlobalPlayer
+{
+    public partial class PlayList
+    {
+        /// <summary>Hands the list the tab logic that sets its living (currently playing) item.</summary>
+        public void setLivingItemSetter(object livingItemSetter)
+        {
+        }
+    }
+}
+
+namespace Wishlist
+{
+    public partial class WishesAndSearchBusinessLogicBase : GlobalPlayer.ICustomLivePlayer
+    {
+        public bool PlayItem(object item)
+        {
+            return false;
+        }
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchMusicBusinessLogic
+    {
+        public void linkSearchResultsToPlayer(object sourceList)
+        {
+        }
+    }
+}
+
+namespace MusicTelevision
+{
+    public partial class MusicTelevisionBusinessLogic : GlobalPlayer.ICustomLivePlayer
+    {
+        public bool PlayItem(object item)
+        {
+            return false;
+        }
+    }
+}
+
+namespace Dashboard
+{
+    public partial class DataModelInfo11 : BelsaTra.Utils.BroadcastViewDataModel
+    {
+    }
+
+    public partial class DashboardProposalsWebCtrlDataModel : Dialog_API.WebCtrlDataModel
+    {
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class TVProgramsDataModel : BelsaTra.Utils.BroadcastViewDataModel
+    {
+        public bool IsTwoColumnsViewOn { get; set; }
+    }
+}
+
+namespace GlobalPlayer
+{
+    /// <summary>A play list is what the item display shows as its current list.</summary>
+    public partial class PlayList : SolneTor.CurrentDisplayListInfo
+    {
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTStreamItem
+    {
+        public string StreamName { get; set; }
+
+        public object StreamID { get; set; }
+
+        public string StreamUID { get; set; }
+    }
+}
+
+namespace Podcast
+{
+    public partial class PodcastItem
+    {
+        public string Name { get; set; }
+
+        public string PodcastUID { get; set; }
+    }
+}
+
+namespace GlobalPlayer
+{
+    public partial class PlayList
+    {
+        /// <summary>When false, the end of a track does not start the next item of this list.</summary>
+        public bool HandleTrackEndedNotification { get; set; } = true;
+    }
+}
+
+namespace ManagedConfig
+{
+    /// <summary>What a wish job records.</summary>
+    public enum MediaTypes
+    {
+        MT_AudioOnly,
+    }
+}
+
+namespace TaskDialogInterop
+{
+    public partial class TaskDialog
+    {
+        /// <summary>Shows a simple task dialog and returns the button that closed it.</summary>
+        public static TaskDialogSimpleResult Show(CombinedMainInstructionAndContent text, TaskDialogCommonButtons commonButtons, TaskDialogIcon icon)
+        {
+            var result = Show(new TaskDialogOptions { MainInstruction = text.MainInstruction, Content = text.Content, CommonButtons = commonButtons, MainIcon = icon });
+            return result != null ? result.Result : TaskDialogSimpleResult.Cancel;
+        }
+    }
+}

@@ -210,7 +210,7 @@ namespace SearchMusic
         }
 
         public SearchMusic.SearchMusicDataModel DataModel { get; set; }
-        public static GlobalPlayer.ICustomLivePlayer Instance { get; set; }
+        public static SearchMusic.SearchMusicBusinessLogic Instance { get; set; }
 
         public ManagedInterfaces.IPluginManaged GetPluginBySourceKey(string sourceKeyWithoutType, bool ignoreFunctionality, ManagedInterfaces.EnumPluginFunctionality localPlayerPlugin)
         {

@@ -2,8 +2,7 @@
 
 namespace TormeraComponents.Radio_Database
 {
-    public partial class RadioStreamItem
+    public partial class RadioStreamItem : TormeraComponents.AutoRipContext.RTStreamItem
     {
-        public object StreamUID { get; set; }
     }
 }

@@ -187,32 +187,6 @@ namespace TormeraComponents
         }
     }
 
-    public partial class CommandMenuTV : System.Windows.Controls.ItemsControl
-    {
-
-        public object tvPlayStopCommandMenuItem { get; set; }
-
-        protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
-        {
-            return default;
-        }
-
-        public object FirstRelatedItem { get; set; }
-
-        public object ItemType { get; set; }
-
-        protected virtual void OnLoaded()
-        {
-        }
-
-        protected virtual void OnShowTV(TVPrograms.TVProgramItem tvItem)
-        {
-        }
-        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
-
-        public object IsShowCommandVisible { get; set; }
-    }
-
     public partial class CompilationGuiItemData
     {
 

@@ -33,3 +33,56 @@ namespace BelsaTra.RSControls
         }
     }
 }
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public partial class CommandMenu
+    {
+        public string ItemFilterBindingPath { get; set; }
+
+        public System.Windows.Data.IValueConverter ItemFilterBindingConverter { get; set; }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFInfoTextBox
+    {
+        /// <summary>Gives the box a context menu with one copy entry under the given caption.</summary>
+        public void initContextMenu(string copyCaption)
+        {
+            var menu = new System.Windows.Controls.ContextMenu();
+            menu.Items.Add(new System.Windows.Controls.MenuItem { Header = copyCaption, Command = System.Windows.Input.ApplicationCommands.Copy, CommandTarget = this });
+            ContextMenu = menu;
+        }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFReorderableListBox
+    {
+        /// <summary>Raised after the user moved an item by drag and drop.</summary>
+        public event System.Windows.RoutedEventHandler ItemsReordered;
+
+        /// <summary>Index of the moved item before the move.</summary>
+        public int OriginalItemIndex { get; protected set; }
+
+        /// <summary>Index of the moved item after the move.</summary>
+        public int FinalItemIndex { get; protected set; }
+
+        public bool AllowDragNDrop { get; private set; }
+
+        public void setAllowDragNDrop(bool allow)
+        {
+            AllowDragNDrop = allow;
+        }
+
+        protected void OnItemsReordered(int originalIndex, int finalIndex)
+        {
+            OriginalItemIndex = originalIndex;
+            FinalItemIndex = finalIndex;
+            ItemsReordered?.Invoke(this, new System.Windows.RoutedEventArgs());
+        }
+    }
+}

@@ -125,6 +125,7 @@ namespace ManagedInterfaces
         Dashboard_Search,
         ArtistInformation,
         TabTV,
+        ATV_TV,
         TabRadio,
         Audio_Improvements,
         Video_Improvements,

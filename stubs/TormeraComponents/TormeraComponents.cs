@@ -28,7 +28,7 @@ namespace TormeraComponents
 
         public static TormeraComponents.EOptionsPages PAGE_CONTENT { get; set; }
 
-        public static object eOptionsPageMusicWebsites { get; set; }
+        public static TormeraComponents.EOptionsPages eOptionsPageMusicWebsites { get; set; }
 
         public static object Plugins { get; set; }
     }
