@@ -458,7 +458,7 @@ namespace BelsaTra.RSControls
         {
         }
 
-        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<MediaManager.Model.FileBase> arg1, DeviceVm device)
+        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<MediaManager.Model.FileBase> arg1, global::MediaManager.ViewModel.DeviceVm device)
         {
         }
 

@@ -47,14 +47,6 @@ namespace BelsaTra.Utils
         public string WishlistName { get; set; }
     }
 
-    public partial class CustomRulesInfo
-    {
-        public object Select(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-    }
-
     public partial class DefaultVideo
     {
 
@@ -467,14 +459,6 @@ namespace BelsaTra.Utils
     {
     }
 
-
-    public partial class FolderBrowserHelper
-    {
-        public static string GetFolderPC(string text)
-        {
-            return default;
-        }
-    }
 
     public partial class AllowedLengths
     {

@@ -488,7 +488,7 @@ namespace BelsaTra.Utils
     {
 
         public bool Cancel { get; set; }
-        public BelsaTra.Utils.Folder Folder { get; set; }
+        public string Folder { get; set; }
     }
 
     public partial class ConfigurationItem
@@ -505,7 +505,7 @@ namespace BelsaTra.Utils
     public partial class CopyTargetInfo
     {
 
-        public CopyTargetInfo(object arg1, global::RootDirectory.Types forcedTargetType, object arg3)
+        public CopyTargetInfo(object arg1, global::MediaManager.Model.RootDirectory.Types forcedTargetType, object arg3)
         {
         }
         public CopyTargetInfo()
@@ -621,7 +621,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public System.Threading.Tasks.Task<object> GetDirectoriesAsync(string path, System.Threading.CancellationToken token)
+        public System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<BelsaTra.Utils.IDirectoryInfo>> GetDirectoriesAsync(string path, System.Threading.CancellationToken token)
         {
             return default;
         }
@@ -1023,7 +1023,7 @@ namespace BelsaTra.Utils
 
     public partial class FileHashCache
     {
-        public static bool ContainsHash(DeviceVm device, object hash)
+        public static bool ContainsHash(global::MediaManager.ViewModel.DeviceVm device, object hash)
         {
             return default;
         }
@@ -1598,10 +1598,6 @@ namespace BelsaTra.Utils
     public partial interface IRealDirectoryInfo
     {
         string LocalPath { get; set; }
-    }
-
-    public partial interface IRuleAttribute
-    {
     }
 
     public partial interface ITVBrowserPlayer
@@ -2304,9 +2300,15 @@ namespace BelsaTra.Utils
 
     public partial class NameHelper
     {
-        public static string GetProposedName(string proposedName, object arg2, bool arg3)
+        /// <summary>The proposed name, numbered " (2)", " (3)"... until no existing name equals it.</summary>
+        public static string GetProposedName(string proposedName, System.Collections.Generic.IEnumerable<string> existingNames, bool caseSensitive = false)
         {
-            return default;
+            var comparer = caseSensitive ? System.StringComparer.Ordinal : System.StringComparer.OrdinalIgnoreCase;
+            var names = new System.Collections.Generic.HashSet<string>(existingNames ?? new string[0], comparer);
+            string name = proposedName;
+            for (int i = 2; names.Contains(name); i++)
+                name = proposedName + " (" + i + ")";
+            return name;
         }
     }
 
@@ -3346,66 +3348,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class Rule
-    {
-
-        public bool IsCustom { get; set; }
-
-        public bool IsGroup { get; set; }
-
-        public BelsaTra.Utils.TypeInfo Type { get; set; }
-
-        public void Validate(bool arg1)
-        {
-        }
-
-        public BelsaTra.Utils.Clone Clone { get; set; }
-
-        public string Name { get; set; }
-        public bool IsHidden { get; set; }
-
-        public Rule(BelsaTra.Utils.RuleTypes normalizeByRms, string proposedName)
-        {
-        }
-
-        public Rule()
-        {
-        }
-    }
-
-    public partial class RuleCollection
-    {
-
-        public static void Save()
-        {
-        }
-        public static BelsaTra.Utils.RuleCollection Instance { get; set; }
-
-        public void Remove(BelsaTra.Utils.Rule rule)
-        {
-        }
-
-        public void Hide(BelsaTra.Utils.Rule arg1)
-        {
-        }
-
-        public BelsaTra.Utils.CustomRulesInfo CustomRules { get; set; }
-
-        public object this[string arg1]
-        {
-            get { return default; }
-            set { }
-        }
-    }
-
-    public enum RuleTypes
-    {
-        Video,
-        Music,
-        All,
-        NormalizeByRms,
-    }
-
     public partial class SampleItem
     {
     }
@@ -3503,42 +3445,6 @@ namespace BelsaTra.Utils
         public static System.Windows.Size ToSize(object size)
         {
             return default;
-        }
-    }
-
-    public partial class SortedCollectionTs<T>
-    {
-
-        public int Count { get; set; }
-
-        public bool Any(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-
-        public BelsaTra.Utils.WhereInfo Where(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-
-        public void UpdateObservableList()
-        {
-        }
-
-        public void Add(ManagedInterfaces.BindableObject newfolderVm)
-        {
-        }
-        public BelsaTra.Utils.Select Select(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-
-        public void AddRange(object arg1)
-        {
-        }
-
-        public void Remove(object noLongerExistingChild)
-        {
         }
     }
 
@@ -3727,10 +3633,6 @@ namespace BelsaTra.Utils
     }
 
     public partial class Target
-    {
-    }
-
-    public partial class TextOnlyAttribute
     {
     }
 
@@ -4652,11 +4554,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class Clone
-    {
-        public string Name { get; set; }
-    }
-
     public partial class CoverPath
     {
     }
@@ -4946,14 +4843,6 @@ namespace BelsaTra.Utils
 
     public partial class TormeraForeverGeneration
     {
-    }
-
-    public partial class TypeInfo
-    {
-        public bool HasFlag(BelsaTra.Utils.RuleTypes type)
-        {
-            return default;
-        }
     }
 
     public partial class Url

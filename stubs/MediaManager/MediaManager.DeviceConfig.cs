@@ -9,8 +9,8 @@ namespace MediaManager.DeviceConfig
         {
         }
 
-        public MediaManager.DeviceConfig.SelectedRule SelectedRule { get; set; }
-        public MediaManager.DeviceConfig.RuleCollectionInfo RuleCollection { get; set; }
+        public global::MediaManager.Reorganize.Rule SelectedRule { get; set; }
+        public global::MediaManager.Reorganize.RuleCollection RuleCollection { get; set; } = global::MediaManager.Reorganize.RuleCollection.Instance;
     }
 
     public partial class DeviceConfigVm
@@ -18,10 +18,10 @@ namespace MediaManager.DeviceConfig
 
         public object PrimaryDevice { get; set; }
 
-        public MediaManager.DeviceConfig.VisibleDevices VisibleDevices { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<global::MediaManager.ViewModel.DeviceVm> VisibleDevices { get; set; } = new System.Collections.ObjectModel.ObservableCollection<global::MediaManager.ViewModel.DeviceVm>();
 
         public bool IsCopyMode { get; set; }
-        public MediaManager.DeviceConfig.AllDevices AllDevices { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<global::MediaManager.ViewModel.DeviceVm> AllDevices { get; set; } = new System.Collections.ObjectModel.ObservableCollection<global::MediaManager.ViewModel.DeviceVm>();
     }
 
     public partial class DeviceEditorVm
@@ -33,7 +33,7 @@ namespace MediaManager.DeviceConfig
 
         public MediaManager.DeviceConfig.AudioRules AudioRules { get; set; }
 
-        public MediaManager.DeviceConfig.DeviceInfo11 Device { get; set; }
+        public global::MediaManager.Model.Device Device { get; set; }
 
         public MediaManager.DeviceConfig.StatesInfo States { get; set; }
 
@@ -131,42 +131,6 @@ namespace MediaManager.DeviceConfig
         Storage,
     }
 
-    public partial class RuleCollectionInfo
-    {
-
-        public void Remove(BelsaTra.Utils.Rule rule)
-        {
-        }
-
-        public MediaManager.DeviceConfig.CustomRules CustomRules { get; set; }
-        public void Add(BelsaTra.Utils.Rule rule, bool arg2)
-        {
-        }
-
-        public MediaManager.DeviceConfig.SelectedRule this[object name]
-        {
-            get { return default; }
-            set { }
-        }
-    }
-
-
-    public partial class AllDevices
-    {
-    }
-
-    public partial class CustomRules
-    {
-    }
-
-    public partial class SelectedRule
-    {
-        public object Name { get; set; }
-    }
-
-    public partial class VisibleDevices
-    {
-    }
 
 
     public partial class DeviceInfo5
@@ -177,10 +141,6 @@ namespace MediaManager.DeviceConfig
 
 
 
-    public partial class DeviceInfo11
-    {
-        public MediaManager.Model.DeviceTypes Type { get; set; }
-    }
 
     public partial class Login
     {

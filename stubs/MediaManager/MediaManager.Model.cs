@@ -152,6 +152,13 @@ namespace MediaManager.Model
         Auto,
         Mae,
         Music,
+        Audiobook,
+        Mixed,
+        Podcast,
+        Undefined,
+        Ext,
+        Pics,
+        Video,
         }
     }
 

@@ -195,7 +195,7 @@ namespace MediaManager
     {
         public MediaManager.MusicTagsFromInternet MusicTagsFromInternet { get; set; }
 
-        public System.Windows.Input.ICommand GetCopyToDeviceCommand(DeviceVm device)
+        public System.Windows.Input.ICommand GetCopyToDeviceCommand(global::MediaManager.ViewModel.DeviceVm device)
         {
             return default;
         }
@@ -238,11 +238,11 @@ namespace MediaManager
 
         public MediaManager.DeviceConfig.IColorIndexProvider ColorIndexProvider { get; set; }
 
-        public void TryDisableDevice(DeviceVm device)
+        public void TryDisableDevice(global::MediaManager.ViewModel.DeviceVm device)
         {
         }
 
-        public System.Threading.Tasks.Task TryEnableDeviceAsync(DeviceVm device)
+        public System.Threading.Tasks.Task TryEnableDeviceAsync(global::MediaManager.ViewModel.DeviceVm device)
         {
             return default;
         }
@@ -292,7 +292,7 @@ namespace MediaManager
 
         public MediaManager.ProgressVm ProgressVm { get; set; }
 
-        public MediaManager.DeviceConfigVmInfo DeviceConfigVm { get; set; }
+        public global::MediaManager.DeviceConfig.DeviceConfigVm DeviceConfigVm { get; set; }
 
         public object MusicTabVm { get; set; }
 
@@ -369,11 +369,6 @@ namespace MediaManager
 
     public partial class CheckedFiles
     {
-    }
-
-    public partial class DeviceConfigVmInfo
-    {
-        public MediaManager.AllDevicesInfo2 AllDevices { get; set; }
     }
 
     public partial class DeviceEditorVmInfo
@@ -495,7 +490,7 @@ namespace MediaManager
     public partial class DeviceInfo8
     {
 
-        public MediaManager.IO IO { get; set; }
+        public BelsaTra.Utils.DeviceIO IO { get; set; }
         public MediaManager.Model.DeviceTypes Type { get; set; }
     }
 
@@ -546,13 +541,6 @@ namespace MediaManager
 
     public partial class ExitDuplicatesMode
     {
-    }
-
-    public partial class IO
-    {
-        public partial class PhysicalPluginDeviceIO
-        {
-        }
     }
 
     public partial class TakeInfo

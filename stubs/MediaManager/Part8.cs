@@ -493,3 +493,269 @@ namespace TaskDialogInterop
         }
     }
 }
+
+namespace MediaManager.ViewModel
+{
+    /// <summary>The view model of one device (drive, phone, cloud) of the media library.</summary>
+    public partial class DeviceVm
+    {
+        public global::MediaManager.Model.Device Device { get; set; }
+
+        public global::MediaManager.Model.DeviceTypes Type { get; set; }
+
+        public string Name { get; set; }
+
+        public int ColorIndex { get; set; }
+
+        public bool IsEnabled { get; set; }
+
+        public bool HasFile { get; set; }
+
+        public bool IsAvailable { get; set; }
+
+        public bool CanEditDevice { get; set; }
+
+        public bool IsOnline { get; set; }
+
+        public bool IsReadOnly { get; set; }
+    }
+}
+
+namespace MediaManager.Reorganize
+{
+    /// <summary>What a reorganize rule applies to (flags: All holds Music and Video).</summary>
+    [System.Flags]
+    public enum RuleTypes
+    {
+        Music = 1,
+        Video = 2,
+        All = Music | Video,
+        NormalizeByRms = 4,
+    }
+
+    /// <summary>One part of a rule's naming pattern (a tag, a folder level, a text).</summary>
+    public partial interface IRuleAttribute
+    {
+    }
+
+    /// <summary>A fixed text between the tag parts of a naming pattern.</summary>
+    public partial class TextOnlyAttribute : IRuleAttribute
+    {
+    }
+
+    /// <summary>A rule that names and sorts files into folders.</summary>
+    public partial class Rule
+    {
+        public Rule()
+        {
+        }
+
+        public Rule(RuleTypes type, string name)
+        {
+            Type = type;
+            Name = name;
+        }
+
+        public string Name { get; set; }
+
+        public RuleTypes Type { get; set; }
+
+        public bool IsCustom { get; set; } = true;
+
+        public bool IsGroup { get; set; }
+
+        public bool IsHidden { get; set; }
+
+        public System.Collections.ObjectModel.ObservableCollection<IRuleAttribute> RuleAttributes { get; } = new System.Collections.ObjectModel.ObservableCollection<IRuleAttribute>();
+
+        /// <summary>A copy of the rule (its attributes included).</summary>
+        public Rule Clone
+        {
+            get
+            {
+                var copy = new Rule(Type, Name) { IsCustom = IsCustom, IsGroup = IsGroup, IsHidden = IsHidden };
+                foreach (var attribute in RuleAttributes)
+                    copy.RuleAttributes.Add(attribute);
+                return copy;
+            }
+        }
+
+        public void Validate(bool isNew)
+        {
+        }
+    }
+
+    /// <summary>All rules of the program, looked up by name.</summary>
+    public partial class RuleCollection : System.Collections.ObjectModel.ObservableCollection<Rule>
+    {
+        public static RuleCollection Instance { get; } = new RuleCollection();
+
+        public static void Save()
+        {
+        }
+
+        public System.Collections.Generic.IEnumerable<Rule> CustomRules => this.Where(r => r.IsCustom);
+
+        public Rule this[string name] => this.FirstOrDefault(r => r.Name == name);
+
+        public void Add(Rule rule, bool isCustom)
+        {
+            rule.IsCustom = isCustom;
+            Add(rule);
+        }
+
+        public void Hide(Rule rule)
+        {
+            if (rule != null)
+                rule.IsHidden = true;
+        }
+    }
+}
+
+namespace MediaManager
+{
+    /// <summary>The device manager's view model is the device configuration's.</summary>
+    public partial class VmInfo : global::MediaManager.DeviceConfig.DeviceConfigVm
+    {
+    }
+}
+
+namespace MediaManager.IO
+{
+    /// <summary>The IO of a device that a plugin (phone, cloud) provides.</summary>
+    public partial class PhysicalPluginDeviceIO : BelsaTra.Utils.DeviceIO
+    {
+        public global::MediaManager.IO.MoPluginInfo MoPlugin { get; set; }
+    }
+
+    public partial class MoPluginInfo
+    {
+        public bool HasLogin { get; set; }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    public partial class DeviceVm
+    {
+        public enum ConnectionErrors
+        {
+            None,
+            NotLoggedOn,
+        }
+
+        public ConnectionErrors ConnectionError { get; set; }
+
+        public bool IsSearchResults { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class CountInfo
+    {
+        private readonly System.Collections.Generic.Dictionary<global::MediaManager.Model.Device, int> counts = new System.Collections.Generic.Dictionary<global::MediaManager.Model.Device, int>();
+
+        /// <summary>The count of files on the given device (0 when none was set).</summary>
+        public int this[global::MediaManager.Model.Device device]
+        {
+            get { return device != null && counts.TryGetValue(device, out int n) ? n : 0; }
+            set { if (device != null) counts[device] = value; }
+        }
+    }
+}
+
+namespace DragDropManager
+{
+    public partial class DropInfo
+    {
+        /// <summary>The element under the mouse that takes the drop.</summary>
+        public object VisualTargetItem { get; set; }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public static partial class ObjectExtensions
+    {
+        /// <summary>Queues copying the files onto the device.</summary>
+        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<global::MediaManager.Model.FileBase> files, global::MediaManager.Model.Device device)
+        {
+        }
+    }
+}
+
+namespace MediaManager.Model
+{
+    public partial class RootDirectory
+    {
+        public RootDirectory(string path, Types type)
+        {
+            Path = path;
+            Type = type;
+        }
+
+        public string Path { get; set; }
+
+        public Types Type { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>An observable list kept in the order of its Comparer.</summary>
+    public partial class SortedCollectionTs<T> : System.Collections.ObjectModel.ObservableCollection<T>
+    {
+        public System.Collections.Generic.IComparer<T> Comparer { get; set; }
+
+        /// <summary>The same items, for binding.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<T> ObservableList => this;
+
+        public void Add(System.Collections.Generic.IEnumerable<T> items)
+        {
+            foreach (var item in items)
+                Add(item);
+        }
+
+        public void AddRange(System.Collections.Generic.IEnumerable<T> items)
+        {
+            Add(items);
+        }
+
+        /// <summary>Puts the items in the Comparer's order (null items first).</summary>
+        public void UpdateObservableList()
+        {
+            if (Comparer == null)
+                return;
+            var sorted = new System.Collections.Generic.List<T>(Items);
+            sorted.Sort((x, y) => x == null ? (y == null ? 0 : -1) : y == null ? 1 : Comparer.Compare(x, y));
+            for (int i = 0; i < sorted.Count; i++)
+            {
+                int from = IndexOf(sorted[i]);
+                if (from != i)
+                    Move(from, i);
+            }
+        }
+    }
+}
+
+namespace MediaManager.DeviceConfig
+{
+    public partial class AudioRules
+    {
+        public bool IsLoaded { get; set; }
+    }
+
+    public partial class VideoRules
+    {
+        public bool IsLoaded { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial interface IDirectoryInfo
+    {
+        bool Exists { get; }
+    }
+}

@@ -107,20 +107,6 @@
         DownloadingView,
     }
 
-    public enum DeviceVm
-    {
-        IsEnabled,
-        HasFile,
-        IsAvailable,
-        Device,
-        CanEditDevice,
-        IsOnline,
-        Type,
-        ColorIndex,
-        Name,
-        IsReadOnly,
-    }
-
     public partial class FavoriteListItem
     {
 

@@ -295,8 +295,16 @@ namespace BelsaTra.RSControls
 
         public object OkContent { get; set; }
 
-        public void SetWindowOwner_MainWnd(BelsaTra.RSControls.WPFDialog arg1)
+        public void SetWindowOwner_MainWnd(BelsaTra.RSControls.WPFDialog dialog)
         {
+            dialog?.SetWindowOwner_MainWnd();
+        }
+
+        public void SetWindowOwner_MainWnd()
+        {
+            var main = System.Windows.Application.Current?.MainWindow;
+            if (main != null && main != this)
+                Owner = main;
         }
 
         protected virtual void OnCancel()

@@ -86,3 +86,15 @@ namespace BelsaTra.RSControls
         }
     }
 }
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFDialog
+    {
+        /// <summary>The work area of the screen that shows the dialog.</summary>
+        public System.Windows.Rect GetMyScreen()
+        {
+            return System.Windows.SystemParameters.WorkArea;
+        }
+    }
+}

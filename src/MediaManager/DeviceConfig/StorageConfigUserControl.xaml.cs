@@ -8,6 +8,7 @@ using MediaManager.DeviceConfig;
 using MediaManager.Model;
 using MediaManager.ViewModel;
 using BelsaTra.Utils;
+using TormeraComponents.Utils;
 
 namespace CytaRo.MediaManager.DeviceConfig
 {

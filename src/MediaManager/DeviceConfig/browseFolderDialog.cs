@@ -14,6 +14,8 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 
 using TormeraComponents.TaskDialogs;
+using TaskDialogOptions = TaskDialogInterop.TaskDialogOptions;
+using TaskDialogCommonButtons = TaskDialogInterop.TaskDialogCommonButtons;
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
 
