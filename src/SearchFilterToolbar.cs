@@ -12,7 +12,6 @@ using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
-using BelsaTra.Plugin;
 using System.Windows.Threading;
 using ManagedInterfaces;
 using Utils;

@@ -6,15 +6,4 @@ namespace BelsaTra.TaskDialog
     {
     }
 
-    public partial class TabTVImportUserStationsDialog
-    {
-
-        public object ValidateStations { get; set; }
-
-        public object FileToImport { get; set; }
-        public bool ShowDialog()
-        {
-            return default;
-        }
-    }
 }

@@ -3614,19 +3614,6 @@ namespace BelsaTra.Utils
         public object Name { get; set; }
     }
 
-    public partial class TabTVImportUserStationsWindow
-    {
-
-        public void ShowDialog()
-        {
-        }
-
-        public void SetTvProgramsBusinessLogic(ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
-        {
-        }
-        public static string FileToImportFirstTime { get; set; }
-    }
-
     public partial class TabletUtils
     {
         public static bool IsTabletMode { get; set; }

@@ -759,3 +759,23 @@ namespace BelsaTra.Utils
         bool Exists { get; }
     }
 }
+
+namespace TormeraComponents
+{
+    public partial class SearchHistoryItem
+    {
+        public string HistoryItemText { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial class TVProgramsBusinessLogic
+    {
+        /// <summary>Adds the TV stations of a user file (checking each when validate is set); gives how many were added.</summary>
+        public System.Threading.Tasks.Task<int> ImportUserStationsAsync(string file, bool validate)
+        {
+            return System.Threading.Tasks.Task.FromResult(0);
+        }
+    }
+}

@@ -226,7 +226,7 @@ namespace SearchMusic
     public partial class SearchMusicDataModel
     {
 
-        public System.Collections.Generic.IEnumerable<SearchMusic.SearchHistoryItemItem> SearchHistoryItems { get; set; }
+        public System.Collections.Generic.IEnumerable<TormeraComponents.SearchHistoryItem> SearchHistoryItems { get; set; }
 
         public bool IsMainItem_FavList { get; set; }
 
@@ -470,8 +470,10 @@ namespace SearchMusic
 
     public partial class FilterInfo
     {
-        public void resetValuesToDefault()
+        /// <summary>Sets the filter back to its defaults; true when a value changed.</summary>
+        public bool resetValuesToDefault()
         {
+            return false;
         }
     }
 
@@ -499,10 +501,6 @@ namespace SearchMusic
         }
     }
 
-    public partial class SearchHistoryItemItem
-    {
-        public object HistoryItemText { get; set; }
-    }
 
 
 
