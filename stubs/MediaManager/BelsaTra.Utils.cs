@@ -343,14 +343,6 @@ namespace BelsaTra.Utils
         Original,
     }
 
-    public partial class BoolNegationConverter
-    {
-    }
-
-    public partial class BooleanOrToVisibleOrCollapsedMultiConverter
-    {
-    }
-
     public partial class BroadcastBusinessLogic
     {
         public static void requestToServer(ServerRequestType eGoToParent, object parameter)
@@ -3383,11 +3375,6 @@ namespace BelsaTra.Utils
         public ScopedTraceNETSafe()
         {
         }
-    }
-
-    public partial class SearchProposalDropdownItemDataModel_Import
-    {
-        public bool IsWebsite { get; set; }
     }
 
     public enum SearchStates

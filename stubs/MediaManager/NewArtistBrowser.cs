@@ -32,7 +32,7 @@ namespace NewArtistBrowser
         {
         }
 
-        public void setSelectNewArtistAction(System.Action<object, object> arg1)
+        public void setSelectNewArtistAction(System.Action<NewArtistBrowser.ArtistData, bool> selectNewArtist)
         {
         }
 
@@ -67,14 +67,15 @@ namespace NewArtistBrowser
 
     public partial class InstanceUsedByAllOthersExceptMO
     {
-        public NewArtistBrowser.GetArtistDataByName_Synch getArtistDataByName_Synch(string artist)
+        public NewArtistBrowser.ArtistData getArtistDataByName_Synch(string artist)
         {
             return default;
         }
     }
 
 
-    public partial class GetArtistDataByName_Synch
+    /// <summary>What the artist browser knows of one artist.</summary>
+    public partial class ArtistData
     {
         public string ArtistUID { get; set; }
     }

@@ -779,3 +779,113 @@ namespace ManagedInterfaces
         }
     }
 }
+
+namespace SearchMusic
+{
+    /// <summary>An entry of the search result lists (track, album, group header).</summary>
+    public partial class SearchMusicItemBase : GlobalPlayer.PlayableItem
+    {
+        /// <summary>Compares entries by reference, not by value.</summary>
+        public static System.Collections.Generic.IEqualityComparer<SearchMusicItemBase> ReferenceComparer { get; } = new ReferenceEqualityComparer();
+
+        public string Title { get; set; }
+
+        public string Artist { get; set; }
+
+        public ListItemData ListItemData { get; set; }
+
+        private sealed class ReferenceEqualityComparer : System.Collections.Generic.IEqualityComparer<SearchMusicItemBase>
+        {
+            public bool Equals(SearchMusicItemBase x, SearchMusicItemBase y) => ReferenceEquals(x, y);
+
+            public int GetHashCode(SearchMusicItemBase obj) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
+        }
+    }
+
+    public partial class ListItemData
+    {
+        public int itemID { get; set; }
+    }
+
+    public partial class SearchTrackData : SearchMusicItemBase
+    {
+    }
+
+    public partial class ListView_AlbumBase : SearchMusicItemBase
+    {
+    }
+
+    public partial class SearchHistoryItem_TopSongs : TormeraComponents.SearchHistoryItem
+    {
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public partial class SearchHistoryItem_TopArtists : TormeraComponents.SearchHistoryItem
+    {
+    }
+
+    public partial class SpecialProposal_FavList : SearchProposalItem
+    {
+    }
+
+    public partial class ArtistProposal
+    {
+        public ArtistProposal(NewArtistBrowser.ArtistData artist)
+        {
+        }
+    }
+}
+
+namespace GlobalPlayer
+{
+    public partial class PlayList
+    {
+        /// <summary>When set, the end of a track starts the next one of this list.</summary>
+        public bool HasAutoPlayNextFeature { get; set; }
+
+        /// <summary>Called with the display item when the item display selects one of this list.</summary>
+        public System.Action<object> onDisplayItemSelected { get; set; }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class DelayHelper
+    {
+        /// <summary>Runs the action with the argument once the given seconds have passed (on the UI dispatcher).</summary>
+        public static void Delay<T>(double seconds, System.Action<T> action, T argument)
+        {
+            var timer = new System.Windows.Threading.DispatcherTimer { Interval = System.TimeSpan.FromSeconds(seconds) };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                action(argument);
+            };
+            timer.Start();
+        }
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchResultData
+    {
+        public string Name4Album { get; set; }
+    }
+
+    public partial class SearchTrackData
+    {
+        public string AlbumName { get; set; }
+    }
+}
+
+namespace Music
+{
+    /// <summary>The import entry of the music search drop-down.</summary>
+    public partial class SearchProposalDropdownItemDataModel_Import
+    {
+        public bool IsWebsite { get; set; }
+    }
+}

@@ -162,10 +162,6 @@ namespace SearchMusic
         {
         }
 
-        public void selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.ArtistProposal proposal, bool arg2)
-        {
-        }
-
         public void startSearchForCurrentProposal(bool arg1)
         {
         }
@@ -311,7 +307,7 @@ namespace SearchMusic
 
         public bool IsSearchTabSelected { get; set; }
 
-        public SearchMusic.MainItemSelectionInfo MainItemSelection { get; set; }
+        public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; }
 
         public SearchMusic.FilterInfo Filter { get; set; }
 
@@ -342,14 +338,6 @@ namespace SearchMusic
 
         public System.Collections.Generic.List<SearchMusic.SearchResultData> SearchResults { get; set; }
         public bool WasExpanded { get; set; }
-    }
-
-    public enum SearchMusicItemBase
-    {
-        Title,
-        Artist,
-        ReferenceComparer,
-        ListItemData,
     }
 
     public partial class SearchPluginInfo
@@ -400,7 +388,6 @@ namespace SearchMusic
         public bool IsMusicCollectionSearchResult { get; set; }
 
         public bool IsVideo { get; set; }
-        public SearchMusic.ListItemData ListItemData { get; set; }
 
         public void ShowAll(object groupID)
         {
@@ -531,13 +518,7 @@ namespace SearchMusic
     }
 
 
-    public partial class MainItemSelectionInfo
-    {
-        public string getDisplayText()
-        {
-            return default;
-        }
-    }
+
 
     public partial class NameInfo3
     {

@@ -1055,7 +1055,7 @@ namespace TormeraComponents
         {
             return default;
         }
-        public BelsaTra.ArtistBrowser.ArtistProposal MainProposalItem { get; set; }
+        public BelsaTra.ArtistBrowser.SearchProposalItem MainProposalItem { get; set; }
 
         public SearchMusic.SearchTabType TabType { get; set; }
     }

@@ -121,8 +121,10 @@ namespace Wishlist
         }
 
         public Wishlist.DataModelInfo DataModel { get; set; }
-        public void selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem arg1, bool arg2)
+        /// <summary>Makes the proposal the main item of the current tab; true when the selection changed.</summary>
+        public bool selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem proposal, bool arg2)
         {
+            return false;
         }
 
         public void pasteWishesToWishlist(WishlistItem hitWish, object clipboard)

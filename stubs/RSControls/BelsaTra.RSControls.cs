@@ -105,7 +105,7 @@ namespace BelsaTra.RSControls
         }
     }
 
-    public partial class RowDefinitionExtended : System.Windows.Controls.Control
+    public partial class RowDefinitionExtended : System.Windows.Controls.RowDefinition
     {
         public static readonly System.Windows.DependencyProperty VisibleProperty = System.Windows.DependencyProperty.Register("Visible", typeof(object), typeof(RowDefinitionExtended), new System.Windows.PropertyMetadata(default(object)));
 
@@ -404,9 +404,10 @@ namespace BelsaTra.RSControls
             return default;
         }
 
-        public BelsaTra.RSControls.VisibleItems GetVisibleItems()
+        /// <summary>The item containers currently shown in the list's viewport.</summary>
+        public System.Collections.Generic.IEnumerable<System.Windows.Controls.ListBoxItem> GetVisibleItems()
         {
-            return default;
+            return new System.Windows.Controls.ListBoxItem[0];
         }
 
         public object GetFirstVisibleIndex()
@@ -715,13 +716,6 @@ namespace BelsaTra.RSControls
     }
 
 
-    public partial class VisibleItems
-    {
-        public object FirstOrDefault(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-    }
 
 
     public partial class ColumnHeaderItem
