@@ -202,21 +202,23 @@ namespace CytaRo
 		public void SetBusinessLogic(WishesAndSearchBusinessLogicBase bl, UIElementCollection viewParent)
 		{
 			businessLogic = bl;
+			// The search views take the search logic that this tab's logic is.
+			var searchBusinessLogic = bl as SearchMusic.SearchMusicBusinessLogic;
 			searchDataModel = bl.DataModel;
 			businessLogic.setArtistBrowserOpenerAction(showArtistBrowser);
 
 			DataContext = searchDataModel;
 
-			searchUserControl.musicUniverseUserControl.setNormalView(this, viewParent, bl);
+			searchUserControl.musicUniverseUserControl.setNormalView(this, viewParent, searchBusinessLogic);
 
-			searchUserControl.setSearchBusinessLogic(bl);
+			searchUserControl.setSearchBusinessLogic(searchBusinessLogic);
 
 			parentOfSearchProposalControl_Wishes.setUseExternalDropdownButton(businessLogic.createProposalsBrowsingUserControl());
 			parentOfSearchProposalControl_Wishes.searchProposalsControl.initSearchTabProposalsControl(businessLogic.getCustomSearchProposalResults, searchUserControl.onSelectionDoneInSearchProposals, searchUserControl.updateProposalsControlsText);
 			parentOfSearchProposal_TopSongsAndTopArtists.setUseExternalDropdownButton(businessLogic.createProposalsBrowsingUserControl());
 			parentOfSearchProposal_TopSongsAndTopArtists.searchProposalsControl.initSearchTabProposalsControl(businessLogic.getCustomSearchProposalResults, searchUserControl.onSelectionDoneInSearchProposals, searchUserControl.updateProposalsControlsText);
 
-			searchStatusAreaSearchButtons.setSearchBL(businessLogic);
+			searchStatusAreaSearchButtons.setSearchBL(searchBusinessLogic);
 
 			PlayListForListBoxImpl playListFuncs = null;
 

@@ -564,10 +564,6 @@ namespace BelsaTra.RSControls
         public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
     }
 
-    public partial class MusicStyleControl
-    {
-    }
-
     public partial class Vlc
     {
     }

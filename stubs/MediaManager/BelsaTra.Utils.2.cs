@@ -254,7 +254,7 @@ namespace BelsaTra.Utils
 
     public partial class CurrentFulfillmentJobInfo
     {
-        public object FulfillmentMediaType { get; set; }
+        public ManagedConfig.MediaTypes FulfillmentMediaType { get; set; }
     }
 
     public partial class DeviceConfigInfo

@@ -889,3 +889,37 @@ namespace Music
         public bool IsWebsite { get; set; }
     }
 }
+
+namespace Wishlist
+{
+    public partial class DataModelInfo : SearchMusic.SearchMusicDataModel
+    {
+    }
+
+    public partial class ArtistWish : BaseWish
+    {
+    }
+
+    public partial class TrackWish : BaseWish
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class WishesTabDataModel : Wishlist.DataModelInfo
+    {
+    }
+
+    public partial class CurrentWishlistItem : global::WishlistItem
+    {
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public partial class FavlistItem
+    {
+        public string Uid { get; set; }
+    }
+}

@@ -46,14 +46,16 @@ namespace TormeraServerAPI
     }
 
 
-    public partial class DataInfo2
+    public partial class DataInfo2 : System.Collections.Generic.IEnumerable<global::TormeraServerAPI.DataInfo2Item>
     {
 
-        public System.Collections.Generic.IEnumerator<global::TormeraServerAPI.DataInfo2Item> GetEnumerator()
-        {
-            yield break;
-        }
-        public int Count { get; set; }
+        private readonly System.Collections.Generic.List<global::TormeraServerAPI.DataInfo2Item> items = new System.Collections.Generic.List<global::TormeraServerAPI.DataInfo2Item>();
+
+        public System.Collections.Generic.IEnumerator<global::TormeraServerAPI.DataInfo2Item> GetEnumerator() => items.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => items.GetEnumerator();
+
+        public int Count => items.Count;
     }
 
     public partial class DataItem
@@ -61,11 +63,9 @@ namespace TormeraServerAPI
     }
 
 
-    public partial class DataInfo2Item
+    public partial class DataInfo2Item : global::jData.media.Track
     {
-
-        public int itemID { get; set; }
-        public global::TormeraServerAPI.Title title { get; set; }
+        public string title { get; set; }
     }
 
 

@@ -103,7 +103,7 @@ namespace Wishlist
         {
         }
 
-        public Wishlist.GetTormeraInterfaces getTormeraInterfaces()
+        public TormeraComponents.ITormeraInterfaces getTormeraInterfaces()
         {
             return default;
         }
@@ -154,7 +154,11 @@ namespace Wishlist
         {
         }
 
-        public System.MulticastDelegate getCustomSearchProposalResults { get; set; }
+        /// <summary>The proposals that this tab adds for the typed text (at most maxCount).</summary>
+        public global::jData.media.SearchProposalResults getCustomSearchProposalResults(string txt, int maxCount)
+        {
+            return null;
+        }
 
         public global::RSControls.ContextMenu_StaysOpen createProposalsBrowsingUserControl()
         {
@@ -227,32 +231,6 @@ namespace Wishlist
         public SearchMusic.SearchTabType SelectedTab { get; set; }
     }
 
-    public partial class GetTormeraInterfaces
-    {
-        public Wishlist.GetTormeraKernel getTormeraKernel()
-        {
-            return default;
-        }
-
-        public object getFeaturesValidator()
-        {
-            return default;
-        }
-    }
-
-    public partial class GetWishItem
-    {
-        public string WishUid { get; set; }
-    }
-
-
-    public partial class GetTormeraKernel
-    {
-        public object GetMediatorManaged()
-        {
-            return default;
-        }
-    }
 
 
 
@@ -260,4 +238,12 @@ namespace Wishlist
     {
     }
 
+}
+
+namespace Wishlist
+{
+    public partial class GetWishItem
+    {
+        public string WishUid { get; set; }
+    }
 }

@@ -1,0 +1,33 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using ManagedInterfaces;
+
+namespace CytaRo.Favorites
+{
+    /// <summary>
+    /// Shows the active favourites list (music style) of a tab; CanShowFavlist filters the lists
+    /// that may be shown.
+    /// </summary>
+    public class MusicStyleControl : ContentControl
+    {
+        public static readonly DependencyProperty CanShowFavlistProperty =
+            DependencyProperty.Register(nameof(CanShowFavlist), typeof(Func<FavoriteListItem, bool>), typeof(MusicStyleControl));
+
+        public static readonly DependencyProperty TormeraTabViewProperty =
+            DependencyProperty.Register(nameof(TormeraTabView), typeof(TormeraTabViews), typeof(MusicStyleControl), new PropertyMetadata(TormeraTabViews.Undefined));
+
+        /// <summary>Decides for each favourites list whether it may be shown; null shows all.</summary>
+        public Func<FavoriteListItem, bool> CanShowFavlist
+        {
+            get { return (Func<FavoriteListItem, bool>)GetValue(CanShowFavlistProperty); }
+            set { SetValue(CanShowFavlistProperty, value); }
+        }
+
+        public TormeraTabViews TormeraTabView
+        {
+            get { return (TormeraTabViews)GetValue(TormeraTabViewProperty); }
+            set { SetValue(TormeraTabViewProperty, value); }
+        }
+    }
+}
