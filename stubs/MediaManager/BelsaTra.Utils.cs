@@ -1778,8 +1778,12 @@ namespace BelsaTra.Utils
         public System.Collections.Specialized.NotifyCollectionChangedAction Action { get; set; }
     }
 
-    public partial class ItemsOrderType
+    /// <summary>The order of the items of a broadcast list.</summary>
+    public enum ItemsOrderType
     {
+        IOT_Name,
+        IOT_Popularity,
+        IOT_Date,
     }
 
     public partial class JobExecutingDirectlyMessage

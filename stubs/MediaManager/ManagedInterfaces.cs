@@ -62,7 +62,10 @@ namespace ManagedInterfaces
     public partial class BroadcastCommands
     {
 
-        public static ManagedInterfaces.BroadcastNavigateCommand BroadcastNavigateCommand { get; set; }
+        public static ManagedInterfaces.BroadcastNavigateCommand BroadcastNavigateCommand { get; } = new ManagedInterfaces.BroadcastNavigateCommand();
+
+        /// <summary>Asks the main window to show an item in another tab.</summary>
+        public static System.Windows.Input.RoutedCommand NavigateToTabItemCommand { get; } = new System.Windows.Input.RoutedCommand("NavigateToTabItem", typeof(BroadcastCommands));
 
         public static void forwardNavigateToTabItemCommand(System.Windows.Input.ExecutedRoutedEventArgs args, System.Windows.IInputElement target)
         {
@@ -829,11 +832,9 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class BroadcastNavigateCommand
+    /// <summary>Navigates a broadcast view (radio, podcasts, TV) to the item given as parameter.</summary>
+    public partial class BroadcastNavigateCommand : System.Windows.Input.RoutedCommand
     {
-        public void Execute(Dashboard.GlobalCaptureItem captureItem, System.Windows.IInputElement target)
-        {
-        }
     }
 
     public partial class ContentRetrievingModes

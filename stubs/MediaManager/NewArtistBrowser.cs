@@ -2,7 +2,7 @@
 
 namespace NewArtistBrowser
 {
-    public partial class ArtistBrowserUserControl
+    public partial class ArtistBrowserUserControl : System.Windows.Controls.UserControl
     {
         public static void applySkinToAllInstances()
         {
@@ -20,9 +20,7 @@ namespace NewArtistBrowser
 
         public object GetArtists { get; set; }
 
-        public System.Windows.Visibility Visibility { get; set; }
 
-        public event System.EventHandler<System.Windows.DependencyPropertyChangedEventArgs> IsVisibleChanged;
 
         public void setDisplayNameColorScheme(System.Collections.Generic.Dictionary<string, string> nameColorDict)
         {
@@ -36,9 +34,7 @@ namespace NewArtistBrowser
         {
         }
 
-        public object DataContext { get; set; }
 
-        public bool IsVisible { get; set; }
 
         public void clearData()
         {

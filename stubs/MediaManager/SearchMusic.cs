@@ -419,8 +419,11 @@ namespace SearchMusic
         public System.Action RefreshEverything { get; set; }
     }
 
-    public partial class SearchResultsSortMethod
+    /// <summary>The order of the search results.</summary>
+    public enum SearchResultsSortMethod
     {
+        Popularity,
+        Title,
     }
 
     public enum SearchTabType

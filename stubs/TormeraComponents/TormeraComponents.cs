@@ -150,11 +150,11 @@ namespace TormeraComponents
         public bool IsWin8TouchMode { get; set; }
     }
 
-    public partial class WishesSortMethod
+    /// <summary>The order of the wishes list.</summary>
+    public enum WishesSortMethod
     {
-        public static object ByArtist { get; set; }
-
-        public static object ByDateAdded { get; set; }
+        ByArtist,
+        ByDateAdded,
     }
 
     public partial class MainWndRect
