@@ -202,21 +202,23 @@ namespace CytaRo
 		public void SetBusinessLogic(WishesAndSearchBusinessLogicBase bl, UIElementCollection viewParent)
 		{
 			businessLogic = bl;
+			// The search views take the search logic that this tab's logic is.
+			var searchBusinessLogic = bl as SearchMusic.SearchMusicBusinessLogic;
 			searchDataModel = bl.DataModel;
 			businessLogic.setArtistBrowserOpenerAction(showArtistBrowser);
 
 			DataContext = searchDataModel;
 
-			searchUserControl.musicUniverseUserControl.setNormalView(this, viewParent, bl);
+			searchUserControl.musicUniverseUserControl.setNormalView(this, viewParent, searchBusinessLogic);
 
-			searchUserControl.setSearchBusinessLogic(bl);
+			searchUserControl.setSearchBusinessLogic(searchBusinessLogic);
 
 			parentOfSearchProposalControl_Wishes.setUseExternalDropdownButton(businessLogic.createProposalsBrowsingUserControl());
 			parentOfSearchProposalControl_Wishes.searchProposalsControl.initSearchTabProposalsControl(businessLogic.getCustomSearchProposalResults, searchUserControl.onSelectionDoneInSearchProposals, searchUserControl.updateProposalsControlsText);
 			parentOfSearchProposal_TopSongsAndTopArtists.setUseExternalDropdownButton(businessLogic.createProposalsBrowsingUserControl());
 			parentOfSearchProposal_TopSongsAndTopArtists.searchProposalsControl.initSearchTabProposalsControl(businessLogic.getCustomSearchProposalResults, searchUserControl.onSelectionDoneInSearchProposals, searchUserControl.updateProposalsControlsText);
 
-			searchStatusAreaSearchButtons.setSearchBL(businessLogic);
+			searchStatusAreaSearchButtons.setSearchBL(searchBusinessLogic);
 
 			PlayListForListBoxImpl playListFuncs = null;
 
@@ -923,7 +925,7 @@ namespace CytaRo
 			// its config; otherwise it asks about satisfaction with the results.
 			if (pluginsViewModel != null && pluginsViewModel.IsInitialized && pluginsViewModel.FooterPluginsViewModel.FooterModel.FooterState == PluginFooterState.PLUGIN_UNDER_INVESTIGATION)
 			{
-				PluginDialogsManager.Instance.ShowPluginDialogsContainer(pluginsViewModel.FooterPluginsViewModel.FooterModel.PluginUnderInvestigation, isPluginInFomFooter: true);
+				PluginDialogsManager.Instance.ShowPluginDialogsContainer(pluginsViewModel.FooterPluginsViewModel.FooterModel.PluginUnderInvestigation, isConnectDialog: true);
 				pluginsViewModel.BusinessLogicBridge.SavePluginConfig(pluginsViewModel.FooterPluginsViewModel.FooterModel.PluginUnderInvestigation.GetPluginId());
 			}
 			else

@@ -225,7 +225,7 @@ namespace BelsaTra.RSControls
         }
     }
 
-    public partial class LivingItemDisplayData
+    public partial class LivingItemDisplayData : SolneTor.ItemDisplayData
     {
     }
 
@@ -454,7 +454,7 @@ namespace BelsaTra.RSControls
         {
         }
 
-        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<MediaManager.Model.FileBase> arg1, DeviceVm device)
+        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<MediaManager.Model.FileBase> arg1, global::MediaManager.ViewModel.DeviceVm device)
         {
         }
 
@@ -539,25 +539,9 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class CommandMenuDashboardPodcast
-    {
-    }
-
-    public partial class CommandMenuDashboardTV
-    {
-    }
-
     public partial class CommandMenuVideoMiniWindow
     {
         public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
-    }
-
-    public partial class MTVSpecificReorderableListBox
-    {
-    }
-
-    public partial class MusicStyleControl
-    {
     }
 
     public partial class Vlc

@@ -307,14 +307,6 @@ namespace BelsaTra.Utils
         Original,
     }
 
-    public partial class BoolNegationConverter
-    {
-    }
-
-    public partial class BooleanOrToVisibleOrCollapsedMultiConverter
-    {
-    }
-
     public partial class BroadcastBusinessLogic
     {
         public static void requestToServer(ServerRequestType eGoToParent, object parameter)
@@ -448,27 +440,11 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class CommandMenuDashboardGlobalTracks
-    {
-
-        protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
-        {
-            return default;
-        }
-
-        public object ItemFilterBindingConverter { get; set; }
-
-        public object ItemFilterBindingPath { get; set; }
-
-        public object ItemType { get; set; }
-        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
-    }
-
     public partial class CommonFileDialogFolderChangeEventArgs : System.EventArgs
     {
 
         public bool Cancel { get; set; }
-        public BelsaTra.Utils.Folder Folder { get; set; }
+        public string Folder { get; set; }
     }
 
     public partial class ConfigurationItem
@@ -485,7 +461,7 @@ namespace BelsaTra.Utils
     public partial class CopyTargetInfo
     {
 
-        public CopyTargetInfo(object arg1, global::RootDirectory.Types forcedTargetType, object arg3)
+        public CopyTargetInfo(object arg1, global::MediaManager.Model.RootDirectory.Types forcedTargetType, object arg3)
         {
         }
         public CopyTargetInfo()
@@ -601,7 +577,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public System.Threading.Tasks.Task<object> GetDirectoriesAsync(string path, System.Threading.CancellationToken token)
+        public System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<BelsaTra.Utils.IDirectoryInfo>> GetDirectoriesAsync(string path, System.Threading.CancellationToken token)
         {
             return default;
         }
@@ -997,7 +973,7 @@ namespace BelsaTra.Utils
 
     public partial class FileHashCache
     {
-        public static bool ContainsHash(DeviceVm device, object hash)
+        public static bool ContainsHash(global::MediaManager.ViewModel.DeviceVm device, object hash)
         {
             return default;
         }
@@ -1377,8 +1353,6 @@ namespace BelsaTra.Utils
     public partial interface IBroadcastTabView
     {
 
-        void ResetToTop();
-
         void focus();
         void setSelectedItem(object item);
     }
@@ -1576,10 +1550,6 @@ namespace BelsaTra.Utils
         string LocalPath { get; set; }
     }
 
-    public partial interface IRuleAttribute
-    {
-    }
-
     public partial interface ITVBrowserPlayer
     {
 
@@ -1755,8 +1725,12 @@ namespace BelsaTra.Utils
         public System.Collections.Specialized.NotifyCollectionChangedAction Action { get; set; }
     }
 
-    public partial class ItemsOrderType
+    /// <summary>The order of the items of a broadcast list.</summary>
+    public enum ItemsOrderType
     {
+        IOT_Name,
+        IOT_Popularity,
+        IOT_Date,
     }
 
     public partial class JobExecutingDirectlyMessage
@@ -2264,9 +2238,15 @@ namespace BelsaTra.Utils
 
     public partial class NameHelper
     {
-        public static string GetProposedName(string proposedName, object arg2, bool arg3)
+        /// <summary>The proposed name, numbered " (2)", " (3)"... until no existing name equals it.</summary>
+        public static string GetProposedName(string proposedName, System.Collections.Generic.IEnumerable<string> existingNames, bool caseSensitive = false)
         {
-            return default;
+            var comparer = caseSensitive ? System.StringComparer.Ordinal : System.StringComparer.OrdinalIgnoreCase;
+            var names = new System.Collections.Generic.HashSet<string>(existingNames ?? new string[0], comparer);
+            string name = proposedName;
+            for (int i = 2; names.Contains(name); i++)
+                name = proposedName + " (" + i + ")";
+            return name;
         }
     }
 
@@ -3287,66 +3267,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class Rule
-    {
-
-        public bool IsCustom { get; set; }
-
-        public bool IsGroup { get; set; }
-
-        public BelsaTra.Utils.TypeInfo Type { get; set; }
-
-        public void Validate(bool arg1)
-        {
-        }
-
-        public BelsaTra.Utils.Clone Clone { get; set; }
-
-        public string Name { get; set; }
-        public bool IsHidden { get; set; }
-
-        public Rule(BelsaTra.Utils.RuleTypes normalizeByRms, string proposedName)
-        {
-        }
-
-        public Rule()
-        {
-        }
-    }
-
-    public partial class RuleCollection
-    {
-
-        public static void Save()
-        {
-        }
-        public static BelsaTra.Utils.RuleCollection Instance { get; set; }
-
-        public void Remove(BelsaTra.Utils.Rule rule)
-        {
-        }
-
-        public void Hide(BelsaTra.Utils.Rule arg1)
-        {
-        }
-
-        public BelsaTra.Utils.CustomRulesInfo CustomRules { get; set; }
-
-        public object this[string arg1]
-        {
-            get { return default; }
-            set { }
-        }
-    }
-
-    public enum RuleTypes
-    {
-        Video,
-        Music,
-        All,
-        NormalizeByRms,
-    }
-
     public partial class SampleItem
     {
     }
@@ -3383,11 +3303,6 @@ namespace BelsaTra.Utils
         public ScopedTraceNETSafe()
         {
         }
-    }
-
-    public partial class SearchProposalDropdownItemDataModel_Import
-    {
-        public bool IsWebsite { get; set; }
     }
 
     public enum SearchStates
@@ -3438,42 +3353,6 @@ namespace BelsaTra.Utils
         public static System.Windows.Size ToSize(object size)
         {
             return default;
-        }
-    }
-
-    public partial class SortedCollectionTs<T>
-    {
-
-        public int Count { get; set; }
-
-        public bool Any(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-
-        public BelsaTra.Utils.WhereInfo Where(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-
-        public void UpdateObservableList()
-        {
-        }
-
-        public void Add(ManagedInterfaces.BindableObject newfolderVm)
-        {
-        }
-        public BelsaTra.Utils.Select Select(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-
-        public void AddRange(object arg1)
-        {
-        }
-
-        public void Remove(object noLongerExistingChild)
-        {
         }
     }
 
@@ -3644,29 +3523,12 @@ namespace BelsaTra.Utils
         public object Name { get; set; }
     }
 
-    public partial class TabTVImportUserStationsWindow
-    {
-
-        public void ShowDialog()
-        {
-        }
-
-        public void SetTvProgramsBusinessLogic(ManagedInterfaces.TVProgramsBusinessLogic businessLogic)
-        {
-        }
-        public static string FileToImportFirstTime { get; set; }
-    }
-
     public partial class TabletUtils
     {
         public static bool IsTabletMode { get; set; }
     }
 
     public partial class Target
-    {
-    }
-
-    public partial class TextOnlyAttribute
     {
     }
 
@@ -4382,7 +4244,7 @@ namespace BelsaTra.Utils
     public partial class WishlistJobSettingsDialogDataModel
     {
 
-        public WishlistJobSettingsDialogDataModel(bool arg1)
+        public WishlistJobSettingsDialogDataModel(bool visualMode)
         {
         }
 
@@ -4438,7 +4300,7 @@ namespace BelsaTra.Utils
 
         public object CombineSourcesMethod { get; set; }
 
-        public object WishJobMediaType { get; set; }
+        public ManagedConfig.MediaTypes WishJobMediaType { get; set; }
     }
 
     public partial class XmlSerializerHelper
@@ -4574,11 +4436,6 @@ namespace BelsaTra.Utils
         public void Execute(object arg1)
         {
         }
-    }
-
-    public partial class Clone
-    {
-        public string Name { get; set; }
     }
 
     public partial class CoverPath
@@ -4865,14 +4722,6 @@ namespace BelsaTra.Utils
 
     public partial class TormeraForeverGeneration
     {
-    }
-
-    public partial class TypeInfo
-    {
-        public bool HasFlag(BelsaTra.Utils.RuleTypes type)
-        {
-            return default;
-        }
     }
 
     public partial class Url

@@ -41,7 +41,10 @@ namespace ManagedInterfaces
     public partial class BroadcastCommands
     {
 
-        public static ManagedInterfaces.BroadcastNavigateCommand BroadcastNavigateCommand { get; set; }
+        public static ManagedInterfaces.BroadcastNavigateCommand BroadcastNavigateCommand { get; } = new ManagedInterfaces.BroadcastNavigateCommand();
+
+        /// <summary>Asks the main window to show an item in another tab.</summary>
+        public static System.Windows.Input.RoutedCommand NavigateToTabItemCommand { get; } = new System.Windows.Input.RoutedCommand("NavigateToTabItem", typeof(BroadcastCommands));
 
         public static void forwardNavigateToTabItemCommand(System.Windows.Input.ExecutedRoutedEventArgs args, System.Windows.IInputElement target)
         {
@@ -655,12 +658,12 @@ namespace ManagedInterfaces
         {
         }
 
-        public object getUseMinimalDurationFilter()
+        public bool getUseMinimalDurationFilter()
         {
             return default;
         }
 
-        public object getMinimalDuration()
+        public int getMinimalDuration()
         {
             return default;
         }
@@ -811,11 +814,9 @@ namespace ManagedInterfaces
         }
     }
 
+    /// <summary>Navigates a broadcast view (radio, podcasts, TV) to the item given as parameter.</summary>
     public partial class BroadcastNavigateCommand : System.Windows.Input.RoutedCommand
     {
-        public void Execute(Dashboard.GlobalCaptureItem captureItem, System.Windows.IInputElement target)
-        {
-        }
     }
 
     public partial class ContentRetrievingModes : System.Collections.Generic.List<Capture.ContentRetrievingMode>

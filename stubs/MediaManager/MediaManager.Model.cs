@@ -153,6 +153,13 @@ namespace MediaManager.Model
         Auto,
         Mae,
         Music,
+        Audiobook,
+        Mixed,
+        Podcast,
+        Undefined,
+        Ext,
+        Pics,
+        Video,
         }
     }
 

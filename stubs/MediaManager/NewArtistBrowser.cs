@@ -2,7 +2,7 @@
 
 namespace NewArtistBrowser
 {
-    public partial class ArtistBrowserUserControl
+    public partial class ArtistBrowserUserControl : System.Windows.Controls.UserControl
     {
         public static void applySkinToAllInstances()
         {
@@ -20,9 +20,7 @@ namespace NewArtistBrowser
 
         public object GetArtists { get; set; }
 
-        public System.Windows.Visibility Visibility { get; set; }
 
-        public event System.EventHandler<System.Windows.DependencyPropertyChangedEventArgs> IsVisibleChanged;
 
         public void setDisplayNameColorScheme(System.Collections.Generic.Dictionary<string, string> nameColorDict)
         {
@@ -32,13 +30,11 @@ namespace NewArtistBrowser
         {
         }
 
-        public void setSelectNewArtistAction(System.Action<object, object> arg1)
+        public void setSelectNewArtistAction(System.Action<NewArtistBrowser.ArtistData, bool> selectNewArtist)
         {
         }
 
-        public object DataContext { get; set; }
 
-        public bool IsVisible { get; set; }
 
         public void clearData()
         {
@@ -67,14 +63,15 @@ namespace NewArtistBrowser
 
     public partial class InstanceUsedByAllOthersExceptMO
     {
-        public NewArtistBrowser.GetArtistDataByName_Synch getArtistDataByName_Synch(string artist)
+        public NewArtistBrowser.ArtistData getArtistDataByName_Synch(string artist)
         {
             return default;
         }
     }
 
 
-    public partial class GetArtistDataByName_Synch
+    /// <summary>What the artist browser knows of one artist.</summary>
+    public partial class ArtistData
     {
         public string ArtistUID { get; set; }
     }

@@ -512,8 +512,6 @@ namespace Capture
     public partial class KernelCaptureDataModel
     {
         public bool PlayItem(object item) { return false; }
-        public GlobalPlayer.DataModelInfo13 DataModel { get; set; }
-        public void linkSearchResultsToPlayer(object sourceList) { }
     }
 }
 

@@ -284,9 +284,6 @@ namespace SearchMusic
     /// <summary>What the search tab shows and plays: a track, a group (album, artist) or a result.</summary>
     public partial class SearchMusicItemBase : GlobalPlayer.PlayableItem
     {
-        public string Artist { get; set; }
-
-        public string Title { get; set; }
     }
 
     public partial class SearchMusicDataModel

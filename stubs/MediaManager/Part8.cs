@@ -369,3 +369,557 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+// ---- round 4: dashboard, podcast, TV, search and wishes views ----
+namespace GlobalPlayer
+{
+    public partial class PlayList
+    {
+        /// <summary>Hands the list the tab logic that sets its living (currently playing) item.</summary>
+        public void setLivingItemSetter(object livingItemSetter)
+        {
+        }
+    }
+}
+
+namespace Wishlist
+{
+    public partial class WishesAndSearchBusinessLogicBase : GlobalPlayer.ICustomLivePlayer
+    {
+        public bool PlayItem(object item)
+        {
+            return false;
+        }
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchMusicBusinessLogic
+    {
+        public void linkSearchResultsToPlayer(object sourceList)
+        {
+        }
+    }
+}
+
+namespace MusicTelevision
+{
+    public partial class MusicTelevisionBusinessLogic : GlobalPlayer.ICustomLivePlayer
+    {
+        public bool PlayItem(object item)
+        {
+            return false;
+        }
+    }
+}
+
+namespace Dashboard
+{
+    public partial class DataModelInfo11 : BelsaTra.Utils.BroadcastViewDataModel
+    {
+    }
+
+    public partial class DashboardProposalsWebCtrlDataModel : Dialog_API.WebCtrlDataModel
+    {
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class TVProgramsDataModel : BelsaTra.Utils.BroadcastViewDataModel
+    {
+        public bool IsTwoColumnsViewOn { get; set; }
+    }
+}
+
+namespace GlobalPlayer
+{
+    /// <summary>A play list is what the item display shows as its current list.</summary>
+    public partial class PlayList : SolneTor.CurrentDisplayListInfo
+    {
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTStreamItem
+    {
+        public string StreamName { get; set; }
+
+        public object StreamID { get; set; }
+
+        public string StreamUID { get; set; }
+    }
+}
+
+namespace Podcast
+{
+    public partial class PodcastItem
+    {
+        public string Name { get; set; }
+
+        public string PodcastUID { get; set; }
+    }
+}
+
+namespace GlobalPlayer
+{
+    public partial class PlayList
+    {
+        /// <summary>When false, the end of a track does not start the next item of this list.</summary>
+        public bool HandleTrackEndedNotification { get; set; } = true;
+    }
+}
+
+namespace ManagedConfig
+{
+    /// <summary>What a wish job records.</summary>
+    public enum MediaTypes
+    {
+        MT_AudioOnly,
+    }
+}
+
+namespace TaskDialogInterop
+{
+    public partial class TaskDialog
+    {
+        /// <summary>Shows a simple task dialog and returns the button that closed it.</summary>
+        public static TaskDialogSimpleResult Show(CombinedMainInstructionAndContent text, TaskDialogCommonButtons commonButtons, TaskDialogIcon icon)
+        {
+            var result = Show(new TaskDialogOptions { MainInstruction = text.MainInstruction, Content = text.Content, CommonButtons = commonButtons, MainIcon = icon });
+            return result != null ? result.Result : TaskDialogSimpleResult.Cancel;
+        }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    /// <summary>The view model of one device (drive, phone, cloud) of the media library.</summary>
+    public partial class DeviceVm
+    {
+        public global::MediaManager.Model.Device Device { get; set; }
+
+        public global::MediaManager.Model.DeviceTypes Type { get; set; }
+
+        public string Name { get; set; }
+
+        public int ColorIndex { get; set; }
+
+        public bool IsEnabled { get; set; }
+
+        public bool HasFile { get; set; }
+
+        public bool IsAvailable { get; set; }
+
+        public bool CanEditDevice { get; set; }
+
+        public bool IsOnline { get; set; }
+
+        public bool IsReadOnly { get; set; }
+    }
+}
+
+namespace MediaManager.Reorganize
+{
+    /// <summary>What a reorganize rule applies to (flags: All holds Music and Video).</summary>
+    [System.Flags]
+    public enum RuleTypes
+    {
+        Music = 1,
+        Video = 2,
+        All = Music | Video,
+        NormalizeByRms = 4,
+    }
+
+    /// <summary>One part of a rule's naming pattern (a tag, a folder level, a text).</summary>
+    public partial interface IRuleAttribute
+    {
+    }
+
+    /// <summary>A fixed text between the tag parts of a naming pattern.</summary>
+    public partial class TextOnlyAttribute : IRuleAttribute
+    {
+    }
+
+    /// <summary>A rule that names and sorts files into folders.</summary>
+    public partial class Rule
+    {
+        public Rule()
+        {
+        }
+
+        public Rule(RuleTypes type, string name)
+        {
+            Type = type;
+            Name = name;
+        }
+
+        public string Name { get; set; }
+
+        public RuleTypes Type { get; set; }
+
+        public bool IsCustom { get; set; } = true;
+
+        public bool IsGroup { get; set; }
+
+        public bool IsHidden { get; set; }
+
+        public System.Collections.ObjectModel.ObservableCollection<IRuleAttribute> RuleAttributes { get; } = new System.Collections.ObjectModel.ObservableCollection<IRuleAttribute>();
+
+        /// <summary>A copy of the rule (its attributes included).</summary>
+        public Rule Clone
+        {
+            get
+            {
+                var copy = new Rule(Type, Name) { IsCustom = IsCustom, IsGroup = IsGroup, IsHidden = IsHidden };
+                foreach (var attribute in RuleAttributes)
+                    copy.RuleAttributes.Add(attribute);
+                return copy;
+            }
+        }
+
+        public void Validate(bool isNew)
+        {
+        }
+    }
+
+    /// <summary>All rules of the program, looked up by name.</summary>
+    public partial class RuleCollection : System.Collections.ObjectModel.ObservableCollection<Rule>
+    {
+        public static RuleCollection Instance { get; } = new RuleCollection();
+
+        public static void Save()
+        {
+        }
+
+        public System.Collections.Generic.IEnumerable<Rule> CustomRules => this.Where(r => r.IsCustom);
+
+        public Rule this[string name] => this.FirstOrDefault(r => r.Name == name);
+
+        public void Add(Rule rule, bool isCustom)
+        {
+            rule.IsCustom = isCustom;
+            Add(rule);
+        }
+
+        public void Hide(Rule rule)
+        {
+            if (rule != null)
+                rule.IsHidden = true;
+        }
+    }
+}
+
+namespace MediaManager
+{
+    /// <summary>The device manager's view model is the device configuration's.</summary>
+    public partial class VmInfo : global::MediaManager.DeviceConfig.DeviceConfigVm
+    {
+    }
+}
+
+namespace MediaManager.IO
+{
+    /// <summary>The IO of a device that a plugin (phone, cloud) provides.</summary>
+    public partial class PhysicalPluginDeviceIO : BelsaTra.Utils.DeviceIO
+    {
+        public global::MediaManager.IO.MoPluginInfo MoPlugin { get; set; }
+    }
+
+    public partial class MoPluginInfo
+    {
+        public bool HasLogin { get; set; }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    public partial class DeviceVm
+    {
+        public enum ConnectionErrors
+        {
+            None,
+            NotLoggedOn,
+        }
+
+        public ConnectionErrors ConnectionError { get; set; }
+
+        public bool IsSearchResults { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class CountInfo
+    {
+        private readonly System.Collections.Generic.Dictionary<global::MediaManager.Model.Device, int> counts = new System.Collections.Generic.Dictionary<global::MediaManager.Model.Device, int>();
+
+        /// <summary>The count of files on the given device (0 when none was set).</summary>
+        public int this[global::MediaManager.Model.Device device]
+        {
+            get { return device != null && counts.TryGetValue(device, out int n) ? n : 0; }
+            set { if (device != null) counts[device] = value; }
+        }
+    }
+}
+
+namespace DragDropManager
+{
+    public partial class DropInfo
+    {
+        /// <summary>The element under the mouse that takes the drop.</summary>
+        public object VisualTargetItem { get; set; }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public static partial class ObjectExtensions
+    {
+        /// <summary>Queues copying the files onto the device.</summary>
+        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<global::MediaManager.Model.FileBase> files, global::MediaManager.Model.Device device)
+        {
+        }
+    }
+}
+
+namespace MediaManager.Model
+{
+    public partial class RootDirectory
+    {
+        public RootDirectory(string path, Types type)
+        {
+            Path = path;
+            Type = type;
+        }
+
+        public string Path { get; set; }
+
+        public Types Type { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>An observable list kept in the order of its Comparer.</summary>
+    public partial class SortedCollectionTs<T> : System.Collections.ObjectModel.ObservableCollection<T>
+    {
+        public System.Collections.Generic.IComparer<T> Comparer { get; set; }
+
+        /// <summary>The same items, for binding.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<T> ObservableList => this;
+
+        public void Add(System.Collections.Generic.IEnumerable<T> items)
+        {
+            foreach (var item in items)
+                Add(item);
+        }
+
+        public void AddRange(System.Collections.Generic.IEnumerable<T> items)
+        {
+            Add(items);
+        }
+
+        /// <summary>Puts the items in the Comparer's order (null items first).</summary>
+        public void UpdateObservableList()
+        {
+            if (Comparer == null)
+                return;
+            var sorted = new System.Collections.Generic.List<T>(Items);
+            sorted.Sort((x, y) => x == null ? (y == null ? 0 : -1) : y == null ? 1 : Comparer.Compare(x, y));
+            for (int i = 0; i < sorted.Count; i++)
+            {
+                int from = IndexOf(sorted[i]);
+                if (from != i)
+                    Move(from, i);
+            }
+        }
+    }
+}
+
+namespace MediaManager.DeviceConfig
+{
+    public partial class AudioRules
+    {
+        public bool IsLoaded { get; set; }
+    }
+
+    public partial class VideoRules
+    {
+        public bool IsLoaded { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial interface IDirectoryInfo
+    {
+        bool Exists { get; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class SearchHistoryItem
+    {
+        public string HistoryItemText { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial class TVProgramsBusinessLogic
+    {
+        /// <summary>Adds the TV stations of a user file (checking each when validate is set); gives how many were added.</summary>
+        public System.Threading.Tasks.Task<int> ImportUserStationsAsync(string file, bool validate)
+        {
+            return System.Threading.Tasks.Task.FromResult(0);
+        }
+    }
+}
+
+namespace SearchMusic
+{
+    /// <summary>An entry of the search result lists (track, album, group header).</summary>
+    public partial class SearchMusicItemBase : GlobalPlayer.PlayableItem
+    {
+        /// <summary>Compares entries by reference, not by value.</summary>
+        public static System.Collections.Generic.IEqualityComparer<SearchMusicItemBase> ReferenceComparer { get; } = new ReferenceEqualityComparer();
+
+        public string Title { get; set; }
+
+        public string Artist { get; set; }
+
+        public ListItemData ListItemData { get; set; }
+
+        private sealed class ReferenceEqualityComparer : System.Collections.Generic.IEqualityComparer<SearchMusicItemBase>
+        {
+            public bool Equals(SearchMusicItemBase x, SearchMusicItemBase y) => ReferenceEquals(x, y);
+
+            public int GetHashCode(SearchMusicItemBase obj) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
+        }
+    }
+
+    public partial class ListItemData
+    {
+        public int itemID { get; set; }
+    }
+
+    public partial class SearchTrackData : SearchMusicItemBase
+    {
+    }
+
+    public partial class ListView_AlbumBase : SearchMusicItemBase
+    {
+    }
+
+    public partial class SearchHistoryItem_TopSongs : TormeraComponents.SearchHistoryItem
+    {
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public partial class SearchHistoryItem_TopArtists : TormeraComponents.SearchHistoryItem
+    {
+    }
+
+    public partial class SpecialProposal_FavList : SearchProposalItem
+    {
+    }
+
+    public partial class ArtistProposal
+    {
+        public ArtistProposal(NewArtistBrowser.ArtistData artist)
+        {
+        }
+    }
+}
+
+namespace GlobalPlayer
+{
+    public partial class PlayList
+    {
+        /// <summary>When set, the end of a track starts the next one of this list.</summary>
+        public bool HasAutoPlayNextFeature { get; set; }
+
+        /// <summary>Called with the display item when the item display selects one of this list.</summary>
+        public System.Action<object> onDisplayItemSelected { get; set; }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class DelayHelper
+    {
+        /// <summary>Runs the action with the argument once the given seconds have passed (on the UI dispatcher).</summary>
+        public static void Delay<T>(double seconds, System.Action<T> action, T argument)
+        {
+            var timer = new System.Windows.Threading.DispatcherTimer { Interval = System.TimeSpan.FromSeconds(seconds) };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                action(argument);
+            };
+            timer.Start();
+        }
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchResultData
+    {
+        public string Name4Album { get; set; }
+    }
+
+    public partial class SearchTrackData
+    {
+        public string AlbumName { get; set; }
+    }
+}
+
+namespace Music
+{
+    /// <summary>The import entry of the music search drop-down.</summary>
+    public partial class SearchProposalDropdownItemDataModel_Import
+    {
+        public bool IsWebsite { get; set; }
+    }
+}
+
+namespace Wishlist
+{
+    public partial class DataModelInfo : SearchMusic.SearchMusicDataModel
+    {
+    }
+
+    public partial class ArtistWish : BaseWish
+    {
+    }
+
+    public partial class TrackWish : BaseWish
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class WishesTabDataModel : Wishlist.DataModelInfo
+    {
+    }
+
+    public partial class CurrentWishlistItem : global::WishlistItem
+    {
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public partial class FavlistItem
+    {
+        public string Uid { get; set; }
+    }
+}

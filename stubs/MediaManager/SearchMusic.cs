@@ -162,10 +162,6 @@ namespace SearchMusic
         {
         }
 
-        public void selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.ArtistProposal proposal, bool arg2)
-        {
-        }
-
         public void startSearchForCurrentProposal(bool arg1)
         {
         }
@@ -210,7 +206,7 @@ namespace SearchMusic
         }
 
         public SearchMusic.SearchMusicDataModel DataModel { get; set; }
-        public static GlobalPlayer.ICustomLivePlayer Instance { get; set; }
+        public static SearchMusic.SearchMusicBusinessLogic Instance { get; set; }
 
         public ManagedInterfaces.IPluginManaged GetPluginBySourceKey(string sourceKeyWithoutType, bool ignoreFunctionality, ManagedInterfaces.EnumPluginFunctionality localPlayerPlugin)
         {
@@ -226,7 +222,7 @@ namespace SearchMusic
     public partial class SearchMusicDataModel
     {
 
-        public System.Collections.Generic.IEnumerable<SearchMusic.SearchHistoryItemItem> SearchHistoryItems { get; set; }
+        public System.Collections.Generic.IEnumerable<TormeraComponents.SearchHistoryItem> SearchHistoryItems { get; set; }
 
         public bool IsMainItem_FavList { get; set; }
 
@@ -311,7 +307,7 @@ namespace SearchMusic
 
         public bool IsSearchTabSelected { get; set; }
 
-        public SearchMusic.MainItemSelectionInfo MainItemSelection { get; set; }
+        public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; }
 
         public SearchMusic.FilterInfo Filter { get; set; }
 
@@ -392,7 +388,6 @@ namespace SearchMusic
         public bool IsMusicCollectionSearchResult { get; set; }
 
         public bool IsVideo { get; set; }
-        public SearchMusic.ListItemData ListItemData { get; set; }
 
         public void ShowAll(object groupID)
         {
@@ -424,8 +419,11 @@ namespace SearchMusic
         public System.Action RefreshEverything { get; set; }
     }
 
-    public partial class SearchResultsSortMethod
+    /// <summary>The order of the search results.</summary>
+    public enum SearchResultsSortMethod
     {
+        Popularity,
+        Title,
     }
 
     public enum SearchTabType
@@ -467,8 +465,10 @@ namespace SearchMusic
 
     public partial class FilterInfo
     {
-        public void resetValuesToDefault()
+        /// <summary>Sets the filter back to its defaults; true when a value changed.</summary>
+        public bool resetValuesToDefault()
         {
+            return false;
         }
     }
 
@@ -496,10 +496,6 @@ namespace SearchMusic
         }
     }
 
-    public partial class SearchHistoryItemItem
-    {
-        public object HistoryItemText { get; set; }
-    }
 
 
 
@@ -525,13 +521,7 @@ namespace SearchMusic
     }
 
 
-    public partial class MainItemSelectionInfo
-    {
-        public string getDisplayText()
-        {
-            return default;
-        }
-    }
+
 
     public partial class NameInfo3
     {

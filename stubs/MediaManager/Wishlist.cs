@@ -103,7 +103,7 @@ namespace Wishlist
         {
         }
 
-        public Wishlist.GetTormeraInterfaces getTormeraInterfaces()
+        public TormeraComponents.ITormeraInterfaces getTormeraInterfaces()
         {
             return default;
         }
@@ -121,8 +121,10 @@ namespace Wishlist
         }
 
         public Wishlist.DataModelInfo DataModel { get; set; }
-        public void selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem arg1, bool arg2)
+        /// <summary>Makes the proposal the main item of the current tab; true when the selection changed.</summary>
+        public bool selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem proposal, bool arg2)
         {
+            return false;
         }
 
         public void pasteWishesToWishlist(WishlistItem hitWish, object clipboard)
@@ -152,7 +154,11 @@ namespace Wishlist
         {
         }
 
-        public System.MulticastDelegate getCustomSearchProposalResults { get; set; }
+        /// <summary>The proposals that this tab adds for the typed text (at most maxCount).</summary>
+        public global::jData.media.SearchProposalResults getCustomSearchProposalResults(string txt, int maxCount)
+        {
+            return null;
+        }
 
         public global::RSControls.ContextMenu_StaysOpen createProposalsBrowsingUserControl()
         {
@@ -225,32 +231,6 @@ namespace Wishlist
         public SearchMusic.SearchTabType SelectedTab { get; set; }
     }
 
-    public partial class GetTormeraInterfaces
-    {
-        public Wishlist.GetTormeraKernel getTormeraKernel()
-        {
-            return default;
-        }
-
-        public object getFeaturesValidator()
-        {
-            return default;
-        }
-    }
-
-    public partial class GetWishItem
-    {
-        public string WishUid { get; set; }
-    }
-
-
-    public partial class GetTormeraKernel
-    {
-        public object GetMediatorManaged()
-        {
-            return default;
-        }
-    }
 
 
 
@@ -258,4 +238,12 @@ namespace Wishlist
     {
     }
 
+}
+
+namespace Wishlist
+{
+    public partial class GetWishItem
+    {
+        public string WishUid { get; set; }
+    }
 }
