@@ -12,7 +12,7 @@ namespace CytaRo
 		private CapturedItem _item;
 		private ICaptureAudioDataModel _dataModel = null;
 
-		public CaptureAudioDownloadQualitySelectionViewModel(ICaptureAudioDataModel dataModel, ConversionSettings conversionSettings, string url, CapturedItem item) : base(conversionSettings, EncodingProfilesDataModel.Instance.Capture_VideoAsAudio, false)
+		public CaptureAudioDownloadQualitySelectionViewModel(ICaptureAudioDataModel dataModel, TormeraComponents.ConversionSettings conversionSettings, string url, CapturedItem item) : base(conversionSettings, EncodingProfilesDataModel.Instance.Capture_VideoAsAudio, false)
 		{
 			_dataModel = dataModel;
 			_url = url;

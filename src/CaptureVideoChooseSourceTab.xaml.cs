@@ -13,7 +13,6 @@ using CytaRo.TabCapture.Video.ViewModel;
 using Capture;
 using ManagedInterfaces;
 using Microsoft.Win32;
-using MaintenanceSettingsDatamodel.MaintenanceSettingsDialog;
 
 namespace CytaRo
 {

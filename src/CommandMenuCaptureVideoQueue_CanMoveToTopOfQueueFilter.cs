@@ -1,5 +1,6 @@
 using TormeraComponents;
 using Capture;
+using CaptureVideoQueuedRecording;
 using BelsaTra.Utils;
 using System;
 using System.Globalization;

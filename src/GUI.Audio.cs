@@ -1,5 +1,3 @@
-using CM = BelsaTra.Common;
-using Audio;
 using Capture;
 using BelsaTra;
 using BelsaTra.RSControls;
@@ -10,8 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using ManagedInterfaces;
 using Converter;
-using BelsaTra.RSBaseService;
-using BelsaTra.RSControls.Grid;
 
 namespace CytaRo
 {

@@ -1,11 +1,7 @@
-using SolneTor.Interfaces;
-using AuSoundRecorder;
 using BelsaTra.Utils;
-using StreamRecognition;
 using TormeraComponents;
 using SearchMusic;
 using MediaManager.Player;
-using MediaManager.Utils;
 using MediaManager.Model;
 
 namespace CytaRo

@@ -8,7 +8,6 @@ using System.Windows.Threading;
 
 using BelsaTra.RSControls;
 using BelsaTra.Utils;
-using BelsaTra.BaseServicesNet;
 
 using Capture;
 

@@ -545,9 +545,6 @@ namespace BelsaTra.RSControls
 
 
 
-    public partial class CaptureSessionHeaderControl
-    {
-    }
 
     public partial class CommandMenuDashboardPodcast
     {

@@ -1408,7 +1408,10 @@ namespace Capture
 
         public VideoSitesFactoryViewModel(Capture.ICaptureVideoDataModel videoDataModel, ManagedInterfaces.IDomainRecognizer domainRecognizer, object browserSelectionViewModel)
         {
+            DomainRecognizer = domainRecognizer;
         }
+
+        public ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; private set; }
 
         public VideoSitesFactoryViewModel()
         {

@@ -568,3 +568,24 @@ namespace Dashboard
         }
     }
 }
+
+namespace TormeraComponents.ViewHistory
+{
+    public abstract partial class HistoryItem
+    {
+        /// <summary>Whether the entry may be pinned; an entry type that can be says so.</summary>
+        public virtual bool IsPinnable => false;
+    }
+}
+
+namespace Capture
+{
+    public partial class QueuedItemsInfo
+    {
+        /// <summary>Position of the item in the recording queue, or -1 when it is not queued.</summary>
+        public int GetItemIndexInQueue(CaptureVideoQueuedRecording.QueuedItem item)
+        {
+            return -1;
+        }
+    }
+}

@@ -6,7 +6,6 @@ using TormeraCapture.Shared.DownloadLinks;
 using TormeraCapture.Shared.InternalRecording;
 using TormeraCapture.Shared.Search;
 using TormeraCapture.Shared.SiteHint;
-using TormeraCapture.Shared.ToolBar;
 using TormeraCapture.Shared.Interfaces.MiniWindow;
 using TormeraCapture.Video.ViewModel.VideoRecording;
 using TormeraComponents;

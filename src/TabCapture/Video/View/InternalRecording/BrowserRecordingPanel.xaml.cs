@@ -1,3 +1,4 @@
+using TormeraCapture.Shared.InternalRecording;
 using ManagedInterfaces;
 using BelsaTra.Utils;
 using System;

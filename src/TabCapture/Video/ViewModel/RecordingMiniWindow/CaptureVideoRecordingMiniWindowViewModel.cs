@@ -51,7 +51,7 @@ namespace CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow
         /// Reads the profile from the data model rather than the argument, then pushes the GPU flag
         /// to every saved source and refreshes any open window.
         /// </summary>
-        private void EncodingProfiles_OnEncodingProfileSelectionChanged(EncodingProfiles.Profile selectedProfile)
+        private void EncodingProfiles_OnEncodingProfileSelectionChanged(global::ConversionSettings.Profile selectedProfile)
         {
             bool useGPU = EncodingProfilesDataModel.Instance.Video.SelectedProfile.IsGpuEncodingSupported;
             VideoRecordingSettings.ChangeSettingForAll("IsUsingGPUEncodingEnabled", useGPU);

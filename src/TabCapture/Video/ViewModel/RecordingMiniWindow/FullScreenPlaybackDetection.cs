@@ -1,3 +1,4 @@
+using CytaRo.TabCapture.Video.Model;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

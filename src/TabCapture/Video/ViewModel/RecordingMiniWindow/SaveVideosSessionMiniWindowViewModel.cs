@@ -1,9 +1,11 @@
+using TormeraCapture.Shared.InternalRecording;
 using System;
 using System.Runtime.Remoting.Channels;
 using System.Windows;
 using System.Windows.Threading;
 using TormeraCapture.Shared;
 using TormeraCapture.Shared.Browsers;
+using CompatibleBrowser = CytaRo.TabCapture.Video.Model.CompatibleBrowser;
 using TormeraCapture.Shared.CaptureOperations;
 using TormeraCapture.Shared.Interfaces.MiniWindow;
 using TormeraComponents;

@@ -1,6 +1,6 @@
+using CytaRo.TabCapture.Shared.ViewModel;
 using TormeraCapture.Shared.SiteHint;
 using TormeraCapture.Shared.Interfaces;
-using TormeraCapture.Shared.ToolBar;
 using CytaRo.TabCapture.Video.Commands.ToolBar;
 using CytaRo.TabCapture.Video.Model.ToolBar;
 using ManagedInterfaces;
@@ -25,7 +25,9 @@ namespace CytaRo.TabCapture.Video.ViewModel.ToolBar
         /// </summary>
         public override ICaptureAudioDataModel AudioDataModel => null;
 
-        public override TormeraCapture.CaptureVideoDataModelBase VideoDataModel => videoDataModel;
+        public override ICaptureVideoDataModel VideoDataModel => videoDataModel as ICaptureVideoDataModel;
+
+        public override IDomainRecognizer DomainRecognizer => VideoSitesFactory?.DomainRecognizer;
 
         private ICaptureVideoQueuedRecording QueuedRecording => videoDataModel.QueuedMode;
 

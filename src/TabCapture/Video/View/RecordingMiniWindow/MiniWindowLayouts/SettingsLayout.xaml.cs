@@ -4,7 +4,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Common = BelsaTra.Utils.Common;
 using System.Windows.Controls.Primitives;
 
 namespace CytaRo.TabCapture.Video.View.RecordingMiniWindow.MiniWindowLayouts
