@@ -36,8 +36,8 @@ namespace CytaRo
         public Result Show()
         {
             TaskDialogOptions DialogOptions = TaskDialogOptions.Default;
-            DialogOptions.Owner = App.Current.MainWindow;
-            DialogOptions.Title = App.Current.MainWindow.Title;
+            DialogOptions.Owner = Application.Current.MainWindow;
+            DialogOptions.Title = Application.Current.MainWindow.Title;
             DialogOptions.MainIcon = VistaTaskDialogIcon.Warning;
             DialogOptions.MainInstruction = GUIUtils.GetStringResource("ComputerRunningOnBatteryDialog_MainInstruction");
             DialogOptions.Content = GUIUtils.GetStringResource("ComputerRunningOnBatteryDialog_Content");

@@ -10,15 +10,15 @@ namespace ActivityFlow.Constants
             return default;
         }
 
-        public static object ViewTab { get; set; }
+        public static ActionTypes ViewTab { get; set; }
 
-        public static object ClickButton { get; set; }
+        public static ActionTypes ClickButton { get; set; }
 
-        public static object Swtch { get; set; }
+        public static ActionTypes Swtch { get; set; }
 
-        public static object Open { get; set; }
+        public static ActionTypes Open { get; set; }
 
-        public static object View { get; set; }
+        public static ActionTypes View { get; set; }
     }
 
     public enum Regions

@@ -1857,7 +1857,7 @@ namespace Capture
 
     public partial class SiteHints
     {
-        public System.Collections.Generic.IEnumerable<Capture.AudioSiteHint> Sites { get; set; }
+        public System.Collections.IEnumerable Sites { get; set; }
     }
 
     public partial class SiteSourceKey

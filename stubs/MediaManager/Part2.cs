@@ -589,3 +589,22 @@ namespace Capture
         }
     }
 }
+
+namespace TormeraComponents.ViewHistory.DTO
+{
+    public partial class CaptureVideoHistoryItemDto : HistoryItemDto
+    {
+    }
+
+    public partial class CaptureAudioHistoryItemDto : HistoryItemDto
+    {
+        public ManagedInterfaces.TormeraTabViews Tab { get; set; }
+    }
+}
+
+namespace CaptureCore
+{
+    public partial class CaptureCoreItem : Capture.CoreItemInfo
+    {
+    }
+}

@@ -1525,7 +1525,7 @@ namespace TormeraComponents
         {
         }
 
-        public static void SaveVideo_Incident(object problemReport, int arg2, string vendorId, System.Collections.Generic.Dictionary<string, string> problem)
+        public static void SaveVideo_Incident(object problemReport, int arg2 = 0, string vendorId = null, System.Collections.Generic.Dictionary<string, string> problem = null)
         {
         }
     }
