@@ -45,7 +45,7 @@ namespace Capture
 
     public partial class AudioSiteHint
     {
-        public Capture.NameInfo2 Name { get; set; }
+        public string Name { get; set; }
     }
 
     public partial class AudioSitesFactoryViewModel

@@ -362,7 +362,7 @@ namespace BelsaTra.RSControls
     {
         public string GrayedText { get; set; }
 
-        public System.Windows.DependencyObject textBoxNormal { get; set; }
+        public System.Windows.Controls.TextBox textBoxNormal { get; set; }
 
         public BelsaTra.RSControls.TextBoxGrayed TextBoxGrayed { get; set; }
 
