@@ -1,3 +1,4 @@
+using CytaRo.TabCapture.Video.Model;
 using BelsaTra.Utils;
 using System;
 using System.Globalization;
