@@ -535,9 +535,6 @@ namespace BelsaTra.RSControls
 
 
 
-    public partial class CaptureSessionHeaderControl
-    {
-    }
 
     public partial class CommandMenuVideoMiniWindow
     {

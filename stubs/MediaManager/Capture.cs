@@ -45,7 +45,7 @@ namespace Capture
 
     public partial class AudioSiteHint
     {
-        public Capture.NameInfo2 Name { get; set; }
+        public string Name { get; set; }
     }
 
     public partial class AudioSitesFactoryViewModel
@@ -1412,7 +1412,10 @@ namespace Capture
 
         public VideoSitesFactoryViewModel(Capture.ICaptureVideoDataModel videoDataModel, ManagedInterfaces.IDomainRecognizer domainRecognizer, object browserSelectionViewModel)
         {
+            DomainRecognizer = domainRecognizer;
         }
+
+        public ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; private set; }
 
         public VideoSitesFactoryViewModel()
         {
@@ -1858,7 +1861,7 @@ namespace Capture
 
     public partial class SiteHints
     {
-        public System.Collections.Generic.IEnumerable<Capture.AudioSiteHint> Sites { get; set; }
+        public System.Collections.IEnumerable Sites { get; set; }
     }
 
     public partial class SiteSourceKey

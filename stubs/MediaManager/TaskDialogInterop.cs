@@ -188,6 +188,8 @@ namespace TaskDialogInterop
 
         public int CustomButtonResult { get; set; }
         public bool? VerificationChecked { get; set; }
+        public int? CustomButtonResult { get; set; }
+        public bool VerificationChecked { get; set; }
 
         public TaskDialogInterop.TaskDialogSimpleResult Result { get; set; }
 
