@@ -40,7 +40,7 @@ namespace CytaRo.Options
         public ICommand ManageStationsCommand { get; }
         private void OnManageStations()
         {
-            TabAutorip.DlgRipListSettings.ShowSettingsDialog();
+            DlgRipListSettings.ShowSettingsDialog();
         }
 
 

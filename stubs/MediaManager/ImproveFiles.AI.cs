@@ -14,22 +14,23 @@ namespace ImproveFiles.AI
         ImproveFiles.AI.PluginInfo2 Plugin { get; set; }
     }
 
-    public partial class PluginCollection
+    /// <summary>A list of plugins with the selected one and the marked (previewed) ones.</summary>
+    public partial class PluginCollection : System.Collections.ObjectModel.ObservableCollection<PluginVm>
     {
+        public System.Collections.ObjectModel.ObservableCollection<PluginVm> View { get; } = new System.Collections.ObjectModel.ObservableCollection<PluginVm>();
 
-        public ImproveFiles.AI.ViewInfo View { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<PluginVm> Marked { get; } = new System.Collections.ObjectModel.ObservableCollection<PluginVm>();
 
-        public ImproveFiles.AI.Marked Marked { get; set; }
+        private PluginVm selected;
 
-        public ImproveFiles.AI.Selected Selected { get; set; }
-        public ImproveFiles.AI.Where Where(System.Func<object, object> arg1)
+        public PluginVm Selected
         {
-            return default;
-        }
-
-        public ImproveFiles.AI.Selected FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
+            get => selected;
+            set
+            {
+                selected = value;
+                OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(nameof(Selected)));
+            }
         }
 
         public object RemoteCompatibilityNumber { get; set; }
@@ -40,8 +41,16 @@ namespace ImproveFiles.AI
 
         public object UpdateRequired { get; set; }
 
-        public void SetAll(ImproveFiles.AI.Plugins plugins)
+        /// <summary>Replaces the plugins (all of them are shown).</summary>
+        public void SetAll(System.Collections.Generic.IEnumerable<PluginVm> plugins)
         {
+            Clear();
+            View.Clear();
+            foreach (PluginVm plugin in plugins)
+            {
+                Add(plugin);
+                View.Add(plugin);
+            }
         }
     }
 
@@ -56,13 +65,14 @@ namespace ImproveFiles.AI
     public partial class PluginManagerWrapper
     {
 
-        public ImproveFiles.AI.Plugins Plugins { get; set; }
+        /// <summary>The plugins the plugin manager knows; the plugin server is absent, so none are loaded.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<PluginVm> Plugins { get; } = new System.Collections.ObjectModel.ObservableCollection<PluginVm>();
 
         public System.Threading.Tasks.Task InitializeAsync()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
-        public static ImproveFiles.AI.PluginManagerWrapper Instance { get; set; }
+        public static ImproveFiles.AI.PluginManagerWrapper Instance { get; set; } = new ImproveFiles.AI.PluginManagerWrapper();
 
         public ImproveFiles.AI.UninstallCommand UninstallCommand { get; set; }
 
@@ -145,31 +155,10 @@ namespace ImproveFiles.AI
     {
     }
 
-    public partial class Marked
-    {
-        public bool Contains(object plugin)
-        {
-            return default;
-        }
-    }
 
-    public partial class Plugins
-    {
-    }
 
-    public partial class Selected
-    {
-        public string Id { get; set; }
-    }
 
-    public partial class ViewInfo
-    {
-        public int Count { get; set; }
-    }
 
-    public partial class Where
-    {
-    }
 
 
     public partial class Dependencies
@@ -208,9 +197,10 @@ namespace ImproveFiles.AI
 
     public partial class PackageManager
     {
-        public object GetLocalPackageInfo(object p)
+        /// <summary>What is known of an installed package; no package is installed here, so null.</summary>
+        public LocalPackageInfo GetLocalPackageInfo(string packageId)
         {
-            return default;
+            return null;
         }
     }
 

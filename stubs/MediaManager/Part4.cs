@@ -126,10 +126,6 @@ namespace ImproveFiles.AI
         {
         }
 
-        public partial class IsInstalledToken
-        {
-        }
-
     }
 }
 

@@ -562,3 +562,39 @@ namespace TormeraComponents
         public int TormeraVersion { get; set; }
     }
 }
+
+namespace ImproveFiles.AI
+{
+    public partial class PluginVm
+    {
+        public string Id { get; set; }
+
+        public PluginType Type { get; set; }
+
+        public bool CanUninstall { get; set; }
+
+        /// <summary>The messenger token of the message sent when a plugin got installed.</summary>
+        public static readonly object IsInstalledToken = new object();
+    }
+
+    public partial class PluginInfo3
+    {
+        public PluginCore Core { get; set; } = new PluginCore();
+    }
+
+    /// <summary>A plugin's runtime part.</summary>
+    public partial class PluginCore
+    {
+        /// <summary>The ids of the packages the plugin needs installed.</summary>
+        public System.Collections.Generic.List<string> RequiredPackages { get; } = new System.Collections.Generic.List<string>();
+    }
+}
+
+namespace ImproveFiles.AI
+{
+    /// <summary>An installed plugin package.</summary>
+    public partial class LocalPackageInfo
+    {
+        public long Size { get; set; }
+    }
+}
