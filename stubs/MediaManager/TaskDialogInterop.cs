@@ -186,10 +186,8 @@ namespace TaskDialogInterop
     public partial class TaskDialogResult
     {
 
-        public int CustomButtonResult { get; set; }
-        public bool? VerificationChecked { get; set; }
         public int? CustomButtonResult { get; set; }
-        public bool VerificationChecked { get; set; }
+        public bool? VerificationChecked { get; set; }
 
         public TaskDialogInterop.TaskDialogSimpleResult Result { get; set; }
 

@@ -1499,7 +1499,6 @@ namespace TormeraComponents
         {
         }
 
-        public static void SaveVideo_Incident(object incidentType, int metaWebId = -1, string sessionId = null, System.Collections.Generic.Dictionary<string, string> fields = null)
         public static void SaveVideo_Incident(object problemReport, int arg2 = 0, string vendorId = null, System.Collections.Generic.Dictionary<string, string> problem = null)
         {
         }
