@@ -294,7 +294,7 @@ namespace CytaRo
 		/// </summary>
 		public static void ShowSettingsDialog()
 		{
-			new RadioSettingsStarter(TormeraComponents.Models.RTBusinessLogicInstance).ShowRadioSettingsDialog();
+			new RadioSettingsStarter(Models.RTBusinessLogicInstance).ShowRadioSettingsDialog();
 		}
 
 		/// <summary>

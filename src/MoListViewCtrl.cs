@@ -214,7 +214,7 @@ namespace CytaRo
             this.DataContext = viewModel;
             businessLogic.setViewGui(viewType, this, ViewDisplayType.Complex);
 
-            if (registerMoView) MoViewBehaviour.registerView(this, viewType, businessLogic, this);
+            if (registerMoView) MoViewBehaviour.registerView(this, viewType, businessLogic, this, true, EActionFrom.EFromUser);
 
             // The play list is created after registration so selection and play commands have a
             // target; OnSelectionChanged and onGotFocus use it without a null check and require

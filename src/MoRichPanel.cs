@@ -557,7 +557,7 @@ namespace CytaRo
             int focusedContainerIndex = -1, focusLevel = 0;
             focusedContainerIndex = GUIUtils.FindIndexFromContainer(generator,
                                                                     Keyboard.FocusedElement as UIElement,
-                                                                    ref focusLevel);
+                                                                    out focusLevel);
 
             int targetItemIndex = focusedContainerIndex + offsetIdx;
 

@@ -1,4 +1,5 @@
 using TormeraComponents;
+using TormeraComponents.AutoRipContext;
 using System.Diagnostics;
 
 namespace CytaRo

@@ -60,7 +60,7 @@ namespace CytaRo
         {
             // The ripping API takes a list, so the single station is wrapped in a one-element
             // list.
-            TormeraComponents.Models.RTBusinessLogicInstance.StartRTListItemRipping(new List<TormeraComponents.AutoRipContext.RTListServerItem>() { CurrentItem });
+            Models.RTBusinessLogicInstance.StartRTListItemRipping(new List<TormeraComponents.AutoRipContext.RTListServerItem>() { CurrentItem });
 
         }
 
@@ -68,7 +68,7 @@ namespace CytaRo
         {
             // Stopping is keyed by the stream UID rather than the item, so StreamItem must be set
             // here.
-            TormeraComponents.Models.RTBusinessLogicInstance.UserStopRTItemRipping(new List<string> { CurrentItem.StreamItem.StreamUID });
+            Models.RTBusinessLogicInstance.UserStopRTItemRipping(new List<string> { CurrentItem.StreamItem.StreamUID });
         }        
     }
 
@@ -87,7 +87,7 @@ namespace CytaRo
             PlayList.IS_SINGLE_STATION_PLAYLIST = true;
 
             // BusinessLogic is assigned on Loaded rather than in the constructor.
-            Loaded += (s, e) => { BusinessLogic = TormeraComponents.Models.RTBusinessLogicInstance; };
+            Loaded += (s, e) => { BusinessLogic = Models.RTBusinessLogicInstance; };
 
             DataContextChanged += OnDataContextChanged;
         }

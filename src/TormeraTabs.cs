@@ -12,7 +12,6 @@ using BelsaTra.RSControls;
 using BelsaTra.Utils;
 using ManagedInterfaces;
 using Capture;
-using Models = TormeraComponents.Models;
 using BelsaTra.RSControls.CommandMenuFramework;
 using CaptureCore;
 using TormeraCapture;

@@ -14,6 +14,12 @@ namespace CytaRo.Favorites
 {
     public partial class EditStylesWindow : WPFWindow
     {
+        /// <summary>Opens the editor with the named list selected.</summary>
+        public EditStylesWindow(string favlistNameToSelect) : this()
+        {
+            desiredSelectedFavlistName = favlistNameToSelect;
+        }
+
         public EditStylesWindow()
         {
             InitializeComponent();

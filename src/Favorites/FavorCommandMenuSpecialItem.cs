@@ -1,4 +1,5 @@
 using TormeraComponents;
+using TormeraComponents.AutoRipContext;
 using TormeraComponents.Favorites;
 using NewArtistBrowser;
 using BelsaTra.RSControls.CommandMenuFramework;

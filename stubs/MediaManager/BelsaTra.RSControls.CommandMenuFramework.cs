@@ -69,10 +69,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         TormeraComponents.Templist.LogicalTemplist CreateTemplist(System.Collections.Generic.IEnumerable<object> relatedItems);
     }
 
-    public partial interface IFavoriteItem
-    {
-        object Uid { get; set; }
-    }
 
     public partial interface IItemFilter
     {
@@ -97,7 +93,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public object ListItemData { get; set; }
     }
 
-    public partial class MoCheckMenuItem
+    public partial class MoCheckMenuItem : System.Windows.Controls.MenuItem
     {
     }
 

@@ -195,7 +195,7 @@ namespace BelsaTra.RSControls
 
     public partial class ListBoxExtension
     {
-        public static void SetFirstVisibleIndex(BelsaTra.RSControls.WPFListView arg1, int arg2)
+        public static void SetFirstVisibleIndex(System.Windows.Controls.ListBox arg1, int arg2)
         {
         }
     }
@@ -458,7 +458,7 @@ namespace BelsaTra.RSControls
         {
         }
 
-        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<MediaManager.Model.FileBase> arg1, DeviceVm device)
+        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<MediaManager.Model.FileBase> arg1, MediaManager.ViewModel.DeviceVm device)
         {
         }
 

@@ -735,19 +735,6 @@ namespace BelsaTra.Utils
         Inside,
     }
 
-    public enum DuplicatesAction
-    {
-        OpenFolder,
-        DeleteInvisibleDuplicates,
-        CutMedia,
-        ToggleDeleted,
-        ToggleReviewed,
-        ToggleVisible,
-        SetVisibleAndReviewedForSelectionAndDeleteDuplicates,
-        SetVisibleForSelectionAndDeleteDuplicates,
-        SetVisibleAndReviewedForSelection,
-    }
-
     public partial class DuplicatesInfo
     {
         public static object IsInEditMode { get; set; }
@@ -1039,7 +1026,7 @@ namespace BelsaTra.Utils
 
     public partial class FileHashCache
     {
-        public static bool ContainsHash(DeviceVm device, object hash)
+        public static bool ContainsHash(MediaManager.ViewModel.DeviceVm device, object hash)
         {
             return default;
         }
@@ -3181,7 +3168,7 @@ namespace BelsaTra.Utils
 
     public partial class RadioStationListUserControl
     {
-        public static FavoriteListItem GetFavoriteListItem(object arg1)
+        public static TormeraComponents.Favorites.FavoriteListItem GetFavoriteListItem(object arg1)
         {
             return default;
         }

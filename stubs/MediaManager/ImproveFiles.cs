@@ -454,7 +454,7 @@ namespace ImproveFiles
     public partial class TargetInfo
     {
 
-        public DeviceVm? Device { get; set; }
+        public MediaManager.ViewModel.DeviceVm? Device { get; set; }
 
         public bool Overwrite { get; set; }
         public ImproveFiles.MediaFileInfo MediaFile { get; set; }
@@ -509,7 +509,7 @@ namespace ImproveFiles
     {
         public MediaFile Entity { get; set; }
 
-        public DeviceVm Device { get; set; }
+        public MediaManager.ViewModel.DeviceVm Device { get; set; }
     }
 
     public static partial class ObjectExtensions

@@ -261,7 +261,7 @@ namespace MOP
         public static object Items { get; set; }
     }
 
-    public partial interface IMiniPlayerBusinessLogic
+    public partial interface IMiniPlayerBusinessLogic : MOP.IMopBusinessLogic
     {
 
         void onDuplicatesRecordingDateOption(MOP.CurrentPlaylistDataModel context, BelsaTra.Utils.DuplicatesRecodingDate arg2);
@@ -304,7 +304,7 @@ namespace MOP
         void onButtonClicked(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object richView);
     }
 
-    public partial interface IMoTabBusinessLogic
+    public partial interface IMoTabBusinessLogic : MOP.IMopBusinessLogic, GlobalPlayer.ICustomLivePlayer
     {
 
         void endCleanDuplicatesMode();
@@ -329,7 +329,7 @@ namespace MOP
 
         void setGlobalPlayerPlayList(MOP.MoView viewType, MOP.ViewDisplayType displayType, GlobalPlayer.PlayList playListImpl);
 
-        void setViewGui(MOP.MoView viewType, BelsaTra.RSControls.WPFListBox arg2, MOP.ViewDisplayType displayType);
+        void setViewGui(MOP.MoView viewType, System.Windows.Controls.ListBox arg2, MOP.ViewDisplayType displayType);
 
         BelsaTra.Utils.IMoConfig getMoConfig();
 
@@ -548,6 +548,7 @@ namespace MOP
     public enum MoColumn
     {
         Location2,
+        Format,
         Format2,
         Audible,
         DevicesPlayed,
@@ -1068,16 +1069,8 @@ namespace MOP
         public MOP.MoTab MoTab { get; set; }
     }
 
-    public partial class UVItemListViewModel
+    public partial class UVItemListViewModel : System.Collections.ObjectModel.ObservableCollection<MOP.UVItemViewModel>
     {
-
-        public object this[int arg1]
-        {
-            get { return default; }
-            set { }
-        }
-
-        public int Count { get; set; }
         public void update()
         {
         }
@@ -1321,13 +1314,8 @@ namespace MOP
         public object Cover { get; set; }
     }
 
-    public partial class RichItems
+    public partial class RichItems : MOP.UVItemListViewModel
     {
-        public object this[int arg1]
-        {
-            get { return default; }
-            set { }
-        }
     }
 
 

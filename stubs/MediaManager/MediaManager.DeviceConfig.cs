@@ -82,7 +82,7 @@ namespace MediaManager.DeviceConfig
     {
 
         int GetDefaultColorIndex(MediaManager.Model.Device device);
-        int NrOfColors { get; set; }
+        int NrOfColors { get; }
     }
 
     public partial interface IDeviceCollectionWrapper

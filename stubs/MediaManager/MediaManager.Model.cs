@@ -45,7 +45,7 @@ namespace MediaManager.Model
 
         public bool IsReadOnly { get; set; }
 
-        public object Id { get; set; }
+        public string Id { get; set; }
 
         public MediaManager.Model.DeviceTypes Type { get; set; }
     }

@@ -195,7 +195,7 @@ namespace MediaManager
     {
         public MediaManager.MusicTagsFromInternet MusicTagsFromInternet { get; set; }
 
-        public System.Windows.Input.ICommand GetCopyToDeviceCommand(DeviceVm device)
+        public System.Windows.Input.ICommand GetCopyToDeviceCommand(MediaManager.ViewModel.DeviceVm device)
         {
             return default;
         }
@@ -238,11 +238,11 @@ namespace MediaManager
 
         public MediaManager.DeviceConfig.IColorIndexProvider ColorIndexProvider { get; set; }
 
-        public void TryDisableDevice(DeviceVm device)
+        public void TryDisableDevice(MediaManager.ViewModel.DeviceVm device)
         {
         }
 
-        public System.Threading.Tasks.Task TryEnableDeviceAsync(DeviceVm device)
+        public System.Threading.Tasks.Task TryEnableDeviceAsync(MediaManager.ViewModel.DeviceVm device)
         {
             return default;
         }

@@ -419,16 +419,6 @@ namespace MOP
     }
 }
 
-namespace BelsaTra.Utils
-{
-    public partial class MoDuplicatesDialog
-    {
-        public static void manageDuplicates(MOP.UVItemViewModel itemVM)
-        {
-        }
-    }
-}
-
 namespace MediaManager.ItemDisplay
 {
     public partial class MultiMediaItemDisplayData : SolneTor.ItemDisplayData

@@ -326,3 +326,114 @@ namespace TormeraComponents
         public object ProgramDetailsView_ProgramUID { get; set; }
     }
 }
+
+namespace MOP
+{
+    public partial class KernelMoTabBusinessLogic
+    {
+        public bool updateDeviceConfigData(MOP.DeviceConfigDataModel deviceConfigDataModel) { return false; }
+        public void showImportExportDetails() { }
+        public void cancelImportExport() { }
+        public void onCancelProgressOp() { }
+        public System.Collections.Generic.List<MOP.UVItemViewModel> getRelatedItems(System.IntPtr ptr, System.Collections.Generic.List<MOP.UVItemViewModel> items) { return items; }
+        public void onDeviceSelected(bool isFirstDevice, MOP.DeviceConfigItem deviceConfigItem) { }
+        public void autotagMovie(object item) { }
+        public BelsaTra.RSControls.CommandMenuFramework.ContextMenuInfo getContextMenuItems(System.IntPtr viewPtr, BelsaTra.RSControls.CommandMenuFramework.MenuItemListViewModel menuItems, BelsaTra.Utils.MoFunctionsLocation location, object cUVTreeNode, object arg5) { return null; }
+        public bool PlayItem(object item) { return false; }
+        public GlobalPlayer.DataModelInfo13 DataModel { get; set; }
+        public void linkSearchResultsToPlayer(object sourceList) { }
+    }
+
+    public partial class KernelMiniPlayerBusinessLogic
+    {
+        public bool updateDeviceConfigData(MOP.DeviceConfigDataModel deviceConfigDataModel) { return false; }
+        public void showImportExportDetails() { }
+        public void cancelImportExport() { }
+        public void onCancelProgressOp() { }
+        public System.Collections.Generic.List<MOP.UVItemViewModel> getRelatedItems(System.IntPtr ptr, System.Collections.Generic.List<MOP.UVItemViewModel> items) { return items; }
+        public void onDeviceSelected(bool isFirstDevice, MOP.DeviceConfigItem deviceConfigItem) { }
+        public void autotagMovie(object item) { }
+        public BelsaTra.RSControls.CommandMenuFramework.ContextMenuInfo getContextMenuItems(System.IntPtr viewPtr, BelsaTra.RSControls.CommandMenuFramework.MenuItemListViewModel menuItems, BelsaTra.Utils.MoFunctionsLocation location, object cUVTreeNode, object arg5) { return null; }
+    }
+}
+
+namespace GlobalPlayer
+{
+    public partial class PlayList
+    {
+        public bool HasAutoPlayNextFeature { get; set; }
+
+        public bool CanShuffle { get; set; }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    /// <summary>A device of the media library as the views show it.</summary>
+    public partial class DeviceVm
+    {
+        public MediaManager.Model.Device Device { get; set; }
+        public string Name { get; set; }
+        public MediaManager.Model.DeviceTypes Type { get; set; }
+        public int ColorIndex { get; set; }
+        public bool IsEnabled { get; set; }
+        public bool HasFile { get; set; }
+        public bool IsAvailable { get; set; }
+        public bool CanEditDevice { get; set; }
+        public bool IsOnline { get; set; }
+        public bool IsReadOnly { get; set; }
+    }
+}
+
+namespace MediaManager.DeviceConfig
+{
+    public partial class PhysicalPluginDeviceIO : BelsaTra.Utils.DeviceIO
+    {
+    }
+}
+
+namespace MOP
+{
+    /// <summary>The organizer's items are what the player plays.</summary>
+    public partial class UVItemViewModel : GlobalPlayer.PlayableItem
+    {
+    }
+
+    public partial class DuplicateFilesViewData : MOP.UVListViewModel
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class MoDuplicatesDialogInput
+    {
+        /// <summary>The duplicates of the organizer's selected item.</summary>
+        public MoDuplicatesDialogInput(MOP.UVItemViewModel item)
+        {
+            Item = item;
+        }
+
+        public MOP.UVItemViewModel Item { get; }
+    }
+}
+
+namespace MediaManager.TabMae
+{
+    public partial class MaeTabVm
+    {
+        public enum MaeTabType
+        {
+            Pics,
+            Podcasts,
+            Video,
+            Audio,
+        }
+
+        /// <summary>The category view model an element of the tab shows, or null.</summary>
+        public static BelsaTra.Utils.CategoryVm GetCategoryVm(object dataContext)
+        {
+            return dataContext as BelsaTra.Utils.CategoryVm;
+        }
+    }
+}

@@ -4,15 +4,13 @@ namespace TormeraComponents.Favorites
 {
     public partial class ColorsCollection
     {
-        public static TormeraComponents.Favorites.ColorsCollection Instance { get; set; }
+        public static TormeraComponents.Favorites.ColorsCollection Instance { get; set; } = new ColorsCollection();
 
-        public int Count { get; set; }
+        public int Count => Styles.Count;
 
-        public object this[object colorIndex]
-        {
-            get { return default; }
-            set { }
-        }
+        public System.Collections.Generic.List<FavStyle> Styles { get; } = new System.Collections.Generic.List<FavStyle>();
+
+        public FavStyle this[int colorIndex] => Styles[colorIndex];
     }
 
     public partial class FavoritesAPI
@@ -39,40 +37,40 @@ namespace TormeraComponents.Favorites
 
         public System.Threading.Tasks.Task RemoveAsync(FavoriteListItem currentFavoriteListItem, string[] uids)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task AddAsync(FavoriteListItem favlist, string[] uids)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task SetFavoriteAsync(FavoriteListItem favList)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task RefreshFavoritesAsync(FavoriteListItem favList, bool fillLists)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task RenameAsync(FavoriteListItem arg1, string arg2)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
-        public TormeraComponents.Favorites.DataModelInfo9 DataModel { get; set; }
+        public TormeraComponents.Favorites.FavoritesDataModel DataModel => FavoritesDataModel.Instance;
 
         public System.Threading.Tasks.Task NewAsync(string newName, int colorIndex)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
         public static TormeraComponents.Favorites.FavoritesBusinessLogic Instance { get; set; }
 
-        public System.Threading.Tasks.Task DeleteAsync(object item)
+        public System.Threading.Tasks.Task DeleteAsync(FavoriteListItem item)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public bool isTvOrPodcastFavored(bool isPodcast, string favUID, out bool podcastSubscribed)
@@ -81,48 +79,31 @@ namespace TormeraComponents.Favorites
             return default;
         }
 
-        public void SetFavorite(object favlistItem)
+        public void SetFavorite(FavoriteListItem favlistItem)
         {
         }
 
-        public System.Threading.Tasks.Task RemoveFromAllAsync(object activeList, string[] uids)
+        public System.Threading.Tasks.Task RemoveFromAllAsync(FavoriteListItem activeList, string[] uids)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
-        public System.Threading.Tasks.Task RemoveFromOtherAsync(object activeList, string[] uids)
+        public System.Threading.Tasks.Task RemoveFromOtherAsync(FavoriteListItem activeList, string[] uids)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
-        public System.Threading.Tasks.Task SetColorAsync(FavoriteListItem currentFavoriteListItem, object colorIndex)
+        public System.Threading.Tasks.Task SetColorAsync(FavoriteListItem currentFavoriteListItem, int colorIndex)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 
-    public partial class DataModelInfo9
+    /// <summary>The look of one colour index of the favourites lists.</summary>
+    public partial class FavStyle
     {
-        public TormeraComponents.Favorites.AllFavLists AllFavLists { get; set; }
+        public System.Windows.Media.Brush FavStyleBrush { get; set; }
     }
 
-
-    public partial class AllFavLists
-    {
-        public TormeraComponents.Favorites.SelectManyInfo SelectMany(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-    }
-
-
-    public partial class SelectManyInfo
-    {
-    }
-
-
-    public partial class EditFavoritesUserControl
-    {
-    }
 
 }

@@ -4,6 +4,6 @@ namespace TormeraComponents.Radio_Database
 {
     public partial class RadioStreamItem
     {
-        public object StreamUID { get; set; }
+        public string StreamUID { get; set; }
     }
 }

@@ -392,13 +392,8 @@ namespace TormeraComponents
         }
     }
 
-    public partial class FavoriteListNameDialog
+    public partial class FavoriteListNameDialog : System.Windows.Window
     {
-        public bool ShowDialog()
-        {
-            return default;
-        }
-
         public string FavoritesListName { get; set; }
     }
 
@@ -2011,7 +2006,7 @@ namespace TormeraComponents
 
         public string Text { get; set; }
 
-        public FavoriteListItem FavListItem { get; set; }
+        public TormeraComponents.Favorites.FavoriteListItem FavListItem { get; set; }
         public string LogoUrl { get; set; }
     }
 
@@ -2106,23 +2101,7 @@ namespace TormeraComponents
     }
 
 
-    public partial class GlobalMenuFavoritesHelper
-    {
-        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, bool arg2)
-        {
-        }
 
-        public static void EditStyles(object arg1)
-        {
-        }
-    }
-
-    public partial class Models
-    {
-
-        public static RTListDataContext RTListDataContextInstance { get; set; }
-        public static TormeraComponents.AutoRipContext.RTBusinessLogic RTBusinessLogicInstance { get; set; }
-    }
 
 
 

@@ -107,33 +107,6 @@
         DownloadingView,
     }
 
-    public enum DeviceVm
-    {
-        IsEnabled,
-        HasFile,
-        IsAvailable,
-        Device,
-        CanEditDevice,
-        IsOnline,
-        Type,
-        ColorIndex,
-        Name,
-        IsReadOnly,
-    }
-
-    public partial class FavoriteListItem
-    {
-
-        public Favorites Favorites { get; set; }
-
-        public string Name { get; set; }
-        public bool IsActive { get; set; }
-
-        public object Uid { get; set; }
-
-        public object ColorIndex { get; set; }
-    }
-
     public partial class FileVm
     {
 
@@ -789,16 +762,6 @@
 
     public partial class ExtractSettings
     {
-    }
-
-    public partial class Favorites
-    {
-        public bool IsFavorite(string uid)
-        {
-            return default;
-        }
-
-        public object GetValidUids { get; set; }
     }
 
     public partial class FileErrorInfo

@@ -92,13 +92,15 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object Group { get; set; }
 
+        public System.Windows.Media.Brush IconBrush { get; set; }
+
         public int VisibleItemsCount { get; set; }
 
         public void RefreshViews()
         {
         }
 
-        public BelsaTra.RSControls.CommandMenuFramework.ChildrenInfo Children { get; set; }
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> Children { get; set; }
 
         public object ItemFilter { get; set; }
 
@@ -138,21 +140,11 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
-    public partial class CommandMenuItem_OnlyShortcut : System.Windows.Controls.Control
+    public partial class CommandMenuItem_OnlyShortcut : BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem
     {
-        public event System.Windows.RoutedEventHandler Click;
-
-        public BelsaTra.RSControls.CommandMenuFramework.RelatedItemsInfo2 RelatedItems { get; set; }
-
         public BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem ParentItem { get; set; }
 
-        protected virtual void OnRelatedItemsChanged()
-        {
-        }
-
         protected virtual System.Collections.Generic.List<object> InitialRelatedItems { get; set; }
-
-        public object CommandType { get; set; }
     }
 
     public partial class OverlayHelper
@@ -189,7 +181,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         {
         }
 
-        public static void SetHorizontalAlignment(BelsaTra.RSControls.WPFListBox arg1, System.Windows.HorizontalAlignment right)
+        public static void SetHorizontalAlignment(System.Windows.FrameworkElement arg1, System.Windows.HorizontalAlignment right)
         {
         }
 

@@ -23,3 +23,12 @@ namespace BelsaTra.RSControls
         }
     }
 }
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    /// <summary>An entry of a favourites list, as menus and drag and drop carry it.</summary>
+    public partial interface IFavoriteItem
+    {
+        string Uid { get; }
+    }
+}

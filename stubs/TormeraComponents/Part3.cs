@@ -1,0 +1,88 @@
+// Stand-in for the product's TormeraComponents library: only the members that this program uses.
+
+namespace TormeraComponents.Favorites
+{
+    /// <summary>The library's editor of one favourites list: its artists and streams lists.</summary>
+    public partial class EditFavoritesUserControl : System.Windows.Controls.UserControl
+    {
+        public System.Windows.Controls.ListBox ArtistsListBox { get; } = new System.Windows.Controls.ListBox();
+        public System.Windows.Controls.ListBox StreamsListBox { get; } = new System.Windows.Controls.ListBox();
+
+        /// <summary>The items selected in both lists.</summary>
+        public System.Collections.Generic.IEnumerable<object> SelectedItems
+        {
+            get
+            {
+                foreach (var item in ArtistsListBox.SelectedItems) yield return item;
+                foreach (var item in StreamsListBox.SelectedItems) yield return item;
+            }
+        }
+    }
+}
+
+namespace TormeraComponents.Favorites
+{
+    /// <summary>The favourites lists (styles) of the user; the library fills them from its store.</summary>
+    public partial class FavoritesDataModel
+    {
+        public static TormeraComponents.Favorites.FavoritesDataModel Instance { get; set; } = new FavoritesDataModel();
+
+        public event System.EventHandler DataChanged;
+
+        public event System.ComponentModel.PropertyChangedEventHandler ActiveListPropertyChanged;
+
+        public System.Collections.ObjectModel.ObservableCollection<FavoriteListItem> AllFavLists { get; } = new System.Collections.ObjectModel.ObservableCollection<FavoriteListItem>();
+
+        public FavoriteListItem ActiveList { get; set; }
+
+        public FavoriteListItem LastList { get; set; }
+
+        /// <summary>The list with this uid, or null.</summary>
+        public FavoriteListItem this[string uid]
+        {
+            get
+            {
+                foreach (var list in AllFavLists)
+                    if (string.Equals(list.Uid, uid, System.StringComparison.OrdinalIgnoreCase))
+                        return list;
+                return null;
+            }
+        }
+    }
+
+    /// <summary>One favourites list: its name, colour and the favoured items.</summary>
+    public partial class FavoriteListItem
+    {
+        public string Uid { get; set; }
+
+        public string Name { get; set; }
+
+        public bool IsActive { get; set; }
+
+        public int ColorIndex { get; set; }
+
+        public FavoriteItems Favorites { get; } = new FavoriteItems();
+    }
+
+    /// <summary>The favoured artists and streams of one list.</summary>
+    public partial class FavoriteItems
+    {
+        public System.Collections.ObjectModel.ObservableCollection<BelsaTra.RSControls.CommandMenuFramework.IFavoriteItem> Artists { get; } = new System.Collections.ObjectModel.ObservableCollection<BelsaTra.RSControls.CommandMenuFramework.IFavoriteItem>();
+
+        public System.Collections.ObjectModel.ObservableCollection<BelsaTra.RSControls.CommandMenuFramework.IFavoriteItem> Streams { get; } = new System.Collections.ObjectModel.ObservableCollection<BelsaTra.RSControls.CommandMenuFramework.IFavoriteItem>();
+
+        public System.Collections.Generic.HashSet<string> Uids { get; } = new System.Collections.Generic.HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
+
+        public bool IsFavorite(string uid)
+        {
+            return uid != null && Uids.Contains(uid);
+        }
+
+        /// <summary>The uids of this list that stand for the given uid (the uid itself when favoured).</summary>
+        public System.Collections.Generic.IEnumerable<string> GetValidUids(string uid)
+        {
+            if (IsFavorite(uid))
+                yield return uid;
+        }
+    }
+}
