@@ -10,7 +10,7 @@ namespace CytaRo
 	/// </summary>
 	class AllFavoredButNotAllSubscribed : ItemFilter<Podcast.PodcastItem>
 	{
-		protected override bool PassRelatedItems(List<Podcast.PodcastItem> items)
+		protected override bool PassRelatedItems(IEnumerable<Podcast.PodcastItem> items)
 		{
             return items.All(i => i.IsFavorite) && items.Any(i => !i.IsSubscribed);
         }

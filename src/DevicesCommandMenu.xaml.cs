@@ -1,5 +1,4 @@
 using System.Windows;
-using CytaRo.Commands;
 using BelsaTra.RSControls.CommandMenuFramework;
 using MediaManager.ViewModel;
 using MediaManager;

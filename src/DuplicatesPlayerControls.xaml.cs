@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GlobalPlayer;
-using GlobalPlayer.Engines;
 using System.Windows.Threading;
 using BelsaTra.Utils;
 

@@ -14,9 +14,7 @@ using TormeraComponents.MM;
 using TormeraComponents.Templist;
 using System.Threading;
 using CytaRo.Common;
-using BelsaTra.Utils.RSTasks;
 using TormeraComponents;
-using MusicChart;
 
 namespace CytaRo
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using InplaceEditManager;
-using ProjectsDatabase;
 using BelsaTra.Utils;
 
 namespace CytaRo

@@ -1,4 +1,4 @@
-using TormeraComponents.TormeraServerAPI.UserAPI;
+using static TormeraComponents.TormeraServerAPI.UserAPI;
 using System;
 using System.Globalization;
 using System.Linq;

@@ -8,7 +8,6 @@ namespace CytaRo {
 
     using BelsaTra.Utils;
 	using BelsaTra.RSControls;
-	using BelsaTra.WPFUtils;
 	
 	using TormeraComponents;
 	

@@ -1,6 +1,5 @@
 namespace CytaRo {
 	using BelsaTra.Utils;
-	using BelsaTra.WPFUtils;
 	
 	using TormeraComponents;
 	

@@ -82,7 +82,7 @@ namespace BelsaTra.Utils
 
     public partial class FbDefaultOrderedColumns
     {
-        public void Remove(BelsaTra.Utils.MoColumns column)
+        public void Remove(MediaManager.ViewModel.MoColumns column)
         {
         }
     }
@@ -160,7 +160,7 @@ namespace BelsaTra.Utils
 
     public partial class MaeDefaultOrderedColumns
     {
-        public void Remove(BelsaTra.Utils.MoColumns column)
+        public void Remove(MediaManager.ViewModel.MoColumns column)
         {
         }
     }
@@ -186,7 +186,7 @@ namespace BelsaTra.Utils
 
     public partial class MusicDefaultOrderedColumns
     {
-        public void Remove(BelsaTra.Utils.MoColumns column)
+        public void Remove(MediaManager.ViewModel.MoColumns column)
         {
         }
     }

@@ -783,9 +783,9 @@ namespace BelsaTra.Utils
         public object NewValue { get; set; }
 
         public BelsaTra.Utils.FilesInfo2 Files { get; set; }
-        public BelsaTra.Utils.MoColumns MoColumn { get; set; }
+        public MediaManager.ViewModel.MoColumns MoColumn { get; set; }
 
-        public static BelsaTra.Utils.New CreateNew(BelsaTra.Utils.MoColumns album, object album2)
+        public static BelsaTra.Utils.New CreateNew(MediaManager.ViewModel.MoColumns album, object album2)
         {
             return default;
         }
@@ -2102,80 +2102,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum MoColumns
-    {
-        None,
-        Actions,
-        PriceVideo,
-        PriceMusic,
-        BuyVideo,
-        BuyMusic,
-        SearchMusic,
-        SpeedWikiAction,
-        SpeedRating,
-        ShowSyncStatus,
-        CloudStatus,
-        Autotag,
-        TormeraArtist,
-        Comment,
-        TrackNumber,
-        Name,
-        Performer,
-        Episode,
-        Season,
-        PublishedDate,
-        Source,
-        FolderPath,
-        Size,
-        BitrateAndStream,
-        Resolution,
-        RecordingDate,
-        Quality,
-        Duration,
-        IdenticalMedia,
-        ArtistSong,
-        EpisodeNo,
-        SeasonNo,
-        SeriesTitle,
-        TVNetwork,
-        Countries,
-        ProductionCompany,
-        Writers,
-        Producers,
-        Directors,
-        Actors,
-        GroupCategory,
-        Cover,
-        Description,
-        Year,
-        TrackNo,
-        Filename,
-        TitleSuffix,
-        Title,
-        Artist,
-        MediaFileType,
-        Genre,
-        ArtistsNames,
-        AlbumArtist,
-        Album,
-        VideoGenres,
-        Genres,
-        FileError,
-        ReleaseYear,
-        Artist2,
-        MediaType,
-        CATEGORY,
-        MEDIATYPE,
-            Format,
-        FormatString,
-        Duplicates,
-        EpisodeNumber,
-        SeasonNumber,
-        IsReviewd,
-        ProductionCompanies,
-        TagId,
-}
-
     public partial class MoDuplicatesDialogInput
     {
 
@@ -2204,29 +2130,29 @@ namespace BelsaTra.Utils
     {
         public static BelsaTra.Utils.MoSettings Instance { get; set; }
 
-        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> FbColumnWidths { get; set; }
+        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> FbColumnWidths { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> FbOrderedColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbOrderedColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> FbVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbVisibleColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> FbDefaultVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbDefaultVisibleColumns { get; set; }
 
-        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> MaeColumnWidths { get; set; }
+        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MaeColumnWidths { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MaeOrderedColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeOrderedColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MaeVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeVisibleColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MaeDefaultVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeDefaultVisibleColumns { get; set; }
 
-        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> MusicColumnWidths { get; set; }
+        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MusicColumnWidths { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MusicOrderedColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicOrderedColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MusicVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicVisibleColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MusicDefaultVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicDefaultVisibleColumns { get; set; }
 
         public BelsaTra.Utils.FbDefaultOrderedColumns FbDefaultOrderedColumns { get; set; }
 
@@ -2234,7 +2160,7 @@ namespace BelsaTra.Utils
 
         public BelsaTra.Utils.MusicDefaultOrderedColumns MusicDefaultOrderedColumns { get; set; }
 
-        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> DefaultColumnWidths { get; set; }
+        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> DefaultColumnWidths { get; set; }
 
         public int SmartPlaylistLimit { get; set; }
 
@@ -2945,13 +2871,6 @@ namespace BelsaTra.Utils
         Paused,
         Error,
         Normal,
-    }
-
-    public enum ProgressDialogResultType
-    {
-        eOpenEdit,
-        eOK,
-        eNone,
     }
 
     public partial class PropertiesEditorVm

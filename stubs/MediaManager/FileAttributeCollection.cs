@@ -1,6 +1,6 @@
 // Stand-in for the product's MediaManager library: only the members that this program uses.
 
-namespace FileAttributeCollection
+public partial class FileAttributeCollection
 {
     public partial class AudioAttributes
     {

@@ -437,3 +437,102 @@ namespace MediaManager.TabMae
         }
     }
 }
+
+namespace MediaManager.ViewModel
+{
+    public enum MoColumns
+    {
+        None,
+        Actions,
+        PriceVideo,
+        PriceMusic,
+        BuyVideo,
+        BuyMusic,
+        SearchMusic,
+        SpeedWikiAction,
+        SpeedRating,
+        ShowSyncStatus,
+        CloudStatus,
+        Autotag,
+        TormeraArtist,
+        Comment,
+        TrackNumber,
+        Name,
+        Performer,
+        Episode,
+        Season,
+        PublishedDate,
+        Source,
+        FolderPath,
+        Size,
+        BitrateAndStream,
+        Resolution,
+        RecordingDate,
+        Quality,
+        Duration,
+        IdenticalMedia,
+        ArtistSong,
+        EpisodeNo,
+        SeasonNo,
+        SeriesTitle,
+        TVNetwork,
+        Countries,
+        ProductionCompany,
+        Writers,
+        Producers,
+        Directors,
+        Actors,
+        GroupCategory,
+        Cover,
+        Description,
+        Year,
+        TrackNo,
+        Filename,
+        TitleSuffix,
+        Title,
+        Artist,
+        MediaFileType,
+        Genre,
+        ArtistsNames,
+        AlbumArtist,
+        Album,
+        VideoGenres,
+        Genres,
+        FileError,
+        ReleaseYear,
+        Artist2,
+        MediaType,
+        CATEGORY,
+        MEDIATYPE,
+            Format,
+        FormatString,
+        Duplicates,
+        EpisodeNumber,
+        SeasonNumber,
+        IsReviewd,
+        ProductionCompanies,
+        TagId,
+}
+}
+
+namespace TormeraComponents.AutoTagging
+{
+    public enum ProgressDialogResultType
+    {
+        eOpenEdit,
+        eOK,
+        eNone,
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class VirtualWrapPanelWithTilesAndLines
+    {
+        /// <summary>Whether keyboard navigation may move to the item; every item by default.</summary>
+        protected virtual bool allowNavigateToItem(object obj)
+        {
+            return true;
+        }
+    }
+}

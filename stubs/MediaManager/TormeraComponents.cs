@@ -132,7 +132,7 @@ namespace TormeraComponents
         public bool IsManualTagSearch { get; set; }
 
         public int TagsFound { get; set; }
-        public bool IsSingleFileCase { get; set; }
+        public virtual bool IsSingleFileCase { get; set; }
     }
 
     public partial class BannerManager
