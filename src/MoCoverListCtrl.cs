@@ -4,6 +4,7 @@ using MOP;
 using BelsaTra.RSControls;
 using BelsaTra.RSControls.CommandMenuFramework;
 using BelsaTra.BaseServices;
+using DebugUtils = BelsaTra.BaseServices.DebugUtils;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,4 +1,5 @@
 using BelsaTra.BaseServices;
+using DebugUtils = BelsaTra.BaseServices.DebugUtils;
 using BelsaTra.RSControls;
 using System.Windows;
 using System.Windows.Controls;

@@ -12,6 +12,7 @@ namespace BelsaTra.RSControls
         {
             WrapItem,
             Tile,
+            MiddleTile,
             Line,
         }
 

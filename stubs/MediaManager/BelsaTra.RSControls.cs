@@ -5,7 +5,13 @@ namespace BelsaTra.RSControls
     public partial class AbstractDynamicContentControl : System.Windows.Controls.ContentControl
     {
 
-        public System.Windows.DependencyProperty ConditionProperty { get; set; }
+        public static readonly System.Windows.DependencyProperty ConditionProperty = System.Windows.DependencyProperty.Register("Condition", typeof(object), typeof(AbstractDynamicContentControl));
+
+        public object Condition
+        {
+            get { return GetValue(ConditionProperty); }
+            set { SetValue(ConditionProperty, value); }
+        }
 
         public System.Windows.UIElement CreateView(System.Type viewType)
         {

@@ -478,6 +478,7 @@ namespace BelsaTra.Utils
 
     public partial class ColumnTreeView : System.Windows.Controls.TreeView
     {
+        public System.Windows.Controls.GridViewColumnCollection Columns { get; } = new System.Windows.Controls.GridViewColumnCollection();
     }
 
     public partial class ColumnTreeViewItem : System.Windows.Controls.TreeViewItem

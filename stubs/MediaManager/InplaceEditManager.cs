@@ -75,7 +75,7 @@ namespace InplaceEditManager
     public partial class ListBoxEditItemFeature
     {
 
-        public ListBoxEditItemFeature(BelsaTra.RSControls.WPFListBox arg1, bool arg2)
+        public ListBoxEditItemFeature(System.Windows.Controls.ItemsControl arg1, bool arg2)
         {
         }
 

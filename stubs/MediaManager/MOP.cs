@@ -329,7 +329,7 @@ namespace MOP
 
         void setGlobalPlayerPlayList(MOP.MoView viewType, MOP.ViewDisplayType displayType, GlobalPlayer.PlayList playListImpl);
 
-        void setViewGui(MOP.MoView viewType, System.Windows.Controls.ListBox arg2, MOP.ViewDisplayType displayType);
+        void setViewGui(MOP.MoView viewType, System.Windows.Controls.ItemsControl arg2, MOP.ViewDisplayType displayType);
 
         BelsaTra.Utils.IMoConfig getMoConfig();
 
@@ -1167,7 +1167,7 @@ namespace MOP
         public MOP.MoView ViewType { get; set; }
     }
 
-    public partial class UVTreeViewModel : System.Windows.Controls.ItemsControl
+    public partial class UVTreeViewModel
     {
 
         public bool HasExpanders { get; set; }

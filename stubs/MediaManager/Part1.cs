@@ -212,7 +212,7 @@ namespace MOP
         public MOP.MoTabViewModel getViewModel() { return default; }
         public System.IntPtr getViewPtr(MOP.MoView viewType) { return default; }
         public void setGlobalPlayerPlayList(MOP.MoView viewType, MOP.ViewDisplayType displayType, GlobalPlayer.PlayList playListImpl) { }
-        public void setViewGui(MOP.MoView viewType, System.Windows.Controls.ListBox arg2, MOP.ViewDisplayType displayType) { }
+        public void setViewGui(MOP.MoView viewType, System.Windows.Controls.ItemsControl arg2, MOP.ViewDisplayType displayType) { }
         public BelsaTra.Utils.IMoConfig getMoConfig() { return default; }
         public void onViewGotFocus(MOP.MoView viewType) { }
         public void onViewSelectedItemChanged(MOP.MoView viewType) { }

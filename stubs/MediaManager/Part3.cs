@@ -536,3 +536,97 @@ namespace BelsaTra.RSControls
         }
     }
 }
+
+namespace MOP
+{
+    public partial class UVTreeViewModel
+    {
+        public MOP.UVItemListViewModel Items { get; set; } = new MOP.UVItemListViewModel();
+    }
+
+    public partial class UVItemViewModel
+    {
+        /// <summary>The item's tags while they are edited in place; null outside the edit mode.</summary>
+        public MOP.UVEditableItem EditableItem { get; set; }
+    }
+
+    /// <summary>Which tags of an organizer item may be edited in place, and whether any changed.</summary>
+    public partial class UVEditableItem
+    {
+        public bool IsTitleEditable { get; set; }
+        public bool IsArtistEditable { get; set; }
+        public bool IsAlbumEditable { get; set; }
+        public bool IsAlbumArtistEditable { get; set; }
+        public bool IsGenreEditable { get; set; }
+        public bool IsYearEditable { get; set; }
+        public bool IsTrackNumberEditable { get; set; }
+        public bool IsFileNameEditable { get; set; }
+
+        public bool Modified { get; set; }
+
+        public bool IsModified()
+        {
+            return Modified;
+        }
+
+        /// <summary>Ends the edit: nothing is editable and nothing is modified.</summary>
+        public void clear()
+        {
+            IsTitleEditable = IsArtistEditable = IsAlbumEditable = IsAlbumArtistEditable = false;
+            IsGenreEditable = IsYearEditable = IsTrackNumberEditable = IsFileNameEditable = false;
+            Modified = false;
+        }
+    }
+
+    public partial class MoUIStateViewModel : ManagedInterfaces.BindableObject
+    {
+    }
+
+    public partial class Filters : ManagedInterfaces.BindableObject
+    {
+    }
+
+    public partial class MoTabViewModel
+    {
+        public MOP.Filters Filters { get; set; }
+
+        public void resetNewTracks(bool arg1)
+        {
+        }
+    }
+
+    /// <summary>Times a layout pass for the product's profiler; here it only runs it.</summary>
+    public static partial class ProfileHelper
+    {
+        public static T Profile<T>(string name, object owner, System.Func<T> action)
+        {
+            return action();
+        }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class VirtualWrapPanelWithTilesAndLines
+    {
+        public bool HidePartialItems { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class ImageUtils
+    {
+        public static System.Windows.Media.Imaging.BitmapImage GetImageFromFile(string path, System.Windows.Media.Imaging.BitmapCreateOptions createOptions)
+        {
+            if (string.IsNullOrEmpty(path) || !System.IO.File.Exists(path))
+                return null;
+            var image = new System.Windows.Media.Imaging.BitmapImage();
+            image.BeginInit();
+            image.CreateOptions = createOptions;
+            image.UriSource = new System.Uri(path, System.UriKind.Absolute);
+            image.EndInit();
+            return image;
+        }
+    }
+}

@@ -15,15 +15,9 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class AutoStretchColumn : System.Windows.Controls.ContentControl
+    /// <summary>A list column that takes the width left over by the other columns.</summary>
+    public partial class AutoStretchColumn : System.Windows.Controls.GridViewColumn
     {
-        public static readonly System.Windows.DependencyProperty DisplayMemberBindingProperty = System.Windows.DependencyProperty.Register("DisplayMemberBinding", typeof(object), typeof(AutoStretchColumn), new System.Windows.PropertyMetadata(default(object)));
-
-        public object DisplayMemberBinding
-        {
-            get { return (object)GetValue(DisplayMemberBindingProperty); }
-            set { SetValue(DisplayMemberBindingProperty, value); }
-        }
     }
 
     public partial class BufferingFakeSlider : System.Windows.Controls.Slider
