@@ -71,7 +71,7 @@ namespace BelsaTra.RSControls
         public object FavStyle_ControlMo { get; set; }
 
         public object FavStyle_ControlUp { get; set; }
-        public object FavStyleBrush { get; set; }
+        public System.Windows.Media.Brush FavStyleBrush { get; set; }
     }
 
     public partial class CommandMenuCaptureAudio

@@ -3360,7 +3360,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public ScopedTraceNETSafe(string arg1, System.Windows.Controls.UserControl arg2)
+        public ScopedTraceNETSafe(string arg1, System.Windows.FrameworkElement arg2)
         {
         }
         public ScopedTraceNETSafe()

@@ -12,10 +12,10 @@ namespace MOP
     public partial class AlbumCoverViewModel : System.Windows.Window
     {
 
-        public MOP.AvailableCovers AvailableCovers { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<MOP.AlbumCoverInfo> AvailableCovers { get; } = new System.Collections.ObjectModel.ObservableCollection<MOP.AlbumCoverInfo>();
 
-        public MOP.OriginalCover OriginalCover { get; set; }
-        public MOP.CurrentCover CurrentCover { get; set; }
+        public MOP.AlbumCoverInfo OriginalCover { get; set; }
+        public MOP.AlbumCoverInfo CurrentCover { get; set; }
 
         public object Items { get; set; }
     }
@@ -272,7 +272,7 @@ namespace MOP
 
         void onSetFocusToTabPlaylistPlaylistControl();
 
-        bool initEditableDataModel(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, MOP.MiniPlayerItem arg2, System.Collections.Generic.List<MOP.MiniPlayerItem> listTrackItem);
+        bool initEditableDataModel(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, MOP.MiniPlayerBaseItem arg2, System.Collections.Generic.List<MOP.MiniPlayerItem> listTrackItem);
 
         void onRenamePlaylist(MOP.PlaylistItem editedPlaylistItem, bool arg2);
 

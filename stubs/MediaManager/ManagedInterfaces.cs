@@ -608,10 +608,10 @@ namespace ManagedInterfaces
     public partial class SearchInput
     {
 
-        public static string EpisodeNr { get; set; }
+        public string EpisodeNr { get; set; }
 
-        public static string SeasonNr { get; set; }
-        public static string Title { get; set; }
+        public string SeasonNr { get; set; }
+        public string Title { get; set; }
 
         public bool IsMovie { get; set; }
     }

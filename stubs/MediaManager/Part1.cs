@@ -231,7 +231,7 @@ namespace MOP
         public void onSortPlaylist(MOP.CurrentPlaylistDataModel context, MOP.PlaylistSort arg2) { }
         public void onTabPlaylistsActivated(bool active) { }
         public void onSetFocusToTabPlaylistPlaylistControl() { }
-        public bool initEditableDataModel(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, MOP.MiniPlayerItem arg2, System.Collections.Generic.List<MOP.MiniPlayerItem> listTrackItem) { return default; }
+        public bool initEditableDataModel(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, MOP.MiniPlayerBaseItem arg2, System.Collections.Generic.List<MOP.MiniPlayerItem> listTrackItem) { return default; }
         public void onRenamePlaylist(MOP.PlaylistItem editedPlaylistItem, bool arg2) { }
         public void onHideDuplicatesChanged() { }
         public void onSearchLinksDropOnPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, byte[] memdata, int index, bool isMoveInside) { }
@@ -431,7 +431,7 @@ namespace SearchMusic
     }
 
     /// <summary>One search result: a playable track.</summary>
-    public partial class SearchResultData : GlobalPlayer.PlayableItem
+    public partial class SearchResultData : SearchMusic.SearchMusicItemBase
     {
     }
 }

@@ -630,3 +630,69 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace SearchMusic
+{
+    /// <summary>An entry of the search results and playlists: a playable item with its artist and title.</summary>
+    public partial class SearchMusicItemBase : GlobalPlayer.PlayableItem
+    {
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
+
+        /// <summary>Compares entries by reference.</summary>
+        public static System.Collections.Generic.IEqualityComparer<SearchMusicItemBase> ReferenceComparer { get; } = new ReferenceEqualityComparer();
+
+        private class ReferenceEqualityComparer : System.Collections.Generic.IEqualityComparer<SearchMusicItemBase>
+        {
+            public bool Equals(SearchMusicItemBase x, SearchMusicItemBase y) => ReferenceEquals(x, y);
+
+            public int GetHashCode(SearchMusicItemBase obj) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
+        }
+    }
+}
+
+namespace MOP
+{
+    public partial interface IMoTabBusinessLogic
+    {
+        ManagedInterfaces.TagsListViewModel getMovieTags(ManagedInterfaces.SearchInput searchInput);
+        bool getFullMovieTags(ManagedInterfaces.TagsViewModel tags);
+        void editMovieTags(System.IntPtr nativeTarget, ManagedInterfaces.TagsViewModel tags);
+    }
+
+    public partial class KernelMoTabBusinessLogic
+    {
+        public ManagedInterfaces.TagsListViewModel getMovieTags(ManagedInterfaces.SearchInput searchInput) { return null; }
+        public bool getFullMovieTags(ManagedInterfaces.TagsViewModel tags) { return false; }
+        public void editMovieTags(System.IntPtr nativeTarget, ManagedInterfaces.TagsViewModel tags) { }
+    }
+}
+
+public partial class UserDevice
+{
+    public bool IsWindows { get; set; }
+}
+
+namespace MediaManager
+{
+    public static partial class YieldExtensions
+    {
+        /// <summary>The item as a sequence of one.</summary>
+        public static System.Collections.Generic.IEnumerable<T> Yield<T>(this T item)
+        {
+            yield return item;
+        }
+    }
+}
+
+namespace MOP
+{
+    public partial class MiniPlayerItem : MOP.MiniPlayerBaseItem
+    {
+    }
+
+    public partial class EditableItemInfo : InplaceEditManager.InplaceEditableItemDataModel
+    {
+    }
+}

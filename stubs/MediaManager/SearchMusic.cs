@@ -344,14 +344,6 @@ namespace SearchMusic
         public bool WasExpanded { get; set; }
     }
 
-    public enum SearchMusicItemBase
-    {
-        Title,
-        Artist,
-        ReferenceComparer,
-        ListItemData,
-    }
-
     public partial class SearchPluginInfo
     {
 
@@ -448,7 +440,7 @@ namespace SearchMusic
         TopArtists,
     }
 
-    public partial class SearchTrackData
+    public partial class SearchTrackData : SearchMusic.SearchMusicItemBase
     {
 
         public bool CanBeDisplayedOnTwoLines { get; set; }

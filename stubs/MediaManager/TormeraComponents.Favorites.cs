@@ -8,9 +8,9 @@ namespace TormeraComponents.Favorites
 
         public int Count => Styles.Count;
 
-        public System.Collections.Generic.List<FavStyle> Styles { get; } = new System.Collections.Generic.List<FavStyle>();
+        public System.Collections.Generic.List<BelsaTra.RSControls.ColorsHost> Styles { get; } = new System.Collections.Generic.List<BelsaTra.RSControls.ColorsHost>();
 
-        public FavStyle this[int colorIndex] => Styles[colorIndex];
+        public BelsaTra.RSControls.ColorsHost this[int colorIndex] => Styles[colorIndex];
     }
 
     public partial class FavoritesAPI
@@ -99,11 +99,6 @@ namespace TormeraComponents.Favorites
         }
     }
 
-    /// <summary>The look of one colour index of the favourites lists.</summary>
-    public partial class FavStyle
-    {
-        public System.Windows.Media.Brush FavStyleBrush { get; set; }
-    }
 
 
 }

@@ -154,7 +154,7 @@ namespace TormeraComponents.TormeraServerAPI
 
         public partial class UserDevices
         {
-        public TormeraComponents.TormeraServerAPI.Devices devices { get; set; }
+        public System.Collections.Generic.List<UserDevice> devices { get; set; }
         }
 
         public static System.Threading.Tasks.Task deleteClientInstallations(UserDevice d)
@@ -205,10 +205,6 @@ namespace TormeraComponents.TormeraServerAPI
 
     public partial class Devices
     {
-        public bool Any(System.Func<object, object> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class INSIDE

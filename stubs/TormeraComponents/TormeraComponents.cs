@@ -50,7 +50,7 @@ namespace TormeraComponents
 
         public bool AdvertisingDisabledbyUser { get; set; }
 
-        public event System.EventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         public bool CaptureSession_EncodingError { get; set; }
 
