@@ -387,12 +387,8 @@ namespace MediaManager
     {
     }
 
-    public partial class MediaFileVms
+    public partial class MediaFileVms : System.Collections.Generic.List<MediaFileVm>
     {
-        public object FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class MediaFilesInfo

@@ -696,3 +696,9 @@ namespace MOP
     {
     }
 }
+
+public partial class MediaFileVm
+{
+    /// <summary>The search plugin a search-result file came from.</summary>
+    public string PluginName { get; set; }
+}
