@@ -32,7 +32,7 @@ namespace EncodingProfiles
     public partial interface IProfile
     {
 
-        object MetaProfile { get; set; }
+        global::IMetaProfile MetaProfile { get; set; }
 
         string Name { get; set; }
         string ProfileSummary { get; set; }

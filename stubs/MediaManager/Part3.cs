@@ -702,3 +702,26 @@ public partial class MediaFileVm
     /// <summary>The search plugin a search-result file came from.</summary>
     public string PluginName { get; set; }
 }
+
+namespace TormeraComponents
+{
+    public partial class EncodingProfilesDataModel
+    {
+        /// <summary>The meta profiles (quality presets) the menus offer; the host fills them.</summary>
+        public System.Collections.Generic.IList<global::IMetaProfile> MetaProfilesList { get; set; } = new System.Collections.Generic.List<global::IMetaProfile>();
+
+        /// <summary>The device categories with their video profiles.</summary>
+        public System.Collections.Generic.IList<EncodingProfiles.ICategory> DeviceSpecificVideoProfileList { get; set; } = new System.Collections.Generic.List<EncodingProfiles.ICategory>();
+
+        public global::IMetaProfile SelectedMetaProfile { get; set; }
+
+        public void renameUserDefinedMetaProfile(global::IMetaProfile metaProfile)
+        {
+        }
+
+        public void deleteUserDefinedMetaProfile(global::IMetaProfile metaProfile)
+        {
+            MetaProfilesList.Remove(metaProfile);
+        }
+    }
+}
