@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using ManagedInterfaces;
+using TormeraComponents.Favorites;
 
 namespace CytaRo.Favorites
 {

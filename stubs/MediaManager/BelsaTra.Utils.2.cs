@@ -74,7 +74,7 @@ namespace BelsaTra.Utils
 
     public partial class FbDefaultOrderedColumns
     {
-        public void Remove(BelsaTra.Utils.MoColumns column)
+        public void Remove(MediaManager.ViewModel.MoColumns column)
         {
         }
     }
@@ -152,7 +152,7 @@ namespace BelsaTra.Utils
 
     public partial class MaeDefaultOrderedColumns
     {
-        public void Remove(BelsaTra.Utils.MoColumns column)
+        public void Remove(MediaManager.ViewModel.MoColumns column)
         {
         }
     }
@@ -178,7 +178,7 @@ namespace BelsaTra.Utils
 
     public partial class MusicDefaultOrderedColumns
     {
-        public void Remove(BelsaTra.Utils.MoColumns column)
+        public void Remove(MediaManager.ViewModel.MoColumns column)
         {
         }
     }

@@ -434,6 +434,7 @@ namespace BelsaTra.Utils
 
     public partial class ColumnTreeView : System.Windows.Controls.TreeView
     {
+        public System.Windows.Controls.GridViewColumnCollection Columns { get; } = new System.Windows.Controls.GridViewColumnCollection();
     }
 
     public partial class ColumnTreeViewItem : System.Windows.Controls.TreeViewItem
@@ -679,19 +680,6 @@ namespace BelsaTra.Utils
         Inside,
     }
 
-    public enum DuplicatesAction
-    {
-        OpenFolder,
-        DeleteInvisibleDuplicates,
-        CutMedia,
-        ToggleDeleted,
-        ToggleReviewed,
-        ToggleVisible,
-        SetVisibleAndReviewedForSelectionAndDeleteDuplicates,
-        SetVisibleForSelectionAndDeleteDuplicates,
-        SetVisibleAndReviewedForSelection,
-    }
-
     public partial class DuplicatesInfo
     {
         public static object IsInEditMode { get; set; }
@@ -740,9 +728,9 @@ namespace BelsaTra.Utils
         public object NewValue { get; set; }
 
         public BelsaTra.Utils.FilesInfo2 Files { get; set; }
-        public BelsaTra.Utils.MoColumns MoColumn { get; set; }
+        public MediaManager.ViewModel.MoColumns MoColumn { get; set; }
 
-        public static BelsaTra.Utils.New CreateNew(BelsaTra.Utils.MoColumns album, object album2)
+        public static BelsaTra.Utils.New CreateNew(MediaManager.ViewModel.MoColumns album, object album2)
         {
             return default;
         }
@@ -2031,80 +2019,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum MoColumns
-    {
-        None,
-        Actions,
-        PriceVideo,
-        PriceMusic,
-        BuyVideo,
-        BuyMusic,
-        SearchMusic,
-        SpeedWikiAction,
-        SpeedRating,
-        ShowSyncStatus,
-        CloudStatus,
-        Autotag,
-        TormeraArtist,
-        Comment,
-        TrackNumber,
-        Name,
-        Performer,
-        Episode,
-        Season,
-        PublishedDate,
-        Source,
-        FolderPath,
-        Size,
-        BitrateAndStream,
-        Resolution,
-        RecordingDate,
-        Quality,
-        Duration,
-        IdenticalMedia,
-        ArtistSong,
-        EpisodeNo,
-        SeasonNo,
-        SeriesTitle,
-        TVNetwork,
-        Countries,
-        ProductionCompany,
-        Writers,
-        Producers,
-        Directors,
-        Actors,
-        GroupCategory,
-        Cover,
-        Description,
-        Year,
-        TrackNo,
-        Filename,
-        TitleSuffix,
-        Title,
-        Artist,
-        MediaFileType,
-        Genre,
-        ArtistsNames,
-        AlbumArtist,
-        Album,
-        VideoGenres,
-        Genres,
-        FileError,
-        ReleaseYear,
-        Artist2,
-        MediaType,
-        CATEGORY,
-        MEDIATYPE,
-            Format,
-        FormatString,
-        Duplicates,
-        EpisodeNumber,
-        SeasonNumber,
-        IsReviewd,
-        ProductionCompanies,
-        TagId,
-}
-
     public partial class MoDuplicatesDialogInput
     {
 
@@ -2133,29 +2047,29 @@ namespace BelsaTra.Utils
     {
         public static BelsaTra.Utils.MoSettings Instance { get; set; }
 
-        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> FbColumnWidths { get; set; }
+        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> FbColumnWidths { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> FbOrderedColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbOrderedColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> FbVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbVisibleColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> FbDefaultVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbDefaultVisibleColumns { get; set; }
 
-        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> MaeColumnWidths { get; set; }
+        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MaeColumnWidths { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MaeOrderedColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeOrderedColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MaeVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeVisibleColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MaeDefaultVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeDefaultVisibleColumns { get; set; }
 
-        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> MusicColumnWidths { get; set; }
+        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MusicColumnWidths { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MusicOrderedColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicOrderedColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MusicVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicVisibleColumns { get; set; }
 
-        public System.Collections.Generic.List<BelsaTra.Utils.MoColumns> MusicDefaultVisibleColumns { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicDefaultVisibleColumns { get; set; }
 
         public BelsaTra.Utils.FbDefaultOrderedColumns FbDefaultOrderedColumns { get; set; }
 
@@ -2163,7 +2077,7 @@ namespace BelsaTra.Utils
 
         public BelsaTra.Utils.MusicDefaultOrderedColumns MusicDefaultOrderedColumns { get; set; }
 
-        public System.Collections.Generic.Dictionary<BelsaTra.Utils.MoColumns, double> DefaultColumnWidths { get; set; }
+        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> DefaultColumnWidths { get; set; }
 
         public int SmartPlaylistLimit { get; set; }
 
@@ -2883,13 +2797,6 @@ namespace BelsaTra.Utils
         Normal,
     }
 
-    public enum ProgressDialogResultType
-    {
-        eOpenEdit,
-        eOK,
-        eNone,
-    }
-
     public partial class PropertiesEditorVm
     {
 
@@ -3089,7 +2996,7 @@ namespace BelsaTra.Utils
 
     public partial class RadioStationListUserControl
     {
-        public static FavoriteListItem GetFavoriteListItem(object arg1)
+        public static TormeraComponents.Favorites.FavoriteListItem GetFavoriteListItem(object arg1)
         {
             return default;
         }

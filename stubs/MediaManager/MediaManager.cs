@@ -244,8 +244,10 @@ namespace MediaManager
 
         public System.Threading.Tasks.Task TryEnableDeviceAsync(global::MediaManager.ViewModel.DeviceVm device)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
+
+
 
         public MediaManager.VmInfo Vm { get; set; }
 
@@ -378,12 +380,8 @@ namespace MediaManager
     {
     }
 
-    public partial class MediaFileVms
+    public partial class MediaFileVms : System.Collections.Generic.List<MediaFileVm>
     {
-        public object FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class MediaFilesInfo

@@ -212,7 +212,7 @@ namespace MOP
         public MOP.MoTabViewModel getViewModel() { return viewModel; }
         public System.IntPtr getViewPtr(MOP.MoView viewType) { return default; }
         public void setGlobalPlayerPlayList(MOP.MoView viewType, MOP.ViewDisplayType displayType, GlobalPlayer.PlayList playListImpl) { }
-        public void setViewGui(MOP.MoView viewType, BelsaTra.RSControls.WPFListBox arg2, MOP.ViewDisplayType displayType) { }
+        public void setViewGui(MOP.MoView viewType, System.Windows.Controls.ItemsControl arg2, MOP.ViewDisplayType displayType) { }
         public BelsaTra.Utils.IMoConfig getMoConfig() { return default; }
         public void onViewGotFocus(MOP.MoView viewType) { }
         public void onViewSelectedItemChanged(MOP.MoView viewType) { }
@@ -231,7 +231,7 @@ namespace MOP
         public void onSortPlaylist(MOP.CurrentPlaylistDataModel context, MOP.PlaylistSort arg2) { }
         public void onTabPlaylistsActivated(bool active) { }
         public void onSetFocusToTabPlaylistPlaylistControl() { }
-        public bool initEditableDataModel(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, MOP.MiniPlayerItem arg2, System.Collections.Generic.List<MOP.MiniPlayerItem> listTrackItem) { return default; }
+        public bool initEditableDataModel(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, MOP.MiniPlayerBaseItem arg2, System.Collections.Generic.List<MOP.MiniPlayerItem> listTrackItem) { return default; }
         public void onRenamePlaylist(MOP.PlaylistItem editedPlaylistItem, bool arg2) { }
         public void onHideDuplicatesChanged() { }
         public void onSearchLinksDropOnPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, byte[] memdata, int index, bool isMoveInside) { }

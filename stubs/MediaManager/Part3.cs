@@ -321,3 +321,347 @@ namespace TormeraComponents
         public object ProgramDetailsView_ProgramUID { get; set; }
     }
 }
+
+namespace MOP
+{
+    public partial class KernelMoTabBusinessLogic
+    {
+        public bool updateDeviceConfigData(MOP.DeviceConfigDataModel deviceConfigDataModel) { return false; }
+        public void showImportExportDetails() { }
+        public void cancelImportExport() { }
+        public void onCancelProgressOp() { }
+        public System.Collections.Generic.List<MOP.UVItemViewModel> getRelatedItems(System.IntPtr ptr, System.Collections.Generic.List<MOP.UVItemViewModel> items) { return items; }
+        public void onDeviceSelected(bool isFirstDevice, MOP.DeviceConfigItem deviceConfigItem) { }
+        public void autotagMovie(object item) { }
+        public BelsaTra.RSControls.CommandMenuFramework.ContextMenuInfo getContextMenuItems(System.IntPtr viewPtr, BelsaTra.RSControls.CommandMenuFramework.MenuItemListViewModel menuItems, BelsaTra.Utils.MoFunctionsLocation location, object cUVTreeNode, object arg5) { return null; }
+        public bool PlayItem(object item) { return false; }
+    }
+
+    public partial class KernelMiniPlayerBusinessLogic
+    {
+        public bool updateDeviceConfigData(MOP.DeviceConfigDataModel deviceConfigDataModel) { return false; }
+        public void showImportExportDetails() { }
+        public void cancelImportExport() { }
+        public void onCancelProgressOp() { }
+        public System.Collections.Generic.List<MOP.UVItemViewModel> getRelatedItems(System.IntPtr ptr, System.Collections.Generic.List<MOP.UVItemViewModel> items) { return items; }
+        public void onDeviceSelected(bool isFirstDevice, MOP.DeviceConfigItem deviceConfigItem) { }
+        public void autotagMovie(object item) { }
+        public BelsaTra.RSControls.CommandMenuFramework.ContextMenuInfo getContextMenuItems(System.IntPtr viewPtr, BelsaTra.RSControls.CommandMenuFramework.MenuItemListViewModel menuItems, BelsaTra.Utils.MoFunctionsLocation location, object cUVTreeNode, object arg5) { return null; }
+    }
+}
+
+namespace GlobalPlayer
+{
+    public partial class PlayList
+    {
+        public bool CanShuffle { get; set; }
+    }
+}
+
+namespace MediaManager.DeviceConfig
+{
+    public partial class PhysicalPluginDeviceIO : BelsaTra.Utils.DeviceIO
+    {
+    }
+}
+
+namespace MOP
+{
+    /// <summary>The organizer's items are what the player plays.</summary>
+    public partial class UVItemViewModel : GlobalPlayer.PlayableItem
+    {
+    }
+
+    public partial class DuplicateFilesViewData : MOP.UVListViewModel
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class MoDuplicatesDialogInput
+    {
+        /// <summary>The duplicates of the organizer's selected item.</summary>
+        public MoDuplicatesDialogInput(MOP.UVItemViewModel item)
+        {
+            Item = item;
+        }
+
+        public MOP.UVItemViewModel Item { get; }
+    }
+}
+
+namespace MediaManager.TabMae
+{
+    public partial class MaeTabVm
+    {
+        public enum MaeTabType
+        {
+            Pics,
+            Podcasts,
+            Video,
+            Audio,
+        }
+
+        /// <summary>The category view model an element of the tab shows, or null.</summary>
+        public static BelsaTra.Utils.CategoryVm GetCategoryVm(object dataContext)
+        {
+            return dataContext as BelsaTra.Utils.CategoryVm;
+        }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    public enum MoColumns
+    {
+        None,
+        Actions,
+        PriceVideo,
+        PriceMusic,
+        BuyVideo,
+        BuyMusic,
+        SearchMusic,
+        SpeedWikiAction,
+        SpeedRating,
+        ShowSyncStatus,
+        CloudStatus,
+        Autotag,
+        TormeraArtist,
+        Comment,
+        TrackNumber,
+        Name,
+        Performer,
+        Episode,
+        Season,
+        PublishedDate,
+        Source,
+        FolderPath,
+        Size,
+        BitrateAndStream,
+        Resolution,
+        RecordingDate,
+        Quality,
+        Duration,
+        IdenticalMedia,
+        ArtistSong,
+        EpisodeNo,
+        SeasonNo,
+        SeriesTitle,
+        TVNetwork,
+        Countries,
+        ProductionCompany,
+        Writers,
+        Producers,
+        Directors,
+        Actors,
+        GroupCategory,
+        Cover,
+        Description,
+        Year,
+        TrackNo,
+        Filename,
+        TitleSuffix,
+        Title,
+        Artist,
+        MediaFileType,
+        Genre,
+        ArtistsNames,
+        AlbumArtist,
+        Album,
+        VideoGenres,
+        Genres,
+        FileError,
+        ReleaseYear,
+        Artist2,
+        MediaType,
+        CATEGORY,
+        MEDIATYPE,
+            Format,
+        FormatString,
+        Duplicates,
+        EpisodeNumber,
+        SeasonNumber,
+        IsReviewd,
+        ProductionCompanies,
+        TagId,
+}
+}
+
+namespace TormeraComponents.AutoTagging
+{
+    public enum ProgressDialogResultType
+    {
+        eOpenEdit,
+        eOK,
+        eNone,
+    }
+}
+
+namespace MOP
+{
+    public partial class UVTreeViewModel
+    {
+        public MOP.UVItemListViewModel Items { get; set; } = new MOP.UVItemListViewModel();
+    }
+
+    public partial class UVItemViewModel
+    {
+        /// <summary>The item's tags while they are edited in place; null outside the edit mode.</summary>
+        public MOP.UVEditableItem EditableItem { get; set; }
+    }
+
+    /// <summary>Which tags of an organizer item may be edited in place, and whether any changed.</summary>
+    public partial class UVEditableItem
+    {
+        public bool IsTitleEditable { get; set; }
+        public bool IsArtistEditable { get; set; }
+        public bool IsAlbumEditable { get; set; }
+        public bool IsAlbumArtistEditable { get; set; }
+        public bool IsGenreEditable { get; set; }
+        public bool IsYearEditable { get; set; }
+        public bool IsTrackNumberEditable { get; set; }
+        public bool IsFileNameEditable { get; set; }
+
+        public bool Modified { get; set; }
+
+        public bool IsModified()
+        {
+            return Modified;
+        }
+
+        /// <summary>Ends the edit: nothing is editable and nothing is modified.</summary>
+        public void clear()
+        {
+            IsTitleEditable = IsArtistEditable = IsAlbumEditable = IsAlbumArtistEditable = false;
+            IsGenreEditable = IsYearEditable = IsTrackNumberEditable = IsFileNameEditable = false;
+            Modified = false;
+        }
+    }
+
+    public partial class MoUIStateViewModel : ManagedInterfaces.BindableObject
+    {
+    }
+
+    public partial class Filters : ManagedInterfaces.BindableObject
+    {
+    }
+
+    public partial class MoTabViewModel
+    {
+        public MOP.Filters Filters { get; set; }
+
+        public void resetNewTracks(bool arg1)
+        {
+        }
+    }
+
+    /// <summary>Times a layout pass for the product's profiler; here it only runs it.</summary>
+    public static partial class ProfileHelper
+    {
+        public static T Profile<T>(string name, object owner, System.Func<T> action)
+        {
+            return action();
+        }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class VirtualWrapPanelWithTilesAndLines
+    {
+        public bool HidePartialItems { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class ImageUtils
+    {
+        public static System.Windows.Media.Imaging.BitmapImage GetImageFromFile(string path, System.Windows.Media.Imaging.BitmapCreateOptions createOptions)
+        {
+            if (string.IsNullOrEmpty(path) || !System.IO.File.Exists(path))
+                return null;
+            var image = new System.Windows.Media.Imaging.BitmapImage();
+            image.BeginInit();
+            image.CreateOptions = createOptions;
+            image.UriSource = new System.Uri(path, System.UriKind.Absolute);
+            image.EndInit();
+            return image;
+        }
+    }
+}
+
+namespace MOP
+{
+    public partial interface IMoTabBusinessLogic
+    {
+        ManagedInterfaces.TagsListViewModel getMovieTags(ManagedInterfaces.SearchInput searchInput);
+        bool getFullMovieTags(ManagedInterfaces.TagsViewModel tags);
+        void editMovieTags(System.IntPtr nativeTarget, ManagedInterfaces.TagsViewModel tags);
+    }
+
+    public partial class KernelMoTabBusinessLogic
+    {
+        public ManagedInterfaces.TagsListViewModel getMovieTags(ManagedInterfaces.SearchInput searchInput) { return null; }
+        public bool getFullMovieTags(ManagedInterfaces.TagsViewModel tags) { return false; }
+        public void editMovieTags(System.IntPtr nativeTarget, ManagedInterfaces.TagsViewModel tags) { }
+    }
+}
+
+public partial class UserDevice
+{
+    public bool IsWindows { get; set; }
+}
+
+namespace MediaManager
+{
+    public static partial class YieldExtensions
+    {
+        /// <summary>The item as a sequence of one.</summary>
+        public static System.Collections.Generic.IEnumerable<T> Yield<T>(this T item)
+        {
+            yield return item;
+        }
+    }
+}
+
+namespace MOP
+{
+    public partial class MiniPlayerItem : MOP.MiniPlayerBaseItem
+    {
+    }
+
+    public partial class EditableItemInfo : InplaceEditManager.InplaceEditableItemDataModel
+    {
+    }
+}
+
+public partial class MediaFileVm
+{
+    /// <summary>The search plugin a search-result file came from.</summary>
+    public string PluginName { get; set; }
+}
+
+namespace TormeraComponents
+{
+    public partial class EncodingProfilesDataModel
+    {
+        /// <summary>The meta profiles (quality presets) the menus offer; the host fills them.</summary>
+        public System.Collections.Generic.IList<global::IMetaProfile> MetaProfilesList { get; set; } = new System.Collections.Generic.List<global::IMetaProfile>();
+
+        /// <summary>The device categories with their video profiles.</summary>
+        public System.Collections.Generic.IList<EncodingProfiles.ICategory> DeviceSpecificVideoProfileList { get; set; } = new System.Collections.Generic.List<EncodingProfiles.ICategory>();
+
+        public global::IMetaProfile SelectedMetaProfile { get; set; }
+
+        public void renameUserDefinedMetaProfile(global::IMetaProfile metaProfile)
+        {
+        }
+
+        public void deleteUserDefinedMetaProfile(global::IMetaProfile metaProfile)
+        {
+            MetaProfilesList.Remove(metaProfile);
+        }
+    }
+}

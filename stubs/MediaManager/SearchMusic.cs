@@ -443,7 +443,7 @@ namespace SearchMusic
         News,
     }
 
-    public partial class SearchTrackData
+    public partial class SearchTrackData : SearchMusic.SearchMusicItemBase
     {
 
         public bool CanBeDisplayedOnTwoLines { get; set; }

@@ -86,7 +86,7 @@ namespace TaskDialogInterop
         }
         }
 
-        public static object GetButtonIndexForCommonButton(object commonButtons, TaskDialogInterop.TaskDialogSimpleResult no)
+        public static int? GetButtonIndexForCommonButton(object commonButtons, TaskDialogInterop.TaskDialogSimpleResult no)
         {
             return default;
         }

@@ -4,5 +4,6 @@ namespace TormeraComponents.Radio_Database
 {
     public partial class RadioStreamItem : TormeraComponents.AutoRipContext.RTStreamItem
     {
+        public string StreamUID { get; set; }
     }
 }

@@ -204,6 +204,10 @@ namespace TormeraComponents.TormeraServerAPI
     }
 
 
+    public partial class Devices
+    {
+    }
+
     public partial class INSIDE
     {
     }

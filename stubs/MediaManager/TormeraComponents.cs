@@ -132,7 +132,7 @@ namespace TormeraComponents
         public bool IsManualTagSearch { get; set; }
 
         public int TagsFound { get; set; }
-        public bool IsSingleFileCase { get; set; }
+        public virtual bool IsSingleFileCase { get; set; }
     }
 
     public partial class BannerManager
@@ -366,13 +366,8 @@ namespace TormeraComponents
         }
     }
 
-    public partial class FavoriteListNameDialog
+    public partial class FavoriteListNameDialog : System.Windows.Window
     {
-        public bool ShowDialog()
-        {
-            return default;
-        }
-
         public string FavoritesListName { get; set; }
     }
 
@@ -1969,7 +1964,7 @@ namespace TormeraComponents
 
         public string Text { get; set; }
 
-        public FavoriteListItem FavListItem { get; set; }
+        public TormeraComponents.Favorites.FavoriteListItem FavListItem { get; set; }
         public string LogoUrl { get; set; }
     }
 
@@ -2056,23 +2051,7 @@ namespace TormeraComponents
     }
 
 
-    public partial class GlobalMenuFavoritesHelper
-    {
-        public static void Initialize(System.Windows.Controls.ContextMenu contextMenuAdvancedOperations, bool arg2)
-        {
-        }
 
-        public static void EditStyles(object arg1)
-        {
-        }
-    }
-
-    public partial class Models
-    {
-
-        public static RTListDataContext RTListDataContextInstance { get; set; }
-        public static TormeraComponents.AutoRipContext.RTBusinessLogic RTBusinessLogicInstance { get; set; }
-    }
 
 
 

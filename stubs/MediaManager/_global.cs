@@ -100,19 +100,6 @@
         DownloadingView,
     }
 
-    public partial class FavoriteListItem
-    {
-
-        public Favorites Favorites { get; set; }
-
-        public string Name { get; set; }
-        public bool IsActive { get; set; }
-
-        public object Uid { get; set; }
-
-        public int ColorIndex { get; set; }
-    }
-
     public partial class FileVm
     {
 
@@ -475,7 +462,6 @@
 
         public bool IsActiveDevice { get; set; }
 
-        public bool IsWindows { get; set; }
     }
 
     public partial class VideoRecordingController
@@ -761,16 +747,6 @@
 
     public partial class ExtractSettings
     {
-    }
-
-    public partial class Favorites
-    {
-        public bool IsFavorite(string uid)
-        {
-            return default;
-        }
-
-        public object GetValidUids { get; set; }
     }
 
     public partial class FileErrorInfo
