@@ -132,7 +132,7 @@ namespace ImproveFiles.AI
             return default;
         }
 
-        public object Name { get; set; }
+        public string Name { get; set; }
     }
 
     public partial class TimeEstimationCollection

@@ -49,15 +49,31 @@ namespace ImproveFiles.VideoImprover.Cloud
         public TormeraBase.Progress.ProgressItem Preprocessing { get; set; }
     }
 
-    public enum CloudVm
+    /// <summary>The cloud processing state of the improvers: on or off, the user's credits and the cloud plugins.</summary>
+    public partial class CloudVm : ManagedInterfaces.BindableObject
     {
-        DummyCounter,
-        DisableCommand,
-        EnableCommand,
-        NotifyIsEnabled,
-        UserCredits,
-        FindPlugin,
-        IsEnabled,
+        public int DummyCounter { get; set; }
+
+        public bool IsEnabled { get; set; }
+
+        public int UserCredits { get; set; }
+
+        public System.Windows.Input.ICommand EnableCommand { get; set; }
+
+        public System.Windows.Input.ICommand DisableCommand { get; set; }
+
+        public System.Collections.Generic.List<CloudPlugin> Plugins { get; } = new System.Collections.Generic.List<CloudPlugin>();
+
+        /// <summary>Raises PropertyChanged for IsEnabled, so a bound check box shows the state again.</summary>
+        public void NotifyIsEnabled()
+        {
+            Notify(nameof(IsEnabled));
+        }
+
+        public CloudPlugin FindPlugin(string name)
+        {
+            return Plugins.Find(p => p.Name == name);
+        }
     }
 
     public partial class AllJobs

@@ -729,3 +729,13 @@ namespace ImproveFiles.AudioEffects.EffectModel
     {
     }
 }
+
+namespace ImproveFiles.VideoImprover.Cloud
+{
+    public partial class CloudPlugin
+    {
+        public string Name { get; set; }
+
+        public bool SupportsFaceRestoration { get; set; }
+    }
+}
