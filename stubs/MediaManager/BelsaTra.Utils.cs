@@ -2830,20 +2830,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class PluginRecordingOptions
-    {
-
-        public BelsaTra.Utils.LocalPlayerPlugin LocalPlayerPlugin { get; set; }
-        public BelsaTra.Utils.Plugin Plugin { get; set; }
-
-        public PluginRecordingOptions(object localPlayerPluginManaged)
-        {
-        }
-
-        public PluginRecordingOptions()
-        {
-        }
-    }
 
 
     public partial class PrimaryTags
@@ -4714,23 +4700,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class LocalPlayerPlugin
-    {
-
-        public bool IsConnected { get; set; }
-
-        public bool IsAutoload { get; set; }
-        public object GetName()
-        {
-            return default;
-        }
-
-        public object GetPluginId()
-        {
-            return default;
-        }
-    }
-
     public partial class LogicalAncestorByType
     {
 
@@ -4781,14 +4750,6 @@ namespace BelsaTra.Utils
 
     public partial class PlaylistsSynchronizer
     {
-    }
-
-    public partial class Plugin
-    {
-        public object GetPluginId()
-        {
-            return default;
-        }
     }
 
     public partial class ProfileInfo2

@@ -739,3 +739,25 @@ namespace ImproveFiles.VideoImprover.Cloud
         public bool SupportsFaceRestoration { get; set; }
     }
 }
+
+namespace BelsaTra.Utils
+{
+    /// <summary>The recording options of one plugin, shown in its options popup.</summary>
+    public partial class PluginRecordingOptions
+    {
+        public ManagedInterfaces.ILocalPlayerPluginManaged LocalPlayerPlugin { get; }
+
+        public ManagedInterfaces.IPluginManaged Plugin { get; }
+
+        public PluginRecordingOptions(ManagedInterfaces.ILocalPlayerPluginManaged localPlayerPlugin)
+        {
+            LocalPlayerPlugin = localPlayerPlugin;
+            Plugin = localPlayerPlugin;
+        }
+
+        public PluginRecordingOptions(ManagedInterfaces.IPluginManaged plugin)
+        {
+            Plugin = plugin;
+        }
+    }
+}
