@@ -761,3 +761,29 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace SearchMusic
+{
+    /// <summary>One entry of the search sources list: a plugin, a website, local software or My Music.</summary>
+    public partial class SearchPluginWrapper
+    {
+        public enum Types
+        {
+            Plugin,
+            Website,
+            LocalSoftware,
+            MyMusic,
+        }
+
+        /// <summary>The My Music entry, which stays first in the list.</summary>
+        public static SearchPluginWrapper MyMusicInstance { get; } = new SearchPluginWrapper { Name = "MyMusic" };
+
+        public static System.Windows.Input.ICommand ConnectDisconnectLocalPluginCommand { get; set; }
+
+        public string Name { get; set; }
+
+        public ManagedInterfaces.ILocalPlayerPluginManaged LocalPlayerPluginManaged { get; set; }
+
+        public ManagedInterfaces.IPluginManaged PluginManaged { get; set; }
+    }
+}

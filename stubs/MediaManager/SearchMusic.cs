@@ -380,10 +380,6 @@ namespace SearchMusic
         public string Name { get; set; }
     }
 
-    public enum SearchPluginWrapper
-    {
-    }
-
     public partial class SearchResultData
     {
 
