@@ -3,35 +3,33 @@ using System;
 namespace CytaRo.Converters
 {
     /// <summary>
-    /// Byte counts as display text with a binary size suffix, for example 1536 gives "1.5 KB".
+    /// Shows a number of bytes in the largest unit that keeps it at 1 or more: 0 bytes, 512 bytes,
+    /// 1.5 KB, 2.0 GB.
     /// </summary>
-    public static class Int64ToDisplaySizeStringConverter
+    public class Int64ToDisplaySizeStringConverter : OneWayConverter<long>
     {
-        private static readonly string[] SizeSuffixes = { "bytes", "KB", "MB", "GB", "TB", "PB", "EB" };
+        private static readonly string[] suffixes = { "bytes", "KB", "MB", "GB", "TB", "PB", "EB" };
 
-        /// <summary>
-        /// The size in the largest unit that keeps the number below 1000 after rounding to
-        /// decimalPlaces; negative sizes get a leading minus.
-        /// </summary>
+        public int DecimalPlaces { get; set; } = 1;
+
+        protected override object Convert(long bytes, object parameter) => SizeSuffix(bytes, DecimalPlaces);
+
         public static string SizeSuffix(long value, int decimalPlaces = 1)
         {
             if (value < 0)
-            {
                 return "-" + SizeSuffix(-value, decimalPlaces);
-            }
-            if (value == 0)
-            {
-                return string.Format("{0:n" + decimalPlaces + "} {1}", 0m, SizeSuffixes[0]);
-            }
+            if (value < 1024)
+                return $"{value} {suffixes[0]}";
 
-            int magnitude = (int)Math.Log(value, 1024);
-            decimal adjustedSize = (decimal)value / (1L << (magnitude * 10));
-            if (Math.Round(adjustedSize, decimalPlaces) >= 1000 && magnitude < SizeSuffixes.Length - 1)
+            int mag = (int)Math.Log(value, 1024);
+            decimal adjusted = (decimal)value / (1L << (mag * 10));
+            // A value that rounds up to 1024 of one unit is shown as 1 of the next.
+            if (Math.Round(adjusted, decimalPlaces) >= 1024 && mag < suffixes.Length - 1)
             {
-                magnitude += 1;
-                adjustedSize /= 1024;
+                mag++;
+                adjusted /= 1024;
             }
-            return string.Format("{0:n" + decimalPlaces + "} {1}", adjustedSize, SizeSuffixes[magnitude]);
+            return string.Format("{0:N" + decimalPlaces + "} {1}", adjusted, suffixes[mag]);
         }
     }
 }
