@@ -2726,20 +2726,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class PluginRecordingOptions
-    {
-
-        public BelsaTra.Utils.LocalPlayerPlugin LocalPlayerPlugin { get; set; }
-        public BelsaTra.Utils.Plugin Plugin { get; set; }
-
-        public PluginRecordingOptions(object localPlayerPluginManaged)
-        {
-        }
-
-        public PluginRecordingOptions()
-        {
-        }
-    }
 
 
     public partial class PrimaryTags
@@ -4454,23 +4440,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class LocalPlayerPlugin
-    {
-
-        public bool IsConnected { get; set; }
-
-        public bool IsAutoload { get; set; }
-        public object GetName()
-        {
-            return default;
-        }
-
-        public object GetPluginId()
-        {
-            return default;
-        }
-    }
-
     public partial class LogicalAncestorByType
     {
 
@@ -4521,14 +4490,6 @@ namespace BelsaTra.Utils
 
     public partial class PlaylistsSynchronizer
     {
-    }
-
-    public partial class Plugin
-    {
-        public object GetPluginId()
-        {
-            return default;
-        }
     }
 
     public partial class ProfileInfo2

@@ -142,7 +142,7 @@ namespace ImproveFiles.AI
             return default;
         }
 
-        public object Name { get; set; }
+        public string Name { get; set; }
     }
 
     /// <summary>The estimated processing time of one plugin.</summary>

@@ -668,3 +668,61 @@ namespace ImproveFiles.AudioEffects.EffectModel
     {
     }
 }
+
+namespace ImproveFiles.VideoImprover.Cloud
+{
+    public partial class CloudPlugin
+    {
+        public string Name { get; set; }
+
+        public bool SupportsFaceRestoration { get; set; }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>The recording options of one plugin, shown in its options popup.</summary>
+    public partial class PluginRecordingOptions
+    {
+        public ManagedInterfaces.ILocalPlayerPluginManaged LocalPlayerPlugin { get; }
+
+        public ManagedInterfaces.IPluginManaged Plugin { get; }
+
+        public PluginRecordingOptions(ManagedInterfaces.ILocalPlayerPluginManaged localPlayerPlugin)
+        {
+            LocalPlayerPlugin = localPlayerPlugin;
+            Plugin = localPlayerPlugin;
+        }
+
+        public PluginRecordingOptions(ManagedInterfaces.IPluginManaged plugin)
+        {
+            Plugin = plugin;
+        }
+    }
+}
+
+namespace SearchMusic
+{
+    /// <summary>One entry of the search sources list: a plugin, a website, local software or My Music.</summary>
+    public partial class SearchPluginWrapper
+    {
+        public enum Types
+        {
+            Plugin,
+            Website,
+            LocalSoftware,
+            MyMusic,
+        }
+
+        /// <summary>The My Music entry, which stays first in the list.</summary>
+        public static SearchPluginWrapper MyMusicInstance { get; } = new SearchPluginWrapper { Name = "MyMusic" };
+
+        public static System.Windows.Input.ICommand ConnectDisconnectLocalPluginCommand { get; set; }
+
+        public string Name { get; set; }
+
+        public ManagedInterfaces.ILocalPlayerPluginManaged LocalPlayerPluginManaged { get; set; }
+
+        public ManagedInterfaces.IPluginManaged PluginManaged { get; set; }
+    }
+}
