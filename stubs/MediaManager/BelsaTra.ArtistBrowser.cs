@@ -163,7 +163,7 @@ namespace BelsaTra.ArtistBrowser
     public partial class SearchProposalItem
     {
 
-        public object getDisplayText()
+        public string getDisplayText()
         {
             return default;
         }

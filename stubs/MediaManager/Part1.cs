@@ -431,7 +431,7 @@ namespace SearchMusic
     }
 
     /// <summary>One search result: a playable track.</summary>
-    public partial class SearchResultData : GlobalPlayer.PlayableItem
+    public partial class SearchResultData : SearchMusicItemBase
     {
     }
 }

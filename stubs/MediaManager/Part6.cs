@@ -664,3 +664,30 @@ namespace BelsaTra.Utils
         }
     }
 }
+
+namespace SearchMusic
+{
+    /// <summary>A track, album or group shown in the search results.</summary>
+    public partial class SearchMusicItemBase : GlobalPlayer.PlayableItem
+    {
+        public static readonly System.Collections.Generic.IEqualityComparer<SearchMusicItemBase> ReferenceComparer = new ReferenceEqualityComparer();
+
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
+
+        public object ListItemData { get; set; }
+
+        private sealed class ReferenceEqualityComparer : System.Collections.Generic.IEqualityComparer<SearchMusicItemBase>
+        {
+            public bool Equals(SearchMusicItemBase x, SearchMusicItemBase y) => ReferenceEquals(x, y);
+
+            public int GetHashCode(SearchMusicItemBase obj) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj);
+        }
+    }
+
+    public partial class SearchMusicDataModel
+    {
+        public object LastSelectedTopArtistUid { get; set; }
+    }
+}

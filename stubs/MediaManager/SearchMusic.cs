@@ -311,7 +311,7 @@ namespace SearchMusic
 
         public bool IsSearchTabSelected { get; set; }
 
-        public SearchMusic.MainItemSelectionInfo MainItemSelection { get; set; }
+        public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; }
 
         public SearchMusic.FilterInfo Filter { get; set; }
 
@@ -344,13 +344,6 @@ namespace SearchMusic
         public bool WasExpanded { get; set; }
     }
 
-    public enum SearchMusicItemBase
-    {
-        Title,
-        Artist,
-        ReferenceComparer,
-        ListItemData,
-    }
 
     public partial class SearchPluginInfo
     {
@@ -533,13 +526,6 @@ namespace SearchMusic
     }
 
 
-    public partial class MainItemSelectionInfo
-    {
-        public string getDisplayText()
-        {
-            return default;
-        }
-    }
 
     public partial class NameInfo3
     {

@@ -120,7 +120,7 @@ namespace Wishlist
         {
         }
 
-        public Wishlist.DataModelInfo DataModel { get; set; }
+        public SearchMusic.SearchMusicDataModel DataModel { get; set; }
         public void selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem arg1, bool arg2)
         {
         }
@@ -218,12 +218,6 @@ namespace Wishlist
         }
     }
 
-    public partial class DataModelInfo
-    {
-
-        public object LastSelectedTopArtistUid { get; set; }
-        public SearchMusic.SearchTabType SelectedTab { get; set; }
-    }
 
     public partial class GetTormeraInterfaces
     {
