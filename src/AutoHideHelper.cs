@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media.Animation;
-using Microsoft.Xaml.Behaviors;
 using BelsaTra.Utils;
 
 namespace CytaRo

@@ -1,4 +1,3 @@
-using TormeraComponents.SubtitleSearchVm;
 using TormeraComponents.Utils;
 using BelsaTra.Utils;
 using System;

@@ -30,5 +30,10 @@ namespace BelsaTra.RSControls
         {
             return ItemType.Tile;
         }
+
+        protected virtual bool allowNavigateToItem(object obj)
+        {
+            return true;
+        }
     }
 }

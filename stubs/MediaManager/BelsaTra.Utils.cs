@@ -160,31 +160,6 @@ namespace BelsaTra.Utils
         MM_GROUP_ARTIST_MODE_COVER_LARGE,
     }
 
-    public partial class AssociatedObject
-    {
-
-        public int ActualHeight { get; set; }
-
-        public int ActualWidth { get; set; }
-
-        public static object Clip { get; set; }
-
-        public static event System.EventHandler<System.Windows.SizeChangedEventArgs> SizeChanged;
-
-        public static bool IsVisible { get; set; }
-
-        public static void ClearValue(System.Windows.DependencyProperty isMouseOverParentAreaProperty)
-        {
-        }
-
-        public static event System.EventHandler<System.Windows.DependencyPropertyChangedEventArgs> IsVisibleChanged;
-
-        public static event System.EventHandler<System.Windows.Input.MouseButtonEventArgs> MouseDoubleClick;
-
-        public static event System.EventHandler<System.Windows.Input.MouseButtonEventArgs> PreviewMouseLeftButtonUp;
-        public static event System.EventHandler<System.Windows.Input.MouseButtonEventArgs> PreviewMouseLeftButtonDown;
-    }
-
     public partial class AttributeSettings
     {
         public enum AttributeType
@@ -634,8 +609,12 @@ namespace BelsaTra.Utils
 
     public static partial class DictionaryExtensions
     {
-        public static void TryAdd(this System.Collections.Generic.Dictionary<string, string> source, object pluginName, object associatedSourceKey)
+        public static bool TryAdd<TKey, TValue>(this System.Collections.Generic.Dictionary<TKey, TValue> source, TKey key, TValue value)
         {
+            if (source.ContainsKey(key))
+                return false;
+            source.Add(key, value);
+            return true;
         }
     }
 
@@ -858,9 +837,10 @@ namespace BelsaTra.Utils
 
     public static partial class ExceptionExtensions
     {
-        public static object GetExceptionMessage(this System.Exception source, bool arg1)
+        /// <summary>The exception's message, or with details its full text (inner exceptions and stack).</summary>
+        public static string GetExceptionMessage(this System.Exception source, bool withDetails)
         {
-            return default;
+            return withDetails ? source.ToString() : source.Message;
         }
     }
 
@@ -960,20 +940,9 @@ namespace BelsaTra.Utils
         public System.Windows.Forms.FormStartPosition StartPosition { get; set; }
     }
 
-    public partial class Features
-    {
-
-        public static void normalizeFile(string file)
-        {
-        }
-        public static void crashTormera_CPP()
-        {
-        }
-    }
-
     public partial class Feedback
     {
-        public static BelsaTra.Utils.Feedback Instance { get; set; }
+        public static BelsaTra.Utils.Feedback Instance { get; set; } = new BelsaTra.Utils.Feedback();
 
         public void TriggerUserTriggeredFeedback()
         {
@@ -1166,9 +1135,9 @@ namespace BelsaTra.Utils
 
 
 
-        public static System.Windows.Rect GetMyWorkArea(BelsaTra.RSControls.WPFWindow arg1)
+        public static System.Windows.Rect GetMyWorkArea(System.Windows.Window window)
         {
-            return default;
+            return System.Windows.SystemParameters.WorkArea;
         }
 
         public static void PopWindowToFront(System.Windows.Window mainWindow)
@@ -1285,9 +1254,11 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static string GetLogFolder(string arg1)
+        /// <summary>The product's log folder (under the temp folder here), or its named subfolder.</summary>
+        public static string GetLogFolder(string subFolder = null)
         {
-            return default;
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Logs");
+            return subFolder == null ? folder : System.IO.Path.Combine(folder, subFolder);
         }
         public static BelsaTra.Utils.TormeraForeverGeneration TormeraForeverGeneration { get; set; }
 
@@ -1313,7 +1284,10 @@ namespace BelsaTra.Utils
 
         public GroupTab(BelsaTra.Utils.TabButtonGroupType ownerGroupType)
         {
+            GroupType = ownerGroupType;
         }
+
+        public bool IsGroupHeaderVisible { get; set; }
 
         public GroupTab()
         {
@@ -1339,7 +1313,7 @@ namespace BelsaTra.Utils
 
     public partial class GuiUsageStats
     {
-        public static BelsaTra.Utils.GuiUsageStats Instance { get; set; }
+        public static BelsaTra.Utils.GuiUsageStats Instance { get; set; } = new BelsaTra.Utils.GuiUsageStats();
 
         public void applyUsageStatsToButtons(TormeraComponents.MainWndBase arg1)
         {
@@ -1460,11 +1434,6 @@ namespace BelsaTra.Utils
                 index++;
             }
             return -1;
-        }
-
-        public static BelsaTra.Utils.NotNull NotNull(this System.Collections.Generic.IEnumerable<string> source)
-        {
-            return default;
         }
     }
 
@@ -1687,9 +1656,10 @@ namespace BelsaTra.Utils
     {
         public static BelsaTra.Utils.ImageCache Instance { get; set; }
 
-        public System.Threading.Tasks.Task GetImagePathAsync(string iconUrl)
+        /// <summary>The local copy of an image; the stand-in downloads nothing, so there is none.</summary>
+        public System.Threading.Tasks.Task<string> GetImagePathAsync(string iconUrl)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult<string>(null);
         }
 
         public System.Threading.Tasks.Task<System.Windows.Media.ImageSource> GetLocalOrServerImageAsync(string path)
@@ -1700,10 +1670,6 @@ namespace BelsaTra.Utils
         public void RequestImage(object imageUriString, System.Action<System.Windows.Media.Imaging.BitmapImage> arg2)
         {
         }
-    }
-
-    public partial class ImageRounded
-    {
     }
 
     public partial class ImageUtils
@@ -1843,10 +1809,11 @@ namespace BelsaTra.Utils
 
     public partial class LanguageItem
     {
-        public BelsaTra.Utils.Language Language { get; set; }
+        public System.Globalization.CultureInfo Language { get; set; }
 
-        public LanguageItem(object c)
+        public LanguageItem(System.Globalization.CultureInfo c)
         {
+            Language = c;
         }
 
         public LanguageItem()
@@ -1917,12 +1884,7 @@ namespace BelsaTra.Utils
     }
 
     public static partial class ListExtensions
-    {
-        public static BelsaTra.Utils.NotNull NotNull(this System.Collections.Generic.List<string> source)
-        {
-            return default;
-        }
-    }
+    {    }
 
     public static partial class ListViewExtensions
     {
@@ -1998,9 +1960,11 @@ namespace BelsaTra.Utils
         public static BelsaTra.Utils.KernelLog kernelLog { get; set; }
 
         public static BelsaTra.Utils.QaRadioLog qaRadioLog { get; set; }
+        private static readonly BelsaTra.Utils.Logger instance = new BelsaTra.Utils.Logger();
+
         public static BelsaTra.Utils.Logger Instance()
         {
-            return default;
+            return instance;
         }
 
         public void DialogAPILog(object ll_NORMAL, string arg2)
@@ -2468,9 +2432,10 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static System.Collections.Generic.IEnumerable<ManagedInterfaces.SkinFrameStrings> getAvailableSkinList(this object source)
+        /// <summary>The skins the product can show; the skin files are absent, so there are none.</summary>
+        public static System.Collections.Generic.List<ManagedInterfaces.SkinFrameStrings> getAvailableSkinList(this object source)
         {
-            return default;
+            return new System.Collections.Generic.List<ManagedInterfaces.SkinFrameStrings>();
         }
 
         public static bool IsAllowingDisturbingCO(this object source)
@@ -3124,21 +3089,6 @@ namespace BelsaTra.Utils
         public object CurrentRecordingTimerJob { get; set; }
     }
 
-    public partial class RadioAndWishesFilterDataModel
-    {
-
-
-        public bool IsCalledFromOptions { get; set; }
-
-        public RadioAndWishesFilterDataModel(TormeraComponents.AutoRipContext.IAutoRipConfig autoRipConfig, bool arg2)
-        {
-        }
-        public RadioAndWishesFilterDataModel()
-        {
-        }
-
-    }
-
     public enum RadioHistoryItemActionTypes
     {
         ShowAllLink,
@@ -3328,14 +3278,9 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class RenameItemDlg
+    public partial class RenameItemDlg : System.Windows.Window
     {
-
-        public object Text { get; set; }
-        public bool ShowDialog()
-        {
-            return default;
-        }
+        public string Text { get; set; }
     }
 
     public partial class RichListMoreButtonPropertiesSelector
@@ -3420,8 +3365,9 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class SaveVideosSessionWindow
+    public partial class SaveVideosSessionWindow : System.Windows.Window
     {
+        public bool IsPickVideoSession { get; set; }
     }
 
     public partial class ScopedTraceNETSafe
@@ -3559,7 +3505,7 @@ namespace BelsaTra.Utils
 
     public partial class StartupTaskManager
     {
-        public static BelsaTra.Utils.StartupTaskManager Instance { get; set; }
+        public static BelsaTra.Utils.StartupTaskManager Instance { get; set; } = new BelsaTra.Utils.StartupTaskManager();
 
         public object GetCompletionTask(string tabName)
         {
@@ -3646,6 +3592,7 @@ namespace BelsaTra.Utils
 
         public TabData(ManagedInterfaces.TormeraTabs tabButtonType)
         {
+            TormeraTabType = tabButtonType;
         }
 
         public TabData()
@@ -3667,7 +3614,7 @@ namespace BelsaTra.Utils
         public bool IsGroupHeader { get; set; }
 
         public ManagedInterfaces.TormeraTabs TormeraTabType { get; set; }
-        public BelsaTra.Utils.Group Group { get; set; }
+        public BelsaTra.Utils.GroupTab Group { get; set; }
     }
 
     public partial class TabMae
@@ -3760,7 +3707,7 @@ namespace BelsaTra.Utils
     {
 
         public TormeraComponents.FileEditor.TimeInterval ShortRangeInterval { get; set; }
-        public BelsaTra.Utils.CurrentInterval CurrentInterval { get; set; }
+        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; }
 
         public void Offset(object arg1)
         {
@@ -3794,7 +3741,7 @@ namespace BelsaTra.Utils
 
     public partial class TranslatableStrings
     {
-        public static BelsaTra.Utils.TranslatableStrings Instance { get; set; }
+        public static BelsaTra.Utils.TranslatableStrings Instance { get; set; } = new BelsaTra.Utils.TranslatableStrings();
 
         public string getFormattedAmountLimit(int megabytes, bool isMegabytes)
         {
@@ -3931,9 +3878,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class UserAccountDetails
+    public partial class UserAccountDetails : TormeraComponents.TormeraServerAPI.UserAPI.UserDevices
     {
-        public System.Collections.Generic.List<UserDevice> devices { get; set; }
     }
 
     public partial class UserConfirmationDialogs
@@ -4322,15 +4268,15 @@ namespace BelsaTra.Utils
         public static BelsaTra.Utils.HookType HookType { get; set; }
     }
 
-    public enum Win32Messages
+    public static partial class Win32Messages
     {
-        WM_POWERBROADCAST,
-        WM_QUIT,
-        WM_CLOSE,
-        WM_ENDSESSION,
-        WM_QUERYENDSESSION,
-        WM_DISPLAYCHANGE,
-        WM_GETMINMAXINFO,
+        public const int WM_POWERBROADCAST = 0x0218;
+        public const int WM_QUIT = 0x0012;
+        public const int WM_CLOSE = 0x0010;
+        public const int WM_ENDSESSION = 0x0016;
+        public const int WM_QUERYENDSESSION = 0x0011;
+        public const int WM_DISPLAYCHANGE = 0x007E;
+        public const int WM_GETMINMAXINFO = 0x0024;
     }
 
     public partial class WindowHelper
@@ -4642,11 +4588,6 @@ namespace BelsaTra.Utils
     public partial class Cropper
     {
         public bool IsCropping { get; set; }
-    }
-
-    public partial class CurrentInterval
-    {
-        public double Start { get; set; }
     }
 
     public partial class DefaultCollectionWrapper

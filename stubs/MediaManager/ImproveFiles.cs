@@ -184,7 +184,7 @@ namespace ImproveFiles
         public ImproveFiles.ImprovementJobCollection Children { get; set; }
         public ImproveFiles.TargetInfo Target { get; set; }
 
-        public System.TimeSpan FileDuration { get; set; }
+        public System.TimeSpan? FileDuration { get; set; }
 
         public string Title { get; set; }
     }
@@ -385,12 +385,12 @@ namespace ImproveFiles
         }
     }
 
-    public partial class ProgressInfo
+    public partial class ProgressInfo : TormeraBase.Progress.ProgressCollection
     {
 
-        public ImproveFiles.StateSource StateSource { get; set; }
+        public new ImproveFiles.StateSource StateSource { get; set; }
 
-        public bool IsPaused { get; set; }
+        public new bool IsPaused { get; set; }
 
         public bool IsRunning { get; set; }
 

@@ -86,7 +86,7 @@ namespace ManagedConfig
     {
 
         public static ManagedConfig.UserPreferredPhoneForAdsProperty UserPreferredPhoneForAdsProperty { get; set; }
-        public static ManagedConfig.CommonConfig Instance { get; set; }
+        public static ManagedConfig.CommonConfig Instance { get; set; } = new ManagedConfig.CommonConfig();
 
         public bool ShowAdultContent { get; set; }
 
@@ -130,13 +130,13 @@ namespace ManagedConfig
 
         public bool AppFullScreen { get; set; }
 
-        public sbyte ItemDisplayOnlyRectHeight { get; set; }
+        public int ItemDisplayOnlyRectHeight { get; set; }
 
-        public sbyte ItemDisplayOnlyRectWidth { get; set; }
+        public int ItemDisplayOnlyRectWidth { get; set; }
 
-        public sbyte ItemDisplayOnlyRectTop { get; set; }
+        public int ItemDisplayOnlyRectTop { get; set; }
 
-        public sbyte ItemDisplayOnlyRectLeft { get; set; }
+        public int ItemDisplayOnlyRectLeft { get; set; }
 
         public int MiniplayerWidth { get; set; }
 
@@ -158,12 +158,12 @@ namespace ManagedConfig
 
         public string CurrentSkinName { get; set; }
 
-        public object TormeraHome { get; set; }
+        public string TormeraHome { get; set; }
     }
 
     public partial class ConfigUpdate
     {
-        public static ManagedConfig.ConfigUpdate Instance { get; set; }
+        public static ManagedConfig.ConfigUpdate Instance { get; set; } = new ManagedConfig.ConfigUpdate();
 
         public string uuid { get; set; }
 
@@ -264,7 +264,7 @@ namespace ManagedConfig
 
     public partial class PostProcessingConfig
     {
-        public static ManagedConfig.PostProcessingConfig Instance { get; set; }
+        public static ManagedConfig.PostProcessingConfig Instance { get; set; } = new ManagedConfig.PostProcessingConfig();
 
         public int MaxDownloadLimit { get; set; }
 
@@ -348,7 +348,7 @@ namespace ManagedConfig
 
     public partial class VisibleTabsConfig
     {
-        public static ManagedConfig.VisibleTabsConfig Instance { get; set; }
+        public static ManagedConfig.VisibleTabsConfig Instance { get; set; } = new ManagedConfig.VisibleTabsConfig();
 
         public bool GetTabHidden(string arg1)
         {
@@ -368,7 +368,7 @@ namespace ManagedConfig
     {
         public static ManagedConfig.NewHomeConfig Instance { get; set; }
 
-        public object SectionsInOrder { get; set; }
+        public string SectionsInOrder { get; set; }
     }
 
 }

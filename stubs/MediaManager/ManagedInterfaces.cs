@@ -74,7 +74,7 @@ namespace ManagedInterfaces
             item = default;
         }
 
-        public static void executeNavigateToTabItemCommand(ManagedInterfaces.TormeraTabViews tab, object globalItem, System.Windows.UIElement target)
+        public static void executeNavigateToTabItemCommand(ManagedInterfaces.TormeraTabViews tab, object globalItem, System.Windows.IInputElement target)
         {
         }
         public static void executePlayCommand(object globalItem, System.Windows.UIElement target)
@@ -171,17 +171,23 @@ namespace ManagedInterfaces
     public partial class DeviceSettings
     {
 
-        public object Name { get; set; }
+        public string Id { get; set; }
+
+        public string Uuid { get; set; }
+
+        public string Name { get; set; }
 
         public void Save()
         {
         }
 
-        public static ManagedInterfaces.DeviceSettings Load(string deviceId, System.Func<object> arg2)
+        /// <summary>A device's stored settings; nothing is stored here, so they are created anew.</summary>
+        public static ManagedInterfaces.DeviceSettings Load(string deviceId, System.Func<ManagedInterfaces.DeviceSettings> create)
         {
-            return default;
+            return create();
         }
-        public System.Collections.Generic.IEnumerable<object> RootFolders { get; set; }
+
+        public System.Collections.Generic.List<MediaManager.MediaRootFolderSettings> RootFolders { get; set; }
     }
 
     public partial class DialogMessage
@@ -388,9 +394,6 @@ namespace ManagedInterfaces
             return source as string[] ?? System.Linq.Enumerable.ToArray(source);
         }
 
-        public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
-        {
-        }
     }
 
     public partial interface IInternalBrowserHolder
@@ -398,22 +401,22 @@ namespace ManagedInterfaces
         void NavigateToUrl(string url);
     }
 
-    public partial interface ILocalPlayerPluginManaged
+    public partial interface ILocalPlayerPluginManaged : IPluginManaged
     {
 
         void DisconnectSync();
 
-        object PluginName { get; set; }
+        new string PluginName { get; set; }
 
         bool IsSelectedForSearch { get; set; }
 
         System.Collections.Generic.List<Capture.RecordingSpeed> GetRecordingSpeeds();
 
-        ManagedInterfaces.RecordingQualityProfileInfo RecordingQualityProfile { get; set; }
+        Capture.RecordingQualityProfile RecordingQualityProfile { get; set; }
 
         bool IsRecommendedSpeedSelected { get; set; }
 
-        ManagedInterfaces.RecordingSpeedInfo RecordingSpeed { get; set; }
+        Capture.RecordingSpeed RecordingSpeed { get; set; }
 
         string AssociatedSourceKey { get; set; }
 
@@ -424,6 +427,8 @@ namespace ManagedInterfaces
         void Disconnect();
 
         void Connect();
+
+        void Connect(EnumPluginConnectMode connectMode);
 
         ManagedInterfaces.EnumPluginState GetCurrentState();
 
@@ -472,7 +477,7 @@ namespace ManagedInterfaces
 
         string GetName();
 
-        object PluginName { get; set; }
+        string PluginName { get; set; }
 
         void SetRecordingModeActionsListener(object recordinFunctionalityActionsListener);
 
@@ -570,7 +575,7 @@ namespace ManagedInterfaces
 
     public partial class PropertyChangedHelper
     {
-        public static void IfPropertyChanged(System.ComponentModel.INotifyPropertyChanged arg1, System.Func<object> arg2, string arg3)
+        public static void IfPropertyChanged(object source, System.Action action, string propertyName)
         {
         }
 
@@ -582,11 +587,13 @@ namespace ManagedInterfaces
     public partial class RSConfigWrapper
     {
 
+        private readonly ManagedInterfaces.GetCommonConfig commonConfig = new ManagedInterfaces.GetCommonConfig();
+
         public ManagedInterfaces.GetCommonConfig getCommonConfig()
         {
-            return default;
+            return commonConfig;
         }
-        public static ManagedInterfaces.RSConfigWrapper Instance { get; set; }
+        public static ManagedInterfaces.RSConfigWrapper Instance { get; set; } = new ManagedInterfaces.RSConfigWrapper();
 
         public ManagedInterfaces.ICaptureVideoConfig getCaptureVideoConfig()
         {
@@ -616,10 +623,6 @@ namespace ManagedInterfaces
         public bool IsMovie { get; set; }
     }
 
-    public partial class SelectableCollection<T>
-    {
-        public static object Selected { get; set; }
-    }
 
     public partial class SourceKeyType
     {
@@ -829,26 +832,15 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class BroadcastNavigateCommand
+    public partial class BroadcastNavigateCommand : System.Windows.Input.RoutedCommand
     {
         public void Execute(Dashboard.GlobalCaptureItem captureItem, System.Windows.IInputElement target)
         {
         }
     }
 
-    public partial class ContentRetrievingModes
+    public partial class ContentRetrievingModes : System.Collections.Generic.List<Capture.ContentRetrievingMode>
     {
-
-        public ManagedInterfaces.FirstOrDefaultInfo4 FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-        public int Count { get; set; }
-
-        public object FindIndex(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class CurrentTab
@@ -887,24 +879,6 @@ namespace ManagedInterfaces
     {
     }
 
-    public partial class RecordingQualityProfileInfo
-    {
-
-        public object BitRate { get; set; }
-
-        public object BitsPerSample { get; set; }
-        public object SampleRate { get; set; }
-    }
-
-    public partial class RecordingSpeedInfo
-    {
-
-        public string Id { get; set; }
-        public int Speed { get; set; }
-
-        public bool IsDefault { get; set; }
-    }
-
     public partial class RecordingSpeeds
     {
     }
@@ -918,11 +892,6 @@ namespace ManagedInterfaces
         public object Tags { get; set; }
     }
 
-
-    public partial class FirstOrDefaultInfo4
-    {
-        public string Id { get; set; }
-    }
 
     public partial class GetCaptureAudioConfig
     {

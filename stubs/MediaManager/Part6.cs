@@ -63,7 +63,10 @@ namespace BelsaTra.Utils
 
         public eRestrictType RestrictType { get; set; }
     }
+}
 
+namespace TormeraComponents.AutoRipContext
+{
     public partial class RadioAndWishesFilterDataModel
     {
         public enum ValidationResult
@@ -452,15 +455,6 @@ namespace TormeraComponents.Utils
     }
 }
 
-namespace TormeraCapture
-{
-    public partial class LogHelper
-    {
-        public static void Error(string message, System.Exception exception)
-        {
-        }
-    }
-}
 
 namespace ManagedConfig
 {
@@ -536,6 +530,16 @@ namespace Capture
     }
 }
 
+namespace TormeraComponents.Utils
+{
+    public partial class LogHelper
+    {
+        public static void Error(string message, System.Exception exception)
+        {
+        }
+    }
+}
+
 namespace BelsaTra.RSControls.CommandMenuFramework
 {
     /// <summary>Passes when all related items are alike (Equals) and the first one passes on its own.</summary>
@@ -555,14 +559,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
             return list.Count > 0 && System.Linq.Enumerable.All(list, i => Equals(list[0], i))
                 && GetItem(list[0]) is T first && PassSingleItem(first);
         }
-    }
-}
-
-namespace BelsaTra.RSControls
-{
-    public partial class VirtualWrapPanelWithTilesAndLines
-    {
-        protected virtual bool allowNavigateToItem(object item) => true;
     }
 }
 
@@ -599,20 +595,7 @@ namespace BelsaTra.Utils
     {
         public const int WM_GETMINMAXINFO = 0x0024;
 
-        /// <summary>The display's scale (1 at 96 dpi); the stand-in host does not scale.</summary>
-        public static double sysDPI { get; set; } = 1;
-
         public static void WmGetMinMaxInfo_AdjustedToWorkArea(System.IntPtr hwnd, System.IntPtr lParam, int minWidth, int minHeight)
-        {
-        }
-    }
-}
-
-namespace Dialog_API
-{
-    public partial class DialogAPI
-    {
-        public void ShowUpdateDialog()
         {
         }
     }
@@ -646,11 +629,6 @@ namespace BelsaTra.Utils
         public static System.IntPtr CallNextHookEx(System.IntPtr hook, int code, System.IntPtr wParam, System.IntPtr lParam)
         {
             return System.IntPtr.Zero;
-        }
-
-        public static bool GetCursorPos(ref Win32Structures.POINT point)
-        {
-            return false;
         }
     }
 

@@ -2,6 +2,14 @@
 
 namespace TormeraComponents.DebuggingTool
 {
+    /// <summary>The kernel's native test hooks.</summary>
+    public partial class Features
+    {
+        public static void crashTormera_CPP()
+        {
+        }
+    }
+
     public partial class DebugWindowVm
     {
         public static TormeraComponents.DebuggingTool.DebugWindowVm Instance { get; set; }
@@ -15,18 +23,6 @@ namespace TormeraComponents.DebuggingTool
         public bool TestBuyNowButtonStates { get; set; }
 
         public bool SimulatingError { get; set; }
-    }
-
-    public partial class LogItem
-    {
-
-        public TormeraComponents.DebuggingTool.LogItem ScopedTraceRelatedItem { get; set; }
-        public bool IsScopedTrace { get; set; }
-
-        public object GetData(object id)
-        {
-            return default;
-        }
     }
 
     public partial class MemoryPageVm

@@ -22,7 +22,7 @@ namespace TormeraComponents
 
     public partial class AbstractProfileGenerator
     {
-        public static object GetEquivalentEncodingProfile(Capture.RecordingQualityProfile recordingQualityProfile, bool addIfAbsent)
+        public static global::ConversionSettings.Profile GetEquivalentEncodingProfile(Capture.RecordingQualityProfile recordingQualityProfile, bool addIfAbsent)
         {
             return default;
         }
@@ -468,9 +468,6 @@ namespace TormeraComponents
             return default;
         }
 
-        public static void ForEach(this System.Collections.Generic.IEnumerable<object> source, System.Action<object> arg1)
-        {
-        }
 
         public static void RemoveAt(this System.Collections.Generic.IEnumerable<TormeraComponents.VideoSourceSettings> source, int i)
         {
@@ -513,7 +510,7 @@ namespace TormeraComponents
         bool tryLoginWithFacebook(string title, BelsaTra.RSControls.WPFWindow arg2);
     }
 
-    public partial interface ITormeraLoginManager
+    public partial interface ITormeraLoginManager : TormeraComponents.ITormeraLogin
     {
         void signOut(System.Windows.Window optionsWindow);
     }
@@ -565,7 +562,7 @@ namespace TormeraComponents
 
     public partial class InternetStatus
     {
-        public static TormeraComponents.InternetStatus Instance { get; set; }
+        public static TormeraComponents.InternetStatus Instance { get; set; } = new TormeraComponents.InternetStatus();
 
         public void addInternetDependingTab(BelsaTra.Utils.TabData td)
         {
@@ -645,11 +642,11 @@ namespace TormeraComponents
 
     public partial class Json
     {
-        public static TormeraComponents.Json Instance { get; set; }
+        public static TormeraComponents.Json Instance { get; } = new TormeraComponents.Json();
 
-        public object ToObject<T1>(string eventDescription)
+        public T1 ToObject<T1>(string eventDescription)
         {
-            return default;
+            return string.IsNullOrEmpty(eventDescription) ? default : System.Text.Json.JsonSerializer.Deserialize<T1>(eventDescription);
         }
     }
 
@@ -670,9 +667,9 @@ namespace TormeraComponents
         }
 
         public bool IsInvalid { get; set; }
-        public object ProductName { get; set; }
+        public string ProductName { get; set; }
 
-        public object LicenseKey { get; set; }
+        public string LicenseKey { get; set; }
     }
 
     public partial class LicenseInfo
@@ -995,37 +992,6 @@ namespace TormeraComponents
         }
     }
 
-    public partial class PlayerControlCommands
-    {
-        public static void Resume()
-        {
-        }
-
-
-        public static void Previous()
-        {
-        }
-
-        public static void Next()
-        {
-        }
-
-        public static void Play()
-        {
-        }
-
-        public static void Stop()
-        {
-        }
-        public static void Pause()
-        {
-        }
-
-        public static void PlayCurrentDisplayItem()
-        {
-        }
-    }
-
     public partial class PodcastItemLocation
     {
         public static object eUnknown { get; set; }
@@ -1231,7 +1197,7 @@ namespace TormeraComponents
     {
 
         public string AppVersion { get; set; }
-        public static TormeraComponents.TormeraInfo Instance { get; set; }
+        public static TormeraComponents.TormeraInfo Instance { get; set; } = new TormeraComponents.TormeraInfo();
 
         public bool CaptureVideoHasOnlyYoutube { get; set; }
 
@@ -1247,7 +1213,7 @@ namespace TormeraComponents
 
         public bool AllowImportExportPlaylists { get; set; }
 
-        public object Language { get; set; }
+        public string Language { get; set; }
 
         public System.Collections.IEnumerable AvailableLanguages { get; set; }
 
@@ -1328,22 +1294,23 @@ namespace TormeraComponents
 
     public partial class TormeraLicenses
     {
-        public static TormeraComponents.TormeraLicenses Instance { get; set; }
+        public static TormeraComponents.TormeraLicenses Instance { get; set; } = new TormeraComponents.TormeraLicenses();
 
-        public TormeraComponents.GetOldLicenses getOldLicenses()
+        /// <summary>The licence server is absent: no licence was ever accepted, old or current.</summary>
+        public System.Collections.Generic.List<string> getOldLicenses()
         {
-            return default;
+            return new System.Collections.Generic.List<string>();
         }
 
-        public TormeraComponents.GetAllLicenses getAllLicenses()
+        public System.Collections.Generic.List<string> getAllLicenses()
         {
-            return default;
+            return new System.Collections.Generic.List<string>();
         }
     }
 
     public partial class TormeraLoginDataModel
     {
-        public static TormeraComponents.TormeraLoginDataModel Instance { get; set; }
+        public static TormeraComponents.TormeraLoginDataModel Instance { get; set; } = new TormeraComponents.TormeraLoginDataModel();
 
         public bool IsFbLoginTemporary { get; set; }
 
@@ -1416,21 +1383,19 @@ namespace TormeraComponents
     {
     }
 
-    public partial class TormeraRecordingQualityProfile
+    public partial class TormeraRecordingQualityProfile : Capture.RecordingQualityProfile
     {
 
         public TormeraRecordingQualityProfile(bool isLossless, int sampleRate, int bitDepth, int bitRate)
         {
+            IsLossless = isLossless;
+            SampleRate = sampleRate;
+            BitsPerSample = bitDepth;
+            BitRate = bitRate;
         }
         public TormeraRecordingQualityProfile()
         {
         }
-
-        public object BitRate { get; set; }
-
-        public object BitsPerSample { get; set; }
-
-        public object SampleRate { get; set; }
     }
 
     public partial class TormeraRegistrationType
@@ -1439,7 +1404,7 @@ namespace TormeraComponents
 
     public partial class TormeraStatus
     {
-        public static TormeraComponents.TormeraStatus Instance { get; set; }
+        public static TormeraComponents.TormeraStatus Instance { get; set; } = new TormeraComponents.TormeraStatus();
 
         public bool ShutDownInProgress { get; set; }
 
@@ -1453,7 +1418,7 @@ namespace TormeraComponents
 
     public partial class TormeraUpdateGuiData
     {
-        public static TormeraComponents.TormeraUpdateGuiData Instance { get; set; }
+        public static TormeraComponents.TormeraUpdateGuiData Instance { get; set; } = new TormeraComponents.TormeraUpdateGuiData();
 
         public void DEBUG_toggleUpdateButtonVisibility()
         {
@@ -1470,7 +1435,7 @@ namespace TormeraComponents
 
     public partial class TormeraView
     {
-        public static TormeraComponents.TormeraView Instance { get; set; }
+        public static TormeraComponents.TormeraView Instance { get; set; } = new TormeraComponents.TormeraView();
 
         public object getDefaultSkin()
         {
@@ -1529,7 +1494,7 @@ namespace TormeraComponents
         {
         }
 
-        public static void SaveVideo_Incident(object problemReport, int arg2, string vendorId, System.Collections.Generic.Dictionary<string, string> problem)
+        public static void SaveVideo_Incident(object incidentType, int metaWebId = -1, string sessionId = null, System.Collections.Generic.Dictionary<string, string> fields = null)
         {
         }
     }
@@ -1711,7 +1676,7 @@ namespace TormeraComponents
 
     public partial class preBuyNowFeatures
     {
-        public static object PUSH_TO_ALL_FEATURES { get; set; }
+        public static preBuyNowFeatures PUSH_TO_ALL_FEATURES { get; } = new preBuyNowFeatures();
 
         public static preBuyNowFeatures VIDEOEDITOR_BENEFIT_IMPROVE_FILES { get; } = new preBuyNowFeatures();
     }
@@ -1946,7 +1911,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public object GetMaxAllowedProfile(string associatedSourceKey)
+        public global::ConversionSettings.Profile GetMaxAllowedProfile(string associatedSourceKey)
         {
             return default;
         }
@@ -1983,24 +1948,8 @@ namespace TormeraComponents
         }
     }
 
-    public partial class GetAllLicenses
-    {
-        public TormeraComponents.SelectInfo6 Select(System.Func<object, TormeraComponents.LicenseGUIData> arg1)
-        {
-            return default;
-        }
-    }
-
     public partial class GetDemoCounter
     {
-    }
-
-    public partial class GetOldLicenses
-    {
-        public TormeraComponents.SelectInfo7 Select(System.Func<object, TormeraComponents.LicenseGUIData> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class InfoBoxSettings
@@ -2071,14 +2020,6 @@ namespace TormeraComponents
 
         public int ZIndex { get; set; }
         public System.Windows.UIElement VisualElement { get; set; }
-    }
-
-    public partial class SelectInfo6
-    {
-    }
-
-    public partial class SelectInfo7
-    {
     }
 
     public partial class Skip

@@ -124,7 +124,7 @@
 
         public object Uid { get; set; }
 
-        public object ColorIndex { get; set; }
+        public int ColorIndex { get; set; }
     }
 
     public partial class FileVm
@@ -138,11 +138,8 @@
 
     public partial class GUITabSelector
     {
-        public static GUITabSelector Instance { get; set; }
-
-        public void selectTab(ManagedInterfaces.TormeraTabViews musicTab)
-        {
-        }
+        /// <summary>The main window, which switches the tabs.</summary>
+        public static BelsaTra.Utils.IGUITabSelector Instance { get; set; }
     }
 
 
@@ -248,7 +245,7 @@
         {
         }
 
-        public System.Collections.Generic.IEnumerable<object> ImagePaths { get; set; }
+        public System.Collections.Generic.IEnumerable<string> ImagePaths { get; set; }
     }
 
     public partial class MediaTrack
@@ -481,7 +478,7 @@
     public partial class UserDevice
     {
 
-        public object deviceName { get; set; }
+        public string deviceName { get; set; }
 
         public bool IsThisTormera { get; set; }
 
@@ -491,6 +488,8 @@
         public string tormeraKind { get; set; }
 
         public bool IsActiveDevice { get; set; }
+
+        public bool IsWindows { get; set; }
     }
 
     public partial class VideoRecordingController
