@@ -537,6 +537,7 @@ namespace Capture
     }
 }
 
+
 namespace BelsaTra.RSControls.CommandMenuFramework
 {
     /// <summary>Passes when all related items are alike (Equals) and the first one passes on its own.</summary>
@@ -653,5 +654,13 @@ namespace BelsaTra.Utils
             return window != null && point.x >= window.Left && point.x < window.Left + window.ActualWidth
                 && point.y >= window.Top && point.y < window.Top + window.ActualHeight;
         }
+    }
+}
+
+namespace SearchMusic
+{
+    public partial class SearchMusicDataModel
+    {
+        public object LastSelectedTopArtistUid { get; set; }
     }
 }

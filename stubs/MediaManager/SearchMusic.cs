@@ -340,6 +340,7 @@ namespace SearchMusic
         public bool WasExpanded { get; set; }
     }
 
+
     public partial class SearchPluginInfo
     {
 

@@ -120,7 +120,7 @@ namespace Wishlist
         {
         }
 
-        public Wishlist.DataModelInfo DataModel { get; set; }
+        public SearchMusic.SearchMusicDataModel DataModel { get; set; }
         /// <summary>Makes the proposal the main item of the current tab; true when the selection changed.</summary>
         public bool selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem proposal, bool arg2)
         {
@@ -224,12 +224,6 @@ namespace Wishlist
         }
     }
 
-    public partial class DataModelInfo
-    {
-
-        public object LastSelectedTopArtistUid { get; set; }
-        public SearchMusic.SearchTabType SelectedTab { get; set; }
-    }
 
 
 
