@@ -12,5 +12,14 @@ namespace CytaRo
 		{
 			InitializeComponent();
 		}
+
+		/// <summary>
+		/// Lets the user choose the encoding profile that the conversions use (the status grid's
+		/// profiles button).
+		/// </summary>
+		public static void ChangeEncodingProfileDialog()
+		{
+			EncodingProfiles.ChangeEncodingProfile.SelectVideoProfile(true);
+		}
 	}
 }

@@ -44,10 +44,5 @@ namespace CytaRo
       GUITabSelector.Instance?.selectTab(TormeraTabViews.Settings);
       Options.SettingsTab.OpenSettingsTab(page, targetSection);
     }
-
-    /// <summary>
-    /// Opens the search plugins options over the given window; null while nothing registers one.
-    /// </summary>
-    public static System.Action<Window> OpenSearchPluginsOptionsDialog;
   }
 }

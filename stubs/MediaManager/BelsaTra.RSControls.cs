@@ -265,6 +265,10 @@ namespace BelsaTra.RSControls
         public static BelsaTra.RSControls.PPQCountersAndStatus Instance { get; set; } = new BelsaTra.RSControls.PPQCountersAndStatus();
 
         public bool IsPPQVisible { get; set; }
+
+        public int ProcessingCounter { get; set; }
+
+        public int FilteredCounter { get; set; }
     }
 
     public partial class PlayingItem_DataModel

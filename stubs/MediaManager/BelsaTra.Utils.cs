@@ -1511,6 +1511,8 @@ namespace BelsaTra.Utils
     public partial interface IOptionsPage
     {
         BelsaTra.Utils.EMfcOptionsPages getType();
+        bool cannotBeClosed(out string errMsg);
+        void refresh();
     }
 
     public partial interface IPluginsOperationsManager

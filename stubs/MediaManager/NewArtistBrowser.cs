@@ -2,8 +2,31 @@
 
 namespace NewArtistBrowser
 {
+    public partial class SimilarArtist
+    {
+
+        public double NormalizedWeight { get; set; }
+
+        public bool IsMainItem { get; set; }
+
+        public double NormalizedSimilarity { get; set; }
+
+        public SimilarArtist(BelsaTra.Utils.ArtistData arg1, int arg2)
+        {
+        }
+
+        public SimilarArtist()
+        {
+        }
+        public Data Data { get; set; }
+    }
+
     public partial class ArtistBrowserUserControl : System.Windows.Controls.UserControl
     {
+        public void TogglePin()
+        {
+        }
+
         public static void applySkinToAllInstances()
         {
         }

@@ -385,24 +385,6 @@
         public bool IsExpanded { get; set; }
     }
 
-    public partial class SimilarArtist
-    {
-
-        public double NormalizedWeight { get; set; }
-
-        public bool IsMainItem { get; set; }
-
-        public double NormalizedSimilarity { get; set; }
-
-        public SimilarArtist(BelsaTra.Utils.ArtistData arg1, int arg2)
-        {
-        }
-
-        public SimilarArtist()
-        {
-        }
-        public Data Data { get; set; }
-    }
 
     public partial class SubtitleFile
     {

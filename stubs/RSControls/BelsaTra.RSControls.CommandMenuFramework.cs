@@ -40,7 +40,9 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public string ItemsInfoStringFormat { get; set; }
 
-        public BelsaTra.RSControls.CommandMenuFramework.TargetInfo2 Target { get; set; }
+        public System.Windows.FrameworkElement Target { get; set; }
+
+        public bool IsTouchButtonVisible { get; set; }
 
         public void Refresh()
         {
@@ -232,11 +234,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
             set { }
         }
         public int Count { get; set; }
-    }
-
-    public partial class TargetInfo2
-    {
-        public object DataContext { get; set; }
     }
 
     public partial class ToListInfo
