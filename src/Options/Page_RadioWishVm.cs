@@ -47,7 +47,8 @@ namespace CytaRo.Options
         public ICommand ManageSourcesCommand { get; }
         private void OnManageSources()
         {
-            TabAutorip.WishlistJobSettingsDialog.showJobSettingsDialogFromOptions();
+            var tormeraInterfaces = (TormeraComponents.ITormeraInterfaces)((MainWnd)Application.Current.MainWindow).tormeraKernel.GetTormeraInterfaces();
+            WishlistJobSettingsDialog.showJobSettingsDialogFromOptions(tormeraInterfaces);
         }
 
 

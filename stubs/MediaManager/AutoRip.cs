@@ -25,6 +25,7 @@ namespace AutoRip
 
         public object ContextMenu_ItemText { get; set; }
         public bool IsSaving { get; set; }
+        public bool IsSavable { get; set; }
     }
 
     public enum eServerStatus

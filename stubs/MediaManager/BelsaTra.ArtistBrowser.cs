@@ -229,7 +229,7 @@ namespace BelsaTra.ArtistBrowser
 
     public partial class SpecialProposal_FavList
     {
-        public BelsaTra.ArtistBrowser.FavlistItem FavlistItem { get; set; }
+        public TormeraComponents.Favorites.FavoriteListItem FavlistItem { get; set; }
     }
 
     public partial class SpecialProposal_MyMusic

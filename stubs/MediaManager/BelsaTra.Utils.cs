@@ -1508,7 +1508,7 @@ namespace BelsaTra.Utils
         void RefreshNewsURLs();
     }
 
-    public partial interface IOptionsPage
+    public partial interface IOptionsPage : IUnmanagedDialogWrapper
     {
         BelsaTra.Utils.EMfcOptionsPages getType();
         bool cannotBeClosed(out string errMsg);
@@ -1710,10 +1710,6 @@ namespace BelsaTra.Utils
         Starting,
     }
 
-    public partial class ItemsChangedEventArgs : System.EventArgs
-    {
-        public System.Collections.Specialized.NotifyCollectionChangedAction Action { get; set; }
-    }
 
     /// <summary>The order of the items of a broadcast list.</summary>
     public enum ItemsOrderType
@@ -1820,7 +1816,7 @@ namespace BelsaTra.Utils
     public partial class ListBoxBehaviors
     {
 
-        public static void SetAutoscroll(BelsaTra.RSControls.WPFListBox broadcastListBox, BelsaTra.RSControls.ListBoxBehaviors.Autoscroll arg2)
+        public static void SetAutoscroll(System.Windows.DependencyObject broadcastListBox, BelsaTra.Utils.ListBoxBehaviors.Autoscroll arg2)
         {
         }
         public partial class Autoscroll
@@ -3886,97 +3882,6 @@ namespace BelsaTra.Utils
         public bool IsChecked { get; set; }
     }
 
-    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.VirtualizingPanel
-    {
-
-        protected virtual bool AllowHorizontalScrolling()
-        {
-            return default;
-        }
-
-        public void PageUp()
-        {
-        }
-
-        public void PageDown()
-        {
-        }
-
-        public System.Windows.Size _extent { get; set; }
-
-        public double GetOffsetForFirstVisibleIndex(int nextIdx)
-        {
-            return default;
-        }
-
-        public double ViewportWidth { get; set; }
-
-        public BelsaTra.Utils._offset _offset { get; set; }
-
-        public BelsaTra.Utils._viewport _viewport { get; set; }
-
-        protected virtual System.Windows.Size GetChildSize(int itemIndex, System.Windows.Size panelSize)
-        {
-            return default;
-        }
-
-        protected virtual System.Windows.Point GetChildPos(int itemIndex)
-        {
-            return default;
-        }
-
-        protected virtual void GetVisibleRange(out int firstVisibleItemIndex, out int lastVisibleItemIndex)
-        {
-            firstVisibleItemIndex = default;
-            lastVisibleItemIndex = default;
-        }
-
-        protected virtual void GetExtendedVisibleRange(out int firstVisibleItemIndex, out int lastVisibleItemIndex)
-        {
-            firstVisibleItemIndex = default;
-            lastVisibleItemIndex = default;
-        }
-
-        protected virtual System.Windows.Size CalculateExtent(System.Windows.Size availableSize, int itemCount)
-        {
-            return default;
-        }
-
-        protected virtual void computeSizeOfItems()
-        {
-        }
-
-        protected virtual void ArrangeChild(System.Windows.UIElement child, int itemIndex, System.Windows.Size finalSize)
-        {
-        }
-
-        protected virtual double getWheelScrollSize()
-        {
-            return default;
-        }
-
-        protected virtual double getVerticalScrollLineSize()
-        {
-            return default;
-        }
-
-        public double ViewportHeight { get; set; }
-
-        public virtual void MouseWheelDown()
-        {
-        }
-
-        public virtual void MouseWheelUp()
-        {
-        }
-
-        public virtual void LineDown()
-        {
-        }
-        public virtual void LineUp()
-        {
-        }
-    }
 
     public partial class WM
     {
@@ -4723,5 +4628,100 @@ namespace BelsaTra.Utils
 
         public bool IsSelected { get; set; }
         public BelsaTra.Utils.Format Format { get; set; }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.VirtualizingPanel
+    {
+
+        protected virtual bool AllowHorizontalScrolling()
+        {
+            return default;
+        }
+
+        public void PageUp()
+        {
+        }
+
+        public void PageDown()
+        {
+        }
+
+        public System.Windows.Size _extent { get; set; }
+
+        public double GetOffsetForFirstVisibleIndex(int nextIdx)
+        {
+            return default;
+        }
+
+        public double ViewportWidth { get; set; }
+
+        public BelsaTra.Utils._offset _offset { get; set; }
+
+        public BelsaTra.Utils._viewport _viewport { get; set; }
+
+        protected virtual System.Windows.Size GetChildSize(int itemIndex, System.Windows.Size panelSize)
+        {
+            return default;
+        }
+
+        protected virtual System.Windows.Point GetChildPos(int itemIndex)
+        {
+            return default;
+        }
+
+        protected virtual void GetVisibleRange(out int firstVisibleItemIndex, out int lastVisibleItemIndex)
+        {
+            firstVisibleItemIndex = default;
+            lastVisibleItemIndex = default;
+        }
+
+        protected virtual void GetExtendedVisibleRange(out int firstVisibleItemIndex, out int lastVisibleItemIndex)
+        {
+            firstVisibleItemIndex = default;
+            lastVisibleItemIndex = default;
+        }
+
+        protected virtual System.Windows.Size CalculateExtent(System.Windows.Size availableSize, int itemCount)
+        {
+            return default;
+        }
+
+        protected virtual void computeSizeOfItems()
+        {
+        }
+
+        protected virtual void ArrangeChild(System.Windows.UIElement child, int itemIndex, System.Windows.Size finalSize)
+        {
+        }
+
+        protected virtual double getWheelScrollSize()
+        {
+            return default;
+        }
+
+        protected virtual double getVerticalScrollLineSize()
+        {
+            return default;
+        }
+
+        public double ViewportHeight { get; set; }
+
+        public virtual void MouseWheelDown()
+        {
+        }
+
+        public virtual void MouseWheelUp()
+        {
+        }
+
+        public virtual void LineDown()
+        {
+        }
+        public virtual void LineUp()
+        {
+        }
     }
 }

@@ -186,6 +186,8 @@ namespace GlobalPlayer
 
     public partial class PlayList
     {
+        public bool IS_SINGLE_STATION_PLAYLIST { get; set; }
+
 
         public static GlobalPlayer.LivePlayerInstance LivePlayerInstance { get; set; }
 

@@ -144,7 +144,7 @@ namespace SearchMusic
 
 namespace TormeraComponents.AutoRipContext
 {
-    public partial class RTBusinessLogic : BelsaTra.Utils.IRadioBussinessLogic
+    public partial class RTBusinessLogic : global::AutoRipContext.RTBusinessLogic, BelsaTra.Utils.IRadioBussinessLogic
     {
         public BelsaTra.Utils.ManagedRadioBussinessLogic ManagedRadioBussinessLogic { get; set; }
     }

@@ -207,18 +207,24 @@ namespace BelsaTra.Utils
             return null;
         }
 
-        public static System.Collections.Generic.IEnumerable<T> FindVisualChildren<T>(System.Windows.DependencyObject source) where T : class
+        public static System.Collections.Generic.List<T> FindVisualChildren<T>(System.Windows.DependencyObject source) where T : class
+        {
+            var found = new System.Collections.Generic.List<T>();
+            CollectVisualChildren(source, found);
+            return found;
+        }
+
+        private static void CollectVisualChildren<T>(System.Windows.DependencyObject source, System.Collections.Generic.List<T> found) where T : class
         {
             if (source == null)
-                yield break;
+                return;
             int count = System.Windows.Media.VisualTreeHelper.GetChildrenCount(source);
             for (int i = 0; i < count; i++)
             {
                 var child = System.Windows.Media.VisualTreeHelper.GetChild(source, i);
                 if (child is T match)
-                    yield return match;
-                foreach (var inner in FindVisualChildren<T>(child))
-                    yield return inner;
+                    found.Add(match);
+                CollectVisualChildren(child, found);
             }
         }
 

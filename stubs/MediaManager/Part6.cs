@@ -238,7 +238,7 @@ namespace TormeraComponents.AutoRipContext
         Scheduled,
     }
 
-    public partial class RTDataModel
+    public partial class RTDataModel : DataModelInfo14
     {
         public string PartialStartStopBtnText { get; set; }
         public global::RTListDataContext RipDataContext { get; set; }
@@ -286,39 +286,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Primitives.IScrollInfo
-    {
-        public bool CanVerticallyScroll { get; set; }
-        public bool CanHorizontallyScroll { get; set; }
-        public double ExtentWidth { get; protected set; }
-        public double ExtentHeight { get; protected set; }
-        public double HorizontalOffset { get; protected set; }
-        public double VerticalOffset { get; protected set; }
-        public System.Windows.Controls.ScrollViewer ScrollOwner { get; set; }
-
-        public virtual void SetVerticalOffset(double offset)
-        {
-            VerticalOffset = System.Math.Max(0, offset);
-            ScrollOwner?.InvalidateScrollInfo();
-            InvalidateMeasure();
-        }
-
-        public virtual void SetHorizontalOffset(double offset)
-        {
-            HorizontalOffset = System.Math.Max(0, offset);
-            ScrollOwner?.InvalidateScrollInfo();
-            InvalidateMeasure();
-        }
-
-        public void LineLeft() => SetHorizontalOffset(HorizontalOffset - 1);
-        public void LineRight() => SetHorizontalOffset(HorizontalOffset + 1);
-        public void PageLeft() => SetHorizontalOffset(HorizontalOffset - ViewportWidth);
-        public void PageRight() => SetHorizontalOffset(HorizontalOffset + ViewportWidth);
-        public void MouseWheelLeft() => LineLeft();
-        public void MouseWheelRight() => LineRight();
-
-        public System.Windows.Rect MakeVisible(System.Windows.Media.Visual visual, System.Windows.Rect rectangle) => rectangle;
-    }
 }
 
 public partial class RTListLabelItem
@@ -662,5 +629,44 @@ namespace SearchMusic
     public partial class SearchMusicDataModel
     {
         public object LastSelectedTopArtistUid { get; set; }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class VirtualizingBasePanelWithScrollInfo : System.Windows.Controls.Primitives.IScrollInfo
+    {
+        public System.Func<bool> DontComputeItemsSizeOnItemsChanged { get; set; }
+
+        public bool CanVerticallyScroll { get; set; }
+        public bool CanHorizontallyScroll { get; set; }
+        public double ExtentWidth { get; protected set; }
+        public double ExtentHeight { get; protected set; }
+        public double HorizontalOffset { get; protected set; }
+        public double VerticalOffset { get; protected set; }
+        public System.Windows.Controls.ScrollViewer ScrollOwner { get; set; }
+
+        public virtual void SetVerticalOffset(double offset)
+        {
+            VerticalOffset = System.Math.Max(0, offset);
+            ScrollOwner?.InvalidateScrollInfo();
+            InvalidateMeasure();
+        }
+
+        public virtual void SetHorizontalOffset(double offset)
+        {
+            HorizontalOffset = System.Math.Max(0, offset);
+            ScrollOwner?.InvalidateScrollInfo();
+            InvalidateMeasure();
+        }
+
+        public void LineLeft() => SetHorizontalOffset(HorizontalOffset - 1);
+        public void LineRight() => SetHorizontalOffset(HorizontalOffset + 1);
+        public void PageLeft() => SetHorizontalOffset(HorizontalOffset - ViewportWidth);
+        public void PageRight() => SetHorizontalOffset(HorizontalOffset + ViewportWidth);
+        public void MouseWheelLeft() => LineLeft();
+        public void MouseWheelRight() => LineRight();
+
+        public System.Windows.Rect MakeVisible(System.Windows.Media.Visual visual, System.Windows.Rect rectangle) => rectangle;
     }
 }

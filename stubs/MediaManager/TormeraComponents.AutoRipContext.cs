@@ -134,12 +134,12 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
-        public System.Collections.Generic.IEnumerable<object> GetSongHistoryForStreamIdForContextMenu(object streamID)
+        public System.Collections.Generic.List<AutoRip.HistoryTrack> GetSongHistoryForStreamIdForContextMenu(object streamID)
         {
             return default;
         }
 
-        public object GetDragTarget(global::DragDropManager.DropInfo dropInfo)
+        public global::DragDropManager.DragInfo.eDropTarget GetDragTarget(global::DragDropManager.DropInfo dropInfo)
         {
             return default;
         }

@@ -280,13 +280,15 @@
 
     public partial class RTHistoryItem : System.Windows.Window
     {
-        public TrackInfo Track { get; set; }
+        public AutoRip.HistoryTrack Track { get; set; }
 
-        public object Artist { get; set; }
+        public string Artist { get; set; }
     }
 
     public partial class RTListDataContext
     {
+        public bool DonComputeItemsSize { get; set; }
+
 
 
         public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; }
