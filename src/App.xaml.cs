@@ -28,6 +28,8 @@ namespace CytaRo
 		{
 			ITormeraInterfaces tormeraInterfaces = new TormeraInterfaces();
 			Dialog_API.DialogAPI.Instance.setDialogLauncher(DialogAPILauncher.Instance);
+			// the library's task dialogs are shown by the program's own task dialog window
+			TormeraComponents.TaskDialogs.TaskDialog.Implementation = new TaskDialogs.WPFTaskDialogImpl();
 
 			MainWnd mainWnd = new MainWnd(tormeraInterfaces);
 			MainWindow = mainWnd;

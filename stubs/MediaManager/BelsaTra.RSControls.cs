@@ -546,11 +546,6 @@ namespace BelsaTra.RSControls
 
 
 
-    public partial class CommandMenuVideoMiniWindow
-    {
-        public BelsaTra.RSControls.CaptureDataModelInfo2 CaptureDataModel { get; set; }
-    }
-
     public partial class Vlc
     {
     }

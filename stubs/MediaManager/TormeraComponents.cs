@@ -961,37 +961,6 @@ namespace TormeraComponents
         }
     }
 
-    public partial class PlayerControlCommands
-    {
-        public static void Resume()
-        {
-        }
-
-
-        public static void Previous()
-        {
-        }
-
-        public static void Next()
-        {
-        }
-
-        public static void Play()
-        {
-        }
-
-        public static void Stop()
-        {
-        }
-        public static void Pause()
-        {
-        }
-
-        public static void PlayCurrentDisplayItem()
-        {
-        }
-    }
-
     public partial class PodcastItemLocation
     {
         public static object eUnknown { get; set; }
