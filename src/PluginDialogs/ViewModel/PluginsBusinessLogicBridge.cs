@@ -30,6 +30,13 @@ namespace CytaRo.PluginDialogs.ViewModel
             return (businessLogic as SearchMusicBusinessLogic)?.GetAllPluginsList();
         }
 
+        public void ResetDialogsToFirstTime()
+        {
+            // The chained assignment clears both flags on every plugin, so each plugin shows its
+            // first-use dialogs again. Does nothing when no business logic is set.
+            GetAllPluginsList()?.ForEach(p => p.UsageRestrictionsAccepted = p.AlwaysUseSelectedInfoBoxSettings = false);
+        }
+
         public List<ILocalPlayerPluginManaged> GetLocalPluginsList()
         {
             if (businessLogic != null)
