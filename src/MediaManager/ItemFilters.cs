@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using BelsaTra.Utils;
 using MediaManager.Model;
 using MediaManager.TabPlaylists;
 using MediaManager.ViewModel;

@@ -15,12 +15,12 @@ namespace MediaManager.ViewModel
         public bool FillCurrentValue { get; set; }
     }
 
-    public enum ArtistVm
+    public partial class ArtistVm
     {
-        ImagePath,
-        Name,
-        Uid,
-        MediaFiles,
+        public string ImagePath { get; set; }
+        public string Name { get; set; }
+        public string Uid { get; set; }
+        public System.Collections.Generic.List<MediaFileVm> MediaFiles { get; set; } = new System.Collections.Generic.List<MediaFileVm>();
     }
 
     public enum AudioVideoModes

@@ -195,7 +195,7 @@ namespace MediaManager
     {
         public MediaManager.MusicTagsFromInternet MusicTagsFromInternet { get; set; }
 
-        public System.Windows.Input.ICommand GetCopyToDeviceCommand(global::MediaManager.ViewModel.DeviceVm device)
+        public System.Windows.Input.ICommand GetCopyToDeviceCommand(global::MediaManager.Model.Device device)
         {
             return default;
         }

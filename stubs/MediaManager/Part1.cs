@@ -562,3 +562,47 @@ public partial class MediaFile
     /// <summary>The id of the captured item that the file was recorded from (null for other files).</summary>
     public string TormeraId { get; set; }
 }
+
+/// <summary>A media file row of the library views: a file of a device.</summary>
+public partial class MediaFileVm : FileVm
+{
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class UIDispatcher
+    {
+        /// <summary>Queues the action on the UI thread at the given priority (runs it at once when no UI runs).</summary>
+        public static void BeginInvokeIfNecessary_NoLog(System.Windows.Threading.DispatcherPriority priority, System.Action action)
+        {
+            var dispatcher = System.Windows.Application.Current?.Dispatcher;
+            if (dispatcher == null)
+                action();
+            else
+                dispatcher.BeginInvoke(priority, action);
+        }
+    }
+
+    public static partial class IEnumerableExtensions
+    {
+        /// <summary>True when the sequence has items and all of them are equal; value is that item.</summary>
+        public static bool AllSame<T>(this System.Collections.Generic.IEnumerable<T> source, out T value)
+        {
+            value = default;
+            bool first = true;
+            foreach (T item in source)
+            {
+                if (first)
+                {
+                    value = item;
+                    first = false;
+                }
+                else if (!System.Collections.Generic.EqualityComparer<T>.Default.Equals(value, item))
+                {
+                    return false;
+                }
+            }
+            return !first;
+        }
+    }
+}

@@ -432,10 +432,6 @@ namespace TormeraComponents
 
     public static partial class IEnumerableExtensions
     {
-        public static TormeraComponents.NotNullInfo NotNull(this System.Collections.Generic.IEnumerable<object> source)
-        {
-            return default;
-        }
 
 
         public static void RemoveAt(this System.Collections.Generic.IEnumerable<TormeraComponents.VideoSourceSettings> source, int i)
@@ -1760,13 +1756,6 @@ namespace TormeraComponents
         public TormeraComponents.EncodingOptions EncodingOptions { get; set; }
     }
 
-    public partial class NotNullInfo
-    {
-        public TormeraComponents.Distinct Distinct()
-        {
-            return default;
-        }
-    }
 
     public partial class OrCreateMediaFile
     {
@@ -1901,13 +1890,6 @@ namespace TormeraComponents
         public GlobalPlayer.PlayList CurrentDisplayList { get; set; }
     }
 
-    public partial class Distinct
-    {
-        public TormeraComponents.Skip Skip(int maxCount)
-        {
-            return default;
-        }
-    }
 
     public partial class EncodingOptions
     {
@@ -1991,13 +1973,6 @@ namespace TormeraComponents
         public System.Windows.UIElement VisualElement { get; set; }
     }
 
-    public partial class Skip
-    {
-        public bool Any()
-        {
-            return default;
-        }
-    }
 
     public partial class Take
     {
