@@ -441,6 +441,6 @@ namespace CytaRo.MediaManager
         internal static FileVm GetFile(object item) =>
             item is FileVm file ? file : (item is MediaTrack track ? track.MediaFile : null);
 
-        internal static IEnumerable<FileVm> GetFiles(IEnumerable<object> items) => items.Select(GetFile).NotNull();
+        internal static List<FileVm> GetFiles(IEnumerable<object> items) => items.Select(GetFile).NotNull().ToList();
     }
 }

@@ -118,10 +118,10 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum AlbumVm
+    public partial class AlbumVm
     {
-        ImagePaths,
-        Name,
+        public System.Collections.Generic.List<string> ImagePaths { get; set; } = new System.Collections.Generic.List<string>();
+        public string Name { get; set; }
     }
 
     public partial class AllChildren
@@ -1484,11 +1484,10 @@ namespace BelsaTra.Utils
         void getColumnTableCtrlSortInfo(string cfgId, out string cfgName, out bool sortAscending);
     }
 
-    public enum IMultiEditableProperty
+    public partial interface IMultiEditableProperty : System.ComponentModel.INotifyPropertyChanged
     {
-        MultiValueText,
-        PropertyChanged,
-        MultiItemValues,
+        string MultiValueText { get; }
+        System.Collections.Generic.IList<object> MultiItemValues { get; }
     }
 
     public partial interface IMultiPluginsOperations
@@ -1528,10 +1527,10 @@ namespace BelsaTra.Utils
         BelsaTra.Utils.ManagedRadioBussinessLogic ManagedRadioBussinessLogic { get; set; }
     }
 
-    public partial interface IRangeCollection
+    public partial interface IRangeCollection : System.Collections.IEnumerable
     {
 
-        void AddRange(System.Collections.Generic.List<object> genreItems);
+        void AddRange(System.Collections.Generic.IEnumerable<object> genreItems);
         void InsertRange(int itemIndex, System.Collections.Generic.List<object> items);
     }
 
@@ -2770,7 +2769,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ProgrammerError
+    public partial class ProgrammerError : System.Exception
     {
     }
 

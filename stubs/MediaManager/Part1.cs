@@ -570,6 +570,15 @@ public partial class MediaFileVm : FileVm
 
 namespace BelsaTra.Utils
 {
+    public static partial class DependencyObjectExtensions
+    {
+        /// <summary>The nearest visual parent of type T that passes the predicate (any, when it is null).</summary>
+        public static T FindAncestor<T>(this System.Windows.DependencyObject source, System.Func<T, bool> predicate) where T : class
+        {
+            return GUIUtils.FindAncestor<T>(source, predicate);
+        }
+    }
+
     public partial class UIDispatcher
     {
         /// <summary>Queues the action on the UI thread at the given priority (runs it at once when no UI runs).</summary>

@@ -142,6 +142,10 @@ namespace BelsaTra.RSControls
         public System.Windows.Style SubMenuBorderStyle { get; set; }
 
         public bool HasValidChildren { get; set; }
+
+        public bool IsCircleIcon { get; set; }
+
+        public object IconPlaceholder { get; set; }
     }
 
     public partial class SmoothScrollComboBox : System.Windows.Controls.ComboBox
