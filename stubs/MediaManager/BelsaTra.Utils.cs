@@ -1938,7 +1938,7 @@ namespace BelsaTra.Utils
     public partial class LogicalTrack
     {
 
-        public static object CreateNew(object i)
+        public static LogicalTrack CreateNew(object i)
         {
             return default;
         }

@@ -110,7 +110,9 @@ namespace MediaManager.ViewModel
 
     public partial class GenreVm
     {
-        public object Name { get; set; }
+        public string Name { get; set; }
+
+        public int FilesCount { get; set; }
     }
 
 

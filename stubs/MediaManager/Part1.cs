@@ -572,6 +572,16 @@ namespace BelsaTra.Utils
 {
     public static partial class DependencyObjectExtensions
     {
+        /// <summary>True when the element lies inside the parent's visual tree.</summary>
+        public static bool IsVisualChildOf(this System.Windows.DependencyObject element, System.Windows.DependencyObject parent)
+        {
+            for (var d = element; d != null; d = System.Windows.Media.VisualTreeHelper.GetParent(d))
+            {
+                if (d == parent) return true;
+            }
+            return false;
+        }
+
         /// <summary>The nearest visual parent of type T that passes the predicate (any, when it is null).</summary>
         public static T FindAncestor<T>(this System.Windows.DependencyObject source, System.Func<T, bool> predicate) where T : class
         {
@@ -613,5 +623,31 @@ namespace BelsaTra.Utils
             }
             return !first;
         }
+    }
+}
+
+namespace MediaManager.ItemDisplay
+{
+    /// <summary>The group row of items that have no group value.</summary>
+    public partial class NullGroupRichItem
+    {
+    }
+}
+
+namespace MediaManager.Model
+{
+    public partial class FileBase
+    {
+        public object Hash { get; set; }
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public partial class GenreItem
+    {
+        public bool IsSuperGenre { get; set; }
+
+        public string GenreDisplayImageUrl { get; set; }
     }
 }

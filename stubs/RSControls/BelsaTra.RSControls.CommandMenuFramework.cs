@@ -9,8 +9,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         {
         }
 
-        public object AlbumGroupRichItem { get; set; }
-
         public void RefreshViews()
         {
         }
@@ -20,8 +18,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         }
 
         public BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo InitialRelatedItems { get; set; }
-
-        public object NullGroupRichItem { get; set; }
 
         protected virtual void OnRelatedItemsChanged()
         {

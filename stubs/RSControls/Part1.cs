@@ -21,3 +21,15 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public string HelpSection { get; set; }
     }
 }
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public partial class CommandMenuItem
+    {
+        /// <summary>Set when the item's submenu is opened to show a bound list (e.g. devices).</summary>
+        public bool ExpectedSubmenuOpened { get; set; }
+
+        /// <summary>The property of the bound items that the submenu filters on.</summary>
+        public string BindingTarget { get; set; }
+    }
+}
