@@ -2400,7 +2400,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static object GetSetGenreTo(this object source, string genre)
+        public static System.Windows.Input.ICommand GetSetGenreTo(this object source, string genre)
         {
             return default;
         }

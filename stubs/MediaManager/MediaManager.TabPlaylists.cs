@@ -47,7 +47,7 @@ namespace MediaManager.TabPlaylists
         }
     }
 
-    public partial class UserPlaylists
+    public partial class UserPlaylists : System.Collections.Generic.List<PlaylistVm>
     {
     }
 

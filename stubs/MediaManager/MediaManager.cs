@@ -365,7 +365,7 @@ namespace MediaManager
     {
     }
 
-    public partial class CheckedFiles
+    public partial class CheckedFiles : System.Collections.Generic.List<FileVm>
     {
     }
 
@@ -397,7 +397,7 @@ namespace MediaManager
         }
     }
 
-    public partial class MediaTracks
+    public partial class MediaTracks : System.Collections.Generic.List<MediaTrack>
     {
     }
 

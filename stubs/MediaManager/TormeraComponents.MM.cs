@@ -93,12 +93,8 @@ namespace TormeraComponents.MM
         public TormeraComponents.MM.ArtistsInfo4 Artists { get; set; }
     }
 
-    public partial class GenresInfo
+    public partial class GenresInfo : System.Collections.Generic.List<MediaManager.ViewModel.GenreVm>
     {
-        public TormeraComponents.MM.OrderByDescending OrderByDescending(System.Func<object, object> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class MediaFilesInfo2
