@@ -961,7 +961,7 @@ namespace BelsaTra.Utils
 
     public partial class FileHashCache
     {
-        public static bool ContainsHash(global::MediaManager.ViewModel.DeviceVm device, object hash)
+        public static bool ContainsHash(global::MediaManager.Model.Device device, object hash)
         {
             return default;
         }

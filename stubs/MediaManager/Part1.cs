@@ -640,6 +640,11 @@ namespace MediaManager.Model
     {
         public object Hash { get; set; }
     }
+
+    public partial class UserPlaylist
+    {
+        public string Name { get; set; }
+    }
 }
 
 namespace BelsaTra.ArtistBrowser

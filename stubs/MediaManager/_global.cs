@@ -103,7 +103,7 @@
     public partial class FileVm
     {
 
-        public DeviceInfo Device { get; set; }
+        public MediaManager.ViewModel.DeviceVm Device { get; set; }
         public MediaManager.Model.FileBase Entity { get; set; }
 
         public object FileName { get; set; }

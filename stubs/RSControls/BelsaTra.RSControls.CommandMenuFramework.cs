@@ -5,7 +5,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     public partial class CommandMenu : System.Windows.Controls.Menu
     {
 
-        public void SetRelatedItems(System.Collections.Generic.List<object> arg1)
+        public void SetRelatedItems(System.Collections.Generic.IEnumerable<object> arg1)
         {
         }
 
