@@ -43,6 +43,14 @@ namespace CytaRo
             Init();
         }
 
+        /// <summary>
+        /// The form the video recording windows view model opens the window with.
+        /// </summary>
+        public RecordScreenVideoSessionWindow(IRecordScreenVideoSession recordScreenVideoSession, VideoSiteHintsSettingsManager settingsManager)
+            : this(recordScreenVideoSession)
+        {
+        }
+
         private void Init()
         {
             _sticker = _recordScreenVideoSession.Sticker;

@@ -640,7 +640,7 @@ namespace Capture
 
         bool IsFeatureEnabled { get; set; }
 
-        object VideoRecording { get; set; }
+        Capture.VideoRecordingBase VideoRecording { get; set; }
 
         void SetActivePanel(Capture.ActiveVideoPanel itemsQueue, bool force);
 
@@ -659,6 +659,12 @@ namespace Capture
         string LastSelectedSessionId { get; set; }
 
         object HasVisibleItems { get; set; }
+
+        TormeraCapture.RecordingItems RecordingItems { get; set; }
+
+        void ApplyCurrentFilters();
+
+        void UpdateItemsStatus();
     }
 
     public partial interface ICaptureVideoQueuedRecording
@@ -1639,7 +1645,7 @@ namespace Capture
 
     public partial class DataModelInfo6
     {
-        public Capture.VideoDataModelInfo VideoDataModel { get; set; }
+        public Capture.ICaptureVideoDataModel VideoDataModel { get; set; }
     }
 
     public partial class DataModelInfo7
@@ -2042,7 +2048,7 @@ namespace Capture
 
     public partial class VideoDataModelInfo
     {
-        public object VideoRecording { get; set; }
+        public Capture.VideoRecordingBase VideoRecording { get; set; }
     }
 
     public partial class VideoRecordingFeedbackInfo

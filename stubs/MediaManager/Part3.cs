@@ -665,3 +665,127 @@ namespace TormeraComponents
         }
     }
 }
+
+namespace Capture
+{
+    /// <summary>
+    /// The recording options a video session switches; each Switch stores the new state.
+    /// </summary>
+    public partial class VideoRecordingBase
+    {
+        public bool IsForceFullHDEnabled { get; set; }
+        public bool IsHighRecordingSpeedEnabled { get; set; }
+        public double HighRecordingSpeedValue { get; set; }
+        public bool IsRecordingSurroundSoundEnabled { get; set; }
+        public bool IsExpertOptionsEnabled { get; set; }
+        public bool CanUseGPUEncoding { get; set; }
+        public bool IsUsingGPUEncodingEnabled { get; set; }
+        public bool CanUseAdvancedSplitting { get; set; }
+        public bool IsAdvancedSplittingEnabled { get; set; }
+        public bool CanRecordVideoAsAudio { get; set; }
+        public bool IsRecordingVideoAsAudioEnabled { get; set; }
+        public bool CanChangeForceFullHD { get; set; }
+        public bool CanChangeRecordSurroundSound { get; set; }
+        public bool IsFrameRateEnabled { get; set; }
+        public SubtitleModes SubtitleMode { get; set; }
+        public string SubtitleLanguages { get; set; }
+
+        public bool SwitchForceFullHD(bool preselect, bool newValue) { IsForceFullHDEnabled = newValue; return true; }
+        public bool SwitchRecordSurroundSound(bool preselect, bool newValue) { IsRecordingSurroundSoundEnabled = newValue; return true; }
+        public bool SwitchRecordSubtitles(bool preselect, SubtitleModes subtitleMode, string subtitleLanguages) { SubtitleMode = subtitleMode; SubtitleLanguages = subtitleLanguages; return true; }
+        public bool SwitchAdvancedSplitting(bool preselect, bool newValue) { IsAdvancedSplittingEnabled = newValue; return true; }
+        public bool SwitchHighSpeedRecordingState(bool preselect, bool newValue) { IsHighRecordingSpeedEnabled = newValue; return true; }
+        public bool SwitchHighSpeedRecordingValue(bool preselect, double newValue) { HighRecordingSpeedValue = newValue; return true; }
+        public bool SwitchGPUEncoding(bool preselect, bool newValue) { IsUsingGPUEncodingEnabled = newValue; return true; }
+        public bool SwitchFrameRate(bool newValue) { IsFrameRateEnabled = newValue; return true; }
+        public bool SwitchRecordVideoAsAudio(bool preselect, bool newValue) { IsRecordingVideoAsAudioEnabled = newValue; return true; }
+    }
+}
+
+namespace TormeraCapture
+{
+    /// <summary>
+    /// The video data model is the capture data model's ICaptureVideoDataModel.
+    /// </summary>
+    public partial class CaptureVideoDataModelBase : Capture.ICaptureVideoDataModel
+    {
+
+        public Capture.CbUpdate CbUpdate { get; set; }
+        public System.Action giveFeedback { get; set; }
+        public string LastSelectedSiteHintName { get; set; }
+        public ManagedInterfaces.VideoSessionType LastSelectedSessionType { get; set; }
+        public Capture.SiteHints SiteHints { get; set; }
+        public Capture.FilteredItemsInfo FilteredItems { get; set; }
+        public bool IsTVRecordingStarted { get; set; }
+        public object InfoBoxSettings { get; set; }
+        public ManagedInterfaces.ICaptureVideoConfig Config { get; set; }
+        public Capture.IRecordScreenVideoSession RecordScreenManualVideoSession { get; set; }
+        public Capture.IRecordScreenVideoSession RecordScreenAutoVideoSession { get; set; }
+        public Capture.ISaveAllVideoSession SaveAllVideoSession { get; set; }
+        public Capture.IPickVideoSession PickVideoSession { get; set; }
+        public bool IsNormalSubmode_ChooseSource { get; set; }
+        public bool IsRecordingMode_Normal { get; set; }
+        public ManagedInterfaces.LastSelected WhatWasSelectedLast { get; set; }
+        public BelsaTra.Utils.EVideoFilterType CurrentVideoFilter { get; set; }
+        public bool IsFeatureEnabled { get; set; }
+        public bool CanFilterVisibleItems { get; set; }
+        public string SearchUrl { get; set; }
+        public string LastSelectedSessionId { get; set; }
+        public System.Collections.Generic.IEnumerable<Capture.SiteSessionInfo> GetCaptureSites() { return default; }
+        public void SetNormalSubmodeView(CaptureVideoNormalSubmode normalSubmode) { }
+        public Capture.SiteSessionInfo FindSite(string siteHintSourceKey) { return default; }
+        public void DownloadLink(string url, object arg2, bool bEncodeAudio) { }
+        public void setCurrentVideoFilter(BelsaTra.Utils.EVideoFilterType currentFilterType) { }
+        public void SetFilterText(string newText) { }
+        public Capture.LinkDescription GetLinkDescription(string searchQuery) { return default; }
+        public void SetActivePanel(Capture.ActiveVideoPanel itemsQueue, bool force) { }
+        public void SetRecordingMode(Capture.CaptureVideoRecordingMode arg1) { }
+        public bool CanStartRecording() { return default; }
+
+        Capture.ActiveSession Capture.ICaptureVideoDataModel.ActiveSession
+        {
+            get { return ActiveSession as Capture.ActiveSession; }
+            set { ActiveSession = value; }
+        }
+
+        Capture.QueuedMode Capture.ICaptureVideoDataModel.QueuedMode { get; set; }
+
+        Capture.VideoRecordingBase Capture.ICaptureVideoDataModel.VideoRecording
+        {
+            get { return VideoRecording; }
+            set { VideoRecording = (TormeraCapture.VideoRecording)value; }
+        }
+    }
+
+    public partial class VideoRecording : Capture.VideoRecordingBase
+    {
+    }
+}
+
+namespace TormeraCapture.Shared.AudioVideoRecording.Model
+{
+    public partial class VideoQueuedRecordingViewModel : Capture.ICaptureVideoQueuedRecording
+    {
+        public bool IsRunning { get; set; }
+        public object TrackCount { get; set; }
+        public object CurrentTrackNumber { get; set; }
+    }
+}
+
+namespace TormeraComponents.TaskDialogs
+{
+    public partial class TaskDialog
+    {
+        public static TaskDialogInterop.TaskDialogSimpleResult ShowMessage(string text, System.Windows.Window owner)
+        {
+            return default;
+        }
+    }
+}
+
+namespace Capture
+{
+    public partial class Browsers : System.Collections.Generic.List<Capture.SiteHintBrowser>
+    {
+    }
+}

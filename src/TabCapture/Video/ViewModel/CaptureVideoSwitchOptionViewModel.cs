@@ -12,6 +12,7 @@ using TormeraCapture.Shared.Browsers;
 using TormeraCapture.Shared.SiteHintSettings;
 using Capture;
 using BelsaTra.Utils;
+using TaskDialogSimpleResult = TaskDialogInterop.TaskDialogSimpleResult;
 
 namespace CytaRo.TabCapture.Video.ViewModel
 {
@@ -166,7 +167,7 @@ namespace CytaRo.TabCapture.Video.ViewModel
 
 				// Cancel leaves Full HD unchanged. Any other result marks the add-on as installed
 				// before the switch.
-				if (dialog.ResultAction == InstallAddonDialog.InstallAddonDialogResultAction.Cancel)
+				if (dialog.ResultAction == InstallAddonDialog.InstallAddonDialogCloseAction.Cancel)
                 {
 					return false;
                 }
@@ -225,7 +226,7 @@ namespace CytaRo.TabCapture.Video.ViewModel
 				|| DialogHelper.ShowYesNoDialog(
 					GUIUtils.GetStringResource("TabDashboard_SwitchSaveVideo_Text"),
 					GUIUtils.GetStringResource("CaptureVideo_SaveVideosSessionWindow_SubtitlesAndHighSpeedSettingsCoexistence_Text"),
-					owner: this.parentWindow);
+					null, null, parentWindow: this.parentWindow);
 		}
 
 		private bool SwitchHighSpeedRecordingValue(double newValue)
@@ -250,7 +251,7 @@ namespace CytaRo.TabCapture.Video.ViewModel
 				// the profile again, so GPU encoding turns on only if the new profile supports it.
 				if (dialog.ResultAction == ChangeEncodingProfileForGPUEncodingDialog.ChangeEncodingProfileForGPUEncodingDialogCloseAction.ChangeProfile)
                 {
-					ChangeEncodingProfile.OpenDialog();
+					ChangeEncodingProfile.SelectVideoProfile(false, this.parentWindow);
                 }
 
 				if (!EncodingProfilesDataModel.Instance.Video.SelectedProfile.IsGpuEncodingSupported)
