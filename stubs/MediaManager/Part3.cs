@@ -789,3 +789,10 @@ namespace Capture
     {
     }
 }
+
+public partial class VideoRecordingOperation
+{
+    public void StopRecordingOperation()
+    {
+    }
+}

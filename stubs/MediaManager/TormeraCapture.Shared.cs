@@ -20,7 +20,9 @@ namespace TormeraCapture.Shared
         {
         }
 
-        public object FilesDeletedFromMediaOrganizer { get; set; }
+        public void FilesDeletedFromMediaOrganizer(System.Collections.Generic.List<global::FileVm> files)
+        {
+        }
 
         public object StartStopPerformanceTesting(bool arg1, bool arg2)
         {

@@ -62,11 +62,11 @@ namespace CytaRo.TabCapture.Video.ViewModel
             CaptureVideoDataModel = captureDataModel.VideoDataModel as CaptureVideoDataModelBase;
             SiteHintManager = new SiteHintManager(CaptureVideoDataModel);
             SettingsManager = new VideoSiteHintsSettingsManager(CaptureVideoDataModel, PluginDialogsManager.Instance.PluginsViewModel);
-            SelectedBrowsers = new BrowserSelectionViewModel();
+            SelectedBrowsers = new BrowserSelectionViewModel(CaptureVideoDataModel.Config);
             // The queued-mode view-model is taken from the data model rather than created here, so
             // both share one instance.
             VideoQueuedRecording = CaptureVideoDataModel.QueuedMode;
-            ChooseVideoSource = new ChooseVideoSourceViewModel(CaptureVideoDataModel, SelectedBrowsers);
+            ChooseVideoSource = new ChooseVideoSourceViewModel(CaptureVideoDataModel, CaptureDataModel.DomainRecognizer, SelectedBrowsers);
             InternalRecording = new InternalVideoRecordingViewModel(CaptureDataModel, SettingsManager);
             VideoRecordingWindows = new VideoRecordingWindowsViewModel(CaptureDataModel, SettingsManager);
             VideoRecording = new VideoRecordingOperation(CaptureDataModel, PluginDialogsManager.Instance.PluginsViewModel, InternalRecording, SettingsManager);

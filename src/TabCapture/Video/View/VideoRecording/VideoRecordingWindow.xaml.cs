@@ -29,6 +29,17 @@ namespace CytaRo.TabCapture.Video.View.VideoRecording
             this.Closing += this.Window_OnClosing;
         }
 
+        private void Window_OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            // Set first so a CloseWindow call made during this close does not call Close again.
+            this.isClosing = true;
+            this.Closing -= this.Window_OnClosing;
+            if (this.DataContext is VideoRecordingOperation videoRecordingOperation && videoRecordingOperation.IsRecordingOperationStarted())
+            {
+                videoRecordingOperation.StopRecordingOperation();
+            }
+        }
+
         /// <summary>
         /// Recenters a non-modal window over dialogPosition once, on the first size change where
         /// both width and height differ from it. It then unhooks, so later user resizes are left
