@@ -679,7 +679,7 @@ namespace Capture
         public bool IsRecordingSurroundSoundEnabled { get; set; }
         public bool IsExpertOptionsEnabled { get; set; }
         public bool CanUseGPUEncoding { get; set; }
-        public bool IsUsingGPUEncodingEnabled { get; set; }
+        public RecordingOptionValue<bool> IsUsingGPUEncodingEnabled { get; } = new RecordingOptionValue<bool>();
         public bool CanUseAdvancedSplitting { get; set; }
         public bool IsAdvancedSplittingEnabled { get; set; }
         public bool CanRecordVideoAsAudio { get; set; }
@@ -696,7 +696,7 @@ namespace Capture
         public bool SwitchAdvancedSplitting(bool preselect, bool newValue) { IsAdvancedSplittingEnabled = newValue; return true; }
         public bool SwitchHighSpeedRecordingState(bool preselect, bool newValue) { IsHighRecordingSpeedEnabled = newValue; return true; }
         public bool SwitchHighSpeedRecordingValue(bool preselect, double newValue) { HighRecordingSpeedValue = newValue; return true; }
-        public bool SwitchGPUEncoding(bool preselect, bool newValue) { IsUsingGPUEncodingEnabled = newValue; return true; }
+        public bool SwitchGPUEncoding(bool preselect, bool newValue) { IsUsingGPUEncodingEnabled.Value = newValue; return true; }
         public bool SwitchFrameRate(bool newValue) { IsFrameRateEnabled = newValue; return true; }
         public bool SwitchRecordVideoAsAudio(bool preselect, bool newValue) { IsRecordingVideoAsAudioEnabled = newValue; return true; }
     }
@@ -794,5 +794,29 @@ public partial class VideoRecordingOperation
 {
     public void StopRecordingOperation()
     {
+    }
+}
+
+public partial class VideoSiteHintsSettingsManager
+{
+    public TormeraComponents.VideoSiteHintSettings ExtractSettings(string sourceName, bool arg2, bool arg3)
+    {
+        return ExtractSettings(sourceName);
+    }
+}
+
+namespace Capture
+{
+    /// <summary>
+    /// A recording option whose value the view models set in place.
+    /// </summary>
+    public partial class RecordingOptionValue<T>
+    {
+        public T Value { get; set; }
+
+        public static implicit operator T(RecordingOptionValue<T> option)
+        {
+            return option.Value;
+        }
     }
 }
