@@ -679,7 +679,7 @@ namespace Capture
         public bool IsRecordingSurroundSoundEnabled { get; set; }
         public bool IsExpertOptionsEnabled { get; set; }
         public bool CanUseGPUEncoding { get; set; }
-        public RecordingOptionValue<bool> IsUsingGPUEncodingEnabled { get; } = new RecordingOptionValue<bool>();
+        public RecordingOptionValue<bool> IsUsingGPUEncodingEnabled { get; set; } = new RecordingOptionValue<bool>();
         public bool CanUseAdvancedSplitting { get; set; }
         public bool IsAdvancedSplittingEnabled { get; set; }
         public bool CanRecordVideoAsAudio { get; set; }
@@ -817,6 +817,11 @@ namespace Capture
         public static implicit operator T(RecordingOptionValue<T> option)
         {
             return option.Value;
+        }
+
+        public static implicit operator RecordingOptionValue<T>(T value)
+        {
+            return new RecordingOptionValue<T> { Value = value };
         }
     }
 }

@@ -500,7 +500,7 @@
     public partial class VideoSiteHintsSettingsManager
     {
 
-        public void SaveSettings(TormeraComponents.VideoSiteHintSettings settings, bool arg2)
+        public void SaveSettings(TormeraComponents.VideoSiteHintSettings settings, bool arg2 = false)
         {
         }
 

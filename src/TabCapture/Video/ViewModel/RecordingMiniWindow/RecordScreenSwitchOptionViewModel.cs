@@ -78,7 +78,7 @@ namespace CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow
 
 				if (dialog.ResultAction == ChangeEncodingProfileForGPUEncodingDialog.ChangeEncodingProfileForGPUEncodingDialogCloseAction.ChangeProfile)
 				{
-					ChangeEncodingProfile.OpenDialog();
+					ChangeEncodingProfile.SelectVideoProfile(false);
 				}
 
 				if (!EncodingProfilesDataModel.Instance.Video.SelectedProfile.IsGpuEncodingSupported)
