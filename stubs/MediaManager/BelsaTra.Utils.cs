@@ -118,12 +118,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public enum AlbumVm
-    {
-        ImagePaths,
-        Name,
-    }
-
     public partial class AllChildren
     {
     }
@@ -1484,13 +1478,6 @@ namespace BelsaTra.Utils
         void getColumnTableCtrlSortInfo(string cfgId, out string cfgName, out bool sortAscending);
     }
 
-    public enum IMultiEditableProperty
-    {
-        MultiValueText,
-        PropertyChanged,
-        MultiItemValues,
-    }
-
     public partial interface IMultiPluginsOperations
     {
     }
@@ -1526,13 +1513,6 @@ namespace BelsaTra.Utils
     public partial interface IRadioBussinessLogic
     {
         BelsaTra.Utils.ManagedRadioBussinessLogic ManagedRadioBussinessLogic { get; set; }
-    }
-
-    public partial interface IRangeCollection
-    {
-
-        void AddRange(System.Collections.Generic.List<object> genreItems);
-        void InsertRange(int itemIndex, System.Collections.Generic.List<object> items);
     }
 
     public partial interface IRealDirectoryInfo
@@ -3058,23 +3038,6 @@ namespace BelsaTra.Utils
         }
 
         public RadioStationsRestrictionsDataModel()
-        {
-        }
-    }
-
-    public partial class RangeObservableCollection<T>
-    {
-
-        public void AddRange(System.Collections.Generic.List<BelsaTra.RSControls.SearchProposalDropdownMenuItem> genreList)
-        {
-        }
-
-        public int Count { get; set; }
-        public void Clear()
-        {
-        }
-
-        public void RemoveRange(object toBeRemoved)
         {
         }
     }

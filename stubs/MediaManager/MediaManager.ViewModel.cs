@@ -15,14 +15,6 @@ namespace MediaManager.ViewModel
         public bool FillCurrentValue { get; set; }
     }
 
-    public enum ArtistVm
-    {
-        ImagePath,
-        Name,
-        Uid,
-        MediaFiles,
-    }
-
     public enum AudioVideoModes
     {
         Other,
@@ -110,7 +102,7 @@ namespace MediaManager.ViewModel
 
     public partial class GenreVm
     {
-        public object Name { get; set; }
+        public string Name { get; set; }
     }
 
 

@@ -596,3 +596,94 @@ namespace CaptureCore
     {
     }
 }
+
+namespace BelsaTra.Utils
+{
+    // An editable property shared by several selected items: the values each item holds, and the
+    // text shown in place of one value.
+    public partial interface IMultiEditableProperty : ManagedInterfaces.EditableItems.IEditableProperty, System.ComponentModel.INotifyPropertyChanged
+    {
+        System.Collections.Generic.IList<object> MultiItemValues { get; }
+
+        string MultiValueText { get; }
+    }
+
+    // A list that takes many items in one change.
+    public partial interface IRangeCollection : System.Collections.IList
+    {
+        void AddRange(System.Collections.IEnumerable items);
+
+        void InsertRange(int index, System.Collections.IEnumerable items);
+
+        void RemoveRange(System.Collections.IEnumerable items);
+    }
+
+    // An observable list whose range changes raise one Reset notification instead of one per item.
+    public partial class RangeObservableCollection<T> : System.Collections.ObjectModel.ObservableCollection<T>, IRangeCollection
+    {
+        public void AddRange(System.Collections.IEnumerable items) => InsertRange(Count, items);
+
+        public void InsertRange(int index, System.Collections.IEnumerable items)
+        {
+            CheckReentrancy();
+            foreach (T item in items)
+            {
+                Items.Insert(index++, item);
+            }
+            OnReset();
+        }
+
+        public void RemoveRange(System.Collections.IEnumerable items)
+        {
+            CheckReentrancy();
+            foreach (T item in items)
+            {
+                Items.Remove(item);
+            }
+            OnReset();
+        }
+
+        private void OnReset()
+        {
+            OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(nameof(Count)));
+            OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("Item[]"));
+            OnCollectionChanged(new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
+        }
+    }
+}
+
+namespace MediaManager.Model
+{
+    public partial class Artist
+    {
+        public string Uid { get; set; }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    public partial class ArtistVm
+    {
+        public string Name { get; set; }
+
+        public string Uid { get; set; }
+
+        public string ImagePath { get; set; }
+
+        public MediaManager.Model.Artist Entity { get; set; }
+    }
+
+    public partial class AlbumVm
+    {
+        public string Name { get; set; }
+
+        public ArtistVm Artist { get; set; }
+
+        public System.Collections.Generic.List<string> ImagePaths { get; } = new System.Collections.Generic.List<string>();
+    }
+
+    public partial class GenreVm
+    {
+        public int FilesCount { get; set; }
+    }
+}

@@ -26,12 +26,12 @@ namespace TormeraComponents.MM
 
         public event System.EventHandler<BelsaTra.Utils.FileCollectionChangedEventArgs> AddedOrRemovedFiles;
 
-        public TormeraComponents.MM.GenresInfo Genres { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.GenreVm> Genres { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.GenreVm>();
 
         public TormeraComponents.MM.MediaFilesInfo2 MediaFiles { get; set; }
 
-        public TormeraComponents.MM.Albums Albums { get; set; }
-        public TormeraComponents.MM.ArtistsInfo Artists { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.AlbumVm> Albums { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.AlbumVm>();
+        public System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm> Artists { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm>();
     }
 
     public partial class MoManagerInfo
@@ -74,31 +74,11 @@ namespace TormeraComponents.MM
     }
 
 
-    public partial class Albums
-    {
-    }
-
-    public partial class ArtistsInfo
-    {
-        public MediaManager.ViewModel.ArtistVm FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
-
     public partial class DataProviderInfo2
     {
 
         public TormeraComponents.MM.GenresInfo2 Genres { get; set; }
         public TormeraComponents.MM.ArtistsInfo4 Artists { get; set; }
-    }
-
-    public partial class GenresInfo
-    {
-        public TormeraComponents.MM.OrderByDescending OrderByDescending(System.Func<object, object> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class MediaFilesInfo2
@@ -132,10 +112,6 @@ namespace TormeraComponents.MM
         {
             return default;
         }
-    }
-
-    public partial class OrderByDescending
-    {
     }
 
 }

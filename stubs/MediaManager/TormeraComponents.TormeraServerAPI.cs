@@ -5,11 +5,11 @@ namespace TormeraComponents.TormeraServerAPI
     public partial class ArtistBrowserAPI
     {
 
-        public static object getArtistsByNameData(string filter, int arg2, object arg3, bool arg4)
+        public static TormeraComponents.TormeraServerAPI.GetArtistsByNameData getArtistsByNameData(string filter, int arg2, object arg3, bool arg4)
         {
             return default;
         }
-        public static TormeraComponents.TormeraServerAPI.GetAlbumsOfArtist getAlbumsOfArtist(MediaManager.ViewModel.ArtistVm uid, object arg2)
+        public static TormeraComponents.TormeraServerAPI.GetAlbumsOfArtist getAlbumsOfArtist(string uid, object arg2)
         {
             return default;
         }
@@ -194,6 +194,12 @@ namespace TormeraComponents.TormeraServerAPI
 
     public partial class GetAlbumsOfArtist
     {
+        public System.Collections.Generic.List<jData.media.Album> data { get; set; }
+    }
+
+    public partial class GetArtistsByNameData
+    {
+        public System.Collections.Generic.List<jData.media.Artist> data { get; set; }
     }
 
     public partial class ResourceType
