@@ -671,6 +671,8 @@ namespace MediaManager.ViewModel
         public string ImagePath { get; set; }
 
         public MediaManager.Model.Artist Entity { get; set; }
+
+        public System.Collections.Generic.List<global::MediaFileVm> MediaFiles { get; } = new System.Collections.Generic.List<global::MediaFileVm>();
     }
 
     public partial class AlbumVm
