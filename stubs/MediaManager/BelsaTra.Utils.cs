@@ -118,12 +118,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class AlbumVm
-    {
-        public System.Collections.Generic.List<string> ImagePaths { get; set; } = new System.Collections.Generic.List<string>();
-        public string Name { get; set; }
-    }
-
     public partial class AllChildren
     {
     }
@@ -1484,12 +1478,6 @@ namespace BelsaTra.Utils
         void getColumnTableCtrlSortInfo(string cfgId, out string cfgName, out bool sortAscending);
     }
 
-    public partial interface IMultiEditableProperty : System.ComponentModel.INotifyPropertyChanged
-    {
-        string MultiValueText { get; }
-        System.Collections.Generic.IList<object> MultiItemValues { get; }
-    }
-
     public partial interface IMultiPluginsOperations
     {
     }
@@ -1525,13 +1513,6 @@ namespace BelsaTra.Utils
     public partial interface IRadioBussinessLogic
     {
         BelsaTra.Utils.ManagedRadioBussinessLogic ManagedRadioBussinessLogic { get; set; }
-    }
-
-    public partial interface IRangeCollection : System.Collections.IEnumerable
-    {
-
-        void AddRange(System.Collections.Generic.IEnumerable<object> genreItems);
-        void InsertRange(int itemIndex, System.Collections.Generic.List<object> items);
     }
 
     public partial interface IRealDirectoryInfo
@@ -3057,23 +3038,6 @@ namespace BelsaTra.Utils
         }
 
         public RadioStationsRestrictionsDataModel()
-        {
-        }
-    }
-
-    public partial class RangeObservableCollection<T>
-    {
-
-        public void AddRange(System.Collections.Generic.List<BelsaTra.RSControls.SearchProposalDropdownMenuItem> genreList)
-        {
-        }
-
-        public int Count { get; set; }
-        public void Clear()
-        {
-        }
-
-        public void RemoveRange(object toBeRemoved)
         {
         }
     }

@@ -15,14 +15,6 @@ namespace MediaManager.ViewModel
         public bool FillCurrentValue { get; set; }
     }
 
-    public partial class ArtistVm
-    {
-        public string ImagePath { get; set; }
-        public string Name { get; set; }
-        public string Uid { get; set; }
-        public System.Collections.Generic.List<MediaFileVm> MediaFiles { get; set; } = new System.Collections.Generic.List<MediaFileVm>();
-    }
-
     public enum AudioVideoModes
     {
         Other,
@@ -111,8 +103,6 @@ namespace MediaManager.ViewModel
     public partial class GenreVm
     {
         public string Name { get; set; }
-
-        public int FilesCount { get; set; }
     }
 
 
