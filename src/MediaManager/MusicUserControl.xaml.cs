@@ -26,7 +26,6 @@ using CytaRo.Favorites;
 using CytaRo.ItemDisplay;
 using CytaRo.Plugins.View;
 using SolneTor;
-using global::MoBase.Music;
 using global::MediaManager.DeviceConfig;
 using MediaManager.ItemDisplay;
 using MediaManager.Model;

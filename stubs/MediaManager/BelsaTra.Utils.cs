@@ -2761,30 +2761,6 @@ namespace BelsaTra.Utils
         Normal,
     }
 
-    public partial class PropertiesEditorVm
-    {
-
-        public object AddSubtitle(string fileName)
-        {
-            return default;
-        }
-
-        public BelsaTra.Utils.MovieTagsFromInternetCommand MovieTagsFromInternetCommand { get; set; }
-
-        public BelsaTra.Utils.MusicTagsFromInternetCommand MusicTagsFromInternetCommand { get; set; }
-
-        public BelsaTra.Utils.SaveCommand SaveCommand { get; set; }
-
-        public MoItemDisplayData ItemDisplayData { get; set; }
-
-        public BelsaTra.Utils.EditableDataInfo3 EditableData { get; set; }
-
-        public BelsaTra.Utils.SaveTagsCommand SaveTagsCommand { get; set; }
-        public void Initialize(MoItemDisplayData itemDisplayData)
-        {
-        }
-    }
-
     public partial class PropertyWatcher<T>
     {
 

@@ -542,11 +542,6 @@ namespace ManagedInterfaces
         public object MainInstruction { get; set; }
     }
 
-    public partial class OverviewItem
-    {
-        public object Source { get; set; }
-    }
-
     public partial class PlaylistDescription
     {
     }

@@ -2,6 +2,30 @@
 
 namespace MediaManager.ViewModel
 {
+    public partial class PropertiesEditorVm
+    {
+
+        public object AddSubtitle(string fileName)
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.MovieTagsFromInternetCommand MovieTagsFromInternetCommand { get; set; }
+
+        public BelsaTra.Utils.MusicTagsFromInternetCommand MusicTagsFromInternetCommand { get; set; }
+
+        public BelsaTra.Utils.SaveCommand SaveCommand { get; set; }
+
+        public MoItemDisplayData ItemDisplayData { get; set; }
+
+        public BelsaTra.Utils.EditableDataInfo3 EditableData { get; set; }
+
+        public BelsaTra.Utils.SaveTagsCommand SaveTagsCommand { get; set; }
+        public void Initialize(MoItemDisplayData itemDisplayData)
+        {
+        }
+    }
+
     public partial class MoMultiProposalData : System.Windows.Controls.Control
     {
         public static readonly System.Windows.DependencyProperty PossibleValuesProperty = System.Windows.DependencyProperty.Register("PossibleValues", typeof(object), typeof(MoMultiProposalData), new System.Windows.PropertyMetadata(default(object)));

@@ -2,6 +2,11 @@
 
 namespace Music
 {
+    public partial class OverviewItem
+    {
+        public object Source { get; set; }
+    }
+
     public enum MainItemButtonStates
     {
         None,
