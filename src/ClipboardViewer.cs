@@ -155,5 +155,10 @@ namespace CytaRo
         {
             return LatestInputText;
         }
+
+        /// <summary>The last reported text (empty until the first notification).</summary>
+        public string Text => LatestInputText;
+
+        public bool HasText => !string.IsNullOrEmpty(LatestInputText);
     }
 }

@@ -35,7 +35,7 @@ namespace CytaRo
 		public void Initialize(CommandMenu commandMenu, MenuItem menuItem = null)
 		{
 			this.commandMenu = commandMenu;
-			ParentMenu = menuItem ?? commandMenu;
+			ParentMenu = menuItem ?? (commandMenu as ItemsControl);
 
 			// Entries are rebuilt on every Loaded and never removed otherwise. AddItems clears the
 			// previous set first.

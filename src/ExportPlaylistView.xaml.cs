@@ -1,4 +1,5 @@
 using TormeraComponents.TaskDialogs;
+using TaskDialogOptions = TaskDialogInterop.TaskDialogOptions;
 using TormeraComponents.Templist;
 using TormeraComponents.Utils;
 using CytaRo.Common;
@@ -180,7 +181,7 @@ namespace CytaRo
                 {
                     // A Visibility binding is stored in place of the current value, so it can be
                     // reattached on close instead of being replaced by a fixed value.
-                    prevVisibilities[child] = BindingOperations.GetBinding(child, FrameworkElement.VisibilityProperty) ?? child.Visibility;
+                    prevVisibilities[child] = (object)BindingOperations.GetBinding(child, FrameworkElement.VisibilityProperty) ?? child.Visibility;
                     // SetCurrentValue hides the child without removing its binding while this view
                     // is shown.
                     child.SetCurrentValue(FrameworkElement.VisibilityProperty, Visibility.Collapsed);

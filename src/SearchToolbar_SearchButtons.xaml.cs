@@ -18,11 +18,17 @@ namespace CytaRo
 			InitializeComponent();
 		}
 
+		/// <summary>Raised when the search button is clicked (for views that run their own search).</summary>
+		public event EventHandler SearchStarted;
+
+		/// <summary>Raised when the stop button is clicked.</summary>
+		public event EventHandler SearchStopped;
+
 		private SearchMusicBusinessLogic businessLogic = null;
 
 		/// <summary>
-		/// Must be called before either button is clicked, because both handlers use businessLogic
-		/// directly.
+		/// Views that search through the search tab's business logic hand it in here; views that
+		/// only listen to SearchStarted/SearchStopped leave it unset.
 		/// </summary>
 		public void setSearchBL(SearchMusicBusinessLogic businessLogic)
         {
@@ -31,12 +37,14 @@ namespace CytaRo
 
 		private void buttonSearchText_Click(object sender, RoutedEventArgs e)
 		{
-			businessLogic.startSearchForCurrentProposal(true);
+			SearchStarted?.Invoke(this, EventArgs.Empty);
+			businessLogic?.startSearchForCurrentProposal(true);
 		}
 
 		private void buttonStopSearch_Click(object sender, RoutedEventArgs e)
 		{
-			businessLogic.StopSearch(false);
+			SearchStopped?.Invoke(this, EventArgs.Empty);
+			businessLogic?.StopSearch(false);
 		}
 	}
 }

@@ -567,11 +567,5 @@ namespace BelsaTra.RSControls
 
 
 
-    public partial class FileBrowserUserControl
-    {
-        public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
-        {
-        }
-    }
 
 }

@@ -105,12 +105,17 @@ namespace BelsaTra.Utils
 
     public partial class AlbumProposal
     {
-        public BelsaTra.Utils.CoverPath CoverPath { get; set; }
+        public object CoverPath { get; set; }
 
         public object Title { get; set; }
 
-        public AlbumProposal(object arg1, object v, bool arg3)
+        public bool IsLocal { get; set; }
+
+        public AlbumProposal(object title, object coverPath, bool isLocal)
         {
+            Title = title;
+            CoverPath = coverPath;
+            IsLocal = isLocal;
         }
 
         public AlbumProposal()
@@ -389,8 +394,8 @@ namespace BelsaTra.Utils
     public partial class ChangeConnectionStatusRequestEventArgs : System.EventArgs
     {
 
-        public object ShouldBeConnected { get; set; }
-        public object Plugin { get; set; }
+        public bool ShouldBeConnected { get; set; }
+        public ManagedInterfaces.ILocalPlayerPluginManaged Plugin { get; set; }
     }
 
     public partial class ChromeCorrectionHelper
@@ -845,7 +850,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public object Export(out string playlistId)
+        public bool Export(out string playlistId)
         {
             playlistId = default;
             return default;
@@ -1924,8 +1929,17 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
+
+        public object WishUID { get; set; }
+
         public LogicalTrack(string artist, string title, object wishUID)
         {
+            Artist = artist;
+            Title = title;
+            WishUID = wishUID;
         }
         public LogicalTrack()
         {
@@ -3502,12 +3516,32 @@ namespace BelsaTra.Utils
         public static object Cover { get; set; }
     }
 
+    /// <summary>A command that the commands manager can undo and redo.</summary>
     public partial class UndoableCommandOverride
     {
+        private readonly BelsaTra.Utils.Commands.CommandsManager commandsManager;
 
         public UndoableCommandOverride()
         {
         }
+
+        public UndoableCommandOverride(BelsaTra.Utils.Commands.CommandsManager commandsManager)
+        {
+            this.commandsManager = commandsManager;
+        }
+
+        public void Execute()
+        {
+            if (!CanExecuteOverride())
+                return;
+            ExecuteFirstTime();
+            OnExecute();
+            commandsManager?.OnExecuted(this);
+        }
+
+        internal void Undo() => OnUndo();
+
+        internal void Redo() => OnExecute();
 
         protected virtual void OnUndo()
         {
@@ -3837,6 +3871,8 @@ namespace BelsaTra.Utils
     public partial class WaitingWindow
     {
 
+        public bool IsOkButtonVisible { get; set; }
+
         public void Close()
         {
         }
@@ -4042,25 +4078,41 @@ namespace BelsaTra.Utils
         public ManagedConfig.MediaTypes WishJobMediaType { get; set; }
     }
 
+    /// <summary>Reads and writes objects as XML (System.Xml.Serialization).</summary>
     public partial class XmlSerializerHelper
     {
-
-        public static ManagedInterfaces.BindableObject DeserializeFromText<T1>(string currentXml)
+        public static T DeserializeFromText<T>(string text, bool throwOnError = true)
         {
-            return default;
+            try
+            {
+                using (var reader = new System.IO.StringReader(text))
+                    return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
+            }
+            catch (System.Exception) when (!throwOnError)
+            {
+                return default;
+            }
         }
 
-        public static string SerializeAsText(ManagedInterfaces.BindableObject xml)
+        public static string SerializeAsText(object value)
         {
-            return default;
+            using (var writer = new System.IO.StringWriter())
+            {
+                new System.Xml.Serialization.XmlSerializer(value.GetType()).Serialize(writer, value);
+                return writer.ToString();
+            }
         }
 
-        public static ManagedInterfaces.BindableObject Deserialize<T1>(string fileName)
+        public static T Deserialize<T>(string fileName)
         {
-            return default;
+            using (var stream = System.IO.File.OpenRead(fileName))
+                return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(stream);
         }
-        public static void Serialize(string fileName, ManagedInterfaces.BindableObject xml)
+
+        public static void Serialize(string fileName, object value)
         {
+            using (var stream = System.IO.File.Create(fileName))
+                new System.Xml.Serialization.XmlSerializer(value.GetType()).Serialize(stream, value);
         }
     }
 
@@ -4175,10 +4227,6 @@ namespace BelsaTra.Utils
         public void Execute(object arg1)
         {
         }
-    }
-
-    public partial class CoverPath
-    {
     }
 
     public partial class Cropper

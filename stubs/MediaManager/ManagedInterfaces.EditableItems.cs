@@ -2,8 +2,22 @@
 
 namespace ManagedInterfaces.EditableItems
 {
-    public partial class EditableData<T>
+    /// <summary>The editable tags of items of type T: changes stay pending until saved or discarded.</summary>
+    public partial class EditableData<T> : IEditableData
     {
+        public bool IsModified { get; set; }
+
+        public bool IsInEditMode { get; set; }
+
+        public void DiscardChanges()
+        {
+            IsModified = false;
+        }
+
+        public void SaveChanges()
+        {
+            IsModified = false;
+        }
     }
 
     public partial class EditableDataChangedEvent

@@ -166,17 +166,7 @@ namespace MediaManager.ViewModel
 
         public MediaManager.ViewModel.SeasonNumber SeasonNumber { get; set; }
 
-        public void DiscardChanges()
-        {
-        }
-
-        public void SaveChanges()
-        {
-        }
-
         public MediaManager.ViewModel.YearInfo Year { get; set; }
-
-        public bool IsModified { get; set; }
 
         public MediaManager.ViewModel.PureTitle PureTitle { get; set; }
         public MediaManager.ViewModel.PrimaryPicturePath PrimaryPicturePath { get; set; }
@@ -355,6 +345,9 @@ namespace MediaManager.ViewModel
 
     public partial class YearInfo
     {
+        public void DiscardChanges()
+        {
+        }
     }
 
 

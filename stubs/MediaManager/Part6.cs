@@ -670,3 +670,46 @@ namespace BelsaTra.RSControls
         public System.Windows.Rect MakeVisible(System.Windows.Media.Visual visual, System.Windows.Rect rectangle) => rectangle;
     }
 }
+
+namespace MediaManager.ViewModel
+{
+    /// <summary>One editable text tag of the edited items.</summary>
+    public partial class EditableTextProperty
+    {
+        public string Value { get; set; }
+    }
+
+    public partial class MoEditableData : ManagedInterfaces.EditableItems.EditableData<global::MediaFile>
+    {
+        public EditableTextProperty Artist { get; set; }
+
+        public EditableTextProperty Album { get; set; }
+    }
+}
+
+namespace MediaManager
+{
+    /// <summary>The organizer's command that looks the tags of music files up on the internet.</summary>
+    public partial class MusicTagsFromInternet
+    {
+        public void Execute(object parameter)
+        {
+        }
+    }
+}
+
+namespace TVPrograms
+{
+    /// <summary>A TV programme is played like any other playable item.</summary>
+    public partial class TVProgramItem : GlobalPlayer.PlayableItem
+    {
+    }
+}
+
+namespace Capture
+{
+    /// <summary>A captured item is shown in the item display like the other items.</summary>
+    public partial class CapturedItem : SolneTor.ItemDisplayData
+    {
+    }
+}

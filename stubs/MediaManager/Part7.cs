@@ -409,12 +409,3 @@ namespace TormeraComponents.TormeraServerAPI
     }
 }
 
-namespace TormeraComponents.Templist
-{
-    public partial class LogicalTemplist
-    {
-        public LogicalTemplist(string name, System.Collections.Generic.IEnumerable<BelsaTra.Utils.LogicalTrack> tracks)
-        {
-        }
-    }
-}

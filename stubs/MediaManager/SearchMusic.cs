@@ -13,7 +13,7 @@ namespace SearchMusic
         public SearchMusic.TracksAndSearchResults TracksAndSearchResults { get; set; }
 
         public object Name { get; set; }
-        public SearchMusic.SelectedPlugin SelectedPlugin { get; set; }
+        public SearchMusic.SearchPluginInfo SelectedPlugin { get; set; }
 
         public bool IsCreatingPlaylist { get; set; }
     }
@@ -352,6 +352,8 @@ namespace SearchMusic
 
         public bool HasLocalPlayerFunctionality { get; set; }
 
+        public bool HasFunctionality_ExportToPlaylist { get; set; }
+
         public static SearchMusic.SearchPluginInfo BuildFakePluginInfo(string name, string displayText)
         {
             return default;
@@ -496,11 +498,6 @@ namespace SearchMusic
 
 
 
-    public partial class SelectedPlugin
-    {
-        public SearchMusic.NameInfo3 Name { get; set; }
-    }
-
     public partial class TormeraItemInfo
     {
 
@@ -519,10 +516,6 @@ namespace SearchMusic
 
 
 
-
-    public partial class NameInfo3
-    {
-    }
 
     public partial class WhereInfo3
     {

@@ -5,10 +5,14 @@ namespace TormeraComponents.Templist
     public partial class LogicalTemplist
     {
 
-        public TormeraComponents.Templist.TracksInfo Tracks { get; set; }
+        public string Name { get; set; }
 
-        public LogicalTemplist(string empty, System.Collections.Generic.List<BelsaTra.Utils.LogicalTrack> arg2)
+        public System.Collections.Generic.List<BelsaTra.Utils.LogicalTrack> Tracks { get; set; } = new System.Collections.Generic.List<BelsaTra.Utils.LogicalTrack>();
+
+        public LogicalTemplist(string name, System.Collections.Generic.IEnumerable<BelsaTra.Utils.LogicalTrack> tracks)
         {
+            Name = name;
+            Tracks = new System.Collections.Generic.List<BelsaTra.Utils.LogicalTrack>(tracks);
         }
         public LogicalTemplist()
         {
@@ -33,9 +37,9 @@ namespace TormeraComponents.Templist
     public partial class TemplistBusinessLogic
     {
 
-        public static TormeraComponents.Templist.PplMan PplMan { get; set; }
+        public static TormeraComponents.Templist.PplMan PplMan { get; set; } = new TormeraComponents.Templist.PplMan();
 
-        public static TormeraComponents.Templist.PluginStore PluginStore { get; set; }
+        public static TormeraComponents.Templist.PluginStore PluginStore { get; set; } = new TormeraComponents.Templist.PluginStore();
 
         public System.Threading.Tasks.Task<string> CreateOrUpdateAsync(TormeraComponents.Templist.PhysicalTemplist templist)
         {
@@ -72,7 +76,7 @@ namespace TormeraComponents.Templist
     public partial class PluginStore
     {
 
-        public TormeraComponents.Templist.AllSearchPlugins AllSearchPlugins { get; set; }
+        public System.Collections.Generic.List<SearchMusic.SearchPluginInfo> AllSearchPlugins { get; } = new System.Collections.Generic.List<SearchMusic.SearchPluginInfo>();
 
         public TormeraComponents.Templist.SearchPluginByName FindSearchPluginByName(string pluginName)
         {
@@ -109,23 +113,14 @@ namespace TormeraComponents.Templist
         {
         }
 
-        public object Remove(SearchMusic.NameInfo3 pluginName, string playlistId)
+        public bool Remove(string pluginName, string playlistId)
         {
             return default;
         }
     }
 
-    public partial class TracksInfo
-    {
-        public void RemoveAll(System.Func<object, bool> arg1)
-        {
-        }
-    }
 
 
-    public partial class AllSearchPlugins
-    {
-    }
 
     public partial class SearchPluginByName
     {

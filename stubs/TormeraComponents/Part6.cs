@@ -17,3 +17,16 @@ namespace TormeraComponents
         public BelsaTra.Utils.EGuiState CurrentGuiState { get; set; }
     }
 }
+
+namespace SolneTor
+{
+    public partial class ToggleVideoModeCommand : System.Windows.Input.ICommand
+    {
+        public event System.EventHandler CanExecuteChanged;
+
+        public bool CanExecute(object parameter)
+        {
+            return true;
+        }
+    }
+}
