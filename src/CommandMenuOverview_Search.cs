@@ -11,6 +11,12 @@ namespace CytaRo
 {
     public class CommandMenuOverview_Search : CommandMenuMusicTracks
     {
+        /// <summary>The search overview's menu works on the search tab's business logic.</summary>
+        public void Initialize(PlayListForListBoxImpl playList)
+        {
+            Initialize(SearchMusic.SearchMusicBusinessLogic.Instance, playList);
+        }
+
         /// <summary>
         /// Playlists are left out here, so a playlist entry in search results gets no menu target.
         /// </summary>

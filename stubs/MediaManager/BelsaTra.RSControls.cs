@@ -250,14 +250,12 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class OverviewAlbumItem
+    public partial class OverviewAlbumItem : Music.OverviewItem
     {
-        public object Source { get; set; }
     }
 
-    public partial class OverviewPlaylistItem
+    public partial class OverviewPlaylistItem : Music.OverviewItem
     {
-        public object Source { get; set; }
     }
 
     public partial class PPQCountersAndStatus

@@ -349,10 +349,6 @@ namespace BelsaTra.Utils
         public object Name { get; set; }
     }
 
-    public partial class New
-    {
-    }
-
     public partial class SelectManyInfo2
     {
         public bool Any(System.Func<object, bool> arg1)

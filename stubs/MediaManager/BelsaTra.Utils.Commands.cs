@@ -48,7 +48,7 @@ namespace BelsaTra.Utils.Commands
         public static BelsaTra.Utils.Commands.CommandsManager Default { get; set; } = new BelsaTra.Utils.Commands.CommandsManager();
 
         /// <summary>Runs the action (the commands it executes are not grouped in this stand-in).</summary>
-        public void WrapInOneCommand(System.Action action)
+        public void WrapInOneCommand(System.Action action, object arg2 = null, object arg3 = null)
         {
             action();
         }

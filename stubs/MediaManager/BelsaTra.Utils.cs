@@ -729,9 +729,14 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.FilesInfo2 Files { get; set; }
         public MediaManager.ViewModel.MoColumns MoColumn { get; set; }
 
-        public static BelsaTra.Utils.New CreateNew(MediaManager.ViewModel.MoColumns album, object album2)
+        public static BelsaTra.Utils.EditTagCommand CreateNew(MediaManager.ViewModel.MoColumns column, object newValue)
         {
-            return default;
+            return new BelsaTra.Utils.EditTagCommand { MoColumn = column, NewValue = newValue };
+        }
+
+        /// <summary>Writes the new value of the column into the tags of the files.</summary>
+        public void Execute(System.Collections.IEnumerable files)
+        {
         }
     }
 
@@ -2601,7 +2606,7 @@ namespace BelsaTra.Utils
         public object Source { get; set; }
     }
 
-    public partial class OverviewTrackItem_SearchTab
+    public partial class OverviewTrackItem_SearchTab : Music.OverviewTrackItem
     {
 
         public object OldTrackResult { get; set; }

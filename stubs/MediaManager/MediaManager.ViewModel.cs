@@ -179,7 +179,7 @@ namespace MediaManager.ViewModel
         {
         }
 
-        public MediaManager.ViewModel.SelectedItemsInfo2 SelectedItems { get; set; }
+        public MediaManager.ViewModel.SelectedItemsInfo2 SelectedItems { get; } = new MediaManager.ViewModel.SelectedItemsInfo2();
 
         public int TilesLimit { get; set; }
 
@@ -259,20 +259,9 @@ namespace MediaManager.ViewModel
         public object Value { get; set; }
     }
 
-    public partial class SelectedItemsInfo2
+    /// <summary>The items selected in the overview.</summary>
+    public partial class SelectedItemsInfo2 : System.Collections.ObjectModel.ObservableCollection<object>
     {
-
-        public void Add(Music.OverviewTrackItem dataContext)
-        {
-        }
-
-        public void Clear()
-        {
-        }
-        public int Count()
-        {
-            return default;
-        }
     }
 
     public partial class SelectedLanguage

@@ -532,10 +532,16 @@ namespace MediaManager
 
     public partial class EnterDuplicatesMode
     {
+        public void Execute(object track)
+        {
+        }
     }
 
     public partial class ExitDuplicatesMode
     {
+        public void Execute(object track)
+        {
+        }
     }
 
     public partial class TakeInfo

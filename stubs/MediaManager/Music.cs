@@ -2,9 +2,12 @@
 
 namespace Music
 {
+    /// <summary>An item (tile, track, artist...) of the music overview; Source is the search or library item it shows.</summary>
     public partial class OverviewItem
     {
         public object Source { get; set; }
+
+        public bool IsVisible { get; set; } = true;
     }
 
     public enum MainItemButtonStates
@@ -17,11 +20,12 @@ namespace Music
     public partial class MusicBusinessLogic
     {
 
-        public void SetMainItem(TormeraComponents.Templist.TemplistProposal arg1)
+        public void SetMainItem(BelsaTra.ArtistBrowser.SearchProposalItem item, bool apply = false)
         {
+            DataModel.MainItemSelection = item;
         }
 
-        public Music.DataModelInfo2 DataModel { get; set; }
+        public Music.DataModelInfo2 DataModel { get; set; } = new Music.DataModelInfo2();
         public static Music.MusicBusinessLogic Instance { get; set; }
 
         public void UpdateDropdownItems()
@@ -44,14 +48,13 @@ namespace Music
         public string Name { get; set; }
     }
 
-    public partial class OverviewTrackItem
+    public partial class OverviewTrackItem : OverviewItem
     {
 
-        public Music.ChildrenInfo2 Children { get; set; }
+        public Music.ChildrenInfo2 Children { get; } = new Music.ChildrenInfo2();
 
         public bool HasChildren { get; set; }
 
-        public object Source { get; set; }
         public bool IsExpanded { get; set; }
     }
 
@@ -59,17 +62,19 @@ namespace Music
     {
     }
 
-    public partial class ChildrenInfo2
+    /// <summary>The child items of an overview track.</summary>
+    public partial class ChildrenInfo2 : System.Collections.Generic.List<OverviewItem>
     {
-        public void Foreach(System.Func<object, object> arg1)
+        public void Foreach(System.Action<OverviewItem> action)
         {
+            ForEach(action);
         }
     }
 
     public partial class DataModelInfo2
     {
 
-        public Music.MainItemSelection MainItemSelection { get; set; }
+        public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; }
 
         public event System.EventHandler MainItemSelectionChanged;
         public Music.SearchDataModelInfo SearchDataModel { get; set; }
@@ -81,16 +86,6 @@ namespace Music
 
         public Music.MainItemButtonStates MainItemButtonState { get; set; }
         public Music.OverviewBusinessLogicInfo OverviewBusinessLogic { get; set; }
-    }
-
-    public partial class MainItemSelection
-    {
-
-        public string getDisplayText()
-        {
-            return default;
-        }
-        public Music.SearchProposalType SearchProposalType { get; set; }
     }
 
     public partial class MoChildBusinessLogic
@@ -113,12 +108,5 @@ namespace Music
         }
     }
 
-    public partial class SearchProposalType
-    {
-        public bool CanTracksBeDisplayedOnTwoLines()
-        {
-            return default;
-        }
-    }
 
 }

@@ -713,3 +713,39 @@ namespace Capture
     {
     }
 }
+
+namespace SearchMusic
+{
+    /// <summary>The overview's business logic on the search tab.</summary>
+    public partial class OverviewBusinessLogic_SearchTab : BelsaTra.Utils.OverviewBusinessLogic
+    {
+    }
+}
+
+namespace TormeraComponents.Templist
+{
+    /// <summary>A playlist of a service chosen as the main item of the music tab.</summary>
+    public partial class TemplistProposal : BelsaTra.ArtistBrowser.SearchProposalItem
+    {
+    }
+}
+
+namespace TormeraComponents.TormeraConcept_MultipleSelection
+{
+    /// <summary>Several artists/items chosen together as the main item.</summary>
+    public partial class MultipleSelectionProposal : BelsaTra.ArtistBrowser.SearchProposalItem
+    {
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public static partial class SearchProposalsExtensions
+    {
+        /// <summary>Whether the track lists of this kind of main item may use two lines per track.</summary>
+        public static bool CanTracksBeDisplayedOnTwoLines(this SearchProposals searchProposalType)
+        {
+            return false;
+        }
+    }
+}

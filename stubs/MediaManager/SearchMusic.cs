@@ -48,28 +48,6 @@ namespace SearchMusic
         }
     }
 
-    public partial class OverviewPlaylistForAlbums_MyMusic
-    {
-
-        public OverviewPlaylistForAlbums_MyMusic(System.Windows.Controls.UserControl arg1, System.Windows.Controls.ListBox listBox)
-        {
-        }
-        public OverviewPlaylistForAlbums_MyMusic()
-        {
-        }
-    }
-
-    public partial class OverviewPlaylistForAlbums_Search
-    {
-
-        public OverviewPlaylistForAlbums_Search(System.Windows.Controls.UserControl arg1, System.Windows.Controls.ListBox listBox)
-        {
-        }
-        public OverviewPlaylistForAlbums_Search()
-        {
-        }
-    }
-
     public partial class SearchAlbumData
     {
         public string ArtistUID { get; set; }
