@@ -3727,8 +3727,25 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.Results Results { get; set; }
-        public BelsaTra.Utils.VideoEditorVm Vm { get; set; }
+        /// <summary>How the editing ends: the edits are dropped, replace the file, or go to a new file.</summary>
+        public enum Results
+        {
+            Cancelled,
+            OverwriteCurrentTrack,
+            KeepBothTracks,
+        }
+
+        public BelsaTra.Utils.VideoEditorVm Vm { get; set; } = new BelsaTra.Utils.VideoEditorVm();
+
+        /// <summary>Opens the item's file in the editor.</summary>
+        public System.Threading.Tasks.Task SetItemDisplayData(SolneTor.ItemDisplayData itemDisplayData)
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        public void Finish(Results result)
+        {
+        }
     }
 
     public partial class VideoEditorVm
@@ -4405,15 +4422,6 @@ namespace BelsaTra.Utils
     public partial class RecordingSoundContentType
     {
         public Capture.SoundContentType Value { get; set; }
-    }
-
-    public partial class Results
-    {
-
-        public object KeepBothTracks { get; set; }
-
-        public object OverwriteCurrentTrack { get; set; }
-        public object Cancelled { get; set; }
     }
 
     public partial class SaveTagsCommand
