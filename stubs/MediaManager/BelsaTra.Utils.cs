@@ -111,6 +111,10 @@ namespace BelsaTra.Utils
 
         public bool IsLocal { get; set; }
 
+        /// <summary>The cover image loaded from CoverPath (a file path or URL).</summary>
+        public System.Windows.Media.ImageSource CoverBitmap =>
+            CoverPath is string path && path.Length > 0 ? new System.Windows.Media.Imaging.BitmapImage(new System.Uri(path, System.UriKind.RelativeOrAbsolute)) : null;
+
         public AlbumProposal(object title, object coverPath, bool isLocal)
         {
             Title = title;
