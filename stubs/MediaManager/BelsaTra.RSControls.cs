@@ -352,11 +352,11 @@ namespace BelsaTra.RSControls
 
     public partial class TvCountries
     {
-        public static BelsaTra.RSControls.TvCountries Instance { get; set; }
+        public static BelsaTra.RSControls.TvCountries Instance { get; set; } = new BelsaTra.RSControls.TvCountries();
 
         public BelsaTra.RSControls.CurrentTvCountry CurrentTvCountry { get; set; }
 
-        public BelsaTra.RSControls.AvailableCountries AvailableCountries { get; set; }
+        public BelsaTra.RSControls.AvailableCountries AvailableCountries { get; } = new BelsaTra.RSControls.AvailableCountries();
     }
 
     public partial class TvGroupAvailabilities
@@ -484,9 +484,9 @@ namespace BelsaTra.RSControls
     }
 
 
-    public partial class AvailableCountries
+    /// <summary>The countries whose TV guide the server offers.</summary>
+    public partial class AvailableCountries : System.Collections.Generic.List<CurrentTvCountry>
     {
-        public int Count { get; set; }
     }
 
     public partial class CurrentTvCountry

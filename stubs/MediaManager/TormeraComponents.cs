@@ -1424,9 +1424,9 @@ namespace TormeraComponents
     {
     }
 
-    public partial class TvGroupLevels
+    public enum TvGroupLevels
     {
-        public static TormeraComponents.TvGroupLevels _ANY { get; set; }
+        _ANY,
     }
 
     public partial class UserDataEvents
