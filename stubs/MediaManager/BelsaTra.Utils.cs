@@ -853,7 +853,7 @@ namespace BelsaTra.Utils
         }
 
         public event System.EventHandler<BelsaTra.Utils.ChangeConnectionStatusRequestEventArgs> ConnectionStatusChangeRequested;
-        public SearchMusic.ExportPlaylistDataModel DataModel { get; set; }
+        public SearchMusic.ExportPlaylistDataModel DataModel { get; set; } = new SearchMusic.ExportPlaylistDataModel();
 
         public void SetTemplist(TormeraComponents.Templist.LogicalTemplist arg1, object currentTabSelection, bool canTrackBeDisplayedOnTwoLines)
         {
