@@ -377,6 +377,15 @@ namespace CytaRo {
             return selectNextOrPrevItem(currentItem, false,playableOnly,false);
         }
 
+        public ItemDisplayData selectNextOrPrevItem(bool next, PlayableItem currentItem, bool playableOnly, bool withError) {
+            return selectNextOrPrevItem(currentItem, next, playableOnly, withError);
+        }
+
+        /// <summary>The rows of the list box, in their order.</summary>
+        public override System.Collections.IEnumerable getItems() {
+            return listBox.Items;
+        }
+
         public ItemDisplayData selectNextOrPrevItem(PlayableItem currentItem, bool next,bool playableOnly, bool withError) {
             ItemDisplayData retVal = null;
             int index = next ? getNextItemIndex(currentItem,playableOnly, withError) : getPreviousItemIndex(currentItem,playableOnly);
@@ -407,7 +416,7 @@ namespace CytaRo {
             return -1;
         }
 
-        protected int getIndexOfDisplayItem(ItemDisplayData displayItem) {
+        public int getIndexOfDisplayItem(ItemDisplayData displayItem) {
             if (displayItem != null) {
                 ItemCollection items = listBox.Items;
                 for (int i=0;i<items.Count;i++) {

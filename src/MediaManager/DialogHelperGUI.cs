@@ -1,4 +1,7 @@
 using TormeraComponents.TaskDialogs;
+using TaskDialogOptions = TaskDialogInterop.TaskDialogOptions;
+using TaskDialogCommonButtons = TaskDialogInterop.TaskDialogCommonButtons;
+using TaskDialogSimpleResult = TaskDialogInterop.TaskDialogSimpleResult;
 using CytaRo.MediaManager.DeviceConfig;
 using GalaSoft.MvvmLight.Messaging;
 using ManagedInterfaces;

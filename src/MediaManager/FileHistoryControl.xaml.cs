@@ -272,10 +272,10 @@ public class FileHistoryIconConverter : OneWayConverter<FileHistoryControl.Histo
 					return GUIUtils.GetResource("ic_pathGeometry_tab_dvdrip");
 
 				case SourceType.RecordAudio or SourceType.ScreenRecord:
-					return GetIconFromCapture(TabCaptureMoFileWatcher.Instance.CaptureDataModel?.AudioDataModel, historyItem.MediaFile);
+					return GetIconFromCapture(TabCaptureMoFileWatcher.Instance.CaptureDataModel?.AudioDataModel as CommonAudioVideoDataModel, historyItem.MediaFile);
 
 				case SourceType.ScreenCapture or SourceType.RecordVideoOnline:
-					return GetIconFromCapture(TabCaptureMoFileWatcher.Instance.CaptureDataModel?.VideoDataModel, historyItem.MediaFile);
+					return GetIconFromCapture(TabCaptureMoFileWatcher.Instance.CaptureDataModel?.VideoDataModel as CommonAudioVideoDataModel, historyItem.MediaFile);
 			}
 		} else if (historyItem.ForSFE) {
 			var icon = (VideoEditorData.ChangeTypes)h switch {
@@ -303,7 +303,7 @@ public class FileHistoryIconConverter : OneWayConverter<FileHistoryControl.Histo
 		// A site-style source name is cut at the first dot, so "site.com" matches a capture site
 		// named "site".
 		if (sourceName?.Contains('.') ?? false) {
-			sourceName = sourceName[..sourceName.IndexOf('.')];
+			sourceName = sourceName.Substring(0, sourceName.IndexOf('.'));
 		}
 
 		var sessionInfo = captureDataModel.GetCaptureSites().FirstOrDefault(s => string.Equals(s.SiteName, sourceName, StringComparison.OrdinalIgnoreCase));

@@ -6,6 +6,8 @@ using TormeraComponents.TaskDialogs;
 using TaskDialogOptions = TaskDialogInterop.TaskDialogOptions;
 using TaskDialogCommonButtons = TaskDialogInterop.TaskDialogCommonButtons;
 using TaskDialogResult = TaskDialogInterop.TaskDialogResult;
+using TaskDialogSimpleResult = TaskDialogInterop.TaskDialogSimpleResult;
+using DelayHelper = TormeraComponents.Utils.DelayHelper;
 using CytaRo.Common;
 using CytaRo.VideoEditor;
 using GlobalPlayer;
@@ -964,7 +966,7 @@ namespace CytaRo.MediaManager
         protected override Size MeasureOverride( Size constraint )
         {
             if ( !double.IsInfinity( constraint.Height ) )
-                MainPanel.Height = Math.Clamp( constraint.Height * 0.2, 60, 160 );
+                MainPanel.Height = Math.Min( Math.Max( constraint.Height * 0.2, 60 ), 160 );
 
             return base.MeasureOverride( constraint );
         }

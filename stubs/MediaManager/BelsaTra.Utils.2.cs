@@ -157,10 +157,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class MediaTypeInfo3
-    {
-        public MediaManager.Model.MediaTypes Value { get; set; }
-    }
 
     public partial class MovieTagsFromInternetCommand
     {
@@ -190,10 +186,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class PrimaryPicturePathInfo
-    {
-        public string Value { get; set; }
-    }
 
     public partial class QualityProfiles
     {

@@ -857,10 +857,14 @@ namespace BelsaTra.Utils
         public static bool IsOpen { get; set; }
     }
 
-    public enum ExtendedFilterVm
+    public partial class ExtendedFilterVm
     {
-        GetHistoryMessage,
-        SetDetailsViewDescription,
+        /// <summary>Formats a file history step for the history column filter; the program sets it.</summary>
+        public static System.Func<TormeraComponents.FileEditor.Video.FileHistory, string> GetHistoryMessage { get; set; }
+
+        public void SetDetailsViewDescription(string filterText, MediaManager.ViewModel.MoColumns column)
+        {
+        }
     }
 
     public partial class FFMpegHelper
@@ -2021,46 +2025,6 @@ namespace BelsaTra.Utils
         MiniPlayer,
     }
 
-    public partial class MoSettings
-    {
-        public static BelsaTra.Utils.MoSettings Instance { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> FbColumnWidths { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbOrderedColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbVisibleColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbDefaultVisibleColumns { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MaeColumnWidths { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeOrderedColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeVisibleColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeDefaultVisibleColumns { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MusicColumnWidths { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicOrderedColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicVisibleColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicDefaultVisibleColumns { get; set; }
-
-        public BelsaTra.Utils.FbDefaultOrderedColumns FbDefaultOrderedColumns { get; set; }
-
-        public BelsaTra.Utils.MaeDefaultOrderedColumns MaeDefaultOrderedColumns { get; set; }
-
-        public BelsaTra.Utils.MusicDefaultOrderedColumns MusicDefaultOrderedColumns { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> DefaultColumnWidths { get; set; }
-
-        public int SmartPlaylistLimit { get; set; }
-
-        public string CoversFolder { get; set; }
-    }
 
     public partial class MouseMessages
     {
@@ -2112,9 +2076,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class MusicTags
-    {
-    }
 
     public enum MusicUniverseItemSize
     {
@@ -4219,12 +4180,6 @@ namespace BelsaTra.Utils
     }
 
 
-    public partial class EditableDataInfo3
-    {
-
-        public BelsaTra.Utils.PrimaryPicturePathInfo PrimaryPicturePath { get; set; }
-        public BelsaTra.Utils.MediaTypeInfo3 MediaType { get; set; }
-    }
 
     public partial class FilesInfo
     {

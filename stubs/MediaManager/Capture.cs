@@ -1174,7 +1174,7 @@ namespace Capture
         }
         public string GroupName { get; set; }
 
-        public object SiteUrlForFavIcon { get; set; }
+        public string SiteUrlForFavIcon { get; set; }
 
         public System.Windows.Media.Imaging.BitmapSource DarkSkinsLogoBitmapSource { get; set; }
     }
@@ -1598,7 +1598,7 @@ namespace Capture
 
         public object DomainInfo { get; set; }
 
-        public object SiteUrlForFavIcon { get; set; }
+        public string SiteUrlForFavIcon { get; set; }
     }
 
     public partial class CurrentSessionInfo

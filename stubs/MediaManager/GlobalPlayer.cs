@@ -33,7 +33,7 @@ namespace GlobalPlayer
 
         public bool IsVideoFullScreen { get; set; }
 
-        public GlobalPlayer.CurrentPlayingItem CurrentPlayingItem { get; set; }
+        public GlobalPlayer.PlayableItem CurrentPlayingItem { get; set; }
 
         public GlobalPlayer.ItemPlayerBase getCurrentItemPlayer()
         {
@@ -178,7 +178,7 @@ namespace GlobalPlayer
 
         public System.Windows.Controls.UserControl RealMediaPlayer { get; set; }
 
-        public static string GetFilePath(GlobalPlayer.CurrentPlayingItem currentPlayingItem)
+        public static string GetFilePath(GlobalPlayer.PlayableItem currentPlayingItem)
         {
             return default;
         }
@@ -352,13 +352,13 @@ namespace GlobalPlayer
 
         public bool CanPlayPrevious { get; set; }
 
-        public void playPreviousItem(GlobalPlayer.CurrentPlayingItem currentPlayingItem)
+        public void playPreviousItem(GlobalPlayer.PlayableItem currentPlayingItem)
         {
         }
 
         public bool CanPlayNext { get; set; }
 
-        public void playNextItem(GlobalPlayer.CurrentPlayingItem currentPlayingItem, bool arg2)
+        public void playNextItem(GlobalPlayer.PlayableItem currentPlayingItem, bool arg2)
         {
         }
 
@@ -403,11 +403,6 @@ namespace GlobalPlayer
 
     public partial class CurrentPlayingItem
     {
-
-        public bool IsPlaying { get; set; }
-
-        public bool IsPlayingOrPaused { get; set; }
-        public bool CanBePaused { get; set; }
     }
 
     public partial class ItemPlayerBase

@@ -203,7 +203,7 @@ namespace ImproveFiles
 
     public partial class JobStatusChangedMessage
     {
-        public ImproveFiles.JobParent JobParent { get; set; }
+        public ImproveFiles.ImprovementJobParent JobParent { get; set; }
     }
 
     public enum JobTypes
@@ -313,15 +313,6 @@ namespace ImproveFiles
         public ImproveFiles.Source Source { get; set; }
 
         public object FileAttributes { get; set; }
-    }
-
-    public partial class JobParent
-    {
-
-        public ImproveFiles.ChildrenInfo4 Children { get; set; }
-
-        public ImproveFiles.Source Source { get; set; }
-        public ImproveFiles.ProgressInfo2 Progress { get; set; }
     }
 
     public partial class JobParents
@@ -493,13 +484,6 @@ namespace ImproveFiles
     }
 
 
-    public partial class ChildrenInfo4
-    {
-        public bool Any(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
 
     public partial class FileExtension
     {
@@ -522,11 +506,6 @@ namespace ImproveFiles
 
     public partial class Parent
     {
-    }
-
-    public partial class ProgressInfo2
-    {
-        public bool IsFinished { get; set; }
     }
 
     public partial class SelectInfo2

@@ -20,6 +20,6 @@ namespace ManagedInterfaces.FileInfo.SubtitleSync
 
     public partial class SubtitleWordToken
     {
-        public object GapCaretIndex { get; set; }
+        public int GapCaretIndex { get; set; }
     }
 }

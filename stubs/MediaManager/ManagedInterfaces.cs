@@ -172,9 +172,6 @@ namespace ManagedInterfaces
         public System.Collections.Generic.List<MediaManager.MediaRootFolderSettings> RootFolders { get; set; }
     }
 
-    public partial class DialogMessage
-    {
-    }
 
     public partial class DomainRecognizerHelper
     {
@@ -217,15 +214,19 @@ namespace ManagedInterfaces
 
     public partial class EditPropertiesMessage
     {
+        public enum Tab
+        {
+            Tags,
+            IMatch,
+            Subtitles,
+        }
 
-        public static ManagedInterfaces.TabInfo4 Tab { get; set; }
+        public Tab? CurrentTab { get; set; }
 
-        public ManagedInterfaces.CurrentTab CurrentTab { get; set; }
-
-        public ManagedInterfaces.MediaTypeInfo MediaType { get; set; }
+        public MediaManager.Model.MediaTypes? MediaType { get; set; }
 
         public object EditedTags { get; set; }
-        public ManagedInterfaces.ItemDisplayDataInfo ItemDisplayData { get; set; }
+        public MoItemDisplayData ItemDisplayData { get; set; }
     }
 
     public enum EnumPluginConnectMode
@@ -818,12 +819,6 @@ namespace ManagedInterfaces
     {
     }
 
-    public partial class CurrentTab
-    {
-
-        public object Value { get; set; }
-        public bool HasValue { get; set; }
-    }
 
     public partial class GetCommonConfig
     {
@@ -839,12 +834,6 @@ namespace ManagedInterfaces
     }
 
 
-    public partial class MediaTypeInfo
-    {
-        public bool HasValue { get; set; }
-
-        public MediaManager.Model.MediaTypes Value { get; set; }
-    }
 
     public partial class NameInfo
     {
@@ -858,14 +847,6 @@ namespace ManagedInterfaces
     {
     }
 
-    public partial class TabInfo4
-    {
-
-        public object Subtitles { get; set; }
-
-        public object IMatch { get; set; }
-        public object Tags { get; set; }
-    }
 
 
     public partial class GetCaptureAudioConfig
@@ -879,10 +860,6 @@ namespace ManagedInterfaces
         public bool AutoRecordMp3Links { get; set; }
     }
 
-    public partial class ItemDisplayDataInfo
-    {
-        public bool IsVideo { get; set; }
-    }
 
     public static partial class ObjectExtensions
     {

@@ -35,7 +35,6 @@ namespace MediaManager.DeviceConfig
 
         public global::MediaManager.Model.Device Device { get; set; }
 
-        public MediaManager.DeviceConfig.StatesInfo States { get; set; }
 
         public void NotifyIsValid()
         {
@@ -50,7 +49,18 @@ namespace MediaManager.DeviceConfig
         {
         }
 
-        public object CurrentState { get; set; }
+        public MediaManager.DeviceConfig.DeviceEditorVm.States CurrentState { get; set; }
+
+        public enum States
+        {
+            None,
+            UsbCloud,
+            PhoneCloud,
+            DeviceSettings,
+            LoginSettings,
+        }
+
+        public MediaManager.UsbDevicesView UsbDevicesView { get; set; } = new MediaManager.UsbDevicesView();
     }
 
     public enum FaIcon
@@ -149,21 +159,9 @@ namespace MediaManager.DeviceConfig
     {
         public System.Security.SecureString Password { get; set; }
 
-        public object NextState { get; set; }
+        public MediaManager.DeviceConfig.DeviceEditorVm.States NextState { get; set; }
     }
 
-    public partial class StatesInfo
-    {
-
-        public object None { get; set; }
-
-        public object LoginSettings { get; set; }
-
-        public object DeviceSettings { get; set; }
-
-        public object PhoneCloud { get; set; }
-        public object UsbCloud { get; set; }
-    }
 
 
     public partial class AudioRules

@@ -6,7 +6,7 @@ namespace MediaManager.ItemDisplay
     {
 
         public static object CurrentDisplayItem { get; set; }
-        public static MediaManager.ItemDisplay.CurrentDisplayList CurrentDisplayList { get; set; }
+        public static GlobalPlayer.PlayList CurrentDisplayList { get; set; }
 
         public static void setDisplayItemNEW(object arg1)
         {
@@ -48,8 +48,9 @@ namespace MediaManager.ItemDisplay
     public partial class MultiMediaItemDisplayData
     {
 
-        public MultiMediaItemDisplayData(object arg1)
+        public MultiMediaItemDisplayData(System.Collections.Generic.IEnumerable<MediaFileVm> files)
         {
+            Files.AddRange(files);
         }
         public MultiMediaItemDisplayData()
         {
@@ -76,13 +77,7 @@ namespace MediaManager.ItemDisplay
         public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter ItemFilter { get; set; }
     }
 
-    public partial class CurrentDisplayList
-    {
-        public MediaManager.ItemDisplay.GetItems getItems()
-        {
-            return default;
-        }
-    }
+
 
     public partial class MediaFileVmInfo
     {
@@ -99,9 +94,7 @@ namespace MediaManager.ItemDisplay
         public MediaManager.ItemDisplay.AlbumInfo2 Album { get; set; }
     }
 
-    public partial class GetItems
-    {
-    }
+
 
 
     public partial class EntityInfo

@@ -30,7 +30,7 @@ namespace MediaManager.SubtitleEditor
         {
         }
 
-        public object Vm { get; set; }
+        public MediaManager.ViewModel.SubtitlesEditorVm Vm { get; set; }
     }
 
     public partial class DragHandler

@@ -8,7 +8,7 @@ namespace MediaManager.ViewModel
 
         public partial class SubtitleFileWrapper
         {
-            public object SubtitleFile { get; set; }
+            public global::SubtitleFile SubtitleFile { get; set; }
         }
     }
 }

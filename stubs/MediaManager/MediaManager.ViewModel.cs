@@ -18,7 +18,7 @@ namespace MediaManager.ViewModel
 
         public MoItemDisplayData ItemDisplayData { get; set; }
 
-        public BelsaTra.Utils.EditableDataInfo3 EditableData { get; set; }
+        public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
 
         public BelsaTra.Utils.SaveTagsCommand SaveTagsCommand { get; set; }
         public void Initialize(MoItemDisplayData itemDisplayData)
@@ -141,9 +141,11 @@ namespace MediaManager.ViewModel
 
     public partial interface ITimedSubtitleEntry
     {
-        int StartTime { get; set; }
+        double StartTime { get; }
 
-        int EndTime { get; set; }
+        double EndTime { get; }
+
+        double MidTime { get; }
     }
 
     public partial class MiniPlayerVm
@@ -220,7 +222,7 @@ namespace MediaManager.ViewModel
             return default;
         }
 
-        public MediaManager.ViewModel.SelectedLanguage SelectedLanguage { get; set; }
+        public System.Globalization.CultureInfo SelectedLanguage { get; set; }
 
         public string TranslatedText { get; set; }
 
@@ -285,10 +287,6 @@ namespace MediaManager.ViewModel
         }
     }
 
-    public partial class SelectedLanguage
-    {
-        public object TwoLetterISOLanguageName { get; set; }
-    }
 
     public partial class SortModes
     {

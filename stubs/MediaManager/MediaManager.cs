@@ -174,10 +174,19 @@ namespace MediaManager
 
         public MediaManager.Model.MediaTypes MediaType { get; set; }
 
-        public static MediaManager.DialogResultInfo DialogResult { get; set; }
+        public enum DialogResult
+        {
+            Cancel,
+            AllFiles,
+            SynchronizedFilesOnly,
+            NoFiles,
+            ApplyCurrentRule,
+            ApplyDifferentRule,
+        }
+
         public object Files { get; set; }
 
-        public object Result { get; set; }
+        public DialogResult Result { get; set; }
     }
 
     public partial class UsbMediaDetector
@@ -253,7 +262,7 @@ namespace MediaManager
 
         public MediaManager.AllDevicesInfo AllDevices { get; set; } = new MediaManager.AllDevicesInfo();
 
-        public MediaManager.DeviceEditorVmInfo DeviceEditorVm { get; set; } = new MediaManager.DeviceEditorVmInfo();
+        public MediaManager.DeviceConfig.DeviceEditorVm DeviceEditorVm { get; set; } = new MediaManager.DeviceConfig.DeviceEditorVm();
         public event System.EventHandler DevicesChanged;
 
         public void SetMoPlugins(object allPlugins)
@@ -261,20 +270,6 @@ namespace MediaManager
         }
     }
 
-    public partial class DialogResultInfo
-    {
-
-        public object ApplyDifferentRule { get; set; }
-
-        public object ApplyCurrentRule { get; set; }
-
-        public object NoFiles { get; set; }
-
-        public object SynchronizedFilesOnly { get; set; }
-
-        public object AllFiles { get; set; }
-        public object Cancel { get; set; }
-    }
 
     public partial class DragDropManager
     {
@@ -353,7 +348,7 @@ namespace MediaManager
     }
 
 
-    public partial class AllDevicesInfo : System.Collections.Generic.List<MediaManager.DeviceInfo8>
+    public partial class AllDevicesInfo : System.Collections.Generic.List<MediaManager.Model.Device>
     {
     }
 
@@ -369,12 +364,6 @@ namespace MediaManager
     {
     }
 
-    public partial class DeviceEditorVmInfo
-    {
-
-        public MediaManager.DeviceInfo8 Device { get; set; }
-        public MediaManager.UsbDevicesView UsbDevicesView { get; set; } = new MediaManager.UsbDevicesView();
-    }
 
     public partial class FilesInfo4
     {
@@ -481,12 +470,6 @@ namespace MediaManager
         }
     }
 
-    public partial class DeviceInfo8
-    {
-
-        public BelsaTra.Utils.DeviceIO IO { get; set; }
-        public MediaManager.Model.DeviceTypes Type { get; set; }
-    }
 
     public partial class EditCommand
     {

@@ -426,7 +426,7 @@ namespace MOP
 
 namespace MediaManager.ItemDisplay
 {
-    public partial class MultiMediaItemDisplayData : SolneTor.ItemDisplayData
+    public partial class MultiMediaItemDisplayData : MoItemDisplayData
     {
     }
 }
@@ -437,7 +437,7 @@ namespace MediaManager.ItemDisplay
     {
         public static SolneTor.ItemDisplayData New(System.Collections.Generic.IEnumerable<FileVm> files)
         {
-            return new MultiMediaItemDisplayData(files);
+            return new MultiMediaItemDisplayData(System.Linq.Enumerable.OfType<MediaFileVm>(files));
         }
     }
 }

@@ -210,7 +210,7 @@ namespace MediaManager
 
 namespace MediaManager.Model
 {
-    public static partial class MediaTypesExtensions
+    public static partial class MediaTypesExtension
     {
         /// <summary>The display name of the media type (the localisation is absent, so its name).</summary>
         public static string GetFriendlyName(this MediaManager.Model.MediaTypes mediaType)

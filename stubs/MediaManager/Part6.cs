@@ -340,7 +340,7 @@ namespace MediaManager
 
 namespace MediaManager.Model
 {
-    public static partial class MediaTypesExtensions
+    public static partial class MediaTypesExtension
     {
         public static bool IsMusic(this MediaTypes type) => type == MediaTypes.MusicFiles || type == MediaTypes.MusicVideos;
 

@@ -9,7 +9,9 @@ namespace TormeraComponents.FileEditor.Video
 
     public partial class FileHistory
     {
-        public int Message { get; set; }
+        public string Message { get; set; }
+
+        public System.DateTime DateTime { get; set; }
 
         public int GetHistoryType(out bool forSFE, out object value)
         {
@@ -21,10 +23,13 @@ namespace TormeraComponents.FileEditor.Video
 
     public partial class VideoEditorData
     {
-    }
-
-    public partial class VideoEditorUserControl
-    {
+        public enum ChangeTypes
+        {
+            Encoded,
+            Crop,
+            CutAndCrop,
+            Cut,
+        }
     }
 
     public partial class FakeOptions

@@ -81,13 +81,6 @@ namespace TormeraComponents.MM
         public TormeraComponents.MM.ArtistsInfo4 Artists { get; set; }
     }
 
-    public partial class MediaFilesInfo2
-    {
-        public System.Collections.Generic.IEnumerable<MediaFile> Where(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
 
     public partial class MusicTabBusinessLogic
     {

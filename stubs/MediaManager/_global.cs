@@ -247,8 +247,10 @@
         public DuplicatesInfoInfo DuplicatesInfo { get; set; }
         public static MediaTrack Empty { get; set; }
 
-        public MediaTrack(object allFiles)
+        public MediaTrack(System.Collections.Generic.IEnumerable<MediaFileVm> allFiles)
         {
+            AllFiles = new AllFiles();
+            AllFiles.AddRange(allFiles);
         }
 
         public MediaTrack()
@@ -402,7 +404,7 @@
         public string Language { get; set; }
     }
 
-    public partial class SubtitleItemVm
+    public partial class SubtitleItemVm : MediaManager.ViewModel.ITimedSubtitleEntry
     {
 
         public bool IsInteracting { get; set; }
@@ -412,7 +414,7 @@
 
         public double StartTime { get; set; }
 
-        public object MidTime { get; set; }
+        public double MidTime { get; set; }
 
         public double EndTime { get; set; }
     }
@@ -698,20 +700,14 @@
         public object Text { get; set; }
     }
 
-    public partial class Entity
+    public partial class Entity : MediaFile
     {
-
-        public object Path { get; set; }
-
-        public MediaManager.Model.MediaTypes MediaType { get; set; }
 
         public string SourceUrl { get; set; }
 
         public bool IsMae { get; set; }
 
         public bool IsAudio { get; set; }
-
-        public bool IsVideo { get; set; }
 
         public string Extension { get; set; }
 
@@ -722,11 +718,6 @@
         public bool IsMusic { get; set; }
 
         public bool IsReviewed { get; set; }
-        public object FileInfo { get; set; }
-
-        public object Hash { get; set; }
-
-        public object PureTitle { get; set; }
     }
 
     public partial class ExtractSettings
@@ -830,7 +821,7 @@
         public object AlternativeQualityFormats { get; set; }
     }
 
-    public partial class AllFiles
+    public partial class AllFiles : System.Collections.Generic.List<MediaFileVm>
     {
     }
 

@@ -157,11 +157,11 @@ namespace BelsaTra.RSControls.CommandMenuFramework
             element.SetValue(OverlayCommandMenuProperty, value);
         }
 
-        public static readonly System.Windows.DependencyProperty OverlayCommandMenu2Property = System.Windows.DependencyProperty.RegisterAttached("OverlayCommandMenu2", typeof(object), typeof(OverlayHelper), new System.Windows.PropertyMetadata(default(object)));
+        public static readonly System.Windows.DependencyProperty OverlayCommandMenu2Property = System.Windows.DependencyProperty.RegisterAttached("OverlayCommandMenu2", typeof(BelsaTra.RSControls.CommandMenuFramework.CommandMenu), typeof(OverlayHelper), new System.Windows.PropertyMetadata(default(object)));
 
-        public static object GetOverlayCommandMenu2(System.Windows.DependencyObject element)
+        public static BelsaTra.RSControls.CommandMenuFramework.CommandMenu GetOverlayCommandMenu2(System.Windows.DependencyObject element)
         {
-            return (object)element.GetValue(OverlayCommandMenu2Property);
+            return (BelsaTra.RSControls.CommandMenuFramework.CommandMenu)element.GetValue(OverlayCommandMenu2Property);
         }
 
         public static void SetOverlayCommandMenu2(System.Windows.DependencyObject element, object value)

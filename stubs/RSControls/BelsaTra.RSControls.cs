@@ -419,12 +419,12 @@ namespace BelsaTra.RSControls
             return new System.Windows.Controls.ListBoxItem[0];
         }
 
-        public object GetFirstVisibleIndex()
+        public int GetFirstVisibleIndex()
         {
             return default;
         }
 
-        public object GetLastVisibleIndex()
+        public int GetLastVisibleIndex()
         {
             return default;
         }
@@ -702,7 +702,7 @@ namespace BelsaTra.RSControls
         public System.Windows.Style ItemContainerStyle { get; set; }
     }
 
-    public partial class PanelInfo
+    public partial class PanelInfo : System.Windows.Controls.Panel
     {
 
         public void BringIndexIntoViewPublic(int arg1)
