@@ -155,5 +155,11 @@ namespace CytaRo
         {
             return LatestInputText;
         }
+
+        /// <summary>True when the last reported clipboard content is a non-empty text.</summary>
+        public bool HasText => !string.IsNullOrEmpty(LatestInputText);
+
+        /// <summary>The last reported clipboard text (not the window's title).</summary>
+        public new string Text => LatestInputText;
     }
 }

@@ -15,6 +15,11 @@ namespace CytaRo
 		}
 
 		/// <summary>
+		/// Asks the host (the single-file view's corner players) to show the playing item again.
+		/// </summary>
+		public event System.Action OnResetDisplayItemToPlayingItem;
+
+		/// <summary>
 		/// Opens the view menu (the context menu) of the button that asks for it, under that button.
 		/// </summary>
 		public static void ShowViewMenu(UIElement button)

@@ -4,7 +4,9 @@ using BelsaTra.RSControls;
 using BelsaTra.RSControls.Chart;
 using BelsaTra.Utils;
 using System;
+using System.Threading.Tasks;
 using System.Windows;
+using TormeraComponents.FileEditor.Audio;
 using System.Windows.Controls;
 using System.Windows.Input;
 
@@ -36,6 +38,46 @@ namespace CytaRo.AudioCutter
         }
 
         public AudioCutterBusinessLogic BusinessLogic => businessLogic;
+
+        /// <summary>
+        /// The edit state of the single-file view's audio tab (cuts, part export).
+        /// </summary>
+        public AudioCutterVm Vm { get; } = new AudioCutterVm();
+
+        SolneTor.ItemDisplayData itemDisplayData;
+
+        /// <summary>
+        /// The item whose file the audio tab edits. A new item stops playback of the previous one
+        /// and is handed to Vm.
+        /// </summary>
+        public SolneTor.ItemDisplayData ItemDisplayData
+        {
+            get => itemDisplayData;
+            set
+            {
+                businessLogic.Stop();
+                itemDisplayData = value;
+                Vm.Initialize(value);
+            }
+        }
+
+        /// <summary>
+        /// Saves the edits of the audio tab (the single-file view's "Yes" when leaving it).
+        /// </summary>
+        public async Task OnSave()
+        {
+            businessLogic.Stop();
+            await Vm.Save();
+        }
+
+        /// <summary>
+        /// Drops the unsaved edits of the audio tab.
+        /// </summary>
+        public void OnCancel()
+        {
+            businessLogic.Stop();
+            Vm.Cancel();
+        }
 
         public AudioCutterDataModel DataModel
         {

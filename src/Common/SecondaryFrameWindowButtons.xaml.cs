@@ -42,7 +42,7 @@ namespace CytaRo.Common
             MainWnd?.buttonMinimize_Click(sender, e);
         }
 
-        public async Task Exit(bool closeTormera)
+        public async Task Exit(bool closeTormera = false)
         {
             // With no CanExit handler set, exit always proceeds; a handler returning false cancels
             // both closing paths.

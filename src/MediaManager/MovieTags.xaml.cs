@@ -1,4 +1,5 @@
 using TormeraComponents.MM;
+using BelsaTra.Utils;
 using ManagedInterfaces.EditableItems;
 using MediaManager.Model;
 using MediaManager.ViewModel;

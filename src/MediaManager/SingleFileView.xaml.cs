@@ -20,6 +20,7 @@ using TormeraComponents.TaskDialogs;
 using TaskDialogOptions = TaskDialogInterop.TaskDialogOptions;
 using TaskDialogCommonButtons = TaskDialogInterop.TaskDialogCommonButtons;
 using TaskDialogResult = TaskDialogInterop.TaskDialogResult;
+using TaskDialogSimpleResult = TaskDialogInterop.TaskDialogSimpleResult;
 using TormeraComponents.Utils;
 using TormeraCapture.Shared;
 using SolneTor;
@@ -37,6 +38,7 @@ using BelsaTra.Utils;
 using static TormeraComponents.ItemDisplayAndPlayerBusinessLogic;
 using FileBase = MediaManager.Model.FileBase;
 using Logger = BelsaTra.Utils.Logger;
+using LogHelper = TormeraComponents.Utils.LogHelper;
 
 namespace CytaRo.MediaManager
 {
@@ -468,7 +470,9 @@ namespace CytaRo.MediaManager
             Tags,
             Audio,
             Video,
-            Subtitles
+            Subtitles,
+            VideoIMatch,
+            AudioIMatch
         }
 
         /// <summary>

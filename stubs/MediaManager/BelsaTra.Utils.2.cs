@@ -160,7 +160,7 @@ namespace BelsaTra.Utils
 
     public partial class MovieTagsFromInternetCommand
     {
-        public void Execute(BelsaTra.RSControls.WPFDialog arg1)
+        public void Execute(object owner)
         {
         }
     }
@@ -181,7 +181,7 @@ namespace BelsaTra.Utils
 
     public partial class MusicTagsFromInternetCommand
     {
-        public void Execute(BelsaTra.RSControls.WPFDialog arg1)
+        public void Execute(object owner)
         {
         }
     }

@@ -2450,7 +2450,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object GetVideoEditorData(this object source, Entity entity)
+        public static TormeraComponents.FileEditor.Video.VideoEditorData GetVideoEditorData(this object source, Entity entity)
         {
             return default;
         }
@@ -3649,7 +3649,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.Results Results { get; set; }
         public BelsaTra.Utils.VideoEditorVm Vm { get; set; }
     }
 
@@ -4006,9 +4005,19 @@ namespace BelsaTra.Utils
     public partial class XmlSerializerHelper
     {
 
-        public static ManagedInterfaces.BindableObject DeserializeFromText<T1>(string currentXml)
+        public static T DeserializeFromText<T>(string xml, bool throwOnError = true)
         {
-            return default;
+            try
+            {
+                using (var reader = new System.IO.StringReader(xml))
+                {
+                    return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
+                }
+            }
+            catch (System.Exception) when (!throwOnError)
+            {
+                return default;
+            }
         }
 
         public static string SerializeAsText(ManagedInterfaces.BindableObject xml)
@@ -4309,14 +4318,6 @@ namespace BelsaTra.Utils
         public Capture.SoundContentType Value { get; set; }
     }
 
-    public partial class Results
-    {
-
-        public object KeepBothTracks { get; set; }
-
-        public object OverwriteCurrentTrack { get; set; }
-        public object Cancelled { get; set; }
-    }
 
     public partial class SaveTagsCommand
     {

@@ -48,7 +48,7 @@ namespace ImproveFiles
 
     public partial class FileHistoryHelper
     {
-        public static TormeraComponents.FileEditor.Video.FileHistory GetParams(ImproveFiles.JobTypes arg1, int message)
+        public static ImproveFiles.IImproverParams GetParams(ImproveFiles.JobTypes jobType, string message)
         {
             return default;
         }

@@ -7,15 +7,6 @@ namespace MediaManager.SubtitleEditor
 
         public MediaManager.SubtitleEditor.DragHandler DragHandler { get; set; }
 
-        public void Stop()
-        {
-        }
-
-        public System.Threading.Tasks.Task LoadAsync()
-        {
-            return default;
-        }
-
         public System.Threading.Tasks.Task SetItemDisplayData(MoItemDisplayData itemDisplayData)
         {
             return default;

@@ -158,23 +158,7 @@ public partial class MoItemDisplayData : SolneTor.ItemDisplayData
 
     public System.Collections.Generic.List<MediaFileVm> Files { get; set; } = new System.Collections.Generic.List<MediaFileVm>();
 
-    public MoEditableItemData EditableData { get; set; }
-}
-
-/// <summary>The tags of a music organizer item while they are edited.</summary>
-public partial class MoEditableItemData : ManagedInterfaces.EditableItems.IEditableData
-{
-    public MediaManager.Model.MediaTypes? MediaType { get; set; }
-
-    public bool IsInEditMode { get; set; }
-
-    public void DiscardChanges()
-    {
-    }
-
-    public void SaveChanges()
-    {
-    }
+    public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
 }
 
 namespace BelsaTra.RSControls

@@ -409,3 +409,117 @@ namespace GlobalPlayer
         }
     }
 }
+
+public partial class FileVm
+{
+    public MoItemDisplayData ItemDisplayData { get; set; }
+}
+
+namespace MediaManager.ViewModel
+{
+    public partial class MoEditableData : ManagedInterfaces.EditableItems.IEditableData
+    {
+        public bool IsInEditMode { get; set; }
+    }
+}
+
+namespace TormeraComponents.FileEditor
+{
+    /// <summary>The common part of the file editors (video, audio, subtitles): loading the file and stopping playback.</summary>
+    public partial class FileEditorBusinessLogic
+    {
+        public virtual System.Threading.Tasks.Task LoadAsync()
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        public virtual void Stop()
+        {
+        }
+    }
+}
+
+namespace MediaManager.SubtitleEditor
+{
+    public partial class SubtitleEditorBusinessLogic : TormeraComponents.FileEditor.FileEditorBusinessLogic
+    {
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class VideoEditorBusinessLogic : TormeraComponents.FileEditor.FileEditorBusinessLogic
+    {
+        public enum Results
+        {
+            Cancelled,
+            OverwriteCurrentTrack,
+            KeepBothTracks,
+        }
+
+        public System.Threading.Tasks.Task SetItemDisplayData(SolneTor.ItemDisplayData itemDisplayData)
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        public void Finish(Results result)
+        {
+        }
+
+        public void ResetGUI()
+        {
+        }
+    }
+
+    public partial class VideoEditorVm
+    {
+        /// <summary>Puts back edits that a background job still holds for the file.</summary>
+        public void LoadFromExisting(TormeraComponents.FileEditor.Video.VideoEditorData data)
+        {
+        }
+    }
+}
+
+namespace TormeraComponents.FileEditor.Audio
+{
+    public partial class AudioCutterVm
+    {
+        public void Initialize(SolneTor.ItemDisplayData itemDisplayData)
+        {
+            HasChanges = false;
+        }
+
+        public System.Threading.Tasks.Task Save()
+        {
+            HasChanges = false;
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        public void Cancel()
+        {
+            HasChanges = false;
+        }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    public partial class MoEditableData
+    {
+        public ArtistProperty Artist { get; set; }
+    }
+
+    /// <summary>The editable artist of an item.</summary>
+    public partial class ArtistProperty
+    {
+        public string Value { get; set; }
+    }
+}
+
+namespace MediaManager.Xml
+{
+    public partial class XmlSearchResult
+    {
+        public string PluginName { get; set; }
+    }
+}

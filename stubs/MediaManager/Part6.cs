@@ -484,7 +484,7 @@ namespace TormeraComponents.Utils
 {
     public partial class LogHelper
     {
-        public static void Error(string message, System.Exception exception)
+        public static void Error(string message, System.Exception exception = null)
         {
         }
     }

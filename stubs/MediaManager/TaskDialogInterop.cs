@@ -201,6 +201,7 @@ namespace TaskDialogInterop
     public enum TaskDialogSimpleResult
     {
         Ok,
+        OK = Ok,
         No,
         Yes,
         CommandButtonClicked,

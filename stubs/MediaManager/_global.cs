@@ -187,8 +187,6 @@
     public partial class MediaFileVm
     {
 
-        public SolneTor.ItemDisplayData ItemDisplayData { get; set; }
-
         public MediaManager.ViewModel.GenreVm Genre { get; set; }
 
         public MediaManager.ViewModel.ArtistVm ArtistToUse { get; set; }
@@ -238,7 +236,7 @@
         {
         }
 
-        public object ItemDisplayData { get; set; }
+        public MoItemDisplayData ItemDisplayData { get; set; }
 
         public AllFiles AllFiles { get; set; }
 
