@@ -17,6 +17,9 @@ namespace CytaRo.VideoEditor
         public VideoEditorUserControl()
         {
             InitializeComponent();
+            // The single-file view reaches BusinessLogic (tab switch, unsaved-edit prompts) before
+            // it hands the control an item, so the editor exists from the start.
+            BusinessLogic = new VideoEditorBusinessLogic();
         }
 
         public VideoEditorBusinessLogic BusinessLogic

@@ -5,13 +5,14 @@ namespace MediaManager.SubtitleEditor
     public partial class SubtitleEditorBusinessLogic
     {
 
-        public MediaManager.SubtitleEditor.DragHandler DragHandler { get; set; }
+        public MediaManager.SubtitleEditor.DragHandler DragHandler { get; set; } = new MediaManager.SubtitleEditor.DragHandler();
 
         public System.Threading.Tasks.Task SetItemDisplayData(MoItemDisplayData itemDisplayData)
         {
-            return default;
+            Vm.Initialize(itemDisplayData);
+            return System.Threading.Tasks.Task.CompletedTask;
         }
-        public MediaManager.SubtitleEditor.MediaPlayerInfo MediaPlayer { get; set; }
+        public MediaManager.SubtitleEditor.MediaPlayerInfo MediaPlayer { get; set; } = new MediaManager.SubtitleEditor.MediaPlayerInfo();
 
         public SubtitleEditorBusinessLogic(object player)
         {
@@ -21,7 +22,8 @@ namespace MediaManager.SubtitleEditor
         {
         }
 
-        public MediaManager.ViewModel.SubtitlesEditorVm Vm { get; set; }
+        public MediaManager.ViewModel.SubtitlesEditorVm Vm { get; set; } = new MediaManager.ViewModel.SubtitlesEditorVm();
+
     }
 
     public partial class DragHandler
@@ -37,11 +39,11 @@ namespace MediaManager.SubtitleEditor
         }
         public bool IsDragging { get; set; }
 
-        public void MouseDown(double arg1, double y, object actualHeight)
+        public void MouseDown(double position, double y, double actualHeight)
         {
         }
 
-        public object GetHoverZone(double position, double y, object actualHeight)
+        public ManagedInterfaces.FileInfo.SubtitleSync.SubtitleDragHandler.HoverZone? GetHoverZone(double position, double y, double actualHeight)
         {
             return default;
         }

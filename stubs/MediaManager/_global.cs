@@ -21,7 +21,7 @@
 
         public System.Threading.Tasks.Task LoadData()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public TormeraComponents.AudioCutter.AudioCutterDataModel DataModel { get; set; }
