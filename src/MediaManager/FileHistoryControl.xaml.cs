@@ -303,7 +303,7 @@ public class FileHistoryIconConverter : OneWayConverter<FileHistoryControl.Histo
 		// A site-style source name is cut at the first dot, so "site.com" matches a capture site
 		// named "site".
 		if (sourceName?.Contains('.') ?? false) {
-			sourceName = sourceName.Substring(0, sourceName.IndexOf('.'));
+			sourceName = sourceName[..sourceName.IndexOf('.')];
 		}
 
 		var sessionInfo = captureDataModel.GetCaptureSites().FirstOrDefault(s => string.Equals(s.SiteName, sourceName, StringComparison.OrdinalIgnoreCase));

@@ -966,7 +966,7 @@ namespace CytaRo.MediaManager
         protected override Size MeasureOverride( Size constraint )
         {
             if ( !double.IsInfinity( constraint.Height ) )
-                MainPanel.Height = Math.Min( Math.Max( constraint.Height * 0.2, 60 ), 160 );
+                MainPanel.Height = Math.Clamp( constraint.Height * 0.2, 60, 160 );
 
             return base.MeasureOverride( constraint );
         }
