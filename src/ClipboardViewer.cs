@@ -156,9 +156,10 @@ namespace CytaRo
             return LatestInputText;
         }
 
-        /// <summary>The last reported text (empty until the first notification).</summary>
-        public string Text => LatestInputText;
-
+        /// <summary>True when the last reported clipboard content is a non-empty text.</summary>
         public bool HasText => !string.IsNullOrEmpty(LatestInputText);
+
+        /// <summary>The last reported clipboard text (not the window's title).</summary>
+        public new string Text => LatestInputText;
     }
 }

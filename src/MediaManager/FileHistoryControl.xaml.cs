@@ -272,10 +272,10 @@ public class FileHistoryIconConverter : OneWayConverter<FileHistoryControl.Histo
 					return GUIUtils.GetResource("ic_pathGeometry_tab_dvdrip");
 
 				case SourceType.RecordAudio or SourceType.ScreenRecord:
-					return GetIconFromCapture(TabCaptureMoFileWatcher.Instance.CaptureDataModel?.AudioDataModel, historyItem.MediaFile);
+					return GetIconFromCapture(TabCaptureMoFileWatcher.Instance.CaptureDataModel?.AudioDataModel as CommonAudioVideoDataModel, historyItem.MediaFile);
 
 				case SourceType.ScreenCapture or SourceType.RecordVideoOnline:
-					return GetIconFromCapture(TabCaptureMoFileWatcher.Instance.CaptureDataModel?.VideoDataModel, historyItem.MediaFile);
+					return GetIconFromCapture(TabCaptureMoFileWatcher.Instance.CaptureDataModel?.VideoDataModel as CommonAudioVideoDataModel, historyItem.MediaFile);
 			}
 		} else if (historyItem.ForSFE) {
 			var icon = (VideoEditorData.ChangeTypes)h switch {

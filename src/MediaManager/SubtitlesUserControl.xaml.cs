@@ -6,6 +6,8 @@ using TormeraComponents.TaskDialogs;
 using TaskDialogOptions = TaskDialogInterop.TaskDialogOptions;
 using TaskDialogCommonButtons = TaskDialogInterop.TaskDialogCommonButtons;
 using TaskDialogResult = TaskDialogInterop.TaskDialogResult;
+using TaskDialogSimpleResult = TaskDialogInterop.TaskDialogSimpleResult;
+using DelayHelper = TormeraComponents.Utils.DelayHelper;
 using CytaRo.Common;
 using CytaRo.VideoEditor;
 using GlobalPlayer;

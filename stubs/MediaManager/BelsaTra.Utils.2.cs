@@ -157,14 +157,10 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class MediaTypeInfo3
-    {
-        public MediaManager.Model.MediaTypes Value { get; set; }
-    }
 
     public partial class MovieTagsFromInternetCommand
     {
-        public void Execute(BelsaTra.RSControls.WPFDialog arg1)
+        public void Execute(object owner)
         {
         }
     }
@@ -185,15 +181,11 @@ namespace BelsaTra.Utils
 
     public partial class MusicTagsFromInternetCommand
     {
-        public void Execute(BelsaTra.RSControls.WPFDialog arg1)
+        public void Execute(object owner)
         {
         }
     }
 
-    public partial class PrimaryPicturePathInfo
-    {
-        public string Value { get; set; }
-    }
 
     public partial class QualityProfiles
     {

@@ -340,7 +340,7 @@ namespace MediaManager
 
 namespace MediaManager.Model
 {
-    public static partial class MediaTypesExtensions
+    public static partial class MediaTypesExtension
     {
         public static bool IsMusic(this MediaTypes type) => type == MediaTypes.MusicFiles || type == MediaTypes.MusicVideos;
 
@@ -484,7 +484,7 @@ namespace TormeraComponents.Utils
 {
     public partial class LogHelper
     {
-        public static void Error(string message, System.Exception exception)
+        public static void Error(string message, System.Exception exception = null)
         {
         }
     }
