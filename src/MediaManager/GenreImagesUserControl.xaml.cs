@@ -1,5 +1,6 @@
 using MediaManager.ViewModel;
 using BelsaTra.Utils;
+using TormeraComponents.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -381,6 +381,11 @@ namespace BelsaTra.Utils
 
     public partial class CategoryVm
     {
+        public string Name { get; set; }
+
+        public MediaManager.Model.MediaTypes MediaType { get; set; }
+
+        public bool HasLoadMore { get; set; }
 
         public bool IsPodcast { get; set; }
         public string NavigationUid { get; set; }
@@ -2344,11 +2349,6 @@ namespace BelsaTra.Utils
 
         public static void Focus(this object source)
         {
-        }
-
-        public static BelsaTra.Utils.FileItem GetFileItem(this object source, Entity entity)
-        {
-            return default;
         }
 
         public static void SetBusinessLogic(this object source, MusicTelevision.MusicTelevisionBusinessLogic businessLogic)

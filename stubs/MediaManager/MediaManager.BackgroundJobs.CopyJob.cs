@@ -5,7 +5,7 @@ namespace MediaManager.BackgroundJobs.CopyJob
     public partial class CopyItem
     {
 
-        public MediaManager.BackgroundJobs.CopyJob.SourceFile SourceFile { get; set; }
+        public MediaManager.Model.FileBase SourceFile { get; set; }
         public MediaManager.BackgroundJobs.CopyJob.FileInfo2 File { get; set; }
     }
 

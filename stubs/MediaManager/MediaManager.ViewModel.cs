@@ -50,7 +50,7 @@ namespace MediaManager.ViewModel
 
     public partial class CategoryItemView
     {
-        public MediaManager.ViewModel.TypeInfo3 Type { get; set; }
+        public BelsaTra.Utils.CategoryItemTypes Type { get; set; }
     }
 
     public partial class CommandsCenterBase

@@ -22,7 +22,7 @@ namespace MediaManager
 
         public MediaManager.Anywhere.AnywhereBusinessLogic AnywhereBusinessLogic { get; set; }
 
-        public object BackgroundJobs { get; set; }
+        public MediaManager.BackgroundJobs.BackgroundJobsManager BackgroundJobs { get; set; }
 
         public MediaManager.PlaylistsTabVmInfo PlaylistsTabVm { get; set; }
 

@@ -40,7 +40,7 @@ namespace Music
     public partial class OverviewArtistItem
     {
 
-        public object Uid { get; set; }
+        public string Uid { get; set; }
         public string Name { get; set; }
     }
 

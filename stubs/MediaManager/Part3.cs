@@ -208,7 +208,7 @@ namespace MediaManager
     }
 }
 
-namespace MediaManager.Model
+namespace BelsaTra.Utils
 {
     public static partial class MediaTypesExtensions
     {
@@ -216,6 +216,12 @@ namespace MediaManager.Model
         public static string GetFriendlyName(this MediaManager.Model.MediaTypes mediaType)
         {
             return mediaType.ToString();
+        }
+
+        /// <summary>The display name of the category item type (the localisation is absent, so its name).</summary>
+        public static string GetFriendlyName(this BelsaTra.Utils.CategoryItemTypes type)
+        {
+            return type.ToString();
         }
     }
 }

@@ -356,14 +356,11 @@ namespace MediaManager.ItemDisplay
 {
     public partial class VideoInfo3
     {
-        public System.Collections.Generic.List<global::SubtitleFile> Subtitles { get; set; }
+        public System.Collections.Generic.List<global::MediaManager.SubtitleFile> Subtitles { get; set; }
     }
 }
 
-public partial class SubtitleFile
-{
-    public bool IsDefault { get; set; }
-}
+
 
 namespace GlobalPlayer
 {

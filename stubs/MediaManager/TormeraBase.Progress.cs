@@ -81,7 +81,7 @@ namespace TormeraBase.Progress
 
         public static object IsRunning { get; set; }
 
-        public static object State { get; set; }
+        public TormeraBase.Progress.ProgressItemState State { get; set; }
     }
 
     public enum ProgressItemState

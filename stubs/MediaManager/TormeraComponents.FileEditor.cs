@@ -13,7 +13,7 @@ namespace TormeraComponents.FileEditor
 
     public partial class SubtitleFileHelper
     {
-        public static System.Threading.Tasks.Task LoadAsync(SubtitleFile subtitle, TormeraBase.Progress.ProgressCollection container, bool forceReload, bool collapseOnHide)
+        public static System.Threading.Tasks.Task LoadAsync(global::MediaManager.SubtitleFile subtitle, TormeraBase.Progress.ProgressCollection container, bool forceReload, bool collapseOnHide)
         {
             return default;
         }

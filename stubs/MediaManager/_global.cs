@@ -388,19 +388,7 @@
     }
 
 
-    public partial class SubtitleFile
-    {
 
-        public SubtitleItemInfo GetSubtitleItem(double time)
-        {
-            return default;
-        }
-
-        public string Name { get; set; }
-
-        public string Text { get; set; }
-        public string Language { get; set; }
-    }
 
     public partial class SubtitleItemVm
     {
@@ -717,7 +705,7 @@
 
         public Autorip Autorip { get; set; }
 
-        public DeviceInfo3 Device { get; set; }
+        public MediaManager.Model.Device Device { get; set; }
 
         public bool IsMusic { get; set; }
 
