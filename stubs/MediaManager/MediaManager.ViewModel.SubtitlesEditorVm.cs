@@ -8,7 +8,7 @@ namespace MediaManager.ViewModel
 
         public partial class SubtitleFileWrapper
         {
-            public global::SubtitleFile SubtitleFile { get; set; }
+            public global::MediaManager.SubtitleFile SubtitleFile { get; set; }
         }
     }
 }

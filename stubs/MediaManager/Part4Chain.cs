@@ -59,14 +59,14 @@ namespace MediaManager.ViewModel
 
         public SubtitleFileWrapper AddSubtitle(string filePath)
         {
-            var wrapper = new SubtitleFileWrapper { SubtitleFile = new global::SubtitleFile { FilePath = filePath } };
+            var wrapper = new SubtitleFileWrapper { SubtitleFile = new global::MediaManager.SubtitleFile { FilePath = filePath } };
             Subtitles.Add(wrapper);
             return wrapper;
         }
 
         public SubtitleFileWrapper AddSubtitle(string name, string text, string language)
         {
-            var wrapper = new SubtitleFileWrapper { SubtitleFile = new global::SubtitleFile { Name = name, Text = text, Language = language } };
+            var wrapper = new SubtitleFileWrapper { SubtitleFile = new global::MediaManager.SubtitleFile { Name = name, Text = text, Language = language } };
             Subtitles.Add(wrapper);
             return wrapper;
         }
@@ -164,11 +164,14 @@ namespace TormeraComponents.TaskDialogs
     }
 }
 
-public partial class SubtitleFile
+namespace MediaManager
 {
-    public string FilePath { get; set; }
+    public partial class SubtitleFile
+    {
+        public string FilePath { get; set; }
 
-    public MediaFile MediaFile { get; set; }
+        public global::MediaFile MediaFile { get; set; }
+    }
 }
 
 public partial class MediaFile
@@ -204,15 +207,6 @@ namespace MediaManager.Model
     }
 }
 
-namespace MediaManager.ViewModel
-{
-    public partial class YearInfo
-    {
-        public void DiscardChanges()
-        {
-        }
-    }
-}
 
 namespace MediaManager.ItemDisplay
 {
@@ -354,7 +348,7 @@ namespace ImproveFiles.LyricsSync
     public static partial class Improver
     {
         /// <summary>The AI-synced subtitle of the file made from these lyrics, if there is one.</summary>
-        public static global::SubtitleFile FindMatchingAiSubtitle(MediaFile mediaFile, string lyrics)
+        public static global::MediaManager.SubtitleFile FindMatchingAiSubtitle(MediaFile mediaFile, string lyrics)
         {
             return default;
         }
@@ -415,13 +409,6 @@ public partial class FileVm
     public MoItemDisplayData ItemDisplayData { get; set; }
 }
 
-namespace MediaManager.ViewModel
-{
-    public partial class MoEditableData : ManagedInterfaces.EditableItems.IEditableData
-    {
-        public bool IsInEditMode { get; set; }
-    }
-}
 
 namespace TormeraComponents.FileEditor
 {
@@ -450,22 +437,6 @@ namespace BelsaTra.Utils
 {
     public partial class VideoEditorBusinessLogic : TormeraComponents.FileEditor.FileEditorBusinessLogic
     {
-        public enum Results
-        {
-            Cancelled,
-            OverwriteCurrentTrack,
-            KeepBothTracks,
-        }
-
-        public System.Threading.Tasks.Task SetItemDisplayData(SolneTor.ItemDisplayData itemDisplayData)
-        {
-            return System.Threading.Tasks.Task.CompletedTask;
-        }
-
-        public void Finish(Results result)
-        {
-        }
-
         public void ResetGUI()
         {
         }
@@ -502,19 +473,6 @@ namespace TormeraComponents.FileEditor.Audio
     }
 }
 
-namespace MediaManager.ViewModel
-{
-    public partial class MoEditableData
-    {
-        public ArtistProperty Artist { get; set; }
-    }
-
-    /// <summary>The editable artist of an item.</summary>
-    public partial class ArtistProperty
-    {
-        public string Value { get; set; }
-    }
-}
 
 namespace MediaManager.Xml
 {

@@ -96,11 +96,6 @@ namespace MediaManager.SpecializedCollections.Grouping
     }
 }
 
-public partial class MediaFile
-{
-    public MediaManager.Model.MediaTypes MediaType { get; set; }
-}
-
 namespace BelsaTra.ArtistBrowser
 {
     public partial class SearchProposalItem
@@ -117,10 +112,6 @@ namespace Music
 {
     public partial class MusicBusinessLogic : TormeraComponents.SearchProposal.ISearchProposalsHandler
     {
-        public void SetMainItem(BelsaTra.ArtistBrowser.SearchProposalItem item, bool arg2)
-        {
-        }
-
         public void onApplyBreadcrumb(object arg1)
         {
         }
