@@ -76,13 +76,13 @@ public class MoGridViewColumnHeader : WPFGridViewColumnHeader
 	/// </summary>
 	protected override void OnSortDirectionChanged()
 	{
-		if (DataContext is TabBaseVm vm && SortDirection != SortDirections.None)
+		if (DataContext is TabBaseVm vm && SortDirection != BelsaTra.RSControls.SortDirections.None)
 		{
-			vm.Sort.DetailsViewSortDescription = new(SortDirection == SortDirections.Descending, MoColumn);
+			vm.Sort.DetailsViewSortDescription = new(SortDirection == BelsaTra.RSControls.SortDirections.Descending, MoColumn);
 			if (this.FindAncestor<DetailsListView>() is { } v && v.SortedColumn != this)
 			{
 				if (v.SortedColumn != null)
-					v.SortedColumn.SortDirection = SortDirections.None;
+					v.SortedColumn.SortDirection = BelsaTra.RSControls.SortDirections.None;
 				v.SortedColumn = this;
 			}
 		}

@@ -35,7 +35,7 @@ namespace CytaRo.MediaManager
         }
 
 
-        public static IEnumerable<MediaFileVm> GetMediaFileVms(DragDropManager.DropInfo dropInfo)
+        public static IEnumerable<MediaFileVm> GetMediaFileVms(this DragDropManager.DropInfo dropInfo)
         {
             return GetFileVms(dropInfo).OfType<MediaFileVm>();
         }

@@ -17,6 +17,7 @@ namespace CytaRo.MediaManager
     using global::MediaManager.ViewModel;
     using BelsaTra.RSControls;
     using BelsaTra.Utils;
+    using DelayHelper = TormeraComponents.Utils.DelayHelper;
 
     /// <summary>
     /// Interaction logic for FileBrowserUserControl.xaml

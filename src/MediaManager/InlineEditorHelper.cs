@@ -8,6 +8,7 @@ using ManagedInterfaces.EditableItems;
 using MediaManager.ItemDisplay;
 using BelsaTra.Utils;
 using BelsaTra.RSControls;
+using DelayHelper = TormeraComponents.Utils.DelayHelper;
 
 namespace CytaRo.MediaManager
 {

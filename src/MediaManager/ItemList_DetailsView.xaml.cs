@@ -24,6 +24,7 @@ using MediaManager.Config;
 using MediaManager.ViewModel;
 using BelsaTra.RSControls.CommandMenuFramework;
 using BelsaTra.Utils;
+using LogHelper = MediaManager.LogHelper;
 
 namespace CytaRo.MediaManager
 {

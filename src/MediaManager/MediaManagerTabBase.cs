@@ -28,6 +28,10 @@ using EditItemWindow = MediaManager.TabHome.EditItemWindow;
 using IProgressUIControl = BelsaTra.Utils.IProgressUIControl;
 using AudioPresetsWin = MediaManager.Dialogs.AudioPresetsWin;
 using VideoPresetsWin = MediaManager.Dialogs.VideoPresetsWin;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
+using TaskDialogOptions = TaskDialogInterop.TaskDialogOptions;
+using TaskDialogCommonButtons = TaskDialogInterop.TaskDialogCommonButtons;
+using TaskDialogSimpleResult = TaskDialogInterop.TaskDialogSimpleResult;
 
 namespace CytaRo.MediaManager
 {

@@ -33,6 +33,7 @@ using MediaManager.TabMusic;
 using MediaManager.ViewModel;
 using MOP;
 using SearchMusic;
+using DelayHelper = TormeraComponents.Utils.DelayHelper;
 
 namespace CytaRo.MediaManager {
     /// <summary>

@@ -215,7 +215,7 @@ namespace BelsaTra.Utils
 
     public partial class RichTrackViewWrapper
     {
-        public BelsaTra.Utils.DeviceInfo6 Device { get; set; }
+        public MediaManager.ViewModel.DeviceVm Device { get; set; }
     }
 
     public partial class SaveCommand
@@ -260,6 +260,8 @@ namespace BelsaTra.Utils
     public partial class DeviceConfigInfo
     {
         public bool IsCopyMode { get; set; }
+
+        public bool IsListenMode { get; set; }
     }
 
     public partial class DeviceInfo6

@@ -924,7 +924,7 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class FileBrowserTabVm
+    public partial class FileBrowserTabVm : BelsaTra.Utils.TabBaseVm
     {
         public BelsaTra.Utils.DefaultCollectionWrapper DefaultCollectionWrapper { get; set; }
     }
@@ -2448,7 +2448,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static void Execute(this object source, System.Collections.Generic.List<object> relatedItems)
+        public static void Execute(this object source, object parameter)
         {
         }
 

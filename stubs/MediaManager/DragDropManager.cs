@@ -26,7 +26,7 @@ namespace DragDropManager
 
         public object VisualSource { get; set; }
 
-        public object VisualSourceItem { get; set; }
+        public UIElement VisualSourceItem { get; set; }
     }
 
     /// <summary>Where the dragged data is dropped.</summary>

@@ -24,7 +24,7 @@ namespace MediaManager.TabMae
         public object SelectionMode { get; set; }
     }
 
-    public partial class MaeTabVm
+    public partial class MaeTabVm : BelsaTra.Utils.TabBaseVm
     {
     }
 

@@ -11,7 +11,7 @@ namespace MediaManager.TabMusic
         public MediaManager.TabMusic.TabType TabType { get; set; }
     }
 
-    public partial class MusicTabVm
+    public partial class MusicTabVm : BelsaTra.Utils.TabBaseVm
     {
 
         public MediaManager.TabMusic.ViewOptionsInfo ViewOptions { get; set; }

@@ -18,6 +18,14 @@ namespace MediaManager.TabPlaylists
 
     public partial class PlaylistWrapper
     {
+        public enum HeaderTypes
+        {
+            RecordingSession,
+            UserPlaylist,
+            SmartList,
+            RecentPlaylist,
+            User,
+        }
     }
 
     public partial class PlaylistsHistoryItem

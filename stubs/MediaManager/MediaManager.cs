@@ -296,12 +296,12 @@ namespace MediaManager
 
         public global::MediaManager.DeviceConfig.DeviceConfigVm DeviceConfigVm { get; set; }
 
-        public object MusicTabVm { get; set; }
+        public global::MediaManager.TabMusic.MusicTabVm MusicTabVm { get; set; }
 
-        public object MaeTabVm_Audio { get; set; }
+        public global::MediaManager.TabMae.MaeTabVm MaeTabVm_Audio { get; set; }
 
-        public object MaeTabVm_Podcasts { get; set; }
-        public object MaeTabVm_Video { get; set; }
+        public global::MediaManager.TabMae.MaeTabVm MaeTabVm_Podcasts { get; set; }
+        public global::MediaManager.TabMae.MaeTabVm MaeTabVm_Video { get; set; }
     }
 
     public partial class MiniPlayerVmInfo

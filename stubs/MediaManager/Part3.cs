@@ -825,3 +825,57 @@ namespace Capture
         }
     }
 }
+
+namespace MediaManager.TabPlaylists
+{
+    public partial class PlaylistWrapper
+    {
+        /// <summary>The group the wrapped playlist is listed under.</summary>
+        public HeaderTypes HeaderType { get; set; }
+
+        public PlaylistVm PlaylistVm { get; set; }
+
+        public object Playlist => PlaylistVm?.Playlist;
+    }
+
+    public partial class PlaylistVm
+    {
+        public ManagedInterfaces.EditableItems.IEditableData EditableData { get; set; }
+    }
+}
+
+namespace MediaManager.TabMae
+{
+    public partial class MaeTabVm
+    {
+        public MaeTabType TabType { get; set; }
+
+        public SelectionManager SelectionManager { get; } = new SelectionManager();
+    }
+
+    /// <summary>What is selected in a category tab.</summary>
+    public partial class SelectionManager
+    {
+        public event System.Action HeaderPictureChanged;
+
+        public System.Collections.Generic.List<FileVm> SelectedFiles { get; } = new System.Collections.Generic.List<FileVm>();
+
+        public System.Collections.Generic.IEnumerable<FileVm> GetSelectedFiles(object filter)
+        {
+            return SelectedFiles;
+        }
+
+        public void OnHeaderPictureChanged()
+        {
+            HeaderPictureChanged?.Invoke();
+        }
+    }
+}
+
+namespace MediaManager
+{
+    public static partial class LogHelper
+    {
+        public static log4net.ILog Logger { get; } = log4net.LogManager.GetLogger("MediaManager");
+    }
+}

@@ -117,18 +117,22 @@ namespace BelsaTra.RSControls
         {
         }
 
-        public void AddFixedElement(System.Windows.Controls.ContentControl listHeaderBelowToolBar)
+        public void AddFixedElement(System.Windows.FrameworkElement listHeaderBelowToolBar)
         {
         }
 
-        public void SetHeaderBackground(System.Windows.Controls.ContentControl scrollableHeaderBgPlaceHolder)
+        public void SetHeaderBackground(System.Windows.FrameworkElement scrollableHeaderBgPlaceHolder)
         {
         }
 
-        public void SetHeader(System.Windows.Controls.ContentControl headerImprovements)
+        public void SetHeader(System.Windows.FrameworkElement headerImprovements)
         {
         }
-        public void SetScrollableContent(System.Windows.Controls.Control scrollableContent)
+        public void SetScrollableContent(System.Windows.FrameworkElement scrollableContent)
+        {
+        }
+
+        public void addScrollableParent(System.Windows.FrameworkElement scrollableParent)
         {
         }
     }
@@ -350,7 +354,7 @@ namespace BelsaTra.RSControls
 
         public string FilterText { get; set; }
 
-        public System.Enum SortDirection { get; set; }
+        public BelsaTra.RSControls.SortDirections SortDirection { get; set; }
 
         protected virtual void OnFilterTextChanged()
         {

@@ -32,3 +32,14 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         string Uid { get; }
     }
 }
+
+namespace BelsaTra.RSControls
+{
+    /// <summary>The sort state of a grid view column header.</summary>
+    public enum SortDirections
+    {
+        None,
+        Ascending,
+        Descending,
+    }
+}

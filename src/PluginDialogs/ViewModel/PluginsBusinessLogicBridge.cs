@@ -30,6 +30,11 @@ namespace CytaRo.PluginDialogs.ViewModel
             return (businessLogic as SearchMusicBusinessLogic)?.GetAllPluginsList();
         }
 
+        public List<IMoPluginManaged> GetAllMoPluginsList()
+        {
+            return (businessLogic as SearchMusicBusinessLogic)?.GetAllMoPluginsList();
+        }
+
         public void ResetDialogsToFirstTime()
         {
             // The chained assignment clears both flags on every plugin, so each plugin shows its
