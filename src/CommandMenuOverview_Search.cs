@@ -12,6 +12,14 @@ namespace CytaRo
     public class CommandMenuOverview_Search : CommandMenuMusicTracks
     {
         /// <summary>
+        /// The overview of the search tab: the search's business logic serves the menu.
+        /// </summary>
+        public void Initialize(PlayListForListBoxImpl playList)
+        {
+            Initialize(SearchMusic.SearchMusicBusinessLogic.Instance, playList);
+        }
+
+        /// <summary>
         /// Playlists are left out here, so a playlist entry in search results gets no menu target.
         /// </summary>
         protected override List<object> OnFilterRelatedItems(List<object> items)

@@ -124,6 +124,20 @@ namespace CytaRo
 			}
 		}
 
+		/// <summary>
+		/// Like init(name), with the news type buttons shown in the given host (e.g. a tab's
+		/// sub-header) instead of above the browser.
+		/// </summary>
+		public void init(string name, Panel buttonsHost)
+		{
+			if (buttonsHost != null && newsTypeSelectionTabsPanel.Parent is Panel parent && parent != buttonsHost)
+			{
+				parent.Children.Remove(newsTypeSelectionTabsPanel);
+				buttonsHost.Children.Add(newsTypeSelectionTabsPanel);
+			}
+			init(name);
+		}
+
 		public string StationTwitterUrl
 		{
 			get

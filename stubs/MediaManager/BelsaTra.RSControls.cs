@@ -177,7 +177,7 @@ namespace BelsaTra.RSControls
         public GenreProposal()
         {
         }
-        public BelsaTra.RSControls.Name Name { get; set; }
+        public string Name { get; set; }
 
         public GenreProposal(object genreUID, object genre, object coverUrl)
         {

@@ -130,6 +130,7 @@ namespace BelsaTra.Utils
 
     public partial class ItemDisplayDataInfo2
     {
+        public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
 
         public object Genre { get; set; }
 
@@ -348,7 +349,7 @@ namespace BelsaTra.Utils
 
     public partial class KeyInfo2
     {
-        public object Name { get; set; }
+        public string Name { get; set; }
     }
 
     public partial class New

@@ -21,6 +21,12 @@ namespace BelsaTra.Utils.Commands
         public void WrapInOneCommand(System.Action arg1)
         {
         }
+
+        /// <summary>Runs the action as one undoable command (the stand-in keeps no undo history).</summary>
+        public void WrapInOneCommand(System.Action action, object undoInfo, object redoInfo)
+        {
+            action?.Invoke();
+        }
     }
 
     public partial class RedoCommand

@@ -367,9 +367,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class CategoryGroup
+    public partial class CategoryGroup : GroupItem<MediaFileVm, CategoryVm>
     {
-        public BelsaTra.Utils.KeyInfo Key { get; set; }
     }
 
     public enum CategoryItemTypes
@@ -381,6 +380,9 @@ namespace BelsaTra.Utils
 
     public partial class CategoryVm
     {
+        public string Name { get; set; }
+
+        public MediaManager.Model.MediaTypes MediaType { get; set; }
 
         public bool IsPodcast { get; set; }
         public string NavigationUid { get; set; }
@@ -1257,7 +1259,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.TabButtonGroupType GroupType { get; set; }
     }
 
-    public partial class GroupedCategoriesCollection
+    public partial class GroupedCategoriesCollection : SortedCollectionTs<GroupItem<MediaFileVm, CategoryVm>>
     {
         public BelsaTra.Utils.CategoryInfo Category { get; set; }
     }
@@ -1812,9 +1814,9 @@ namespace BelsaTra.Utils
 
     public static partial class ListBoxExtensions
     {
-        public static object GetOverlayCommandMenu(this System.Windows.Controls.ListBox source)
+        public static BelsaTra.RSControls.CommandMenuFramework.CommandMenu GetOverlayCommandMenu(this System.Windows.Controls.ListBox source)
         {
-            return default;
+            return BelsaTra.RSControls.CommandMenuFramework.OverlayHelper.GetOverlayCommandMenu(source);
         }
     }
 
@@ -2587,7 +2589,7 @@ namespace BelsaTra.Utils
         public object Source { get; set; }
     }
 
-    public partial class OverviewTrackItem_SearchTab
+    public partial class OverviewTrackItem_SearchTab : Music.OverviewTrackItem
     {
 
         public object OldTrackResult { get; set; }

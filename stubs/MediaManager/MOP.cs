@@ -1324,15 +1324,14 @@ namespace MOP
         public MOP.OrigMiniPlayerBaseItem OrigMiniPlayerBaseItem { get; set; }
     }
 
-    public partial class GetOwnTopArtists
+    public partial class GetOwnTopArtists : System.Collections.Generic.List<MOP.OwnTopArtist>
     {
+    }
 
-        public object this[int arg1]
-        {
-            get { return default; }
-            set { }
-        }
-        public int Count { get; set; }
+    /// <summary>One of the user's own most played artists.</summary>
+    public partial class OwnTopArtist
+    {
+        public string ArtistName { get; set; }
     }
 
     public partial class ItemsInfo3

@@ -99,7 +99,7 @@ namespace MediaManager.TabMusic
         public MediaManager.TabMusic.ViewDisplayTypes ViewDisplayType { get; set; }
     }
 
-    public partial class VisibleTracks
+    public partial class VisibleTracks : System.Collections.Generic.List<object>
     {
     }
 
@@ -118,7 +118,12 @@ namespace MediaManager.TabMusic
 
     public partial class MusicDataModel
     {
-        public object MainItemSelection { get; set; }
+        public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; }
+
+        public void ChangeMainItemSelection(BelsaTra.ArtistBrowser.SearchProposalItem selection)
+        {
+            MainItemSelection = selection;
+        }
     }
 
 
@@ -136,12 +141,8 @@ namespace MediaManager.TabMusic
         public bool IsEnabled { get; set; }
     }
 
-    public partial class SelectedItemsInfo4
+    public partial class SelectedItemsInfo4 : System.Collections.Generic.List<BelsaTra.Utils.FileGroup<MediaManager.ViewModel.ArtistVm>>
     {
-        public bool Any(System.Func<object, object> arg1)
-        {
-            return default;
-        }
     }
 
 }

@@ -62,7 +62,7 @@ namespace MediaManager.ViewModel
         }
 
         public static event System.Action<System.Collections.Generic.List<FileVm>> DeletingFiles;
-        public static System.Collections.Generic.IEnumerable<object> GetFiles(MediaManager.ViewModel.IRichViewItem i, bool arg2)
+        public static System.Collections.Generic.IEnumerable<FileVm> GetFiles(MediaManager.ViewModel.IRichViewItem i, bool arg2)
         {
             return default;
         }
@@ -269,20 +269,8 @@ namespace MediaManager.ViewModel
         public object Value { get; set; }
     }
 
-    public partial class SelectedItemsInfo2
+    public partial class SelectedItemsInfo2 : System.Collections.ObjectModel.ObservableCollection<object>
     {
-
-        public void Add(Music.OverviewTrackItem dataContext)
-        {
-        }
-
-        public void Clear()
-        {
-        }
-        public int Count()
-        {
-            return default;
-        }
     }
 
     public partial class SelectedLanguage

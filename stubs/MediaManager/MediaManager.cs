@@ -361,7 +361,7 @@ namespace MediaManager
     {
     }
 
-    public partial class ArtistsInfo2
+    public partial class ArtistsInfo2 : System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm>
     {
     }
 
@@ -376,7 +376,7 @@ namespace MediaManager
         public MediaManager.UsbDevicesView UsbDevicesView { get; set; } = new MediaManager.UsbDevicesView();
     }
 
-    public partial class FilesInfo4
+    public partial class FilesInfo4 : System.Collections.Generic.List<MediaFileVm>
     {
     }
 

@@ -5,6 +5,8 @@ namespace Music
     public partial class OverviewItem
     {
         public object Source { get; set; }
+
+        public bool IsVisible { get; set; }
     }
 
     public enum MainItemButtonStates
@@ -17,7 +19,7 @@ namespace Music
     public partial class MusicBusinessLogic
     {
 
-        public void SetMainItem(TormeraComponents.Templist.TemplistProposal arg1)
+        public void SetMainItem(BelsaTra.ArtistBrowser.SearchProposalItem proposal, bool addToHistory = true)
         {
         }
 
@@ -44,14 +46,13 @@ namespace Music
         public string Name { get; set; }
     }
 
-    public partial class OverviewTrackItem
+    public partial class OverviewTrackItem : OverviewItem
     {
 
         public Music.ChildrenInfo2 Children { get; set; }
 
         public bool HasChildren { get; set; }
 
-        public object Source { get; set; }
         public bool IsExpanded { get; set; }
     }
 
@@ -59,10 +60,11 @@ namespace Music
     {
     }
 
-    public partial class ChildrenInfo2
+    public partial class ChildrenInfo2 : System.Collections.Generic.List<OverviewItem>
     {
-        public void Foreach(System.Func<object, object> arg1)
+        public void Foreach(System.Action<OverviewItem> action)
         {
+            ForEach(action);
         }
     }
 
@@ -83,14 +85,8 @@ namespace Music
         public Music.OverviewBusinessLogicInfo OverviewBusinessLogic { get; set; }
     }
 
-    public partial class MainItemSelection
+    public partial class MainItemSelection : BelsaTra.ArtistBrowser.SearchProposalItem
     {
-
-        public string getDisplayText()
-        {
-            return default;
-        }
-        public Music.SearchProposalType SearchProposalType { get; set; }
     }
 
     public partial class MoChildBusinessLogic
@@ -113,11 +109,12 @@ namespace Music
         }
     }
 
-    public partial class SearchProposalType
+    public static partial class SearchProposalTypeExtensions
     {
-        public bool CanTracksBeDisplayedOnTwoLines()
+        /// <summary>The tracks of one album show on one line each; other selections give the artist a second line.</summary>
+        public static bool CanTracksBeDisplayedOnTwoLines(this BelsaTra.ArtistBrowser.SearchProposals type)
         {
-            return default;
+            return type != BelsaTra.ArtistBrowser.SearchProposals.Album && type != BelsaTra.ArtistBrowser.SearchProposals.CD_Album;
         }
     }
 

@@ -879,3 +879,79 @@ namespace MediaManager
         public static log4net.ILog Logger { get; } = log4net.LogManager.GetLogger("MediaManager");
     }
 }
+
+namespace BelsaTra.Utils
+{
+    /// <summary>A group of items under one key.</summary>
+    public partial class GroupItem<T, TKey>
+    {
+        public TKey Key { get; set; }
+
+        public System.Collections.ObjectModel.ObservableCollection<T> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<T>();
+    }
+
+    public static partial class ListBoxExtensions
+    {
+        /// <summary>The panel that lays out the items of the control (null before its template is applied).</summary>
+        public static System.Windows.Controls.Panel GetItemsPanel(this System.Windows.Controls.ItemsControl itemsControl)
+        {
+            var presenters = GUIUtils.FindVisualChildren<System.Windows.Controls.ItemsPresenter>(itemsControl);
+            var presenter = presenters.Count > 0 ? presenters[0] : null;
+            if (presenter == null || System.Windows.Media.VisualTreeHelper.GetChildrenCount(presenter) == 0)
+                return null;
+            return System.Windows.Media.VisualTreeHelper.GetChild(presenter, 0) as System.Windows.Controls.Panel;
+        }
+    }
+}
+
+public partial class MediaFileVm
+{
+    /// <summary>The category the file is tagged with.</summary>
+    public BelsaTra.Utils.CategoryVm Category { get; set; }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        /// <summary>The first visual descendant of type T that the predicate accepts, or null.</summary>
+        public static T FindVisualDescendantByType<T>(System.Windows.DependencyObject element, System.Func<T, bool> predicate) where T : System.Windows.DependencyObject
+        {
+            return element == null ? null : DependencyObjectExtensions.FindVisualDescendantByType(element, predicate);
+        }
+    }
+}
+
+namespace ManagedInterfaces.EditableItems
+{
+    public partial class EditableData<T>
+    {
+        public T Value { get; set; }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    public partial class MoEditableData
+    {
+        public ManagedInterfaces.EditableItems.EditableData<string> Artist { get; } = new ManagedInterfaces.EditableItems.EditableData<string>();
+
+        public ManagedInterfaces.EditableItems.EditableData<string> Album { get; } = new ManagedInterfaces.EditableItems.EditableData<string>();
+
+        public ManagedInterfaces.EditableItems.EditableData<string> Genre { get; } = new ManagedInterfaces.EditableItems.EditableData<string>();
+    }
+}
+
+public partial class MediaFile
+{
+    public bool IsAudio { get; set; }
+}
+
+namespace MediaManager.TabFileBrowser
+{
+    /// <summary>The files and directories of one device in the file browser.</summary>
+    public partial class FbDeviceCollectionWrapper
+    {
+        public MediaManager.ViewModel.DeviceVm Device { get; set; }
+    }
+}

@@ -540,6 +540,8 @@ namespace NewArtistBrowser
     {
         public bool IsPinned { get; set; }
 
+        public bool IsAutoplayVisible { get; set; }
+
         public object ArtistError { get; set; }
     }
 }

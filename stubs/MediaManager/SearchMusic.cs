@@ -41,31 +41,9 @@ namespace SearchMusic
         public object AlbumCover { get; set; }
     }
 
-    public partial class OverviewBusinessLogic_SearchTab
+    public partial class OverviewBusinessLogic_SearchTab : BelsaTra.Utils.OverviewBusinessLogic
     {
         public void SearchForChildrenOfTrack(BelsaTra.Utils.OverviewTrackItem_SearchTab oiSearch)
-        {
-        }
-    }
-
-    public partial class OverviewPlaylistForAlbums_MyMusic
-    {
-
-        public OverviewPlaylistForAlbums_MyMusic(System.Windows.Controls.UserControl arg1, System.Windows.Controls.ListBox listBox)
-        {
-        }
-        public OverviewPlaylistForAlbums_MyMusic()
-        {
-        }
-    }
-
-    public partial class OverviewPlaylistForAlbums_Search
-    {
-
-        public OverviewPlaylistForAlbums_Search(System.Windows.Controls.UserControl arg1, System.Windows.Controls.ListBox listBox)
-        {
-        }
-        public OverviewPlaylistForAlbums_Search()
         {
         }
     }

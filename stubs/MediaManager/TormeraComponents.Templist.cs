@@ -58,7 +58,7 @@ namespace TormeraComponents.Templist
         }
     }
 
-    public partial class TemplistProposal
+    public partial class TemplistProposal : BelsaTra.ArtistBrowser.SearchProposalItem
     {
 
         public TemplistProposal(object arg1, string uid, string name)

@@ -843,7 +843,7 @@
 
     public partial class CategoryInfo2
     {
-        public object Value { get; set; }
+        public string Value { get; set; }
     }
 
     public partial class DeviceInfo3

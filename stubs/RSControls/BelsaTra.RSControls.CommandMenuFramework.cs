@@ -73,7 +73,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object RemoveFromQueueItem { get; set; }
 
-        public System.Collections.Generic.IEnumerable<object> AllChildren { get; set; }
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> AllChildren { get; set; }
     }
 
     public partial class CommandMenuItem : System.Windows.Controls.MenuItem
@@ -100,7 +100,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object ItemFilter { get; set; }
 
-        public System.Collections.Generic.IEnumerable<object> AllChildren { get; set; }
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> AllChildren { get; set; }
 
         protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
         {

@@ -66,7 +66,7 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class HideableControl : System.Windows.Controls.Control
+    public partial class HideableControl : System.Windows.Controls.ContentControl
     {
         public bool IsActive { get; set; }
     }

@@ -30,6 +30,8 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     public partial interface IFavoriteItem
     {
         string Uid { get; }
+
+        string Name { get; }
     }
 }
 
