@@ -33,6 +33,20 @@ namespace CytaRo {
         System.Windows.Threading.DispatcherTimer listboxSelectionChange_timer = new System.Windows.Threading.DispatcherTimer();
 
         public bool dontUseMultiSelectionItemDisplayData = false;
+
+        /// <summary>
+        /// Names of the plugins already asked for a playable source of this list's items; they
+        /// belong to the list's current content.
+        /// </summary>
+        protected HashSet<string> askedPlugins = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// Forgets which plugins were asked, so the next play asks them again (the list shows new
+        /// content).
+        /// </summary>
+        public void ResetAskedPlugins() {
+            askedPlugins.Clear();
+        }
         public PlayListForListBoxImpl(string name, string multiSelectionSummaryTextKey, ListBox listBox, ICustomLivePlayer customLivePlayer=null)
             : base(name) {
             this.customLivePlayer = customLivePlayer;

@@ -113,9 +113,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     {
     }
 
-    public partial class UserMediaTrack
-    {
-    }
 
     public partial class SelectMany
     {

@@ -303,8 +303,8 @@ namespace BelsaTra.RSControls
     public partial class ResultingTrackItem
     {
 
-        public object Title { get; set; }
-        public object Artist { get; set; }
+        public string Title { get; set; }
+        public string Artist { get; set; }
     }
 
     public partial class RippingPresetGenres
@@ -567,11 +567,5 @@ namespace BelsaTra.RSControls
 
 
 
-    public partial class FileBrowserUserControl
-    {
-        public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
-        {
-        }
-    }
 
 }

@@ -859,10 +859,21 @@ namespace BelsaTra.Utils
         public static bool IsOpen { get; set; }
     }
 
-    public enum ExtendedFilterVm
+    /// <summary>The filter of a media tab with a text per details view column.</summary>
+    public partial class ExtendedFilterVm
     {
-        GetHistoryMessage,
-        SetDetailsViewDescription,
+        /// <summary>Describes a file's history entry for the history filter (the program sets it).</summary>
+        public static System.Func<TormeraComponents.FileEditor.Video.FileHistory, string> GetHistoryMessage { get; set; }
+
+        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, string> DetailsViewDescriptions { get; } = new System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, string>();
+
+        public void SetDetailsViewDescription(string filterText, MediaManager.ViewModel.MoColumns column)
+        {
+            if (string.IsNullOrEmpty(filterText))
+                DetailsViewDescriptions.Remove(column);
+            else
+                DetailsViewDescriptions[column] = filterText;
+        }
     }
 
     public partial class FFMpegHelper
@@ -1031,9 +1042,9 @@ namespace BelsaTra.Utils
     public static partial class FrameworkElementExtensions
     {
 
-        public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
+        public static T1 XamlClone<T1>(this System.Windows.FrameworkElement source) where T1 : class
         {
-            return default;
+            return source == null ? null : System.Windows.Markup.XamlReader.Parse(System.Windows.Markup.XamlWriter.Save(source)) as T1;
         }
 
 
@@ -1946,7 +1957,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.Win32Structures.POINT pt { get; set; }
     }
 
-    public partial class MaeWrapPanel
+    public partial class MaeWrapPanel : System.Windows.Controls.Panel
     {
 
         public static BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines.ItemType GetItemType(object item, object viewMode)
@@ -2227,9 +2238,9 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object GetAttachedPopup(this object source)
+        public static System.Windows.Controls.Primitives.Popup GetAttachedPopup(this object source)
         {
-            return default;
+            return source is System.Windows.DependencyObject d ? BelsaTra.RSControls.ToggleButtonUtils.GetAttachedPopup(d) : null;
         }
 
         public static void reportUsageStatistics_TabSwitched(this object source, ManagedInterfaces.TormeraTabViews newTabView)
@@ -4389,7 +4400,21 @@ namespace BelsaTra.Utils
 
     public partial class Sort
     {
-        public object DetailsViewSortDescription { get; set; }
+        public DetailsViewSortDescription DetailsViewSortDescription { get; set; }
+    }
+
+    /// <summary>The column the details view is sorted by, and the direction.</summary>
+    public partial class DetailsViewSortDescription
+    {
+        public DetailsViewSortDescription(bool isDescending, MediaManager.ViewModel.MoColumns column)
+        {
+            IsDescending = isDescending;
+            Column = column;
+        }
+
+        public bool IsDescending { get; }
+
+        public MediaManager.ViewModel.MoColumns Column { get; }
     }
 
     public partial class TextBoxNormalInfo

@@ -122,7 +122,7 @@ namespace ManagedConfig
 
         public bool ShowDebugInformationMenuItems { get; set; }
 
-        public int LastUsedExportItem { get; set; }
+        public LastUsedExportItemSetting LastUsedExportItem { get; set; } = -1;
 
         public bool IsInMessagingTestToolMode { get; set; }
 

@@ -56,19 +56,16 @@ namespace MediaManager.ItemDisplay
         }
     }
 
-    public enum OtherFileItemDisplayData
+    /// <summary>The display data of a file that is neither music nor video.</summary>
+    public partial class OtherFileItemDisplayData : SolneTor.ItemDisplayData
     {
-        PrimaryPicture,
-        Description,
-        Year,
-        TrackNumber,
-        FileName,
-        Title,
-        Album,
-        AlbumArtist,
-        Artist,
-        Genre,
-        OtherFileVm,
+        public OtherFileVm OtherFileVm { get; set; }
+
+        public string Description { get; set; }
+
+        public int TrackNumber { get; set; }
+
+        public string AlbumArtist { get; set; }
     }
 
     public partial class ResumeItem

@@ -4,7 +4,7 @@ namespace MediaManager.TabPlaylists
 {
     public partial class CommandMenuPlaylists
     {
-        public static System.Func<object, object> CreateNewLogicalTrack { get; set; }
+        public static System.Func<MediaFile, BelsaTra.Utils.LogicalTrack> CreateNewLogicalTrack { get; set; }
     }
 
     public partial class PlaylistVm
@@ -39,7 +39,7 @@ namespace MediaManager.TabPlaylists
         public MediaManager.TabPlaylists.CommandsInfo Commands { get; set; }
 
         public MediaManager.TabPlaylists.UserPlaylists UserPlaylists { get; set; }
-        public object CurrentPlaylist { get; set; }
+        public PlaylistVm CurrentPlaylist { get; set; }
     }
 
     public partial class CommandsInfo

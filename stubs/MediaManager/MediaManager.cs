@@ -24,7 +24,7 @@ namespace MediaManager
 
         public object BackgroundJobs { get; set; }
 
-        public MediaManager.PlaylistsTabVmInfo PlaylistsTabVm { get; set; }
+        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
 
         public MediaManager.PlaylistsTabBusinessLogicInfo PlaylistsTabBusinessLogic { get; set; }
 
@@ -324,7 +324,7 @@ namespace MediaManager
 
         public MediaManager.MiniPlayerVmInfo2 MiniPlayerVm { get; set; }
 
-        public MediaManager.Model.UserPlaylist CreateNewPlaylist(string playlistName)
+        public MediaManager.Model.UserPlaylist CreateNewPlaylist(string playlistName = null)
         {
             return default;
         }

@@ -955,3 +955,69 @@ namespace MediaManager.TabFileBrowser
         public MediaManager.ViewModel.DeviceVm Device { get; set; }
     }
 }
+
+namespace ManagedConfig
+{
+    /// <summary>
+    /// The last export target the user chose: stored as the menu index (-1: none) by the older
+    /// menus, as the item's header by the newer ones.
+    /// </summary>
+    public struct LastUsedExportItemSetting
+    {
+        private readonly int index;
+        private readonly string header;
+
+        private LastUsedExportItemSetting(int index, string header)
+        {
+            this.index = index;
+            this.header = header;
+        }
+
+        public static implicit operator LastUsedExportItemSetting(int index) => new LastUsedExportItemSetting(index, null);
+
+        public static implicit operator LastUsedExportItemSetting(string header) => new LastUsedExportItemSetting(-1, header);
+
+        public static implicit operator int(LastUsedExportItemSetting setting) => setting.header == null ? setting.index : -1;
+
+        public static implicit operator string(LastUsedExportItemSetting setting) => setting.header;
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial interface IPluginManaged
+    {
+        /// <summary>The local path of the plugin's icon.</summary>
+        string IconPath { get; }
+
+        /// <summary>The address the plugin's icons are cached from.</summary>
+        string UrlForIconsCache { get; }
+    }
+}
+
+namespace MediaManager.TabPlaylists
+{
+    public partial class PlaylistsTabVm
+    {
+        public System.Collections.Generic.List<PlaylistVm> AllPlaylists { get; } = new System.Collections.Generic.List<PlaylistVm>();
+    }
+
+    public partial class PlaylistVm
+    {
+        public System.Collections.Generic.List<MediaFile> MediaFiles { get; } = new System.Collections.Generic.List<MediaFile>();
+    }
+
+    public partial class CommandsInfo
+    {
+        public System.Windows.Input.ICommand GetCopyToDeviceCommand(global::MediaManager.Model.Device device)
+        {
+            return default;
+        }
+    }
+
+    /// <summary>A track of a user playlist: the playlist entry and its file.</summary>
+    public partial class UserMediaTrack
+    {
+        public ManagedInterfaces.PlaylistEntry Entry { get; set; }
+    }
+}

@@ -242,7 +242,7 @@ namespace SearchMusic
 
         public bool IsVisualArtistBrowserVisible { get; set; }
 
-        public System.Collections.Generic.IList<SearchMusic.SearchResultData> BuildSearchResultList(System.Collections.IList arg1)
+        public System.Collections.Generic.IList<SearchMusic.SearchResultData> BuildSearchResultList(System.Collections.IEnumerable arg1)
         {
             return default;
         }

@@ -43,7 +43,7 @@ namespace TormeraComponents.MM
 
     public partial class MusicOrganizer
     {
-        public object GetBestDuplicate(object artist, object title)
+        public MediaFile GetBestDuplicate(string artist, string title)
         {
             return default;
         }
@@ -59,7 +59,7 @@ namespace TormeraComponents.MM
         public void AddToPlaylist(string playlistID, System.Collections.Generic.IEnumerable<SearchMusic.SearchResultData> arg2)
         {
         }
-        public string CreateNewPlaylist(object name)
+        public string CreateNewPlaylist(object name = null)
         {
             return default;
         }

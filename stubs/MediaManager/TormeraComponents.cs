@@ -1420,8 +1420,11 @@ namespace TormeraComponents
         public System.Collections.IEnumerable ObservableList { get; set; }
     }
 
-    public partial class Track_WishItemDataModel
+    public partial class Track_WishItemDataModel : WishItem
     {
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
     }
 
     public partial class TvGroupLevels

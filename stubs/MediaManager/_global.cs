@@ -262,6 +262,7 @@
 
     public partial class OtherFileVm
     {
+        public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
     }
 
     public enum PerformanceState

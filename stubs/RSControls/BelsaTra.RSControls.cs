@@ -187,6 +187,7 @@ namespace BelsaTra.RSControls
 
         public static void SetAttachedPopup(System.Windows.Controls.Button button, BelsaTra.RSControls.WPFPopup popup)
         {
+            button?.SetValue(AttachedPopupProperty, popup);
         }
     }
 

@@ -45,3 +45,18 @@ namespace BelsaTra.RSControls
         Descending,
     }
 }
+
+namespace BelsaTra.RSControls
+{
+    public partial class ToggleButtonUtils
+    {
+        public static readonly System.Windows.DependencyProperty AttachedPopupProperty = System.Windows.DependencyProperty.RegisterAttached(
+            "AttachedPopup", typeof(System.Windows.Controls.Primitives.Popup), typeof(ToggleButtonUtils), new System.Windows.PropertyMetadata(null));
+
+        /// <summary>The popup that the toggle button opens (null when none is attached).</summary>
+        public static System.Windows.Controls.Primitives.Popup GetAttachedPopup(System.Windows.DependencyObject element)
+        {
+            return element?.GetValue(AttachedPopupProperty) as System.Windows.Controls.Primitives.Popup;
+        }
+    }
+}
