@@ -96,6 +96,26 @@ namespace CytaRo
             this.actionOnSelectionDone = actionOnSelectionDone;
         }
 
+        /// <summary>
+        /// The form that hands the proposals over as ProposalsData and the choice as
+        /// SearchProposalsSelectionData; displayNoMatchesFoundEntry shows an entry when nothing
+        /// matches.
+        /// </summary>
+        public void initSearch(Func<string, int, ProposalsData> getProposals, Action<SearchProposalsSelectionData> onSelectionChanged, bool displayNoMatchesFoundEntry)
+        {
+            DisplayNoMatchesFoundEntry = displayNoMatchesFoundEntry;
+            init(getProposals == null ? null : (txt, maxCount) => getProposals(txt, maxCount)?.Results,
+                onSelectionChanged == null ? null : (item, selectionWasMadeInEditBox) => onSelectionChanged(new SearchProposalsSelectionData(item, selectionWasMadeInEditBox)));
+        }
+
+        /// <summary>
+        /// Shows the text without asking for proposals.
+        /// </summary>
+        public void SetCurrentText(string text)
+        {
+            CurrentText = text;
+        }
+
         public void setPopupPlacementTarget(UIElement target)
         {
             this.popup.PlacementTarget = target;

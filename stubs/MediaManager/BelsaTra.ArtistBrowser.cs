@@ -19,9 +19,21 @@ namespace BelsaTra.ArtistBrowser
         }
     }
 
-    public partial class ArtistAlbumProposal
+    public partial class ArtistAlbumProposal : SearchProposalItem
     {
         public string ArtistName { get; set; }
+
+        public string AlbumName { get; set; }
+
+        public ArtistAlbumProposal()
+        {
+        }
+
+        public ArtistAlbumProposal(string album, object albumUid, string artist)
+        {
+            AlbumName = album;
+            ArtistName = artist;
+        }
     }
 
     public partial class ArtistItem
@@ -50,8 +62,9 @@ namespace BelsaTra.ArtistBrowser
         }
         public string ArtistName { get; set; }
 
-        public ArtistProposal(string artist, object wishUID)
+        public ArtistProposal(string artist, object wishUID = null)
         {
+            ArtistName = artist;
         }
     }
 

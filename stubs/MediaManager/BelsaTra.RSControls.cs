@@ -221,7 +221,7 @@ namespace BelsaTra.RSControls
         public static void attachFirstVisibleIndexBehaviour(BelsaTra.RSControls.WPFListBox arg1)
         {
         }
-        public static void SetIgnoreMouseWheel(BelsaTra.RSControls.WPFListBox listbox, bool arg2)
+        public static void SetIgnoreMouseWheel(System.Windows.UIElement listbox, bool arg2)
         {
         }
 

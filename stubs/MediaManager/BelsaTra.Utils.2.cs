@@ -72,11 +72,8 @@ namespace BelsaTra.Utils
         public System.Windows.DataTemplate ContentTemplate { get; set; }
     }
 
-    public partial class FbDefaultOrderedColumns
+    public partial class FbDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
-        public void Remove(MediaManager.ViewModel.MoColumns column)
-        {
-        }
     }
 
     public partial class FirstOrDefaultInfo
@@ -151,11 +148,8 @@ namespace BelsaTra.Utils
         public MediaManager.Model.MediaTypes MediaType { get; set; }
     }
 
-    public partial class MaeDefaultOrderedColumns
+    public partial class MaeDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
-        public void Remove(MediaManager.ViewModel.MoColumns column)
-        {
-        }
     }
 
     public partial class MediaTypeInfo3
@@ -177,11 +171,8 @@ namespace BelsaTra.Utils
         public string Text { get; set; }
     }
 
-    public partial class MusicDefaultOrderedColumns
+    public partial class MusicDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
-        public void Remove(MediaManager.ViewModel.MoColumns column)
-        {
-        }
     }
 
     public partial class MusicTagsFromInternetCommand

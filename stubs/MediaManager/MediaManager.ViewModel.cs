@@ -98,25 +98,28 @@ namespace MediaManager.ViewModel
 
         public bool IsSimilarArtistMode { get; set; }
 
-        public static MediaManager.ViewModel.UncheckedDevices UncheckedDevices { get; set; }
+        public static MediaManager.ViewModel.UncheckedDevices UncheckedDevices { get; set; } = new MediaManager.ViewModel.UncheckedDevices();
 
         public void CheckAllDevices()
         {
         }
         public bool IsValid { get; set; }
 
-        public object SearchText { get; set; }
+        public string SearchText { get; set; }
 
         public object SortMode { get; set; }
 
         public MediaManager.ViewModel.AudioVideoModes AudioVideoMode { get; set; }
 
-        public void UncheckDevice(DeviceVm device)
+        public void UncheckDevice(global::MediaManager.Model.Device device)
         {
+            if (!UncheckedDevices.Contains(device))
+                UncheckedDevices.Add(device);
         }
 
-        public void CheckDevice(DeviceVm device)
+        public void CheckDevice(global::MediaManager.Model.Device device)
         {
+            UncheckedDevices.Remove(device);
         }
 
         public object Genre { get; set; }
@@ -307,12 +310,8 @@ namespace MediaManager.ViewModel
         }
     }
 
-    public partial class UncheckedDevices
+    public partial class UncheckedDevices : System.Collections.Generic.List<global::MediaManager.Model.Device>
     {
-        public bool Any()
-        {
-            return default;
-        }
     }
 
 

@@ -164,7 +164,7 @@ namespace MediaManager
         {
         }
 
-        public static void CopyFiles(this object source, MediaFile[] files, object device, object arg3)
+        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<global::MediaManager.Model.FileBase> files, object device, object arg3)
         {
         }
     }
@@ -376,7 +376,7 @@ namespace MediaManager
         public MediaManager.UsbDevicesView UsbDevicesView { get; set; } = new MediaManager.UsbDevicesView();
     }
 
-    public partial class FilesInfo4 : System.Collections.Generic.List<MediaFileVm>
+    public partial class FilesInfo4 : System.Collections.Generic.List<MediaFile>
     {
     }
 
@@ -495,7 +495,7 @@ namespace MediaManager
         }
     }
 
-    public partial class EnabledDevices
+    public partial class EnabledDevices : System.Collections.Generic.List<MediaManager.ViewModel.DeviceVm>
     {
     }
 

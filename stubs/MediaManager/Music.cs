@@ -16,8 +16,12 @@ namespace Music
         Play,
     }
 
-    public partial class MusicBusinessLogic
+    public partial class MusicBusinessLogic : TormeraComponents.SearchProposal.ISearchProposalsHandler
     {
+        public void onApplyBreadcrumb(object breadcrumb)
+        {
+        }
+
 
         public void SetMainItem(BelsaTra.ArtistBrowser.SearchProposalItem proposal, bool addToHistory = true)
         {
@@ -109,13 +113,6 @@ namespace Music
         }
     }
 
-    public static partial class SearchProposalTypeExtensions
-    {
-        /// <summary>The tracks of one album show on one line each; other selections give the artist a second line.</summary>
-        public static bool CanTracksBeDisplayedOnTwoLines(this BelsaTra.ArtistBrowser.SearchProposals type)
-        {
-            return type != BelsaTra.ArtistBrowser.SearchProposals.Album && type != BelsaTra.ArtistBrowser.SearchProposals.CD_Album;
-        }
-    }
+
 
 }

@@ -1021,3 +1021,21 @@ namespace MediaManager.TabPlaylists
         public ManagedInterfaces.PlaylistEntry Entry { get; set; }
     }
 }
+
+namespace BelsaTra.ArtistBrowser
+{
+    public static partial class SearchProposalTypeExtensions
+    {
+        /// <summary>The tracks of one album show on one line each; other selections give the artist a second line.</summary>
+        public static bool CanTracksBeDisplayedOnTwoLines(this BelsaTra.ArtistBrowser.SearchProposals type)
+        {
+            return type != BelsaTra.ArtistBrowser.SearchProposals.Album && type != BelsaTra.ArtistBrowser.SearchProposals.CD_Album;
+        }
+    }
+}
+
+public partial class MediaFile
+{
+    /// <summary>The artist the library files the track under.</summary>
+    public string ArtistToUse { get; set; }
+}

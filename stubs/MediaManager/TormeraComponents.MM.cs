@@ -77,8 +77,8 @@ namespace TormeraComponents.MM
     public partial class DataProviderInfo2
     {
 
-        public TormeraComponents.MM.GenresInfo2 Genres { get; set; }
-        public TormeraComponents.MM.ArtistsInfo4 Artists { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.GenreVm> Genres { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.GenreVm>();
+        public System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm> Artists { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm>();
     }
 
     public partial class MediaFilesInfo2

@@ -23,7 +23,10 @@ namespace TormeraComponents.SearchProposal
 
         public ProposalsData(global::jData.media.SearchProposalResults arg1)
         {
+            Results = arg1;
         }
+
+        public global::jData.media.SearchProposalResults Results { get; set; }
         public ProposalsData()
         {
         }
@@ -36,6 +39,18 @@ namespace TormeraComponents.SearchProposal
 
     public partial class SearchProposalsSelectionData
     {
+        public SearchProposalsSelectionData()
+        {
+        }
+
+        public SearchProposalsSelectionData(object proposalItem, bool selectionWasMadeInEditBox)
+        {
+            ProposalItem = proposalItem;
+            SelectionWasMadeInEditBox = selectionWasMadeInEditBox;
+        }
+
+        public bool SelectionWasMadeInEditBox { get; set; }
+
         public object ProposalItem { get; set; }
     }
 

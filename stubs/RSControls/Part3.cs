@@ -60,3 +60,17 @@ namespace BelsaTra.RSControls
         }
     }
 }
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFGridViewColumn
+    {
+        /// <summary>Whether the column's header lies in the visible part of the scrolled view.</summary>
+        public bool IsScrollVisible { get; private set; }
+
+        public void SetScrollVisible(bool isVisible)
+        {
+            IsScrollVisible = isVisible;
+        }
+    }
+}
