@@ -10,6 +10,7 @@ using CytaRo.Common;
 using ManagedInterfaces.EditableItems;
 using Music;
 using BelsaTra.RSControls;
+using BelsaTra.Utils;
 using SearchMusic;
 using MediaManager.Model;
 using MediaManager.TabPlaylists;

@@ -1042,6 +1042,11 @@ namespace BelsaTra.Utils
     public static partial class FrameworkElementExtensions
     {
 
+        public static System.Windows.FrameworkElement XamlClone(this System.Windows.FrameworkElement source)
+        {
+            return source.XamlClone<System.Windows.FrameworkElement>();
+        }
+
         public static T1 XamlClone<T1>(this System.Windows.FrameworkElement source) where T1 : class
         {
             return source == null ? null : System.Windows.Markup.XamlReader.Parse(System.Windows.Markup.XamlWriter.Save(source)) as T1;
