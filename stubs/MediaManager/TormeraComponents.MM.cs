@@ -59,6 +59,10 @@ namespace TormeraComponents.MM
         public void AddToPlaylist(string playlistID, System.Collections.Generic.IEnumerable<SearchMusic.SearchResultData> arg2)
         {
         }
+
+        public void AddToPlaylist(MediaManager.Model.UserPlaylist playlist, System.Collections.Generic.IEnumerable<MediaFile> mediaFiles)
+        {
+        }
         public string CreateNewPlaylist(object name = null)
         {
             return default;
