@@ -14,6 +14,7 @@ namespace CytaRo.Tests
         {
             public Favorite(string uid) { Uid = uid; }
             public string Uid { get; }
+            public string Name => Uid;
         }
 
         private static void SetActiveList(string artistUid, string streamUid)
