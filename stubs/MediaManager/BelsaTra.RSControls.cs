@@ -177,7 +177,7 @@ namespace BelsaTra.RSControls
         public GenreProposal()
         {
         }
-        public BelsaTra.RSControls.Name Name { get; set; }
+        public string Name { get; set; }
 
         public GenreProposal(object genreUID, object genre, object coverUrl)
         {
@@ -221,7 +221,7 @@ namespace BelsaTra.RSControls
         public static void attachFirstVisibleIndexBehaviour(BelsaTra.RSControls.WPFListBox arg1)
         {
         }
-        public static void SetIgnoreMouseWheel(BelsaTra.RSControls.WPFListBox listbox, bool arg2)
+        public static void SetIgnoreMouseWheel(System.Windows.UIElement listbox, bool arg2)
         {
         }
 
@@ -301,8 +301,8 @@ namespace BelsaTra.RSControls
     public partial class ResultingTrackItem
     {
 
-        public object Title { get; set; }
-        public object Artist { get; set; }
+        public string Title { get; set; }
+        public string Artist { get; set; }
     }
 
     public partial class RippingPresetGenres

@@ -72,11 +72,8 @@ namespace BelsaTra.Utils
         public System.Windows.DataTemplate ContentTemplate { get; set; }
     }
 
-    public partial class FbDefaultOrderedColumns
+    public partial class FbDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
-        public void Remove(MediaManager.ViewModel.MoColumns column)
-        {
-        }
     }
 
     public partial class FirstOrDefaultInfo
@@ -130,6 +127,7 @@ namespace BelsaTra.Utils
 
     public partial class ItemDisplayDataInfo2
     {
+        public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
 
         public object Genre { get; set; }
 
@@ -150,11 +148,8 @@ namespace BelsaTra.Utils
         public MediaManager.Model.MediaTypes MediaType { get; set; }
     }
 
-    public partial class MaeDefaultOrderedColumns
+    public partial class MaeDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
-        public void Remove(MediaManager.ViewModel.MoColumns column)
-        {
-        }
     }
 
 
@@ -172,11 +167,8 @@ namespace BelsaTra.Utils
         public string Text { get; set; }
     }
 
-    public partial class MusicDefaultOrderedColumns
+    public partial class MusicDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
-        public void Remove(MediaManager.ViewModel.MoColumns column)
-        {
-        }
     }
 
     public partial class MusicTagsFromInternetCommand
@@ -207,7 +199,7 @@ namespace BelsaTra.Utils
 
     public partial class RichTrackViewWrapper
     {
-        public BelsaTra.Utils.DeviceInfo6 Device { get; set; }
+        public MediaManager.ViewModel.DeviceVm Device { get; set; }
     }
 
     public partial class SaveCommand
@@ -252,6 +244,8 @@ namespace BelsaTra.Utils
     public partial class DeviceConfigInfo
     {
         public bool IsCopyMode { get; set; }
+
+        public bool IsListenMode { get; set; }
     }
 
     public partial class DeviceInfo6
@@ -338,7 +332,7 @@ namespace BelsaTra.Utils
 
     public partial class KeyInfo2
     {
-        public object Name { get; set; }
+        public string Name { get; set; }
     }
 
     public partial class SelectManyInfo2

@@ -376,9 +376,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class CategoryGroup
+    public partial class CategoryGroup : GroupItem<MediaFileVm, CategoryVm>
     {
-        public BelsaTra.Utils.KeyInfo Key { get; set; }
     }
 
     public enum CategoryItemTypes
@@ -947,7 +946,7 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class FileBrowserTabVm
+    public partial class FileBrowserTabVm : BelsaTra.Utils.TabBaseVm
     {
         public BelsaTra.Utils.DefaultCollectionWrapper DefaultCollectionWrapper { get; set; }
     }
@@ -1052,9 +1051,14 @@ namespace BelsaTra.Utils
     public static partial class FrameworkElementExtensions
     {
 
-        public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
+        public static System.Windows.FrameworkElement XamlClone(this System.Windows.FrameworkElement source)
         {
-            return default;
+            return source.XamlClone<System.Windows.FrameworkElement>();
+        }
+
+        public static T1 XamlClone<T1>(this System.Windows.FrameworkElement source) where T1 : class
+        {
+            return source == null ? null : System.Windows.Markup.XamlReader.Parse(System.Windows.Markup.XamlWriter.Save(source)) as T1;
         }
 
 
@@ -1280,7 +1284,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.TabButtonGroupType GroupType { get; set; }
     }
 
-    public partial class GroupedCategoriesCollection
+    public partial class GroupedCategoriesCollection : SortedCollectionTs<GroupItem<MediaFileVm, CategoryVm>>
     {
         public BelsaTra.Utils.CategoryInfo Category { get; set; }
     }
@@ -1835,9 +1839,9 @@ namespace BelsaTra.Utils
 
     public static partial class ListBoxExtensions
     {
-        public static object GetOverlayCommandMenu(this System.Windows.Controls.ListBox source)
+        public static BelsaTra.RSControls.CommandMenuFramework.CommandMenu GetOverlayCommandMenu(this System.Windows.Controls.ListBox source)
         {
-            return default;
+            return BelsaTra.RSControls.CommandMenuFramework.OverlayHelper.GetOverlayCommandMenu(source);
         }
     }
 
@@ -1976,7 +1980,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.Win32Structures.POINT pt { get; set; }
     }
 
-    public partial class MaeWrapPanel
+    public partial class MaeWrapPanel : System.Windows.Controls.Panel
     {
 
         public static BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines.ItemType GetItemType(object item, object viewMode)
@@ -2214,9 +2218,9 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object GetAttachedPopup(this object source)
+        public static System.Windows.Controls.Primitives.Popup GetAttachedPopup(this object source)
         {
-            return default;
+            return source is System.Windows.DependencyObject d ? BelsaTra.RSControls.ToggleButtonUtils.GetAttachedPopup(d) : null;
         }
 
         public static void reportUsageStatistics_TabSwitched(this object source, ManagedInterfaces.TormeraTabViews newTabView)
@@ -2432,7 +2436,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static void Execute(this object source, System.Collections.Generic.List<object> relatedItems)
+        public static void Execute(this object source, object parameter)
         {
         }
 
@@ -4407,7 +4411,21 @@ namespace BelsaTra.Utils
 
     public partial class Sort
     {
-        public object DetailsViewSortDescription { get; set; }
+        public DetailsViewSortDescription DetailsViewSortDescription { get; set; }
+    }
+
+    /// <summary>The column the details view is sorted by, and the direction.</summary>
+    public partial class DetailsViewSortDescription
+    {
+        public DetailsViewSortDescription(bool isDescending, MediaManager.ViewModel.MoColumns column)
+        {
+            IsDescending = isDescending;
+            Column = column;
+        }
+
+        public bool IsDescending { get; }
+
+        public MediaManager.ViewModel.MoColumns Column { get; }
     }
 
     public partial class TextBoxNormalInfo

@@ -24,7 +24,7 @@ namespace MediaManager
 
         public MediaManager.BackgroundJobs.BackgroundJobsManager BackgroundJobs { get; set; }
 
-        public MediaManager.PlaylistsTabVmInfo PlaylistsTabVm { get; set; }
+        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
 
         public MediaManager.PlaylistsTabBusinessLogicInfo PlaylistsTabBusinessLogic { get; set; }
 
@@ -164,7 +164,7 @@ namespace MediaManager
         {
         }
 
-        public static void CopyFiles(this object source, MediaFile[] files, object device, object arg3)
+        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<global::MediaManager.Model.FileBase> files, object device, object arg3)
         {
         }
     }
@@ -291,12 +291,12 @@ namespace MediaManager
 
         public global::MediaManager.DeviceConfig.DeviceConfigVm DeviceConfigVm { get; set; }
 
-        public object MusicTabVm { get; set; }
+        public global::MediaManager.TabMusic.MusicTabVm MusicTabVm { get; set; }
 
-        public object MaeTabVm_Audio { get; set; }
+        public global::MediaManager.TabMae.MaeTabVm MaeTabVm_Audio { get; set; }
 
-        public object MaeTabVm_Podcasts { get; set; }
-        public object MaeTabVm_Video { get; set; }
+        public global::MediaManager.TabMae.MaeTabVm MaeTabVm_Podcasts { get; set; }
+        public global::MediaManager.TabMae.MaeTabVm MaeTabVm_Video { get; set; }
     }
 
     public partial class MiniPlayerVmInfo
@@ -319,7 +319,7 @@ namespace MediaManager
 
         public MediaManager.MiniPlayerVmInfo2 MiniPlayerVm { get; set; }
 
-        public MediaManager.Model.UserPlaylist CreateNewPlaylist(string playlistName)
+        public MediaManager.Model.UserPlaylist CreateNewPlaylist(string playlistName = null)
         {
             return default;
         }
@@ -356,7 +356,7 @@ namespace MediaManager
     {
     }
 
-    public partial class ArtistsInfo2
+    public partial class ArtistsInfo2 : System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm>
     {
     }
 
@@ -365,7 +365,7 @@ namespace MediaManager
     }
 
 
-    public partial class FilesInfo4
+    public partial class FilesInfo4 : System.Collections.Generic.List<MediaFile>
     {
     }
 
@@ -478,7 +478,7 @@ namespace MediaManager
         }
     }
 
-    public partial class EnabledDevices
+    public partial class EnabledDevices : System.Collections.Generic.List<MediaManager.ViewModel.DeviceVm>
     {
     }
 

@@ -17,8 +17,11 @@ namespace Music
         Play,
     }
 
-    public partial class MusicBusinessLogic
+    public partial class MusicBusinessLogic : TormeraComponents.SearchProposal.ISearchProposalsHandler
     {
+        public void onApplyBreadcrumb(object breadcrumb)
+        {
+        }
 
         public void SetMainItem(BelsaTra.ArtistBrowser.SearchProposalItem item, bool apply = false)
         {
@@ -88,6 +91,10 @@ namespace Music
         public Music.OverviewBusinessLogicInfo OverviewBusinessLogic { get; set; }
     }
 
+    public partial class MainItemSelection : BelsaTra.ArtistBrowser.SearchProposalItem
+    {
+    }
+
     public partial class MoChildBusinessLogic
     {
         public BelsaTra.Utils.OverviewBusinessLogic OverviewBusinessLogic { get; set; }
@@ -107,6 +114,7 @@ namespace Music
         {
         }
     }
+
 
 
 }

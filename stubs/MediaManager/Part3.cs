@@ -815,3 +815,217 @@ namespace Capture
         }
     }
 }
+
+namespace MediaManager.TabPlaylists
+{
+    public partial class PlaylistWrapper
+    {
+        /// <summary>The group the wrapped playlist is listed under.</summary>
+        public HeaderTypes HeaderType { get; set; }
+
+        public PlaylistVm PlaylistVm { get; set; }
+
+        public object Playlist => PlaylistVm?.Playlist;
+    }
+
+    public partial class PlaylistVm
+    {
+        public ManagedInterfaces.EditableItems.IEditableData EditableData { get; set; }
+    }
+}
+
+namespace MediaManager.TabMae
+{
+    public partial class MaeTabVm
+    {
+        public MaeTabType TabType { get; set; }
+
+        public SelectionManager SelectionManager { get; } = new SelectionManager();
+    }
+
+    /// <summary>What is selected in a category tab.</summary>
+    public partial class SelectionManager
+    {
+        public event System.Action HeaderPictureChanged;
+
+        public System.Collections.Generic.List<FileVm> SelectedFiles { get; } = new System.Collections.Generic.List<FileVm>();
+
+        public System.Collections.Generic.IEnumerable<FileVm> GetSelectedFiles(object filter)
+        {
+            return SelectedFiles;
+        }
+
+        public void OnHeaderPictureChanged()
+        {
+            HeaderPictureChanged?.Invoke();
+        }
+    }
+}
+
+namespace MediaManager
+{
+    public static partial class LogHelper
+    {
+        public static log4net.ILog Logger { get; } = log4net.LogManager.GetLogger("MediaManager");
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>A group of items under one key.</summary>
+    public partial class GroupItem<T, TKey>
+    {
+        public TKey Key { get; set; }
+
+        public System.Collections.ObjectModel.ObservableCollection<T> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<T>();
+    }
+
+    public static partial class ListBoxExtensions
+    {
+        /// <summary>The panel that lays out the items of the control (null before its template is applied).</summary>
+        public static System.Windows.Controls.Panel GetItemsPanel(this System.Windows.Controls.ItemsControl itemsControl)
+        {
+            var presenters = GUIUtils.FindVisualChildren<System.Windows.Controls.ItemsPresenter>(itemsControl);
+            var presenter = presenters.Count > 0 ? presenters[0] : null;
+            if (presenter == null || System.Windows.Media.VisualTreeHelper.GetChildrenCount(presenter) == 0)
+                return null;
+            return System.Windows.Media.VisualTreeHelper.GetChild(presenter, 0) as System.Windows.Controls.Panel;
+        }
+    }
+}
+
+public partial class MediaFileVm
+{
+    /// <summary>The category the file is tagged with.</summary>
+    public BelsaTra.Utils.CategoryVm Category { get; set; }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class GUIUtils
+    {
+        /// <summary>The first visual descendant of type T that the predicate accepts, or null.</summary>
+        public static T FindVisualDescendantByType<T>(System.Windows.DependencyObject element, System.Func<T, bool> predicate) where T : System.Windows.DependencyObject
+        {
+            return element == null ? null : DependencyObjectExtensions.FindVisualDescendantByType(element, predicate);
+        }
+    }
+}
+
+namespace ManagedInterfaces.EditableItems
+{
+    public partial class EditableData<T>
+    {
+        public T Value { get; set; }
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    public partial class MoEditableData
+    {
+        public ManagedInterfaces.EditableItems.EditableData<string> Artist { get; } = new ManagedInterfaces.EditableItems.EditableData<string>();
+
+        public ManagedInterfaces.EditableItems.EditableData<string> Album { get; } = new ManagedInterfaces.EditableItems.EditableData<string>();
+
+        public ManagedInterfaces.EditableItems.EditableData<string> Genre { get; } = new ManagedInterfaces.EditableItems.EditableData<string>();
+    }
+}
+
+public partial class MediaFile
+{
+    public bool IsAudio { get; set; }
+}
+
+namespace MediaManager.TabFileBrowser
+{
+    /// <summary>The files and directories of one device in the file browser.</summary>
+    public partial class FbDeviceCollectionWrapper
+    {
+        public MediaManager.ViewModel.DeviceVm Device { get; set; }
+    }
+}
+
+namespace ManagedConfig
+{
+    /// <summary>
+    /// The last export target the user chose: stored as the menu index (-1: none) by the older
+    /// menus, as the item's header by the newer ones.
+    /// </summary>
+    public struct LastUsedExportItemSetting
+    {
+        private readonly int index;
+        private readonly string header;
+
+        private LastUsedExportItemSetting(int index, string header)
+        {
+            this.index = index;
+            this.header = header;
+        }
+
+        public static implicit operator LastUsedExportItemSetting(int index) => new LastUsedExportItemSetting(index, null);
+
+        public static implicit operator LastUsedExportItemSetting(string header) => new LastUsedExportItemSetting(-1, header);
+
+        public static implicit operator int(LastUsedExportItemSetting setting) => setting.header == null ? setting.index : -1;
+
+        public static implicit operator string(LastUsedExportItemSetting setting) => setting.header;
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial interface IPluginManaged
+    {
+        /// <summary>The local path of the plugin's icon.</summary>
+        string IconPath { get; }
+
+        /// <summary>The address the plugin's icons are cached from.</summary>
+        string UrlForIconsCache { get; }
+    }
+}
+
+namespace MediaManager.TabPlaylists
+{
+    public partial class PlaylistsTabVm
+    {
+        public System.Collections.Generic.List<PlaylistVm> AllPlaylists { get; } = new System.Collections.Generic.List<PlaylistVm>();
+    }
+
+    public partial class PlaylistVm
+    {
+        public System.Collections.Generic.List<MediaFile> MediaFiles { get; } = new System.Collections.Generic.List<MediaFile>();
+    }
+
+    public partial class CommandsInfo
+    {
+        public System.Windows.Input.ICommand GetCopyToDeviceCommand(global::MediaManager.Model.Device device)
+        {
+            return default;
+        }
+    }
+
+    /// <summary>A track of a user playlist: the playlist entry and its file.</summary>
+    public partial class UserMediaTrack
+    {
+        public ManagedInterfaces.PlaylistEntry Entry { get; set; }
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public static partial class SearchProposalTypeExtensions
+    {
+        /// <summary>The tracks of one album show on one line each; other selections give the artist a second line.</summary>
+        public static bool CanTracksBeDisplayedOnTwoLines(this BelsaTra.ArtistBrowser.SearchProposals type)
+        {
+            return type != BelsaTra.ArtistBrowser.SearchProposals.Album && type != BelsaTra.ArtistBrowser.SearchProposals.CD_Album;
+        }
+    }
+}
+
+public partial class MediaFile
+{
+    /// <summary>The artist the library files the track under.</summary>
+    public string ArtistToUse { get; set; }
+}

@@ -41,7 +41,7 @@ namespace SearchMusic
         public object AlbumCover { get; set; }
     }
 
-    public partial class OverviewBusinessLogic_SearchTab
+    public partial class OverviewBusinessLogic_SearchTab : BelsaTra.Utils.OverviewBusinessLogic
     {
         public void SearchForChildrenOfTrack(BelsaTra.Utils.OverviewTrackItem_SearchTab oiSearch)
         {
@@ -242,7 +242,7 @@ namespace SearchMusic
 
         public bool IsVisualArtistBrowserVisible { get; set; }
 
-        public System.Collections.Generic.IList<SearchMusic.SearchResultData> BuildSearchResultList(System.Collections.IList arg1)
+        public System.Collections.Generic.IList<SearchMusic.SearchResultData> BuildSearchResultList(System.Collections.IEnumerable arg1)
         {
             return default;
         }

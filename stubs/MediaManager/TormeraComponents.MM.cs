@@ -43,7 +43,7 @@ namespace TormeraComponents.MM
 
     public partial class MusicOrganizer
     {
-        public object GetBestDuplicate(object artist, object title)
+        public MediaFile GetBestDuplicate(string artist, string title)
         {
             return default;
         }
@@ -59,7 +59,11 @@ namespace TormeraComponents.MM
         public void AddToPlaylist(string playlistID, System.Collections.Generic.IEnumerable<SearchMusic.SearchResultData> arg2)
         {
         }
-        public string CreateNewPlaylist(object name)
+
+        public void AddToPlaylist(MediaManager.Model.UserPlaylist playlist, System.Collections.Generic.IEnumerable<MediaFile> mediaFiles)
+        {
+        }
+        public string CreateNewPlaylist(object name = null)
         {
             return default;
         }
@@ -77,8 +81,8 @@ namespace TormeraComponents.MM
     public partial class DataProviderInfo2
     {
 
-        public TormeraComponents.MM.GenresInfo2 Genres { get; set; }
-        public TormeraComponents.MM.ArtistsInfo4 Artists { get; set; }
+        public System.Collections.Generic.List<MediaManager.ViewModel.GenreVm> Genres { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.GenreVm>();
+        public System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm> Artists { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm>();
     }
 
 

@@ -262,6 +262,7 @@
 
     public partial class OtherFileVm
     {
+        public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
     }
 
     public enum PerformanceState
@@ -820,7 +821,7 @@
 
     public partial class CategoryInfo2
     {
-        public object Value { get; set; }
+        public string Value { get; set; }
     }
 
     public partial class DeviceInfo3

@@ -30,5 +30,47 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     public partial interface IFavoriteItem
     {
         string Uid { get; }
+
+        string Name { get; }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    /// <summary>The sort state of a grid view column header.</summary>
+    public enum SortDirections
+    {
+        None,
+        Ascending,
+        Descending,
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class ToggleButtonUtils
+    {
+        public static readonly System.Windows.DependencyProperty AttachedPopupProperty = System.Windows.DependencyProperty.RegisterAttached(
+            "AttachedPopup", typeof(System.Windows.Controls.Primitives.Popup), typeof(ToggleButtonUtils), new System.Windows.PropertyMetadata(null));
+
+        /// <summary>The popup that the toggle button opens (null when none is attached).</summary>
+        public static System.Windows.Controls.Primitives.Popup GetAttachedPopup(System.Windows.DependencyObject element)
+        {
+            return element?.GetValue(AttachedPopupProperty) as System.Windows.Controls.Primitives.Popup;
+        }
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFGridViewColumn
+    {
+        /// <summary>Whether the column's header lies in the visible part of the scrolled view.</summary>
+        public bool IsScrollVisible { get; private set; }
+
+        public void SetScrollVisible(bool isVisible)
+        {
+            IsScrollVisible = isVisible;
+        }
     }
 }
