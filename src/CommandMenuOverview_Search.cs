@@ -11,12 +11,6 @@ namespace CytaRo
 {
     public class CommandMenuOverview_Search : CommandMenuMusicTracks
     {
-        /// <summary>The search overview's menu works on the search tab's business logic.</summary>
-        public void Initialize(PlayListForListBoxImpl playList)
-        {
-            Initialize(SearchMusic.SearchMusicBusinessLogic.Instance, playList);
-        }
-
         /// <summary>
         /// The overview of the search tab: the search's business logic serves the menu.
         /// </summary>

@@ -325,6 +325,22 @@ public class FileHistoryIconConverter : OneWayConverter<FileHistoryControl.Histo
 /// path instead of in the flipped frame.
 /// </summary>
 public class FileHistoryIconIsSourceIconConverter : OneWayConverter<FileHistoryControl.HistoryItem> {
+	/// <summary>The shared instances that the view takes by x:Static; for a Visibility target the
+	/// answer shows the element (the inverse instance: hides it).</summary>
+	public static FileHistoryIconIsSourceIconConverter GetInstance { get; } = new FileHistoryIconIsSourceIconConverter();
+
+	public static FileHistoryIconIsSourceIconConverter GetInverseInstance { get; } = new FileHistoryIconIsSourceIconConverter { inverse = true };
+
+	private bool inverse;
+
+	public override object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
+		var result = base.Convert(value, targetType, parameter, culture);
+		if (result is bool isSourceIcon && targetType == typeof(Visibility)) {
+			return isSourceIcon != inverse ? Visibility.Visible : Visibility.Collapsed;
+		}
+		return result;
+	}
+
 	protected override object Convert(FileHistoryControl.HistoryItem historyItem, object parameter) {
 		if (historyItem is null) {
 			return false;

@@ -52,12 +52,6 @@ namespace BelsaTra.Utils.Commands
         {
             action();
         }
-
-        /// <summary>Runs the action as one undoable command (the stand-in keeps no undo history).</summary>
-        public void WrapInOneCommand(System.Action action, object undoInfo, object redoInfo)
-        {
-            action?.Invoke();
-        }
     }
 
     public partial class RedoCommand

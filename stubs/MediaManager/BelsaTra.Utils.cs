@@ -3325,22 +3325,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class TabTVAddCustom
-    {
-        public BelsaTra.Utils.TabTVAddCustomDataModel DataModel { get; set; }
-    }
-
-    public partial class TabTVAddCustomDataModel
-    {
-        public void Clear()
-        {
-        }
-
-        public object Url { get; set; }
-
-        public object Name { get; set; }
-    }
-
     public partial class TabletUtils
     {
         public static bool IsTabletMode { get; set; }

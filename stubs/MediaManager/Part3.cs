@@ -1014,14 +1014,6 @@ namespace MediaManager.TabPlaylists
 
 namespace BelsaTra.ArtistBrowser
 {
-    public static partial class SearchProposalTypeExtensions
-    {
-        /// <summary>The tracks of one album show on one line each; other selections give the artist a second line.</summary>
-        public static bool CanTracksBeDisplayedOnTwoLines(this BelsaTra.ArtistBrowser.SearchProposals type)
-        {
-            return type != BelsaTra.ArtistBrowser.SearchProposals.Album && type != BelsaTra.ArtistBrowser.SearchProposals.CD_Album;
-        }
-    }
 }
 
 public partial class MediaFile

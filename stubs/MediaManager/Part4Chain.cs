@@ -180,7 +180,6 @@ public partial class MediaFile
 
     public string Artist { get; set; }
 
-    public string ArtistToUse { get; set; }
 
     public MediaManager.ItemDisplay.VideoInfo3 Video { get; set; }
 

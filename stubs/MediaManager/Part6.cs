@@ -680,9 +680,7 @@ namespace MediaManager.ViewModel
 
     public partial class MoEditableData : ManagedInterfaces.EditableItems.EditableData<global::MediaFile>
     {
-        public EditableTextProperty Artist { get; set; } = new EditableTextProperty();
 
-        public EditableTextProperty Album { get; set; } = new EditableTextProperty();
     }
 }
 

@@ -28,6 +28,14 @@ namespace MediaManager
     }
 }
 
+namespace MediaManager.Model
+{
+    public partial class Device
+    {
+        public bool IsPlugin { get; set; }
+    }
+}
+
 namespace MediaManager.BackgroundJobs
 {
     /// <summary>The organizer's background jobs (copies to devices); its view model raises the changes the views watch.</summary>
@@ -108,12 +116,3 @@ namespace BelsaTra.ArtistBrowser
     }
 }
 
-namespace Music
-{
-    public partial class MusicBusinessLogic : TormeraComponents.SearchProposal.ISearchProposalsHandler
-    {
-        public void onApplyBreadcrumb(object arg1)
-        {
-        }
-    }
-}

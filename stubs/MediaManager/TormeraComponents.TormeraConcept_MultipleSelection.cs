@@ -2,7 +2,7 @@
 
 namespace TormeraComponents.TormeraConcept_MultipleSelection
 {
-    public partial class MultipleSelectionProposal : Music.MainItemSelection
+    public partial class MultipleSelectionProposal
     {
         public TormeraComponents.TormeraConcept_MultipleSelection.Artists Artists { get; set; }
     }

@@ -12,3 +12,19 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         }
     }
 }
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public partial class CommandMenuItem
+    {
+        /// <summary>Raised by an item's help button; the main window's style handles it for every item.</summary>
+        public static readonly System.Windows.RoutedEvent HelpButtonClickEvent = System.Windows.EventManager.RegisterRoutedEvent(
+            "HelpButtonClick", System.Windows.RoutingStrategy.Bubble, typeof(System.Windows.RoutedEventHandler), typeof(CommandMenuItem));
+
+        public event System.Windows.RoutedEventHandler HelpButtonClick
+        {
+            add { AddHandler(HelpButtonClickEvent, value); }
+            remove { RemoveHandler(HelpButtonClickEvent, value); }
+        }
+    }
+}
