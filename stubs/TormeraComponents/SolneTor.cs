@@ -48,7 +48,10 @@ namespace SolneTor
 
         public bool DisplayAsFile { get; set; }
 
-        public System.Windows.Media.ImageSource PrimaryPicture { get; set; }
+        // kept as an object so that the type loads without WPF (the tests run under Mono)
+        private object primaryPicture;
+
+        public System.Windows.Media.ImageSource PrimaryPicture { get => primaryPicture as System.Windows.Media.ImageSource; set => primaryPicture = value; }
         public bool IsVideo { get; set; }
     }
 
