@@ -191,7 +191,7 @@ namespace CytaRo
 
         private void changeNormalizationVolume_Click(object sender, RoutedEventArgs e)
         {
-            TormeraComponents.TormeraOptionsDialogHelper.openOptionsDialog(TormeraComponents.OptionsPageTypes.Finalizing, true);
+            TormeraOptionsDialogHelper.openOptionsDialogPage(TormeraComponents.OptionsPageTypes.Finalizing);
             // Re-reads the setting after the options dialog, so the shown volume matches what the
             // next run uses.
             dataModel.setNormalizationVolume(FinalizeConfig.Instance.NormalizeDb);

@@ -668,16 +668,7 @@ namespace ManagedInterfaces
     public partial class TabAutorip
     {
 
-        public partial class RecordingToGenreDialog
-        {
 
-        public RecordingToGenreDialog(System.Windows.Window optionsWindow)
-        {
-        }
-        public RecordingToGenreDialog()
-        {
-        }
-        }
 
 
 

@@ -265,12 +265,7 @@ namespace SearchMusic
 
 namespace TormeraComponents
 {
-    public partial class TormeraOptionsDialogHelper
-    {
-        public static void openOptionsDialog(object page, bool arg2 = false)
-        {
-        }
-    }
+
 }
 
 namespace TormeraComponents.TaskDialogs
@@ -471,17 +466,7 @@ namespace ImproveFiles.LyricsSync
 
 namespace BelsaTra.Utils
 {
-    public partial class JobFrame
-    {
-        // Stands in for the program's own JobFrame (src/JobFrame.xaml.cs) until that view compiles.
-        public static void Show(object vm)
-        {
-        }
 
-        public void Finish(bool success)
-        {
-        }
-    }
 }
 
 namespace ManagedInterfaces

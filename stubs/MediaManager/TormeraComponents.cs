@@ -1328,21 +1328,7 @@ namespace TormeraComponents
         }
     }
 
-    public partial class TormeraOptionsDialogHelper
-    {
 
-        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes tabAudioDevices)
-        {
-        }
-
-        public static void openSettingsTab(TormeraComponents.OptionsPageTypes plugins)
-        {
-        }
-
-        public static void openOptionsDialogPage(TormeraComponents.OptionsPageTypes mM_Subtitles, string arg2)
-        {
-        }
-    }
 
     public partial class TormeraProductId
     {
