@@ -6,16 +6,16 @@ using Xunit;
 namespace CytaRo.Tests
 {
     /// <summary>
-    /// The filters that the capture tabs' command menus use to offer hide, delete, remove, save and stop.
+    /// The filters that the audio capture tab's command menu (CommandMenuCaptureAudio) sets on its items.
     /// </summary>
     public class Part2CaptureMenuFiltersTests
     {
         private static CapturedItem Item(bool queued = false, bool recording = false, bool completed = false,
-            bool downloading = false, CapturedItemType type = CapturedItemType.RecordedAudio, bool canSave = false)
+            bool downloading = false, bool canSave = false)
         {
             return new CapturedItem
             {
-                IsQueuedItem = queued, IsRecording = recording, IsCompleted = completed, ItemType = type, CanSave = canSave,
+                IsQueuedItem = queued, IsRecording = recording, IsCompleted = completed, CanSave = canSave,
                 TormeraItem = new TormeraItem { IsDownloading = downloading },
             };
         }
@@ -44,23 +44,27 @@ namespace CytaRo.Tests
         }
 
         [Fact]
-        public void CaptureItemFiltersNeedTheRightTypeAndNoDownloadRunning()
+        public void SaveStopAndPlayFollowTheDownloadAndTheItemsOwnFlags()
         {
-            IItemFilter delete = new CommandMenuCapture_CanDeleteFilter(), hide = new CommandMenuCapture_CanHideFilter();
-            IItemFilter save = new CommandMenuCapture_CanSaveFilter(), quality = new CommandMenuCapture_VideoQualityFilter();
-
-            Assert.True(delete.PassItem(Item(completed: true, type: CapturedItemType.CaptureTypeVideo)));
-            Assert.False(delete.PassItem(Item(completed: false, type: CapturedItemType.CaptureTypeAudio)));
-            Assert.False(delete.PassItem(Item(completed: true, type: CapturedItemType.RecordedAudio)));
-
-            Assert.True(hide.PassItem(Item(type: CapturedItemType.RecordedVideo)));
-            Assert.False(hide.PassItem(Item(type: CapturedItemType.RecordedVideo, downloading: true)));
-            Assert.False(hide.PassItem(Item(type: CapturedItemType.CaptureTypeAudio)));
+            IItemFilter save = new CommandMenuCapture_CanSaveFilter(), stop = new CommandMenuCapture_CanStopFilter();
+            IItemFilter play = new CommandMenuCapture_CanPlayStopFilter();
 
             Assert.True(save.PassItem(Item(canSave: true)));
             Assert.False(save.PassItem(Item(canSave: true, downloading: true)));
-            Assert.True(quality.PassItem(Item()));
-            Assert.False(quality.PassItem(Item(downloading: true)));
+            Assert.False(save.PassItem(Item()));
+
+            var running = Item(downloading: true);
+            Assert.False(stop.PassItem(running));
+            running.CanStop = true;
+            Assert.True(stop.PassItem(running));
+            running.TormeraItem.IsDownloading = false;
+            Assert.False(stop.PassItem(running));
+
+            var done = Item(completed: true);
+            Assert.True(play.PassItem(done));
+            done.TormeraItem.IsFailed = true;
+            Assert.False(play.PassItem(done));
+            Assert.False(play.PassItem(Item()));
         }
     }
 }
