@@ -5,6 +5,9 @@ using MediaManager.Model;
 using TormeraComponents;
 using Xunit;
 
+// Several test classes swap the program's static settings (TormeraInfo.Instance, CaptureConfig.Instance...): run them one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace CytaRo.Tests
 {
     /// <summary>
