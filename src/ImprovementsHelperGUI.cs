@@ -497,7 +497,7 @@ namespace CytaRo
                 ImproveFiles.Convert.ImproverParams convertParams => string.Format(GUIUtils.GetStringResource("ImprovementUC_JobDescription_Convert"), EncodingProfilesDataModel.Instance[convertParams.ProfileName]?.EncodingProfileSettings?.EncodingProfileContainerFormat),
 
                 ImproveFiles.SampleRate.ImproverParams sampleRateParams => string.Format(GUIUtils.GetStringResource("ImprovementUC_JobDescription_Upscale_Audio"),
-                                                      ParamsEditorBs.GetSampleRate(sampleRateParams.PluginId) / 1000.0,
+                                                      ImproveFiles.SampleRate.ParamsEditorBs.GetSampleRate(sampleRateParams.PluginId) / 1000.0,
                                                       audioAttributes.BitDepth),
 
                 ImproveFiles.StemSplitter.ImproverParams stemSplitterParams => string.Format(GUIUtils.GetStringResource("ImprovementUC_JobDescription_StemSplitter"), string.Join(", ", stemSplitterParams.StemTypes.Keys.Select(GetStemTypeName))),
@@ -563,7 +563,7 @@ namespace CytaRo
                 ImproveFiles.Convert.ImproverParams convertParams => string.Format(GUIUtils.GetStringResource("ImprovementUC_LongJobDescription_Convert"), EncodingProfilesDataModel.Instance[convertParams.ProfileName]?.EncodingProfileSettings?.EncodingProfileContainerFormat),
 
                 ImproveFiles.SampleRate.ImproverParams sampleRateParams => string.Format(GUIUtils.GetStringResource("ImprovementUC_JobDescription_Upscale_Audio"),
-                                                      ParamsEditorBs.GetSampleRate(sampleRateParams.PluginId) / 1000.0,
+                                                      ImproveFiles.SampleRate.ParamsEditorBs.GetSampleRate(sampleRateParams.PluginId) / 1000.0,
                                                       audioAttributes.BitDepth),
 
                 ImproveFiles.StemSplitter.ImproverParams stemSplitterParams => string.Format(GUIUtils.GetStringResource("ImprovementUC_JobDescription_StemSplitter"), string.Join(", ", stemSplitterParams.StemTypes.Keys.Select(GetStemTypeName))),

@@ -1,4 +1,4 @@
-using System.IO;
+using static TormeraBase.FFMpeg.VideoFileInfo;
 using TormeraComponents;
 using Capture;
 using ImproveFiles;

@@ -1,5 +1,3 @@
-using ImproveFiles.MultiplyFps;
-using ImproveFiles.AudioEffects;
 using ImproveFiles;
 using System;
 using System.Windows;

@@ -1047,7 +1047,7 @@ namespace Capture
         public string Title { get; set; }
 
         public bool IsDefault { get; set; }
-        public int Speed { get; set; }
+        public uint Speed { get; set; }
 
         public bool IsDefaultForHighSpeedRecording { get; set; }
     }

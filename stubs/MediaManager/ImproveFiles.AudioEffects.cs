@@ -6,7 +6,7 @@ namespace ImproveFiles.AudioEffects
     {
     }
 
-    public partial class ParamsEditorBs
+    public partial class ParamsEditorBs : ImproveFiles.AudioImprover.AudioParamsEditorBs
     {
     }
 }

@@ -7,7 +7,7 @@ namespace ImproveFiles.AudioImprover
         public string[] FilePaths { get; set; } = new string[0];
     }
 
-    public partial class AudioParamsEditorBs
+    public partial class AudioParamsEditorBs : ImproveFiles.ParamsEditorBs
     {
         public object GetMessageForPerformanceInsufficient()
         {

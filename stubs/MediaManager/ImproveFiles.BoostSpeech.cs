@@ -2,9 +2,9 @@
 
 namespace ImproveFiles.BoostSpeech
 {
-    public enum BoostSpeechProfile
+    public partial class BoostSpeechProfile
     {
-        Profiles,
+        public static System.Collections.Generic.List<BoostSpeechProfile> Profiles { get; } = new System.Collections.Generic.List<BoostSpeechProfile>();
     }
 
     public partial class Improver

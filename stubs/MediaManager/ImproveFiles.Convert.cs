@@ -2,11 +2,11 @@
 
 namespace ImproveFiles.Convert
 {
-    public partial class ConvertPreviewBs
+    public partial class ConvertPreviewBs : ImproveFiles.Preview.PreviewBs
     {
 
         public ImproveFiles.Convert.ParentVm ParentVm { get; set; }
-        public ImproveFiles.Convert.ParentBs ParentBs { get; set; }
+        public new ImproveFiles.Convert.ParentBs ParentBs { get; set; }
     }
 
     public partial class ImproverParams

@@ -11,7 +11,7 @@ namespace ImproveFiles.MultiplyFps
         public object PluginId { get; set; }
     }
 
-    public partial class ParamsEditorVm
+    public partial class ParamsEditorVm : ImproveFiles.VideoImprover.VideoParamsEditorVm
     {
         public ImproveFiles.MultiplyFps.VideoSpeedItems VideoSpeedItems { get; set; }
     }

@@ -41,16 +41,12 @@ namespace ImproveFiles.Preview
         }
     }
 
-    public partial class ImprovedItemCollection
+    public partial class ImprovedItemCollection : System.Collections.ObjectModel.ObservableCollection<ImproveFiles.Preview.ImprovedItemBase>
     {
 
         public ImproveFiles.Preview.All All { get; set; }
         public ImproveFiles.Preview.ImprovedItemBase Original { get; set; }
 
-        public object Select(System.Func<object, ManagedInterfaces.BindableObject> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class ProfileHelper
@@ -90,7 +86,7 @@ namespace ImproveFiles.Preview
         public ImproveFiles.Preview.Bs Bs { get; set; }
     }
 
-    public partial class PreviewBs
+    public partial class PreviewBs : ImproveFiles.Preview.Bs
     {
 
         public void AddVideoSampleFromFile(double time, double duration, bool arg3)

@@ -21,11 +21,12 @@ namespace ImproveFiles.SampleRate
     public partial class InputSampleRate
     {
         public double Value { get; set; }
+        public bool IsUniversal { get; set; }
 
         public bool IsAuto { get; set; }
     }
 
-    public partial class ParamsEditorVm
+    public partial class ParamsEditorVm : ImproveFiles.ParamsEditorVm
     {
         public ImproveFiles.SampleRate.EncodingTypes EncodingTypes { get; set; }
     }

@@ -11,7 +11,7 @@ namespace ImproveFiles.UpscaleVideo
         public int Height { get; set; }
     }
 
-    public partial class ParamsEditorBs
+    public partial class ParamsEditorBs : ImproveFiles.VideoImprover.VideoParamsEditorBs
     {
 
         public void LoadSettings()
@@ -20,12 +20,6 @@ namespace ImproveFiles.UpscaleVideo
 
         public void SaveSettings()
         {
-        }
-        public object Vm { get; set; }
-
-        public static double GetSampleRate(object pluginId)
-        {
-            return default;
         }
     }
 

@@ -20,7 +20,7 @@ namespace ImproveFiles.VideoImprover
         public bool IsCloudJob { get; set; }
     }
 
-    public partial class VideoParamsEditorBs
+    public partial class VideoParamsEditorBs : ImproveFiles.ParamsEditorBs
     {
         public object GetMessageForPerformanceInsufficient()
         {
@@ -28,7 +28,7 @@ namespace ImproveFiles.VideoImprover
         }
     }
 
-    public partial class VideoParamsEditorVm
+    public partial class VideoParamsEditorVm : ImproveFiles.ParamsEditorVm
     {
         public ImproveFiles.VideoImprover.CloudVmInfo CloudVm { get; set; }
 

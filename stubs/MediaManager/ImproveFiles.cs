@@ -144,7 +144,7 @@ namespace ImproveFiles
         public ImproveFiles.IImproverParams Params { get; set; }
         public ImproveFiles.ImproverData ImproverData { get; set; }
 
-        public object ParamsEditorBs { get; set; }
+        public ImproveFiles.ParamsEditorBs ParamsEditorBs { get; set; }
 
 
         public ImprovementJob()
@@ -552,12 +552,5 @@ namespace ImproveFiles
 
 
 
-    public partial class ParamsEditorBase
-    {
-        public static object Create(ImproveFiles.ImprovementJob job)
-        {
-            return default;
-        }
-    }
 
 }

@@ -726,3 +726,172 @@ namespace SearchMusic
         public ManagedInterfaces.IPluginManaged PluginManaged { get; set; }
     }
 }
+
+namespace ImproveFiles
+{
+    /// <summary>Business logic behind one job's parameter editor; the editor shows its Vm.</summary>
+    public partial class ParamsEditorBs
+    {
+        public ImproveFiles.ParamsEditorVm Vm { get; set; }
+
+        public System.Threading.Tasks.Task InitializeAsync()
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        public void UpdateVm()
+        {
+        }
+
+        public System.Threading.Tasks.Task CleanupAsync()
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+    }
+
+    public partial class ParamsEditorVm : ManagedInterfaces.BindableObject
+    {
+    }
+}
+
+namespace ImproveFiles.SampleRate
+{
+    public partial class ParamsEditorBs : ImproveFiles.AudioImprover.AudioParamsEditorBs
+    {
+        public static double GetSampleRate(object pluginId)
+        {
+            return default;
+        }
+    }
+}
+
+namespace ImproveFiles.LyricsSync
+{
+    public partial class ParamsEditorBs : ImproveFiles.AudioImprover.AudioParamsEditorBs
+    {
+        public new ImproveFiles.LyricsSync.ParamsEditorVm Vm
+        {
+            get => base.Vm as ImproveFiles.LyricsSync.ParamsEditorVm;
+            set => base.Vm = value;
+        }
+    }
+
+    public partial class ParamsEditorVm : ImproveFiles.ParamsEditorVm
+    {
+    }
+}
+
+namespace ImproveFiles.Convert
+{
+    public partial class ParamsEditorBs : ImproveFiles.ParamsEditorBs
+    {
+        public ImproveFiles.Convert.ConvertPreviewBs PreviewBs { get; set; }
+
+        public BelsaTra.Utils.EncodingProfileManagerBase ProfileManager { get; set; }
+
+        public bool EnableGpu()
+        {
+            return false;
+        }
+
+        public void DisableGpu()
+        {
+        }
+    }
+
+    public partial class ParamsEditorVm : ImproveFiles.ParamsEditorVm
+    {
+        public bool IsAudioMode { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public static partial class PropertyChangedExtensions
+    {
+        /// <summary>Runs action whenever source raises PropertyChanged for propertyName.</summary>
+        public static void IfPropertyChanged(this System.ComponentModel.INotifyPropertyChanged source, System.Action action, string propertyName)
+        {
+            PropertyChangedHelper.IfPropertyChanged(source, source, action, propertyName);
+        }
+    }
+}
+
+namespace TormeraBase.FFMpeg
+{
+    public partial class VideoFileInfo
+    {
+        public partial class Stream
+        {
+            public int StreamIndex { get; set; }
+        }
+
+        public partial class AudioStream : Stream
+        {
+        }
+    }
+}
+
+namespace ImproveFiles.AudioEffects
+{
+    public partial class ParamsEditorBs
+    {
+        public BelsaTra.Utils.EncodingProfileManagerBase ProfileManager { get; set; }
+    }
+}
+
+namespace ImproveFiles.Preview
+{
+    public partial class PreviewBs
+    {
+        public void UpdateImprovedItems()
+        {
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class EncodingProfileManagerBase
+    {
+        public void InitEncodingGroup()
+        {
+        }
+    }
+}
+
+namespace ImproveFiles.LyricsSync
+{
+    public partial class ParamsEditorVm
+    {
+        public ImproveFiles.LyricsSync.LanguageItems Languages { get; set; } = new ImproveFiles.LyricsSync.LanguageItems();
+    }
+
+    /// <summary>The languages the lyrics can be synced in, and the one picked.</summary>
+    public partial class LanguageItems : System.Collections.ObjectModel.ObservableCollection<ImproveFiles.LyricsSync.LanguageItem>
+    {
+        public ImproveFiles.LyricsSync.LanguageItem Selected { get; set; }
+    }
+
+    public partial class LanguageItem
+    {
+        public System.Globalization.CultureInfo Language { get; set; }
+    }
+}
+
+namespace TormeraBase.Progress
+{
+    public partial class ProgressStateSource
+    {
+        public bool CanPause { get; set; }
+    }
+}
+
+namespace TormeraComponents.TormeraServerAPI
+{
+    /// <summary>The account's cloud credits as the server reports them.</summary>
+    public partial class AvecInfo
+    {
+        public int available { get; set; }
+    }
+}

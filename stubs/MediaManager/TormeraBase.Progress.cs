@@ -91,7 +91,7 @@ namespace TormeraBase.Progress
         Idle,
     }
 
-    public partial class ProgressStateSource
+    public partial class ProgressStateSource : TormeraBase.Progress.StateSourceInfo
     {
         public void Stop()
         {

@@ -167,9 +167,10 @@ namespace TormeraComponents.TormeraServerAPI
             return System.Threading.Tasks.Task.FromResult(new BelsaTra.Utils.UserAccountDetails());
         }
 
-        public static System.Threading.Tasks.Task<object> redeemAsync(object normalText)
+        /// <summary>Redeems a credits licence; the licence server is absent, so every licence is refused.</summary>
+        public static System.Threading.Tasks.Task<(TormeraComponents.TormeraServerAPI.AvecInfo avecInfo, BelsaTra.Utils.RedeemResult result)> redeemAsync(string normalText)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult<(TormeraComponents.TormeraServerAPI.AvecInfo, BelsaTra.Utils.RedeemResult)>((null, BelsaTra.Utils.RedeemResult.InvalidLicense));
         }
     }
 

@@ -344,10 +344,6 @@
     {
     }
 
-    public partial class ScaleThicknessConverter
-    {
-    }
-
     public enum ServerRequestType
     {
         eIgnoreAndRetryOnNetworkLost,

@@ -38,11 +38,11 @@ namespace BelsaTra.RSControls.Chart
         }
     }
 
-    public partial class GeometryChartItem : System.Windows.Controls.Control
+    public partial class GeometryChartItem : BelsaTra.RSControls.Chart.GeometryChartItemBase
     {
     }
 
-    public partial class Signal : System.Windows.Controls.Control
+    public partial class Signal : BelsaTra.RSControls.Chart.GeometryChartItemBase
     {
 
         public BelsaTra.RSControls.Chart.ZoomLevelInfo zoomLevel { get; set; }

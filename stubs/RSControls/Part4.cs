@@ -15,3 +15,28 @@ namespace BelsaTra.RSControls
         }
     }
 }
+
+namespace BelsaTra.RSControls.Chart
+{
+    /// <summary>A chart item drawn as a geometry with a stroke.</summary>
+    public partial class GeometryChartItemBase : System.Windows.Controls.Control
+    {
+        public static readonly System.Windows.DependencyProperty StrokeProperty =
+            System.Windows.DependencyProperty.Register(nameof(Stroke), typeof(System.Windows.Media.Brush), typeof(GeometryChartItemBase));
+
+        public System.Windows.Media.Brush Stroke
+        {
+            get => (System.Windows.Media.Brush)GetValue(StrokeProperty);
+            set => SetValue(StrokeProperty, value);
+        }
+    }
+}
+
+namespace BelsaTra.RSControls.Chart
+{
+    public partial class ChartControl
+    {
+        /// <summary>The signals and geometries the chart draws.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<object> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+    }
+}

@@ -13,12 +13,12 @@ namespace CytaRo.ParamsEditors.AudioImprover
     {
         public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return (int)(System.Math.Clamp(GenUtils.ObjectToDouble(value), 0, 1) * 100);
+            return (int)(System.Math.Min(System.Math.Max(GenUtils.ObjectToDouble(value), 0), 1) * 100);
         }
 
         public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return System.Math.Clamp(GenUtils.ObjectToDouble(value), 0, 100) / 100;
+            return System.Math.Min(System.Math.Max(GenUtils.ObjectToDouble(value), 0), 100) / 100;
         }
     }
 

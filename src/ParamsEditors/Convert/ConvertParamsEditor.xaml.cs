@@ -1,5 +1,3 @@
-using ImproveFiles.MultiplyFps;
-using ImproveFiles.AudioEffects;
 using TormeraComponents;
 using System;
 using System.Windows;
@@ -19,8 +17,8 @@ namespace CytaRo.ParamsEditors.Convert
     /// Interaction logic for ConvertParamsEditor.xaml
     /// </summary>
     public partial class ConvertParamsEditor : ParamsEditorBase {
-        ParamsEditorBs Bs => BusinessLogic as ParamsEditorBs;
-        ParamsEditorVm Vm => base.Vm as ParamsEditorVm;
+        ImproveFiles.Convert.ParamsEditorBs Bs => BusinessLogic as ImproveFiles.Convert.ParamsEditorBs;
+        ImproveFiles.Convert.ParamsEditorVm Vm => base.Vm as ImproveFiles.Convert.ParamsEditorVm;
 
         /// <summary>
         /// Editor for format conversion, including the audio encoding profile and the GPU encoding
@@ -39,7 +37,7 @@ namespace CytaRo.ParamsEditors.Convert
         void OnLoaded(object sender, RoutedEventArgs e) {
             // The profile manager is attached only once audio mode is active, and then only if
             // none is set yet.
-            Vm.IfPropertyChanged(OnIsAudioModeChanged, nameof(ParamsEditorVm.IsAudioMode));
+            Vm.IfPropertyChanged(OnIsAudioModeChanged, nameof(ImproveFiles.Convert.ParamsEditorVm.IsAudioMode));
             OnIsAudioModeChanged();
         }
 

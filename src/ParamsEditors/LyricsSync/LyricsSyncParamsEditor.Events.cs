@@ -1,4 +1,3 @@
-using ImproveFiles.AudioEffects;
 using System;
 using ImproveFiles.LyricsSync;
 using System.Linq;

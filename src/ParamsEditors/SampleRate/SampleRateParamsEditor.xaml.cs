@@ -9,6 +9,11 @@ namespace CytaRo.ParamsEditors.SampleRate
 {
     public partial class SampleRateParamsEditor : ParamsEditorBase
     {
+        public SampleRateParamsEditor(ImprovementJob job) : base(job)
+        {
+            InitializeComponent();
+        }
+
         private void ViewOptionsRadioMenuItem_Checked(object sender, RoutedEventArgs e)
         {
             // The menu item's DataContext must be an encoding type; other senders or view models

@@ -54,7 +54,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 			{
 				// Clamped to 0..1, so normalization can only lower a stem, never boost it; a
 				// factor of 1.6 is stored as 1.
-				value = Math.Clamp(value, 0f, 1f);
+				value = Math.Min(Math.Max(value, 0f), 1f);
 				normalizeGain = value;
 				UpdateVolume();
 			}
@@ -65,7 +65,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 			get => volume;
 			set
 			{
-				value = Math.Clamp(value, 0f, 1f);
+				value = Math.Min(Math.Max(value, 0f), 1f);
 				volume = value;
 				UpdateVolume();
 			}
@@ -156,7 +156,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 		get => volume ?? outputDevice.Volume;
 		set
 		{
-			value = Math.Clamp(value, 0, 1);
+			value = Math.Min(Math.Max(value, 0), 1);
 
 			// While muted only the remembered level changes, so unmuting restores it and the
 			// device stays silent.
@@ -219,7 +219,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 		await newTrack.LoadSamples();
 		// A separate reader is used so measuring loudness does not move the playback position of
 		// the loaded track.
-		await using var tmp = new AudioFileReader(path);
+		using var tmp = new AudioFileReader(path);
 		originalRms = await CalculateRms(tmp);
 		logger.Info($"Original track RMS: {originalRms:F4}");
 		originalTrack = newTrack;
@@ -253,7 +253,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 		// A fresh device is created before positions are set, so no buffered audio from the old
 		// position is played.
 		RebuildMixer();
-		AllTracks.ForEach(t => { t.CurrentTime = position; });
+		AllTracks.ToList().ForEach(t => { t.CurrentTime = position; });
 		if (isPlaying) outputDevice.Play();
 		logger.Info($"Seeked to {position.TotalSeconds:F2}s");
 	}
@@ -292,7 +292,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 		outputDevice.Init(mixer);
 
 		mixer.RemoveAllMixerInputs();
-		AllTracks.ForEach(mixer.AddMixerInput);
+		AllTracks.ToList().ForEach(mixer.AddMixerInput);
 	}
 	
 	private static async Task<float> CalculateRms(ISampleProvider sampleProvider, int maxSamples = int.MaxValue)

@@ -8,14 +8,15 @@ namespace CytaRo.ParamsEditors.StemSplitter;
 
 public partial class StemSplitterEditor
 {
-	public StemSplitterEditor()
+	public StemSplitterEditor(ImproveFiles.ImprovementJob job) : base(job)
 	{
 		InitializeComponent();
 
-		var mixer = new StemMixer();
-		AudioTracksView.ImprovedItems = StemSplitterBs.CurrentImprovedItems;
-		AudioTracksView.MixerController = mixer;
-		this.Unloaded += (_, _) => mixer.Dispose();
+		// The track collection owns the mixer its tracks are added to; the play control drives it.
+		var tracks = new AudioTrackCollection(StemSplitterBs.CurrentImprovedItems);
+		AudioTracksView.AudioTracks = tracks;
+		playControl.PlayerController = tracks.Mixer;
+		this.Unloaded += (_, _) => tracks.Mixer.Dispose();
 	}
 }
 

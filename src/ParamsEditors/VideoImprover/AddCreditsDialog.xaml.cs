@@ -1,4 +1,5 @@
 using TaskDialogInterop;
+using TaskDialog = TaskDialogInterop.TaskDialog;
 using TormeraComponents;
 using TormeraComponents.TormeraServerAPI;
 using TormeraComponents.TaskDialogs;

@@ -386,13 +386,13 @@ namespace CytaRo.ParamsEditors.VideoImprover
             // Thumbs whose edge lies outside the visible part are hidden rather than drawn
             // off-screen.
             if (cropRect.Left < visibleThimbRect.Left || cropRect.Left > visibleThimbRect.Right)
-                allThumbs.Where(t => t.HorizontalAlignment == HorizontalAlignment.Left).ForEach(t => t.Opacity = 0);
+                allThumbs.Where(t => t.HorizontalAlignment == HorizontalAlignment.Left).ToList().ForEach(t => t.Opacity = 0);
             if (cropRect.Right < visibleThimbRect.Left || cropRect.Right > visibleThimbRect.Right)
-                allThumbs.Where(t => t.HorizontalAlignment == HorizontalAlignment.Right).ForEach(t => t.Opacity = 0);
+                allThumbs.Where(t => t.HorizontalAlignment == HorizontalAlignment.Right).ToList().ForEach(t => t.Opacity = 0);
             if (cropRect.Top < visibleThimbRect.Top || cropRect.Top > visibleThimbRect.Bottom)
-                allThumbs.Where(t => t.VerticalAlignment == VerticalAlignment.Top).ForEach(t => t.Opacity = 0);
+                allThumbs.Where(t => t.VerticalAlignment == VerticalAlignment.Top).ToList().ForEach(t => t.Opacity = 0);
             if (cropRect.Bottom < visibleThimbRect.Top || cropRect.Bottom > visibleThimbRect.Bottom)
-                allThumbs.Where(t => t.VerticalAlignment == VerticalAlignment.Bottom).ForEach(t => t.Opacity = 0);
+                allThumbs.Where(t => t.VerticalAlignment == VerticalAlignment.Bottom).ToList().ForEach(t => t.Opacity = 0);
 
             // The opacity mask shows only the part of the rectangle inside the visible area, in
             // the rectangle's own coordinates, inset by one pixel.
@@ -423,9 +423,9 @@ namespace CytaRo.ParamsEditors.VideoImprover
             // The thumb is hidden when its centre would be closer than 30 pixels to either end of
             // the frame.
             if (marginH.Left + thumb.ActualWidth / 2 < 30 || marginH.Right + thumb.ActualWidth / 2 < 30)
-                allThumbs.Where(t => t.HorizontalAlignment == HorizontalAlignment.Center).ForEach(t => t.Opacity = 0);
+                allThumbs.Where(t => t.HorizontalAlignment == HorizontalAlignment.Center).ToList().ForEach(t => t.Opacity = 0);
 
-            allThumbs.Where(t => t.Opacity > 0 && t.HorizontalAlignment == HorizontalAlignment.Center).ForEach(t => t.Margin = marginH);
+            allThumbs.Where(t => t.Opacity > 0 && t.HorizontalAlignment == HorizontalAlignment.Center).ToList().ForEach(t => t.Margin = marginH);
 
             // Update vertical thumbs
             thumb = LeftThumb;
@@ -437,9 +437,9 @@ namespace CytaRo.ParamsEditors.VideoImprover
                 -thumb.Width / 2, (cropRect.Height - thumb.Height) / 2 - dyc);
 
             if (marginV.Top + thumb.ActualHeight / 2 < 30 || marginV.Bottom + thumb.ActualHeight / 2 < 30)
-                allThumbs.Where(t => t.VerticalAlignment == VerticalAlignment.Center).ForEach(t => t.Opacity = 0);
+                allThumbs.Where(t => t.VerticalAlignment == VerticalAlignment.Center).ToList().ForEach(t => t.Opacity = 0);
 
-            allThumbs.Where(t => t.Opacity > 0 && t.VerticalAlignment == VerticalAlignment.Center).ForEach(t => t.Margin = marginV);
+            allThumbs.Where(t => t.Opacity > 0 && t.VerticalAlignment == VerticalAlignment.Center).ToList().ForEach(t => t.Margin = marginV);
         }
 
         void OnPreviewMouseWheel(object sender, MouseWheelEventArgs e)

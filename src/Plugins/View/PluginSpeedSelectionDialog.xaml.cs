@@ -56,7 +56,7 @@ namespace CytaRo.Plugins.View
                 if (recordingSpeed != null && recordingSpeed.Speed > 1 && pluginsViewModel.MultiPluginsViewModel.GetPluginWithSpeedLimitsByName(plugin.PluginName) != null)
                 {
                     var highSpeedWarningDialog = new HighSpeedWarningDialog();
-                    highSpeedWarningDialog.ShowWarningDialog(plugin);
+                    highSpeedWarningDialog.ShowWarningDialog(plugin, true);
                     if (highSpeedWarningDialog.ResultAction == HighSpeedWarningDialog.HighSpeedWarningDialogAction.Cancel)
                     {
                         SpeedSelectionViewModel.SelectNormalSpeed();
