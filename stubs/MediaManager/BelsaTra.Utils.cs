@@ -420,9 +420,10 @@ namespace BelsaTra.Utils
 
     public partial class CmfCommandFactory
     {
-        public static System.Windows.Input.ICommand CreateArrayCommand<T1>(System.Action<System.Globalization.CultureInfo> removeLanguage)
+        /// <summary>A command run once for each item of the T items it is given (one item or an array of them).</summary>
+        public static System.Windows.Input.ICommand CreateArrayCommand<T>(System.Action<T> execute, System.Func<T, bool> canExecute = null)
         {
-            return default;
+            return new BelsaTra.Utils.ArrayCommand<T>(execute, canExecute);
         }
     }
 
@@ -1457,9 +1458,15 @@ namespace BelsaTra.Utils
 
     public static partial class IListExtensions
     {
-        public static int FindLastIndex(this System.Collections.Generic.IList<double> source, System.Func<object, bool> arg1)
+        /// <summary>The index of the last item that matches, or -1.</summary>
+        public static int FindLastIndex<T>(this System.Collections.Generic.IList<T> source, System.Func<T, bool> match)
         {
-            return default;
+            for (int i = source.Count - 1; i >= 0; i--)
+            {
+                if (match(source[i]))
+                    return i;
+            }
+            return -1;
         }
     }
 
@@ -1829,10 +1836,6 @@ namespace BelsaTra.Utils
     public static partial class ListViewExtensions
     {
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
-        {
-            return default;
-        }
 
         public static BelsaTra.Utils.ListBoxEditItemFeatureInfo GetListBoxEditItemFeature(this System.Windows.Controls.ListView source)
         {

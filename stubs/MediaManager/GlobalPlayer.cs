@@ -137,18 +137,18 @@ namespace GlobalPlayer
 
         void Pause();
 
-        void Play();
+        bool Play();
 
         double PlaybackSpeed { get; set; }
 
-        int CurrentPosition { get; set; }
+        double CurrentPosition { get; set; }
 
         void Stop();
 
         event System.EventHandler<System.Exception> ErrorOccurred;
-        System.Threading.Tasks.Task LoadAsync(string path);
+        System.Threading.Tasks.Task<bool> LoadAsync(string path);
 
-        BelsaTra.Utils.PlaybackState PlaybackState { get; set; }
+        BelsaTra.Utils.PlaybackState PlaybackState { get; }
     }
 
     public partial interface IPlayable

@@ -90,9 +90,10 @@ namespace ImproveFiles.AI
             return default;
         }
 
-        public ImproveFiles.AI.Dependencies GetDependencies(object plugin)
+        /// <summary>The plugins the given plugin needs; none are known here.</summary>
+        public System.Collections.Generic.IEnumerable<ImproveFiles.AI.PluginVm> GetDependencies(ImproveFiles.AI.PluginVm plugin)
         {
-            return default;
+            return System.Linq.Enumerable.Empty<ImproveFiles.AI.PluginVm>();
         }
 
         public object RemoteCompatibilityNumber { get; set; }
@@ -161,13 +162,9 @@ namespace ImproveFiles.AI
 
 
 
-    public partial class Dependencies
-    {
-    }
-
     public partial class InstallOrUpdateCommand
     {
-        public void Execute(System.Globalization.CultureInfo p)
+        public void Execute(ImproveFiles.AI.PluginVm p)
         {
         }
     }
@@ -189,7 +186,7 @@ namespace ImproveFiles.AI
 
     public partial class UninstallCommand
     {
-        public void Execute(System.Globalization.CultureInfo p)
+        public void Execute(ImproveFiles.AI.PluginVm p)
         {
         }
     }

@@ -92,7 +92,7 @@ namespace ImproveFiles.Preview
         public void AddVideoSampleFromFile(double time, double duration, bool arg3)
         {
         }
-        public ImproveFiles.Preview.FramesManagerInfo FramesManager { get; set; }
+        public BelsaTra.Utils.FramesManager FramesManager { get; set; }
     }
 
     public partial class ProfileInfo

@@ -4,7 +4,7 @@ namespace ImproveFiles.VideoImprover
 {
     public partial class QueueInfo
     {
-        public object Name { get; set; }
+        public string Name { get; set; }
     }
 
     public partial class SampleItemChooseFromVideo
@@ -30,7 +30,7 @@ namespace ImproveFiles.VideoImprover
 
     public partial class VideoParamsEditorVm : ImproveFiles.ParamsEditorVm
     {
-        public ImproveFiles.VideoImprover.CloudVmInfo CloudVm { get; set; }
+        public ImproveFiles.VideoImprover.Cloud.CloudVm CloudVm { get; set; }
 
         public bool IsInsufficientHardwareDetected(object plugin)
         {
@@ -38,28 +38,13 @@ namespace ImproveFiles.VideoImprover
         }
     }
 
-    public partial class CloudVmInfo
-    {
-
-        public bool IsEnabled { get; set; }
-        public ImproveFiles.VideoImprover.Queues Queues { get; set; }
-    }
 
 
     public partial class Queues
     {
-        public ImproveFiles.VideoImprover.AllInfo All { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<ImproveFiles.VideoImprover.QueueInfo> All { get; } = new System.Collections.ObjectModel.ObservableCollection<ImproveFiles.VideoImprover.QueueInfo>();
     }
 
 
-    public partial class AllInfo
-    {
-
-        public System.Collections.Generic.IEnumerator<object> GetEnumerator()
-        {
-            yield break;
-        }
-        public event System.EventHandler CollectionChanged;
-    }
 
 }

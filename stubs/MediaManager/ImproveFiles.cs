@@ -539,7 +539,7 @@ namespace ImproveFiles
     }
 
 
-    public partial class VideoInfoInfo
+    public partial class VideoInfoInfo : TormeraBase.FFMpeg.VideoFileInfo
     {
         public TormeraBase.FFMpeg.VideoFileInfo.AudioStream CurrentAudio { get; set; }
     }

@@ -87,7 +87,7 @@ namespace MediaManager
         None,
     }
 
-    public partial interface IVideoMediaPlayer
+    public partial interface IVideoMediaPlayer : GlobalPlayer.IMediaPlayer
     {
     }
 

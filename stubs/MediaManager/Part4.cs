@@ -122,9 +122,7 @@ namespace ImproveFiles.AI
             speechToTextSentences,
         }
 
-        public partial class InstallProgress
-        {
-        }
+        public TormeraBase.Progress.ProgressItem InstallProgress { get; set; }
 
     }
 }
@@ -751,6 +749,8 @@ namespace ImproveFiles
 
     public partial class ParamsEditorVm : ManagedInterfaces.BindableObject
     {
+        /// <summary>The job's data: its source file's video info among others.</summary>
+        public ImproveFiles.ImproverData Data { get; set; }
     }
 }
 
@@ -893,5 +893,69 @@ namespace TormeraComponents.TormeraServerAPI
     public partial class AvecInfo
     {
         public int available { get; set; }
+    }
+}
+
+namespace ImproveFiles.VideoImprover.Cloud
+{
+    public partial class CloudVm
+    {
+        /// <summary>The cloud queues the improvers can be sent to.</summary>
+        public ImproveFiles.VideoImprover.Queues Queues { get; } = new ImproveFiles.VideoImprover.Queues();
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>Runs an action for each T item in the command parameter; it can run when every item allows it.</summary>
+    public partial class ArrayCommand<T> : System.Windows.Input.ICommand
+    {
+        private readonly System.Action<T> execute;
+        private readonly System.Func<T, bool> canExecute;
+
+        public ArrayCommand(System.Action<T> execute, System.Func<T, bool> canExecute)
+        {
+            this.execute = execute;
+            this.canExecute = canExecute;
+        }
+
+        public event System.EventHandler CanExecuteChanged;
+
+        private static System.Collections.Generic.List<T> Items(object parameter)
+        {
+            if (parameter is T single)
+                return new System.Collections.Generic.List<T> { single };
+            if (parameter is System.Collections.IEnumerable items)
+                return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<T>(items));
+            return new System.Collections.Generic.List<T>();
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            var items = Items(parameter);
+            return items.Count > 0 && (canExecute == null || items.TrueForAll(i => canExecute(i)));
+        }
+
+        public void Execute(object parameter)
+        {
+            Items(parameter).ForEach(execute);
+        }
+
+        public void RaiseCanExecuteChanged()
+        {
+            CanExecuteChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class DelayHelper
+    {
+        /// <summary>Starts the asynchronous action once, after the given number of milliseconds.</summary>
+        public static void Delay(double milliseconds, System.Func<System.Threading.Tasks.Task> action)
+        {
+            System.Threading.Tasks.Task.Delay(System.TimeSpan.FromMilliseconds(milliseconds)).ContinueWith(_ => action());
+        }
     }
 }

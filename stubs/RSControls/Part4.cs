@@ -40,3 +40,11 @@ namespace BelsaTra.RSControls.Chart
         public System.Collections.ObjectModel.ObservableCollection<object> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
     }
 }
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFGridViewColumn
+    {
+        public double MinWidth { get; set; }
+    }
+}

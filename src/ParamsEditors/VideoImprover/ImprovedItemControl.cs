@@ -142,7 +142,7 @@ namespace CytaRo.ParamsEditors.VideoImprover
                 PlayCommand = new RelayCommand(OnPlay);
                 PauseCommand = new RelayCommand(OnPause);
 
-                OffsetFrameCommand = new RelayCommand<object>(o => OnOffsetFrame(Convert.ToInt32(o)));
+                OffsetFrameCommand = new RelayCommand<object>(o => OnOffsetFrame(System.Convert.ToInt32(o)));
 
                 Frames.Changed += (s, e) => Notify(nameof(AllFrames));
             }
