@@ -45,6 +45,9 @@ namespace CytaRo
         private readonly Plugins.ViewModel.PluginsBusinessLogicBridge multiPluginsBridge
             = new Plugins.ViewModel.PluginsBusinessLogicBridge();
 
+        /// <summary>The player plugins' bridge: finds, connects and disconnects them by name or source key.</summary>
+        public Plugins.ViewModel.PluginsBusinessLogicBridge MultiPluginsBridge => multiPluginsBridge;
+
         public bool IsGlobalPluginsFooterVisible
         {
             get { return isGlobalPluginsFooterVisible; }

@@ -590,8 +590,25 @@ namespace BelsaTra.Utils
         }
     }
 
+    /// <summary>Keeps key/value pairs until they are cleaned out (in memory here).</summary>
     public partial class DictionaryStorage<T1, T2>
     {
+        private readonly System.Collections.Generic.Dictionary<T1, T2> items = new System.Collections.Generic.Dictionary<T1, T2>();
+
+        public void AddToStorage(T1 key, T2 value)
+        {
+            items[key] = value;
+        }
+
+        public System.Collections.Generic.Dictionary<T1, T2> GetAllItemsFromStorage()
+        {
+            return new System.Collections.Generic.Dictionary<T1, T2>(items);
+        }
+
+        public void CleanStorage()
+        {
+            items.Clear();
+        }
     }
 
     public partial class DirectoryView

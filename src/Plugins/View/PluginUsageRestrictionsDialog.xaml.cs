@@ -92,7 +92,7 @@ namespace CytaRo.Plugins.View
 
 		private static IPluginManaged GetPlugin(string pluginName, string sourceKey)
 		{
-			PluginsBusinessLogicBridge businessLogicBridge = PluginDialogsManager.Instance.PluginsViewModel.BusinessLogicBridge;
+			PluginsBusinessLogicBridge businessLogicBridge = PluginDialogsManager.Instance.PluginsViewModel.MultiPluginsBridge;
 
 			// A non-empty name takes precedence and the source key is then ignored; with both
 			// empty no add-on is found.

@@ -30,7 +30,7 @@ namespace CytaRo.Plugins.ViewModel
             // state recorded for it is kept.
             if (latestLocalPlayerPlugin == null || (latestLocalPlayerPlugin != null && !string.Equals(latestLocalPlayerPlugin.PluginName, pluginName)))
             {
-                ILocalPlayerPluginManaged? localPlayerPlugin = PluginDialogsManager.Instance.PluginsViewModel.BusinessLogicBridge.GetLocalPluginByName(pluginName);
+                ILocalPlayerPluginManaged? localPlayerPlugin = PluginDialogsManager.Instance.PluginsViewModel.MultiPluginsBridge.GetLocalPluginByName(pluginName);
                 if (localPlayerPlugin != null)
                 {
                     pluginsStatesStorage.AddToStorage(localPlayerPlugin.PluginName, localPlayerPlugin.IsConnected);
@@ -74,7 +74,7 @@ namespace CytaRo.Plugins.ViewModel
 
         private void RestoreLocalPluginConnectionState(string pluginName, bool wasConnected)
         {
-            ILocalPlayerPluginManaged? localPlayerPlugin = PluginDialogsManager.Instance.PluginsViewModel.BusinessLogicBridge.GetLocalPluginByName(pluginName);
+            ILocalPlayerPluginManaged? localPlayerPlugin = PluginDialogsManager.Instance.PluginsViewModel.MultiPluginsBridge.GetLocalPluginByName(pluginName);
             // Plugins no longer found, or already in the saved state, are left untouched.
             if (localPlayerPlugin != null && localPlayerPlugin.IsConnected != wasConnected)
             {
