@@ -7,17 +7,8 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.ItemDisplayDataInfo4 ItemDisplayData { get; set; }
     }
 
-    public partial class AllIntervals
+    public partial class AllIntervals : System.Collections.Generic.List<TormeraComponents.FileEditor.TimeInterval>
     {
-
-        public bool Any(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-        public TormeraComponents.FileEditor.TimeInterval FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class AllWishes

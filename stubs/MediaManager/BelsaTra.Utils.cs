@@ -4463,7 +4463,7 @@ namespace BelsaTra.Utils
         public double TotalTime { get; set; }
         public object ExportPartInterval { get; set; }
 
-        public object CurrentInterval { get; set; }
+        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; }
 
         public void Zoom(double arg1, double arg2)
         {
@@ -4494,12 +4494,8 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.DefaultVideo DefaultVideo { get; set; }
     }
 
-    public partial class VideoIntervals
+    public partial class VideoIntervals : System.Collections.Generic.List<TormeraComponents.FileEditor.TimeInterval>
     {
-        public TormeraComponents.FileEditor.TimeInterval FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class VideoRect
