@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using TormeraBase;
-using CytaRo.DataUserControl;
 using CytaRo.MediaManager;
 using ImproveFiles;
 using ImproveFiles.VideoImprover;

@@ -240,7 +240,7 @@ namespace CytaRo
     /// Select the listBoxItem. 
     /// Return true if it changes the selected one, otherwise return false.
     /// </summary>
-    public static bool SelectItem(ListBoxItem listBoxItem, PlayList playList)
+    public static bool SelectItem(ListBoxItem listBoxItem, PlayList playList = null)
     {
       if (listBoxItem == null)
         return false;

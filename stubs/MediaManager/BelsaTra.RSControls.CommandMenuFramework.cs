@@ -76,8 +76,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     public partial interface IMixedCommandMenu<T>
     {
 
-        void Initialize(System.Windows.Controls.ListBox listBox);
-
         object GetSecondaryItem(object primaryItem);
         object GetPrimaryItem(object secondaryItem);
     }

@@ -505,11 +505,10 @@ namespace ImproveFiles
     {
     }
 
-    public partial class MediaFileInfo
+    /// <summary>A job's source or target file as a library file row.</summary>
+    public partial class MediaFileInfo : global::MediaFileVm
     {
-        public MediaFile Entity { get; set; }
-
-        public global::MediaManager.ViewModel.DeviceVm Device { get; set; }
+        public new MediaFile Entity { get; set; }
     }
 
     public static partial class ObjectExtensions

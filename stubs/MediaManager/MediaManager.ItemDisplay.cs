@@ -71,10 +71,6 @@ namespace MediaManager.ItemDisplay
         OtherFileVm,
     }
 
-    public partial class ResumeItem
-    {
-        public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter ItemFilter { get; set; }
-    }
 
     public partial class CurrentDisplayList
     {

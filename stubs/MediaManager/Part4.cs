@@ -959,3 +959,25 @@ namespace TormeraComponents.Utils
         }
     }
 }
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public static partial class MixedCommandMenuExtensions
+    {
+        /// <summary>Joins the menu's second menu to the list it serves; the menu mixing is the library's, absent here.</summary>
+        public static void Initialize<T>(this IMixedCommandMenu<T> menu, System.Windows.Controls.ListBox listBox)
+        {
+        }
+    }
+}
+
+namespace ImproveFiles.VideoImprover.Cloud
+{
+    public partial class CloudImprover
+    {
+        /// <summary>Opens the cloud job's page; the cloud service is absent here.</summary>
+        public void WatchInBrowser()
+        {
+        }
+    }
+}

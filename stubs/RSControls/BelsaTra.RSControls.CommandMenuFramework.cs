@@ -71,8 +71,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object RegisteredTarget { get; set; }
 
-        public object RemoveFromQueueItem { get; set; }
-
         public System.Collections.Generic.IEnumerable<object> AllChildren { get; set; }
     }
 

@@ -48,3 +48,25 @@ namespace BelsaTra.RSControls
         public double MinWidth { get; set; }
     }
 }
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public partial class CommandMenu
+    {
+        /// <summary>Puts a copy of source (header, command, tooltip) right after anchor, or last when anchor is not in the menu.</summary>
+        public void CloneAndInsertItem(CommandMenuItem anchor, CommandMenuItem source)
+        {
+            if (source == null)
+                return;
+            var clone = new CommandMenuItem
+            {
+                Header = source.Header,
+                Command = source.Command,
+                CommandParameter = source.CommandParameter,
+                ToolTip = source.ToolTip,
+            };
+            var index = Items.IndexOf(anchor);
+            Items.Insert(index < 0 ? Items.Count : index + 1, clone);
+        }
+    }
+}
