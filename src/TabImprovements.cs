@@ -10,7 +10,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using static CytaRo.MainWindowNavigationButton;
-using BelsaTra.Extensions;
 using Microsoft.Xaml.Behaviors;
 using BelsaTra.Utils;
 

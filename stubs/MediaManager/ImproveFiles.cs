@@ -460,18 +460,14 @@ namespace ImproveFiles
         public ImproveFiles.MediaFileInfo MediaFile { get; set; }
     }
 
-    public partial class Vm
+    /// <summary>The improvements' view model as the business logic holds it.</summary>
+    public partial class Vm : ImproveFiles.ImproveFilesVm
     {
 
         public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; }
 
 
         public System.Collections.Generic.List<ImproveFiles.ImprovementJobParent> AllJobParents { get; set; } = new System.Collections.Generic.List<ImproveFiles.ImprovementJobParent>();
-
-        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
-
-        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; }
-        public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; }
     }
 
 
