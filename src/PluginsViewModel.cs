@@ -7,7 +7,7 @@ using Wishlist;
 
 namespace CytaRo
 {
-    public class PluginsViewModel : BindableObject
+    public class PluginsViewModel : BindableObject, IPluginsOperationsManager
     {
         public delegate void PluginViewModelInitialized();
 
@@ -104,6 +104,16 @@ namespace CytaRo
                     OnPluginViewModelInitialized?.Invoke();
                 }
             }));
+        }
+
+        public IPluginsOperations GetPluginsOperations()
+        {
+            return multiPluginsBridge;
+        }
+
+        public IMultiPluginsOperations GetMultiPluginsOperations()
+        {
+            return MultiPluginsViewModel;
         }
     }
 }
