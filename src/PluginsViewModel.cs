@@ -7,7 +7,7 @@ using Wishlist;
 
 namespace CytaRo
 {
-    public class PluginsViewModel : BindableObject
+    public class PluginsViewModel : BindableObject, IPluginsOperationsManager
     {
         public delegate void PluginViewModelInitialized();
 
@@ -44,6 +44,9 @@ namespace CytaRo
             = new Plugins.ViewModel.MultiPluginsViewModel();
         private readonly Plugins.ViewModel.PluginsBusinessLogicBridge multiPluginsBridge
             = new Plugins.ViewModel.PluginsBusinessLogicBridge();
+
+        /// <summary>The player plugins' bridge: finds, connects and disconnects them by name or source key.</summary>
+        public Plugins.ViewModel.PluginsBusinessLogicBridge MultiPluginsBridge => multiPluginsBridge;
 
         public bool IsGlobalPluginsFooterVisible
         {
@@ -101,6 +104,16 @@ namespace CytaRo
                     OnPluginViewModelInitialized?.Invoke();
                 }
             }));
+        }
+
+        public IPluginsOperations GetPluginsOperations()
+        {
+            return multiPluginsBridge;
+        }
+
+        public IMultiPluginsOperations GetMultiPluginsOperations()
+        {
+            return MultiPluginsViewModel;
         }
     }
 }

@@ -433,9 +433,10 @@ namespace BelsaTra.Utils
 
     public partial class CmfCommandFactory
     {
-        public static System.Windows.Input.ICommand CreateArrayCommand<T1>(System.Action<System.Globalization.CultureInfo> removeLanguage)
+        /// <summary>A command run once for each item of the T items it is given (one item or an array of them).</summary>
+        public static System.Windows.Input.ICommand CreateArrayCommand<T>(System.Action<T> execute, System.Func<T, bool> canExecute = null)
         {
-            return default;
+            return new BelsaTra.Utils.ArrayCommand<T>(execute, canExecute);
         }
     }
 
@@ -602,8 +603,25 @@ namespace BelsaTra.Utils
         }
     }
 
+    /// <summary>Keeps key/value pairs until they are cleaned out (in memory here).</summary>
     public partial class DictionaryStorage<T1, T2>
     {
+        private readonly System.Collections.Generic.Dictionary<T1, T2> items = new System.Collections.Generic.Dictionary<T1, T2>();
+
+        public void AddToStorage(T1 key, T2 value)
+        {
+            items[key] = value;
+        }
+
+        public System.Collections.Generic.Dictionary<T1, T2> GetAllItemsFromStorage()
+        {
+            return new System.Collections.Generic.Dictionary<T1, T2>(items);
+        }
+
+        public void CleanStorage()
+        {
+            items.Clear();
+        }
     }
 
     public partial class DirectoryView
@@ -1484,9 +1502,15 @@ namespace BelsaTra.Utils
 
     public static partial class IListExtensions
     {
-        public static int FindLastIndex(this System.Collections.Generic.IList<double> source, System.Func<object, bool> arg1)
+        /// <summary>The index of the last item that matches, or -1.</summary>
+        public static int FindLastIndex<T>(this System.Collections.Generic.IList<T> source, System.Func<T, bool> match)
         {
-            return default;
+            for (int i = source.Count - 1; i >= 0; i--)
+            {
+                if (match(source[i]))
+                    return i;
+            }
+            return -1;
         }
     }
 
@@ -1856,10 +1880,6 @@ namespace BelsaTra.Utils
     public static partial class ListViewExtensions
     {
 
-        public static BelsaTra.Utils.VisualChildren FindVisualChildren<T1>(this System.Windows.Controls.ListView source)
-        {
-            return default;
-        }
 
         public static BelsaTra.Utils.ListBoxEditItemFeatureInfo GetListBoxEditItemFeature(this System.Windows.Controls.ListView source)
         {
@@ -4441,7 +4461,7 @@ namespace BelsaTra.Utils
         public double TotalTime { get; set; }
         public object ExportPartInterval { get; set; }
 
-        public object CurrentInterval { get; set; }
+        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; }
 
         public void Zoom(double arg1, double arg2)
         {
@@ -4472,12 +4492,8 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.DefaultVideo DefaultVideo { get; set; }
     }
 
-    public partial class VideoIntervals
+    public partial class VideoIntervals : System.Collections.Generic.List<TormeraComponents.FileEditor.TimeInterval>
     {
-        public TormeraComponents.FileEditor.TimeInterval FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class VideoRect

@@ -144,7 +144,7 @@ namespace ImproveFiles
         public ImproveFiles.IImproverParams Params { get; set; }
         public ImproveFiles.ImproverData ImproverData { get; set; }
 
-        public object ParamsEditorBs { get; set; }
+        public ImproveFiles.ParamsEditorBs ParamsEditorBs { get; set; }
 
 
         public ImprovementJob()
@@ -451,18 +451,14 @@ namespace ImproveFiles
         public ImproveFiles.MediaFileInfo MediaFile { get; set; }
     }
 
-    public partial class Vm
+    /// <summary>The improvements' view model as the business logic holds it.</summary>
+    public partial class Vm : ImproveFiles.ImproveFilesVm
     {
 
         public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; }
 
 
         public System.Collections.Generic.List<ImproveFiles.ImprovementJobParent> AllJobParents { get; set; } = new System.Collections.Generic.List<ImproveFiles.ImprovementJobParent>();
-
-        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
-
-        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; }
-        public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; }
     }
 
 
@@ -489,11 +485,10 @@ namespace ImproveFiles
     {
     }
 
-    public partial class MediaFileInfo
+    /// <summary>A job's source or target file as a library file row.</summary>
+    public partial class MediaFileInfo : global::MediaFileVm
     {
-        public MediaFile Entity { get; set; }
-
-        public global::MediaManager.ViewModel.DeviceVm Device { get; set; }
+        public new MediaFile Entity { get; set; }
     }
 
     public static partial class ObjectExtensions
@@ -518,7 +513,7 @@ namespace ImproveFiles
     }
 
 
-    public partial class VideoInfoInfo
+    public partial class VideoInfoInfo : TormeraBase.FFMpeg.VideoFileInfo
     {
         public TormeraBase.FFMpeg.VideoFileInfo.AudioStream CurrentAudio { get; set; }
     }
@@ -531,12 +526,5 @@ namespace ImproveFiles
 
 
 
-    public partial class ParamsEditorBase
-    {
-        public static object Create(ImproveFiles.ImprovementJob job)
-        {
-            return default;
-        }
-    }
 
 }

@@ -69,10 +69,6 @@ namespace MediaManager.ItemDisplay
         public string AlbumArtist { get; set; }
     }
 
-    public partial class ResumeItem
-    {
-        public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter ItemFilter { get; set; }
-    }
 
 
 

@@ -122,9 +122,7 @@ namespace ImproveFiles.AI
             speechToTextSentences,
         }
 
-        public partial class InstallProgress
-        {
-        }
+        public TormeraBase.Progress.ProgressItem InstallProgress { get; set; }
 
     }
 }
@@ -709,5 +707,262 @@ namespace SearchMusic
         public ManagedInterfaces.ILocalPlayerPluginManaged LocalPlayerPluginManaged { get; set; }
 
         public ManagedInterfaces.IPluginManaged PluginManaged { get; set; }
+    }
+}
+
+namespace ImproveFiles
+{
+    /// <summary>Business logic behind one job's parameter editor; the editor shows its Vm.</summary>
+    public partial class ParamsEditorBs
+    {
+        public ImproveFiles.ParamsEditorVm Vm { get; set; }
+
+        public System.Threading.Tasks.Task InitializeAsync()
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        public void UpdateVm()
+        {
+        }
+
+        public System.Threading.Tasks.Task CleanupAsync()
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+    }
+
+    public partial class ParamsEditorVm : ManagedInterfaces.BindableObject
+    {
+        /// <summary>The job's data: its source file's video info among others.</summary>
+        public ImproveFiles.ImproverData Data { get; set; }
+    }
+}
+
+namespace ImproveFiles.SampleRate
+{
+    public partial class ParamsEditorBs : ImproveFiles.AudioImprover.AudioParamsEditorBs
+    {
+        public static double GetSampleRate(object pluginId)
+        {
+            return default;
+        }
+    }
+}
+
+namespace ImproveFiles.LyricsSync
+{
+    public partial class ParamsEditorBs : ImproveFiles.AudioImprover.AudioParamsEditorBs
+    {
+        public new ImproveFiles.LyricsSync.ParamsEditorVm Vm
+        {
+            get => base.Vm as ImproveFiles.LyricsSync.ParamsEditorVm;
+            set => base.Vm = value;
+        }
+    }
+
+    public partial class ParamsEditorVm : ImproveFiles.ParamsEditorVm
+    {
+    }
+}
+
+namespace ImproveFiles.Convert
+{
+    public partial class ParamsEditorBs : ImproveFiles.ParamsEditorBs
+    {
+        public ImproveFiles.Convert.ConvertPreviewBs PreviewBs { get; set; }
+
+        public BelsaTra.Utils.EncodingProfileManagerBase ProfileManager { get; set; }
+
+        public bool EnableGpu()
+        {
+            return false;
+        }
+
+        public void DisableGpu()
+        {
+        }
+    }
+
+    public partial class ParamsEditorVm : ImproveFiles.ParamsEditorVm
+    {
+        public bool IsAudioMode { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public static partial class PropertyChangedExtensions
+    {
+        /// <summary>Runs action whenever source raises PropertyChanged for propertyName.</summary>
+        public static void IfPropertyChanged(this System.ComponentModel.INotifyPropertyChanged source, System.Action action, string propertyName)
+        {
+            PropertyChangedHelper.IfPropertyChanged(source, source, action, propertyName);
+        }
+    }
+}
+
+namespace TormeraBase.FFMpeg
+{
+    public partial class VideoFileInfo
+    {
+        public partial class Stream
+        {
+            public int StreamIndex { get; set; }
+        }
+
+        public partial class AudioStream : Stream
+        {
+        }
+    }
+}
+
+namespace ImproveFiles.AudioEffects
+{
+    public partial class ParamsEditorBs
+    {
+        public BelsaTra.Utils.EncodingProfileManagerBase ProfileManager { get; set; }
+    }
+}
+
+namespace ImproveFiles.Preview
+{
+    public partial class PreviewBs
+    {
+        public void UpdateImprovedItems()
+        {
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class EncodingProfileManagerBase
+    {
+        public void InitEncodingGroup()
+        {
+        }
+    }
+}
+
+namespace ImproveFiles.LyricsSync
+{
+    public partial class ParamsEditorVm
+    {
+        public ImproveFiles.LyricsSync.LanguageItems Languages { get; set; } = new ImproveFiles.LyricsSync.LanguageItems();
+    }
+
+    /// <summary>The languages the lyrics can be synced in, and the one picked.</summary>
+    public partial class LanguageItems : System.Collections.ObjectModel.ObservableCollection<ImproveFiles.LyricsSync.LanguageItem>
+    {
+        public ImproveFiles.LyricsSync.LanguageItem Selected { get; set; }
+    }
+
+    public partial class LanguageItem
+    {
+        public System.Globalization.CultureInfo Language { get; set; }
+    }
+}
+
+namespace TormeraBase.Progress
+{
+    public partial class ProgressStateSource
+    {
+        public bool CanPause { get; set; }
+    }
+}
+
+namespace TormeraComponents.TormeraServerAPI
+{
+    /// <summary>The account's cloud credits as the server reports them.</summary>
+    public partial class AvecInfo
+    {
+        public int available { get; set; }
+    }
+}
+
+namespace ImproveFiles.VideoImprover.Cloud
+{
+    public partial class CloudVm
+    {
+        /// <summary>The cloud queues the improvers can be sent to.</summary>
+        public ImproveFiles.VideoImprover.Queues Queues { get; } = new ImproveFiles.VideoImprover.Queues();
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    /// <summary>Runs an action for each T item in the command parameter; it can run when every item allows it.</summary>
+    public partial class ArrayCommand<T> : System.Windows.Input.ICommand
+    {
+        private readonly System.Action<T> execute;
+        private readonly System.Func<T, bool> canExecute;
+
+        public ArrayCommand(System.Action<T> execute, System.Func<T, bool> canExecute)
+        {
+            this.execute = execute;
+            this.canExecute = canExecute;
+        }
+
+        public event System.EventHandler CanExecuteChanged;
+
+        private static System.Collections.Generic.List<T> Items(object parameter)
+        {
+            if (parameter is T single)
+                return new System.Collections.Generic.List<T> { single };
+            if (parameter is System.Collections.IEnumerable items)
+                return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<T>(items));
+            return new System.Collections.Generic.List<T>();
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            var items = Items(parameter);
+            return items.Count > 0 && (canExecute == null || items.TrueForAll(i => canExecute(i)));
+        }
+
+        public void Execute(object parameter)
+        {
+            Items(parameter).ForEach(execute);
+        }
+
+        public void RaiseCanExecuteChanged()
+        {
+            CanExecuteChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+    }
+}
+
+namespace TormeraComponents.Utils
+{
+    public partial class DelayHelper
+    {
+        /// <summary>Starts the asynchronous action once, after the given number of milliseconds.</summary>
+        public static void Delay(double milliseconds, System.Func<System.Threading.Tasks.Task> action)
+        {
+            System.Threading.Tasks.Task.Delay(System.TimeSpan.FromMilliseconds(milliseconds)).ContinueWith(_ => action());
+        }
+    }
+}
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public static partial class MixedCommandMenuExtensions
+    {
+        /// <summary>Joins the menu's second menu to the list it serves; the menu mixing is the library's, absent here.</summary>
+        public static void Initialize<T>(this IMixedCommandMenu<T> menu, System.Windows.Controls.ListBox listBox)
+        {
+        }
+    }
+}
+
+namespace ImproveFiles.VideoImprover.Cloud
+{
+    public partial class CloudImprover
+    {
+        /// <summary>Opens the cloud job's page; the cloud service is absent here.</summary>
+        public void WatchInBrowser()
+        {
+        }
     }
 }

@@ -345,10 +345,6 @@
     {
     }
 
-    public partial class ScaleThicknessConverter
-    {
-    }
-
     public enum ServerRequestType
     {
         eIgnoreAndRetryOnNetworkLost,

@@ -71,8 +71,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object RegisteredTarget { get; set; }
 
-        public object RemoveFromQueueItem { get; set; }
-
         public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> AllChildren { get; set; }
     }
 

@@ -15,3 +15,58 @@ namespace BelsaTra.RSControls
         }
     }
 }
+
+namespace BelsaTra.RSControls.Chart
+{
+    /// <summary>A chart item drawn as a geometry with a stroke.</summary>
+    public partial class GeometryChartItemBase : System.Windows.Controls.Control
+    {
+        public static readonly System.Windows.DependencyProperty StrokeProperty =
+            System.Windows.DependencyProperty.Register(nameof(Stroke), typeof(System.Windows.Media.Brush), typeof(GeometryChartItemBase));
+
+        public System.Windows.Media.Brush Stroke
+        {
+            get => (System.Windows.Media.Brush)GetValue(StrokeProperty);
+            set => SetValue(StrokeProperty, value);
+        }
+    }
+}
+
+namespace BelsaTra.RSControls.Chart
+{
+    public partial class ChartControl
+    {
+        /// <summary>The signals and geometries the chart draws.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<object> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+    }
+}
+
+namespace BelsaTra.RSControls
+{
+    public partial class WPFGridViewColumn
+    {
+        public double MinWidth { get; set; }
+    }
+}
+
+namespace BelsaTra.RSControls.CommandMenuFramework
+{
+    public partial class CommandMenu
+    {
+        /// <summary>Puts a copy of source (header, command, tooltip) right after anchor, or last when anchor is not in the menu.</summary>
+        public void CloneAndInsertItem(CommandMenuItem anchor, CommandMenuItem source)
+        {
+            if (source == null)
+                return;
+            var clone = new CommandMenuItem
+            {
+                Header = source.Header,
+                Command = source.Command,
+                CommandParameter = source.CommandParameter,
+                ToolTip = source.ToolTip,
+            };
+            var index = Items.IndexOf(anchor);
+            Items.Insert(index < 0 ? Items.Count : index + 1, clone);
+        }
+    }
+}

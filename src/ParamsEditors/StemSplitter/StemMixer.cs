@@ -219,7 +219,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 		await newTrack.LoadSamples();
 		// A separate reader is used so measuring loudness does not move the playback position of
 		// the loaded track.
-		await using var tmp = new AudioFileReader(path);
+		using var tmp = new AudioFileReader(path);
 		originalRms = await CalculateRms(tmp);
 		logger.Info($"Original track RMS: {originalRms:F4}");
 		originalTrack = newTrack;
@@ -253,7 +253,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 		// A fresh device is created before positions are set, so no buffered audio from the old
 		// position is played.
 		RebuildMixer();
-		AllTracks.ForEach(t => { t.CurrentTime = position; });
+		AllTracks.ToList().ForEach(t => { t.CurrentTime = position; });
 		if (isPlaying) outputDevice.Play();
 		logger.Info($"Seeked to {position.TotalSeconds:F2}s");
 	}
@@ -292,7 +292,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 		outputDevice.Init(mixer);
 
 		mixer.RemoveAllMixerInputs();
-		AllTracks.ForEach(mixer.AddMixerInput);
+		AllTracks.ToList().ForEach(mixer.AddMixerInput);
 	}
 	
 	private static async Task<float> CalculateRms(ISampleProvider sampleProvider, int maxSamples = int.MaxValue)
