@@ -17,6 +17,7 @@ using System.Windows.Data;
 using TormeraCapture.Shared.InternalRecording;
 using CytaRo.Options;
 using TormeraComponents;
+using TormeraComponents.AutoRipContext;
 using BelsaTra.Utils;
 using TormeraComponents.ViewHistory;
 
@@ -218,7 +219,7 @@ namespace CytaRo
                         if (equery[0] is not TormeraComponents.RadioSingleStationTab)
                             break;
                         var tabs = (TormeraComponents.RadioSingleStationTab)equery[0];
-                        if (equery[1] is not TormeraComponents.RTStreamItem st)
+                        if (equery[1] is not TormeraComponents.AutoRipContext.RTStreamItem st)
                             break;
                         var stationName = st.StreamName;
 #pragma warning restore

@@ -1,4 +1,5 @@
 using TormeraComponents;
+using TormeraComponents.AutoRipContext;
 using CytaRo.Favorites;
 using System.Windows;
 using System.Windows.Controls;

@@ -60,7 +60,7 @@ public class MainWindowNavigationButton : WPFToggleButton
         // open.
         hideTimeWrapper.Cancel();
         var popup = this.Popup;
-        if (DataContext is TabData { TormeraTabType: TormeraTabGroup.Tool })
+        if (DataContext is TabData { TormeraTabType: ManagedInterfaces.TormeraTabs.Tool })
         {
             // Only tool tabs are marked handled and announced to receivers.
             e.Handled = true;

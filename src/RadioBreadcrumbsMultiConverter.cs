@@ -78,7 +78,7 @@ namespace CytaRo
 
             return list;
         }
-        private static string GetText(TormeraComponents.RTListLabelItem labelItem)
+        private static string GetText(TormeraComponents.AutoRipContext.RTListLabelItem labelItem)
         {
             string wishhuntingLabel = "IDS_WISHHUNTING_STATIONS_LABEL_0";
 

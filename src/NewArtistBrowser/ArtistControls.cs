@@ -116,10 +116,10 @@ namespace NewArtistBrowser
       // The holder takes the image border's size, so the star overlays the picture exactly.
       favStarControlHolder.SetBinding(Grid.WidthProperty, new Binding("ActualWidth") { Source = imageControl });
       favStarControlHolder.SetBinding(Grid.HeightProperty, new Binding("ActualHeight") { Source = imageControl });
-      CytaRo.Common.FavStarControl favStarControl = new CytaRo.Common.FavStarControl() {PlacementTarget = imageControl };
+      CytaRo.Favorites.FavStarControl favStarControl = new CytaRo.Favorites.FavStarControl() {PlacementTarget = imageControl };
       // This path resolves against the DataContext inherited from rootControl. setArtist sets that
       // DataContext to the SimilarArtist.
-      favStarControl.SetBinding(CytaRo.Common.FavStarControl.FavUIDProperty, new Binding("Data.ArtistUID"));
+      favStarControl.SetBinding(CytaRo.Favorites.FavStarControl.FavUIDProperty, new Binding("Data.ArtistUID"));
       favStarControlHolder.Children.Add(favStarControl);
       _rootControl.Children.Add(favStarControlHolder);
 

@@ -825,3 +825,11 @@ namespace Capture
         }
     }
 }
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTStreamItem
+    {
+        public string StationUID { get; set; }
+    }
+}

@@ -288,9 +288,12 @@ namespace BelsaTra.Utils
 
 }
 
-public partial class RTListLabelItem
+namespace TormeraComponents.AutoRipContext
 {
-    public TormeraComponents.eRadioViewNavigationType NavType { get; set; }
+    public partial class RTListLabelItem
+    {
+        public TormeraComponents.eRadioViewNavigationType NavType { get; set; }
+    }
 }
 
 namespace VlcRunner

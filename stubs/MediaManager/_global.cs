@@ -269,13 +269,7 @@
         Finished,
     }
 
-    public partial class PodcastGUIEpisode
-    {
-    }
 
-    public partial class PodcastGUIItem
-    {
-    }
 
 
     public partial class RTHistoryItem : System.Windows.Window
@@ -326,14 +320,6 @@
         }
     }
 
-    public partial class RTListLabelItem
-    {
-
-        public int Count { get; set; }
-
-        public bool IsNavigable { get; set; }
-        public string Name { get; set; }
-    }
 
     public partial class RTListLeftSideFavlistItem
     {
@@ -417,9 +403,6 @@
         public double EndTime { get; set; }
     }
 
-    public partial class TVProgramEpisodeItem
-    {
-    }
 
 
 
@@ -1180,3 +1163,33 @@
         }
     }
 
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTListLabelItem
+    {
+
+        public int Count { get; set; }
+
+        public bool IsNavigable { get; set; }
+        public string Name { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class PodcastGUIEpisode
+    {
+    }
+
+    public partial class PodcastGUIItem
+    {
+    }
+}
+
+namespace TVPrograms
+{
+    public partial class TVProgramEpisodeItem
+    {
+    }
+}

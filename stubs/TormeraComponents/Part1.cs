@@ -156,6 +156,7 @@ namespace ManagedInterfaces
         VIDEO_CAPTURE,
         CaptureVideo,
         TabCaptureSound,
+        Tool,
     }
 
     public partial class ZoomFactorStrings
