@@ -108,14 +108,14 @@ namespace Dashboard
         public int BroadcastItemsTilesCount { get; set; }
     }
 
-    public partial class GlobalArtistItem
+    public partial class GlobalArtistItem : ManagedInterfaces.GlobalItem
     {
         public global::jData.media.Artist ServerInfo { get; set; }
 
         public string Artist { get; set; }
     }
 
-    public partial class GlobalCaptureItem
+    public partial class GlobalCaptureItem : ManagedInterfaces.GlobalItem
     {
 
         public enum ItemType
@@ -306,7 +306,7 @@ namespace Dashboard
     {
 
         public int Count { get; set; }
-        public object this[int arg1]
+        public Dashboard.GlobalSiteSessionInfo this[int arg1]
         {
             get { return default; }
             set { }

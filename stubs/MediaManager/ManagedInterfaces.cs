@@ -305,7 +305,7 @@ namespace ManagedInterfaces
         public static object IDC_TXT_Disconnect_Dialog_Question { get; set; }
     }
 
-    public partial class GlobalItem
+    public partial class GlobalItem : TormeraComponents.ListItemBase
     {
 
         public ManagedInterfaces.TormeraTabViews DefaultTab { get; set; }

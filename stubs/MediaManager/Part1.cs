@@ -364,7 +364,7 @@ namespace TormeraComponents
 namespace GlobalPlayer
 {
     /// <summary>A playable entry is what the item display shows as its current item.</summary>
-    public partial class PlayableItem : SolneTor.CurrentDisplayItem
+    public partial class PlayableItem : TormeraComponents.ListItemBase
     {
     }
 }

@@ -833,3 +833,13 @@ namespace TormeraComponents.AutoRipContext
         public string StationUID { get; set; }
     }
 }
+
+namespace Dashboard
+{
+    public partial class GlobalArtistItem
+    {
+        public bool IsLocalArtist { get; set; }
+
+        public bool IsServerArtist { get; set; }
+    }
+}

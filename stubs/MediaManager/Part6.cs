@@ -559,7 +559,7 @@ namespace TormeraComponents
 
 namespace TormeraComponents
 {
-    public partial class ListItemBase
+    public partial class ListItemBase : SolneTor.CurrentDisplayItem
     {
     }
 }
