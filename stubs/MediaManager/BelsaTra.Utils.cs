@@ -137,17 +137,6 @@ namespace BelsaTra.Utils
         Middle,
     }
 
-    public partial class ArtistData
-    {
-
-        public ArtistData(string arg1)
-        {
-        }
-        public ArtistData()
-        {
-        }
-    }
-
     public enum ArtistDisplayModes
     {
         MM_GROUP_ARTIST_MODE_COVER_SMALL,
@@ -1267,6 +1256,8 @@ namespace BelsaTra.Utils
 
         public double SizeY { get; set; }
         public double SizeX { get; set; }
+
+        public double maxImageSize;
     }
 
     public partial class GuiUsageStats

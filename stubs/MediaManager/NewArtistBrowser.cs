@@ -11,14 +11,15 @@ namespace NewArtistBrowser
 
         public double NormalizedSimilarity { get; set; }
 
-        public SimilarArtist(BelsaTra.Utils.ArtistData arg1, int arg2)
+        public SimilarArtist(NewArtistBrowser.ArtistData arg1, int arg2)
         {
+            Data = arg1;
         }
 
         public SimilarArtist()
         {
         }
-        public Data Data { get; set; }
+        public NewArtistBrowser.ArtistData Data { get; set; }
     }
 
     public partial class ArtistBrowserUserControl : System.Windows.Controls.UserControl
@@ -97,6 +98,23 @@ namespace NewArtistBrowser
     public partial class ArtistData
     {
         public string ArtistUID { get; set; }
+
+        public string DisplayNameColorKey { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public string ArtistName { get; set; }
+
+        public object ImageUriString { get; set; }
+
+        public ArtistData(string arg1)
+        {
+            ArtistName = arg1;
+        }
+
+        public ArtistData()
+        {
+        }
     }
 
 

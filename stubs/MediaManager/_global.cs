@@ -626,18 +626,6 @@
         public MainStation MainStation { get; set; }
     }
 
-    public partial class Data
-    {
-
-        public string ArtistUID { get; set; }
-
-        public string DisplayNameColorKey { get; set; }
-
-        public string DisplayName { get; set; }
-        public string ArtistName { get; set; }
-
-        public object ImageUriString { get; set; }
-    }
 
     public partial class DeviceInfo
     {
