@@ -843,3 +843,15 @@ namespace Dashboard
         public bool IsServerArtist { get; set; }
     }
 }
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTDataModel
+    {
+        public string MassRippingTitle { get; set; }
+
+        public void SetStartStopButtonState_to_Stop()
+        {
+        }
+    }
+}

@@ -86,7 +86,7 @@ namespace TormeraComponents.Templist
     public partial class PplMan
     {
 
-        public void GetPlaylistInfo(string pluginName, string playlistUrl, string playlistId, out object playlistInfo)
+        public void GetPlaylistInfo(string pluginName, string playlistUrl, string playlistId, out PluginPlaylists.PlaylistInfo playlistInfo)
         {
             playlistInfo = default;
         }
