@@ -6,6 +6,7 @@ using CytaRo.MediaManager.Converters;
 using GalaSoft.MvvmLight.Messaging;
 using ImproveFiles;
 using BelsaTra.Utils;
+using TormeraComponents.Utils;
 using Attribute = CytaRo.FileAttributesControl.Attribute;
 
 namespace CytaRo

@@ -909,10 +909,6 @@ namespace BelsaTra.Utils
         public bool IsChanged { get; set; }
     }
 
-    public partial class FileAttributeCollection
-    {
-    }
-
     public partial class FileBrowserTabVm
     {
         public BelsaTra.Utils.DefaultCollectionWrapper DefaultCollectionWrapper { get; set; }

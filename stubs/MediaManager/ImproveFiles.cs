@@ -289,8 +289,8 @@ namespace ImproveFiles
     public partial class Attributes
     {
 
-        public global::FileAttributeCollection.VideoAttributes Video { get; set; }
-        public global::FileAttributeCollection.AudioAttributes Audio { get; set; }
+        public ImproveFiles.FileAttributeCollection.VideoAttributes Video { get; set; }
+        public ImproveFiles.FileAttributeCollection.AudioAttributes Audio { get; set; }
     }
 
     public partial class FilePathsInfo
@@ -312,7 +312,7 @@ namespace ImproveFiles
         public ImproveFiles.IImproverParams Params { get; set; }
         public ImproveFiles.Source Source { get; set; }
 
-        public object FileAttributes { get; set; }
+        public ImproveFiles.FileAttributeCollection FileAttributes { get; set; }
     }
 
     public partial class JobParent
