@@ -223,7 +223,7 @@ namespace MediaManager
         }
 
         public event System.EventHandler DataChanged;
-        public MediaManager.MediaFilesInfo MediaFiles { get; set; }
+        public System.Collections.Generic.IEnumerable<MediaFile> MediaFiles { get; set; } = new System.Collections.Generic.List<MediaFile>();
 
         public object GetVm(object bestLocalTrack)
         {
@@ -308,7 +308,7 @@ namespace MediaManager
     {
 
         public MediaManager.ViewOptionsInfo3 ViewOptions { get; set; }
-        public MediaManager.UserPlaylistsInfo UserPlaylists { get; set; }
+        public MediaManager.TabPlaylists.UserPlaylists UserPlaylists { get; set; } = new MediaManager.TabPlaylists.UserPlaylists();
     }
 
     public partial class PlaylistsTabBusinessLogicInfo
@@ -384,19 +384,6 @@ namespace MediaManager
     {
     }
 
-    public partial class MediaFilesInfo
-    {
-
-        public MediaManager.ToListInfo2 ToList()
-        {
-            return default;
-        }
-        public MediaManager.WhereInfo4 Where(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-    }
-
     public partial class MediaTracks : System.Collections.Generic.List<MediaTrack>
     {
     }
@@ -432,14 +419,6 @@ namespace MediaManager
     public partial class ProgressVm
     {
         public TormeraBase.Progress.AutoIncrementProgressItem CurrentProgress { get; set; }
-    }
-
-    public partial class UserPlaylistsInfo
-    {
-        public MediaManager.SelectInfo5 Select(System.Func<object, object> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class ViewOptionsInfo3
@@ -499,35 +478,14 @@ namespace MediaManager
     {
     }
 
-    public partial class SelectInfo5
-    {
-    }
-
-    public partial class ToListInfo2
-    {
-
-        public MediaManager.TakeInfo Take(int entries)
-        {
-            return default;
-        }
-        public void Shuffle(int arg1)
-        {
-        }
-    }
-
     /// <summary>The removable devices that are plugged in.</summary>
     public partial class UsbDevicesView : System.Collections.ObjectModel.ObservableCollection<object>
     {
     }
 
-    public partial class WhereInfo4
-    {
-    }
-
-
     public partial class Collection
     {
-        public MediaManager.FilesInfo5 Files { get; set; }
+        public System.Collections.Generic.IEnumerable<FileVm> Files { get; set; } = new System.Collections.Generic.List<FileVm>();
     }
 
     public partial class EnterDuplicatesMode
@@ -538,32 +496,9 @@ namespace MediaManager
     {
     }
 
-    public partial class TakeInfo
-    {
-        public System.Collections.Generic.IEnumerable<MediaFile> ToList()
-        {
-            return default;
-        }
-    }
-
-
     public partial class DirectoryInfo2
     {
         public object Exists { get; set; }
     }
-
-    public partial class FilesInfo5
-    {
-        public MediaManager.SelectInfo8 Select(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-    }
-
-
-    public partial class SelectInfo8
-    {
-    }
-
 
 }

@@ -855,3 +855,61 @@ namespace TormeraComponents.AutoRipContext
         }
     }
 }
+
+public partial class MediaFile
+{
+    public string ClipUid { get; set; }
+
+    public bool IsMusic { get; set; }
+
+    public bool IsMae { get; set; }
+
+    public MediaFile Clone()
+    {
+        return (MediaFile)MemberwiseClone();
+    }
+}
+
+namespace SolneTor
+{
+    public partial class FragmentToSkip
+    {
+        public bool isStartMomentKnown { get; set; }
+
+        public bool isEndMomentKnown { get; set; }
+
+        public EFragmentType type { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial class PlaylistDescription
+    {
+        public string GetUUID()
+        {
+            return UUID;
+        }
+
+        public string UUID { get; set; }
+    }
+}
+
+namespace MediaManager
+{
+    public static partial class ListExtensions
+    {
+        /// <summary>Puts the items in random order; a negative seed takes a time-based one.</summary>
+        public static void Shuffle<T>(this System.Collections.Generic.IList<T> list, int seed)
+        {
+            var random = seed < 0 ? new System.Random() : new System.Random(seed);
+            for (int i = list.Count - 1; i > 0; i--)
+            {
+                int j = random.Next(i + 1);
+                T item = list[i];
+                list[i] = list[j];
+                list[j] = item;
+            }
+        }
+    }
+}

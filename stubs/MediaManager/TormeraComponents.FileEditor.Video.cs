@@ -4,7 +4,7 @@ namespace TormeraComponents.FileEditor.Video
 {
     public partial class EditVideoPpqJob
     {
-        public static TormeraComponents.FileEditor.Video.FakeOptions FakeOptions { get; set; }
+        public static TormeraComponents.FileEditor.Video.FakeOptions FakeOptions { get; set; } = new TormeraComponents.FileEditor.Video.FakeOptions();
     }
 
     public partial class FileHistory
@@ -41,18 +41,8 @@ namespace TormeraComponents.FileEditor.Video
         public Capture.SpeechBoostMode SpeechBoostMode { get; set; }
 
         public bool CutVideoIntervals { get; set; }
-        public TormeraComponents.FileEditor.Video.VideoAdIntervals VideoAdIntervals { get; set; }
+        public System.Collections.Generic.List<SolneTor.FragmentToSkip> VideoAdIntervals { get; set; }
     }
 
-
-    public partial class VideoAdIntervals
-    {
-
-        public string Select(System.Func<object, string> arg1)
-        {
-            return default;
-        }
-        public int Count { get; set; }
-    }
 
 }

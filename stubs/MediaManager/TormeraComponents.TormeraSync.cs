@@ -5,45 +5,36 @@ namespace TormeraComponents.TormeraSync
     public partial class SyncCollection<T>
     {
 
-        public TormeraComponents.TormeraSync.ServerDeletedItems GetServerDeletedItems()
+        public System.Collections.Generic.IEnumerable<T> GetServerDeletedItems()
         {
-            return default;
+            return new T[0];
         }
         public void CleanupServerData()
         {
         }
     }
 
-    public partial class PlaylistEntries
+    public partial class PlaylistEntries : SyncCollection<ManagedInterfaces.PlaylistEntry>
     {
         public System.Collections.Generic.IEnumerable<TormeraComponents.TormeraSync.ItemItem> Items()
         {
-            return default;
+            return new TormeraComponents.TormeraSync.ItemItem[0];
         }
     }
 
-    public partial class PlaylistsInfo
+    public partial class PlaylistsInfo : SyncCollection<ManagedInterfaces.PlaylistDescription>
     {
-        public TormeraComponents.TormeraSync.ItemsFromList ItemsFromList(string arg1)
+        public System.Collections.Generic.IEnumerable<ManagedInterfaces.PlaylistDescription> ItemsFromList(string arg1)
         {
-            return default;
+            return new ManagedInterfaces.PlaylistDescription[0];
         }
     }
-
-    public partial class ServerDeletedItems
-    {
-    }
-
 
     public partial class ItemItem
     {
         public System.Collections.Generic.IEnumerable<ManagedInterfaces.PlaylistEntry> Value { get; set; }
 
-        public object Key { get; set; }
-    }
-
-    public partial class ItemsFromList
-    {
+        public string Key { get; set; }
     }
 
 }
