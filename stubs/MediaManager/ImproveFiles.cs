@@ -155,8 +155,8 @@ namespace ImproveFiles
     public partial class ImprovementJobButtonVm
     {
 
-        public ImproveFiles.JobParents JobParents { get; set; }
-        public ImproveFiles.MediaFiles MediaFiles { get; set; }
+        public System.Collections.Generic.List<ImproveFiles.ImprovementJobParent> JobParents { get; set; } = new System.Collections.Generic.List<ImproveFiles.ImprovementJobParent>();
+        public System.Collections.Generic.List<MediaFileVm> MediaFiles { get; set; } = new System.Collections.Generic.List<MediaFileVm>();
     }
 
 

@@ -36,7 +36,7 @@ namespace MediaManager.Model
         }
         public bool AskForConfirmation { get; set; }
 
-        public ImproveFiles.ImprovementJobParent[] JobParents { get; set; }
+        public System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> JobParents { get; set; }
     }
 
     public partial class Device

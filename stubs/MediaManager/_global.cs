@@ -669,7 +669,8 @@
         public object Text { get; set; }
     }
 
-    public partial class Entity
+    /// <summary>The media file that a library row shows.</summary>
+    public partial class Entity : MediaFile
     {
 
         public object Path { get; set; }
