@@ -26,7 +26,6 @@ using CytaRo.Favorites;
 using CytaRo.ItemDisplay;
 using CytaRo.Plugins.View;
 using SolneTor;
-using global::MoBase.Music;
 using global::MediaManager.DeviceConfig;
 using MediaManager.ItemDisplay;
 using MediaManager.Model;
@@ -34,6 +33,7 @@ using MediaManager.TabMusic;
 using MediaManager.ViewModel;
 using MOP;
 using SearchMusic;
+using DelayHelper = TormeraComponents.Utils.DelayHelper;
 
 namespace CytaRo.MediaManager {
     /// <summary>

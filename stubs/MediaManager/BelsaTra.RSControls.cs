@@ -177,7 +177,7 @@ namespace BelsaTra.RSControls
         public GenreProposal()
         {
         }
-        public BelsaTra.RSControls.Name Name { get; set; }
+        public string Name { get; set; }
 
         public GenreProposal(object genreUID, object genre, object coverUrl)
         {
@@ -221,7 +221,7 @@ namespace BelsaTra.RSControls
         public static void attachFirstVisibleIndexBehaviour(BelsaTra.RSControls.WPFListBox arg1)
         {
         }
-        public static void SetIgnoreMouseWheel(BelsaTra.RSControls.WPFListBox listbox, bool arg2)
+        public static void SetIgnoreMouseWheel(System.Windows.UIElement listbox, bool arg2)
         {
         }
 
@@ -250,14 +250,12 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class OverviewAlbumItem
+    public partial class OverviewAlbumItem : Music.OverviewItem
     {
-        public object Source { get; set; }
     }
 
-    public partial class OverviewPlaylistItem
+    public partial class OverviewPlaylistItem : Music.OverviewItem
     {
-        public object Source { get; set; }
     }
 
     public partial class PPQCountersAndStatus
@@ -303,8 +301,8 @@ namespace BelsaTra.RSControls
     public partial class ResultingTrackItem
     {
 
-        public object Title { get; set; }
-        public object Artist { get; set; }
+        public string Title { get; set; }
+        public string Artist { get; set; }
     }
 
     public partial class RippingPresetGenres
@@ -354,11 +352,11 @@ namespace BelsaTra.RSControls
 
     public partial class TvCountries
     {
-        public static BelsaTra.RSControls.TvCountries Instance { get; set; }
+        public static BelsaTra.RSControls.TvCountries Instance { get; set; } = new BelsaTra.RSControls.TvCountries();
 
         public BelsaTra.RSControls.CurrentTvCountry CurrentTvCountry { get; set; }
 
-        public BelsaTra.RSControls.AvailableCountries AvailableCountries { get; set; }
+        public BelsaTra.RSControls.AvailableCountries AvailableCountries { get; } = new BelsaTra.RSControls.AvailableCountries();
     }
 
     public partial class TvGroupAvailabilities
@@ -486,9 +484,9 @@ namespace BelsaTra.RSControls
     }
 
 
-    public partial class AvailableCountries
+    /// <summary>The countries whose TV guide the server offers.</summary>
+    public partial class AvailableCountries : System.Collections.Generic.List<CurrentTvCountry>
     {
-        public int Count { get; set; }
     }
 
     public partial class CurrentTvCountry
@@ -567,11 +565,5 @@ namespace BelsaTra.RSControls
 
 
 
-    public partial class FileBrowserUserControl
-    {
-        public static void InitializePlaylistAndDragDropForTreeView(BelsaTra.RSControls.WPFTreeViewMultiSelect arg1, string arg2)
-        {
-        }
-    }
 
 }

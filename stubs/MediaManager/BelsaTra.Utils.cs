@@ -105,12 +105,21 @@ namespace BelsaTra.Utils
 
     public partial class AlbumProposal
     {
-        public BelsaTra.Utils.CoverPath CoverPath { get; set; }
+        public object CoverPath { get; set; }
 
         public object Title { get; set; }
 
-        public AlbumProposal(object arg1, object v, bool arg3)
+        public bool IsLocal { get; set; }
+
+        /// <summary>The cover image loaded from CoverPath (a file path or URL).</summary>
+        public System.Windows.Media.ImageSource CoverBitmap =>
+            CoverPath is string path && path.Length > 0 ? new System.Windows.Media.Imaging.BitmapImage(new System.Uri(path, System.UriKind.RelativeOrAbsolute)) : null;
+
+        public AlbumProposal(object title, object coverPath, bool isLocal)
         {
+            Title = title;
+            CoverPath = coverPath;
+            IsLocal = isLocal;
         }
 
         public AlbumProposal()
@@ -356,9 +365,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class CategoryGroup
+    public partial class CategoryGroup : GroupItem<MediaFileVm, CategoryVm>
     {
-        public BelsaTra.Utils.KeyInfo Key { get; set; }
     }
 
     public enum CategoryItemTypes
@@ -370,6 +378,11 @@ namespace BelsaTra.Utils
 
     public partial class CategoryVm
     {
+        public string Name { get; set; }
+
+        public MediaManager.Model.MediaTypes MediaType { get; set; }
+
+        public bool HasLoadMore { get; set; }
 
         public bool IsPodcast { get; set; }
         public string NavigationUid { get; set; }
@@ -378,8 +391,8 @@ namespace BelsaTra.Utils
     public partial class ChangeConnectionStatusRequestEventArgs : System.EventArgs
     {
 
-        public object ShouldBeConnected { get; set; }
-        public object Plugin { get; set; }
+        public bool ShouldBeConnected { get; set; }
+        public ManagedInterfaces.ILocalPlayerPluginManaged Plugin { get; set; }
     }
 
     public partial class ChromeCorrectionHelper
@@ -713,9 +726,14 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.FilesInfo2 Files { get; set; }
         public MediaManager.ViewModel.MoColumns MoColumn { get; set; }
 
-        public static BelsaTra.Utils.New CreateNew(MediaManager.ViewModel.MoColumns album, object album2)
+        public static BelsaTra.Utils.EditTagCommand CreateNew(MediaManager.ViewModel.MoColumns column, object newValue)
         {
-            return default;
+            return new BelsaTra.Utils.EditTagCommand { MoColumn = column, NewValue = newValue };
+        }
+
+        /// <summary>Writes the new value of the column into the tags of the files.</summary>
+        public void Execute(System.Collections.IEnumerable files)
+        {
         }
     }
 
@@ -828,13 +846,13 @@ namespace BelsaTra.Utils
         }
 
         public event System.EventHandler<BelsaTra.Utils.ChangeConnectionStatusRequestEventArgs> ConnectionStatusChangeRequested;
-        public SearchMusic.ExportPlaylistDataModel DataModel { get; set; }
+        public SearchMusic.ExportPlaylistDataModel DataModel { get; set; } = new SearchMusic.ExportPlaylistDataModel();
 
         public void SetTemplist(TormeraComponents.Templist.LogicalTemplist arg1, object currentTabSelection, bool canTrackBeDisplayedOnTwoLines)
         {
         }
 
-        public object Export(out string playlistId)
+        public bool Export(out string playlistId)
         {
             playlistId = default;
             return default;
@@ -846,10 +864,14 @@ namespace BelsaTra.Utils
         public static bool IsOpen { get; set; }
     }
 
-    public enum ExtendedFilterVm
+    public partial class ExtendedFilterVm
     {
-        GetHistoryMessage,
-        SetDetailsViewDescription,
+        /// <summary>Formats a file history step for the history column filter; the program sets it.</summary>
+        public static System.Func<TormeraComponents.FileEditor.Video.FileHistory, string> GetHistoryMessage { get; set; }
+
+        public void SetDetailsViewDescription(string filterText, MediaManager.ViewModel.MoColumns column)
+        {
+        }
     }
 
     public partial class FFMpegHelper
@@ -909,7 +931,7 @@ namespace BelsaTra.Utils
         public bool IsChanged { get; set; }
     }
 
-    public partial class FileBrowserTabVm
+    public partial class FileBrowserTabVm : BelsaTra.Utils.TabBaseVm
     {
         public BelsaTra.Utils.DefaultCollectionWrapper DefaultCollectionWrapper { get; set; }
     }
@@ -1014,9 +1036,14 @@ namespace BelsaTra.Utils
     public static partial class FrameworkElementExtensions
     {
 
-        public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
+        public static System.Windows.FrameworkElement XamlClone(this System.Windows.FrameworkElement source)
         {
-            return default;
+            return source.XamlClone<System.Windows.FrameworkElement>();
+        }
+
+        public static T1 XamlClone<T1>(this System.Windows.FrameworkElement source) where T1 : class
+        {
+            return source == null ? null : System.Windows.Markup.XamlReader.Parse(System.Windows.Markup.XamlWriter.Save(source)) as T1;
         }
 
 
@@ -1242,7 +1269,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.TabButtonGroupType GroupType { get; set; }
     }
 
-    public partial class GroupedCategoriesCollection
+    public partial class GroupedCategoriesCollection : SortedCollectionTs<GroupItem<MediaFileVm, CategoryVm>>
     {
         public BelsaTra.Utils.CategoryInfo Category { get; set; }
     }
@@ -1799,9 +1826,9 @@ namespace BelsaTra.Utils
 
     public static partial class ListBoxExtensions
     {
-        public static object GetOverlayCommandMenu(this System.Windows.Controls.ListBox source)
+        public static BelsaTra.RSControls.CommandMenuFramework.CommandMenu GetOverlayCommandMenu(this System.Windows.Controls.ListBox source)
         {
-            return default;
+            return BelsaTra.RSControls.CommandMenuFramework.OverlayHelper.GetOverlayCommandMenu(source);
         }
     }
 
@@ -1911,8 +1938,17 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
+
+        public object WishUID { get; set; }
+
         public LogicalTrack(string artist, string title, object wishUID)
         {
+            Artist = artist;
+            Title = title;
+            WishUID = wishUID;
         }
         public LogicalTrack()
         {
@@ -1931,7 +1967,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.Win32Structures.POINT pt { get; set; }
     }
 
-    public partial class MaeWrapPanel
+    public partial class MaeWrapPanel : System.Windows.Controls.Panel
     {
 
         public static BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines.ItemType GetItemType(object item, object viewMode)
@@ -2008,46 +2044,6 @@ namespace BelsaTra.Utils
         MiniPlayer,
     }
 
-    public partial class MoSettings
-    {
-        public static BelsaTra.Utils.MoSettings Instance { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> FbColumnWidths { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbOrderedColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbVisibleColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbDefaultVisibleColumns { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MaeColumnWidths { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeOrderedColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeVisibleColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeDefaultVisibleColumns { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MusicColumnWidths { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicOrderedColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicVisibleColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicDefaultVisibleColumns { get; set; }
-
-        public BelsaTra.Utils.FbDefaultOrderedColumns FbDefaultOrderedColumns { get; set; }
-
-        public BelsaTra.Utils.MaeDefaultOrderedColumns MaeDefaultOrderedColumns { get; set; }
-
-        public BelsaTra.Utils.MusicDefaultOrderedColumns MusicDefaultOrderedColumns { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> DefaultColumnWidths { get; set; }
-
-        public int SmartPlaylistLimit { get; set; }
-
-        public string CoversFolder { get; set; }
-    }
 
     public partial class MouseMessages
     {
@@ -2099,9 +2095,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class MusicTags
-    {
-    }
 
     public enum MusicUniverseItemSize
     {
@@ -2212,9 +2205,9 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object GetAttachedPopup(this object source)
+        public static System.Windows.Controls.Primitives.Popup GetAttachedPopup(this object source)
         {
-            return default;
+            return source is System.Windows.DependencyObject d ? BelsaTra.RSControls.ToggleButtonUtils.GetAttachedPopup(d) : null;
         }
 
         public static void reportUsageStatistics_TabSwitched(this object source, ManagedInterfaces.TormeraTabViews newTabView)
@@ -2333,11 +2326,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.FileItem GetFileItem(this object source, Entity entity)
-        {
-            return default;
-        }
-
         public static void SetBusinessLogic(this object source, MusicTelevision.MusicTelevisionBusinessLogic businessLogic)
         {
         }
@@ -2435,7 +2423,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static void Execute(this object source, System.Collections.Generic.List<object> relatedItems)
+        public static void Execute(this object source, object parameter)
         {
         }
 
@@ -2476,7 +2464,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object GetVideoEditorData(this object source, Entity entity)
+        public static TormeraComponents.FileEditor.Video.VideoEditorData GetVideoEditorData(this object source, Entity entity)
         {
             return default;
         }
@@ -2574,7 +2562,7 @@ namespace BelsaTra.Utils
         public object Source { get; set; }
     }
 
-    public partial class OverviewTrackItem_SearchTab
+    public partial class OverviewTrackItem_SearchTab : Music.OverviewTrackItem
     {
 
         public object OldTrackResult { get; set; }
@@ -2746,30 +2734,6 @@ namespace BelsaTra.Utils
         Paused,
         Error,
         Normal,
-    }
-
-    public partial class PropertiesEditorVm
-    {
-
-        public object AddSubtitle(string fileName)
-        {
-            return default;
-        }
-
-        public BelsaTra.Utils.MovieTagsFromInternetCommand MovieTagsFromInternetCommand { get; set; }
-
-        public BelsaTra.Utils.MusicTagsFromInternetCommand MusicTagsFromInternetCommand { get; set; }
-
-        public BelsaTra.Utils.SaveCommand SaveCommand { get; set; }
-
-        public MoItemDisplayData ItemDisplayData { get; set; }
-
-        public BelsaTra.Utils.EditableDataInfo3 EditableData { get; set; }
-
-        public BelsaTra.Utils.SaveTagsCommand SaveTagsCommand { get; set; }
-        public void Initialize(MoItemDisplayData itemDisplayData)
-        {
-        }
     }
 
     public partial class PropertyWatcher<T>
@@ -3348,22 +3312,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class TabTVAddCustom
-    {
-        public BelsaTra.Utils.TabTVAddCustomDataModel DataModel { get; set; }
-    }
-
-    public partial class TabTVAddCustomDataModel
-    {
-        public void Clear()
-        {
-        }
-
-        public object Url { get; set; }
-
-        public object Name { get; set; }
-    }
-
     public partial class TabletUtils
     {
         public static bool IsTabletMode { get; set; }
@@ -3513,12 +3461,32 @@ namespace BelsaTra.Utils
         public static object Cover { get; set; }
     }
 
+    /// <summary>A command that the commands manager can undo and redo.</summary>
     public partial class UndoableCommandOverride
     {
+        private readonly BelsaTra.Utils.Commands.CommandsManager commandsManager;
 
         public UndoableCommandOverride()
         {
         }
+
+        public UndoableCommandOverride(BelsaTra.Utils.Commands.CommandsManager commandsManager)
+        {
+            this.commandsManager = commandsManager;
+        }
+
+        public void Execute()
+        {
+            if (!CanExecuteOverride())
+                return;
+            ExecuteFirstTime();
+            OnExecute();
+            commandsManager?.OnExecuted(this);
+        }
+
+        internal void Undo() => OnUndo();
+
+        internal void Redo() => OnExecute();
 
         protected virtual void OnUndo()
         {
@@ -3699,8 +3667,25 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.Results Results { get; set; }
-        public BelsaTra.Utils.VideoEditorVm Vm { get; set; }
+        /// <summary>How the editing ends: the edits are dropped, replace the file, or go to a new file.</summary>
+        public enum Results
+        {
+            Cancelled,
+            OverwriteCurrentTrack,
+            KeepBothTracks,
+        }
+
+        public BelsaTra.Utils.VideoEditorVm Vm { get; set; } = new BelsaTra.Utils.VideoEditorVm();
+
+        /// <summary>Opens the item's file in the editor.</summary>
+        public System.Threading.Tasks.Task SetItemDisplayData(SolneTor.ItemDisplayData itemDisplayData)
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        public void Finish(Results result)
+        {
+        }
     }
 
     public partial class VideoEditorVm
@@ -3847,6 +3832,8 @@ namespace BelsaTra.Utils
 
     public partial class WaitingWindow
     {
+
+        public bool IsOkButtonVisible { get; set; }
 
         public void Close()
         {
@@ -4053,25 +4040,41 @@ namespace BelsaTra.Utils
         public ManagedConfig.MediaTypes WishJobMediaType { get; set; }
     }
 
+    /// <summary>Reads and writes objects as XML (System.Xml.Serialization).</summary>
     public partial class XmlSerializerHelper
     {
-
-        public static ManagedInterfaces.BindableObject DeserializeFromText<T1>(string currentXml)
+        public static T DeserializeFromText<T>(string text, bool throwOnError = true)
         {
-            return default;
+            try
+            {
+                using (var reader = new System.IO.StringReader(text))
+                    return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
+            }
+            catch (System.Exception) when (!throwOnError)
+            {
+                return default;
+            }
         }
 
-        public static string SerializeAsText(ManagedInterfaces.BindableObject xml)
+        public static string SerializeAsText(object value)
         {
-            return default;
+            using (var writer = new System.IO.StringWriter())
+            {
+                new System.Xml.Serialization.XmlSerializer(value.GetType()).Serialize(writer, value);
+                return writer.ToString();
+            }
         }
 
-        public static ManagedInterfaces.BindableObject Deserialize<T1>(string fileName)
+        public static T Deserialize<T>(string fileName)
         {
-            return default;
+            using (var stream = System.IO.File.OpenRead(fileName))
+                return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(stream);
         }
-        public static void Serialize(string fileName, ManagedInterfaces.BindableObject xml)
+
+        public static void Serialize(string fileName, object value)
         {
+            using (var stream = System.IO.File.Create(fileName))
+                new System.Xml.Serialization.XmlSerializer(value.GetType()).Serialize(stream, value);
         }
     }
 
@@ -4188,10 +4191,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class CoverPath
-    {
-    }
-
     public partial class Cropper
     {
         public bool IsCropping { get; set; }
@@ -4230,12 +4229,6 @@ namespace BelsaTra.Utils
     }
 
 
-    public partial class EditableDataInfo3
-    {
-
-        public BelsaTra.Utils.PrimaryPicturePathInfo PrimaryPicturePath { get; set; }
-        public BelsaTra.Utils.MediaTypeInfo3 MediaType { get; set; }
-    }
 
     public partial class FilesInfo
     {
@@ -4365,15 +4358,6 @@ namespace BelsaTra.Utils
         public Capture.SoundContentType Value { get; set; }
     }
 
-    public partial class Results
-    {
-
-        public object KeepBothTracks { get; set; }
-
-        public object OverwriteCurrentTrack { get; set; }
-        public object Cancelled { get; set; }
-    }
-
     public partial class SaveTagsCommand
     {
         public void Execute(object arg1)
@@ -4398,7 +4382,21 @@ namespace BelsaTra.Utils
 
     public partial class Sort
     {
-        public object DetailsViewSortDescription { get; set; }
+        public DetailsViewSortDescription DetailsViewSortDescription { get; set; }
+    }
+
+    /// <summary>The column the details view is sorted by, and the direction.</summary>
+    public partial class DetailsViewSortDescription
+    {
+        public DetailsViewSortDescription(bool isDescending, MediaManager.ViewModel.MoColumns column)
+        {
+            IsDescending = isDescending;
+            Column = column;
+        }
+
+        public bool IsDescending { get; }
+
+        public MediaManager.ViewModel.MoColumns Column { get; }
     }
 
     public partial class TextBoxNormalInfo

@@ -6,7 +6,7 @@ namespace MediaManager.ItemDisplay
     {
 
         public static object CurrentDisplayItem { get; set; }
-        public static MediaManager.ItemDisplay.CurrentDisplayList CurrentDisplayList { get; set; }
+        public static GlobalPlayer.PlayList CurrentDisplayList { get; set; }
 
         public static void setDisplayItemNEW(object arg1)
         {
@@ -48,27 +48,25 @@ namespace MediaManager.ItemDisplay
     public partial class MultiMediaItemDisplayData
     {
 
-        public MultiMediaItemDisplayData(object arg1)
+        public MultiMediaItemDisplayData(System.Collections.Generic.IEnumerable<MediaFileVm> files)
         {
+            Files.AddRange(files);
         }
         public MultiMediaItemDisplayData()
         {
         }
     }
 
-    public enum OtherFileItemDisplayData
+    /// <summary>The display data of a file that is neither music nor video.</summary>
+    public partial class OtherFileItemDisplayData : SolneTor.ItemDisplayData
     {
-        PrimaryPicture,
-        Description,
-        Year,
-        TrackNumber,
-        FileName,
-        Title,
-        Album,
-        AlbumArtist,
-        Artist,
-        Genre,
-        OtherFileVm,
+        public OtherFileVm OtherFileVm { get; set; }
+
+        public string Description { get; set; }
+
+        public int TrackNumber { get; set; }
+
+        public string AlbumArtist { get; set; }
     }
 
     public partial class ResumeItem
@@ -76,13 +74,7 @@ namespace MediaManager.ItemDisplay
         public static BelsaTra.RSControls.CommandMenuFramework.IItemFilter ItemFilter { get; set; }
     }
 
-    public partial class CurrentDisplayList
-    {
-        public MediaManager.ItemDisplay.GetItems getItems()
-        {
-            return default;
-        }
-    }
+
 
     public partial class MediaFileVmInfo
     {
@@ -99,9 +91,7 @@ namespace MediaManager.ItemDisplay
         public MediaManager.ItemDisplay.AlbumInfo2 Album { get; set; }
     }
 
-    public partial class GetItems
-    {
-    }
+
 
 
     public partial class EntityInfo

@@ -2,6 +2,30 @@
 
 namespace MediaManager.ViewModel
 {
+    public partial class PropertiesEditorVm
+    {
+
+        public object AddSubtitle(string fileName)
+        {
+            return default;
+        }
+
+        public BelsaTra.Utils.MovieTagsFromInternetCommand MovieTagsFromInternetCommand { get; set; }
+
+        public BelsaTra.Utils.MusicTagsFromInternetCommand MusicTagsFromInternetCommand { get; set; }
+
+        public BelsaTra.Utils.SaveCommand SaveCommand { get; set; }
+
+        public MoItemDisplayData ItemDisplayData { get; set; }
+
+        public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
+
+        public BelsaTra.Utils.SaveTagsCommand SaveTagsCommand { get; set; }
+        public void Initialize(MoItemDisplayData itemDisplayData)
+        {
+        }
+    }
+
     public partial class MoMultiProposalData : System.Windows.Controls.Control
     {
         public static readonly System.Windows.DependencyProperty PossibleValuesProperty = System.Windows.DependencyProperty.Register("PossibleValues", typeof(object), typeof(MoMultiProposalData), new System.Windows.PropertyMetadata(default(object)));
@@ -26,7 +50,7 @@ namespace MediaManager.ViewModel
 
     public partial class CategoryItemView
     {
-        public MediaManager.ViewModel.TypeInfo3 Type { get; set; }
+        public BelsaTra.Utils.CategoryItemTypes Type { get; set; }
     }
 
     public partial class CommandsCenterBase
@@ -38,7 +62,7 @@ namespace MediaManager.ViewModel
         }
 
         public static event System.Action<System.Collections.Generic.List<FileVm>> DeletingFiles;
-        public static System.Collections.Generic.IEnumerable<object> GetFiles(MediaManager.ViewModel.IRichViewItem i, bool arg2)
+        public static System.Collections.Generic.IEnumerable<FileVm> GetFiles(MediaManager.ViewModel.IRichViewItem i, bool arg2)
         {
             return default;
         }
@@ -74,25 +98,28 @@ namespace MediaManager.ViewModel
 
         public bool IsSimilarArtistMode { get; set; }
 
-        public static MediaManager.ViewModel.UncheckedDevices UncheckedDevices { get; set; }
+        public static MediaManager.ViewModel.UncheckedDevices UncheckedDevices { get; set; } = new MediaManager.ViewModel.UncheckedDevices();
 
         public void CheckAllDevices()
         {
         }
         public bool IsValid { get; set; }
 
-        public object SearchText { get; set; }
+        public string SearchText { get; set; }
 
         public object SortMode { get; set; }
 
         public MediaManager.ViewModel.AudioVideoModes AudioVideoMode { get; set; }
 
-        public void UncheckDevice(DeviceVm device)
+        public void UncheckDevice(global::MediaManager.Model.Device device)
         {
+            if (!UncheckedDevices.Contains(device))
+                UncheckedDevices.Add(device);
         }
 
-        public void CheckDevice(DeviceVm device)
+        public void CheckDevice(global::MediaManager.Model.Device device)
         {
+            UncheckedDevices.Remove(device);
         }
 
         public object Genre { get; set; }
@@ -117,9 +144,11 @@ namespace MediaManager.ViewModel
 
     public partial interface ITimedSubtitleEntry
     {
-        int StartTime { get; set; }
+        double StartTime { get; }
 
-        int EndTime { get; set; }
+        double EndTime { get; }
+
+        double MidTime { get; }
     }
 
     public partial class MiniPlayerVm
@@ -142,17 +171,7 @@ namespace MediaManager.ViewModel
 
         public MediaManager.ViewModel.SeasonNumber SeasonNumber { get; set; }
 
-        public void DiscardChanges()
-        {
-        }
-
-        public void SaveChanges()
-        {
-        }
-
         public MediaManager.ViewModel.YearInfo Year { get; set; }
-
-        public bool IsModified { get; set; }
 
         public MediaManager.ViewModel.PureTitle PureTitle { get; set; }
         public MediaManager.ViewModel.PrimaryPicturePath PrimaryPicturePath { get; set; }
@@ -165,7 +184,7 @@ namespace MediaManager.ViewModel
         {
         }
 
-        public MediaManager.ViewModel.SelectedItemsInfo2 SelectedItems { get; set; }
+        public MediaManager.ViewModel.SelectedItemsInfo2 SelectedItems { get; } = new MediaManager.ViewModel.SelectedItemsInfo2();
 
         public int TilesLimit { get; set; }
 
@@ -196,7 +215,7 @@ namespace MediaManager.ViewModel
             return default;
         }
 
-        public MediaManager.ViewModel.SelectedLanguage SelectedLanguage { get; set; }
+        public System.Globalization.CultureInfo SelectedLanguage { get; set; }
 
         public string TranslatedText { get; set; }
 
@@ -245,26 +264,11 @@ namespace MediaManager.ViewModel
         public object Value { get; set; }
     }
 
-    public partial class SelectedItemsInfo2
+    /// <summary>The items selected in the overview.</summary>
+    public partial class SelectedItemsInfo2 : System.Collections.ObjectModel.ObservableCollection<object>
     {
-
-        public void Add(Music.OverviewTrackItem dataContext)
-        {
-        }
-
-        public void Clear()
-        {
-        }
-        public int Count()
-        {
-            return default;
-        }
     }
 
-    public partial class SelectedLanguage
-    {
-        public object TwoLetterISOLanguageName { get; set; }
-    }
 
     public partial class SortModes
     {
@@ -295,12 +299,8 @@ namespace MediaManager.ViewModel
         }
     }
 
-    public partial class UncheckedDevices
+    public partial class UncheckedDevices : System.Collections.Generic.List<global::MediaManager.Model.Device>
     {
-        public bool Any()
-        {
-            return default;
-        }
     }
 
 
@@ -331,6 +331,9 @@ namespace MediaManager.ViewModel
 
     public partial class YearInfo
     {
+        public void DiscardChanges()
+        {
+        }
     }
 
 

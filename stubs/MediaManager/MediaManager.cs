@@ -22,9 +22,9 @@ namespace MediaManager
 
         public MediaManager.Anywhere.AnywhereBusinessLogic AnywhereBusinessLogic { get; set; }
 
-        public object BackgroundJobs { get; set; }
+        public MediaManager.BackgroundJobs.BackgroundJobsManager BackgroundJobs { get; set; }
 
-        public MediaManager.PlaylistsTabVmInfo PlaylistsTabVm { get; set; }
+        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
 
         public MediaManager.PlaylistsTabBusinessLogicInfo PlaylistsTabBusinessLogic { get; set; }
 
@@ -164,7 +164,7 @@ namespace MediaManager
         {
         }
 
-        public static void CopyFiles(this object source, MediaFile[] files, object device, object arg3)
+        public static void CopyFiles(this object source, System.Collections.Generic.IEnumerable<global::MediaManager.Model.FileBase> files, object device, object arg3)
         {
         }
     }
@@ -174,10 +174,19 @@ namespace MediaManager
 
         public MediaManager.Model.MediaTypes MediaType { get; set; }
 
-        public static MediaManager.DialogResultInfo DialogResult { get; set; }
+        public enum DialogResult
+        {
+            Cancel,
+            AllFiles,
+            SynchronizedFilesOnly,
+            NoFiles,
+            ApplyCurrentRule,
+            ApplyDifferentRule,
+        }
+
         public object Files { get; set; }
 
-        public object Result { get; set; }
+        public DialogResult Result { get; set; }
     }
 
     public partial class UsbMediaDetector
@@ -253,7 +262,7 @@ namespace MediaManager
 
         public MediaManager.AllDevicesInfo AllDevices { get; set; } = new MediaManager.AllDevicesInfo();
 
-        public MediaManager.DeviceEditorVmInfo DeviceEditorVm { get; set; } = new MediaManager.DeviceEditorVmInfo();
+        public MediaManager.DeviceConfig.DeviceEditorVm DeviceEditorVm { get; set; } = new MediaManager.DeviceConfig.DeviceEditorVm();
         public event System.EventHandler DevicesChanged;
 
         public void SetMoPlugins(object allPlugins)
@@ -261,20 +270,6 @@ namespace MediaManager
         }
     }
 
-    public partial class DialogResultInfo
-    {
-
-        public object ApplyDifferentRule { get; set; }
-
-        public object ApplyCurrentRule { get; set; }
-
-        public object NoFiles { get; set; }
-
-        public object SynchronizedFilesOnly { get; set; }
-
-        public object AllFiles { get; set; }
-        public object Cancel { get; set; }
-    }
 
     public partial class DragDropManager
     {
@@ -296,12 +291,12 @@ namespace MediaManager
 
         public global::MediaManager.DeviceConfig.DeviceConfigVm DeviceConfigVm { get; set; }
 
-        public object MusicTabVm { get; set; }
+        public global::MediaManager.TabMusic.MusicTabVm MusicTabVm { get; set; }
 
-        public object MaeTabVm_Audio { get; set; }
+        public global::MediaManager.TabMae.MaeTabVm MaeTabVm_Audio { get; set; }
 
-        public object MaeTabVm_Podcasts { get; set; }
-        public object MaeTabVm_Video { get; set; }
+        public global::MediaManager.TabMae.MaeTabVm MaeTabVm_Podcasts { get; set; }
+        public global::MediaManager.TabMae.MaeTabVm MaeTabVm_Video { get; set; }
     }
 
     public partial class MiniPlayerVmInfo
@@ -324,7 +319,7 @@ namespace MediaManager
 
         public MediaManager.MiniPlayerVmInfo2 MiniPlayerVm { get; set; }
 
-        public MediaManager.Model.UserPlaylist CreateNewPlaylist(string playlistName)
+        public MediaManager.Model.UserPlaylist CreateNewPlaylist(string playlistName = null)
         {
             return default;
         }
@@ -353,7 +348,7 @@ namespace MediaManager
     }
 
 
-    public partial class AllDevicesInfo : System.Collections.Generic.List<MediaManager.DeviceInfo8>
+    public partial class AllDevicesInfo : System.Collections.Generic.List<MediaManager.Model.Device>
     {
     }
 
@@ -361,7 +356,7 @@ namespace MediaManager
     {
     }
 
-    public partial class ArtistsInfo2
+    public partial class ArtistsInfo2 : System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm>
     {
     }
 
@@ -369,14 +364,8 @@ namespace MediaManager
     {
     }
 
-    public partial class DeviceEditorVmInfo
-    {
 
-        public MediaManager.DeviceInfo8 Device { get; set; }
-        public MediaManager.UsbDevicesView UsbDevicesView { get; set; } = new MediaManager.UsbDevicesView();
-    }
-
-    public partial class FilesInfo4
+    public partial class FilesInfo4 : System.Collections.Generic.List<MediaFile>
     {
     }
 
@@ -460,12 +449,6 @@ namespace MediaManager
         }
     }
 
-    public partial class DeviceInfo8
-    {
-
-        public BelsaTra.Utils.DeviceIO IO { get; set; }
-        public MediaManager.Model.DeviceTypes Type { get; set; }
-    }
 
     public partial class EditCommand
     {
@@ -474,7 +457,7 @@ namespace MediaManager
         }
     }
 
-    public partial class EnabledDevices
+    public partial class EnabledDevices : System.Collections.Generic.List<MediaManager.ViewModel.DeviceVm>
     {
     }
 
@@ -490,10 +473,16 @@ namespace MediaManager
 
     public partial class EnterDuplicatesMode
     {
+        public void Execute(object track)
+        {
+        }
     }
 
     public partial class ExitDuplicatesMode
     {
+        public void Execute(object track)
+        {
+        }
     }
 
     public partial class DirectoryInfo2

@@ -343,7 +343,7 @@ namespace MediaManager
 
 namespace MediaManager.Model
 {
-    public static partial class MediaTypesExtensions
+    public static partial class MediaTypesExtension
     {
         public static bool IsMusic(this MediaTypes type) => type == MediaTypes.MusicFiles || type == MediaTypes.MusicVideos;
 
@@ -359,14 +359,11 @@ namespace MediaManager.ItemDisplay
 {
     public partial class VideoInfo3
     {
-        public System.Collections.Generic.List<global::SubtitleFile> Subtitles { get; set; }
+        public System.Collections.Generic.List<global::MediaManager.SubtitleFile> Subtitles { get; set; }
     }
 }
 
-public partial class SubtitleFile
-{
-    public bool IsDefault { get; set; }
-}
+
 
 namespace GlobalPlayer
 {
@@ -487,7 +484,7 @@ namespace TormeraComponents.Utils
 {
     public partial class LogHelper
     {
-        public static void Error(string message, System.Exception exception)
+        public static void Error(string message, System.Exception exception = null)
         {
         }
     }
@@ -542,6 +539,8 @@ namespace NewArtistBrowser
     public partial class ArtistBrowserUserControlDataModel
     {
         public bool IsPinned { get; set; }
+
+        public bool IsAutoplayVisible { get; set; }
 
         public object ArtistError { get; set; }
     }
@@ -671,5 +670,82 @@ namespace BelsaTra.RSControls
         public void MouseWheelRight() => LineRight();
 
         public System.Windows.Rect MakeVisible(System.Windows.Media.Visual visual, System.Windows.Rect rectangle) => rectangle;
+    }
+}
+
+namespace MediaManager.ViewModel
+{
+    /// <summary>One editable text tag of the edited items.</summary>
+    public partial class EditableTextProperty
+    {
+        public string Value { get; set; }
+    }
+
+    public partial class MoEditableData : ManagedInterfaces.EditableItems.EditableData<global::MediaFile>
+    {
+
+    }
+}
+
+namespace MediaManager
+{
+    /// <summary>The organizer's command that looks the tags of music files up on the internet.</summary>
+    public partial class MusicTagsFromInternet
+    {
+        public void Execute(object parameter)
+        {
+        }
+    }
+}
+
+namespace TVPrograms
+{
+    /// <summary>A TV programme is played like any other playable item.</summary>
+    public partial class TVProgramItem : GlobalPlayer.PlayableItem
+    {
+    }
+}
+
+namespace Capture
+{
+    /// <summary>A captured item is shown in the item display like the other items.</summary>
+    public partial class CapturedItem : SolneTor.ItemDisplayData
+    {
+    }
+}
+
+namespace SearchMusic
+{
+    /// <summary>The overview's business logic on the search tab.</summary>
+    public partial class OverviewBusinessLogic_SearchTab : BelsaTra.Utils.OverviewBusinessLogic
+    {
+    }
+}
+
+namespace TormeraComponents.Templist
+{
+    /// <summary>A playlist of a service chosen as the main item of the music tab.</summary>
+    public partial class TemplistProposal : BelsaTra.ArtistBrowser.SearchProposalItem
+    {
+    }
+}
+
+namespace TormeraComponents.TormeraConcept_MultipleSelection
+{
+    /// <summary>Several artists/items chosen together as the main item.</summary>
+    public partial class MultipleSelectionProposal : BelsaTra.ArtistBrowser.SearchProposalItem
+    {
+    }
+}
+
+namespace BelsaTra.ArtistBrowser
+{
+    public static partial class SearchProposalsExtensions
+    {
+        /// <summary>Whether the track lists of this kind of main item may use two lines per track.</summary>
+        public static bool CanTracksBeDisplayedOnTwoLines(this SearchProposals searchProposalType)
+        {
+            return false;
+        }
     }
 }

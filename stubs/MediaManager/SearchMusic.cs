@@ -13,7 +13,7 @@ namespace SearchMusic
         public SearchMusic.TracksAndSearchResults TracksAndSearchResults { get; set; }
 
         public object Name { get; set; }
-        public SearchMusic.SelectedPlugin SelectedPlugin { get; set; }
+        public SearchMusic.SearchPluginInfo SelectedPlugin { get; set; }
 
         public bool IsCreatingPlaylist { get; set; }
     }
@@ -41,31 +41,9 @@ namespace SearchMusic
         public object AlbumCover { get; set; }
     }
 
-    public partial class OverviewBusinessLogic_SearchTab
+    public partial class OverviewBusinessLogic_SearchTab : BelsaTra.Utils.OverviewBusinessLogic
     {
         public void SearchForChildrenOfTrack(BelsaTra.Utils.OverviewTrackItem_SearchTab oiSearch)
-        {
-        }
-    }
-
-    public partial class OverviewPlaylistForAlbums_MyMusic
-    {
-
-        public OverviewPlaylistForAlbums_MyMusic(System.Windows.Controls.UserControl arg1, System.Windows.Controls.ListBox listBox)
-        {
-        }
-        public OverviewPlaylistForAlbums_MyMusic()
-        {
-        }
-    }
-
-    public partial class OverviewPlaylistForAlbums_Search
-    {
-
-        public OverviewPlaylistForAlbums_Search(System.Windows.Controls.UserControl arg1, System.Windows.Controls.ListBox listBox)
-        {
-        }
-        public OverviewPlaylistForAlbums_Search()
         {
         }
     }
@@ -264,7 +242,7 @@ namespace SearchMusic
 
         public bool IsVisualArtistBrowserVisible { get; set; }
 
-        public System.Collections.Generic.IList<SearchMusic.SearchResultData> BuildSearchResultList(System.Collections.IList arg1)
+        public System.Collections.Generic.IList<SearchMusic.SearchResultData> BuildSearchResultList(System.Collections.IEnumerable arg1)
         {
             return default;
         }
@@ -351,6 +329,8 @@ namespace SearchMusic
         public bool IsAudio { get; set; }
 
         public bool HasLocalPlayerFunctionality { get; set; }
+
+        public bool HasFunctionality_ExportToPlaylist { get; set; }
 
         public static SearchMusic.SearchPluginInfo BuildFakePluginInfo(string name, string displayText)
         {
@@ -496,11 +476,6 @@ namespace SearchMusic
 
 
 
-    public partial class SelectedPlugin
-    {
-        public SearchMusic.NameInfo3 Name { get; set; }
-    }
-
     public partial class TormeraItemInfo
     {
 
@@ -519,10 +494,6 @@ namespace SearchMusic
 
 
 
-
-    public partial class NameInfo3
-    {
-    }
 
     public partial class WhereInfo3
     {

@@ -21,7 +21,7 @@
 
         public System.Threading.Tasks.Task LoadData()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public TormeraComponents.AudioCutter.AudioCutterDataModel DataModel { get; set; }
@@ -187,8 +187,6 @@
     public partial class MediaFileVm
     {
 
-        public SolneTor.ItemDisplayData ItemDisplayData { get; set; }
-
         public MediaManager.ViewModel.GenreVm Genre { get; set; }
 
         public MediaManager.ViewModel.ArtistVm ArtistToUse { get; set; }
@@ -238,7 +236,7 @@
         {
         }
 
-        public object ItemDisplayData { get; set; }
+        public MoItemDisplayData ItemDisplayData { get; set; }
 
         public AllFiles AllFiles { get; set; }
 
@@ -247,8 +245,10 @@
         public DuplicatesInfoInfo DuplicatesInfo { get; set; }
         public static MediaTrack Empty { get; set; }
 
-        public MediaTrack(object allFiles)
+        public MediaTrack(System.Collections.Generic.IEnumerable<MediaFileVm> allFiles)
         {
+            AllFiles = new AllFiles();
+            AllFiles.AddRange(allFiles);
         }
 
         public MediaTrack()
@@ -262,6 +262,7 @@
 
     public partial class OtherFileVm
     {
+        public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
     }
 
     public enum PerformanceState
@@ -374,21 +375,9 @@
     }
 
 
-    public partial class SubtitleFile
-    {
 
-        public SubtitleItemInfo GetSubtitleItem(double time)
-        {
-            return default;
-        }
 
-        public string Name { get; set; }
-
-        public string Text { get; set; }
-        public string Language { get; set; }
-    }
-
-    public partial class SubtitleItemVm
+    public partial class SubtitleItemVm : MediaManager.ViewModel.ITimedSubtitleEntry
     {
 
         public bool IsInteracting { get; set; }
@@ -398,7 +387,7 @@
 
         public double StartTime { get; set; }
 
-        public object MidTime { get; set; }
+        public double MidTime { get; set; }
 
         public double EndTime { get; set; }
     }
@@ -669,13 +658,8 @@
         public object Text { get; set; }
     }
 
-    /// <summary>The media file that a library row shows.</summary>
     public partial class Entity : MediaFile
     {
-
-        public object Path { get; set; }
-
-        public MediaManager.Model.MediaTypes MediaType { get; set; }
 
         public string SourceUrl { get; set; }
 
@@ -683,22 +667,15 @@
 
         public bool IsAudio { get; set; }
 
-        public bool IsVideo { get; set; }
-
         public string Extension { get; set; }
 
         public Autorip Autorip { get; set; }
 
-        public DeviceInfo3 Device { get; set; }
+        public MediaManager.Model.Device Device { get; set; }
 
         public bool IsMusic { get; set; }
 
         public bool IsReviewed { get; set; }
-        public object FileInfo { get; set; }
-
-        public object Hash { get; set; }
-
-        public object PureTitle { get; set; }
     }
 
     public partial class ExtractSettings
@@ -802,7 +779,7 @@
         public object AlternativeQualityFormats { get; set; }
     }
 
-    public partial class AllFiles
+    public partial class AllFiles : System.Collections.Generic.List<MediaFileVm>
     {
     }
 
@@ -815,7 +792,7 @@
 
     public partial class CategoryInfo2
     {
-        public object Value { get; set; }
+        public string Value { get; set; }
     }
 
     public partial class DeviceInfo3

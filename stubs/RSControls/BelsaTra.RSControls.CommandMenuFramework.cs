@@ -73,7 +73,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object RemoveFromQueueItem { get; set; }
 
-        public System.Collections.Generic.IEnumerable<object> AllChildren { get; set; }
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> AllChildren { get; set; }
     }
 
     public partial class CommandMenuItem : System.Windows.Controls.MenuItem
@@ -100,7 +100,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object ItemFilter { get; set; }
 
-        public System.Collections.Generic.IEnumerable<object> AllChildren { get; set; }
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> AllChildren { get; set; }
 
         protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
         {
@@ -157,11 +157,11 @@ namespace BelsaTra.RSControls.CommandMenuFramework
             element.SetValue(OverlayCommandMenuProperty, value);
         }
 
-        public static readonly System.Windows.DependencyProperty OverlayCommandMenu2Property = System.Windows.DependencyProperty.RegisterAttached("OverlayCommandMenu2", typeof(object), typeof(OverlayHelper), new System.Windows.PropertyMetadata(default(object)));
+        public static readonly System.Windows.DependencyProperty OverlayCommandMenu2Property = System.Windows.DependencyProperty.RegisterAttached("OverlayCommandMenu2", typeof(BelsaTra.RSControls.CommandMenuFramework.CommandMenu), typeof(OverlayHelper), new System.Windows.PropertyMetadata(default(object)));
 
-        public static object GetOverlayCommandMenu2(System.Windows.DependencyObject element)
+        public static BelsaTra.RSControls.CommandMenuFramework.CommandMenu GetOverlayCommandMenu2(System.Windows.DependencyObject element)
         {
-            return (object)element.GetValue(OverlayCommandMenu2Property);
+            return (BelsaTra.RSControls.CommandMenuFramework.CommandMenu)element.GetValue(OverlayCommandMenu2Property);
         }
 
         public static void SetOverlayCommandMenu2(System.Windows.DependencyObject element, object value)
