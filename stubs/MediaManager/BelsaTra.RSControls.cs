@@ -231,10 +231,6 @@ namespace BelsaTra.RSControls
         }
     }
 
-    public partial class LivingItemDisplayData : SolneTor.ItemDisplayData
-    {
-    }
-
     public partial class MoreButtonHelper
     {
 

@@ -291,7 +291,7 @@ namespace Dashboard
 
     public partial class GetRadioBusinessLogic
     {
-        public BelsaTra.RSControls.LivingItemDisplayData navigateToSingleStation_and_StartPlaying(global::AutoRipContext.RTListServerItem serverItem, GlobalPlayer.PlayList playList)
+        public TormeraComponents.LivingItemDisplayData navigateToSingleStation_and_StartPlaying(global::AutoRipContext.RTListServerItem serverItem, GlobalPlayer.PlayList playList)
         {
             return default;
         }

@@ -245,7 +245,7 @@ namespace BelsaTra.ArtistBrowser
 
 namespace TormeraComponents
 {
-    public partial class Podcast_LivingItemDisplayData : BelsaTra.RSControls.LivingItemDisplayData
+    public partial class Podcast_LivingItemDisplayData : TormeraComponents.LivingItemDisplayData
     {
 
         public bool IsVideo { get; set; }
@@ -259,7 +259,7 @@ namespace TormeraComponents
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
-    public partial class TVProgram_LivingItemDisplayData : BelsaTra.RSControls.LivingItemDisplayData
+    public partial class TVProgram_LivingItemDisplayData : TormeraComponents.LivingItemDisplayData
     {
         /// <summary>The genre text shown for TV programs; the host sets it from its strings.</summary>
         public static string GENRE_TVProgram { get; set; }
@@ -269,7 +269,7 @@ namespace TormeraComponents
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
-    public partial class Radio_LivingItemDisplayData : BelsaTra.RSControls.LivingItemDisplayData
+    public partial class Radio_LivingItemDisplayData : TormeraComponents.LivingItemDisplayData
     {
     }
 
@@ -1106,6 +1106,40 @@ namespace MediaManager
                 list[i] = list[j];
                 list[j] = item;
             }
+        }
+    }
+}
+
+namespace TormeraComponents
+{
+    /// <summary>The item display of an item that plays live (a station, a TV program, a podcast episode).</summary>
+    public partial class LivingItemDisplayData : SolneTor.ItemDisplayData
+    {
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTBusinessLogic
+    {
+        public void StartRTListItemRipping(object items)
+        {
+        }
+
+        public void UserStopRTItemRipping(System.Collections.Generic.List<string> streamUids)
+        {
+        }
+    }
+}
+
+namespace GlobalPlayer
+{
+    public partial class PlayableItem
+    {
+        /// <summary>True when the other item is this very item.</summary>
+        public bool isSamePlayableItem(object other)
+        {
+            return ReferenceEquals(this, other);
         }
     }
 }

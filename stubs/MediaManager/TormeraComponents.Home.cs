@@ -5,7 +5,7 @@ namespace TormeraComponents.Home
     public partial class HomeBusinessLogic
     {
 
-        public object _rtBusinessLogic { get; set; }
+        public TormeraComponents.AutoRipContext.RTBusinessLogic _rtBusinessLogic { get; set; }
         public object HomeViewModel { get; set; }
     }
 

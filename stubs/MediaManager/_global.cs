@@ -311,7 +311,7 @@
         public global::RTListDataContext.eCurrentActiveList CurrentActiveList { get; set; }
     }
 
-    public partial class RTListItem
+    public partial class RTListItem : GlobalPlayer.PlayableItem
     {
 
         public bool IsVisible { get; set; }
@@ -612,7 +612,7 @@
     {
 
         public RTHistoryItem SelectedHistoryItem { get; set; }
-        public MainStation MainStation { get; set; }
+        public TormeraComponents.AutoRipContext.RTListServerItem MainStation { get; set; }
     }
 
 
