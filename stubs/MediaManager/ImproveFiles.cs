@@ -104,7 +104,7 @@ namespace ImproveFiles
 
     public partial class ImproveFilesHistoryItem
     {
-        public ImproveFiles.TabInfo2 Tab { get; set; }
+        public ManagedInterfaces.TormeraTabViews Tab { get; set; }
     }
 
     public partial class ImproveFilesVm
@@ -436,10 +436,6 @@ namespace ImproveFiles
         public void Execute(object arg1)
         {
         }
-    }
-
-    public partial class TabInfo2
-    {
     }
 
     public partial class TargetInfo

@@ -9,9 +9,8 @@ namespace MediaManager.TabFileBrowser
         public bool IsDetailsView { get; set; }
     }
 
-    public partial class SelectedDirectories
+    public partial class SelectedDirectories : System.Collections.Generic.List<object>
     {
-        public int Count { get; set; }
     }
 
 }

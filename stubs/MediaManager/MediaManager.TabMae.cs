@@ -11,7 +11,7 @@ namespace MediaManager.TabMae
 
         public MediaManager.TabMae.SelectedCategories SelectedCategories { get; set; }
 
-        public MediaManager.TabMae.TabInfo Tab { get; set; }
+        public ManagedInterfaces.TormeraTabViews Tab { get; set; }
         public bool IsDetailsView { get; set; }
     }
 
@@ -28,15 +28,9 @@ namespace MediaManager.TabMae
     {
     }
 
-    public partial class SelectedCategories
-    {
-        public int Count { get; set; }
-    }
-
-    public partial class TabInfo
+    public partial class SelectedCategories : System.Collections.Generic.List<object>
     {
     }
-
 
     public partial class SelectedItemsInfo3
     {

@@ -7,8 +7,8 @@ namespace MediaManager.TabMusic
 
         public MediaManager.TabMusic.MainProposalItem MainProposalItem { get; set; }
 
-        public MediaManager.TabMusic.Tab Tab { get; set; }
-        public MediaManager.TabMusic.TabType TabType { get; set; }
+        public ManagedInterfaces.TormeraTabViews Tab { get; set; }
+        public SearchMusic.SearchTabType TabType { get; set; }
     }
 
     public partial class MusicTabVm : BelsaTra.Utils.TabBaseVm
@@ -36,8 +36,8 @@ namespace MediaManager.TabMusic
 
         public MediaManager.TabMusic.MainProposalItem MainProposalItem { get; set; }
 
-        public MediaManager.TabMusic.Tab Tab { get; set; }
-        public MediaManager.TabMusic.ViewDisplayTypeInfo ViewDisplayType { get; set; }
+        public ManagedInterfaces.TormeraTabViews Tab { get; set; }
+        public MediaManager.TabMusic.ViewDisplayTypes ViewDisplayType { get; set; }
     }
 
     public partial class OverviewTrackItem_MusicTab
@@ -80,18 +80,6 @@ namespace MediaManager.TabMusic
         {
             return default;
         }
-    }
-
-    public partial class Tab
-    {
-    }
-
-    public partial class TabType
-    {
-    }
-
-    public partial class ViewDisplayTypeInfo
-    {
     }
 
     public partial class ViewOptionsInfo

@@ -1143,3 +1143,16 @@ namespace GlobalPlayer
         }
     }
 }
+
+namespace Dashboard
+{
+    /// <summary>A visit of the dashboard in the view history.</summary>
+    public partial class DashboardHistoryItem : TormeraComponents.ViewHistory.HistoryItem
+    {
+        public DashboardHistoryItem(ManagedInterfaces.TormeraTabViews tab) : base(tab)
+        {
+        }
+
+        public string SearchText { get; set; }
+    }
+}

@@ -107,7 +107,7 @@ namespace TormeraComponents.ViewHistory
     {
 
         public string FilterText { get; set; }
-        public TormeraComponents.ViewHistory.TabInfo3 Tab { get; set; }
+        public ManagedInterfaces.TormeraTabViews Tab { get; set; }
     }
 
     public partial class LocationData
@@ -125,16 +125,7 @@ namespace TormeraComponents.ViewHistory
     {
 
         public object tvCountry { get; set; }
-        public TormeraComponents.ViewHistory.LeftFilterType leftFilterType { get; set; }
-    }
-
-    public partial class TabInfo3
-    {
-    }
-
-
-    public partial class LeftFilterType
-    {
+        public BelsaTra.Utils.LeftViewFilterType leftFilterType { get; set; }
     }
 
     public partial class StreamItem
