@@ -146,17 +146,6 @@ namespace BelsaTra.Utils
         Middle,
     }
 
-    public partial class ArtistData
-    {
-
-        public ArtistData(string arg1)
-        {
-        }
-        public ArtistData()
-        {
-        }
-    }
-
     public enum ArtistDisplayModes
     {
         MM_GROUP_ARTIST_MODE_COVER_SMALL,
@@ -960,10 +949,6 @@ namespace BelsaTra.Utils
         public bool IsChanged { get; set; }
     }
 
-    public partial class FileAttributeCollection
-    {
-    }
-
     public partial class FileBrowserTabVm : BelsaTra.Utils.TabBaseVm
     {
         public BelsaTra.Utils.DefaultCollectionWrapper DefaultCollectionWrapper { get; set; }
@@ -1312,6 +1297,8 @@ namespace BelsaTra.Utils
 
         public double SizeY { get; set; }
         public double SizeX { get; set; }
+
+        public double maxImageSize;
     }
 
     public partial class GuiUsageStats

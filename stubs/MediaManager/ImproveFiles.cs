@@ -104,7 +104,7 @@ namespace ImproveFiles
 
     public partial class ImproveFilesHistoryItem
     {
-        public ImproveFiles.TabInfo2 Tab { get; set; }
+        public ManagedInterfaces.TormeraTabViews Tab { get; set; }
     }
 
     public partial class ImproveFilesVm
@@ -155,8 +155,8 @@ namespace ImproveFiles
     public partial class ImprovementJobButtonVm
     {
 
-        public ImproveFiles.JobParents JobParents { get; set; }
-        public ImproveFiles.MediaFiles MediaFiles { get; set; }
+        public System.Collections.Generic.List<ImproveFiles.ImprovementJobParent> JobParents { get; set; } = new System.Collections.Generic.List<ImproveFiles.ImprovementJobParent>();
+        public System.Collections.Generic.List<MediaFileVm> MediaFiles { get; set; } = new System.Collections.Generic.List<MediaFileVm>();
     }
 
 
@@ -289,8 +289,8 @@ namespace ImproveFiles
     public partial class Attributes
     {
 
-        public global::FileAttributeCollection.VideoAttributes Video { get; set; }
-        public global::FileAttributeCollection.AudioAttributes Audio { get; set; }
+        public ImproveFiles.FileAttributeCollection.VideoAttributes Video { get; set; }
+        public ImproveFiles.FileAttributeCollection.AudioAttributes Audio { get; set; }
     }
 
     public partial class FilePathsInfo
@@ -312,7 +312,7 @@ namespace ImproveFiles
         public ImproveFiles.IImproverParams Params { get; set; }
         public ImproveFiles.Source Source { get; set; }
 
-        public object FileAttributes { get; set; }
+        public ImproveFiles.FileAttributeCollection FileAttributes { get; set; }
     }
 
     public partial class JobParents
@@ -436,10 +436,6 @@ namespace ImproveFiles
         public void Execute(object arg1)
         {
         }
-    }
-
-    public partial class TabInfo2
-    {
     }
 
     public partial class TargetInfo

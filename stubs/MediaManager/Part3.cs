@@ -245,7 +245,7 @@ namespace BelsaTra.ArtistBrowser
 
 namespace TormeraComponents
 {
-    public partial class Podcast_LivingItemDisplayData : BelsaTra.RSControls.LivingItemDisplayData
+    public partial class Podcast_LivingItemDisplayData : TormeraComponents.LivingItemDisplayData
     {
 
         public bool IsVideo { get; set; }
@@ -259,7 +259,7 @@ namespace TormeraComponents
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
-    public partial class TVProgram_LivingItemDisplayData : BelsaTra.RSControls.LivingItemDisplayData
+    public partial class TVProgram_LivingItemDisplayData : TormeraComponents.LivingItemDisplayData
     {
         /// <summary>The genre text shown for TV programs; the host sets it from its strings.</summary>
         public static string GENRE_TVProgram { get; set; }
@@ -269,7 +269,7 @@ namespace TormeraComponents
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
-    public partial class Radio_LivingItemDisplayData : BelsaTra.RSControls.LivingItemDisplayData
+    public partial class Radio_LivingItemDisplayData : TormeraComponents.LivingItemDisplayData
     {
     }
 
@@ -1020,4 +1020,139 @@ public partial class MediaFile
 {
     /// <summary>The artist the library files the track under.</summary>
     public string ArtistToUse { get; set; }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTStreamItem
+    {
+        public string StationUID { get; set; }
+    }
+}
+
+namespace Dashboard
+{
+    public partial class GlobalArtistItem
+    {
+        public bool IsLocalArtist { get; set; }
+
+        public bool IsServerArtist { get; set; }
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTDataModel
+    {
+        public string MassRippingTitle { get; set; }
+
+        public void SetStartStopButtonState_to_Stop()
+        {
+        }
+    }
+}
+
+public partial class MediaFile
+{
+    public string ClipUid { get; set; }
+
+    public bool IsMusic { get; set; }
+
+    public bool IsMae { get; set; }
+
+    public MediaFile Clone()
+    {
+        return (MediaFile)MemberwiseClone();
+    }
+}
+
+namespace SolneTor
+{
+    public partial class FragmentToSkip
+    {
+        public bool isStartMomentKnown { get; set; }
+
+        public bool isEndMomentKnown { get; set; }
+
+        public EFragmentType type { get; set; }
+    }
+}
+
+namespace ManagedInterfaces
+{
+    public partial class PlaylistDescription
+    {
+        public string GetUUID()
+        {
+            return UUID;
+        }
+
+        public string UUID { get; set; }
+    }
+}
+
+namespace MediaManager
+{
+    public static partial class ListExtensions
+    {
+        /// <summary>Puts the items in random order; a negative seed takes a time-based one.</summary>
+        public static void Shuffle<T>(this System.Collections.Generic.IList<T> list, int seed)
+        {
+            var random = seed < 0 ? new System.Random() : new System.Random(seed);
+            for (int i = list.Count - 1; i > 0; i--)
+            {
+                int j = random.Next(i + 1);
+                T item = list[i];
+                list[i] = list[j];
+                list[j] = item;
+            }
+        }
+    }
+}
+
+namespace TormeraComponents
+{
+    /// <summary>The item display of an item that plays live (a station, a TV program, a podcast episode).</summary>
+    public partial class LivingItemDisplayData : SolneTor.ItemDisplayData
+    {
+    }
+}
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTBusinessLogic
+    {
+        public void StartRTListItemRipping(object items)
+        {
+        }
+
+        public void UserStopRTItemRipping(System.Collections.Generic.List<string> streamUids)
+        {
+        }
+    }
+}
+
+namespace GlobalPlayer
+{
+    public partial class PlayableItem
+    {
+        /// <summary>True when the other item is this very item.</summary>
+        public bool isSamePlayableItem(object other)
+        {
+            return ReferenceEquals(this, other);
+        }
+    }
+}
+
+namespace Dashboard
+{
+    /// <summary>A visit of the dashboard in the view history.</summary>
+    public partial class DashboardHistoryItem : TormeraComponents.ViewHistory.HistoryItem
+    {
+        public DashboardHistoryItem(ManagedInterfaces.TormeraTabViews tab) : base(tab)
+        {
+        }
+
+        public string SearchText { get; set; }
+    }
 }

@@ -270,13 +270,7 @@
         Finished,
     }
 
-    public partial class PodcastGUIEpisode
-    {
-    }
 
-    public partial class PodcastGUIItem
-    {
-    }
 
 
     public partial class RTHistoryItem : System.Windows.Window
@@ -317,7 +311,7 @@
         public global::RTListDataContext.eCurrentActiveList CurrentActiveList { get; set; }
     }
 
-    public partial class RTListItem
+    public partial class RTListItem : GlobalPlayer.PlayableItem
     {
 
         public bool IsVisible { get; set; }
@@ -327,14 +321,6 @@
         }
     }
 
-    public partial class RTListLabelItem
-    {
-
-        public int Count { get; set; }
-
-        public bool IsNavigable { get; set; }
-        public string Name { get; set; }
-    }
 
     public partial class RTListLeftSideFavlistItem
     {
@@ -402,9 +388,6 @@
         public double EndTime { get; set; }
     }
 
-    public partial class TVProgramEpisodeItem
-    {
-    }
 
 
 
@@ -625,21 +608,9 @@
     {
 
         public RTHistoryItem SelectedHistoryItem { get; set; }
-        public MainStation MainStation { get; set; }
+        public TormeraComponents.AutoRipContext.RTListServerItem MainStation { get; set; }
     }
 
-    public partial class Data
-    {
-
-        public string ArtistUID { get; set; }
-
-        public string DisplayNameColorKey { get; set; }
-
-        public string DisplayName { get; set; }
-        public string ArtistName { get; set; }
-
-        public object ImageUriString { get; set; }
-    }
 
     public partial class DeviceInfo
     {
@@ -1154,3 +1125,33 @@
         }
     }
 
+
+namespace TormeraComponents.AutoRipContext
+{
+    public partial class RTListLabelItem
+    {
+
+        public int Count { get; set; }
+
+        public bool IsNavigable { get; set; }
+        public string Name { get; set; }
+    }
+}
+
+namespace TormeraComponents
+{
+    public partial class PodcastGUIEpisode
+    {
+    }
+
+    public partial class PodcastGUIItem
+    {
+    }
+}
+
+namespace TVPrograms
+{
+    public partial class TVProgramEpisodeItem
+    {
+    }
+}
