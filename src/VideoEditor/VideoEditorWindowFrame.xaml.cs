@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using TormeraComponents;
 using TormeraComponents.TaskDialogs;
+using TaskDialog = TormeraComponents.TaskDialogs.TaskDialog;
 using BelsaTra.Utils;
 
 namespace CytaRo.VideoEditor

@@ -118,6 +118,7 @@ namespace TaskDialogInterop
         OkCancel,
         Buy_Full_version,
         None,
+        CloseAndCancel,
     }
 
     public partial class TaskDialogOptions
