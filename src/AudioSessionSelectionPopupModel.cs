@@ -23,7 +23,7 @@ namespace CytaRo
             _internetRecordingAudioSession = new AudioSessionViewModel((AudioSession)_model.InternetRecordingAudioSession);
             _soundRecordingContinuoslyAudioSession = new AudioSessionViewModel(_model.SoundRecordingContinuoslyAudioSession);
             _soundRecordingWithTaggingAudioSession = new AudioSessionViewModel(_model.SoundRecordingWithTaggingAudioSession);
-            Sites = new CommonAudioVideo_SessionSelectionStep_Sites(_model);
+            Sites = new CommonAudioVideo_SessionSelectionStep_Sites((CommonAudioVideoDataModel)_model);
             Methods = new AudioSessionSelectionStep_Methods(_internetRecordingAudioSession, _soundRecordingContinuoslyAudioSession, _soundRecordingWithTaggingAudioSession);
         }
 

@@ -1,6 +1,7 @@
 using TormeraComponents;
 using SolneTor;
 using BelsaTra.RSControls.CommandMenuFramework;
+using BelsaTra.Utils;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using Capture;
+using static Capture.VideoRecordingBase;
 using BelsaTra.Utils;
 
 namespace CytaRo.CaptureConverters

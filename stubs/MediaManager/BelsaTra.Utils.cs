@@ -2,10 +2,10 @@
 
 namespace BelsaTra.Utils
 {
-    public partial class ActiveTagPollingBrokenOffHotKey
+    public partial class ActiveTagPollingBrokenOffHotKey : global::Utils.HotKey
     {
 
-        public ActiveTagPollingBrokenOffHotKey(Capture.VideoSession videoSession)
+        public ActiveTagPollingBrokenOffHotKey(Capture.CaptureSession videoSession)
         {
         }
         public ActiveTagPollingBrokenOffHotKey()
@@ -13,10 +13,10 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ActiveTagPollingBrokenOnHotKey
+    public partial class ActiveTagPollingBrokenOnHotKey : global::Utils.HotKey
     {
 
-        public ActiveTagPollingBrokenOnHotKey(Capture.VideoSession videoSession)
+        public ActiveTagPollingBrokenOnHotKey(Capture.CaptureSession videoSession)
         {
         }
         public ActiveTagPollingBrokenOnHotKey()
@@ -493,10 +493,10 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class DebugInfoHotKey
+    public partial class DebugInfoHotKey : global::Utils.HotKey
     {
 
-        public DebugInfoHotKey(Capture.VideoSession videoSession)
+        public DebugInfoHotKey(Capture.CaptureSession videoSession)
         {
         }
         public DebugInfoHotKey()
@@ -3620,10 +3620,10 @@ namespace BelsaTra.Utils
         public static System.Func<string> GetPlayerUrl { get; set; }
     }
 
-    public partial class VSyncAnalysisOffHotKey
+    public partial class VSyncAnalysisOffHotKey : global::Utils.HotKey
     {
 
-        public VSyncAnalysisOffHotKey(Capture.VideoSession videoSession)
+        public VSyncAnalysisOffHotKey(Capture.CaptureSession videoSession)
         {
         }
         public VSyncAnalysisOffHotKey()
@@ -3631,10 +3631,10 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class VSyncAnalysisOnHotKey
+    public partial class VSyncAnalysisOnHotKey : global::Utils.HotKey
     {
 
-        public VSyncAnalysisOnHotKey(Capture.VideoSession videoSession)
+        public VSyncAnalysisOnHotKey(Capture.CaptureSession videoSession)
         {
         }
         public VSyncAnalysisOnHotKey()

@@ -74,6 +74,10 @@ namespace Capture
 
         public bool IsStarted { get; set; }
 
+        public Capture.CaptureSessionMethod Type { get; set; }
+
+        public bool IsSessionStarted { get; set; }
+
         public void SetSessionEvents(object arg1, object arg2)
         {
         }
@@ -123,7 +127,7 @@ namespace Capture
 
         public string PlayerName { get; set; }
 
-        public Capture.SiteSourceKey SiteSourceKey { get; set; }
+        public string SiteSourceKey { get; set; }
 
         public bool HideInitialTagsDialog { get; set; }
 
@@ -514,7 +518,7 @@ namespace Capture
 
         TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel InternalRecording { get; set; }
 
-        Capture.ActiveSession ActiveSession { get; set; }
+        Capture.CaptureSession ActiveSession { get; set; }
 
         void DownloadLink(string url, System.Collections.Generic.List<TormeraComponents.PrimaryAlternativeQualityFormat> arg2, bool asAudio, Capture.CapturedItem item);
 
@@ -585,7 +589,7 @@ namespace Capture
     public partial interface ICaptureVideoDataModel
     {
 
-        Capture.ActiveSession ActiveSession { get; set; }
+        Capture.CaptureSession ActiveSession { get; set; }
 
         Capture.CbUpdate CbUpdate { get; set; }
 
@@ -874,7 +878,7 @@ namespace Capture
         InfoBoxType_Plugins,
     }
 
-    public partial class InternetRecordingAudioSession
+    public partial class InternetRecordingAudioSession : Capture.AudioSession
     {
 
         public double Height { get; set; }
@@ -1042,7 +1046,7 @@ namespace Capture
 
         public bool IsShowWarning { get; set; }
 
-        public Capture.Id Id { get; set; }
+        public string Id { get; set; }
 
         public string Title { get; set; }
 
@@ -1186,19 +1190,15 @@ namespace Capture
         Audiobook,
     }
 
-    public partial class SoundRecordingAudioSession : Capture.ActiveSession
+    public partial class SoundRecordingAudioSession : Capture.AudioSession
     {
 
         public Capture.SoundRecordingState RecordingState { get; set; }
 
         public event System.Action<Capture.SoundRecordingState> OnRecordingStateChanged;
 
-        public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
-
         public Capture.SoundRecordingBase SoundRecording { get; set; }
         public Capture.DataModelInfo3 DataModel { get; set; }
-
-        public object Type { get; set; }
     }
 
     public partial class SoundRecordingBase
@@ -1270,16 +1270,8 @@ namespace Capture
     {
     }
 
-    public partial class SoundRecordingWithTaggingAudioSession : Capture.CaptureSession
+    public partial class SoundRecordingWithTaggingAudioSession : Capture.SoundRecordingAudioSession
     {
-
-        public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
-
-        public string SiteInfo { get; set; }
-
-        public bool IsFeatureVisible { get; set; }
-
-        public bool IsStarted { get; set; }
 
         public SoundRecordingWithTaggingAudioSession(object arg1)
         {
@@ -1342,6 +1334,7 @@ namespace Capture
     {
         public enum SubtitleModes
         {
+        Original,
         Enabled,
         DownloadExternal,
         DontRecord,
@@ -1475,7 +1468,7 @@ namespace Capture
 
         public bool IsNormalView { get; set; }
 
-        public Capture.ActiveSession ActiveSession { get; set; }
+        public Capture.CaptureSession ActiveSession { get; set; }
 
         public void SetFilterText(string newText)
         {
@@ -1604,7 +1597,7 @@ namespace Capture
     public partial class CurrentSessionInfo
     {
 
-        public Capture.PlayerApps PlayerApps { get; set; }
+        public System.Collections.Generic.List<Capture.PlayerApp> PlayerApps { get; set; }
 
         public string RedefinedAudioEncodingProfileName { get; set; }
 
@@ -1740,7 +1733,7 @@ namespace Capture
 
         public Capture.SectionInfo Section { get; set; }
 
-        public Capture.SiteSourceKey SiteSourceKey { get; set; }
+        public string SiteSourceKey { get; set; }
 
         public Capture.SiteName SiteName { get; set; }
         public bool AdultContent { get; set; }
@@ -1870,10 +1863,6 @@ namespace Capture
         public System.Collections.IEnumerable Sites { get; set; }
     }
 
-    public partial class SiteSourceKey
-    {
-    }
-
     public partial class SoundRecordingInfo
     {
         public bool IsActive { get; set; }
@@ -1942,15 +1931,6 @@ namespace Capture
         public void SendActionStatus(object actionKeyAccess, string arg2)
         {
         }
-    }
-
-    public partial class ActiveSession
-    {
-
-        public Capture.CaptureSessionMethod Type { get; set; }
-
-        public bool IsSessionStarted { get; set; }
-        public bool IsStarted { get; set; }
     }
 
     public partial class AlternativeQualityFormats
@@ -2088,17 +2068,6 @@ namespace Capture
         public static void RemoveFromQueue(this object source, Capture.QueueDownloadItem arg1)
         {
         }
-    }
-
-    public partial class PlayerApps
-    {
-
-        public object this[int arg1]
-        {
-            get { return default; }
-            set { }
-        }
-        public int Count { get; set; }
     }
 
     public partial class QueuedItemsInfo

@@ -2,12 +2,10 @@
 
 namespace ManagedSolneTortate
 {
-    public partial class Action
+    public enum Action
     {
-
-        public static object RemoveAction { get; set; }
-
-        public static object StopAction { get; set; }
-        public static object StartAction { get; set; }
+        StartAction,
+        StopAction,
+        RemoveAction,
     }
 }

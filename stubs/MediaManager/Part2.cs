@@ -122,10 +122,6 @@ namespace Capture
     {
     }
 
-    public partial class ActiveSession : CaptureSession
-    {
-    }
-
     public partial class CapturedItem_Design : CapturedItem
     {
     }
@@ -687,5 +683,43 @@ namespace MediaManager.ViewModel
     public partial class GenreVm
     {
         public int FilesCount { get; set; }
+    }
+}
+
+namespace Capture
+{
+    public partial class VideoRecordingBase
+    {
+        public RecordingOptionValue<int> AccurateRecordingSpeed { get; set; } = new RecordingOptionValue<int>();
+        public RecordingOptionValue<int> ParallelRecordingSpeed { get; set; } = new RecordingOptionValue<int>();
+        public RecordingOptionValue<AdsCapability> AdsMode { get; set; } = new RecordingOptionValue<AdsCapability>();
+        public RecordingOptionValue<bool> IsAutodetectFps { get; set; } = new RecordingOptionValue<bool>();
+        public string SubtitleLanguage { get; set; }
+        public double RecordingSpeed { get; set; }
+        public System.Collections.Generic.List<Capture.RecordingSpeed> SupportedRecordingSpeeds { get; set; }
+    }
+}
+
+namespace SolneTor
+{
+    public partial class TagsInformation
+    {
+        public string PictureCoverPath { get; set; }
+    }
+}
+
+public partial class MediaFile
+{
+    /// <summary>The folder that downloaded cover pictures are saved to.</summary>
+    public static string CoversFolder { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Covers");
+}
+
+namespace TormeraComponents
+{
+    public partial class TormeraItemInfo2
+    {
+        public void RequestAction(global::ManagedSolneTortate.Action action)
+        {
+        }
     }
 }

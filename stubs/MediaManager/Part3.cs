@@ -673,21 +673,21 @@ namespace Capture
     /// </summary>
     public partial class VideoRecordingBase
     {
-        public bool IsForceFullHDEnabled { get; set; }
+        public RecordingOptionValue<bool> IsForceFullHDEnabled { get; set; } = new RecordingOptionValue<bool>();
         public bool IsHighRecordingSpeedEnabled { get; set; }
         public double HighRecordingSpeedValue { get; set; }
-        public bool IsRecordingSurroundSoundEnabled { get; set; }
+        public RecordingOptionValue<bool> IsRecordingSurroundSoundEnabled { get; set; } = new RecordingOptionValue<bool>();
         public bool IsExpertOptionsEnabled { get; set; }
         public bool CanUseGPUEncoding { get; set; }
         public RecordingOptionValue<bool> IsUsingGPUEncodingEnabled { get; set; } = new RecordingOptionValue<bool>();
         public bool CanUseAdvancedSplitting { get; set; }
         public bool IsAdvancedSplittingEnabled { get; set; }
         public bool CanRecordVideoAsAudio { get; set; }
-        public bool IsRecordingVideoAsAudioEnabled { get; set; }
+        public RecordingOptionValue<bool> IsRecordingVideoAsAudioEnabled { get; set; } = new RecordingOptionValue<bool>();
         public bool CanChangeForceFullHD { get; set; }
         public bool CanChangeRecordSurroundSound { get; set; }
         public bool IsFrameRateEnabled { get; set; }
-        public SubtitleModes SubtitleMode { get; set; }
+        public RecordingOptionValue<SubtitleModes> SubtitleMode { get; set; } = new RecordingOptionValue<SubtitleModes>();
         public string SubtitleLanguages { get; set; }
 
         public bool SwitchForceFullHD(bool preselect, bool newValue) { IsForceFullHDEnabled = newValue; return true; }
@@ -741,12 +741,6 @@ namespace TormeraCapture
         public void SetActivePanel(Capture.ActiveVideoPanel itemsQueue, bool force) { }
         public void SetRecordingMode(Capture.CaptureVideoRecordingMode arg1) { }
         public bool CanStartRecording() { return default; }
-
-        Capture.ActiveSession Capture.ICaptureVideoDataModel.ActiveSession
-        {
-            get { return ActiveSession as Capture.ActiveSession; }
-            set { ActiveSession = value; }
-        }
 
         Capture.QueuedMode Capture.ICaptureVideoDataModel.QueuedMode { get; set; }
 

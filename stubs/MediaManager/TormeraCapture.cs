@@ -7,7 +7,7 @@ namespace TormeraCapture
 
         public object InternalRecording { get; set; }
 
-        public object ActiveSession { get; set; }
+        public Capture.CaptureSession ActiveSession { get; set; }
 
         public void UpdateItemsStatus()
         {

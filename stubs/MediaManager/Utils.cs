@@ -44,7 +44,7 @@ namespace Utils
     public partial class HotKeyHost
     {
 
-        public void RemoveHotKey(BelsaTra.Utils.ActiveTagPollingBrokenOnHotKey activeTagPollingBrokenOnHotKey)
+        public void RemoveHotKey(global::Utils.HotKey hotKey)
         {
         }
 

@@ -95,12 +95,12 @@ namespace CytaRo.TabCapture.Video.ViewModel
 			return false;
 		}
 
-		public bool SwitchOptionValue(VideosSessionRecordingOption recordingOptions,  double newDoubleValue = 0, bool newBoolValue = false)
+		public bool SwitchOptionValue(VideosSessionRecordingOption recordingOptions,  double newDoubleValue = 0, bool newBoolValue = false, bool save = true)
 		{
 			if (this.videoSession.CanChangeRecordingSettings)
 			{
 				bool result = false;
-				bool saveChanges = !this.preselectOption;
+				bool saveChanges = !this.preselectOption && save;
 
 				if (recordingOptions == VideosSessionRecordingOption.HighSpeedRecording)
                 {

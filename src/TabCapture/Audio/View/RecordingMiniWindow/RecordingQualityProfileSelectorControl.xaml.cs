@@ -75,7 +75,7 @@ public partial class RecordingQualityProfileSelectorControl : UserControl {
 	/// Non-audio selections are ignored. Descriptions come from encoding profiles, so they are
 	/// rebuilt before the current index is reapplied.
 	/// </summary>
-	private void EncodingProfiles_OnEncodingProfileSelectionChanged(EncodingProfiles.Profile selectedProfile) {
+	private void EncodingProfiles_OnEncodingProfileSelectionChanged(global::ConversionSettings.Profile selectedProfile) {
 		if (selectedProfile.IsAudio) {
 			qualityProfilesViewModel.UpdateCurrentEncodingModeSettings();
 			AddTitlesAndDescriptions();
