@@ -44,6 +44,7 @@ namespace CytaRo
             = new Plugins.ViewModel.MultiPluginsViewModel();
         private readonly Plugins.ViewModel.PluginsBusinessLogicBridge multiPluginsBridge
             = new Plugins.ViewModel.PluginsBusinessLogicBridge();
+        public Plugins.ViewModel.PluginsBusinessLogicBridge MultiPluginsBridge => multiPluginsBridge;
 
         public bool IsGlobalPluginsFooterVisible
         {

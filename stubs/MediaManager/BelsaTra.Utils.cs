@@ -2616,6 +2616,7 @@ namespace BelsaTra.Utils
     {
 
         public bool IsLiveStemingRecording { get; set; }
+        public bool HasPickedLiveSteming { get; set; }
 
         public event System.Action<bool> OnLiveStreamingRecordingStateChanged;
         public event System.Action OnLiveStreamingMonitoringStopped;

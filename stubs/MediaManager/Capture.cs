@@ -84,7 +84,7 @@ namespace Capture
 
         public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
 
-        public Capture.DataModelInfo5 DataModel { get; set; }
+        public Capture.ICaptureDataModel DataModel { get; set; }
 
         public double DefaultTop { get; set; }
 
@@ -709,7 +709,7 @@ namespace Capture
 
         Capture.CapturedItems CapturedItems { get; set; }
 
-        Capture.PickedLiveStreamingItemMonitor PickedLiveStreamingItemMonitor { get; set; }
+        BelsaTra.Utils.PickedLiveStreamingVideoItemMonitor PickedLiveStreamingItemMonitor { get; set; }
         bool WorkingInLiveStemingMode { get; set; }
     }
 
@@ -893,7 +893,6 @@ namespace Capture
 
         public double Left { get; set; }
 
-        public Capture.DataModelInfo8 DataModel { get; set; }
 
         public void StartCaptureSessionRecording()
         {
@@ -1030,9 +1029,9 @@ namespace Capture
         public int SampleRate { get; set; }
         public bool IsLossless { get; set; }
 
-        public object Title { get; set; }
+        public string Title { get; set; }
 
-        public object Id { get; set; }
+        public string Id { get; set; }
 
         public object AbstractQualityProfile { get; set; }
 
@@ -1198,7 +1197,6 @@ namespace Capture
         public event System.Action<Capture.SoundRecordingState> OnRecordingStateChanged;
 
         public Capture.SoundRecordingBase SoundRecording { get; set; }
-        public Capture.DataModelInfo3 DataModel { get; set; }
     }
 
     public partial class SoundRecordingBase
@@ -1340,23 +1338,6 @@ namespace Capture
         DontRecord,
         DownloadIntegrated,
         ConvertAndBurnToVideo,
-        }
-    }
-
-    public partial class VideoRecordingTimerViewModel
-    {
-
-        public void ChangeAutorecordingState(bool isEnabled)
-        {
-        }
-
-        public Capture.RecordingTimerModel RecordingTimerModel { get; set; }
-
-        public VideoRecordingTimerViewModel(Capture.IPickVideoSession pickVideoSession)
-        {
-        }
-        public VideoRecordingTimerViewModel()
-        {
         }
     }
 
@@ -1613,25 +1594,9 @@ namespace Capture
         public string SiteUrl { get; set; }
     }
 
-    public partial class DataModelInfo3
-    {
-        public Capture.ICaptureAudioDataModel AudioDataModel { get; set; }
-    }
-
     public partial class DataModelInfo4
     {
         public void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice()
-        {
-        }
-    }
-
-    public partial class DataModelInfo5
-    {
-        public void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice()
-        {
-        }
-
-        public void DoActionForCaptureItem(object pickedItem, object arg2)
         {
         }
     }
@@ -1646,11 +1611,6 @@ namespace Capture
         public void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice()
         {
         }
-    }
-
-    public partial class DataModelInfo8
-    {
-        public Capture.AudioDataModel AudioDataModel { get; set; }
     }
 
     public partial class DownloadingQueue : BelsaTra.Utils.DownloadingQueueViewModel
@@ -1748,16 +1708,7 @@ namespace Capture
         public Capture.TabNormalRecording tabNormalRecording { get; set; }
     }
 
-    public partial class PickedLiveStreamingItemMonitor
-    {
-
-        public bool IsLiveStemingRecording { get; set; }
-        public bool HasPickedLiveSteming { get; set; }
-
-        public object PickedItem { get; set; }
-    }
-
-    public partial class PlayerApp
+    public partial class PlayerApp : BelsaTra.Utils.SiteHintPlayerApp
     {
         public void Launch()
         {
@@ -1849,13 +1800,6 @@ namespace Capture
         public void StopRecordingOperation()
         {
         }
-    }
-
-    public partial class RecordingTimerModel
-    {
-        public bool IsEnabled { get; set; }
-
-        public TormeraCapture.Video.Model.VideoRecording.AutoRecordingMode RecordingMode { get; set; }
     }
 
     public partial class SiteHints

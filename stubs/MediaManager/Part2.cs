@@ -16,11 +16,6 @@ namespace TormeraCapture.Video.Model.VideoRecording
     {
     }
 
-    public enum AutoRecordingMode
-    {
-        AutostopAfterTime,
-    }
-
     public partial class RecordingResolution
     {
     }
@@ -721,5 +716,44 @@ namespace TormeraComponents
         public void RequestAction(global::ManagedSolneTortate.Action action)
         {
         }
+    }
+}
+
+namespace Capture
+{
+    public partial interface ICaptureDataModel
+    {
+        void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice();
+    }
+
+    public partial class KernelCaptureDataModel
+    {
+        public void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice() { }
+    }
+}
+
+namespace ConversionSettings
+{
+    public partial class Profile
+    {
+        public bool IsAudio { get; set; }
+    }
+}
+
+namespace TormeraCapture.Video.Model.VideoRecording
+{
+    public partial class RecordingSubtitleOption
+    {
+        public string LanguageValue { get; set; }
+    }
+}
+
+namespace TormeraCapture.Shared.InfoBox
+{
+    public partial class InfoBoxInputSettings
+    {
+        public System.Collections.Generic.List<ManagedInterfaces.IPluginManaged> Plugins { get; set; }
+
+        public bool SupportDirectLinkDownload { get; set; }
     }
 }

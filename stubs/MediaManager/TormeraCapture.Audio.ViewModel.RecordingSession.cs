@@ -24,7 +24,7 @@ namespace TormeraCapture.Audio.ViewModel.RecordingSession
 
         public bool IsStudioQualityEnabled { get; set; }
 
-        public object QualityProfileId { get; set; }
+        public int QualityProfileId { get; set; }
         public bool IsOptimizedForAudiobooksEnabled { get; set; }
     }
 

@@ -2,7 +2,7 @@
 
 namespace TormeraCapture.Plugins.InfoBox
 {
-    public partial class PluginInfoBoxController
+    public partial class PluginInfoBoxController : TormeraCapture.Shared.InfoBox.InfoBoxController
     {
 
         public TormeraCapture.Plugins.InfoBox.PluginsInfo Plugins { get; set; }

@@ -2,6 +2,9 @@ using TormeraComponents.TaskDialogs;
 using TormeraComponents;
 using ManagedConfig;
 using BelsaTra.Utils;
+using TaskDialogInterop;
+using TaskDialog = TaskDialogInterop.TaskDialog;
+using CytaRo.TabCapture.Shared;
 
 namespace CytaRo.TabCapture.Video.View;
 public class RAMLimitsWarningDialog

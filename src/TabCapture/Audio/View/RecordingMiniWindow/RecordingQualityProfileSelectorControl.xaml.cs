@@ -134,7 +134,7 @@ public partial class RecordingQualityProfileSelectorControl : UserControl {
 		titlePanel.Children.Clear();
 		descriptionPanel.Children.Clear();
 		foreach (RecordingQualityProfile qualityProfile in qualityProfilesViewModel.QualityProfiles) {
-			EncodingProfiles.Profile equivalentEncodingProfile = AbstractProfileGenerator.GetEquivalentEncodingProfile(qualityProfile, addIfAbsent: true);
+			global::ConversionSettings.Profile equivalentEncodingProfile = AbstractProfileGenerator.GetEquivalentEncodingProfile(qualityProfile, addIfAbsent: true);
 			titlePanel.Children.Add(new TextBlock {
 				Style = titleStyle,
 				Width = blockWidth - 1.0,
@@ -238,7 +238,7 @@ public partial class RecordingQualityProfileSelectorControl : UserControl {
 	}
 
 	private void SwitchProfile(RecordingQualityProfile recordingQualityProfile) {
-		EncodingProfiles.Profile equivalentEncodingProfile = AbstractProfileGenerator.GetEquivalentEncodingProfile(recordingQualityProfile, addIfAbsent: true);
+		global::ConversionSettings.Profile equivalentEncodingProfile = AbstractProfileGenerator.GetEquivalentEncodingProfile(recordingQualityProfile, addIfAbsent: true);
 		// A missing encoding profile stores an empty name.
 		string redefinedAudioProfileName = ((equivalentEncodingProfile != null) ? equivalentEncodingProfile.Name : string.Empty);
 		SetRedefinedAudioRecordingParameters(recordingQualityProfile, redefinedAudioProfileName);

@@ -21,7 +21,7 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
     {
         static IPluginsOperations PluginsOperations
         {
-            get { return PluginDialogsManager.Instance.PluginsViewModel.BusinessLogicBridge; }
+            get { return PluginDialogsManager.Instance.PluginsViewModel.MultiPluginsBridge; }
         }
 
         /// <summary>
@@ -35,9 +35,9 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
             if (PluginDialogsManager.Instance.PluginsViewModel.IsInitialized)
             {
                 var pluginsViewModel = PluginDialogsManager.Instance.PluginsViewModel;
-                if (pluginsViewModel.BusinessLogicBridge.IsPluginBySourceKeyExists(associatedPluginSourceKey, true, EnumPluginFunctionality.Player))
+                if (pluginsViewModel.MultiPluginsBridge.IsPluginBySourceKeyExists(associatedPluginSourceKey, true, EnumPluginFunctionality.Player))
                 {
-                    var plugin = pluginsViewModel.BusinessLogicBridge.GetLocalPluginBySourceKey(associatedPluginSourceKey);
+                    var plugin = pluginsViewModel.MultiPluginsBridge.GetLocalPluginBySourceKey(associatedPluginSourceKey);
                     if (plugin != null)
                     {
                         return plugin;
@@ -60,9 +60,9 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
                 if (PluginDialogsManager.Instance.PluginsViewModel.IsInitialized)
                 {
                     var pluginsViewModel = PluginDialogsManager.Instance.PluginsViewModel;
-                    if (pluginsViewModel.BusinessLogicBridge.IsPluginBySourceKeyExists(associatedPluginSourceKey, true, EnumPluginFunctionality.Player))
+                    if (pluginsViewModel.MultiPluginsBridge.IsPluginBySourceKeyExists(associatedPluginSourceKey, true, EnumPluginFunctionality.Player))
                     {
-                        var plugin = pluginsViewModel.BusinessLogicBridge.GetLocalPluginBySourceKey(associatedPluginSourceKey);
+                        var plugin = pluginsViewModel.MultiPluginsBridge.GetLocalPluginBySourceKey(associatedPluginSourceKey);
 
                         // Check if plugin is set
                         if (plugin != null)
@@ -97,7 +97,7 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
                 var pluginsViewModel = PluginDialogsManager.Instance.PluginsViewModel;
                 if (IsPluginByNameExist(pluginName, EnumPluginFunctionality.DownloadMethod))
                 {
-                    var plugin = pluginsViewModel.BusinessLogicBridge.GetPluginByName(pluginName, false, EnumPluginFunctionality.DownloadMethod) as ILocalPlayerPluginManaged;
+                    var plugin = pluginsViewModel.MultiPluginsBridge.GetPluginByName(pluginName, false, EnumPluginFunctionality.DownloadMethod) as ILocalPlayerPluginManaged;
                     if (plugin != null)
                     {
                         if (plugin.IsConnected)
@@ -118,7 +118,7 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
         {
             if (PluginDialogsManager.Instance.PluginsViewModel.IsInitialized)
             {
-                var plugin = PluginDialogsManager.Instance.PluginsViewModel.BusinessLogicBridge.GetLocalPluginBySourceKey(sourceKey);
+                var plugin = PluginDialogsManager.Instance.PluginsViewModel.MultiPluginsBridge.GetLocalPluginBySourceKey(sourceKey);
 
                 if (plugin != null)
                 {
@@ -133,14 +133,14 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
         {
             return (!string.IsNullOrEmpty(sourcekey) &&
                     PluginDialogsManager.Instance.PluginsViewModel.IsInitialized &&
-                    PluginDialogsManager.Instance.PluginsViewModel.BusinessLogicBridge.IsPluginBySourceKeyExists(sourcekey, false, functionality));
+                    PluginDialogsManager.Instance.PluginsViewModel.MultiPluginsBridge.IsPluginBySourceKeyExists(sourcekey, false, functionality));
         }
 
         public static bool IsPluginByNameExist(string pluginName, EnumPluginFunctionality functionality)
         {
             return (!string.IsNullOrEmpty(pluginName) &&
                     PluginDialogsManager.Instance.PluginsViewModel.IsInitialized &&
-                    PluginDialogsManager.Instance.PluginsViewModel.BusinessLogicBridge.IsPluginByNameExists(pluginName, false, functionality));
+                    PluginDialogsManager.Instance.PluginsViewModel.MultiPluginsBridge.IsPluginByNameExists(pluginName, false, functionality));
         }
 
         public static void AddTotalRecordedItemsByPlugin(string pluginName, int add)
@@ -182,9 +182,9 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
             if (plugin != null && plugin.RecordingSpeed.Speed > (uint)JobRecordingSpeed.Normal)
             {
                 var hswDialog = new HighSpeedWarningDialog();
-                hswDialog.ShowWarningDialog(plugin);
+                hswDialog.ShowWarningDialog(plugin, true);
                 var answer = hswDialog.ResultAction;
-                if (answer == HighSpeedWarningDialog.HighSpeedWarningDialogAction.Start)
+                if (answer == HighSpeedWarningDialog.HighSpeedWarningDialogAction.Proceed)
                 {
                     return true;
                 }

@@ -81,7 +81,7 @@ namespace CytaRo.TabCapture.Audio.ViewModel.RecordingMiniWindow
                 var pluginsViewModel = PluginDialogsManager.Instance.PluginsViewModel;
                 if (pluginsViewModel != null && pluginsViewModel.IsInitialized)
                 {
-                    return pluginsViewModel.BusinessLogicBridge.IsPluginBySourceKeyExists(sourceKey, true, ManagedInterfaces.EnumPluginFunctionality.Player);
+                    return pluginsViewModel.MultiPluginsBridge.IsPluginBySourceKeyExists(sourceKey, true, ManagedInterfaces.EnumPluginFunctionality.Player);
                 }
             }
             return false;
@@ -94,19 +94,19 @@ namespace CytaRo.TabCapture.Audio.ViewModel.RecordingMiniWindow
         private static bool ConnectRelatedPlugin(string sourcekey)
         {
             var pulginsViewModel = PluginDialogsManager.Instance.PluginsViewModel;
-            return pulginsViewModel.IsInitialized && pulginsViewModel.BusinessLogicBridge.TemporarilyConnectPlugin(sourcekey);
+            return pulginsViewModel.IsInitialized && pulginsViewModel.MultiPluginsBridge.TemporarilyConnectPlugin(sourcekey);
         }
 
         private static bool DisconnectRelatedPlugin(string sourcekey)
         {
             var pulginsViewModel = PluginDialogsManager.Instance.PluginsViewModel;
-            return pulginsViewModel.IsInitialized && pulginsViewModel.BusinessLogicBridge.TemporarilyDisconnectPlugin(sourcekey);
+            return pulginsViewModel.IsInitialized && pulginsViewModel.MultiPluginsBridge.TemporarilyDisconnectPlugin(sourcekey);
         }
 
         private static bool SyncDisconnectRelatedPlugin(string sourcekey)
         {
             var pulginsViewModel = PluginDialogsManager.Instance.PluginsViewModel;
-            return pulginsViewModel.IsInitialized && pulginsViewModel.BusinessLogicBridge.SynchronouslyDisconnectPlugin(sourcekey);
+            return pulginsViewModel.IsInitialized && pulginsViewModel.MultiPluginsBridge.SynchronouslyDisconnectPlugin(sourcekey);
         }
 
         /// <summary>

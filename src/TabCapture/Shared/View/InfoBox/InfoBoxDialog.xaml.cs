@@ -174,7 +174,7 @@ namespace CytaRo.TabCapture.Shared.View.InfoBox
 
             if (pluginNames.Any())
             {
-                PluginsBusinessLogicBridge businessLogicBridge = PluginDialogsManager.Instance.PluginsViewModel.BusinessLogicBridge;
+                PluginsBusinessLogicBridge businessLogicBridge = PluginDialogsManager.Instance.PluginsViewModel.MultiPluginsBridge;
                 foreach (var pluginName in pluginNames)
                 {
                     var plugin = businessLogicBridge.GetPluginByName(pluginName, true, EnumPluginFunctionality.PluginFunctionality_Recording);

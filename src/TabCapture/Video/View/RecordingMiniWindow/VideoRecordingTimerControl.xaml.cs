@@ -5,6 +5,7 @@ using System.Windows.Input;
 using Capture;
 using TormeraCapture.Video.ViewModel;
 using TormeraCapture.Video.ViewModel.VideoRecording;
+using CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow;
 
 namespace CytaRo.TabCapture.Video.View.RecordingMiniWindow {
     /// <summary>
@@ -48,7 +49,7 @@ namespace CytaRo.TabCapture.Video.View.RecordingMiniWindow {
                 // Focus moves to the field for the active mode, and only when recording is being
                 // switched on.
                 if (autorecordingViewModel.RecordingTimerModel.IsEnabled) {
-                    if (autorecordingViewModel.RecordingTimerModel.RecordingMode == TormeraCapture.Video.Model.VideoRecording.AutoRecordingMode.AutostopAfterTime) {
+                    if (autorecordingViewModel.RecordingTimerModel.RecordingMode == CytaRo.TabCapture.Video.Model.AutoRecordingMode.Autostop) {
                         textBoxAutostopAutostopAfter.Focus();
                     } else {
                         textBoxTimerSelectedHours.Focus();
