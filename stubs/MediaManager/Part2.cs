@@ -559,12 +559,13 @@ namespace TormeraComponents.ViewHistory
 
 namespace Capture
 {
-    public partial class QueuedItemsInfo
+    /// <summary>The items waiting in the video recording queue, in recording order.</summary>
+    public partial class QueuedItemsInfo : System.Collections.ObjectModel.ObservableCollection<CaptureVideoQueuedRecording.QueuedItem>
     {
         /// <summary>Position of the item in the recording queue, or -1 when it is not queued.</summary>
         public int GetItemIndexInQueue(CaptureVideoQueuedRecording.QueuedItem item)
         {
-            return -1;
+            return IndexOf(item);
         }
     }
 }
@@ -755,5 +756,24 @@ namespace TormeraCapture.Shared.InfoBox
         public System.Collections.Generic.List<ManagedInterfaces.IPluginManaged> Plugins { get; set; }
 
         public bool SupportDirectLinkDownload { get; set; }
+    }
+}
+
+namespace Capture
+{
+    public partial class CoreItemInfo : CaptureCore.ICaptureCoreItem
+    {
+    }
+}
+
+namespace Capture
+{
+    public partial class QueuedMode : Capture.ICaptureVideoQueuedRecording
+    {
+        public bool IsRunning { get; set; }
+
+        public object TrackCount { get; set; }
+
+        public object CurrentTrackNumber { get; set; }
     }
 }

@@ -32,13 +32,26 @@ namespace TormeraCapture.Shared.DownloadLinks
             return default;
         }
 
-        public static TormeraCapture.Shared.DownloadLinks.SiteHintByLink GetSiteHintByLink(bool arg1, string url, Capture.ICaptureDataModel captureDataModel, bool arg4)
+        /// <summary>The site hint whose site the link belongs to; the stand-in knows no sites.</summary>
+        public static Capture.SiteSessionInfo GetSiteHintByLink(bool arg1, string url, Capture.ICaptureDataModel captureDataModel, bool arg4)
         {
-            return default;
+            return null;
         }
-        public static System.Threading.Tasks.Task<System.Threading.Tasks.Task> GetLinkDescriptionAsync(string url, Capture.ICaptureVideoDataModel captureVideoDataModel)
+
+        public static Capture.SiteSessionInfo GetSiteHintByLink(string url, ManagedInterfaces.SourceKeyType sourceKeyType, Capture.ICaptureDataModel captureDataModel, bool arg4)
         {
-            return default;
+            return null;
+        }
+
+        /// <summary>The description of what the link downloads; the stand-in resolves nothing.</summary>
+        public static System.Threading.Tasks.Task<Capture.LinkDescription> GetLinkDescriptionAsync(string url, Capture.ICaptureVideoDataModel captureVideoDataModel)
+        {
+            return System.Threading.Tasks.Task.FromResult<Capture.LinkDescription>(null);
+        }
+
+        public static System.Threading.Tasks.Task<Capture.LinkDescription> GetLinkDescriptionAsync(string url, Capture.CommonAudioVideoDataModel dataModel, Capture.ResolvingMode resolvingMode)
+        {
+            return System.Threading.Tasks.Task.FromResult<Capture.LinkDescription>(null);
         }
 
         public static BelsaTra.Utils.LinkType GetLinkType(object url, Capture.DataModelInfo6 dataModel)
@@ -53,11 +66,6 @@ namespace TormeraCapture.Shared.DownloadLinks
 
         public System.Windows.Media.Imaging.BitmapSource DarkSkinsLogoBitmapSource { get; set; }
         public object SiteName { get; set; }
-    }
-
-    public partial class SiteHintByLink
-    {
-        public bool SupportDirectLinkDownload { get; set; }
     }
 
     public partial class Urls

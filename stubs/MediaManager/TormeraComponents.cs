@@ -430,19 +430,6 @@ namespace TormeraComponents
         public bool IsShowCoverPicture { get; set; }
     }
 
-    public static partial class IEnumerableExtensions
-    {
-
-
-        public static void RemoveAt(this System.Collections.Generic.IEnumerable<TormeraComponents.VideoSourceSettings> source, int i)
-        {
-        }
-
-        public static void Add(this System.Collections.Generic.IEnumerable<TormeraComponents.VideoSourceSettings> source, TormeraComponents.VideoSourceSettings changedSettings)
-        {
-        }
-    }
-
     public partial interface ILicenseManager
     {
 
@@ -1489,7 +1476,7 @@ namespace TormeraComponents
 
     public partial class VideoRecordingWithTaggingSettings
     {
-        public System.Collections.Generic.IEnumerable<TormeraComponents.VideoSourceSettings> Settings { get; set; }
+        public System.Collections.Generic.List<TormeraComponents.VideoSourceSettings> Settings { get; set; } = new System.Collections.Generic.List<TormeraComponents.VideoSourceSettings>();
     }
 
     public partial class VideoSiteHintSettings
@@ -1529,7 +1516,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public TormeraComponents.SourceName SourceName { get; set; }
+        public string SourceName { get; set; }
         public bool IsUsingGPUEncodingEnabled { get; set; }
 
         public object IsExpertOptionsEnabled { get; set; }
@@ -1822,10 +1809,6 @@ namespace TormeraComponents
         public void Remove(TormeraComponents.MusicUniverseBaseItem itemToRemove)
         {
         }
-    }
-
-    public partial class SourceName
-    {
     }
 
     public partial class SourceSettings

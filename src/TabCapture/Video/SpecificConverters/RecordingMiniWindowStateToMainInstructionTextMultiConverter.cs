@@ -7,7 +7,7 @@ using CytaRo.Common;
 using CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow;
 using CytaRo.TabCapture.Video.Model;
 using BelsaTra.Utils;
-using CompatibleBrowser = TormeraCapture.Shared.Browsers.CompatibleBrowser;
+using CompatibleBrowser = CytaRo.TabCapture.Video.Model.CompatibleBrowser;
 
 
 

@@ -7,6 +7,7 @@ using CytaRo.TabCapture.Shared.ViewModel;
 using CytaRo.TabCapture.Video.Model;
 using CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow;
 using Capture;
+using CaptureVideoQueuedRecording;
 using BelsaTra.Utils;
 
 namespace CytaRo.TabCapture.Video.SpecificConverters

@@ -1,4 +1,5 @@
 using TormeraCapture.Shared.Browsers;
+using CompatibleBrowser = CytaRo.TabCapture.Video.Model.CompatibleBrowser;
 using TormeraComponents;
 using CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow;
 using Capture;
