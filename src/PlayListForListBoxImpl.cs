@@ -33,6 +33,20 @@ namespace CytaRo {
         System.Windows.Threading.DispatcherTimer listboxSelectionChange_timer = new System.Windows.Threading.DispatcherTimer();
 
         public bool dontUseMultiSelectionItemDisplayData = false;
+
+        /// <summary>
+        /// Names of the plugins already asked for a playable source of this list's items; they
+        /// belong to the list's current content.
+        /// </summary>
+        protected HashSet<string> askedPlugins = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>
+        /// Forgets which plugins were asked, so the next play asks them again (the list shows new
+        /// content).
+        /// </summary>
+        public void ResetAskedPlugins() {
+            askedPlugins.Clear();
+        }
         public PlayListForListBoxImpl(string name, string multiSelectionSummaryTextKey, ListBox listBox, ICustomLivePlayer customLivePlayer=null)
             : base(name) {
             this.customLivePlayer = customLivePlayer;
@@ -377,6 +391,15 @@ namespace CytaRo {
             return selectNextOrPrevItem(currentItem, false,playableOnly,false);
         }
 
+        public ItemDisplayData selectNextOrPrevItem(bool next, PlayableItem currentItem, bool playableOnly, bool withError) {
+            return selectNextOrPrevItem(currentItem, next, playableOnly, withError);
+        }
+
+        /// <summary>The rows of the list box, in their order.</summary>
+        public override System.Collections.IEnumerable getItems() {
+            return listBox.Items;
+        }
+
         public ItemDisplayData selectNextOrPrevItem(PlayableItem currentItem, bool next,bool playableOnly, bool withError) {
             ItemDisplayData retVal = null;
             int index = next ? getNextItemIndex(currentItem,playableOnly, withError) : getPreviousItemIndex(currentItem,playableOnly);
@@ -407,7 +430,7 @@ namespace CytaRo {
             return -1;
         }
 
-        protected int getIndexOfDisplayItem(ItemDisplayData displayItem) {
+        public int getIndexOfDisplayItem(ItemDisplayData displayItem) {
             if (displayItem != null) {
                 ItemCollection items = listBox.Items;
                 for (int i=0;i<items.Count;i++) {

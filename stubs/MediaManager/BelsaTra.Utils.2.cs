@@ -72,11 +72,8 @@ namespace BelsaTra.Utils
         public System.Windows.DataTemplate ContentTemplate { get; set; }
     }
 
-    public partial class FbDefaultOrderedColumns
+    public partial class FbDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
-        public void Remove(MediaManager.ViewModel.MoColumns column)
-        {
-        }
     }
 
     public partial class FirstOrDefaultInfo
@@ -130,6 +127,7 @@ namespace BelsaTra.Utils
 
     public partial class ItemDisplayDataInfo2
     {
+        public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
 
         public object Genre { get; set; }
 
@@ -150,21 +148,14 @@ namespace BelsaTra.Utils
         public MediaManager.Model.MediaTypes MediaType { get; set; }
     }
 
-    public partial class MaeDefaultOrderedColumns
+    public partial class MaeDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
-        public void Remove(MediaManager.ViewModel.MoColumns column)
-        {
-        }
     }
 
-    public partial class MediaTypeInfo3
-    {
-        public MediaManager.Model.MediaTypes Value { get; set; }
-    }
 
     public partial class MovieTagsFromInternetCommand
     {
-        public void Execute(BelsaTra.RSControls.WPFDialog arg1)
+        public void Execute(object owner)
         {
         }
     }
@@ -176,24 +167,17 @@ namespace BelsaTra.Utils
         public string Text { get; set; }
     }
 
-    public partial class MusicDefaultOrderedColumns
+    public partial class MusicDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
-        public void Remove(MediaManager.ViewModel.MoColumns column)
-        {
-        }
     }
 
     public partial class MusicTagsFromInternetCommand
     {
-        public void Execute(BelsaTra.RSControls.WPFDialog arg1)
+        public void Execute(object owner)
         {
         }
     }
 
-    public partial class PrimaryPicturePathInfo
-    {
-        public string Value { get; set; }
-    }
 
     public partial class QualityProfiles
     {
@@ -215,7 +199,7 @@ namespace BelsaTra.Utils
 
     public partial class RichTrackViewWrapper
     {
-        public BelsaTra.Utils.DeviceInfo6 Device { get; set; }
+        public MediaManager.ViewModel.DeviceVm Device { get; set; }
     }
 
     public partial class SaveCommand
@@ -260,6 +244,8 @@ namespace BelsaTra.Utils
     public partial class DeviceConfigInfo
     {
         public bool IsCopyMode { get; set; }
+
+        public bool IsListenMode { get; set; }
     }
 
     public partial class DeviceInfo6
@@ -346,11 +332,7 @@ namespace BelsaTra.Utils
 
     public partial class KeyInfo2
     {
-        public object Name { get; set; }
-    }
-
-    public partial class New
-    {
+        public string Name { get; set; }
     }
 
     public partial class SelectManyInfo2

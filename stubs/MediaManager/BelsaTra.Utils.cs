@@ -105,12 +105,21 @@ namespace BelsaTra.Utils
 
     public partial class AlbumProposal
     {
-        public BelsaTra.Utils.CoverPath CoverPath { get; set; }
+        public object CoverPath { get; set; }
 
         public object Title { get; set; }
 
-        public AlbumProposal(object arg1, object v, bool arg3)
+        public bool IsLocal { get; set; }
+
+        /// <summary>The cover image loaded from CoverPath (a file path or URL).</summary>
+        public System.Windows.Media.ImageSource CoverBitmap =>
+            CoverPath is string path && path.Length > 0 ? new System.Windows.Media.Imaging.BitmapImage(new System.Uri(path, System.UriKind.RelativeOrAbsolute)) : null;
+
+        public AlbumProposal(object title, object coverPath, bool isLocal)
         {
+            Title = title;
+            CoverPath = coverPath;
+            IsLocal = isLocal;
         }
 
         public AlbumProposal()
@@ -367,9 +376,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class CategoryGroup
+    public partial class CategoryGroup : GroupItem<MediaFileVm, CategoryVm>
     {
-        public BelsaTra.Utils.KeyInfo Key { get; set; }
     }
 
     public enum CategoryItemTypes
@@ -381,6 +389,11 @@ namespace BelsaTra.Utils
 
     public partial class CategoryVm
     {
+        public string Name { get; set; }
+
+        public MediaManager.Model.MediaTypes MediaType { get; set; }
+
+        public bool HasLoadMore { get; set; }
 
         public bool IsPodcast { get; set; }
         public string NavigationUid { get; set; }
@@ -389,8 +402,8 @@ namespace BelsaTra.Utils
     public partial class ChangeConnectionStatusRequestEventArgs : System.EventArgs
     {
 
-        public object ShouldBeConnected { get; set; }
-        public object Plugin { get; set; }
+        public bool ShouldBeConnected { get; set; }
+        public ManagedInterfaces.ILocalPlayerPluginManaged Plugin { get; set; }
     }
 
     public partial class ChromeCorrectionHelper
@@ -724,9 +737,14 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.FilesInfo2 Files { get; set; }
         public MediaManager.ViewModel.MoColumns MoColumn { get; set; }
 
-        public static BelsaTra.Utils.New CreateNew(MediaManager.ViewModel.MoColumns album, object album2)
+        public static BelsaTra.Utils.EditTagCommand CreateNew(MediaManager.ViewModel.MoColumns column, object newValue)
         {
-            return default;
+            return new BelsaTra.Utils.EditTagCommand { MoColumn = column, NewValue = newValue };
+        }
+
+        /// <summary>Writes the new value of the column into the tags of the files.</summary>
+        public void Execute(System.Collections.IEnumerable files)
+        {
         }
     }
 
@@ -839,13 +857,13 @@ namespace BelsaTra.Utils
         }
 
         public event System.EventHandler<BelsaTra.Utils.ChangeConnectionStatusRequestEventArgs> ConnectionStatusChangeRequested;
-        public SearchMusic.ExportPlaylistDataModel DataModel { get; set; }
+        public SearchMusic.ExportPlaylistDataModel DataModel { get; set; } = new SearchMusic.ExportPlaylistDataModel();
 
         public void SetTemplist(TormeraComponents.Templist.LogicalTemplist arg1, object currentTabSelection, bool canTrackBeDisplayedOnTwoLines)
         {
         }
 
-        public object Export(out string playlistId)
+        public bool Export(out string playlistId)
         {
             playlistId = default;
             return default;
@@ -857,10 +875,14 @@ namespace BelsaTra.Utils
         public static bool IsOpen { get; set; }
     }
 
-    public enum ExtendedFilterVm
+    public partial class ExtendedFilterVm
     {
-        GetHistoryMessage,
-        SetDetailsViewDescription,
+        /// <summary>Formats a file history step for the history column filter; the program sets it.</summary>
+        public static System.Func<TormeraComponents.FileEditor.Video.FileHistory, string> GetHistoryMessage { get; set; }
+
+        public void SetDetailsViewDescription(string filterText, MediaManager.ViewModel.MoColumns column)
+        {
+        }
     }
 
     public partial class FFMpegHelper
@@ -924,7 +946,7 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class FileBrowserTabVm
+    public partial class FileBrowserTabVm : BelsaTra.Utils.TabBaseVm
     {
         public BelsaTra.Utils.DefaultCollectionWrapper DefaultCollectionWrapper { get; set; }
     }
@@ -1029,9 +1051,14 @@ namespace BelsaTra.Utils
     public static partial class FrameworkElementExtensions
     {
 
-        public static object XamlClone<T1>(this System.Windows.FrameworkElement source)
+        public static System.Windows.FrameworkElement XamlClone(this System.Windows.FrameworkElement source)
         {
-            return default;
+            return source.XamlClone<System.Windows.FrameworkElement>();
+        }
+
+        public static T1 XamlClone<T1>(this System.Windows.FrameworkElement source) where T1 : class
+        {
+            return source == null ? null : System.Windows.Markup.XamlReader.Parse(System.Windows.Markup.XamlWriter.Save(source)) as T1;
         }
 
 
@@ -1257,7 +1284,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.TabButtonGroupType GroupType { get; set; }
     }
 
-    public partial class GroupedCategoriesCollection
+    public partial class GroupedCategoriesCollection : SortedCollectionTs<GroupItem<MediaFileVm, CategoryVm>>
     {
         public BelsaTra.Utils.CategoryInfo Category { get; set; }
     }
@@ -1812,9 +1839,9 @@ namespace BelsaTra.Utils
 
     public static partial class ListBoxExtensions
     {
-        public static object GetOverlayCommandMenu(this System.Windows.Controls.ListBox source)
+        public static BelsaTra.RSControls.CommandMenuFramework.CommandMenu GetOverlayCommandMenu(this System.Windows.Controls.ListBox source)
         {
-            return default;
+            return BelsaTra.RSControls.CommandMenuFramework.OverlayHelper.GetOverlayCommandMenu(source);
         }
     }
 
@@ -1924,8 +1951,17 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
+
+        public object WishUID { get; set; }
+
         public LogicalTrack(string artist, string title, object wishUID)
         {
+            Artist = artist;
+            Title = title;
+            WishUID = wishUID;
         }
         public LogicalTrack()
         {
@@ -1944,7 +1980,7 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.Win32Structures.POINT pt { get; set; }
     }
 
-    public partial class MaeWrapPanel
+    public partial class MaeWrapPanel : System.Windows.Controls.Panel
     {
 
         public static BelsaTra.RSControls.VirtualWrapPanelWithTilesAndLines.ItemType GetItemType(object item, object viewMode)
@@ -2021,46 +2057,6 @@ namespace BelsaTra.Utils
         MiniPlayer,
     }
 
-    public partial class MoSettings
-    {
-        public static BelsaTra.Utils.MoSettings Instance { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> FbColumnWidths { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbOrderedColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbVisibleColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> FbDefaultVisibleColumns { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MaeColumnWidths { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeOrderedColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeVisibleColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MaeDefaultVisibleColumns { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> MusicColumnWidths { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicOrderedColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicVisibleColumns { get; set; }
-
-        public System.Collections.Generic.List<MediaManager.ViewModel.MoColumns> MusicDefaultVisibleColumns { get; set; }
-
-        public BelsaTra.Utils.FbDefaultOrderedColumns FbDefaultOrderedColumns { get; set; }
-
-        public BelsaTra.Utils.MaeDefaultOrderedColumns MaeDefaultOrderedColumns { get; set; }
-
-        public BelsaTra.Utils.MusicDefaultOrderedColumns MusicDefaultOrderedColumns { get; set; }
-
-        public System.Collections.Generic.Dictionary<MediaManager.ViewModel.MoColumns, double> DefaultColumnWidths { get; set; }
-
-        public int SmartPlaylistLimit { get; set; }
-
-        public string CoversFolder { get; set; }
-    }
 
     public partial class MouseMessages
     {
@@ -2112,9 +2108,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class MusicTags
-    {
-    }
 
     public enum MusicUniverseItemSize
     {
@@ -2225,9 +2218,9 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object GetAttachedPopup(this object source)
+        public static System.Windows.Controls.Primitives.Popup GetAttachedPopup(this object source)
         {
-            return default;
+            return source is System.Windows.DependencyObject d ? BelsaTra.RSControls.ToggleButtonUtils.GetAttachedPopup(d) : null;
         }
 
         public static void reportUsageStatistics_TabSwitched(this object source, ManagedInterfaces.TormeraTabViews newTabView)
@@ -2346,11 +2339,6 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.FileItem GetFileItem(this object source, Entity entity)
-        {
-            return default;
-        }
-
         public static void SetBusinessLogic(this object source, MusicTelevision.MusicTelevisionBusinessLogic businessLogic)
         {
         }
@@ -2448,7 +2436,7 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static void Execute(this object source, System.Collections.Generic.List<object> relatedItems)
+        public static void Execute(this object source, object parameter)
         {
         }
 
@@ -2489,7 +2477,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static object GetVideoEditorData(this object source, Entity entity)
+        public static TormeraComponents.FileEditor.Video.VideoEditorData GetVideoEditorData(this object source, Entity entity)
         {
             return default;
         }
@@ -2587,7 +2575,7 @@ namespace BelsaTra.Utils
         public object Source { get; set; }
     }
 
-    public partial class OverviewTrackItem_SearchTab
+    public partial class OverviewTrackItem_SearchTab : Music.OverviewTrackItem
     {
 
         public object OldTrackResult { get; set; }
@@ -2760,30 +2748,6 @@ namespace BelsaTra.Utils
         Paused,
         Error,
         Normal,
-    }
-
-    public partial class PropertiesEditorVm
-    {
-
-        public object AddSubtitle(string fileName)
-        {
-            return default;
-        }
-
-        public BelsaTra.Utils.MovieTagsFromInternetCommand MovieTagsFromInternetCommand { get; set; }
-
-        public BelsaTra.Utils.MusicTagsFromInternetCommand MusicTagsFromInternetCommand { get; set; }
-
-        public BelsaTra.Utils.SaveCommand SaveCommand { get; set; }
-
-        public MoItemDisplayData ItemDisplayData { get; set; }
-
-        public BelsaTra.Utils.EditableDataInfo3 EditableData { get; set; }
-
-        public BelsaTra.Utils.SaveTagsCommand SaveTagsCommand { get; set; }
-        public void Initialize(MoItemDisplayData itemDisplayData)
-        {
-        }
     }
 
     public partial class PropertyWatcher<T>
@@ -3362,22 +3326,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class TabTVAddCustom
-    {
-        public BelsaTra.Utils.TabTVAddCustomDataModel DataModel { get; set; }
-    }
-
-    public partial class TabTVAddCustomDataModel
-    {
-        public void Clear()
-        {
-        }
-
-        public object Url { get; set; }
-
-        public object Name { get; set; }
-    }
-
     public partial class TabletUtils
     {
         public static bool IsTabletMode { get; set; }
@@ -3527,12 +3475,32 @@ namespace BelsaTra.Utils
         public static object Cover { get; set; }
     }
 
+    /// <summary>A command that the commands manager can undo and redo.</summary>
     public partial class UndoableCommandOverride
     {
+        private readonly BelsaTra.Utils.Commands.CommandsManager commandsManager;
 
         public UndoableCommandOverride()
         {
         }
+
+        public UndoableCommandOverride(BelsaTra.Utils.Commands.CommandsManager commandsManager)
+        {
+            this.commandsManager = commandsManager;
+        }
+
+        public void Execute()
+        {
+            if (!CanExecuteOverride())
+                return;
+            ExecuteFirstTime();
+            OnExecute();
+            commandsManager?.OnExecuted(this);
+        }
+
+        internal void Undo() => OnUndo();
+
+        internal void Redo() => OnExecute();
 
         protected virtual void OnUndo()
         {
@@ -3713,8 +3681,25 @@ namespace BelsaTra.Utils
         {
         }
 
-        public static BelsaTra.Utils.Results Results { get; set; }
-        public BelsaTra.Utils.VideoEditorVm Vm { get; set; }
+        /// <summary>How the editing ends: the edits are dropped, replace the file, or go to a new file.</summary>
+        public enum Results
+        {
+            Cancelled,
+            OverwriteCurrentTrack,
+            KeepBothTracks,
+        }
+
+        public BelsaTra.Utils.VideoEditorVm Vm { get; set; } = new BelsaTra.Utils.VideoEditorVm();
+
+        /// <summary>Opens the item's file in the editor.</summary>
+        public System.Threading.Tasks.Task SetItemDisplayData(SolneTor.ItemDisplayData itemDisplayData)
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
+        public void Finish(Results result)
+        {
+        }
     }
 
     public partial class VideoEditorVm
@@ -3861,6 +3846,8 @@ namespace BelsaTra.Utils
 
     public partial class WaitingWindow
     {
+
+        public bool IsOkButtonVisible { get; set; }
 
         public void Close()
         {
@@ -4067,25 +4054,41 @@ namespace BelsaTra.Utils
         public ManagedConfig.MediaTypes WishJobMediaType { get; set; }
     }
 
+    /// <summary>Reads and writes objects as XML (System.Xml.Serialization).</summary>
     public partial class XmlSerializerHelper
     {
-
-        public static ManagedInterfaces.BindableObject DeserializeFromText<T1>(string currentXml)
+        public static T DeserializeFromText<T>(string text, bool throwOnError = true)
         {
-            return default;
+            try
+            {
+                using (var reader = new System.IO.StringReader(text))
+                    return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
+            }
+            catch (System.Exception) when (!throwOnError)
+            {
+                return default;
+            }
         }
 
-        public static string SerializeAsText(ManagedInterfaces.BindableObject xml)
+        public static string SerializeAsText(object value)
         {
-            return default;
+            using (var writer = new System.IO.StringWriter())
+            {
+                new System.Xml.Serialization.XmlSerializer(value.GetType()).Serialize(writer, value);
+                return writer.ToString();
+            }
         }
 
-        public static ManagedInterfaces.BindableObject Deserialize<T1>(string fileName)
+        public static T Deserialize<T>(string fileName)
         {
-            return default;
+            using (var stream = System.IO.File.OpenRead(fileName))
+                return (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(stream);
         }
-        public static void Serialize(string fileName, ManagedInterfaces.BindableObject xml)
+
+        public static void Serialize(string fileName, object value)
         {
+            using (var stream = System.IO.File.Create(fileName))
+                new System.Xml.Serialization.XmlSerializer(value.GetType()).Serialize(stream, value);
         }
     }
 
@@ -4202,10 +4205,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class CoverPath
-    {
-    }
-
     public partial class Cropper
     {
         public bool IsCropping { get; set; }
@@ -4244,12 +4243,6 @@ namespace BelsaTra.Utils
     }
 
 
-    public partial class EditableDataInfo3
-    {
-
-        public BelsaTra.Utils.PrimaryPicturePathInfo PrimaryPicturePath { get; set; }
-        public BelsaTra.Utils.MediaTypeInfo3 MediaType { get; set; }
-    }
 
     public partial class FilesInfo
     {
@@ -4379,15 +4372,6 @@ namespace BelsaTra.Utils
         public Capture.SoundContentType Value { get; set; }
     }
 
-    public partial class Results
-    {
-
-        public object KeepBothTracks { get; set; }
-
-        public object OverwriteCurrentTrack { get; set; }
-        public object Cancelled { get; set; }
-    }
-
     public partial class SaveTagsCommand
     {
         public void Execute(object arg1)
@@ -4412,7 +4396,21 @@ namespace BelsaTra.Utils
 
     public partial class Sort
     {
-        public object DetailsViewSortDescription { get; set; }
+        public DetailsViewSortDescription DetailsViewSortDescription { get; set; }
+    }
+
+    /// <summary>The column the details view is sorted by, and the direction.</summary>
+    public partial class DetailsViewSortDescription
+    {
+        public DetailsViewSortDescription(bool isDescending, MediaManager.ViewModel.MoColumns column)
+        {
+            IsDescending = isDescending;
+            Column = column;
+        }
+
+        public bool IsDescending { get; }
+
+        public MediaManager.ViewModel.MoColumns Column { get; }
     }
 
     public partial class TextBoxNormalInfo

@@ -2,6 +2,14 @@
 
 namespace Music
 {
+    /// <summary>An item (tile, track, artist...) of the music overview; Source is the search or library item it shows.</summary>
+    public partial class OverviewItem
+    {
+        public object Source { get; set; }
+
+        public bool IsVisible { get; set; } = true;
+    }
+
     public enum MainItemButtonStates
     {
         None,
@@ -9,14 +17,18 @@ namespace Music
         Play,
     }
 
-    public partial class MusicBusinessLogic
+    public partial class MusicBusinessLogic : TormeraComponents.SearchProposal.ISearchProposalsHandler
     {
-
-        public void SetMainItem(TormeraComponents.Templist.TemplistProposal arg1)
+        public void onApplyBreadcrumb(object breadcrumb)
         {
         }
 
-        public Music.DataModelInfo2 DataModel { get; set; }
+        public void SetMainItem(BelsaTra.ArtistBrowser.SearchProposalItem item, bool apply = false)
+        {
+            DataModel.MainItemSelection = item;
+        }
+
+        public Music.DataModelInfo2 DataModel { get; set; } = new Music.DataModelInfo2();
         public static Music.MusicBusinessLogic Instance { get; set; }
 
         public void UpdateDropdownItems()
@@ -35,18 +47,17 @@ namespace Music
     public partial class OverviewArtistItem
     {
 
-        public object Uid { get; set; }
+        public string Uid { get; set; }
         public string Name { get; set; }
     }
 
-    public partial class OverviewTrackItem
+    public partial class OverviewTrackItem : OverviewItem
     {
 
-        public Music.ChildrenInfo2 Children { get; set; }
+        public Music.ChildrenInfo2 Children { get; } = new Music.ChildrenInfo2();
 
         public bool HasChildren { get; set; }
 
-        public object Source { get; set; }
         public bool IsExpanded { get; set; }
     }
 
@@ -54,17 +65,19 @@ namespace Music
     {
     }
 
-    public partial class ChildrenInfo2
+    /// <summary>The child items of an overview track.</summary>
+    public partial class ChildrenInfo2 : System.Collections.Generic.List<OverviewItem>
     {
-        public void Foreach(System.Func<object, object> arg1)
+        public void Foreach(System.Action<OverviewItem> action)
         {
+            ForEach(action);
         }
     }
 
     public partial class DataModelInfo2
     {
 
-        public Music.MainItemSelection MainItemSelection { get; set; }
+        public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; }
 
         public event System.EventHandler MainItemSelectionChanged;
         public Music.SearchDataModelInfo SearchDataModel { get; set; }
@@ -78,14 +91,8 @@ namespace Music
         public Music.OverviewBusinessLogicInfo OverviewBusinessLogic { get; set; }
     }
 
-    public partial class MainItemSelection
+    public partial class MainItemSelection : BelsaTra.ArtistBrowser.SearchProposalItem
     {
-
-        public string getDisplayText()
-        {
-            return default;
-        }
-        public Music.SearchProposalType SearchProposalType { get; set; }
     }
 
     public partial class MoChildBusinessLogic
@@ -108,12 +115,6 @@ namespace Music
         }
     }
 
-    public partial class SearchProposalType
-    {
-        public bool CanTracksBeDisplayedOnTwoLines()
-        {
-            return default;
-        }
-    }
+
 
 }

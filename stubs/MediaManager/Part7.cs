@@ -160,7 +160,10 @@ namespace SolneTor
 
         public string SourceURL { get; set; }
 
-        public System.Windows.Media.ImageSource PrimaryPicture { get; set; }
+        // kept as an object so that the type loads without WPF (the tests run under Mono)
+        private object primaryPicture;
+
+        public System.Windows.Media.ImageSource PrimaryPicture { get => primaryPicture as System.Windows.Media.ImageSource; set => primaryPicture = value; }
 
         public string CountryCode { get; set; }
 
@@ -409,12 +412,3 @@ namespace TormeraComponents.TormeraServerAPI
     }
 }
 
-namespace TormeraComponents.Templist
-{
-    public partial class LogicalTemplist
-    {
-        public LogicalTemplist(string name, System.Collections.Generic.IEnumerable<BelsaTra.Utils.LogicalTrack> tracks)
-        {
-        }
-    }
-}

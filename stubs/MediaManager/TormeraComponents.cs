@@ -1407,13 +1407,16 @@ namespace TormeraComponents
         public System.Collections.IEnumerable ObservableList { get; set; }
     }
 
-    public partial class Track_WishItemDataModel
+    public partial class Track_WishItemDataModel : WishItem
     {
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
     }
 
-    public partial class TvGroupLevels
+    public enum TvGroupLevels
     {
-        public static TormeraComponents.TvGroupLevels _ANY { get; set; }
+        _ANY,
     }
 
     public partial class UserDataEvents

@@ -66,7 +66,7 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class HideableControl : System.Windows.Controls.Control
+    public partial class HideableControl : System.Windows.Controls.ContentControl
     {
         public bool IsActive { get; set; }
     }
@@ -117,18 +117,22 @@ namespace BelsaTra.RSControls
         {
         }
 
-        public void AddFixedElement(System.Windows.Controls.ContentControl listHeaderBelowToolBar)
+        public void AddFixedElement(System.Windows.FrameworkElement listHeaderBelowToolBar)
         {
         }
 
-        public void SetHeaderBackground(System.Windows.Controls.ContentControl scrollableHeaderBgPlaceHolder)
+        public void SetHeaderBackground(System.Windows.FrameworkElement scrollableHeaderBgPlaceHolder)
         {
         }
 
-        public void SetHeader(System.Windows.Controls.ContentControl headerImprovements)
+        public void SetHeader(System.Windows.FrameworkElement headerImprovements)
         {
         }
-        public void SetScrollableContent(System.Windows.Controls.Control scrollableContent)
+        public void SetScrollableContent(System.Windows.FrameworkElement scrollableContent)
+        {
+        }
+
+        public void addScrollableParent(System.Windows.FrameworkElement scrollableParent)
         {
         }
     }
@@ -183,6 +187,7 @@ namespace BelsaTra.RSControls
 
         public static void SetAttachedPopup(System.Windows.Controls.Button button, BelsaTra.RSControls.WPFPopup popup)
         {
+            button?.SetValue(AttachedPopupProperty, popup);
         }
     }
 
@@ -350,7 +355,7 @@ namespace BelsaTra.RSControls
 
         public string FilterText { get; set; }
 
-        public System.Enum SortDirection { get; set; }
+        public BelsaTra.RSControls.SortDirections SortDirection { get; set; }
 
         protected virtual void OnFilterTextChanged()
         {
@@ -419,12 +424,12 @@ namespace BelsaTra.RSControls
             return new System.Windows.Controls.ListBoxItem[0];
         }
 
-        public object GetFirstVisibleIndex()
+        public int GetFirstVisibleIndex()
         {
             return default;
         }
 
-        public object GetLastVisibleIndex()
+        public int GetLastVisibleIndex()
         {
             return default;
         }
@@ -702,7 +707,7 @@ namespace BelsaTra.RSControls
         public System.Windows.Style ItemContainerStyle { get; set; }
     }
 
-    public partial class PanelInfo
+    public partial class PanelInfo : System.Windows.Controls.Panel
     {
 
         public void BringIndexIntoViewPublic(int arg1)
