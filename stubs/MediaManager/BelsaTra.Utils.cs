@@ -3782,7 +3782,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class VideoSearchInfoHandler
+    public partial class VideoSearchInfoHandler : TormeraCapture.Shared.Search.Model.SearchInfoHandler
     {
 
         public VideoSearchInfoHandler(Capture.ICaptureDataModel captureDataModel)

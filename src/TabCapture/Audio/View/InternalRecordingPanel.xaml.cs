@@ -61,7 +61,7 @@ namespace CytaRo.TabCapture.Audio.View
                 // hidden.
                 MakeVideoTabWide(isVisible, hideMOPanels: false);
 
-                TormeraCapture.LogHelper.Info(nameof(InternalRecordingPanel), nameof(HolderContainerVisibilityCheck), $"HolderContainerVisible={isVisible}, RecordingStarted={isRecordingStarted})");
+                CytaRo.TabCapture.Shared.LogHelper.Info(nameof(InternalRecordingPanel), nameof(HolderContainerVisibilityCheck), $"HolderContainerVisible={isVisible}, RecordingStarted={isRecordingStarted})");
 
                 if (isVisible && !isRecordingStarted)
                 {
@@ -77,13 +77,13 @@ namespace CytaRo.TabCapture.Audio.View
             // If the main window is not a MainWnd, the call throws. The error is only logged.
             try
             {
-                TormeraCapture.LogHelper.Info(nameof(InternalRecordingPanel), nameof(MakeVideoTabWide), $"Call {nameof(MakeVideoTabWide)}(wide={wide}, hideMOPanels={hideMOPanels})");
+                CytaRo.TabCapture.Shared.LogHelper.Info(nameof(InternalRecordingPanel), nameof(MakeVideoTabWide), $"Call {nameof(MakeVideoTabWide)}(wide={wide}, hideMOPanels={hideMOPanels})");
 
                 (Application.Current.MainWindow as MainWnd).ActivateWideTabView(wide, hideMOPanels);
             }
             catch (Exception ex)
             {
-                TormeraCapture.LogHelper.Error(nameof(InternalRecordingPanel), nameof(MakeVideoTabWide), $"An error occurred in {nameof(MakeVideoTabWide)}(...) method. Error message: " + ex.Message);
+                CytaRo.TabCapture.Shared.LogHelper.Error(nameof(InternalRecordingPanel), nameof(MakeVideoTabWide), $"An error occurred in {nameof(MakeVideoTabWide)}(...) method. Error message: " + ex.Message);
             }
         }
     }

@@ -71,7 +71,7 @@ namespace CytaRo.TabCapture.Video.View
 
                 // The singleton clipboard viewer keeps this control alive; the subscription is
                 // never removed here.
-                ClipboardViewer.Instance.ClipboardTextChanged += new Action<string>(ClipboardViewer_OnClipboardDataChanged);
+                ClipboardViewer.Instance.OnClipboardDataChanged += ClipboardViewer_OnClipboardDataChanged;
             }
         }
 
