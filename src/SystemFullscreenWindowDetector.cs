@@ -1,5 +1,6 @@
 using BelsaTra.Utils;
 using static BelsaTra.Utils.Win32Enums;
+using Win32Structures = BelsaTra.Utils.Win32Structures;
 using System;
 using System.Runtime.InteropServices;
 

@@ -14,7 +14,12 @@ namespace BelsaTra.Utils.Win32Structures
         public int x { get; set; }
     }
 
-    public partial class RECT
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]
+    public partial struct RECT
     {
+        public int left;
+        public int top;
+        public int right;
+        public int bottom;
     }
 }

@@ -3148,6 +3148,22 @@ namespace BelsaTra.Utils
 
     public partial class Shell32
     {
+        public enum QUERY_USER_NOTIFICATION_STATE
+        {
+            QUNS_NOT_PRESENT = 1,
+            QUNS_BUSY = 2,
+            QUNS_RUNNING_D3D_FULL_SCREEN = 3,
+            QUNS_PRESENTATION_MODE = 4,
+            QUNS_ACCEPTS_NOTIFICATIONS = 5,
+            QUNS_QUIET_TIME = 6,
+            QUNS_APP = 7,
+        }
+
+        /// <summary>The shell's notification state; the stand-in leaves the given state as it is.</summary>
+        public static HRESULT SHQueryUserNotificationState(ref QUERY_USER_NOTIFICATION_STATE state)
+        {
+            return new HRESULT();
+        }
     }
 
     public partial class SiteHintPlayerApp
@@ -3538,10 +3554,11 @@ namespace BelsaTra.Utils
 
     public partial class UrlChecker
     {
-        public object Url { get; set; }
+        public string Url { get; set; }
 
-        public UrlChecker(object url)
+        public UrlChecker(string url)
         {
+            Url = url;
         }
 
         public UrlChecker()

@@ -777,3 +777,72 @@ namespace Capture
         public object CurrentTrackNumber { get; set; }
     }
 }
+
+namespace Capture
+{
+    public partial class SiteHintBrowser
+    {
+        /// <summary>True for the program's own embedded browser.</summary>
+        public bool IsInternal { get; set; }
+    }
+
+    public partial class RunningParams
+    {
+        public bool EnableSurroundSound { get; set; }
+    }
+}
+
+namespace TormeraCapture.Shared.InfoBox
+{
+    public partial class InfoBoxInputSettings
+    {
+        public Capture.CaptureSessionInfo SessionInfo { get; set; }
+
+        public object InfoBoxSettings { get; set; }
+
+        public object VideoSettingsManager { get; set; }
+    }
+}
+
+namespace TormeraCapture.Shared.InternalRecording
+{
+    public partial class InternalRecordingViewModel
+    {
+        public void StartPreview()
+        {
+        }
+
+        public void RecordQueueNow()
+        {
+        }
+    }
+}
+
+namespace TaskDialogInterop
+{
+    public partial class TaskDialog
+    {
+        public static int? GetButtonIndexForCommonButton(object commonButtons, int buttonId)
+        {
+            return GetButtonIndexForCommonButton(commonButtons, (TaskDialogInterop.TaskDialogSimpleResult)buttonId);
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class User32
+    {
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        public static extern System.IntPtr GetDesktopWindow();
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        public static extern System.IntPtr GetShellWindow();
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        public static extern System.IntPtr GetForegroundWindow();
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        public static extern bool GetWindowRect(System.Runtime.InteropServices.HandleRef hWnd, ref BelsaTra.Utils.Win32Structures.RECT rect);
+    }
+}

@@ -1504,7 +1504,7 @@ namespace TormeraComponents
         public bool IsRecordingSurroundSoundEnabled { get; set; }
         public bool IsRunningWithForcedFullHDEnabled { get; set; }
 
-        public object BrowserId { get; set; }
+        public string BrowserId { get; set; }
 
         public TormeraComponents.InfoBoxSettings InfoBoxSettings { get; set; }
 

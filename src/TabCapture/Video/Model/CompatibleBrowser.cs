@@ -26,6 +26,8 @@ namespace CytaRo.TabCapture.Video.Model
 
         public bool IsDefault => Browser.IsDefault;
 
+        public bool IsInternal => Browser.IsInternal;
+
         /// <summary>
         /// Calls into the browser on each get, so bindings see a fresh value only after
         /// NotifyStates raises the change.
@@ -66,6 +68,8 @@ namespace CytaRo.TabCapture.Video.Model
         public bool IsRunningWithAdvancedSplitting => IsRunningAdvancedSplitting();
 
         public bool IsRunningWithSubtitlesWorkaroundApplied => IsRunningSubtitlesWorkaroundApplied();
+
+        public bool IsRunningWithEnabledSurroundSound => Browser.IsRunning(out Capture.RunningParams runningParams) && runningParams != null && runningParams.EnableSurroundSound;
 
         /// <summary>
         /// Each IsRunning* helper returns false when the browser is not running or reports no

@@ -34,6 +34,50 @@ namespace CytaRo.TabCapture.Video.ViewModel
             Init(videoSession);
         }
 
+        /// <summary>
+        /// The browsers of the given session info, for a session whose settings the mini window
+        /// changes; the one chosen last time is selected.
+        /// </summary>
+        public CompatibleBrowsersViewModel(Capture.ICaptureVideoDataModel videoDataModel, Capture.CaptureSessionInfo sessionInfo)
+        {
+            this.config = videoDataModel.Config;
+            foreach (Capture.SiteHintBrowser compatibleBrowser in GetBrowsers(videoDataModel, sessionInfo))
+            {
+                Browsers.Add(new CompatibleBrowser(compatibleBrowser));
+            }
+            SelectBrowser(config.LastSelectedBrowserId);
+        }
+
+        public bool IsSelectedBrowserInternal => SelectedBrowser != null && SelectedBrowser.IsInternal;
+
+        public bool ContainsBrowserWithId(string browserId) => Browsers.Any(browser => browser.Id == browserId);
+
+        public void SelectBrowser(CompatibleBrowser browser)
+        {
+            SelectedBrowser = browser;
+        }
+
+        /// <summary>The session's internal browser, if it lists one; otherwise the selection stays.</summary>
+        public void SelectInternalBrowser()
+        {
+            SelectedBrowser = Browsers.FirstOrDefault(browser => browser.IsInternal) ?? SelectedBrowser;
+        }
+
+        /// <summary>
+        /// Keeps an installed selection; otherwise the installed default browser, else the first
+        /// installed one.
+        /// </summary>
+        public void SelectRecommendedBrowserForRecording()
+        {
+            if (SelectedBrowser != null && SelectedBrowser.IsInstalled)
+            {
+                return;
+            }
+            SelectedBrowser = Browsers.FirstOrDefault(browser => browser.IsDefault && browser.IsInstalled)
+                ?? Browsers.FirstOrDefault(browser => browser.IsInstalled)
+                ?? SelectedBrowser;
+        }
+
         private void Init(Capture.VideoSession videoSession)
         {
             // The list stays empty and nothing is selected when the session does not allow
@@ -98,7 +142,7 @@ namespace CytaRo.TabCapture.Video.ViewModel
         /// <summary>
         /// When several browsers are marked default, the last one in the list wins.
         /// </summary>
-        private void SelectBrowser(string lastSelectedBrowserId)
+        public void SelectBrowser(string lastSelectedBrowserId)
         {
             CompatibleBrowser lastSelectedBrowser = null;
             CompatibleBrowser defaultBrowser = null;

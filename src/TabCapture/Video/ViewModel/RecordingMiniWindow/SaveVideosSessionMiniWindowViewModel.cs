@@ -10,6 +10,8 @@ using TormeraCapture.Shared.CaptureOperations;
 using TormeraCapture.Shared.Interfaces.MiniWindow;
 using TormeraComponents;
 using TormeraComponents.TaskDialogs;
+using TaskDialogInterop;
+using TaskDialog = TaskDialogInterop.TaskDialog;
 using CytaRo.TabCapture.Video.Commands.RecordingMiniWindow;
 using CytaRo.TabCapture.Video.Model;
 using Capture;
