@@ -7,7 +7,6 @@ using Capture;
 using BelsaTra.Utils;
 using BelsaTra.Utils.Win32Structures;
 using BelsaTra.Utils.Win32Defs;
-using static BelsaTra.Utils.Win32Enums;
 using System.Windows.Threading;
 using BelsaTra.RSControls;
 using log4net;

@@ -8,7 +8,6 @@ using Capture;
 using BelsaTra.Utils;
 using BelsaTra.Utils.Win32Structures;
 using BelsaTra.Utils.Win32Defs;
-using static BelsaTra.Utils.Win32Enums;
 using System.Runtime.InteropServices;
 using System.Windows.Threading;
 using BelsaTra.RSControls;

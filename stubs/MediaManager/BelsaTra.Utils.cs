@@ -1604,6 +1604,7 @@ namespace BelsaTra.Utils
 
     public partial interface IVideoStickerHeader
     {
+        bool IsDetached { get; set; }
 
         void Minimize();
 
@@ -3894,7 +3895,9 @@ namespace BelsaTra.Utils
         SWP_NOSIZE,
         }
 
-        public static BelsaTra.Utils.HWND HWND { get; set; }
+        public partial class HWND : BelsaTra.Utils.HWND
+        {
+        }
         public static BelsaTra.Utils.HookType HookType { get; set; }
     }
 

@@ -734,7 +734,7 @@ namespace Capture
 
         event System.Action<bool> IsVisibleChanged;
 
-        Capture.Header Header { get; set; }
+        BelsaTra.Utils.IVideoStickerHeader Header { get; set; }
         BelsaTra.Utils.IVideoStickerFrame Frame { get; set; }
     }
 
@@ -816,13 +816,13 @@ namespace Capture
     public partial interface IRecordScreenVideoSticker
     {
 
-        Capture.FrameInfo Frame { get; set; }
+        BelsaTra.Utils.IVideoStickerFrame Frame { get; set; }
 
         Capture.Area Area { get; set; }
 
         bool IsMinimalistic { get; set; }
 
-        Capture.Header Header { get; set; }
+        BelsaTra.Utils.IVideoStickerHeader Header { get; set; }
 
         int BorderThickness { get; set; }
 
@@ -1641,28 +1641,6 @@ namespace Capture
         public int Count { get; set; }
     }
 
-    public partial class FrameInfo
-    {
-        public bool IsVisible { get; set; }
-    }
-
-    public partial class Header
-    {
-
-        public int GetScaledBackY(int arg1)
-        {
-            return default;
-        }
-
-        public bool IsDetached { get; set; }
-
-        public double Top { get; set; }
-
-        public double Left { get; set; }
-
-        public int Height { get; set; }
-        public int Width { get; set; }
-    }
 
     public partial class Id
     {

@@ -846,3 +846,14 @@ namespace BelsaTra.Utils
         public static extern bool GetWindowRect(System.Runtime.InteropServices.HandleRef hWnd, ref BelsaTra.Utils.Win32Structures.RECT rect);
     }
 }
+
+namespace BelsaTra.Utils
+{
+    public partial class User32
+    {
+        public static bool SetWindowPos(System.IntPtr hWnd, object hWndInsertAfter, int x, int y, int cx, int cy, Win32Enums.SetWindowPosFlags uFlags)
+        {
+            return false;
+        }
+    }
+}
