@@ -2,10 +2,10 @@
 
 namespace BelsaTra.Utils
 {
-    public partial class ActiveTagPollingBrokenOffHotKey
+    public partial class ActiveTagPollingBrokenOffHotKey : global::Utils.HotKey
     {
 
-        public ActiveTagPollingBrokenOffHotKey(Capture.VideoSession videoSession)
+        public ActiveTagPollingBrokenOffHotKey(Capture.CaptureSession videoSession)
         {
         }
         public ActiveTagPollingBrokenOffHotKey()
@@ -13,10 +13,10 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ActiveTagPollingBrokenOnHotKey
+    public partial class ActiveTagPollingBrokenOnHotKey : global::Utils.HotKey
     {
 
-        public ActiveTagPollingBrokenOnHotKey(Capture.VideoSession videoSession)
+        public ActiveTagPollingBrokenOnHotKey(Capture.CaptureSession videoSession)
         {
         }
         public ActiveTagPollingBrokenOnHotKey()
@@ -496,10 +496,10 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class DebugInfoHotKey
+    public partial class DebugInfoHotKey : global::Utils.HotKey
     {
 
-        public DebugInfoHotKey(Capture.VideoSession videoSession)
+        public DebugInfoHotKey(Capture.CaptureSession videoSession)
         {
         }
         public DebugInfoHotKey()
@@ -1615,6 +1615,7 @@ namespace BelsaTra.Utils
 
     public partial interface IVideoStickerHeader
     {
+        bool IsDetached { get; set; }
 
         void Minimize();
 
@@ -2611,6 +2612,7 @@ namespace BelsaTra.Utils
     {
 
         public bool IsLiveStemingRecording { get; set; }
+        public bool HasPickedLiveSteming { get; set; }
 
         public event System.Action<bool> OnLiveStreamingRecordingStateChanged;
         public event System.Action OnLiveStreamingMonitoringStopped;
@@ -3154,6 +3156,22 @@ namespace BelsaTra.Utils
 
     public partial class Shell32
     {
+        public enum QUERY_USER_NOTIFICATION_STATE
+        {
+            QUNS_NOT_PRESENT = 1,
+            QUNS_BUSY = 2,
+            QUNS_RUNNING_D3D_FULL_SCREEN = 3,
+            QUNS_PRESENTATION_MODE = 4,
+            QUNS_ACCEPTS_NOTIFICATIONS = 5,
+            QUNS_QUIET_TIME = 6,
+            QUNS_APP = 7,
+        }
+
+        /// <summary>The shell's notification state; the stand-in leaves the given state as it is.</summary>
+        public static HRESULT SHQueryUserNotificationState(ref QUERY_USER_NOTIFICATION_STATE state)
+        {
+            return new HRESULT();
+        }
     }
 
     public partial class SiteHintPlayerApp
@@ -3544,10 +3562,11 @@ namespace BelsaTra.Utils
 
     public partial class UrlChecker
     {
-        public object Url { get; set; }
+        public string Url { get; set; }
 
-        public UrlChecker(object url)
+        public UrlChecker(string url)
         {
+            Url = url;
         }
 
         public UrlChecker()
@@ -3595,10 +3614,10 @@ namespace BelsaTra.Utils
         public static System.Func<string> GetPlayerUrl { get; set; }
     }
 
-    public partial class VSyncAnalysisOffHotKey
+    public partial class VSyncAnalysisOffHotKey : global::Utils.HotKey
     {
 
-        public VSyncAnalysisOffHotKey(Capture.VideoSession videoSession)
+        public VSyncAnalysisOffHotKey(Capture.CaptureSession videoSession)
         {
         }
         public VSyncAnalysisOffHotKey()
@@ -3606,10 +3625,10 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class VSyncAnalysisOnHotKey
+    public partial class VSyncAnalysisOnHotKey : global::Utils.HotKey
     {
 
-        public VSyncAnalysisOnHotKey(Capture.VideoSession videoSession)
+        public VSyncAnalysisOnHotKey(Capture.CaptureSession videoSession)
         {
         }
         public VSyncAnalysisOnHotKey()
@@ -3788,7 +3807,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class VideoSearchInfoHandler
+    public partial class VideoSearchInfoHandler : TormeraCapture.Shared.Search.Model.SearchInfoHandler
     {
 
         public VideoSearchInfoHandler(Capture.ICaptureDataModel captureDataModel)
@@ -3883,7 +3902,9 @@ namespace BelsaTra.Utils
         SWP_NOSIZE,
         }
 
-        public static BelsaTra.Utils.HWND HWND { get; set; }
+        public partial class HWND : BelsaTra.Utils.HWND
+        {
+        }
         public static BelsaTra.Utils.HookType HookType { get; set; }
     }
 

@@ -74,13 +74,17 @@ namespace Capture
 
         public bool IsStarted { get; set; }
 
+        public Capture.CaptureSessionMethod Type { get; set; }
+
+        public bool IsSessionStarted { get; set; }
+
         public void SetSessionEvents(object arg1, object arg2)
         {
         }
 
         public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
 
-        public Capture.DataModelInfo5 DataModel { get; set; }
+        public Capture.ICaptureDataModel DataModel { get; set; }
 
         public double DefaultTop { get; set; }
 
@@ -123,7 +127,7 @@ namespace Capture
 
         public string PlayerName { get; set; }
 
-        public Capture.SiteSourceKey SiteSourceKey { get; set; }
+        public string SiteSourceKey { get; set; }
 
         public bool HideInitialTagsDialog { get; set; }
 
@@ -514,7 +518,7 @@ namespace Capture
 
         TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel InternalRecording { get; set; }
 
-        Capture.ActiveSession ActiveSession { get; set; }
+        Capture.CaptureSession ActiveSession { get; set; }
 
         void DownloadLink(string url, System.Collections.Generic.List<TormeraComponents.PrimaryAlternativeQualityFormat> arg2, bool asAudio, Capture.CapturedItem item);
 
@@ -585,7 +589,7 @@ namespace Capture
     public partial interface ICaptureVideoDataModel
     {
 
-        Capture.ActiveSession ActiveSession { get; set; }
+        Capture.CaptureSession ActiveSession { get; set; }
 
         Capture.CbUpdate CbUpdate { get; set; }
 
@@ -705,7 +709,7 @@ namespace Capture
 
         Capture.CapturedItems CapturedItems { get; set; }
 
-        Capture.PickedLiveStreamingItemMonitor PickedLiveStreamingItemMonitor { get; set; }
+        BelsaTra.Utils.PickedLiveStreamingVideoItemMonitor PickedLiveStreamingItemMonitor { get; set; }
         bool WorkingInLiveStemingMode { get; set; }
     }
 
@@ -730,7 +734,7 @@ namespace Capture
 
         event System.Action<bool> IsVisibleChanged;
 
-        Capture.Header Header { get; set; }
+        BelsaTra.Utils.IVideoStickerHeader Header { get; set; }
         BelsaTra.Utils.IVideoStickerFrame Frame { get; set; }
     }
 
@@ -812,13 +816,13 @@ namespace Capture
     public partial interface IRecordScreenVideoSticker
     {
 
-        Capture.FrameInfo Frame { get; set; }
+        BelsaTra.Utils.IVideoStickerFrame Frame { get; set; }
 
         Capture.Area Area { get; set; }
 
         bool IsMinimalistic { get; set; }
 
-        Capture.Header Header { get; set; }
+        BelsaTra.Utils.IVideoStickerHeader Header { get; set; }
 
         int BorderThickness { get; set; }
 
@@ -874,7 +878,7 @@ namespace Capture
         InfoBoxType_Plugins,
     }
 
-    public partial class InternetRecordingAudioSession
+    public partial class InternetRecordingAudioSession : Capture.AudioSession
     {
 
         public double Height { get; set; }
@@ -889,7 +893,6 @@ namespace Capture
 
         public double Left { get; set; }
 
-        public Capture.DataModelInfo8 DataModel { get; set; }
 
         public void StartCaptureSessionRecording()
         {
@@ -1026,9 +1029,9 @@ namespace Capture
         public int SampleRate { get; set; }
         public bool IsLossless { get; set; }
 
-        public object Title { get; set; }
+        public string Title { get; set; }
 
-        public object Id { get; set; }
+        public string Id { get; set; }
 
         public object AbstractQualityProfile { get; set; }
 
@@ -1042,7 +1045,7 @@ namespace Capture
 
         public bool IsShowWarning { get; set; }
 
-        public Capture.Id Id { get; set; }
+        public string Id { get; set; }
 
         public string Title { get; set; }
 
@@ -1186,19 +1189,14 @@ namespace Capture
         Audiobook,
     }
 
-    public partial class SoundRecordingAudioSession : Capture.ActiveSession
+    public partial class SoundRecordingAudioSession : Capture.AudioSession
     {
 
         public Capture.SoundRecordingState RecordingState { get; set; }
 
         public event System.Action<Capture.SoundRecordingState> OnRecordingStateChanged;
 
-        public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
-
         public Capture.SoundRecordingBase SoundRecording { get; set; }
-        public Capture.DataModelInfo3 DataModel { get; set; }
-
-        public object Type { get; set; }
     }
 
     public partial class SoundRecordingBase
@@ -1270,16 +1268,8 @@ namespace Capture
     {
     }
 
-    public partial class SoundRecordingWithTaggingAudioSession : Capture.CaptureSession
+    public partial class SoundRecordingWithTaggingAudioSession : Capture.SoundRecordingAudioSession
     {
-
-        public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
-
-        public string SiteInfo { get; set; }
-
-        public bool IsFeatureVisible { get; set; }
-
-        public bool IsStarted { get; set; }
 
         public SoundRecordingWithTaggingAudioSession(object arg1)
         {
@@ -1342,28 +1332,12 @@ namespace Capture
     {
         public enum SubtitleModes
         {
+        Original,
         Enabled,
         DownloadExternal,
         DontRecord,
         DownloadIntegrated,
         ConvertAndBurnToVideo,
-        }
-    }
-
-    public partial class VideoRecordingTimerViewModel
-    {
-
-        public void ChangeAutorecordingState(bool isEnabled)
-        {
-        }
-
-        public Capture.RecordingTimerModel RecordingTimerModel { get; set; }
-
-        public VideoRecordingTimerViewModel(Capture.IPickVideoSession pickVideoSession)
-        {
-        }
-        public VideoRecordingTimerViewModel()
-        {
         }
     }
 
@@ -1475,7 +1449,7 @@ namespace Capture
 
         public bool IsNormalView { get; set; }
 
-        public Capture.ActiveSession ActiveSession { get; set; }
+        public Capture.CaptureSession ActiveSession { get; set; }
 
         public void SetFilterText(string newText)
         {
@@ -1604,7 +1578,7 @@ namespace Capture
     public partial class CurrentSessionInfo
     {
 
-        public Capture.PlayerApps PlayerApps { get; set; }
+        public System.Collections.Generic.List<Capture.PlayerApp> PlayerApps { get; set; }
 
         public string RedefinedAudioEncodingProfileName { get; set; }
 
@@ -1620,25 +1594,9 @@ namespace Capture
         public string SiteUrl { get; set; }
     }
 
-    public partial class DataModelInfo3
-    {
-        public Capture.ICaptureAudioDataModel AudioDataModel { get; set; }
-    }
-
     public partial class DataModelInfo4
     {
         public void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice()
-        {
-        }
-    }
-
-    public partial class DataModelInfo5
-    {
-        public void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice()
-        {
-        }
-
-        public void DoActionForCaptureItem(object pickedItem, object arg2)
         {
         }
     }
@@ -1653,11 +1611,6 @@ namespace Capture
         public void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice()
         {
         }
-    }
-
-    public partial class DataModelInfo8
-    {
-        public Capture.AudioDataModel AudioDataModel { get; set; }
     }
 
     public partial class DownloadingQueue : BelsaTra.Utils.DownloadingQueueViewModel
@@ -1688,28 +1641,6 @@ namespace Capture
         public int Count { get; set; }
     }
 
-    public partial class FrameInfo
-    {
-        public bool IsVisible { get; set; }
-    }
-
-    public partial class Header
-    {
-
-        public int GetScaledBackY(int arg1)
-        {
-            return default;
-        }
-
-        public bool IsDetached { get; set; }
-
-        public double Top { get; set; }
-
-        public double Left { get; set; }
-
-        public int Height { get; set; }
-        public int Width { get; set; }
-    }
 
     public partial class Id
     {
@@ -1740,7 +1671,7 @@ namespace Capture
 
         public Capture.SectionInfo Section { get; set; }
 
-        public Capture.SiteSourceKey SiteSourceKey { get; set; }
+        public string SiteSourceKey { get; set; }
 
         public Capture.SiteName SiteName { get; set; }
         public bool AdultContent { get; set; }
@@ -1755,16 +1686,7 @@ namespace Capture
         public Capture.TabNormalRecording tabNormalRecording { get; set; }
     }
 
-    public partial class PickedLiveStreamingItemMonitor
-    {
-
-        public bool IsLiveStemingRecording { get; set; }
-        public bool HasPickedLiveSteming { get; set; }
-
-        public object PickedItem { get; set; }
-    }
-
-    public partial class PlayerApp
+    public partial class PlayerApp : BelsaTra.Utils.SiteHintPlayerApp
     {
         public void Launch()
         {
@@ -1858,20 +1780,9 @@ namespace Capture
         }
     }
 
-    public partial class RecordingTimerModel
-    {
-        public bool IsEnabled { get; set; }
-
-        public TormeraCapture.Video.Model.VideoRecording.AutoRecordingMode RecordingMode { get; set; }
-    }
-
     public partial class SiteHints
     {
         public System.Collections.IEnumerable Sites { get; set; }
-    }
-
-    public partial class SiteSourceKey
-    {
     }
 
     public partial class SoundRecordingInfo
@@ -1942,15 +1853,6 @@ namespace Capture
         public void SendActionStatus(object actionKeyAccess, string arg2)
         {
         }
-    }
-
-    public partial class ActiveSession
-    {
-
-        public Capture.CaptureSessionMethod Type { get; set; }
-
-        public bool IsSessionStarted { get; set; }
-        public bool IsStarted { get; set; }
     }
 
     public partial class AlternativeQualityFormats
@@ -2088,17 +1990,6 @@ namespace Capture
         public static void RemoveFromQueue(this object source, Capture.QueueDownloadItem arg1)
         {
         }
-    }
-
-    public partial class PlayerApps
-    {
-
-        public object this[int arg1]
-        {
-            get { return default; }
-            set { }
-        }
-        public int Count { get; set; }
     }
 
     public partial class QueuedItemsInfo

@@ -16,11 +16,6 @@ namespace TormeraCapture.Video.Model.VideoRecording
     {
     }
 
-    public enum AutoRecordingMode
-    {
-        AutostopAfterTime,
-    }
-
     public partial class RecordingResolution
     {
     }
@@ -119,10 +114,6 @@ namespace Capture
     }
 
     public partial class AudioSession : CaptureSession
-    {
-    }
-
-    public partial class ActiveSession : CaptureSession
     {
     }
 
@@ -568,12 +559,13 @@ namespace TormeraComponents.ViewHistory
 
 namespace Capture
 {
-    public partial class QueuedItemsInfo
+    /// <summary>The items waiting in the video recording queue, in recording order.</summary>
+    public partial class QueuedItemsInfo : System.Collections.ObjectModel.ObservableCollection<CaptureVideoQueuedRecording.QueuedItem>
     {
         /// <summary>Position of the item in the recording queue, or -1 when it is not queued.</summary>
         public int GetItemIndexInQueue(CaptureVideoQueuedRecording.QueuedItem item)
         {
-            return -1;
+            return IndexOf(item);
         }
     }
 }
@@ -687,5 +679,181 @@ namespace MediaManager.ViewModel
     public partial class GenreVm
     {
         public int FilesCount { get; set; }
+    }
+}
+
+namespace Capture
+{
+    public partial class VideoRecordingBase
+    {
+        public RecordingOptionValue<int> AccurateRecordingSpeed { get; set; } = new RecordingOptionValue<int>();
+        public RecordingOptionValue<int> ParallelRecordingSpeed { get; set; } = new RecordingOptionValue<int>();
+        public RecordingOptionValue<AdsCapability> AdsMode { get; set; } = new RecordingOptionValue<AdsCapability>();
+        public RecordingOptionValue<bool> IsAutodetectFps { get; set; } = new RecordingOptionValue<bool>();
+        public string SubtitleLanguage { get; set; }
+        public double RecordingSpeed { get; set; }
+        public System.Collections.Generic.List<Capture.RecordingSpeed> SupportedRecordingSpeeds { get; set; }
+    }
+}
+
+namespace SolneTor
+{
+    public partial class TagsInformation
+    {
+        public string PictureCoverPath { get; set; }
+    }
+}
+
+public partial class MediaFile
+{
+    /// <summary>The folder that downloaded cover pictures are saved to.</summary>
+    public static string CoversFolder { get; set; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Covers");
+}
+
+namespace TormeraComponents
+{
+    public partial class TormeraItemInfo2
+    {
+        public void RequestAction(global::ManagedSolneTortate.Action action)
+        {
+        }
+    }
+}
+
+namespace Capture
+{
+    public partial interface ICaptureDataModel
+    {
+        void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice();
+    }
+
+    public partial class KernelCaptureDataModel
+    {
+        public void ManuallyEnforceNonHsdSystemDefaultPlaybackDevice() { }
+    }
+}
+
+namespace ConversionSettings
+{
+    public partial class Profile
+    {
+        public bool IsAudio { get; set; }
+    }
+}
+
+namespace TormeraCapture.Video.Model.VideoRecording
+{
+    public partial class RecordingSubtitleOption
+    {
+        public string LanguageValue { get; set; }
+    }
+}
+
+namespace TormeraCapture.Shared.InfoBox
+{
+    public partial class InfoBoxInputSettings
+    {
+        public System.Collections.Generic.List<ManagedInterfaces.IPluginManaged> Plugins { get; set; }
+
+        public bool SupportDirectLinkDownload { get; set; }
+    }
+}
+
+namespace Capture
+{
+    public partial class CoreItemInfo : CaptureCore.ICaptureCoreItem
+    {
+    }
+}
+
+namespace Capture
+{
+    public partial class QueuedMode : Capture.ICaptureVideoQueuedRecording
+    {
+        public bool IsRunning { get; set; }
+
+        public object TrackCount { get; set; }
+
+        public object CurrentTrackNumber { get; set; }
+    }
+}
+
+namespace Capture
+{
+    public partial class SiteHintBrowser
+    {
+        /// <summary>True for the program's own embedded browser.</summary>
+        public bool IsInternal { get; set; }
+    }
+
+    public partial class RunningParams
+    {
+        public bool EnableSurroundSound { get; set; }
+    }
+}
+
+namespace TormeraCapture.Shared.InfoBox
+{
+    public partial class InfoBoxInputSettings
+    {
+        public Capture.CaptureSessionInfo SessionInfo { get; set; }
+
+        public object InfoBoxSettings { get; set; }
+
+        public object VideoSettingsManager { get; set; }
+    }
+}
+
+namespace TormeraCapture.Shared.InternalRecording
+{
+    public partial class InternalRecordingViewModel
+    {
+        public void StartPreview()
+        {
+        }
+
+        public void RecordQueueNow()
+        {
+        }
+    }
+}
+
+namespace TaskDialogInterop
+{
+    public partial class TaskDialog
+    {
+        public static int? GetButtonIndexForCommonButton(object commonButtons, int buttonId)
+        {
+            return GetButtonIndexForCommonButton(commonButtons, (TaskDialogInterop.TaskDialogSimpleResult)buttonId);
+        }
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class User32
+    {
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        public static extern System.IntPtr GetDesktopWindow();
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        public static extern System.IntPtr GetShellWindow();
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        public static extern System.IntPtr GetForegroundWindow();
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        public static extern bool GetWindowRect(System.Runtime.InteropServices.HandleRef hWnd, ref BelsaTra.Utils.Win32Structures.RECT rect);
+    }
+}
+
+namespace BelsaTra.Utils
+{
+    public partial class User32
+    {
+        public static bool SetWindowPos(System.IntPtr hWnd, object hWndInsertAfter, int x, int y, int cx, int cy, Win32Enums.SetWindowPosFlags uFlags)
+        {
+            return false;
+        }
     }
 }

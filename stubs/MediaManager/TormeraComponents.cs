@@ -430,19 +430,6 @@ namespace TormeraComponents
         public bool IsShowCoverPicture { get; set; }
     }
 
-    public static partial class IEnumerableExtensions
-    {
-
-
-        public static void RemoveAt(this System.Collections.Generic.IEnumerable<TormeraComponents.VideoSourceSettings> source, int i)
-        {
-        }
-
-        public static void Add(this System.Collections.Generic.IEnumerable<TormeraComponents.VideoSourceSettings> source, TormeraComponents.VideoSourceSettings changedSettings)
-        {
-        }
-    }
-
     public partial interface ILicenseManager
     {
 
@@ -1478,7 +1465,7 @@ namespace TormeraComponents
 
     public partial class VideoRecordingWithTaggingSettings
     {
-        public System.Collections.Generic.IEnumerable<TormeraComponents.VideoSourceSettings> Settings { get; set; }
+        public System.Collections.Generic.List<TormeraComponents.VideoSourceSettings> Settings { get; set; } = new System.Collections.Generic.List<TormeraComponents.VideoSourceSettings>();
     }
 
     public partial class VideoSiteHintSettings
@@ -1503,7 +1490,7 @@ namespace TormeraComponents
         public bool IsRecordingSurroundSoundEnabled { get; set; }
         public bool IsRunningWithForcedFullHDEnabled { get; set; }
 
-        public object BrowserId { get; set; }
+        public string BrowserId { get; set; }
 
         public TormeraComponents.InfoBoxSettings InfoBoxSettings { get; set; }
 
@@ -1518,7 +1505,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public TormeraComponents.SourceName SourceName { get; set; }
+        public string SourceName { get; set; }
         public bool IsUsingGPUEncodingEnabled { get; set; }
 
         public object IsExpertOptionsEnabled { get; set; }
@@ -1811,10 +1798,6 @@ namespace TormeraComponents
         public void Remove(TormeraComponents.MusicUniverseBaseItem itemToRemove)
         {
         }
-    }
-
-    public partial class SourceName
-    {
     }
 
     public partial class SourceSettings
