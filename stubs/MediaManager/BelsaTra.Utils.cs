@@ -834,10 +834,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ExpandableListbox
-    {
-    }
-
     public partial class ExpandedContent
     {
         public static void SetBinding(System.Windows.DependencyProperty widthProperty, System.Windows.Data.Binding arg2)
