@@ -146,8 +146,64 @@ namespace CytaRo
             }
         }
 
+        /// <summary>
+        /// The library's quality view model of the internal recording popup; the derived popup
+        /// sets it before it calls SetNewQualitySelectionData.
+        /// </summary>
+        protected QualitySelectionViewModel qualitySelectionViewModel = null;
+
+        /// <summary>
+        /// Opens the popup at the owner (or where it is placed) and loads the quality list.
+        /// </summary>
+        public virtual void OpenPopup(UIElement owner = null)
+        {
+            if (owner != null)
+            {
+                this.PlacementTarget = owner;
+            }
+            this.Open();
+        }
+
+        /// <summary>
+        /// Shows the formats through the library's view model, unless the current item has changed
+        /// meanwhile. An empty list shows no rows.
+        /// </summary>
+        protected void SetNewQualitySelectionData(string itemId, List<AlternativeQualityFormat> alternativeQualityFormatList)
+        {
+            if (this.qualitySelectionViewModel == null || this.qualitySelectionViewModel.CurrentItemId != itemId) return;
+
+            this.panelWaiting.Visibility = Visibility.Hidden;
+            this.listBoxNoQualityItems.Visibility = Visibility.Hidden;
+            if (alternativeQualityFormatList != null && alternativeQualityFormatList.Count > 0)
+            {
+                List<QualityItem> qualityList = this.qualitySelectionViewModel.GetQualityItemList(alternativeQualityFormatList);
+                this.listBoxQualityItems.ItemsSource = qualityList;
+                this.listBoxQualityItems.SelectedItem = qualityList?.FirstOrDefault(quality => quality.IsSelected);
+                this.panelQualityItems.Visibility = Visibility.Visible;
+            }
+        }
+
+        /// <summary>
+        /// Downloads a row of the library's view model in the given language (null: the default).
+        /// </summary>
+        protected virtual void DownloadQualityItem(QualityItem qualityItem, string languageId)
+        {
+            if (qualityItem != null)
+            {
+                this.qualitySelectionViewModel?.DownloadItem(qualityItem, null, languageId);
+            }
+        }
+
         void listBoxQualityItems_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
+            // rows of the library's view model
+            if (this.listBoxQualityItems.SelectedItem is QualityItem libraryItem)
+            {
+                this.DownloadQualityItem(libraryItem, null);
+                this.IsOpen = false;
+                return;
+            }
+
             // abort if not set
             if (this._viewModel == null) return;
 

@@ -2825,6 +2825,13 @@ namespace BelsaTra.Utils
 
     public partial class QualitySelectionViewModel
     {
+        public string CurrentItemId { get; set; }
+
+        public bool DownloadItem(BelsaTra.Utils.QualityItem qualityItem, object arg2, string languageId)
+        {
+            return default;
+        }
+
         public System.Collections.Generic.List<BelsaTra.Utils.QualityItem> GetQualityItemList(object alternativeQualityFormats)
         {
             return default;

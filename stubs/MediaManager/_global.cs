@@ -719,7 +719,7 @@
     {
         public ActualLinkDescription ActualLinkDescription { get; set; }
 
-        public QualitySelectionViewModelInfo QualitySelection { get; set; }
+        public BelsaTra.Utils.QualitySelectionViewModel QualitySelection { get; set; }
     }
 
     public partial class RecordingOptionsManager
@@ -772,7 +772,7 @@
     {
         public string Url { get; set; }
 
-        public object AlternativeQualityFormats { get; set; }
+        public System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat> AlternativeQualityFormats { get; set; }
     }
 
     public partial class AllFiles : System.Collections.Generic.List<MediaFileVm>
@@ -972,11 +972,6 @@
     }
 
 
-
-    public partial class QualitySelectionViewModelInfo
-    {
-        public string CurrentItemId { get; set; }
-    }
 
 
     public partial class BusinessLogicBridge
