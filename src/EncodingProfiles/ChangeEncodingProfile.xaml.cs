@@ -52,6 +52,14 @@ namespace CytaRo.EncodingProfiles
             window.ShowDialog();
         }
 
+        /// <summary>
+        /// Opens the dialog with both conversion modes offered, owned by the given window.
+        /// </summary>
+        public static void OpenDialog(Window parentWindow = null)
+        {
+            SelectVideoProfile(true, parentWindow);
+        }
+
         private void WPFDialog_LeftButtonClick(object sender, EventArgs e)
         {
             ApplicationCommands.Help.Execute(null, sender as System.Windows.Controls.Button);

@@ -6,6 +6,7 @@ using Capture;
 using ManagedInterfaces;
 using BelsaTra.RSControls;
 using TormeraCapture.Shared.CaptureOperations;
+using CytaRo.TabCapture.Audio.ViewModel.RecordingMiniWindow;
 
 namespace CytaRo.TabCapture.Audio.View.RecordingMiniWindow
 {
@@ -31,6 +32,17 @@ namespace CytaRo.TabCapture.Audio.View.RecordingMiniWindow
             // Without a mini window, the dialog is owned by the main window.
             this.Owner = linkedMiniWindow != null ? linkedMiniWindow : Application.Current.MainWindow;
             this.DataContext = recordingSpeedSelection;
+        }
+
+        /// <summary>
+        /// The tagged recording mini window opens the dialog on its own view model (its session and
+        /// switch options), owned by the mini window.
+        /// </summary>
+        public RecordingSpeedSelectionDialog(RecordingWithTaggingMiniWindowViewModel recordingWithTaggingViewModel,
+            Window linkedMiniWindow)
+            : this((RecordingSpeedSelectionModel)null, linkedMiniWindow)
+        {
+            this.DataContext = recordingWithTaggingViewModel;
         }
 
         public static void ShowRecordingSpeedSelectionDialog(AudioRecordingController recordingController,
