@@ -9,6 +9,18 @@ namespace CytaRo.TabCapture.Shared.View.InfoBox;
 public partial class InfoBoxDataControl : UserControl
 {
     //----------------------------------------------
+    /// <summary>
+    /// The corner radius of the box, set by the view that shows it.
+    /// </summary>
+    public static readonly System.Windows.DependencyProperty CornerRadiusProperty =
+        System.Windows.DependencyProperty.Register(nameof(CornerRadius), typeof(System.Windows.CornerRadius), typeof(InfoBoxDataControl));
+
+    public System.Windows.CornerRadius CornerRadius
+    {
+        get { return (System.Windows.CornerRadius)GetValue(CornerRadiusProperty); }
+        set { SetValue(CornerRadiusProperty, value); }
+    }
+
     #region Constructor.
 
     public InfoBoxDataControl()
