@@ -28,6 +28,9 @@ namespace CytaRo
 		{
 			ITormeraInterfaces tormeraInterfaces = new TormeraInterfaces();
 			Dialog_API.DialogAPI.Instance.setDialogLauncher(DialogAPILauncher.Instance);
+			// the kernel's licence dialog and login service (stand-ins: they accept no key and no login)
+			CytaRoCallbacks.Action_ShowProductActivationDialog = tormeraInterfaces.getLicenseManager().openEditLicenseDlg;
+			Options.Page_AccountLicenseVm.tormeraLoginManager = tormeraInterfaces.getTormeraLogin() as ITormeraLoginManager;
 			// the library's task dialogs are shown by the program's own task dialog window
 			TormeraComponents.TaskDialogs.TaskDialog.Implementation = new TaskDialogs.WPFTaskDialogImpl();
 

@@ -21,11 +21,42 @@ namespace CytaRo
     }
 
     /// <summary>
-    /// Opens the options dialog on the given page; every page stays reachable.
+    /// Opens the options dialog (Options.OptionsDialog; the older OptionsDialog only shows the pages
+    /// that the kernel hands it) on the given page; every page stays reachable.
     /// </summary>
     public static void openOptionsDialog(EOptionsPages firstPage)
     {
-      UIDispatcher.Dispatcher.Invoke(() => new OptionsDialog(firstPage, null).ShowDialog());
+      UIDispatcher.Dispatcher.Invoke(() =>
+      {
+        var dialog = new Options.OptionsDialog();
+        OptionsPageTypes page = pageOf(firstPage);
+        // a page that this version does not show leaves the first page selected
+        if (dialog.optionsView.Vm.Pages.Exists(p => p.PageType == page))
+          dialog.optionsView.Vm.SelectPage(page);
+        dialog.ShowDialog();
+      });
+    }
+
+    static OptionsPageTypes pageOf(EOptionsPages page)
+    {
+      switch (page)
+      {
+        case EOptionsPages.RADIOANDWISHES:
+        case EOptionsPages.PAGE_CONTENT:
+          return OptionsPageTypes.RadioAndWishes;
+        case EOptionsPages.SEARCHPLUGINS:
+        case EOptionsPages.eOptionsPageMusicWebsites:
+        case EOptionsPages.Plugins:
+          return OptionsPageTypes.MusicServices;
+        case EOptionsPages.STORAGESANDOUTPUT:
+          return OptionsPageTypes.StorageOutput;
+        case EOptionsPages.UISETTINGS:
+          return OptionsPageTypes.UI;
+        case EOptionsPages.MediaOptions:
+          return OptionsPageTypes.Player;
+        default:
+          return OptionsPageTypes.General;
+      }
     }
 
     public static void openOptionsDialogPage(OptionsPageTypes page, string targetSection = null)

@@ -26,6 +26,7 @@ namespace TormeraComponents
         private readonly TormeraKernel kernel;
         private readonly TormeraComponents.ILicenseManager licenseManager = new DemoLicenseManager();
         private readonly BelsaTra.Utils.IFeaturesValidator featuresValidator = new DemoFeaturesValidator();
+        private readonly TormeraComponents.ITormeraLoginManager login = new NoLoginService();
 
         public TormeraInterfaces()
         {
@@ -35,10 +36,17 @@ namespace TormeraComponents
         public ManagedInterfaces.ITormeraKernel getTormeraKernel() { return kernel; }
         public TormeraComponents.ILicenseManager getLicenseManager() { return licenseManager; }
         public BelsaTra.Utils.IFeaturesValidator getFeaturesValidator() { return featuresValidator; }
-        // no sign-in service: the account button does nothing without it
-        public TormeraComponents.ITormeraLogin getTormeraLogin() { return null; }
+        public TormeraComponents.ITormeraLogin getTormeraLogin() { return login; }
         public Converter.IConverterTrackCollectionAdder getConverterTrackCollectionAdder() { return null; }
         public BelsaTra.Utils.IGlobalPlayerCLIHelper getGlobalPlayerCLIHelper() { return null; }
+    }
+
+    /// <summary>No sign-in service: the user stays anonymous, and every login fails.</summary>
+    public partial class NoLoginService : TormeraComponents.ITormeraLoginManager
+    {
+        public bool tryLoginWithFacebook(string title, BelsaTra.RSControls.WPFWindow owner) { return false; }
+
+        public void signOut(System.Windows.Window optionsWindow) { }
     }
 
     /// <summary>No licence server: every licence is the demo, and no key is accepted.</summary>

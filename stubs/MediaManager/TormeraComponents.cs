@@ -1266,7 +1266,7 @@ namespace TormeraComponents
 
         public bool IsFbLoginTemporary { get; set; }
 
-        public bool IsAnonymousLogin { get; set; }
+        public bool IsAnonymousLogin { get; set; } = true;
 
         public void setFbLogin(object fbUsername, object isFbTemporaryAccount)
         {

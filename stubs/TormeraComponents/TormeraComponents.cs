@@ -69,16 +69,6 @@ namespace TormeraComponents
 
         public ManagedInterfaces.TormeraTabViews CurrentTabSelection { get; set; }
 
-        public static ManagedInterfaces.TormeraTabs getTabTypeFromValidViewType(object tabView)
-        {
-            return default;
-        }
-
-        public bool isValidTabViewSelection(object tabView)
-        {
-            return default;
-        }
-
         public TormeraComponents.MainWndStartupSize MainWndStartupSize { get; set; }
 
         public bool CytaRoWasDisplayed { get; set; }
