@@ -220,7 +220,7 @@ namespace CytaRo
                 Dialog_API.DialogAPI.NavigateToItemFromOtherTab = onNavigateToItemFromOtherTab;
 
                 TormeraUpdateGuiData.Instance.updateState();
-                NavigateToItemFromOtherTab = onNavigateToItemFromOtherTab;
+                MainWndBase.NavigateToItemFromOtherTab = NavigateToItemFromOtherTab = onNavigateToItemFromOtherTab;
 
                 TormeraComponents.AutoRipContext.RTBusinessLogic.ActionSearchStation = SearchStation;
 

@@ -356,9 +356,8 @@ namespace TormeraComponents
             SkinChangedEvent?.Invoke();
         }
 
-        public static void NavigateToItemFromOtherTab(ManagedInterfaces.TormeraTabViews selectedTab, object actionItem)
-        {
-        }
+        /// <summary>Navigates to an item in another tab: the main window sets it.</summary>
+        public static System.Action<ManagedInterfaces.TormeraTabViews, object> NavigateToItemFromOtherTab { get; set; }
 
         public virtual void stopBeforeClosing() { }
         public virtual void initWindowState() { }
