@@ -2235,9 +2235,10 @@ namespace BelsaTra.Utils
         {
         }
 
+        /// <summary>The kernel's critical operations (recording, burning): none runs without it.</summary>
         public static bool allowDisturbingCriticalOperations(this object source)
         {
-            return default;
+            return true;
         }
 
         public static void finishProfilingAndDumpAllHcps(this object source)
