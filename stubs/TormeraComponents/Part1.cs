@@ -24,7 +24,6 @@ namespace ManagedInterfaces
         MusicPlaylist,
         Capture_Audio,
         Undefined,
-        TabPodcasts,
         PodcastFavorites,
         TvResults,
         TvFavorites,
@@ -73,7 +72,6 @@ namespace ManagedInterfaces
         Video,
         Capture,
         VideoEntertainmentTab,
-        RadioStationsTab,
         Music_Wishes,
         VideoCapture,
         Options,
@@ -86,7 +84,6 @@ namespace ManagedInterfaces
         DefaultTab_NotAvailable,
         IMPROVE_AUDIO_TAB_VIEW,
         IMPROVE_VIDEO_TAB_VIEW,
-        Podcasting_Tab,
         MUSIC,
         SearchOnline,
         ItemDisplay,
@@ -124,11 +121,15 @@ namespace ManagedInterfaces
         Dashboard_Wishes,
         Dashboard_Search,
         ArtistInformation,
-        TabTV,
         ATV_TV,
-        TabRadio,
         Audio_Improvements,
         Video_Improvements,
+        // older names of the same views
+        TabPodcasts = Podcast,
+        RadioStationsTab = Radio,
+        Podcasting_Tab = Podcast,
+        TabTV = TV,
+        TabRadio = Radio,
     }
 
     public enum TormeraTabs
