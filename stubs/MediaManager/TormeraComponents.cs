@@ -1268,7 +1268,7 @@ namespace TormeraComponents
 
         public bool IsFbLoginTemporary { get; set; }
 
-        public bool IsAnonymousLogin { get; set; }
+        public bool IsAnonymousLogin { get; set; } = true;
 
         public void setFbLogin(object fbUsername, object isFbTemporaryAccount)
         {
