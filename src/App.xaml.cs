@@ -57,6 +57,8 @@ namespace CytaRo
 			// the organizer library's holder, where the views that the window does not reach find them
 			MoTabHolder.MoTabBusinessLogic = moTabBusinessLogic;
 			MoTabHolder.MiniPlayerBusinessLogic = miniPlayerBusinessLogic;
+			// the improvements' business logic, which the improvements tab and its helpers take from its Instance
+			ImproveFiles.IImproveFilesBs.Instance = new ImproveFiles.ImproveFilesBusinessLogic { Vm = new ImproveFiles.Vm() };
 
 			return new List<object>
 			{

@@ -3129,6 +3129,11 @@ namespace CytaRo
                     case TormeraTabs.Playlists:
                         iat = new TabPlaylists(tabInitData);
                         break;
+                    case TormeraTabs.Tool:
+                        // the improvements tab: reached through its views (ImprovementsHelperGUI), it has no tab button
+                        iat = new TabImprovements(tabInitData, ImproveFiles.IImproveFilesBs.Instance, new TabConverterViewModel(),
+                            lstBussinessLogic.OfType<DVDRip.IDVDRipBusinessLogic>().FirstOrDefault());
+                        break;
                     case TormeraTabs.Music:
                     case TormeraTabs.MediaAudiosExplorer:
                         if (tabMoAll3Tabs == null)

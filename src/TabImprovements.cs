@@ -15,7 +15,7 @@ using BelsaTra.Utils;
 
 namespace CytaRo
 {
-	class TabImprovements : WpfTormeraTab<TabImprovementsNormalView>
+	class TabImprovements : WpfTormeraTab<TabImprovementsNormalView, FrameworkElement>
 	{
 		private IImproveFilesBs businessLogic;
 		

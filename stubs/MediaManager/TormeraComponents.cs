@@ -226,8 +226,7 @@ namespace TormeraComponents
         /// <summary>The kernel's sign-in to the social service: absent here, so no access token is given.</summary>
         public static System.Func<string, bool, string> Action_GetFacebookAccessToken { get; set; } = (user, silent) => null;
 
-        /// <summary>The kernel's product activation (key entry) dialog: absent here, so no key is taken and the licence stays a demo.</summary>
-        public static System.Action<object> Action_ShowProductActivationDialog { get; set; } = dialogParams => { };
+        public static System.Action<object> Action_ShowProductActivationDialog { get; set; }
         public static System.Action<string> Action_ImportUserTv { get; set; }
     }
 

@@ -122,8 +122,8 @@ namespace ManagedInterfaces
         Dashboard_Search,
         ArtistInformation,
         ATV_TV,
-        Audio_Improvements,
-        Video_Improvements,
+        Audio_Improvements = IMPROVE_AUDIO_TAB_VIEW,
+        Video_Improvements = IMPROVE_VIDEO_TAB_VIEW,
         // older names of the same views
         TabPodcasts = Podcast,
         RadioStationsTab = Radio,

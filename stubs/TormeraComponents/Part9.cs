@@ -25,6 +25,9 @@ namespace TormeraComponents
             { ManagedInterfaces.TormeraTabViews.Playlists, ManagedInterfaces.TormeraTabs.Playlists },
             { ManagedInterfaces.TormeraTabViews.Music_Tracks, ManagedInterfaces.TormeraTabs.Music },
             { ManagedInterfaces.TormeraTabViews.MediaAudiosExplorer, ManagedInterfaces.TormeraTabs.MediaAudiosExplorer },
+            // the improvements tab (the tool tab) shows both improve views; it has no tab button
+            { ManagedInterfaces.TormeraTabViews.IMPROVE_VIDEO_TAB_VIEW, ManagedInterfaces.TormeraTabs.Tool },
+            { ManagedInterfaces.TormeraTabViews.IMPROVE_AUDIO_TAB_VIEW, ManagedInterfaces.TormeraTabs.Tool },
         };
 
         public static ManagedInterfaces.TormeraTabs getTabTypeFromValidViewType(object tabView)
