@@ -160,11 +160,6 @@ namespace SolneTor
 
         public string SourceURL { get; set; }
 
-        // kept as an object so that the type loads without WPF (the tests run under Mono)
-        private object primaryPicture;
-
-        public System.Windows.Media.ImageSource PrimaryPicture { get => primaryPicture as System.Windows.Media.ImageSource; set => primaryPicture = value; }
-
         public string CountryCode { get; set; }
 
         public string MediaType { get; set; }
