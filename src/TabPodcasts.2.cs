@@ -1,6 +1,7 @@
 using System.Windows;
 using TormeraComponents;
 using Podcast;
+using ManagedInterfaces;
 using BelsaTra.BaseServices.DebugUtils;
 
 namespace CytaRo
@@ -38,6 +39,11 @@ namespace CytaRo
                 businessLogic.initializePodcasts();
             }
             base.OnActivated(active);
+        }
+
+        public override void navigateToItemInTabView(object item, TormeraTabViews tabView)
+        {
+            normalView.navigateToItemOnTabActivation(item);
         }
 
         #endregion

@@ -8,10 +8,10 @@ using TormeraComponents.AutoRipContext;
 namespace CytaRo
 {
 	/// <summary>
-	/// Radio tab over the station view. A station search asked for while another tab is shown waits
+	/// Radio tab over its normal view (toolbar, station header, station view). A station search asked for while another tab is shown waits
 	/// until the tab is activated.
 	/// </summary>
-	internal class TabRadio : WpfTormeraTab<RadioSingleStation, FrameworkElement>
+	internal class TabRadio : WpfTormeraTab<TabRadioNormalView, FrameworkElement>
 	{
 		RTBusinessLogic businessLogic = null;
 		string pendingStationSearch = null;
@@ -20,7 +20,7 @@ namespace CytaRo
 		{
 			using (new ScopedTraceNET("TabRadio"))
 			{
-				normalView = new RadioSingleStation();
+				normalView = new TabRadioNormalView();
 				simpleView = null;
 				InitCommonViewsSettings(initData, true, null);
 			}
@@ -34,6 +34,7 @@ namespace CytaRo
 		{
 			businessLogic = bl as RTBusinessLogic;
 			RadioSingleStation.setGlobalRTBussinesLogic(businessLogic);
+			normalView.SetBusinessLogic(businessLogic);
 		}
 
 		public void SetJobLimitBussinessLogic(JobLimitBusinessLogicCSS jobLimitBusinessLogic)
@@ -65,9 +66,14 @@ namespace CytaRo
 			}
 		}
 
+		public override void navigateToItemInTabView(object item, TormeraTabViews tabView)
+		{
+			normalView.navigateToItemOnTabActivation(item);
+		}
+
 		public void showStationsRestrictionsDialog()
 		{
-			new DlgRipListSettings(businessLogic, null).ShowDialog();
+			DlgRipListSettings.ShowSettingsDialog();
 		}
 	}
 }

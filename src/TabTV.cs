@@ -48,5 +48,10 @@ namespace CytaRo
             normalView.setCaptureVideoDataModel(dm);
             TVProgramsPlayer.Instance.setCaptureVideoDataModel(dm);
         }
+
+        public override void navigateToItemInTabView(object item, TormeraTabViews tabView)
+        {
+            normalView.navigateToItemOnTabActivation(item);
+        }
 	}
 }

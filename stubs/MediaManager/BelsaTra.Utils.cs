@@ -3347,13 +3347,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class TabRadioNormalView
-    {
-        public void StartOrChange_RecordingJob()
-        {
-        }
-    }
-
     public partial class TabletUtils
     {
         public static bool IsTabletMode { get; set; }

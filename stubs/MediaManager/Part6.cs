@@ -206,6 +206,18 @@ public partial class RTListDataContext
     public TormeraComponents.AutoRipContext.RTListServerItem CurrentSelectedServerItem { get; set; }
 }
 
+/// <summary>The station view's lists and which of them it shows (the view's toggles bind to these).</summary>
+public partial class CurrentSingleStation : ManagedInterfaces.BindableObject
+{
+    private bool isPlaylistsTabSelected = true, isSuggestionsTabSelected, isShowsTabSelected, isNewsTabSelected;
+
+    public bool IsPlaylistsTabSelected { get => isPlaylistsTabSelected; set => SetAndNotify(ref isPlaylistsTabSelected, value); }
+    public bool IsSuggestionsTabSelected { get => isSuggestionsTabSelected; set => SetAndNotify(ref isSuggestionsTabSelected, value); }
+    public bool IsShowsTabSelected { get => isShowsTabSelected; set => SetAndNotify(ref isShowsTabSelected, value); }
+    public bool IsNewsTabSelected { get => isNewsTabSelected; set => SetAndNotify(ref isNewsTabSelected, value); }
+    public System.Collections.ObjectModel.ObservableCollection<RTHistoryItem> PlaylistsHistoryList { get; } = new System.Collections.ObjectModel.ObservableCollection<RTHistoryItem>();
+}
+
 namespace TormeraComponents
 {
     public enum eRadioViewNavigationType
