@@ -158,6 +158,8 @@ namespace CytaRo
         {
             changeTormeraTabVisibility(active);
             onTabViewSwitched(MainWndStatus.Instance.CurrentTabSelection, active);
+            if (normalView is BroadcastTabNormalView broadcastView)
+                broadcastView.onTabActivated(active);
         }
 
         public virtual void onSelectionInActiveTab(TormeraTabViews tabView)
