@@ -3855,9 +3855,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ViewOptionsRadioMenuItem
+    public partial class ViewOptionsRadioMenuItem : System.Windows.Controls.MenuItem
     {
-        public bool IsChecked { get; set; }
     }
 
 
