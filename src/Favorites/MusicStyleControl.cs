@@ -30,5 +30,16 @@ namespace CytaRo.Favorites
             get { return (TormeraTabViews)GetValue(TormeraTabViewProperty); }
             set { SetValue(TormeraTabViewProperty, value); }
         }
+
+        /// <summary>Raised when the show button is clicked: the user asks to see the active list in the tab.</summary>
+        public event RoutedEventHandler ShowButtonClick;
+
+        public MusicStyleControl()
+        {
+            var showButton = new Button();
+            showButton.SetBinding(ContentProperty, new System.Windows.Data.Binding("ActiveList.Name") { Source = FavoritesDataModel.Instance });
+            showButton.Click += (s, e) => ShowButtonClick?.Invoke(this, e);
+            Content = showButton;
+        }
     }
 }
