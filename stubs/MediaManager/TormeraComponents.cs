@@ -1103,7 +1103,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public static TormeraComponents.TormeraConcept CurrentTormeraConcept { get; set; }
+        public static TormeraComponents.TormeraConcept CurrentTormeraConcept { get; set; } = new TormeraConcept_SearchTerm();
 
         public static void setNewTormeraConcept(TormeraComponents.TormeraConcept arg1)
         {
