@@ -3848,9 +3848,8 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class ViewOptionsRadioMenuItem
+    public partial class ViewOptionsRadioMenuItem : System.Windows.Controls.MenuItem
     {
-        public bool IsChecked { get; set; }
     }
 
 
