@@ -788,6 +788,16 @@ namespace MOP
         public object FirstDevice { get; set; }
 
         public object SecondDevice { get; set; }
+
+        public MOP.UVListViewModel GenresViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel MaeCategoriesViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel ArtistsViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel AlbumsViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel RootDirsViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVTreeViewModel SubDirsViewData { get; set; } = new MOP.UVTreeViewModel();
+        public MOP.UVListViewModel OwnFilesViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel ForeignFilesViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel AllFilesViewData { get; set; } = new MOP.UVListViewModel();
     }
 
     public partial class MoTormeraConceptUtils

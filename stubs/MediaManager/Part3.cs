@@ -539,7 +539,7 @@ namespace MOP
 
     public partial class MoTabViewModel
     {
-        public MOP.Filters Filters { get; set; }
+        public MOP.Filters Filters { get; set; } = new MOP.Filters();
 
         public void resetNewTracks(bool arg1)
         {
