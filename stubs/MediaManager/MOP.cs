@@ -1169,7 +1169,7 @@ namespace MOP
 
         public MOP.RichItems RichItems { get; set; }
 
-        public MOP.SelectedItems SelectedItems { get; set; }
+        public MOP.SelectedItems SelectedItems { get; set; } = new MOP.SelectedItems();
         public MOP.UVItemListViewModel Items { get; set; }
 
         public MOP.ItemDisplayType ItemDisplayType { get; set; }

@@ -221,7 +221,7 @@ namespace MOP
         public System.IntPtr getViewPtr(MOP.MoView viewType) { return default; }
         public void setGlobalPlayerPlayList(MOP.MoView viewType, MOP.ViewDisplayType displayType, GlobalPlayer.PlayList playListImpl) { }
         public void setViewGui(MOP.MoView viewType, System.Windows.Controls.ItemsControl arg2, MOP.ViewDisplayType displayType) { }
-        public BelsaTra.Utils.IMoConfig getMoConfig() { return default; }
+        public BelsaTra.Utils.IMoConfig getMoConfig() { return moConfig; }
         public void onViewGotFocus(MOP.MoView viewType) { }
         public void onViewSelectedItemChanged(MOP.MoView viewType) { }
         public void onButtonClicked(object exportToDevice, MOP.EActionFrom from) { }
@@ -507,6 +507,7 @@ namespace MOP
     public partial class KernelMoTabBusinessLogic
     {
         private readonly MOP.MoTabViewModel viewModel = new MOP.MoTabViewModel() { UIState = new MOP.MoUIStateViewModel() };
+        private readonly BelsaTra.Utils.IMoConfig moConfig = new MOP.KernelMoConfig();
 
         public void setGUIActionUpdateMOGroupInfo(System.Action<ManagedInterfaces.EGroupTabMoDeviceIcon, string> updateMOGroupInfo) { }
         public void applyTormeraConcept(TormeraComponents.TormeraConcept concept) { }
@@ -515,6 +516,27 @@ namespace MOP
     public partial class MoUIStateViewModel
     {
         public bool IsLoading { get; set; }
+    }
+
+    /// <summary>The kernel's organizer settings: kept for the session, empty at start.</summary>
+    public partial class KernelMoConfig : BelsaTra.Utils.IMoConfig
+    {
+        private bool dontShowWillDeleteLastDuplicateMsg;
+        private readonly System.Collections.Generic.Dictionary<string, string> columnsConfig = new System.Collections.Generic.Dictionary<string, string>();
+        private readonly System.Collections.Generic.Dictionary<string, System.Tuple<string, bool>> sortInfo = new System.Collections.Generic.Dictionary<string, System.Tuple<string, bool>>();
+
+        public void setDontShowWillDeleteLastDuplicateMsg(bool arg1) { dontShowWillDeleteLastDuplicateMsg = arg1; }
+        public bool getDontShowWillDeleteLastDuplicateMsg() { return dontShowWillDeleteLastDuplicateMsg; }
+        public void setColumnTableCtrlColumnsConfig(string cfgId, string savedInfo) { columnsConfig[cfgId] = savedInfo; }
+        public string getColumnTableCtrlColumnsConfig(string cfgId) { return columnsConfig.TryGetValue(cfgId, out string savedInfo) ? savedInfo : ""; }
+        public void setColumnTableCtrlSortInfo(string cfgId, string cfgName, bool sortAscending) { sortInfo[cfgId] = System.Tuple.Create(cfgName, sortAscending); }
+
+        public void getColumnTableCtrlSortInfo(string cfgId, out string cfgName, out bool sortAscending)
+        {
+            sortInfo.TryGetValue(cfgId, out System.Tuple<string, bool> info);
+            cfgName = info?.Item1;
+            sortAscending = info?.Item2 ?? false;
+        }
     }
 }
 

@@ -411,7 +411,7 @@ namespace MOP
 {
     public partial class MoTabViewModel
     {
-        public MOP.ImportExport ImportExport { get; set; }
+        public MOP.ImportExport ImportExport { get; set; } = new MOP.ImportExport();
     }
 }
 
