@@ -1174,6 +1174,8 @@ namespace MOP
 
         public MOP.ItemDisplayType ItemDisplayType { get; set; }
 
+        public MOP.ViewDisplayType DisplayType { get; set; }
+
         public MOP.MoView ViewType { get; set; }
     }
 

@@ -316,7 +316,8 @@ namespace MOP
 {
     public partial class KernelMoTabBusinessLogic
     {
-        public bool updateDeviceConfigData(MOP.DeviceConfigDataModel deviceConfigDataModel) { return false; }
+        /// <summary>No device is known: the model stays empty, and the device menu opens on it.</summary>
+        public bool updateDeviceConfigData(MOP.DeviceConfigDataModel deviceConfigDataModel) { return true; }
         public void showImportExportDetails() { }
         public void cancelImportExport() { }
         public void onCancelProgressOp() { }
