@@ -339,6 +339,25 @@ namespace BelsaTra.RSControls
     public partial class WPFDropDownToggleButton : System.Windows.Controls.Primitives.ToggleButton
     {
         public event System.Windows.RoutedEventHandler ArrowButtonClick;
+
+        /// <summary>The button's content with its drop-down arrow part beside it.</summary>
+        private static readonly System.Windows.Controls.ControlTemplate template = (System.Windows.Controls.ControlTemplate)System.Windows.Markup.XamlReader.Parse(
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' TargetType='ToggleButton'>" +
+            "<DockPanel Background='{TemplateBinding Background}'><Button x:Name='PART_Arrow' DockPanel.Dock='Right' Content='&#x25BE;'/>" +
+            "<ContentPresenter VerticalAlignment='Center'/></DockPanel></ControlTemplate>");
+
+        public WPFDropDownToggleButton()
+        {
+            Template = template;
+        }
+
+        /// <summary>A click on the arrow part raises ArrowButtonClick, not the button's Click.</summary>
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            if (GetTemplateChild("PART_Arrow") is System.Windows.Controls.Button arrow)
+                arrow.Click += (s, e) => { e.Handled = true; ArrowButtonClick?.Invoke(this, e); };
+        }
     }
 
     public partial class WPFGridViewColumn : System.Windows.Controls.GridViewColumn
