@@ -27,10 +27,15 @@ namespace CytaRo
 		/// Hands the business logic to each organizer view; it runs when the tab is created, before the
 		/// view is first measured (MoUpperViewsPanel needs it then). TabMoAll3Tabs passes false as the
 		/// second argument, whose meaning the program does not show: it is not taken as IsTabMusic,
-		/// since the one view shows the music tab's genre, artist and album panels too.
+		/// since the one view shows both the music tab's genre, artist and album panels (the dashboard
+		/// browses an artist in it) and the media explorer's folder and category panels.
 		/// </summary>
 		public void setBusinessLogic(IMoTabBusinessLogic businessLogic, bool flag)
 		{
+			// The music and the media explorer tab share this view, and each tab's creation hands the
+			// same business logic: the views are initialised once.
+			if (this.businessLogic == businessLogic)
+				return;
 			this.businessLogic = businessLogic;
 			MoTabViewModel viewModel = businessLogic.getViewModel();
 			DataContext = viewModel;
