@@ -788,6 +788,16 @@ namespace MOP
         public object FirstDevice { get; set; }
 
         public object SecondDevice { get; set; }
+
+        public MOP.UVListViewModel GenresViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel MaeCategoriesViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel ArtistsViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel AlbumsViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel RootDirsViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVTreeViewModel SubDirsViewData { get; set; } = new MOP.UVTreeViewModel();
+        public MOP.UVListViewModel OwnFilesViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel ForeignFilesViewData { get; set; } = new MOP.UVListViewModel();
+        public MOP.UVListViewModel AllFilesViewData { get; set; } = new MOP.UVListViewModel();
     }
 
     public partial class MoTormeraConceptUtils
@@ -1159,10 +1169,12 @@ namespace MOP
 
         public MOP.RichItems RichItems { get; set; }
 
-        public MOP.SelectedItems SelectedItems { get; set; }
+        public MOP.SelectedItems SelectedItems { get; set; } = new MOP.SelectedItems();
         public MOP.UVItemListViewModel Items { get; set; }
 
         public MOP.ItemDisplayType ItemDisplayType { get; set; }
+
+        public MOP.ViewDisplayType DisplayType { get; set; }
 
         public MOP.MoView ViewType { get; set; }
     }
