@@ -19,6 +19,41 @@ namespace CytaRo
 		/// </summary>
 		public event System.Action OnResetDisplayItemToPlayingItem;
 
+		private void buttonResetDisplayItemToPlayingItem_Click(object sender, RoutedEventArgs e)
+		{
+			OnResetDisplayItemToPlayingItem?.Invoke();
+		}
+
+		private void buttonPrevious_Click(object sender, RoutedEventArgs e)
+		{
+			PlayerControlCommands.Previous();
+		}
+
+		private void buttonStop_Click(object sender, RoutedEventArgs e)
+		{
+			PlayerControlCommands.Stop();
+		}
+
+		private void buttonPlay_Click(object sender, RoutedEventArgs e)
+		{
+			PlayerControlCommands.Play();
+		}
+
+		private void buttonPause_Click(object sender, RoutedEventArgs e)
+		{
+			PlayerControlCommands.Pause();
+		}
+
+		private void buttonNext_Click(object sender, RoutedEventArgs e)
+		{
+			PlayerControlCommands.Next();
+		}
+
+		private void buttonShuffle_Click(object sender, RoutedEventArgs e)
+		{
+			GlobalPlayer.GlobalPlayerControlsDataModel.Instance.IsShuffleOn = !GlobalPlayer.GlobalPlayerControlsDataModel.Instance.IsShuffleOn;
+		}
+
 		/// <summary>
 		/// Opens the view menu (the context menu) of the button that asks for it, under that button.
 		/// </summary>
