@@ -907,13 +907,13 @@ namespace TormeraComponents
     public partial class PPQDataModel
     {
 
-        public static TormeraComponents.PPQDataModel Instance { get; set; }
+        public static TormeraComponents.PPQDataModel Instance { get; set; } = new TormeraComponents.PPQDataModel();
         public static System.Collections.Generic.List<int> getDownloadLimitAllowedValues()
         {
             return default;
         }
 
-        public System.Collections.IEnumerable ProcessingItems { get; set; }
+        public System.Collections.IEnumerable ProcessingItems { get; set; } = new System.Collections.ObjectModel.ObservableCollection<TormeraComponents.PPQGuiItem>();
     }
 
     public partial class PPQGuiItem
