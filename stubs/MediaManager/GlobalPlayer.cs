@@ -5,7 +5,7 @@ namespace GlobalPlayer
     public partial class GlobalPlayerControlsDataModel
     {
 
-        public GlobalPlayer.CurrentPlayList CurrentPlayList { get; set; }
+        public GlobalPlayer.CurrentPlayList CurrentPlayList { get; set; } = new GlobalPlayer.CurrentPlayList();
 
         public void setItemDisplayOnlyMode()
         {
@@ -33,7 +33,7 @@ namespace GlobalPlayer
 
         public bool IsVideoFullScreen { get; set; }
 
-        public GlobalPlayer.PlayableItem CurrentPlayingItem { get; set; }
+        public GlobalPlayer.PlayableItem CurrentPlayingItem { get; set; } = new GlobalPlayer.PlayableItem();
 
         public GlobalPlayer.ItemPlayerBase getCurrentItemPlayer()
         {
@@ -42,7 +42,7 @@ namespace GlobalPlayer
 
         public GlobalPlayer.CurrentPlayerDataModel CurrentPlayerDataModel { get; set; }
 
-        public GlobalPlayer.PlayerCommandState PlayerCommandState { get; set; }
+        public GlobalPlayer.PlayerCommandState PlayerCommandState { get; set; } = new GlobalPlayer.PlayerCommandState();
         public static GlobalPlayer.GlobalPlayerControlsDataModel Instance { get; set; } = new GlobalPlayer.GlobalPlayerControlsDataModel();
 
         public bool PlayTVInIE { get; set; }
