@@ -918,7 +918,7 @@ namespace TormeraComponents
 
     public partial class PPQGuiItem
     {
-        public TormeraComponents.TormeraItemInfo2 TormeraItem { get; set; }
+        public TormeraComponents.TormeraItemInfo2 TormeraItem { get; set; } = new TormeraComponents.TormeraItemInfo2();
     }
 
     public partial class PlayerAppHelper
