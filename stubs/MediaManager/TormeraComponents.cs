@@ -360,7 +360,7 @@ namespace TormeraComponents
         public bool IsEqualizerActive { get; set; }
 
         public double[] VolumeValues { get; set; }
-        public static TormeraComponents.EqualizerDataModel Instance { get; set; }
+        public static TormeraComponents.EqualizerDataModel Instance { get; set; } = new TormeraComponents.EqualizerDataModel();
 
         public void resetAllValues()
         {
@@ -907,18 +907,18 @@ namespace TormeraComponents
     public partial class PPQDataModel
     {
 
-        public static TormeraComponents.PPQDataModel Instance { get; set; }
+        public static TormeraComponents.PPQDataModel Instance { get; set; } = new TormeraComponents.PPQDataModel();
         public static System.Collections.Generic.List<int> getDownloadLimitAllowedValues()
         {
             return default;
         }
 
-        public System.Collections.IEnumerable ProcessingItems { get; set; }
+        public System.Collections.IEnumerable ProcessingItems { get; set; } = new System.Collections.ObjectModel.ObservableCollection<TormeraComponents.PPQGuiItem>();
     }
 
     public partial class PPQGuiItem
     {
-        public TormeraComponents.TormeraItemInfo2 TormeraItem { get; set; }
+        public TormeraComponents.TormeraItemInfo2 TormeraItem { get; set; } = new TormeraComponents.TormeraItemInfo2();
     }
 
     public partial class PlayerAppHelper
