@@ -1,6 +1,8 @@
+using System.ComponentModel;
 using System.Windows;
 using BelsaTra.BaseServices.DebugUtils;
 using Capture;
+using CytaRo.TabCapture.Audio.ViewModel;
 
 namespace CytaRo
 {
@@ -26,6 +28,23 @@ namespace CytaRo
 		{
 			normalView.SetDataModel(dataModel);
 			simpleView.SetDataModel(dataModel);
+
+			// The header, internal recording and drag-and-drop panels take it as their DataContext.
+			normalView.captureAudioView.DataContext = new CaptureAudioBaseViewModel(dataModel);
+
+			// The views leave and return to the normal view through the model's IsNormalView; the tab shows the one it names.
+			if (dataModel.AudioDataModel is INotifyPropertyChanged audioDataModel)
+			{
+				audioDataModel.PropertyChanged += (sender, e) =>
+				{
+					if (e.PropertyName == nameof(ICaptureAudioDataModel.IsNormalView))
+					{
+						bool isNormalView = dataModel.AudioDataModel.IsNormalView;
+						normalView.Visibility = isNormalView ? Visibility.Visible : Visibility.Collapsed;
+						simpleView.Visibility = isNormalView ? Visibility.Collapsed : Visibility.Visible;
+					}
+				};
+			}
 		}
 	}
 }

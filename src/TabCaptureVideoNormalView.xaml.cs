@@ -1,10 +1,13 @@
 using System.Windows.Controls;
 using Capture;
+using CytaRo.TabCapture.Video.ViewModel;
 
 namespace CytaRo
 {
 	/// <summary>
-	/// The video capture tab's view: the recording list (tabNormalRecording) over the capture data model.
+	/// The video capture tab's view: the recording list (tabNormalRecording) and the source choice (tabChooseSource),
+	/// switched by the video model's submode, and the panels over the video-side view models (CaptureVideoBaseViewModel),
+	/// switched by its active panel.
 	/// </summary>
 	public partial class TabCaptureVideoNormalView : UserControl
 	{
@@ -16,6 +19,13 @@ namespace CytaRo
 		public void SetDataModel(ICaptureDataModel model)
 		{
 			tabNormalRecording.SetDataModel(model);
+
+			var baseViewModel = new CaptureVideoBaseViewModel(model);
+			tabChooseSource.SetDataModel(model, baseViewModel.SelectedBrowsers);
+			toolBarControl.InitCaptureVideoToolBarControl(baseViewModel.ToolBarViewModel, recordingsControl.UpdateCommandMenu);
+
+			// The recordings, preview, drag-and-drop and footer panels take it as their DataContext.
+			DataContext = baseViewModel;
 		}
 	}
 }
