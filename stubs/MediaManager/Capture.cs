@@ -1663,7 +1663,7 @@ namespace Capture
 
     public partial class ItemsStatusViever
     {
-        public Capture.ActionMessenger ActionMessenger { get; set; }
+        public Capture.ActionMessenger ActionMessenger { get; set; } = new Capture.ActionMessenger();
     }
 
     public partial class MainSiteHint

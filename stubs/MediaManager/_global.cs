@@ -161,7 +161,7 @@
 
         public ActiveVideoSession ActiveVideoSession { get; set; }
 
-        public PreviewPanel PreviewPanel { get; set; }
+        public PreviewPanel PreviewPanel { get; set; } = new PreviewPanel();
         public void CancelPreview()
         {
         }
