@@ -6,8 +6,8 @@ namespace CytaRo
 {
 	/// <summary>
 	/// The video capture tab's view: the recording list (tabNormalRecording) and the source choice (tabChooseSource),
-	/// switched by the video model's submode, and the panels over the video-side view models (CaptureVideoBaseViewModel),
-	/// switched by its active panel.
+	/// switched by the video model's submode, the queue (listQueuedItems), and the panels over the video-side view models
+	/// (CaptureVideoBaseViewModel), switched by the model's active panel.
 	/// </summary>
 	public partial class TabCaptureVideoNormalView : UserControl
 	{
@@ -19,6 +19,7 @@ namespace CytaRo
 		public void SetDataModel(ICaptureDataModel model)
 		{
 			tabNormalRecording.SetDataModel(model);
+			listQueuedItems.SetDataModel(model);
 
 			var baseViewModel = new CaptureVideoBaseViewModel(model);
 			tabChooseSource.SetDataModel(model, baseViewModel.SelectedBrowsers);
