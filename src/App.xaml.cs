@@ -39,6 +39,9 @@ namespace CytaRo
 
 			foreach (object businessLogic in BusinessLogic())
 				mainWnd.AddBusinessLogic(businessLogic);
+			// the kernel's start of the improvements and single-file editor helpers, so their messages have receivers
+			ImprovementsHelperGUI.Instance.Initialize();
+			MediaManager.DialogHelperGUI.Instance.Initialize();
 
 			mainWnd.AddDataModel(new KernelCaptureDataModel());
 			mainWnd.AddDataModel(new KernelImpedimentQueueDataModel());
