@@ -28,6 +28,7 @@ namespace CytaRo.VideoEditor
             set
             {
                 businessLogic = value;
+                framesViewer.BusinessLogic = value;
                 DataContext = value?.Vm;
             }
         }

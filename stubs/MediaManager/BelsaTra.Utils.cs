@@ -3740,7 +3740,7 @@ namespace BelsaTra.Utils
 
         public BelsaTra.Utils.Cropper Cropper { get; set; }
 
-        public BelsaTra.Utils.TimelineInfo3 Timeline { get; set; }
+        public BelsaTra.Utils.TimelineInfo3 Timeline { get; set; } = new BelsaTra.Utils.TimelineInfo3();
         public bool CanApply { get; set; }
 
         public object ThumbnailHeightInPixels { get; set; }
