@@ -33,8 +33,8 @@ namespace CytaRo
 		}
 
 		/// <summary>
-		/// Registers, once, the handler that opens a context menu the converter asks for
-		/// (TabConverterMessages.OpenContextMenu).
+		/// Registers, once, the handlers that open a context menu and the protected-video conversion
+		/// mini window the converter asks for (TabConverterMessages).
 		/// </summary>
 		public static void RegisterMessages()
 		{
@@ -43,6 +43,8 @@ namespace CytaRo
 			messagesRegistered = true;
 
 			Messenger.Default.Register<ContextMenuViewModel>(typeof(TabConverter), TabConverterMessages.OpenContextMenu, openContextMenu);
+			Messenger.Default.Register<ProtectedVideoConversionMiniWindowViewModel>(typeof(TabConverter), TabConverterMessages.ProtectedVideoConversionMiniWindow,
+				vm => ProtectedVideoConversionMiniWindow.OpenInstance(Application.Current.MainWindow, vm));
 		}
 
 		static void openContextMenu(ContextMenuViewModel vm)
