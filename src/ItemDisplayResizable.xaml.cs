@@ -135,8 +135,11 @@ namespace CytaRo {
         protected override void UpdateViewImpl()
         {
             // The data context is set before the base update, so the view it creates binds to the
-            // current item.
-            DataContext = GlobalItemDisplayDataModel.Instance.CurrentDisplayItem;
+            // current item. Without the miniplayer, or in item-display-only mode, the playing item
+            // is shown instead of the selected one.
+            DataContext = MainWndStatus.Instance.GuiState_NoMiniplay || GlobalPlayer.GlobalPlayerControlsDataModel.Instance.IsItemDisplayOnlyMode
+                ? GlobalPlayer.GlobalPlayerControlsDataModel.Instance.CurrentPlayingItem
+                : GlobalItemDisplayDataModel.Instance.CurrentDisplayItem;
             base.UpdateViewImpl();
         }
         
@@ -152,8 +155,9 @@ namespace CytaRo {
             if(currentItemDisplayInfo == null) {
                 return null;
             } else if(currentItemDisplayInfo.CurrentDisplayItem == null || currentItemDisplayInfo.CurrentDisplayItem == GlobalItemDisplayDataModel.Instance.EmptyItem) {
-                return typeof(ItemDisplay_NoSelection);
-            }else return SelectViewTypeInternal(currentItemDisplayInfo.IsEditMode, currentItemDisplayInfo.CurrentDisplayItem.IsNonMusicVideo);
+                return typeof(ItemDisplay.NoSelectionUserControl);
+            // Edit mode is only honoured when the current item itself is editable.
+            }else return SelectViewTypeInternal(currentItemDisplayInfo.IsEditMode && currentItemDisplayInfo.CurrentDisplayItem.IsEditable, currentItemDisplayInfo.CurrentDisplayItem.IsNonMusicVideo);
         }
 
         private Type SelectViewTypeInternal(bool isEditMode, bool isNonMusicVideo){
@@ -173,25 +177,25 @@ namespace CytaRo {
                     // back to the read-only views.
                     switch (viewSize) {
                         case ViewSize.Small:
-                            return typeof(ItemDisplaySmallHeight_ReadOnlyMode);
+                            return typeof(ItemDisplay.SmallSize_ReadOnly);
                         case ViewSize.Normal:
-                            return typeof(ItemDisplayNormalSize_EditMode);
+                            return typeof(ItemDisplay.EditModeUserControl);
                         case ViewSize.Large:
                             return typeof(ItemDisplayLargeWidth_ReadOnlyMode);
                     }
                 }else {
                     switch(viewSize) {
                         case ViewSize.Small:
-                            return typeof(ItemDisplaySmallHeight_ReadOnlyMode);
+                            return typeof(ItemDisplay.SmallSize_ReadOnly);
                         case ViewSize.Normal:
-                            return typeof(ItemDisplayNormalSize_ReadOnlyMode);
+                            return typeof(ItemDisplay.NormalSize_ReadOnly);
                         case ViewSize.Large:
                             return typeof(ItemDisplayLargeWidth_ReadOnlyMode);
                     }
                 }
 
                 // Reached only if viewSize is outside the three enum values.
-                return typeof(ItemDisplay_NoSelection);
+                return typeof(ItemDisplay.NoSelectionUserControl);
             }
         }
 
@@ -222,6 +226,10 @@ namespace CytaRo {
                         GUIUtils.GetResource("Style_VideoPlayerUserControl_Wide", null));
                     break;
             }
+
+            // Background pages are refreshed after the two styles are replaced, so they pick up
+            // the new ones.
+            DebuggingTool.BackgroundPageVm.Instance.UpdateAll();
         }
 
         /// <summary>

@@ -5,7 +5,17 @@ namespace BelsaTra.RSControls
     public partial class AbstractDynamicContentControl : System.Windows.Controls.ContentControl
     {
 
-        public static readonly System.Windows.DependencyProperty ConditionProperty = System.Windows.DependencyProperty.Register("Condition", typeof(object), typeof(AbstractDynamicContentControl));
+        public static readonly System.Windows.DependencyProperty ConditionProperty = System.Windows.DependencyProperty.Register("Condition", typeof(object), typeof(AbstractDynamicContentControl),
+            new System.Windows.PropertyMetadata(null, (d, e) => ((AbstractDynamicContentControl)d).UpdateView()));
+
+        /// <summary>The views made so far, one for each type, shown again when picked again.</summary>
+        readonly System.Collections.Generic.Dictionary<System.Type, System.Windows.UIElement> views = new System.Collections.Generic.Dictionary<System.Type, System.Windows.UIElement>();
+
+        public AbstractDynamicContentControl()
+        {
+            Loaded += OnLoaded;
+            Unloaded += OnUnloaded;
+        }
 
         public object Condition
         {
@@ -15,11 +25,14 @@ namespace BelsaTra.RSControls
 
         public System.Windows.UIElement CreateView(System.Type viewType)
         {
-            return default;
+            if (!views.TryGetValue(viewType, out var view))
+                views[viewType] = view = (System.Windows.UIElement)System.Activator.CreateInstance(viewType);
+            return view;
         }
 
         public void UpdateView()
         {
+            UpdateViewImpl();
         }
 
         protected virtual System.Windows.UIElement SelectView()
@@ -27,8 +40,10 @@ namespace BelsaTra.RSControls
             return default;
         }
 
+        /// <summary>Shows the view that SelectView picks.</summary>
         protected virtual void UpdateViewImpl()
         {
+            Content = SelectView();
         }
 
         protected virtual void OnUnloaded(object sender, System.Windows.RoutedEventArgs e)
@@ -36,6 +51,7 @@ namespace BelsaTra.RSControls
         }
         protected virtual void OnLoaded(object sender, System.Windows.RoutedEventArgs e)
         {
+            UpdateView();
         }
     }
 
