@@ -30,16 +30,17 @@ namespace Dialog_API
         public void openBuyNowDialog(bool noPluginCheckAndForceToShow)
         {
         }
+        private readonly Dialog_API.DialogAPI.FreewareAds freewareAds = new Dialog_API.DialogAPI.FreewareAds();
         public Dialog_API.DialogAPI.FreewareAds GetFreewareAds()
         {
-            return default;
+            return freewareAds;
         }
 
         public partial class FreewareAds
         {
 
             public BelsaTra.Utils.InAppAdCollection InAppAds { get; set; }
-            public Dialog_API.DialogAPI.MenuAds MenuAds { get; set; }
+            public Dialog_API.DialogAPI.MenuAds MenuAds { get; set; } = new Dialog_API.DialogAPI.MenuAds();
         }
 
 

@@ -4,13 +4,13 @@ namespace MediaManager
 {
     public partial class MoManager
     {
-        public static MediaManager.MoManager Instance { get; set; }
+        public static MediaManager.MoManager Instance { get; set; } = new MediaManager.MoManager();
 
         public static void ShowNotImplemented(string arg1)
         {
         }
 
-        public static MediaManager.LoggerInfo Logger { get; set; }
+        public static MediaManager.LoggerInfo Logger { get; set; } = new MediaManager.LoggerInfo();
 
         public object FileBrowserTabVm { get; set; }
 
@@ -44,7 +44,7 @@ namespace MediaManager
 
         public MediaManager.DataProvider DataProvider { get; set; }
 
-        public MediaManager.DeviceManager DeviceManager { get; set; }
+        public MediaManager.DeviceManager DeviceManager { get; set; } = new MediaManager.DeviceManager();
 
         public MediaManager.MusicTabVmInfo MusicTabVm { get; set; }
 
