@@ -21,6 +21,10 @@ namespace ImproveFiles
 
         public AddFilesToImproveMessage(bool openChooseWindow, bool arg2, string[] files, object arg4)
         {
+            OpenChooseWindow = openChooseWindow;
+            ForceQueue = arg2;
+            FilePaths = files;
+            AutoSelectImproverParams = arg4 as ImproveFiles.IImproverParams;
         }
         public AddFilesToImproveMessage()
         {
@@ -28,6 +32,9 @@ namespace ImproveFiles
 
         public AddFilesToImproveMessage(bool openChooseWindow, bool arg2, MediaFileVm[] mediaFiles)
         {
+            OpenChooseWindow = openChooseWindow;
+            ForceQueue = arg2;
+            MediaFiles = mediaFiles;
         }
     }
 

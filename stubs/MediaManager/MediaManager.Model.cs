@@ -12,6 +12,7 @@ namespace MediaManager.Model
 
         public ChangeJobMessage(bool arg1)
         {
+            ChangeParametersMode = arg1;
         }
 
         public ChangeJobMessage()
@@ -29,6 +30,7 @@ namespace MediaManager.Model
 
         public DeleteJobsMessage(bool arg1)
         {
+            AskForConfirmation = arg1;
         }
 
         public DeleteJobsMessage()
