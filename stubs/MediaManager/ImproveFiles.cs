@@ -70,7 +70,7 @@ namespace ImproveFiles
 
         public System.Threading.Tasks.Task AddOrChangeJobs(System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> jobList, System.Collections.Generic.IEnumerable<ImproveFiles.IImproverParams> arg2)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task DeleteJobs(System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> arg1, bool deleteSourceFiles)
@@ -188,8 +188,8 @@ namespace ImproveFiles
 
         public string SessionFolder { get; set; }
 
-        public ImproveFiles.ImprovementJobCollection Children { get; set; }
-        public ImproveFiles.TargetInfo Target { get; set; }
+        public ImproveFiles.ImprovementJobCollection Children { get; set; } = new ImproveFiles.ImprovementJobCollection();
+        public ImproveFiles.TargetInfo Target { get; set; } = new ImproveFiles.TargetInfo();
 
         public System.TimeSpan? FileDuration { get; set; }
 
