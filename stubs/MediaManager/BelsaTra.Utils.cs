@@ -88,11 +88,11 @@ namespace BelsaTra.Utils
 
     public partial class AirplayDataModel
     {
-        public static BelsaTra.Utils.AirplayDataModel Instance { get; set; }
+        public static BelsaTra.Utils.AirplayDataModel Instance { get; set; } = new BelsaTra.Utils.AirplayDataModel();
 
         public System.Collections.Generic.IEnumerable<string> getAllDevicesDisplayNames()
         {
-            return default;
+            return new System.Collections.Generic.List<string>();
         }
 
         public string CurrentAirplayDevice { get; set; }
@@ -3287,7 +3287,7 @@ namespace BelsaTra.Utils
 
         public BelsaTra.Utils.ViewOptionsInfo2 ViewOptions { get; set; }
 
-        public BelsaTra.Utils.CommandsInfo2 Commands { get; set; }
+        public BelsaTra.Utils.CommandsInfo2 Commands { get; set; } = new BelsaTra.Utils.CommandsInfo2();
 
         public bool IsVisible { get; set; }
 
@@ -3399,8 +3399,8 @@ namespace BelsaTra.Utils
     public partial class TimelineVm
     {
 
-        public TormeraComponents.FileEditor.TimeInterval ShortRangeInterval { get; set; }
-        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; }
+        public TormeraComponents.FileEditor.TimeInterval ShortRangeInterval { get; set; } = new TormeraComponents.FileEditor.TimeInterval();
+        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; } = new TormeraComponents.FileEditor.TimeInterval();
 
         public void Offset(object arg1)
         {
@@ -4592,7 +4592,7 @@ namespace BelsaTra.Utils
 
         public System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> GetAllWishes(System.Func<TormeraComponents.WishItem, bool> predicate)
         {
-            return default;
+            return new System.Collections.Generic.List<TormeraComponents.WishItem>();
         }
         public void removeAllWishItemsFromCurrentWishlist()
         {

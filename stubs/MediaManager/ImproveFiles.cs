@@ -75,7 +75,7 @@ namespace ImproveFiles
 
         public System.Threading.Tasks.Task DeleteJobs(System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> arg1, bool deleteSourceFiles)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public ImproveFiles.Vm Vm { get; set; }
@@ -87,7 +87,7 @@ namespace ImproveFiles
 
         public System.Threading.Tasks.Task StartImprovementJobDirectly(ImproveFiles.ImprovementJobParent arg1, System.Collections.Generic.IEnumerable<ImproveFiles.IImproverParams> jobParams)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void selectTabView(object arg1)

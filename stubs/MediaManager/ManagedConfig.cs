@@ -174,7 +174,7 @@ namespace ManagedConfig
 
     public partial class DebugConfig
     {
-        public static ManagedConfig.DebugConfig Instance { get; set; }
+        public static ManagedConfig.DebugConfig Instance { get; set; } = new ManagedConfig.DebugConfig();
 
         public bool EnableDebugMode { get; set; }
     }

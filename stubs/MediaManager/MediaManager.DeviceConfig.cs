@@ -29,9 +29,9 @@ namespace MediaManager.DeviceConfig
 
         public bool IsNewDevice { get; set; }
 
-        public MediaManager.DeviceConfig.VideoRules VideoRules { get; set; }
+        public MediaManager.DeviceConfig.VideoRules VideoRules { get; set; } = new MediaManager.DeviceConfig.VideoRules();
 
-        public MediaManager.DeviceConfig.AudioRules AudioRules { get; set; }
+        public MediaManager.DeviceConfig.AudioRules AudioRules { get; set; } = new MediaManager.DeviceConfig.AudioRules();
 
         public global::MediaManager.Model.Device Device { get; set; }
 
@@ -40,7 +40,7 @@ namespace MediaManager.DeviceConfig
         {
         }
 
-        public MediaManager.DeviceConfig.Login Login { get; set; }
+        public MediaManager.DeviceConfig.Login Login { get; set; } = new MediaManager.DeviceConfig.Login();
 
         public object BackCommand { get; set; }
         public object OkCommand { get; set; }

@@ -10,9 +10,9 @@ namespace MediaManager.ViewModel
             return default;
         }
 
-        public BelsaTra.Utils.MovieTagsFromInternetCommand MovieTagsFromInternetCommand { get; set; }
+        public BelsaTra.Utils.MovieTagsFromInternetCommand MovieTagsFromInternetCommand { get; set; } = new BelsaTra.Utils.MovieTagsFromInternetCommand();
 
-        public BelsaTra.Utils.MusicTagsFromInternetCommand MusicTagsFromInternetCommand { get; set; }
+        public BelsaTra.Utils.MusicTagsFromInternetCommand MusicTagsFromInternetCommand { get; set; } = new BelsaTra.Utils.MusicTagsFromInternetCommand();
 
         public BelsaTra.Utils.SaveCommand SaveCommand { get; set; }
 
@@ -94,7 +94,7 @@ namespace MediaManager.ViewModel
         {
         }
 
-        public static MediaManager.ViewModel.SortModes SortModes { get; set; }
+        public static MediaManager.ViewModel.SortModes SortModes { get; set; } = new MediaManager.ViewModel.SortModes();
 
         public bool IsSimilarArtistMode { get; set; }
 
@@ -165,7 +165,7 @@ namespace MediaManager.ViewModel
 
         public MediaManager.ViewModel.Subtitles Subtitles { get; set; }
 
-        public MediaManager.ViewModel.MediaType MediaType { get; set; }
+        public MediaManager.ViewModel.MediaType MediaType { get; set; } = new MediaManager.ViewModel.MediaType();
 
         public MediaManager.ViewModel.EpisodeNumber EpisodeNumber { get; set; }
 
@@ -173,8 +173,8 @@ namespace MediaManager.ViewModel
 
         public MediaManager.ViewModel.YearInfo Year { get; set; }
 
-        public MediaManager.ViewModel.PureTitle PureTitle { get; set; }
-        public MediaManager.ViewModel.PrimaryPicturePath PrimaryPicturePath { get; set; }
+        public MediaManager.ViewModel.PureTitle PureTitle { get; set; } = new MediaManager.ViewModel.PureTitle();
+        public MediaManager.ViewModel.PrimaryPicturePath PrimaryPicturePath { get; set; } = new MediaManager.ViewModel.PrimaryPicturePath();
     }
 
     public partial class OverviewDataModel

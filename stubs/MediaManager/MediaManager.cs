@@ -24,7 +24,7 @@ namespace MediaManager
 
         public MediaManager.BackgroundJobs.BackgroundJobsManager BackgroundJobs { get; set; }
 
-        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
+        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; } = new MediaManager.TabPlaylists.PlaylistsTabVm();
 
         public MediaManager.PlaylistsTabBusinessLogicInfo PlaylistsTabBusinessLogic { get; set; }
 
@@ -42,7 +42,7 @@ namespace MediaManager
 
         public MediaManager.MiniPlayerVmInfo MiniPlayerVm { get; set; }
 
-        public MediaManager.DataProvider DataProvider { get; set; }
+        public MediaManager.DataProvider DataProvider { get; set; } = new MediaManager.DataProvider();
 
         public MediaManager.DeviceManager DeviceManager { get; set; } = new MediaManager.DeviceManager();
 
@@ -258,7 +258,7 @@ namespace MediaManager
 
 
 
-        public MediaManager.VmInfo Vm { get; set; }
+        public MediaManager.VmInfo Vm { get; set; } = new MediaManager.VmInfo();
 
         public MediaManager.AllDevicesInfo AllDevices { get; set; } = new MediaManager.AllDevicesInfo();
 

@@ -327,7 +327,7 @@ namespace MediaManager.ViewModel
 
     public partial class MoEditableData
     {
-        public LyricsOrDescriptionProperty LyricsOrDescription { get; set; }
+        public LyricsOrDescriptionProperty LyricsOrDescription { get; set; } = new LyricsOrDescriptionProperty();
     }
 
     /// <summary>The editable lyrics (music) or description (other media) of an item.</summary>

@@ -11,7 +11,7 @@ namespace TormeraComponents.FileEditor.Audio
 
         public TormeraComponents.FileEditor.Audio.ExitExportPartMode ExitExportPartMode { get; set; }
 
-        public TormeraComponents.FileEditor.Audio.TimelineInfo Timeline { get; set; }
+        public TormeraComponents.FileEditor.Audio.TimelineInfo Timeline { get; set; } = new TormeraComponents.FileEditor.Audio.TimelineInfo();
         public bool HasChanges { get; set; }
     }
 

@@ -13,7 +13,7 @@ namespace TormeraComponents.MM
     public partial class MMHolder
     {
 
-        public static TormeraComponents.MM.MoManagerInfo MoManager { get; set; }
+        public static TormeraComponents.MM.MoManagerInfo MoManager { get; set; } = new TormeraComponents.MM.MoManagerInfo();
 
         public static TormeraComponents.MM.MusicOrganizer MusicOrganizer { get; set; }
 
@@ -37,7 +37,7 @@ namespace TormeraComponents.MM
     public partial class MoManagerInfo
     {
 
-        public TormeraComponents.MM.DataProviderInfo2 DataProvider { get; set; }
+        public TormeraComponents.MM.DataProviderInfo2 DataProvider { get; set; } = new TormeraComponents.MM.DataProviderInfo2();
         public TormeraComponents.MM.MusicTabBusinessLogic MusicTabBusinessLogic { get; set; }
     }
 

@@ -360,7 +360,7 @@ namespace TormeraComponents
         public bool IsEqualizerActive { get; set; }
 
         public double[] VolumeValues { get; set; }
-        public static TormeraComponents.EqualizerDataModel Instance { get; set; }
+        public static TormeraComponents.EqualizerDataModel Instance { get; set; } = new TormeraComponents.EqualizerDataModel();
 
         public void resetAllValues()
         {

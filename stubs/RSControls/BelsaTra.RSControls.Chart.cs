@@ -10,7 +10,7 @@ namespace BelsaTra.RSControls.Chart
         {
         }
 
-        public BelsaTra.RSControls.Chart.ZoomLevelInfo2 ZoomLevel { get; set; }
+        public BelsaTra.RSControls.Chart.ZoomLevelInfo2 ZoomLevel { get; set; } = new BelsaTra.RSControls.Chart.ZoomLevelInfo2();
 
         public object Crosshair1X { get; set; }
 
