@@ -156,7 +156,6 @@ namespace CytaRo {
                 return null;
             } else if(currentItemDisplayInfo.CurrentDisplayItem == null || currentItemDisplayInfo.CurrentDisplayItem == GlobalItemDisplayDataModel.Instance.EmptyItem) {
                 return typeof(ItemDisplay.NoSelectionUserControl);
-            // Edit mode is only honoured when the current item itself is editable.
             }else return SelectViewTypeInternal(currentItemDisplayInfo.IsEditMode && currentItemDisplayInfo.CurrentDisplayItem.IsEditable, currentItemDisplayInfo.CurrentDisplayItem.IsNonMusicVideo);
         }
 
