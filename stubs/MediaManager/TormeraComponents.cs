@@ -308,7 +308,7 @@ namespace TormeraComponents
     public partial class EncodingProfilesDataModel
     {
 
-        public static TormeraComponents.EncodingProfilesDataModel Instance { get; set; }
+        public static TormeraComponents.EncodingProfilesDataModel Instance { get; set; } = new TormeraComponents.EncodingProfilesDataModel();
 
         public void selectProfile(bool profilesTypeIsAudio, EncodingProfiles.IProfile profile)
         {
