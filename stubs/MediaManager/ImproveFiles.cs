@@ -21,6 +21,10 @@ namespace ImproveFiles
 
         public AddFilesToImproveMessage(bool openChooseWindow, bool arg2, string[] files, object arg4)
         {
+            OpenChooseWindow = openChooseWindow;
+            ForceQueue = arg2;
+            FilePaths = files;
+            AutoSelectImproverParams = arg4 as ImproveFiles.IImproverParams;
         }
         public AddFilesToImproveMessage()
         {
@@ -28,6 +32,9 @@ namespace ImproveFiles
 
         public AddFilesToImproveMessage(bool openChooseWindow, bool arg2, MediaFileVm[] mediaFiles)
         {
+            OpenChooseWindow = openChooseWindow;
+            ForceQueue = arg2;
+            MediaFiles = mediaFiles;
         }
     }
 
@@ -63,12 +70,12 @@ namespace ImproveFiles
 
         public System.Threading.Tasks.Task AddOrChangeJobs(System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> jobList, System.Collections.Generic.IEnumerable<ImproveFiles.IImproverParams> arg2)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task DeleteJobs(System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> arg1, bool deleteSourceFiles)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public ImproveFiles.Vm Vm { get; set; }
@@ -80,7 +87,7 @@ namespace ImproveFiles
 
         public System.Threading.Tasks.Task StartImprovementJobDirectly(ImproveFiles.ImprovementJobParent arg1, System.Collections.Generic.IEnumerable<ImproveFiles.IImproverParams> jobParams)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void selectTabView(object arg1)
@@ -181,8 +188,8 @@ namespace ImproveFiles
 
         public string SessionFolder { get; set; }
 
-        public ImproveFiles.ImprovementJobCollection Children { get; set; }
-        public ImproveFiles.TargetInfo Target { get; set; }
+        public ImproveFiles.ImprovementJobCollection Children { get; set; } = new ImproveFiles.ImprovementJobCollection();
+        public ImproveFiles.TargetInfo Target { get; set; } = new ImproveFiles.TargetInfo();
 
         public System.TimeSpan? FileDuration { get; set; }
 

@@ -4,13 +4,13 @@ namespace MediaManager
 {
     public partial class MoManager
     {
-        public static MediaManager.MoManager Instance { get; set; }
+        public static MediaManager.MoManager Instance { get; set; } = new MediaManager.MoManager();
 
         public static void ShowNotImplemented(string arg1)
         {
         }
 
-        public static MediaManager.LoggerInfo Logger { get; set; }
+        public static MediaManager.LoggerInfo Logger { get; set; } = new MediaManager.LoggerInfo();
 
         public object FileBrowserTabVm { get; set; }
 
@@ -24,7 +24,7 @@ namespace MediaManager
 
         public MediaManager.BackgroundJobs.BackgroundJobsManager BackgroundJobs { get; set; }
 
-        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
+        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; } = new MediaManager.TabPlaylists.PlaylistsTabVm();
 
         public MediaManager.PlaylistsTabBusinessLogicInfo PlaylistsTabBusinessLogic { get; set; }
 
@@ -42,9 +42,9 @@ namespace MediaManager
 
         public MediaManager.MiniPlayerVmInfo MiniPlayerVm { get; set; }
 
-        public MediaManager.DataProvider DataProvider { get; set; }
+        public MediaManager.DataProvider DataProvider { get; set; } = new MediaManager.DataProvider();
 
-        public MediaManager.DeviceManager DeviceManager { get; set; }
+        public MediaManager.DeviceManager DeviceManager { get; set; } = new MediaManager.DeviceManager();
 
         public MediaManager.MusicTabVmInfo MusicTabVm { get; set; }
 
@@ -258,7 +258,7 @@ namespace MediaManager
 
 
 
-        public MediaManager.VmInfo Vm { get; set; }
+        public MediaManager.VmInfo Vm { get; set; } = new MediaManager.VmInfo();
 
         public MediaManager.AllDevicesInfo AllDevices { get; set; } = new MediaManager.AllDevicesInfo();
 
