@@ -176,7 +176,7 @@ namespace CytaRo {
                     // back to the read-only views.
                     switch (viewSize) {
                         case ViewSize.Small:
-                            return typeof(ItemDisplay.SmallSize_ReadOnly);
+                            return typeof(ItemDisplaySmallHeight_ReadOnlyMode);
                         case ViewSize.Normal:
                             return typeof(ItemDisplay.EditModeUserControl);
                         case ViewSize.Large:
@@ -185,9 +185,9 @@ namespace CytaRo {
                 }else {
                     switch(viewSize) {
                         case ViewSize.Small:
-                            return typeof(ItemDisplay.SmallSize_ReadOnly);
+                            return typeof(ItemDisplaySmallHeight_ReadOnlyMode);
                         case ViewSize.Normal:
-                            return typeof(ItemDisplay.NormalSize_ReadOnly);
+                            return typeof(ItemDisplayNormalSize_ReadOnlyMode);
                         case ViewSize.Large:
                             return typeof(ItemDisplayLargeWidth_ReadOnlyMode);
                     }
