@@ -351,14 +351,6 @@ namespace BelsaTra.Utils
     }
 
 
-    public static partial class ImageExtensions
-    {
-        public static void SetClosePopupCallback(this System.Windows.Controls.Image source, System.Action closeAttachedPopup)
-        {
-        }
-    }
-
-
 
     public static partial class ButtonExtensions
     {

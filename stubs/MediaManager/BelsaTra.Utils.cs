@@ -346,7 +346,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class CaptureEncodingProfileManager
+    public partial class CaptureEncodingProfileManager : EncodingProfileManagerBase
     {
 
         public void SaveAndRelease()

@@ -653,6 +653,11 @@ namespace TormeraComponents
         {
             MetaProfilesList.Remove(metaProfile);
         }
+
+        /// <summary>Saves the meta profile being edited; the host does the saving.</summary>
+        public void saveCurrentTempMetaProfile(bool deleteTempProfileAnyway)
+        {
+        }
     }
 }
 

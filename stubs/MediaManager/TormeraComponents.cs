@@ -319,7 +319,7 @@ namespace TormeraComponents
         }
         public System.Collections.Generic.IList<EncodingProfiles.IGroup> getProfilesGroups(bool profilesTypeIsAudio)
         {
-            return default;
+            return new System.Collections.Generic.List<EncodingProfiles.IGroup>();
         }
 
         public TormeraComponents.ConversionSettings ConversionSettings { get; set; }
