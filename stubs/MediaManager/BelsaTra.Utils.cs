@@ -758,7 +758,7 @@ namespace BelsaTra.Utils
     public partial class EncodingAutoQualitiesManager
     {
 
-        public BelsaTra.Utils.ChangeViewModeCommand ChangeViewModeCommand { get; set; }
+        public BelsaTra.Utils.ChangeViewModeCommand ChangeViewModeCommand { get; set; } = new BelsaTra.Utils.ChangeViewModeCommand();
 
         public void Reload(bool arg1)
         {

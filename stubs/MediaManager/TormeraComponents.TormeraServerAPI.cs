@@ -128,7 +128,7 @@ namespace TormeraComponents.TormeraServerAPI
     {
         public static System.Threading.Tasks.Task<System.Collections.Generic.List<BelsaTra.RSControls.TvGroupAvailabilities>> getAvailabilities(string selectedCountryCode)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult(new System.Collections.Generic.List<BelsaTra.RSControls.TvGroupAvailabilities>());
         }
     }
 

@@ -302,7 +302,7 @@ namespace TormeraComponents
     {
         public static TormeraComponents.EncodingProfileManagersHolder Instance { get; set; }
 
-        public TormeraComponents.CaptureProfileManager CaptureProfileManager { get; set; }
+        public TormeraComponents.CaptureProfileManager CaptureProfileManager { get; set; } = new TormeraComponents.CaptureProfileManager();
     }
 
     public partial class EncodingProfilesDataModel
@@ -1835,7 +1835,7 @@ namespace TormeraComponents
     public partial class CaptureProfileManager
     {
 
-        public BelsaTra.Utils.EncodingAutoQualitiesManager AutoQualitiesManager { get; set; }
+        public BelsaTra.Utils.EncodingAutoQualitiesManager AutoQualitiesManager { get; set; } = new BelsaTra.Utils.EncodingAutoQualitiesManager();
 
         public string GetTabEncodingSummary(ManagedInterfaces.TormeraTabViews actualTab)
         {
