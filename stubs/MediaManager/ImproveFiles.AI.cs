@@ -80,7 +80,7 @@ namespace ImproveFiles.AI
 
         public System.Threading.Tasks.Task UninstallAll()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public ImproveFiles.AI.PluginManager PluginManager { get; set; }
