@@ -18,7 +18,7 @@ namespace TormeraComponents.MM
         public static TormeraComponents.MM.MusicOrganizer MusicOrganizer { get; set; }
 
         public static TormeraComponents.MM.DataProviderInfo DataProvider { get; set; } = new TormeraComponents.MM.DataProviderInfo();
-        public static TormeraComponents.MM.PlaylistsTabBusinessLogic PlaylistsTabBusinessLogic { get; set; }
+        public static TormeraComponents.MM.PlaylistsTabBusinessLogic PlaylistsTabBusinessLogic { get; set; } = new TormeraComponents.MM.PlaylistsTabBusinessLogic();
     }
 
     public partial class DataProviderInfo
