@@ -1799,7 +1799,7 @@ namespace BelsaTra.Utils
     public partial class LanguageSupport
     {
 
-        public static System.Collections.Generic.List<string> Languages { get; set; }
+        public static System.Collections.Generic.List<string> Languages { get; set; } = new System.Collections.Generic.List<string>();
 
         public static bool IsCurrentLanguageEnglish { get; set; }
         public static bool IsCurrentLanguageGerman { get; set; }

@@ -297,10 +297,41 @@ namespace TormeraComponents
         {
             return default;
         }
+        private readonly TormeraComponents.KernelOptionsBridge optionsBridge = new TormeraComponents.KernelOptionsBridge();
+
         public TormeraComponents.IOptionsBridge getOptionsBridge()
         {
-            return default;
+            return optionsBridge;
         }
+    }
+
+    /// <summary>The kernel's options as the options pages read and write them: each value set is kept and
+    /// read back; the host lists no sound cards and has no dialogs to reset.</summary>
+    public partial class KernelOptionsBridge : TormeraComponents.IOptionsBridge
+    {
+        private readonly System.Collections.Generic.List<string> soundCards = new System.Collections.Generic.List<string>();
+        private string selectedSoundCard;
+        private bool extendedLogging;
+        private int retryDownloadCount;
+        private double videoFps;
+        private bool videoFpsAutodetection;
+        private int videoResolution;
+
+        public void SetSelectedSoundCard(string newValue) { selectedSoundCard = newValue; }
+        public string GetSelectedSoundCard() { return selectedSoundCard; }
+        public string GetDefaultSoundCard() { return null; }
+        public System.Collections.Generic.List<string> GetSoundCardList() { return soundCards; }
+        public void SetExtendedLoggingState(bool newValue) { extendedLogging = newValue; }
+        public bool GetExtendedLoggingState() { return extendedLogging; }
+        public void SetRetryDownloadCount(int obj) { retryDownloadCount = obj; }
+        public int GetRetryDownloadCount() { return retryDownloadCount; }
+        public void ResetDialogsToFirstTime() { }
+        public void SetVideoFps(double obj) { videoFps = obj; }
+        public double GetVideoFps() { return videoFps; }
+        public void SetVideoFPSAutodetection(bool obj) { videoFpsAutodetection = obj; }
+        public bool GetVideoFPSAutodetection() { return videoFpsAutodetection; }
+        public void SetVideoResolution(int arg1) { videoResolution = arg1; }
+        public int GetVideoResolution() { return videoResolution; }
     }
 }
 
