@@ -253,7 +253,7 @@ namespace TormeraComponents
         public void SelectEncodingOption(TormeraComponents.EncodingContainer encodingContainer, bool arg2)
         {
         }
-        public TormeraComponents.ManagerData ManagerData { get; set; }
+        public TormeraComponents.ManagerData ManagerData { get; set; } = new TormeraComponents.ManagerData();
     }
 
     public partial class EncodingGroupManager
@@ -1730,7 +1730,7 @@ namespace TormeraComponents
 
     public partial class ManagerData
     {
-        public TormeraComponents.EncodingOptions EncodingOptions { get; set; }
+        public TormeraComponents.EncodingOptions EncodingOptions { get; set; } = new TormeraComponents.EncodingOptions();
     }
 
 
