@@ -346,7 +346,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class CaptureEncodingProfileManager
+    public partial class CaptureEncodingProfileManager : EncodingProfileManagerBase
     {
 
         public void SaveAndRelease()
@@ -758,7 +758,7 @@ namespace BelsaTra.Utils
     public partial class EncodingAutoQualitiesManager
     {
 
-        public BelsaTra.Utils.ChangeViewModeCommand ChangeViewModeCommand { get; set; }
+        public BelsaTra.Utils.ChangeViewModeCommand ChangeViewModeCommand { get; set; } = new BelsaTra.Utils.ChangeViewModeCommand();
 
         public void Reload(bool arg1)
         {
@@ -1799,7 +1799,7 @@ namespace BelsaTra.Utils
     public partial class LanguageSupport
     {
 
-        public static System.Collections.Generic.List<string> Languages { get; set; }
+        public static System.Collections.Generic.List<string> Languages { get; set; } = new System.Collections.Generic.List<string>();
 
         public static bool IsCurrentLanguageEnglish { get; set; }
         public static bool IsCurrentLanguageGerman { get; set; }

@@ -253,7 +253,7 @@ namespace TormeraComponents
         public void SelectEncodingOption(TormeraComponents.EncodingContainer encodingContainer, bool arg2)
         {
         }
-        public TormeraComponents.ManagerData ManagerData { get; set; }
+        public TormeraComponents.ManagerData ManagerData { get; set; } = new TormeraComponents.ManagerData();
     }
 
     public partial class EncodingGroupManager
@@ -302,7 +302,7 @@ namespace TormeraComponents
     {
         public static TormeraComponents.EncodingProfileManagersHolder Instance { get; set; }
 
-        public TormeraComponents.CaptureProfileManager CaptureProfileManager { get; set; }
+        public TormeraComponents.CaptureProfileManager CaptureProfileManager { get; set; } = new TormeraComponents.CaptureProfileManager();
     }
 
     public partial class EncodingProfilesDataModel
@@ -319,7 +319,7 @@ namespace TormeraComponents
         }
         public System.Collections.Generic.IList<EncodingProfiles.IGroup> getProfilesGroups(bool profilesTypeIsAudio)
         {
-            return default;
+            return new System.Collections.Generic.List<EncodingProfiles.IGroup>();
         }
 
         public TormeraComponents.ConversionSettings ConversionSettings { get; set; }
@@ -1730,7 +1730,7 @@ namespace TormeraComponents
 
     public partial class ManagerData
     {
-        public TormeraComponents.EncodingOptions EncodingOptions { get; set; }
+        public TormeraComponents.EncodingOptions EncodingOptions { get; set; } = new TormeraComponents.EncodingOptions();
     }
 
 
@@ -1835,7 +1835,7 @@ namespace TormeraComponents
     public partial class CaptureProfileManager
     {
 
-        public BelsaTra.Utils.EncodingAutoQualitiesManager AutoQualitiesManager { get; set; }
+        public BelsaTra.Utils.EncodingAutoQualitiesManager AutoQualitiesManager { get; set; } = new BelsaTra.Utils.EncodingAutoQualitiesManager();
 
         public string GetTabEncodingSummary(ManagedInterfaces.TormeraTabViews actualTab)
         {
