@@ -34,10 +34,12 @@ namespace CytaRo
 			// the library's task dialogs are shown by the program's own task dialog window
 			TormeraComponents.TaskDialogs.TaskDialog.Implementation = new TaskDialogs.WPFTaskDialogImpl();
 
+			// before the window: its item display reads the organizer's holder while it is built
+			List<object> businessLogics = BusinessLogic();
 			MainWnd mainWnd = new MainWnd(tormeraInterfaces);
 			MainWindow = mainWnd;
 
-			foreach (object businessLogic in BusinessLogic())
+			foreach (object businessLogic in businessLogics)
 				mainWnd.AddBusinessLogic(businessLogic);
 
 			mainWnd.AddDataModel(new KernelCaptureDataModel());
@@ -62,12 +64,13 @@ namespace CytaRo
 
 			return new List<object>
 			{
+				// the dashboard's first: the dashboard tab takes the radio's, podcasts' and TV's into it
+				new DashboardBusinessLogic(),
 				new RTBusinessLogic(),
 				new PodcastBusinessLogic(),
 				new SearchMusicBusinessLogic(),
 				new TVProgramsBusinessLogic(),
 				new JobLimitBusinessLogicCSS(),
-				new DashboardBusinessLogic(),
 				new MusicTelevisionBusinessLogic(),
 				new KernelConverterService(),
 				new KernelDVDRipBusinessLogic(),

@@ -1165,7 +1165,7 @@ namespace BelsaTra.Utils
 
         public static bool ExistsResource(string arg1)
         {
-            return default;
+            return System.Windows.Application.Current?.TryFindResource(arg1) != null;
         }
 
         public static string GetFormatedStringResource(string arg1, string arg2)
@@ -3460,28 +3460,45 @@ namespace BelsaTra.Utils
 
         public static System.Threading.Tasks.Task SwitchToUIAsync()
         {
-            return default;
+            return Dispatcher == null ? System.Threading.Tasks.Task.CompletedTask : Dispatcher.InvokeAsync(() => { }).Task;
         }
 
+        /// <summary>Runs the action on the UI thread and waits for it (at once when on it or when no UI runs).</summary>
         public static void Invoke(System.Action arg1)
         {
+            if (Dispatcher == null || Dispatcher.CheckAccess())
+                arg1();
+            else
+                Dispatcher.Invoke(arg1);
         }
 
         public static void BeginInvokeIfNecessary_NoLog(System.Action arg1)
         {
+            BeginInvokeIfNecessary(arg1);
         }
 
+        /// <summary>Runs the action at once on the UI thread, else queues it there.</summary>
         public static void BeginInvokeIfNecessary(System.Action arg1)
         {
+            if (Dispatcher == null || Dispatcher.CheckAccess())
+                arg1();
+            else
+                Dispatcher.BeginInvoke(arg1);
         }
 
         public static void DumpState(string arg1)
         {
         }
 
+        /// <summary>Queues the action on the UI thread (runs it at once when no UI runs).</summary>
         public static System.Threading.Tasks.Task BeginInvoke(System.Action arg1)
         {
-            return System.Threading.Tasks.Task.CompletedTask;
+            if (Dispatcher == null)
+            {
+                arg1();
+                return System.Threading.Tasks.Task.CompletedTask;
+            }
+            return Dispatcher.InvokeAsync(arg1).Task;
         }
 
         public static void WaitForTask(object task)

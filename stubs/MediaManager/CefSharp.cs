@@ -13,6 +13,7 @@ namespace CefSharp
 
         public static void Initialize(CefSharp.CefSettings settings)
         {
+            IsInitialized = true;
         }
 
         public static bool IsInitialized { get; set; }
@@ -27,7 +28,7 @@ namespace CefSharp
 
     public partial class CefSettings
     {
-        public CefSharp.CefCommandLineArgs CefCommandLineArgs { get; set; }
+        public CefSharp.CefCommandLineArgs CefCommandLineArgs { get; set; } = new CefSharp.CefCommandLineArgs();
     }
 
     public partial interface IBrowser

@@ -367,12 +367,19 @@ namespace BelsaTra.RSControls
         public object AttachedPopup { get; set; }
     }
 
-    public partial class WPFHistoryNavButtonWithContextMenu : System.Windows.Controls.ContextMenu
+    public partial class WPFHistoryNavButtonWithContextMenu : System.Windows.Controls.Button
     {
         public event System.Windows.RoutedEventHandler CustomClick;
 
         public void attachContextMenu(System.Windows.Controls.ContextMenu forwardHistoryContextMenu)
         {
+            ContextMenu = forwardHistoryContextMenu;
+        }
+
+        protected override void OnClick()
+        {
+            base.OnClick();
+            CustomClick?.Invoke(this, new System.Windows.RoutedEventArgs());
         }
     }
 
@@ -574,20 +581,30 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class WPFToggleButtonWithContextMenu : System.Windows.Controls.ContextMenu
+    public partial class WPFToggleButtonWithContextMenu : System.Windows.Controls.Primitives.ToggleButton
     {
-        public object Content { get; set; }
-
-        public void setMenuPlacementTarget(BelsaTra.RSControls.WPFButton buttonBack)
-        {
-        }
-
         public void attachContextMenu(System.Windows.Controls.ContextMenu arg1)
         {
+            ContextMenu = arg1;
+            if (arg1 != null)
+                arg1.Closed += (s, e) => IsChecked = false;
         }
 
         public void setMenuDataContext(object wishesTree)
         {
+            if (ContextMenu != null)
+                ContextMenu.DataContext = wishesTree;
+        }
+
+        /// <summary>A click opens the attached menu below the placement target (the button itself if none is set).</summary>
+        protected override void OnClick()
+        {
+            base.OnClick();
+            if (ContextMenu == null)
+                return;
+            ContextMenu.PlacementTarget = menuPlacementTarget ?? this;
+            ContextMenu.Placement = System.Windows.Controls.Primitives.PlacementMode.Bottom;
+            ContextMenu.IsOpen = true;
         }
     }
 

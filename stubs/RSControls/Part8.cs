@@ -27,9 +27,11 @@ namespace BelsaTra.RSControls
                 menu.Opened += (s, e) => this.beforeMenuOpens?.Invoke();
         }
 
+        private System.Windows.UIElement menuPlacementTarget;
+
         public void setMenuPlacementTarget(System.Windows.UIElement target)
         {
-            PlacementTarget = target;
+            menuPlacementTarget = target;
         }
     }
 }
