@@ -303,7 +303,7 @@ namespace BelsaTra.RSControls
 
     public partial class RippingPresetGenres
     {
-        public static BelsaTra.RSControls.RippingPresetGenres Instance { get; set; }
+        public static BelsaTra.RSControls.RippingPresetGenres Instance { get; set; } = new BelsaTra.RSControls.RippingPresetGenres();
 
         public BelsaTra.RSControls.DefaultRippingPresetGenre DefaultRippingPresetGenre { get; set; }
     }

@@ -78,7 +78,7 @@ namespace BelsaTra.Utils
 
     public partial class AirplayBusinessLogic
     {
-        public static BelsaTra.Utils.AirplayBusinessLogic Instance { get; set; }
+        public static BelsaTra.Utils.AirplayBusinessLogic Instance { get; set; } = new BelsaTra.Utils.AirplayBusinessLogic();
 
         public bool useAirplayDevice(string deviceName)
         {
@@ -88,7 +88,7 @@ namespace BelsaTra.Utils
 
     public partial class AirplayDataModel
     {
-        public static BelsaTra.Utils.AirplayDataModel Instance { get; set; }
+        public static BelsaTra.Utils.AirplayDataModel Instance { get; set; } = new BelsaTra.Utils.AirplayDataModel();
 
         public System.Collections.Generic.IEnumerable<string> getAllDevicesDisplayNames()
         {
@@ -1629,7 +1629,7 @@ namespace BelsaTra.Utils
 
     public partial class ImageCache
     {
-        public static BelsaTra.Utils.ImageCache Instance { get; set; }
+        public static BelsaTra.Utils.ImageCache Instance { get; set; } = new BelsaTra.Utils.ImageCache();
 
         /// <summary>The local copy of an image; the stand-in downloads nothing, so there is none.</summary>
         public System.Threading.Tasks.Task<string> GetImagePathAsync(string iconUrl)
@@ -3188,7 +3188,7 @@ namespace BelsaTra.Utils
 
     public partial class SiteHintsStorage
     {
-        public static BelsaTra.Utils.SiteHintsStorage Instance { get; set; }
+        public static BelsaTra.Utils.SiteHintsStorage Instance { get; set; } = new BelsaTra.Utils.SiteHintsStorage();
 
         public bool IsAudioPartLoaded { get; set; }
 
@@ -3620,9 +3620,10 @@ namespace BelsaTra.Utils
     public partial class UserConfirmationDialogsManager
     {
 
+        /// <summary>Asks the warning that the window registered, with the common config.</summary>
         public static bool showLegalWarning4SaveMusic()
         {
-            return default;
+            return LegalWarning_SaveMusic_Delegate?.Invoke(ManagedConfig.CommonConfig.Instance) ?? false;
         }
 
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SaveMusic_Delegate { get; set; }
@@ -4000,7 +4001,7 @@ namespace BelsaTra.Utils
 
     public partial class WishesViewData
     {
-        public static BelsaTra.Utils.WishesViewData Instance { get; set; }
+        public static BelsaTra.Utils.WishesViewData Instance { get; set; } = new BelsaTra.Utils.WishesViewData();
 
         public TormeraComponents.WishesSortMethod CurrentSortMethod { get; set; }
     }

@@ -4,14 +4,14 @@ namespace ManagedConfig
 {
     public partial class CMusicFinderConfig
     {
-        public static ManagedConfig.CMusicFinderConfig Instance { get; set; }
+        public static ManagedConfig.CMusicFinderConfig Instance { get; set; } = new ManagedConfig.CMusicFinderConfig();
 
         public bool ShowDeletedFulfilledWishesWarningMessage { get; set; }
     }
 
     public partial class CSearchMusicConfig
     {
-        public static ManagedConfig.CSearchMusicConfig Instance { get; set; }
+        public static ManagedConfig.CSearchMusicConfig Instance { get; set; } = new ManagedConfig.CSearchMusicConfig();
 
         public int MinimumStarsRating { get; set; }
 
@@ -24,7 +24,7 @@ namespace ManagedConfig
 
     public partial class CaptureBackendConfig
     {
-        public static ManagedConfig.CaptureBackendConfig Instance { get; set; }
+        public static ManagedConfig.CaptureBackendConfig Instance { get; set; } = new ManagedConfig.CaptureBackendConfig();
 
         public bool VideoHookingAutodetectFPS { get; set; }
     }
@@ -32,7 +32,7 @@ namespace ManagedConfig
     public partial class CaptureConfig
     {
 
-        public static ManagedConfig.CaptureConfig Instance { get; set; }
+        public static ManagedConfig.CaptureConfig Instance { get; set; } = new ManagedConfig.CaptureConfig();
         public partial class PreferredVideoResolution
         {
 
@@ -77,13 +77,16 @@ namespace ManagedConfig
 
     public partial class CaptureTabConfig
     {
-        public static ManagedConfig.CaptureTabConfig Instance { get; set; }
+        public static ManagedConfig.CaptureTabConfig Instance { get; set; } = new ManagedConfig.CaptureTabConfig();
 
         public bool DoNotShowRAMLimitsWarningAgain { get; set; }
     }
 
-    public partial class CommonConfig
+    public partial class CommonConfig : BelsaTra.Utils.ICommonConfig
     {
+        public bool ShowLegalWarning_SaveMusic { get; set; }
+        public bool ShowLegalWarning_SearchMusicRecord { get; set; }
+        public bool ShowLegalWarning_MusicWishes { get; set; }
 
         public static ManagedConfig.UserPreferredPhoneForAdsProperty UserPreferredPhoneForAdsProperty { get; set; }
         public static ManagedConfig.CommonConfig Instance { get; set; } = new ManagedConfig.CommonConfig();
@@ -174,21 +177,21 @@ namespace ManagedConfig
 
     public partial class DebugConfig
     {
-        public static ManagedConfig.DebugConfig Instance { get; set; }
+        public static ManagedConfig.DebugConfig Instance { get; set; } = new ManagedConfig.DebugConfig();
 
         public bool EnableDebugMode { get; set; }
     }
 
     public partial class EncodingProfilesConfig
     {
-        public static ManagedConfig.EncodingProfilesConfig Instance { get; set; }
+        public static ManagedConfig.EncodingProfilesConfig Instance { get; set; } = new ManagedConfig.EncodingProfilesConfig();
 
         public object ProfileRecomendedForVideoCapture { get; set; }
     }
 
     public partial class FinalizeConfig
     {
-        public static ManagedConfig.FinalizeConfig Instance { get; set; }
+        public static ManagedConfig.FinalizeConfig Instance { get; set; } = new ManagedConfig.FinalizeConfig();
 
         public bool Normalize { get; set; }
 
@@ -203,7 +206,7 @@ namespace ManagedConfig
 
     public partial class MediaImprovementConfig
     {
-        public static ManagedConfig.MediaImprovementConfig Instance { get; set; }
+        public static ManagedConfig.MediaImprovementConfig Instance { get; set; } = new ManagedConfig.MediaImprovementConfig();
 
         public bool PodcastUseVad { get; set; }
 
@@ -214,7 +217,7 @@ namespace ManagedConfig
 
     public partial class MetaWebConfig
     {
-        public static ManagedConfig.MetaWebConfig Instance { get; set; }
+        public static ManagedConfig.MetaWebConfig Instance { get; set; } = new ManagedConfig.MetaWebConfig();
 
         public int VideoCaptureAdvertisementMaxDuration { get; set; }
 
@@ -223,7 +226,7 @@ namespace ManagedConfig
 
     public partial class NewsTabConfig
     {
-        public static ManagedConfig.NewsTabConfig Instance { get; set; }
+        public static ManagedConfig.NewsTabConfig Instance { get; set; } = new ManagedConfig.NewsTabConfig();
 
         public void SetSource(string myName, int arg2)
         {
@@ -250,14 +253,14 @@ namespace ManagedConfig
 
     public partial class PluginManagerConfig
     {
-        public static ManagedConfig.PluginManagerConfig Instance { get; set; }
+        public static ManagedConfig.PluginManagerConfig Instance { get; set; } = new ManagedConfig.PluginManagerConfig();
 
         public bool RecordingByPlugins_HideNewRecordings { get; set; }
     }
 
     public partial class PodcastConfig
     {
-        public static ManagedConfig.PodcastConfig Instance { get; set; }
+        public static ManagedConfig.PodcastConfig Instance { get; set; } = new ManagedConfig.PodcastConfig();
 
         public bool ExtractSubtitles { get; set; }
     }
@@ -321,7 +324,7 @@ namespace ManagedConfig
         Subtitles,
         Video,
         }
-        public static ManagedConfig.SingleFileEditorConfig Instance { get; set; }
+        public static ManagedConfig.SingleFileEditorConfig Instance { get; set; } = new ManagedConfig.SingleFileEditorConfig();
 
         public bool HideResetValuesConfirmationDialog { get; set; }
 
@@ -332,14 +335,14 @@ namespace ManagedConfig
 
     public partial class StreamRecorderConfig
     {
-        public static ManagedConfig.StreamRecorderConfig Instance { get; set; }
+        public static ManagedConfig.StreamRecorderConfig Instance { get; set; } = new ManagedConfig.StreamRecorderConfig();
 
         public bool TrimSilence { get; set; }
     }
 
     public partial class TVProgramsConfig
     {
-        public static ManagedConfig.TVProgramsConfig Instance { get; set; }
+        public static ManagedConfig.TVProgramsConfig Instance { get; set; } = new ManagedConfig.TVProgramsConfig();
 
         public int MinimalDuration { get; set; }
 
@@ -366,7 +369,7 @@ namespace ManagedConfig
 
     public partial class NewHomeConfig
     {
-        public static ManagedConfig.NewHomeConfig Instance { get; set; }
+        public static ManagedConfig.NewHomeConfig Instance { get; set; } = new ManagedConfig.NewHomeConfig();
 
         public string SectionsInOrder { get; set; }
     }

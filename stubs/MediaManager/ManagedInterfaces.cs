@@ -106,7 +106,7 @@ namespace ManagedInterfaces
 
     public partial class ClipIdFilter
     {
-        public static ManagedInterfaces.ClipIdFilter Instance { get; set; }
+        public static ManagedInterfaces.ClipIdFilter Instance { get; set; } = new ManagedInterfaces.ClipIdFilter();
 
         public int getResultsCount(bool arg1)
         {
@@ -175,7 +175,7 @@ namespace ManagedInterfaces
 
     public partial class DomainRecognizerHelper
     {
-        public static ManagedInterfaces.DomainRecognizerHelper Instance { get; set; }
+        public static ManagedInterfaces.DomainRecognizerHelper Instance { get; set; } = new ManagedInterfaces.DomainRecognizerHelper();
 
         public string GetSourceKeyByLink(string info, ManagedInterfaces.SourceKeyType sourceKeyType)
         {

@@ -147,7 +147,7 @@ namespace TaskDialogInterop
 
         public bool AllowDialogCancellation { get; set; }
 
-        public static TaskDialogInterop.TaskDialogOptions Default { get; set; }
+        public static TaskDialogInterop.TaskDialogOptions Default { get; set; } = new TaskDialogInterop.TaskDialogOptions();
 
         public TaskDialogIcon MainIcon { get; set; }
 

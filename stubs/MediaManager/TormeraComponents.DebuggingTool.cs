@@ -12,7 +12,7 @@ namespace TormeraComponents.DebuggingTool
 
     public partial class DebugWindowVm
     {
-        public static TormeraComponents.DebuggingTool.DebugWindowVm Instance { get; set; }
+        public static TormeraComponents.DebuggingTool.DebugWindowVm Instance { get; set; } = new TormeraComponents.DebuggingTool.DebugWindowVm();
 
         public bool ShowDummyLicensesInOptions { get; set; }
 

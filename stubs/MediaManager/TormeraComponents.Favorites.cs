@@ -75,7 +75,7 @@ namespace TormeraComponents.Favorites
         {
             return System.Threading.Tasks.Task.CompletedTask;
         }
-        public static TormeraComponents.Favorites.FavoritesBusinessLogic Instance { get; set; }
+        public static TormeraComponents.Favorites.FavoritesBusinessLogic Instance { get; set; } = new TormeraComponents.Favorites.FavoritesBusinessLogic();
 
         public System.Threading.Tasks.Task DeleteAsync(FavoriteListItem item)
         {

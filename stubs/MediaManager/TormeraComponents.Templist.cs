@@ -49,7 +49,7 @@ namespace TormeraComponents.Templist
         public void CancelSearch()
         {
         }
-        public static TormeraComponents.Templist.TemplistBusinessLogic Instance { get; set; }
+        public static TormeraComponents.Templist.TemplistBusinessLogic Instance { get; set; } = new TormeraComponents.Templist.TemplistBusinessLogic();
 
         public System.Threading.Tasks.Task<System.Collections.Generic.List<SearchMusic.SearchMusicItemBase>> GetSearchResultsAsync(SearchMusic.SearchPluginInfo plugin, string templistUid, System.Threading.CancellationToken cancellationToken)
         {

@@ -49,7 +49,7 @@ namespace TormeraComponents.Utils
 
     public partial class EasyUpdateHelper
     {
-        public static TormeraComponents.Utils.EasyUpdateHelper Instance { get; set; }
+        public static TormeraComponents.Utils.EasyUpdateHelper Instance { get; set; } = new TormeraComponents.Utils.EasyUpdateHelper();
 
         public bool RunUpdate()
         {

@@ -53,7 +53,7 @@ namespace TormeraComponents.ViewHistory
 
     public partial class TabHistoryManager
     {
-        public static TormeraComponents.ViewHistory.TabHistoryManager Instance { get; set; }
+        public static TormeraComponents.ViewHistory.TabHistoryManager Instance { get; set; } = new TormeraComponents.ViewHistory.TabHistoryManager();
 
         public void PinUnpin()
         {

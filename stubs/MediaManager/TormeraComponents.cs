@@ -211,7 +211,7 @@ namespace TormeraComponents
 
     public partial class CurrentWishlistChangesNotifier
     {
-        public static TormeraComponents.CurrentWishlistChangesNotifier Instance { get; set; }
+        public static TormeraComponents.CurrentWishlistChangesNotifier Instance { get; set; } = new TormeraComponents.CurrentWishlistChangesNotifier();
 
         public void addWishlistChangesListener(object arg1)
         {
@@ -300,7 +300,7 @@ namespace TormeraComponents
 
     public partial class EncodingProfileManagersHolder
     {
-        public static TormeraComponents.EncodingProfileManagersHolder Instance { get; set; }
+        public static TormeraComponents.EncodingProfileManagersHolder Instance { get; set; } = new TormeraComponents.EncodingProfileManagersHolder();
 
         public TormeraComponents.CaptureProfileManager CaptureProfileManager { get; set; }
     }
@@ -308,7 +308,7 @@ namespace TormeraComponents
     public partial class EncodingProfilesDataModel
     {
 
-        public static TormeraComponents.EncodingProfilesDataModel Instance { get; set; }
+        public static TormeraComponents.EncodingProfilesDataModel Instance { get; set; } = new TormeraComponents.EncodingProfilesDataModel();
 
         public void selectProfile(bool profilesTypeIsAudio, EncodingProfiles.IProfile profile)
         {
@@ -360,7 +360,7 @@ namespace TormeraComponents
         public bool IsEqualizerActive { get; set; }
 
         public double[] VolumeValues { get; set; }
-        public static TormeraComponents.EqualizerDataModel Instance { get; set; }
+        public static TormeraComponents.EqualizerDataModel Instance { get; set; } = new TormeraComponents.EqualizerDataModel();
 
         public void resetAllValues()
         {
@@ -374,7 +374,7 @@ namespace TormeraComponents
 
     public partial class FeatureLimitations
     {
-        public static TormeraComponents.FeatureLimitations Instance { get; set; }
+        public static TormeraComponents.FeatureLimitations Instance { get; set; } = new TormeraComponents.FeatureLimitations();
 
         public void setDemoCounter(ManagedInterfaces.EnumTormeraFeatures feature, uint arg2)
         {
@@ -424,7 +424,7 @@ namespace TormeraComponents
 
     public partial class GlobalInformation
     {
-        public static TormeraComponents.GlobalInformation Instance { get; set; }
+        public static TormeraComponents.GlobalInformation Instance { get; set; } = new TormeraComponents.GlobalInformation();
 
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
@@ -540,7 +540,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public static TormeraComponents.ItemDisplayAndPlayerBusinessLogic Instance { get; set; }
+        public static TormeraComponents.ItemDisplayAndPlayerBusinessLogic Instance { get; set; } = new TormeraComponents.ItemDisplayAndPlayerBusinessLogic();
 
         public static bool changeDisplayList(GlobalPlayer.PlayList arg1)
         {
@@ -640,7 +640,7 @@ namespace TormeraComponents
 
     public partial class LicenseValidator
     {
-        public static TormeraComponents.LicenseValidator Instance { get; set; }
+        public static TormeraComponents.LicenseValidator Instance { get; set; } = new TormeraComponents.LicenseValidator();
 
         public TormeraComponents.LicenseInfo extractLicenseInfo(string lk)
         {
@@ -907,7 +907,7 @@ namespace TormeraComponents
     public partial class PPQDataModel
     {
 
-        public static TormeraComponents.PPQDataModel Instance { get; set; }
+        public static TormeraComponents.PPQDataModel Instance { get; set; } = new TormeraComponents.PPQDataModel();
         public static System.Collections.Generic.List<int> getDownloadLimitAllowedValues()
         {
             return default;
@@ -1051,7 +1051,7 @@ namespace TormeraComponents
     public partial class TVProgramsPlayer : GlobalPlayer.ItemPlayerBase
     {
 
-        public static TormeraComponents.TVProgramsPlayer Instance { get; set; }
+        public static TormeraComponents.TVProgramsPlayer Instance { get; set; } = new TormeraComponents.TVProgramsPlayer();
         public void setZoomInState(bool useViewport)
         {
         }
@@ -1143,7 +1143,7 @@ namespace TormeraComponents
 
     public partial class TormeraEvents
     {
-        public static TormeraComponents.TormeraEventsFacade TormeraEventsFacade { get; set; }
+        public static TormeraComponents.TormeraEventsFacade TormeraEventsFacade { get; set; } = new TormeraComponents.TormeraEventsFacade();
     }
 
     public partial class TormeraInfo
@@ -1276,7 +1276,7 @@ namespace TormeraComponents
 
     public partial class TormeraNotifier
     {
-        public static TormeraComponents.TormeraNotifier Instance { get; set; }
+        public static TormeraComponents.TormeraNotifier Instance { get; set; } = new TormeraComponents.TormeraNotifier();
 
         public void StartTormeraNotifier()
         {
@@ -1524,7 +1524,7 @@ namespace TormeraComponents
 
     public partial class WishInformation
     {
-        public static TormeraComponents.WishInformation Instance { get; set; }
+        public static TormeraComponents.WishInformation Instance { get; set; } = new TormeraComponents.WishInformation();
 
         public bool ShowTextOnFulFillmentStateBtn { get; set; }
 
@@ -1811,7 +1811,7 @@ namespace TormeraComponents
 
     public partial class TormeraEventsFacade
     {
-        public TormeraComponents.TormeraEventsFacade Instance { get; set; }
+        public TormeraComponents.TormeraEventsFacade Instance => this;
 
         public event System.Action EventsSequenceNumberMismatch;
     }

@@ -444,7 +444,8 @@ namespace TormeraComponents
         public void reloadSkin() { }
         public void processPowerBroadcast(int powerEvent) { }
         public void onStopAllButtonClicked() { }
-        public System.Collections.Generic.List<ManagedInterfaces.ZoomFactorStrings> getZoomFactorList() { return null; }
+        /// <summary>The zoom steps are the main window's (the kernel asked it for them).</summary>
+        public System.Collections.Generic.List<ManagedInterfaces.ZoomFactorStrings> getZoomFactorList() { return (System.Windows.Application.Current?.MainWindow as MainWndBase)?.getZoomFactorList(); }
         public System.Collections.Generic.List<ManagedInterfaces.SkinFrameStrings> getAvailableSkinList() { return new System.Collections.Generic.List<ManagedInterfaces.SkinFrameStrings>(); }
         public object getSelectedSearchPluginsCount() { return 0; }
         public void ShowNegativeFilterDialog() { }

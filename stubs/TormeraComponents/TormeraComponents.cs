@@ -21,9 +21,20 @@ namespace TormeraComponents
         Plugins,
     }
 
-    public partial class MainWndStatus
+    public partial class MainWndStatus : System.ComponentModel.INotifyPropertyChanged
     {
         public static TormeraComponents.MainWndStatus Instance { get; set; } = new TormeraComponents.MainWndStatus();
+
+        // the values that the views bind to, each raising its change
+        private readonly System.Collections.Generic.Dictionary<string, object> values = new System.Collections.Generic.Dictionary<string, object>();
+
+        private T Get<T>([System.Runtime.CompilerServices.CallerMemberName] string name = null) => values.TryGetValue(name, out object value) ? (T)value : default;
+
+        private void Set(object value, [System.Runtime.CompilerServices.CallerMemberName] string name = null)
+        {
+            values[name] = value;
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
 
         public enum eItemDisplayPosition
         {
@@ -42,7 +53,7 @@ namespace TormeraComponents
 
         public bool CaptureSession_EncodingError { get; set; }
 
-        public bool UsePluginsInWishesTab { get; set; }
+        public bool UsePluginsInWishesTab { get => Get<bool>(); set => Set(value); }
 
         public bool GuiState_NoMiniplay { get; set; }
 
@@ -67,37 +78,37 @@ namespace TormeraComponents
 
         public bool CaptureSession_PerformanceIssue { get; set; }
 
-        public ManagedInterfaces.TormeraTabViews CurrentTabSelection { get; set; }
+        public ManagedInterfaces.TormeraTabViews CurrentTabSelection { get => Get<ManagedInterfaces.TormeraTabViews>(); set => Set(value); }
 
         public TormeraComponents.MainWndStartupSize MainWndStartupSize { get; set; }
 
         public bool CytaRoWasDisplayed { get; set; }
 
-        public bool IsButtonShowTabsVisible { get; set; }
+        public bool IsButtonShowTabsVisible { get => Get<bool>(); set => Set(value); }
 
-        public bool IsButtonShowMPVisible { get; set; }
+        public bool IsButtonShowMPVisible { get => Get<bool>(); set => Set(value); }
 
-        public bool IsButtonShowLeftPanelVisible { get; set; }
+        public bool IsButtonShowLeftPanelVisible { get => Get<bool>(); set => Set(value); }
 
 
         public bool UserSelected_LeftPanelWide { get; set; }
 
-        public bool IsLeftPanelVisible { get; set; }
+        public bool IsLeftPanelVisible { get => Get<bool>(); set => Set(value); }
 
         public bool IsMaximized { get; set; }
 
         public TormeraComponents.MainWndStatus.eItemDisplayPosition ItemDisplayPosition { get; set; }
 
-        public bool IsDemoLinkVisible { get; set; }
+        public bool IsDemoLinkVisible { get => Get<bool>(); set => Set(value); }
 
         public static ManagedInterfaces.TormeraTabs getCurrentTormeraTab()
         {
-            return default;
+            return getTabTypeFromValidViewType(Instance.CurrentTabSelection);
         }
 
-        public string ButtonUpgradeCaption { get; set; }
+        public string ButtonUpgradeCaption { get => Get<string>(); set => Set(value); }
 
-        public bool IsUpgradeButtonVisible { get; set; }
+        public bool IsUpgradeButtonVisible { get => Get<bool>(); set => Set(value); }
 
         public string IconSetName { get; set; }
 
@@ -113,15 +124,15 @@ namespace TormeraComponents
 
         public string AppNameForGui { get; set; }
 
-        public bool ShowUserControlInWishesTab { get; set; }
+        public bool ShowUserControlInWishesTab { get => Get<bool>(); set => Set(value); }
 
         public object MaxHeightAvailableForEmbeddedItemDisplay { get; set; }
 
-        public object DemoLinkTabName { get; set; }
+        public object DemoLinkTabName { get => Get<object>(); set => Set(value); }
 
-        public object IsUpgradeButtonEnabled { get; set; }
+        public object IsUpgradeButtonEnabled { get => Get<object>(); set => Set(value); }
 
-        public object ButtonUpgradeTooltip { get; set; }
+        public object ButtonUpgradeTooltip { get => Get<object>(); set => Set(value); }
 
         public object ButtonUpgradeState { get; set; }
 
