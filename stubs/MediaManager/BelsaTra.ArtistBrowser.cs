@@ -242,7 +242,7 @@ namespace BelsaTra.ArtistBrowser
 
     public partial class SpecialProposal_FavList
     {
-        public TormeraComponents.Favorites.FavoriteListItem FavlistItem { get; set; }
+        public TormeraComponents.Favorites.FavoriteListItem FavlistItem { get; set; } = new TormeraComponents.Favorites.FavoriteListItem();
     }
 
     public partial class SpecialProposal_MyMusic

@@ -50,7 +50,7 @@ namespace BelsaTra.RSControls
 
     public partial class ChooseAudioSourceViewModel
     {
-        public BelsaTra.RSControls.AudioSitesFactory AudioSitesFactory { get; set; }
+        public BelsaTra.RSControls.AudioSitesFactory AudioSitesFactory { get; set; } = new BelsaTra.RSControls.AudioSitesFactory();
 
         public ChooseAudioSourceViewModel(Capture.ICaptureAudioDataModel audioDataModel, ManagedInterfaces.IDomainRecognizer domainRecognizer, System.Enum dIRECT_DOWNLOADING_ONLY)
         {
@@ -305,7 +305,7 @@ namespace BelsaTra.RSControls
     {
         public static BelsaTra.RSControls.RippingPresetGenres Instance { get; set; } = new BelsaTra.RSControls.RippingPresetGenres();
 
-        public BelsaTra.RSControls.DefaultRippingPresetGenre DefaultRippingPresetGenre { get; set; }
+        public BelsaTra.RSControls.DefaultRippingPresetGenre DefaultRippingPresetGenre { get; set; } = new BelsaTra.RSControls.DefaultRippingPresetGenre();
     }
 
     public partial class SkinHelper

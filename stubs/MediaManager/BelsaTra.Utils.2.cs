@@ -32,7 +32,7 @@ namespace BelsaTra.Utils
 
         public object WishlistUID { get; set; }
 
-        public BelsaTra.Utils.CurrentFulfillmentJobInfo CurrentFulfillmentJob { get; set; }
+        public BelsaTra.Utils.CurrentFulfillmentJobInfo CurrentFulfillmentJob { get; set; } = new BelsaTra.Utils.CurrentFulfillmentJobInfo();
 
         public bool IsFulfilling { get; set; }
         public string WishlistName { get; set; }

@@ -4,14 +4,14 @@ namespace BelsaTra.Utils.Win32Defs
 {
     public partial class Win32Defs
     {
-        public static BelsaTra.Utils.Win32Defs.WMInfo WM { get; set; }
+        public static BelsaTra.Utils.Win32Defs.WMInfo WM { get; set; } = new BelsaTra.Utils.Win32Defs.WMInfo();
     }
 
     public partial class WMInfo
     {
 
-        public object WM_LBUTTONDOWN { get; set; }
-        public object WM_MOUSEMOVE { get; set; }
+        public object WM_LBUTTONDOWN { get; set; } = 0x0201;
+        public object WM_MOUSEMOVE { get; set; } = 0x0200;
     }
 
 }

@@ -322,7 +322,7 @@ namespace BelsaTra.Utils
     public partial class BroadcastViewDataModel
     {
 
-        public BelsaTra.Utils.TilesInfo TilesInfo { get; set; }
+        public BelsaTra.Utils.TilesInfo TilesInfo { get; set; } = new BelsaTra.Utils.TilesInfo();
 
         public string SearchText { get; set; }
         public bool isSearchAllowed()
@@ -636,7 +636,7 @@ namespace BelsaTra.Utils
         }
 
         public BelsaTra.RSControls.WPFWindow Owner { get; set; }
-        public static BelsaTra.Utils.DlgType DlgType { get; set; }
+        public static BelsaTra.Utils.DlgType DlgType { get; set; } = new BelsaTra.Utils.DlgType();
 
         public DlgEditRecTimer(object edit, BelsaTra.Utils.RTRecordingTimerBusinessLogic recordingBusinessLogic)
         {
@@ -758,7 +758,7 @@ namespace BelsaTra.Utils
     public partial class EncodingAutoQualitiesManager
     {
 
-        public BelsaTra.Utils.ChangeViewModeCommand ChangeViewModeCommand { get; set; }
+        public BelsaTra.Utils.ChangeViewModeCommand ChangeViewModeCommand { get; set; } = new BelsaTra.Utils.ChangeViewModeCommand();
 
         public void Reload(bool arg1)
         {
@@ -892,7 +892,7 @@ namespace BelsaTra.Utils
     {
         public static BelsaTra.Utils.VideoInfo GetVideoInfo(string arg1)
         {
-            return default;
+            return new BelsaTra.Utils.VideoInfo();
         }
     }
 
@@ -1148,9 +1148,13 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        /// <summary>The element or its nearest parent that passes the predicate (null when none does).</summary>
         public static object FindVisualAncestor(System.Windows.DependencyObject arg1, System.Func<object, bool> arg2)
         {
-            return default;
+            for (var d = arg1; d != null; d = d is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(d) : System.Windows.LogicalTreeHelper.GetParent(d))
+                if (arg2(d))
+                    return d;
+            return null;
         }
 
         public static object GetStringResourceWithDefaultValue(string arg1, string arg2)
@@ -1598,6 +1602,31 @@ namespace BelsaTra.Utils
         System.IntPtr createDialog(System.IntPtr handle);
     }
 
+    /// <summary>A native dialog with nothing in it: an empty child window of the given parent.</summary>
+    public partial class EmptyDialogWrapper : IUnmanagedDialogWrapper
+    {
+        private System.IntPtr hwnd;
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        private static extern System.IntPtr CreateWindowEx(int exStyle, string className, string windowName, int style, int x, int y, int width, int height, System.IntPtr parent, System.IntPtr menu, System.IntPtr instance, System.IntPtr param);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyWindow(System.IntPtr hwnd);
+
+        public System.IntPtr createDialog(System.IntPtr handle)
+        {
+            const int WS_CHILD = 0x40000000;
+            hwnd = CreateWindowEx(0, "STATIC", string.Empty, WS_CHILD, 0, 0, 0, 0, handle, System.IntPtr.Zero, System.IntPtr.Zero, System.IntPtr.Zero);
+            return hwnd;
+        }
+
+        public void destroyDialog()
+        {
+            DestroyWindow(hwnd);
+            hwnd = System.IntPtr.Zero;
+        }
+    }
+
     public partial interface IVideoStickerFrame
     {
 
@@ -1746,7 +1775,7 @@ namespace BelsaTra.Utils
 
     public partial class JobsViewVm
     {
-        public BelsaTra.Utils.ImprovementJobsView ImprovementJobsView { get; set; }
+        public BelsaTra.Utils.ImprovementJobsView ImprovementJobsView { get; set; } = new BelsaTra.Utils.ImprovementJobsView();
 
 
         public bool ContainsUnpausableRunningJobs { get; set; }
@@ -1928,9 +1957,9 @@ namespace BelsaTra.Utils
     public partial class Logger
     {
 
-        public static BelsaTra.Utils.KernelLog kernelLog { get; set; }
+        public static BelsaTra.Utils.KernelLog kernelLog { get; set; } = new BelsaTra.Utils.KernelLog();
 
-        public static BelsaTra.Utils.QaRadioLog qaRadioLog { get; set; }
+        public static BelsaTra.Utils.QaRadioLog qaRadioLog { get; set; } = new BelsaTra.Utils.QaRadioLog();
         private static readonly BelsaTra.Utils.Logger instance = new BelsaTra.Utils.Logger();
 
         public static BelsaTra.Utils.Logger Instance()
@@ -3308,7 +3337,7 @@ namespace BelsaTra.Utils
 
     public partial class TabConverterViewModel
     {
-        public BelsaTra.Utils.NormalViewViewModel NormalViewViewModel { get; set; }
+        public BelsaTra.Utils.NormalViewViewModel NormalViewViewModel { get; set; } = new BelsaTra.Utils.NormalViewViewModel();
     }
 
     public partial class TabData
@@ -3927,7 +3956,7 @@ namespace BelsaTra.Utils
         public partial class HWND : BelsaTra.Utils.HWND
         {
         }
-        public static BelsaTra.Utils.HookType HookType { get; set; }
+        public static BelsaTra.Utils.HookType HookType { get; set; } = new BelsaTra.Utils.HookType();
     }
 
     public static partial class Win32Messages
@@ -3996,7 +4025,7 @@ namespace BelsaTra.Utils
         public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
 
         public BelsaTra.Utils.CurrentWishlistItem CurrentWishlistItem { get; set; }
-        public BelsaTra.Utils.WishesTree WishesTree { get; set; }
+        public BelsaTra.Utils.WishesTree WishesTree { get; set; } = new BelsaTra.Utils.WishesTree();
     }
 
     public partial class WishesViewData
@@ -4364,16 +4393,19 @@ namespace BelsaTra.Utils
 
     public partial class ManagedRadioBussinessLogic
     {
+        private readonly BelsaTra.Utils.EmptyDialogWrapper ripperDlgWrapper = new BelsaTra.Utils.EmptyDialogWrapper();
+
+        /// <summary>The kernel's ripper dialog is absent: an empty native child window stands for it.</summary>
         public BelsaTra.Utils.IUnmanagedDialogWrapper getRipperDlgWrapper()
         {
-            return default;
+            return ripperDlgWrapper;
         }
     }
 
     public partial class NormalViewViewModel
     {
 
-        public BelsaTra.Utils.BurnAudiobooksCommand BurnAudiobooksCommand { get; set; }
+        public BelsaTra.Utils.BurnAudiobooksCommand BurnAudiobooksCommand { get; set; } = new BelsaTra.Utils.BurnAudiobooksCommand();
 
         public void RemoveFiles(object arg1)
         {
@@ -4518,7 +4550,7 @@ namespace BelsaTra.Utils
     public partial class VideoInfo
     {
 
-        public BelsaTra.Utils.VideoStreams VideoStreams { get; set; }
+        public BelsaTra.Utils.VideoStreams VideoStreams { get; set; } = new BelsaTra.Utils.VideoStreams();
         public BelsaTra.Utils.DefaultVideo DefaultVideo { get; set; }
     }
 

@@ -39,7 +39,7 @@ namespace DragDropManager
             TARGET,
         }
 
-        public DragInfo DragInfo { get; set; }
+        public DragInfo DragInfo { get; set; } = new DragInfo();
 
         public object Data { get; set; }
 

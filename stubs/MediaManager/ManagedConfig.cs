@@ -236,14 +236,16 @@ namespace ManagedConfig
         {
         }
 
+        /// <summary>No source is stored: the first.</summary>
         public object GetSource(string name)
         {
-            return default;
+            return 0;
         }
 
+        /// <summary>No type is stored: the first.</summary>
         public object GetNewsType(string name)
         {
-            return default;
+            return 0;
         }
     }
 

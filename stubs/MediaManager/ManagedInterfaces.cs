@@ -358,6 +358,21 @@ namespace ManagedInterfaces
         ManagedInterfaces.CaptureVideoSortOrder ItemsSortOrder { get; set; }
     }
 
+    /// <summary>The video capture settings, as the kernel's config keeps them.</summary>
+    public partial class CaptureVideoConfig : ICaptureVideoConfig
+    {
+        public bool AvoidAutoRecordVideoCaptureAdvertisements { get; set; }
+        public int VideoCaptureAdvertisementMaxDuration { get; set; }
+        public string LastSelectedBrowserId { get; set; }
+        public string VideoRecordingWithTaggingSettings { get; set; }
+        public bool DoNotShowRAMLimitsWarningAgain { get; set; }
+        public bool FirefoxForceFullHDAddonInstalled { get; set; }
+        public bool DontShowAverageRamForVideoRecordingDialog { get; set; }
+        public string PreselectedBrowserId { get; set; }
+        public bool AlwaysUseSelectedBrowser { get; set; }
+        public ManagedInterfaces.CaptureVideoSortOrder ItemsSortOrder { get; set; }
+    }
+
     public partial interface IDomainRecognizer
     {
 
@@ -573,14 +588,17 @@ namespace ManagedInterfaces
         }
         public static ManagedInterfaces.RSConfigWrapper Instance { get; set; } = new ManagedInterfaces.RSConfigWrapper();
 
+        private readonly ManagedInterfaces.CaptureVideoConfig captureVideoConfig = new ManagedInterfaces.CaptureVideoConfig();
+        private readonly ManagedInterfaces.GetCaptureAudioConfig captureAudioConfig = new ManagedInterfaces.GetCaptureAudioConfig();
+
         public ManagedInterfaces.ICaptureVideoConfig getCaptureVideoConfig()
         {
-            return default;
+            return captureVideoConfig;
         }
 
         public ManagedInterfaces.GetCaptureAudioConfig getCaptureAudioConfig()
         {
-            return default;
+            return captureAudioConfig;
         }
 
         public TormeraComponents.AutoRipContext.IAutoRipConfig getAutoRipConfig()

@@ -154,7 +154,7 @@ namespace TormeraComponents.AutoRipContext
 {
     public partial class RTBusinessLogic : global::AutoRipContext.RTBusinessLogic, BelsaTra.Utils.IRadioBussinessLogic
     {
-        public BelsaTra.Utils.ManagedRadioBussinessLogic ManagedRadioBussinessLogic { get; set; }
+        public BelsaTra.Utils.ManagedRadioBussinessLogic ManagedRadioBussinessLogic { get; set; } = new BelsaTra.Utils.ManagedRadioBussinessLogic();
     }
 }
 

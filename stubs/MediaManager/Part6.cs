@@ -102,7 +102,7 @@ namespace TormeraComponents.AutoRipContext
 {
     public partial class RTListServerItem : global::RTListItem
     {
-        public TormeraComponents.Radio_Database.RadioStreamItem StreamItem { get; set; }
+        public TormeraComponents.Radio_Database.RadioStreamItem StreamItem { get; set; } = new TormeraComponents.Radio_Database.RadioStreamItem();
 
         public bool IsListening { get; set; }
 
@@ -182,7 +182,7 @@ namespace RSLogger
 
     public partial class RSLogManager
     {
-        public static RSLogger.IRSLogger GetLogger(string name) => default;
+        public static RSLogger.IRSLogger GetLogger(string name) => DefaultLogger;
     }
 
     public partial class DefaultLogger
@@ -241,7 +241,6 @@ namespace TormeraComponents.AutoRipContext
     public partial class RTDataModel : DataModelInfo14
     {
         public string PartialStartStopBtnText { get; set; }
-        public global::RTListDataContext RipDataContext { get; set; }
     }
 }
 

@@ -20,15 +20,26 @@ namespace RSLogger
     public partial class RSLogManager
     {
 
-        public static RSLogger.DefaultLogger DefaultLogger { get; set; }
+        public static RSLogger.DefaultLogger DefaultLogger { get; set; } = new RSLogger.DefaultLogger();
         public static RSLogger.IRSLogger GetLogger(System.Type arg1)
         {
-            return default;
+            return DefaultLogger;
         }
     }
 
-    public partial class DefaultLogger
+    public partial class DefaultLogger : RSLogger.IRSLogger
     {
+        public void Debug(string arg1)
+        {
+        }
+
+        public void ErrorFormat(string arg1, System.Exception ex, string arg3)
+        {
+        }
+
+        public void Error(string message, System.Exception exception)
+        {
+        }
 
         public void Error(string arg1)
         {

@@ -50,9 +50,9 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
-        public TormeraComponents.AutoRipContext.FeaturesValidatorInfo FeaturesValidator { get; set; }
+        public TormeraComponents.AutoRipContext.FeaturesValidatorInfo FeaturesValidator { get; set; } = new TormeraComponents.AutoRipContext.FeaturesValidatorInfo();
 
-        public TormeraComponents.AutoRipContext.AutoRipCfg AutoRipCfg { get; set; }
+        public TormeraComponents.AutoRipContext.AutoRipCfg AutoRipCfg { get; set; } = new TormeraComponents.AutoRipContext.AutoRipCfg();
 
         public void Close_RecordingHintDialog()
         {
@@ -62,9 +62,9 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
-        public BelsaTra.Utils.RTRecordingTimerBusinessLogic RecordingTimerBusinessLogic { get; set; }
+        public BelsaTra.Utils.RTRecordingTimerBusinessLogic RecordingTimerBusinessLogic { get; set; } = new BelsaTra.Utils.RTRecordingTimerBusinessLogic();
 
-        public TormeraComponents.AutoRipContext.RadioFavBsLogic RadioFavBsLogic { get; set; }
+        public TormeraComponents.AutoRipContext.RadioFavBsLogic RadioFavBsLogic { get; set; } = new TormeraComponents.AutoRipContext.RadioFavBsLogic();
 
         public void UserStopRTItemRipping(System.Collections.Generic.List<RTListItem> arg1)
         {
@@ -96,7 +96,7 @@ namespace TormeraComponents.AutoRipContext
         }
 
 
-        public TormeraComponents.AutoRipContext.DataModelInfo14 DataModel { get; set; }
+        public TormeraComponents.AutoRipContext.DataModelInfo14 DataModel { get; set; } = new TormeraComponents.AutoRipContext.RTDataModel();
 
         public bool CanDropItem(DragDropManager.DropInfo dropInfo)
         {
@@ -136,7 +136,7 @@ namespace TormeraComponents.AutoRipContext
 
         public System.Collections.Generic.List<AutoRip.HistoryTrack> GetSongHistoryForStreamIdForContextMenu(object streamID)
         {
-            return default;
+            return new System.Collections.Generic.List<AutoRip.HistoryTrack>();
         }
 
         public global::DragDropManager.DragInfo.eDropTarget GetDragTarget(global::DragDropManager.DropInfo dropInfo)
@@ -298,7 +298,7 @@ namespace TormeraComponents.AutoRipContext
 
     public partial class DataModelInfo14
     {
-        public RTListDataContext RipDataContext { get; set; }
+        public RTListDataContext RipDataContext { get; set; } = new RTListDataContext();
     }
 
     public partial class DurationInfo

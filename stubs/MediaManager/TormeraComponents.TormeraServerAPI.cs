@@ -25,7 +25,7 @@ namespace TormeraComponents.TormeraServerAPI
     public partial class DragAndDropAPI
     {
 
-        public static TormeraComponents.TormeraServerAPI.EDropPosition eDropPosition { get; set; }
+        public static TormeraComponents.TormeraServerAPI.EDropPosition eDropPosition { get; set; } = new TormeraComponents.TormeraServerAPI.EDropPosition();
 
         public partial class DropTargetItem
         {
@@ -50,7 +50,7 @@ namespace TormeraComponents.TormeraServerAPI
 
         public static TormeraComponents.TormeraServerAPI.DropItems DropItems(System.Collections.Generic.List<TormeraComponents.TormeraServerAPI.DragAndDropAPI.DragSourceItem> dragSourceItems, TormeraComponents.TormeraServerAPI.DragAndDropAPI.DropTargetItem dropTargetItem)
         {
-            return default;
+            return new TormeraComponents.TormeraServerAPI.DropItems();
         }
     }
 
@@ -81,6 +81,7 @@ namespace TormeraComponents.TormeraServerAPI
         public enum UpdateAccountResponseType
         {
         OK,
+        ERROR_UNKNOWN,
         }
 
         public partial class UpdateAccountResponse
@@ -100,9 +101,10 @@ namespace TormeraComponents.TormeraServerAPI
         ERROR_UNKNOWN,
         }
 
+        /// <summary>No server answers: the update fails.</summary>
         public static TormeraComponents.TormeraServerAPI.FacebookAPI.UpdateAccountResponse updateAccount(string token, bool arg2)
         {
-            return default;
+            return new TormeraComponents.TormeraServerAPI.FacebookAPI.UpdateAccountResponse { type = UpdateAccountResponseType.ERROR_UNKNOWN };
         }
 
         public static TormeraComponents.TormeraServerAPI.FacebookAPI.ShareResponseType sharePodcastOnFacebook(string id4Share, string message)
@@ -120,7 +122,7 @@ namespace TormeraComponents.TormeraServerAPI
     {
         public static object Count(object arg1)
         {
-            return default;
+            return new TormeraComponents.TormeraServerAPI.TormeraServerBaseAPI();
         }
     }
 
@@ -135,7 +137,7 @@ namespace TormeraComponents.TormeraServerAPI
     public partial class TormeraServerBaseAPI
     {
 
-        public static TormeraComponents.TormeraServerAPI.ResourceType ResourceType { get; set; }
+        public static TormeraComponents.TormeraServerAPI.ResourceType ResourceType { get; set; } = new TormeraComponents.TormeraServerAPI.ResourceType();
 
         public static TormeraComponents.TormeraServerAPI.CurrentSession GetCurrentSession()
         {
@@ -190,7 +192,7 @@ namespace TormeraComponents.TormeraServerAPI
 
     public partial class EDropPosition
     {
-        public TormeraComponents.TormeraServerAPI.INSIDE INSIDE { get; set; }
+        public TormeraComponents.TormeraServerAPI.INSIDE INSIDE { get; set; } = new TormeraComponents.TormeraServerAPI.INSIDE();
     }
 
     public partial class GetAlbumsOfArtist

@@ -7,7 +7,7 @@ namespace TormeraComponents.Utils
 
         public static System.Threading.Tasks.Task ResumeNavigateActivity()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public static string ToManagedString(TormeraComponents.OptionsPageTypes pageType)

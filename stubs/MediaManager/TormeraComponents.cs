@@ -302,7 +302,7 @@ namespace TormeraComponents
     {
         public static TormeraComponents.EncodingProfileManagersHolder Instance { get; set; } = new TormeraComponents.EncodingProfileManagersHolder();
 
-        public TormeraComponents.CaptureProfileManager CaptureProfileManager { get; set; }
+        public TormeraComponents.CaptureProfileManager CaptureProfileManager { get; set; } = new TormeraComponents.CaptureProfileManager();
     }
 
     public partial class EncodingProfilesDataModel
@@ -558,7 +558,7 @@ namespace TormeraComponents
         {
         }
 
-        public TormeraComponents.DisplayItem_DataModelInfo DisplayItem_DataModel { get; set; }
+        public TormeraComponents.DisplayItem_DataModelInfo DisplayItem_DataModel { get; set; } = new TormeraComponents.DisplayItem_DataModelInfo();
 
         public static void setNewItemDisplay(object arg1, object playList, bool arg3)
         {
@@ -630,10 +630,10 @@ namespace TormeraComponents
 
         public bool isAbo { get; set; }
 
-        public TormeraComponents.LicensedVersion licensedVersion { get; set; }
+        public TormeraComponents.LicensedVersion licensedVersion { get; set; } = new TormeraComponents.LicensedVersion();
 
-        public TormeraComponents.TormeraRegistrationType regType { get; set; }
-        public TormeraComponents.TormeraProductId productId { get; set; }
+        public TormeraComponents.TormeraRegistrationType regType { get; set; } = new TormeraComponents.TormeraRegistrationType();
+        public TormeraComponents.TormeraProductId productId { get; set; } = new TormeraComponents.TormeraProductId();
 
         public string licenseKey { get; set; }
     }
@@ -752,7 +752,7 @@ namespace TormeraComponents
     public partial class MusicUniverseDataModel
     {
 
-        public TormeraComponents.GenresSectionDataModel GenresSectionDataModel { get; set; }
+        public TormeraComponents.GenresSectionDataModel GenresSectionDataModel { get; set; } = new TormeraComponents.GenresSectionDataModel();
 
         public void MoveAndZoom(double arg1, double arg2, double newZoom)
         {
@@ -774,13 +774,13 @@ namespace TormeraComponents
 
         public double Zoom { get; set; }
 
-        public TormeraComponents.DebugDataModel DebugDataModel { get; set; }
+        public TormeraComponents.DebugDataModel DebugDataModel { get; set; } = new TormeraComponents.DebugDataModel();
 
-        public TormeraComponents.SmallItems SmallItems { get; set; }
+        public TormeraComponents.SmallItems SmallItems { get; set; } = new TormeraComponents.SmallItems();
 
         public System.Collections.Generic.List<TormeraComponents.MusicUniverseBaseItem> GetItemsToDisplay()
         {
-            return default;
+            return new System.Collections.Generic.List<TormeraComponents.MusicUniverseBaseItem>();
         }
 
         public void DeselectAll()
@@ -789,10 +789,10 @@ namespace TormeraComponents
 
         public System.Collections.Generic.List<TormeraComponents.MusicUniverseGenreItemData> GetGenreItemsToDisplay()
         {
-            return default;
+            return new System.Collections.Generic.List<TormeraComponents.MusicUniverseGenreItemData>();
         }
 
-        public TormeraComponents.SearchDataModel SearchDataModel { get; set; }
+        public TormeraComponents.SearchDataModel SearchDataModel { get; set; } = new TormeraComponents.SearchDataModel();
 
         public void getSizeForSmallestArtistPoints(out double minimumXValueForSmallestArtistPoints, out double minimumYValueForSmallestArtistPoints)
         {
@@ -828,7 +828,7 @@ namespace TormeraComponents
 
         public event System.Action OnDataFileLoaded;
 
-        public TormeraComponents.ArtistsSectionDataModel ArtistsSectionDataModel { get; set; }
+        public TormeraComponents.ArtistsSectionDataModel ArtistsSectionDataModel { get; set; } = new TormeraComponents.ArtistsSectionDataModel();
 
         public System.Windows.Point ZoomPoint { get; set; }
 
@@ -1103,7 +1103,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public static TormeraComponents.TormeraConcept CurrentTormeraConcept { get; set; }
+        public static TormeraComponents.TormeraConcept CurrentTormeraConcept { get; set; } = new TormeraComponents.TormeraConcept();
 
         public static void setNewTormeraConcept(TormeraComponents.TormeraConcept arg1)
         {
@@ -1413,8 +1413,8 @@ namespace TormeraComponents
         {
         }
 
-        public static TormeraComponents.SaveAudioIncidentTypeInfo SaveAudioIncidentType { get; set; }
-        public static TormeraComponents.SaveVideoIncidentType SaveVideoIncidentType { get; set; }
+        public static TormeraComponents.SaveAudioIncidentTypeInfo SaveAudioIncidentType { get; set; } = new TormeraComponents.SaveAudioIncidentTypeInfo();
+        public static TormeraComponents.SaveVideoIncidentType SaveVideoIncidentType { get; set; } = new TormeraComponents.SaveVideoIncidentType();
 
         public static void SaveVideo_ScreenCaptureStart(bool isAutoMode, string id, object currentSessionInfo, object systemStats)
         {
@@ -1547,7 +1547,7 @@ namespace TormeraComponents
     public partial class WishItem
     {
 
-        public TormeraComponents.ServerListItemId ServerListItemId { get; set; }
+        public TormeraComponents.ServerListItemId ServerListItemId { get; set; } = new TormeraComponents.ServerListItemId();
 
         public bool canDragItem()
         {
@@ -1854,7 +1854,7 @@ namespace TormeraComponents
         public event System.EventHandler NewSettingsApplied;
         public TormeraComponents.EncodingProfileSettings GetEncodingProfileSettings(SolneTor.SourceType arg1, string associatedSourceKey, object arg3, object arg4)
         {
-            return default;
+            return new TormeraComponents.EncodingProfileSettings();
         }
     }
 

@@ -38,7 +38,7 @@ namespace Utils
 
     public partial class HotKeyEventArgs : System.EventArgs
     {
-        public global::Utils.HotKey HotKey { get; set; }
+        public global::Utils.HotKey HotKey { get; set; } = new global::Utils.HotKey();
     }
 
     public partial class HotKeyHost

@@ -32,7 +32,7 @@ namespace VlcRunner
 
         public System.Threading.Tasks.Task Load(string filePathOrUrl)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
 

@@ -286,9 +286,9 @@
 
 
 
-        public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; }
+        public SelectedItemsForCurrentList SelectedItemsForCurrentList { get; set; } = new SelectedItemsForCurrentList();
 
-        public CurrentSingleStation CurrentSingleStation { get; set; }
+        public CurrentSingleStation CurrentSingleStation { get; set; } = new CurrentSingleStation();
 
         public enum eCurrentActiveList
         {
@@ -608,7 +608,7 @@
     {
 
         public RTHistoryItem SelectedHistoryItem { get; set; }
-        public TormeraComponents.AutoRipContext.RTListServerItem MainStation { get; set; }
+        public TormeraComponents.AutoRipContext.RTListServerItem MainStation { get; set; } = new TormeraComponents.AutoRipContext.RTListServerItem();
     }
 
 
@@ -729,14 +729,19 @@
         public RecordingContentOptionManager RecordingContentOptionManager { get; set; }
     }
 
+    /// <summary>The items selected in the current radio list (none until the kernel selects some).</summary>
     public partial class SelectedItemsForCurrentList
     {
+        private readonly System.Collections.Generic.List<object> items = new System.Collections.Generic.List<object>();
+
         public void RemoveAll(System.Func<object, bool> arg1)
         {
+            items.RemoveAll(i => arg1(i));
         }
 
         public void Remove(object mainStation)
         {
+            items.Remove(mainStation);
         }
     }
 

@@ -71,7 +71,18 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object RegisteredTarget { get; set; }
 
-        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> AllChildren { get; set; }
+        /// <summary>The menu's items and their sub-items.</summary>
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> AllChildren => Descendants(Items);
+
+        internal static System.Collections.Generic.IEnumerable<CommandMenuItem> Descendants(System.Windows.Controls.ItemCollection items)
+        {
+            foreach (var item in System.Linq.Enumerable.OfType<CommandMenuItem>(items))
+            {
+                yield return item;
+                foreach (var child in Descendants(item.Items))
+                    yield return child;
+            }
+        }
     }
 
     public partial class CommandMenuItem : System.Windows.Controls.MenuItem
@@ -109,7 +120,17 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         {
         }
 
-        public BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu { get; set; }
+        /// <summary>The menu that holds this item (through its parent items).</summary>
+        public BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu
+        {
+            get
+            {
+                var owner = System.Windows.Controls.ItemsControl.ItemsControlFromItemContainer(this);
+                while (owner != null && !(owner is CommandMenu))
+                    owner = System.Windows.Controls.ItemsControl.ItemsControlFromItemContainer(owner);
+                return owner as CommandMenu;
+            }
+        }
 
         public static System.Windows.DependencyProperty IsItemVisibleProperty { get; set; }
 

@@ -389,13 +389,22 @@ namespace BelsaTra.RSControls
 
     public partial class WPFInfoTextBox : System.Windows.Controls.TextBox
     {
+        /// <summary>The box shows its normal text box, where the user types.</summary>
+        public WPFInfoTextBox()
+        {
+            var presenter = new System.Windows.FrameworkElementFactory(typeof(System.Windows.Controls.ContentPresenter));
+            presenter.SetBinding(System.Windows.Controls.ContentPresenter.ContentProperty,
+                new System.Windows.Data.Binding(nameof(TextBoxNormal)) { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+            Template = new System.Windows.Controls.ControlTemplate(typeof(WPFInfoTextBox)) { VisualTree = presenter };
+        }
+
         public string GrayedText { get; set; }
 
-        public System.Windows.Controls.TextBox textBoxNormal { get; set; }
+        public System.Windows.Controls.TextBox textBoxNormal => TextBoxNormal;
 
-        public BelsaTra.RSControls.TextBoxGrayed TextBoxGrayed { get; set; }
+        public BelsaTra.RSControls.TextBoxGrayed TextBoxGrayed { get; set; } = new BelsaTra.RSControls.TextBoxGrayed();
 
-        public BelsaTra.RSControls.TextBoxNormal TextBoxNormal { get; set; }
+        public BelsaTra.RSControls.TextBoxNormal TextBoxNormal { get; set; } = new BelsaTra.RSControls.TextBoxNormal();
 
         public static System.Windows.DependencyProperty GrayedTextBoxStyleProperty { get; set; }
 
@@ -409,7 +418,7 @@ namespace BelsaTra.RSControls
 
         public System.Windows.Style XButtonStyle { get; set; }
 
-        public string NormalText { get; set; }
+        public string NormalText { get => TextBoxNormal.Text; set => TextBoxNormal.Text = value; }
     }
 
     public partial class WPFListBox : System.Windows.Controls.ListBox
@@ -538,7 +547,7 @@ namespace BelsaTra.RSControls
 
         public bool HasItems { get; set; }
 
-        public BelsaTra.RSControls.ListBoxInfo listBox { get; set; }
+        public BelsaTra.RSControls.ListBoxInfo listBox { get; set; } = new BelsaTra.RSControls.ListBoxInfo();
 
         public System.Windows.Style AlarmingStateNormalTextBoxStyle { get; set; }
 
@@ -546,7 +555,7 @@ namespace BelsaTra.RSControls
 
         public System.Windows.Style NormalTextBoxStyle { get; set; }
 
-        public System.Windows.Controls.Primitives.Popup popup { get; set; }
+        public System.Windows.Controls.Primitives.Popup popup { get; set; } = new System.Windows.Controls.Primitives.Popup();
 
         public string CurrentText { get; set; }
 

@@ -18,9 +18,9 @@ namespace SolneTor
 
         public bool IsOtherTagModified { get; set; }
 
-        public SolneTor.CurrentDisplayItem CurrentDisplayItem { get; set; }
+        public SolneTor.CurrentDisplayItem CurrentDisplayItem { get; set; } = new SolneTor.CurrentDisplayItem();
 
-        public SolneTor.ToggleVideoModeCommand ToggleVideoModeCommand { get; set; }
+        public SolneTor.ToggleVideoModeCommand ToggleVideoModeCommand { get; set; } = new SolneTor.ToggleVideoModeCommand();
 
         public bool IsVideoMode { get; set; }
 

@@ -80,7 +80,7 @@ namespace TormeraComponents
 
         public ManagedInterfaces.TormeraTabViews CurrentTabSelection { get => Get<ManagedInterfaces.TormeraTabViews>(); set => Set(value); }
 
-        public TormeraComponents.MainWndStartupSize MainWndStartupSize { get; set; }
+        public TormeraComponents.MainWndStartupSize MainWndStartupSize { get; set; } = new TormeraComponents.MainWndStartupSize();
 
         public bool CytaRoWasDisplayed { get; set; }
 
