@@ -357,8 +357,12 @@ namespace BelsaTra.Utils
         {
         }
 
+        /// <summary>What opens the auto-qualities dialog (the library's own button that would call it is absent).</summary>
+        public System.Action AutoConfigDialogAction { get; private set; }
+
         public void SetAutoConfigDialogAction(System.Action openEncodingAutoQualitiesDialog)
         {
+            AutoConfigDialogAction = openEncodingAutoQualitiesDialog;
         }
         public void InitEncodingGroup(System.Collections.Generic.List<SolneTor.SourceType> coveredSources, string sourceKey)
         {
@@ -829,8 +833,17 @@ namespace BelsaTra.Utils
 
     public partial class ExceptionHelper
     {
+        /// <summary>Runs the action; an exception it throws is written to the trace, not passed on.</summary>
         public static void Execute(System.Action arg1)
         {
+            try
+            {
+                arg1();
+            }
+            catch (System.Exception e)
+            {
+                System.Diagnostics.Trace.WriteLine(e);
+            }
         }
     }
 
@@ -1347,8 +1360,12 @@ namespace BelsaTra.Utils
     public partial class HookProc
     {
 
+        /// <summary>The procedure the hook calls (the stand-in installs no hook: see User32.SetWindowsHookEx).</summary>
+        public System.Func<int, System.IntPtr, System.IntPtr, System.IntPtr> Procedure { get; }
+
         public HookProc(System.Func<int, System.IntPtr, System.IntPtr, System.IntPtr> hookProc)
         {
+            Procedure = hookProc;
         }
         public HookProc()
         {
@@ -2061,8 +2078,10 @@ namespace BelsaTra.Utils
 
     public partial class MfcVideoHost
     {
+        /// <summary>No TV player is waited for: the play runs at once.</summary>
         public static void delayFirstPodcastPlayInTormeraTVPlayer(System.Action arg1)
         {
+            arg1();
         }
     }
 

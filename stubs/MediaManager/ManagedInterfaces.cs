@@ -570,10 +570,12 @@ namespace ManagedInterfaces
     {
         public static void IfPropertyChanged(object source, System.Action action, string propertyName)
         {
+            IfPropertyChanged(source, source, action, propertyName);
         }
 
         public static void IfSpecificPropertyChanged(object deviceEditorVm, System.Action onCurrentStateChanged, string arg3)
         {
+            IfPropertyChanged(deviceEditorVm, deviceEditorVm, onCurrentStateChanged, arg3);
         }
     }
 

@@ -480,6 +480,21 @@ namespace BelsaTra.Utils
         /// <summary>Watches the named property of each item (reached through the selector) until it changes.</summary>
         public void Start(string propertyName, System.Func<T, object> selector)
         {
+            foreach (T item in items)
+            {
+                if (!(selector(item) is System.ComponentModel.INotifyPropertyChanged source))
+                    continue;
+                System.ComponentModel.PropertyChangedEventHandler handler = null;
+                handler = (s, e) =>
+                {
+                    if (e.PropertyName != propertyName)
+                        return;
+                    source.PropertyChanged -= handler;
+                    onChanged?.Invoke();
+                    owner?.Refresh();
+                };
+                source.PropertyChanged += handler;
+            }
         }
     }
 }

@@ -253,11 +253,19 @@ namespace BelsaTra.Utils
 {
     public partial class PropertyWatcher<T>
     {
+        private readonly BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner;
+        private readonly System.Collections.Generic.List<T> items = new System.Collections.Generic.List<T>();
+        private readonly System.Action onChanged;
+
         public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner, System.Collections.Generic.List<T> items, System.Action onChanged)
         {
+            this.owner = owner;
+            this.items = items ?? this.items;
+            this.onChanged = onChanged;
         }
 
         public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner, System.Collections.Generic.List<T> items)
+            : this(owner, items, null)
         {
         }
 

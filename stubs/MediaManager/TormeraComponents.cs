@@ -525,10 +525,25 @@ namespace TormeraComponents
         {
         }
 
-        public bool NoInternetAvailable { get; set; }
+        private readonly System.Collections.Generic.List<System.Action> reconnectedActions = new System.Collections.Generic.List<System.Action>();
+        private bool noInternetAvailable;
+
+        /// <summary>When the connection comes back, the registered actions run.</summary>
+        public bool NoInternetAvailable
+        {
+            get => noInternetAvailable;
+            set
+            {
+                bool reconnected = noInternetAvailable && !value;
+                noInternetAvailable = value;
+                if (reconnected)
+                    reconnectedActions.ForEach(a => a());
+            }
+        }
 
         public void addInternetReconnectedAction(System.Action actionAfterReconnected)
         {
+            reconnectedActions.Add(actionAfterReconnected);
         }
     }
 

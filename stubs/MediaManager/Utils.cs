@@ -91,8 +91,11 @@ namespace Utils
     public partial class TextBoxTimerNotifier
     {
 
+        /// <summary>Tells the listener each new text of the box (at once: the stand-in has no timer).</summary>
         public TextBoxTimerNotifier(object textBoxNormal, global::Utils.TextBoxTimerListenerDelegate arg2)
         {
+            if (textBoxNormal is System.Windows.Controls.TextBox textBox)
+                textBox.TextChanged += (s, e) => arg2(textBox.Text);
         }
         public TextBoxTimerNotifier()
         {
