@@ -3042,7 +3042,7 @@ namespace BelsaTra.Utils
         }
         public object Clone()
         {
-            return default;
+            return MemberwiseClone();
         }
 
         public void ResetToAllStationsDisplay(object arg1)

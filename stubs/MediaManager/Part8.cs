@@ -447,7 +447,7 @@ namespace TormeraComponents.AutoRipContext
     {
         public string StreamName { get; set; }
 
-        public object StreamID { get; set; }
+        public object StreamID { get; set; } = 0;
 
         public string StreamUID { get; set; }
     }

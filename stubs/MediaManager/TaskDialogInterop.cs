@@ -147,7 +147,8 @@ namespace TaskDialogInterop
 
         public bool AllowDialogCancellation { get; set; }
 
-        public static TaskDialogInterop.TaskDialogOptions Default { get; set; } = new TaskDialogInterop.TaskDialogOptions();
+        /// <summary>A fresh set of options each time (the library's options are a value that callers change in their copy).</summary>
+        public static TaskDialogInterop.TaskDialogOptions Default => new TaskDialogInterop.TaskDialogOptions();
 
         public TaskDialogIcon MainIcon { get; set; }
 
