@@ -210,12 +210,18 @@ namespace BelsaTra.RSControls
             return default;
         }
 
+        // the handlers of each list (its updating-selection state never changes in the stand-in, so none is raised)
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<BelsaTra.RSControls.WPFListBox, System.Collections.Generic.List<System.Windows.RoutedEventHandler>> updatingSelectionHandlers =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<BelsaTra.RSControls.WPFListBox, System.Collections.Generic.List<System.Windows.RoutedEventHandler>>();
+
         public static void RemoveUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox arg1, System.Windows.RoutedEventHandler arg2)
         {
+            updatingSelectionHandlers.GetOrCreateValue(arg1).Remove(arg2);
         }
 
         public static void AddUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox arg1, System.Windows.RoutedEventHandler arg2)
         {
+            updatingSelectionHandlers.GetOrCreateValue(arg1).Add(arg2);
         }
 
         public static void attachFirstVisibleIndexBehaviour(BelsaTra.RSControls.WPFListBox arg1)

@@ -514,8 +514,14 @@ namespace BelsaTra.Utils
     public partial class DelayedTaskManager
     {
 
+        private readonly System.Func<bool> stopRecording, delayedTaskCanceled, delayedTaskCompleted;
+
+        /// <summary>Keeps the task's calls (the library's timer that would call them is absent).</summary>
         public DelayedTaskManager(System.DateTime stopTime, int secondsToStop, bool arg3, System.Func<bool> stopRecording, System.Func<bool> delayedTaskCanceled, System.Func<bool> delayedTaskCompleted, object arg7)
         {
+            this.stopRecording = stopRecording;
+            this.delayedTaskCanceled = delayedTaskCanceled;
+            this.delayedTaskCompleted = delayedTaskCompleted;
         }
 
         public DelayedTaskManager()
@@ -1599,12 +1605,23 @@ namespace BelsaTra.Utils
     public partial class ITimerWrapper
     {
 
+        private System.Action scheduled;
+
+        /// <summary>Runs the action once the UI is idle again, unless cancelled before.</summary>
         public void Schedule(System.Action closePopup)
         {
+            scheduled = closePopup;
+            UIDispatcher.BeginInvoke(() =>
+            {
+                var action = scheduled;
+                scheduled = null;
+                action?.Invoke();
+            });
         }
 
         public void Cancel()
         {
+            scheduled = null;
         }
         public static BelsaTra.Utils.ITimerWrapper Create(int arg1, bool arg2)
         {
@@ -1688,8 +1705,11 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        /// <summary>Loads the image at the given address and hands it over.</summary>
         public void RequestImage(object imageUriString, System.Action<System.Windows.Media.Imaging.BitmapImage> arg2)
         {
+            if (System.Uri.TryCreate(imageUriString?.ToString(), System.UriKind.Absolute, out System.Uri uri))
+                arg2(new System.Windows.Media.Imaging.BitmapImage(uri));
         }
     }
 
@@ -4594,6 +4614,7 @@ namespace BelsaTra.Utils
         public bool IsMultipleSelectionEnabled { get; set; }
         public void IfSpecificPropertyChanged(System.Action onUpdateCheckBoxColumn, string arg2)
         {
+            ManagedInterfaces.PropertyChangedHelper.IfPropertyChanged(this, this, onUpdateCheckBoxColumn, arg2);
         }
     }
 

@@ -363,8 +363,12 @@ namespace ManagedConfig
 
     public partial class UserPreferredPhoneForAdsProperty
     {
+        private readonly System.Collections.Generic.List<System.Action> changedActions = new System.Collections.Generic.List<System.Action>();
+
+        /// <summary>Keeps the action for a change of the setting (the stand-in config never changes it).</summary>
         public void IfChanged(System.Action checkUserPreferredPhoneForAdsSetting)
         {
+            changedActions.Add(checkUserPreferredPhoneForAdsSetting);
         }
     }
 

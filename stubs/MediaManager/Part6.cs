@@ -414,6 +414,13 @@ namespace TormeraComponents.Utils
     {
         public static void DelayFirstCall(int milliseconds, System.Action action)
         {
+            var timer = new System.Windows.Threading.DispatcherTimer { Interval = System.TimeSpan.FromMilliseconds(milliseconds) };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                action();
+            };
+            timer.Start();
         }
     }
 }

@@ -66,8 +66,10 @@ namespace TormeraComponents
         {
         }
 
+        /// <summary>No server answers: nothing is retrieved, and the action after it runs at once.</summary>
         public void retrieveAlbums(string artist, System.Action actionAfterRetrieve)
         {
+            actionAfterRetrieve?.Invoke();
         }
 
         public void RefreshMusicCollection()
