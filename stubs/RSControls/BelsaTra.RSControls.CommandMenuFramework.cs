@@ -2,6 +2,8 @@
 
 namespace BelsaTra.RSControls.CommandMenuFramework
 {
+    // A Menu: the program places its command menus in panels (the main window's item display, the dashboard, the lists);
+    // a ContextMenu cannot have a parent there. Two views set one as a ContextMenu value, which a Menu cannot be.
     public partial class CommandMenu : System.Windows.Controls.Menu
     {
 
