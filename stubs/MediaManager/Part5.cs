@@ -477,7 +477,7 @@ namespace TaskDialogInterop
 
 namespace TaskDialogInterop
 {
-    public partial class TaskDialogOptions
+    public partial struct TaskDialogOptions
     {
         /// <summary>The caption over the dialog's text box.</summary>
         public string TextBoxLabel { get; set; }

@@ -121,7 +121,7 @@ namespace TaskDialogInterop
         CloseAndCancel,
     }
 
-    public partial class TaskDialogOptions
+    public partial struct TaskDialogOptions
     {
         public System.Windows.Window Owner { get; set; }
 
@@ -147,8 +147,8 @@ namespace TaskDialogInterop
 
         public bool AllowDialogCancellation { get; set; }
 
-        /// <summary>A fresh set of options each time (the library's options are a value that callers change in their copy).</summary>
-        public static TaskDialogInterop.TaskDialogOptions Default => new TaskDialogInterop.TaskDialogOptions();
+        /// <summary>The options every dialog starts from: a value, so each caller changes its own copy.</summary>
+        public static TaskDialogInterop.TaskDialogOptions Default;
 
         public TaskDialogIcon MainIcon { get; set; }
 
