@@ -37,8 +37,33 @@ namespace TormeraComponents
         public TormeraComponents.ILicenseManager getLicenseManager() { return licenseManager; }
         public BelsaTra.Utils.IFeaturesValidator getFeaturesValidator() { return featuresValidator; }
         public TormeraComponents.ITormeraLogin getTormeraLogin() { return login; }
-        public Converter.IConverterTrackCollectionAdder getConverterTrackCollectionAdder() { return null; }
-        public BelsaTra.Utils.IGlobalPlayerCLIHelper getGlobalPlayerCLIHelper() { return null; }
+        public Converter.IConverterTrackCollectionAdder getConverterTrackCollectionAdder() { return converterTrackCollectionAdder; }
+        public BelsaTra.Utils.IGlobalPlayerCLIHelper getGlobalPlayerCLIHelper() { return globalPlayerCLIHelper; }
+
+        private readonly Converter.IConverterTrackCollectionAdder converterTrackCollectionAdder = new NoConverterTrackCollectionAdder();
+        private readonly BelsaTra.Utils.IGlobalPlayerCLIHelper globalPlayerCLIHelper = new NoBrowserCLIHelper();
+    }
+
+    /// <summary>The kernel's converter queue is absent: files handed to it are not converted.</summary>
+    public partial class NoConverterTrackCollectionAdder : Converter.IConverterTrackCollectionAdder
+    {
+        public void AddFiles(System.Collections.Generic.List<string> arg1) { }
+    }
+
+    /// <summary>The kernel's native browsers are absent: none is created, so none scrolls, and the actions kept for them never run.</summary>
+    public partial class NoBrowserCLIHelper : BelsaTra.Utils.IGlobalPlayerCLIHelper
+    {
+        private readonly System.Collections.Generic.List<System.Action> browserActions = new System.Collections.Generic.List<System.Action>();
+
+        public bool ShowPageInScrollBrowser(string myName, string url) { return false; }
+        public void SetGUIZoom(string myName, int ieZOOM) { }
+        public int GetScrollPos(string myName) { return 0; }
+        public int GetScrollMax(string myName) { return 0; }
+        public void SetExtraBorderColor(string myName, int arg2, int arg3, int arg4) { }
+        public void ActionAfterBrowserCreationFinished(string myName, System.Action handleBrowserCreationFinished) { browserActions.Add(handleBrowserCreationFinished); }
+        public void ActionAfterBrowserScrollPositionChange(string myName, System.Action handleDocumentPositionChange) { browserActions.Add(handleDocumentPositionChange); }
+        public void ActionAfterBrowserScrollSizeChange(string myName, System.Action handleDocumentSizeChange) { browserActions.Add(handleDocumentSizeChange); }
+        public void ScrollToY(string myName, int newValue) { }
     }
 
     /// <summary>No sign-in service: the user stays anonymous, and every login fails.</summary>
