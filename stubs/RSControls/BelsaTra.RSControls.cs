@@ -389,9 +389,11 @@ namespace BelsaTra.RSControls
 
     public partial class WPFInfoTextBox : System.Windows.Controls.TextBox
     {
-        /// <summary>The box shows its normal text box, where the user types.</summary>
+        /// <summary>The box shows its normal text box, where the user types; the two hold one text.</summary>
         public WPFInfoTextBox()
         {
+            TextBoxNormal.SetBinding(TextProperty, new System.Windows.Data.Binding(nameof(Text))
+                { Source = this, Mode = System.Windows.Data.BindingMode.TwoWay, UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.PropertyChanged });
             var presenter = new System.Windows.FrameworkElementFactory(typeof(System.Windows.Controls.ContentPresenter));
             presenter.SetBinding(System.Windows.Controls.ContentPresenter.ContentProperty,
                 new System.Windows.Data.Binding(nameof(TextBoxNormal)) { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
