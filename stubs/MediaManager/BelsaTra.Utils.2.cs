@@ -4,7 +4,7 @@ namespace BelsaTra.Utils
 {
     public partial class AlbumFileGroup
     {
-        public BelsaTra.Utils.ItemDisplayDataInfo4 ItemDisplayData { get; set; }
+        public BelsaTra.Utils.ItemDisplayDataInfo4 ItemDisplayData { get; set; } = new BelsaTra.Utils.ItemDisplayDataInfo4();
     }
 
     public partial class AllIntervals : System.Collections.Generic.List<TormeraComponents.FileEditor.TimeInterval>
@@ -24,7 +24,7 @@ namespace BelsaTra.Utils
 
     public partial class CommandsInfo2
     {
-        public BelsaTra.Utils.SingleFileEditor SingleFileEditor { get; set; }
+        public BelsaTra.Utils.SingleFileEditor SingleFileEditor { get; set; } = new BelsaTra.Utils.SingleFileEditor();
     }
 
     public partial class CurrentWishlistItem
@@ -47,7 +47,7 @@ namespace BelsaTra.Utils
 
     public partial class DeviceInfo4
     {
-        public BelsaTra.Utils.DeviceInfo7 Device { get; set; }
+        public BelsaTra.Utils.DeviceInfo7 Device { get; set; } = new BelsaTra.Utils.DeviceInfo7();
     }
 
     public partial class DistinctInfo
@@ -90,7 +90,7 @@ namespace BelsaTra.Utils
     public partial class Format
     {
 
-        public BelsaTra.Utils.PrimaryFormatList PrimaryFormatList { get; set; }
+        public BelsaTra.Utils.PrimaryFormatList PrimaryFormatList { get; set; } = new BelsaTra.Utils.PrimaryFormatList();
         public bool HasVideo { get; set; }
     }
 
@@ -118,7 +118,7 @@ namespace BelsaTra.Utils
 
     public partial class ItemDisplayDataInfo2
     {
-        public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
+        public MediaManager.ViewModel.MoEditableData EditableData { get; set; } = new MediaManager.ViewModel.MoEditableData();
 
         public object Genre { get; set; }
 
@@ -190,7 +190,7 @@ namespace BelsaTra.Utils
 
     public partial class RichTrackViewWrapper
     {
-        public MediaManager.ViewModel.DeviceVm Device { get; set; }
+        public MediaManager.ViewModel.DeviceVm Device { get; set; } = new MediaManager.ViewModel.DeviceVm();
     }
 
     public partial class SaveCommand

@@ -579,7 +579,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public BelsaTra.Utils.DeviceInfo2 Device { get; set; }
+        public BelsaTra.Utils.DeviceInfo2 Device { get; set; } = new BelsaTra.Utils.DeviceInfo2();
         public BelsaTra.Utils.IDirectoryInfo GetDirectory(string rootPath)
         {
             return default;
@@ -631,7 +631,7 @@ namespace BelsaTra.Utils
         public bool IsAudioFolder { get; set; }
 
         public bool IsVideoFolder { get; set; }
-        public BelsaTra.Utils.DeviceInfo4 Device { get; set; }
+        public BelsaTra.Utils.DeviceInfo4 Device { get; set; } = new BelsaTra.Utils.DeviceInfo4();
 
         public object FullPath { get; set; }
 
@@ -751,7 +751,7 @@ namespace BelsaTra.Utils
 
         public object NewValue { get; set; }
 
-        public BelsaTra.Utils.FilesInfo2 Files { get; set; }
+        public BelsaTra.Utils.FilesInfo2 Files { get; set; } = new BelsaTra.Utils.FilesInfo2();
         public MediaManager.ViewModel.MoColumns MoColumn { get; set; }
 
         public static BelsaTra.Utils.EditTagCommand CreateNew(MediaManager.ViewModel.MoColumns column, object newValue)
@@ -983,14 +983,14 @@ namespace BelsaTra.Utils
     public partial class FileGroup<T>
     {
 
-        public BelsaTra.Utils.ItemsInfo Items { get; set; }
+        public BelsaTra.Utils.ItemsInfo Items { get; set; } = new BelsaTra.Utils.ItemsInfo();
         public event System.EventHandler Updated;
 
-        public BelsaTra.Utils.ItemDisplayDataInfo2 ItemDisplayData { get; set; }
+        public BelsaTra.Utils.ItemDisplayDataInfo2 ItemDisplayData { get; set; } = new BelsaTra.Utils.ItemDisplayDataInfo2();
 
         public bool IsAllItem { get; set; }
 
-        public BelsaTra.Utils.KeyInfo2 Key { get; set; }
+        public BelsaTra.Utils.KeyInfo2 Key { get; set; } = new BelsaTra.Utils.KeyInfo2();
     }
 
     public partial class FileHashCache
@@ -1267,7 +1267,7 @@ namespace BelsaTra.Utils
             string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Logs");
             return subFolder == null ? folder : System.IO.Path.Combine(folder, subFolder);
         }
-        public static BelsaTra.Utils.TormeraForeverGeneration TormeraForeverGeneration { get; set; }
+        public static BelsaTra.Utils.TormeraForeverGeneration TormeraForeverGeneration { get; set; } = new BelsaTra.Utils.TormeraForeverGeneration();
 
         public static object TempFolderBase { get; set; }
     }
@@ -1308,7 +1308,7 @@ namespace BelsaTra.Utils
 
     public partial class GroupedCategoriesCollection : SortedCollectionTs<GroupItem<MediaFileVm, CategoryVm>>
     {
-        public BelsaTra.Utils.CategoryInfo Category { get; set; }
+        public BelsaTra.Utils.CategoryInfo Category { get; set; } = new BelsaTra.Utils.CategoryInfo();
     }
 
     public partial class GuiData
@@ -1739,7 +1739,7 @@ namespace BelsaTra.Utils
     public partial class InAppAdCollection
     {
 
-        public System.Collections.Generic.IEnumerable<BelsaTra.Utils.AdItem> Ads { get; set; }
+        public System.Collections.Generic.IEnumerable<BelsaTra.Utils.AdItem> Ads { get; set; } = new System.Collections.Generic.List<BelsaTra.Utils.AdItem>();
 
         public bool TriggerFileAdded { get; set; }
 
@@ -2062,7 +2062,7 @@ namespace BelsaTra.Utils
 
     public partial class MainInstructionAndContent
     {
-        public static BelsaTra.Utils.SeparatorInfo Separator { get; set; }
+        public static BelsaTra.Utils.SeparatorInfo Separator { get; set; } = new BelsaTra.Utils.SeparatorInfo();
 
         public string Content { get; set; }
 
@@ -2132,7 +2132,7 @@ namespace BelsaTra.Utils
 
     public partial class MouseMessages
     {
-        public static object WM_MOUSEMOVE { get; set; }
+        public static object WM_MOUSEMOVE { get; set; } = 0x0200;
     }
 
     public enum MouseModes
@@ -2622,7 +2622,7 @@ namespace BelsaTra.Utils
         public void NotifyAll()
         {
         }
-        public BelsaTra.Utils.Folder Folder { get; set; }
+        public BelsaTra.Utils.Folder Folder { get; set; } = new BelsaTra.Utils.Folder();
     }
 
     public partial class OverviewBusinessLogic
@@ -2864,7 +2864,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public BelsaTra.Utils.QualityProfiles QualityProfiles { get; set; }
+        public BelsaTra.Utils.QualityProfiles QualityProfiles { get; set; } = new BelsaTra.Utils.QualityProfiles();
 
         public Capture.RecordingQualityProfile GetProfile(int selectedSliderIndex)
         {
@@ -3177,7 +3177,7 @@ namespace BelsaTra.Utils
 
     public partial class SampleItemFromPlugin
     {
-        public BelsaTra.Utils.Thumbnail Thumbnail { get; set; }
+        public BelsaTra.Utils.Thumbnail Thumbnail { get; set; } = new BelsaTra.Utils.Thumbnail();
     }
 
     public partial class SaveAudioIncidentType
@@ -3276,8 +3276,8 @@ namespace BelsaTra.Utils
 
         public string QualityProfileSummary { get; set; }
 
-        public BelsaTra.Utils.RecordingSoundContentType RecordingSoundContentType { get; set; }
-        public BelsaTra.Utils.AccurateRecordingSpeed AccurateRecordingSpeed { get; set; }
+        public BelsaTra.Utils.RecordingSoundContentType RecordingSoundContentType { get; set; } = new BelsaTra.Utils.RecordingSoundContentType();
+        public BelsaTra.Utils.AccurateRecordingSpeed AccurateRecordingSpeed { get; set; } = new BelsaTra.Utils.AccurateRecordingSpeed();
     }
 
     public partial class SpecialSiteHintSourceKey
@@ -3353,9 +3353,9 @@ namespace BelsaTra.Utils
     public partial class TabBaseVm
     {
 
-        public BelsaTra.Utils.ViewOptionsInfo2 ViewOptions { get; set; }
+        public BelsaTra.Utils.ViewOptionsInfo2 ViewOptions { get; set; } = new BelsaTra.Utils.ViewOptionsInfo2();
 
-        public BelsaTra.Utils.CommandsInfo2 Commands { get; set; }
+        public BelsaTra.Utils.CommandsInfo2 Commands { get; set; } = new BelsaTra.Utils.CommandsInfo2();
 
         public bool IsVisible { get; set; }
 
@@ -3368,10 +3368,10 @@ namespace BelsaTra.Utils
 
         public object Filter { get; set; }
 
-        public BelsaTra.Utils.Sort Sort { get; set; }
+        public BelsaTra.Utils.Sort Sort { get; set; } = new BelsaTra.Utils.Sort();
         public System.Collections.Generic.List<FileVm> FilteredFiles { get; set; }
 
-        public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; }
+        public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; } = new BelsaTra.Utils.DeviceConfigInfo();
     }
 
     public partial class TabConverterViewModel
@@ -3467,8 +3467,8 @@ namespace BelsaTra.Utils
     public partial class TimelineVm
     {
 
-        public TormeraComponents.FileEditor.TimeInterval ShortRangeInterval { get; set; }
-        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; }
+        public TormeraComponents.FileEditor.TimeInterval ShortRangeInterval { get; set; } = new TormeraComponents.FileEditor.TimeInterval();
+        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; } = new TormeraComponents.FileEditor.TimeInterval();
 
         public void Offset(object arg1)
         {
@@ -3822,11 +3822,11 @@ namespace BelsaTra.Utils
 
         public bool IsCutAllowed { get; set; }
 
-        public BelsaTra.Utils.VideoIntervals VideoIntervals { get; set; }
+        public BelsaTra.Utils.VideoIntervals VideoIntervals { get; set; } = new BelsaTra.Utils.VideoIntervals();
 
-        public BelsaTra.Utils.Cropper Cropper { get; set; }
+        public BelsaTra.Utils.Cropper Cropper { get; set; } = new BelsaTra.Utils.Cropper();
 
-        public BelsaTra.Utils.TimelineInfo3 Timeline { get; set; }
+        public BelsaTra.Utils.TimelineInfo3 Timeline { get; set; } = new BelsaTra.Utils.TimelineInfo3();
         public bool CanApply { get; set; }
 
         public object ThumbnailHeightInPixels { get; set; }
@@ -3983,7 +3983,7 @@ namespace BelsaTra.Utils
     public partial class Win32Enums
     {
 
-        public static BelsaTra.Utils.WindowOptions WindowOptions { get; set; }
+        public static BelsaTra.Utils.WindowOptions WindowOptions { get; set; } = new BelsaTra.Utils.WindowOptions();
 
         public enum SetWindowPosFlags
         {
@@ -4063,7 +4063,7 @@ namespace BelsaTra.Utils
 
         public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
 
-        public BelsaTra.Utils.CurrentWishlistItem CurrentWishlistItem { get; set; }
+        public BelsaTra.Utils.CurrentWishlistItem CurrentWishlistItem { get; set; } = new BelsaTra.Utils.CurrentWishlistItem();
         public BelsaTra.Utils.WishesTree WishesTree { get; set; } = new BelsaTra.Utils.WishesTree();
     }
 
@@ -4329,7 +4329,7 @@ namespace BelsaTra.Utils
 
     public partial class DefaultCollectionWrapper
     {
-        public BelsaTra.Utils.SelectionManagerInfo SelectionManager { get; set; }
+        public BelsaTra.Utils.SelectionManagerInfo SelectionManager { get; set; } = new BelsaTra.Utils.SelectionManagerInfo();
     }
 
     public partial class DeserializeFromText
@@ -4639,7 +4639,7 @@ namespace BelsaTra.Utils
 
     public partial class WindowOptions
     {
-        public object SW_SHOW { get; set; }
+        public object SW_SHOW { get; set; } = 5;
     }
 
     public partial class WishesTree
@@ -4737,9 +4737,9 @@ namespace BelsaTra.RSControls
 
         public double ViewportWidth { get; set; }
 
-        public BelsaTra.Utils._offset _offset { get; set; }
+        public BelsaTra.Utils._offset _offset { get; set; } = new BelsaTra.Utils._offset();
 
-        public BelsaTra.Utils._viewport _viewport { get; set; }
+        public BelsaTra.Utils._viewport _viewport { get; set; } = new BelsaTra.Utils._viewport();
 
         protected virtual System.Windows.Size GetChildSize(int itemIndex, System.Windows.Size panelSize)
         {

@@ -4,7 +4,7 @@ namespace BelsaTra.Utils
 {
     public partial class FramesManager
     {
-        public TormeraBase.FFMpeg.VideoFileInfo VideoInfo { get; set; }
+        public TormeraBase.FFMpeg.VideoFileInfo VideoInfo { get; set; } = new TormeraBase.FFMpeg.VideoFileInfo();
     }
 }
 

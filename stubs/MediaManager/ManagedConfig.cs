@@ -88,7 +88,7 @@ namespace ManagedConfig
         public bool ShowLegalWarning_SearchMusicRecord { get; set; }
         public bool ShowLegalWarning_MusicWishes { get; set; }
 
-        public static ManagedConfig.UserPreferredPhoneForAdsProperty UserPreferredPhoneForAdsProperty { get; set; }
+        public static ManagedConfig.UserPreferredPhoneForAdsProperty UserPreferredPhoneForAdsProperty { get; set; } = new ManagedConfig.UserPreferredPhoneForAdsProperty();
         public static ManagedConfig.CommonConfig Instance { get; set; } = new ManagedConfig.CommonConfig();
 
         public bool ShowAdultContent { get; set; }

@@ -140,7 +140,7 @@ namespace ManagedInterfaces
 
     public partial class DeleteFilesMessage
     {
-        public System.Collections.Generic.List<FileVm> Files { get; set; }
+        public System.Collections.Generic.List<FileVm> Files { get; set; } = new System.Collections.Generic.List<FileVm>();
     }
 
     public partial class DeviceConfigItemList
@@ -544,9 +544,9 @@ namespace ManagedInterfaces
 
         public ManagedInterfaces.TagsViewModel SelectedTags { get; set; }
 
-        public ManagedInterfaces.SearchInput SearchInput { get; set; }
+        public ManagedInterfaces.SearchInput SearchInput { get; set; } = new ManagedInterfaces.SearchInput();
 
-        public ManagedInterfaces.AvailableTags AvailableTags { get; set; }
+        public ManagedInterfaces.AvailableTags AvailableTags { get; set; } = new ManagedInterfaces.AvailableTags();
         public bool IsSearching { get; set; }
 
         public object IsSaveTags { get; set; }
@@ -661,7 +661,7 @@ namespace ManagedInterfaces
         {
         }
 
-        public TormeraComponents.TVProgramsDataModel DataModel { get; set; }
+        public TormeraComponents.TVProgramsDataModel DataModel { get; set; } = new TormeraComponents.TVProgramsDataModel();
         public void setTabView(BelsaTra.RSControls.UserControlEx arg1)
         {
         }

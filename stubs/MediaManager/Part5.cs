@@ -78,8 +78,8 @@ namespace TormeraComponents.TormeraSync
             return default;
         }
 
-        public TormeraComponents.TormeraSync.PlaylistEntries PlaylistEntries { get; set; }
-        public TormeraComponents.TormeraSync.PlaylistsInfo Playlists { get; set; }
+        public TormeraComponents.TormeraSync.PlaylistEntries PlaylistEntries { get; set; } = new TormeraComponents.TormeraSync.PlaylistEntries();
+        public TormeraComponents.TormeraSync.PlaylistsInfo Playlists { get; set; } = new TormeraComponents.TormeraSync.PlaylistsInfo();
     }
 }
 

@@ -24,7 +24,7 @@ namespace TormeraComponents.AutoRipContext
     public partial class MassRippingDataModel
     {
 
-        public TormeraComponents.AutoRipContext.JobLimitDataModel JobLimitDataModel { get; set; }
+        public TormeraComponents.AutoRipContext.JobLimitDataModel JobLimitDataModel { get; set; } = new TormeraComponents.AutoRipContext.JobLimitDataModel();
         public bool IsJobLimit { get; set; }
 
         public object CurrentRippingViewTitle { get; set; }
@@ -42,9 +42,9 @@ namespace TormeraComponents.AutoRipContext
             return default;
         }
 
-        public TormeraComponents.AutoRipContext.LimitationBusinessLogic LimitationBusinessLogic { get; set; }
+        public TormeraComponents.AutoRipContext.LimitationBusinessLogic LimitationBusinessLogic { get; set; } = new TormeraComponents.AutoRipContext.LimitationBusinessLogic();
 
-        public TormeraComponents.AutoRipContext.RipManager RipManager { get; set; }
+        public TormeraComponents.AutoRipContext.RipManager RipManager { get; set; } = new TormeraComponents.AutoRipContext.RipManager();
 
         public void UpdateAvailableStations(BelsaTra.Utils.RadioStationsRestrictionsDataModel dataModel, bool arg2, bool arg3)
         {
@@ -203,7 +203,7 @@ namespace TormeraComponents.AutoRipContext
 
         public string ServerName { get; set; }
 
-        public TormeraComponents.AutoRipContext.DurationInfo Duration { get; set; }
+        public TormeraComponents.AutoRipContext.DurationInfo Duration { get; set; } = new TormeraComponents.AutoRipContext.DurationInfo();
 
         public TormeraComponents.AutoRipContext.eRecordingTimerStatus RecordingStatus { get; set; }
     }
@@ -250,7 +250,7 @@ namespace TormeraComponents.AutoRipContext
     public partial class JobLimitDataModel
     {
 
-        public TormeraComponents.AutoRipContext.RunningJob RunningJob { get; set; }
+        public TormeraComponents.AutoRipContext.RunningJob RunningJob { get; set; } = new TormeraComponents.AutoRipContext.RunningJob();
         public bool IsJobRunning { get; set; }
     }
 

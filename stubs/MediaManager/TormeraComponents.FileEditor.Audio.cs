@@ -9,16 +9,16 @@ namespace TormeraComponents.FileEditor.Audio
 
         public bool IsPlaying { get; set; }
 
-        public TormeraComponents.FileEditor.Audio.ExitExportPartMode ExitExportPartMode { get; set; }
+        public TormeraComponents.FileEditor.Audio.ExitExportPartMode ExitExportPartMode { get; set; } = new TormeraComponents.FileEditor.Audio.ExitExportPartMode();
 
-        public TormeraComponents.FileEditor.Audio.TimelineInfo Timeline { get; set; }
+        public TormeraComponents.FileEditor.Audio.TimelineInfo Timeline { get; set; } = new TormeraComponents.FileEditor.Audio.TimelineInfo();
         public bool HasChanges { get; set; }
     }
 
     public partial class AudioItem
     {
 
-        public TormeraComponents.FileEditor.Audio.TimeIntervalInfo TimeInterval { get; set; }
+        public TormeraComponents.FileEditor.Audio.TimeIntervalInfo TimeInterval { get; set; } = new TormeraComponents.FileEditor.Audio.TimeIntervalInfo();
 
         public double TimeLength { get; set; }
         public double TimeOffset { get; set; }
@@ -65,7 +65,7 @@ namespace TormeraComponents.FileEditor.Audio
     public partial class TimelineInfo
     {
 
-        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; }
+        public TormeraComponents.FileEditor.TimeInterval CurrentInterval { get; set; } = new TormeraComponents.FileEditor.TimeInterval();
 
         public int CurrentPosition { get; set; }
         public object ExportPartInterval { get; set; }

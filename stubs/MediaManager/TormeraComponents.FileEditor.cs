@@ -4,7 +4,7 @@ namespace TormeraComponents.FileEditor
 {
     public partial class BaseEditorVm
     {
-        public TormeraComponents.FileEditor.TimelineInfo2 Timeline { get; set; }
+        public TormeraComponents.FileEditor.TimelineInfo2 Timeline { get; set; } = new TormeraComponents.FileEditor.TimelineInfo2();
     }
 
     public partial class FileEditorBusinessLogic

@@ -13,12 +13,12 @@ namespace TormeraComponents.MM
     public partial class MMHolder
     {
 
-        public static TormeraComponents.MM.MoManagerInfo MoManager { get; set; }
+        public static TormeraComponents.MM.MoManagerInfo MoManager { get; set; } = new TormeraComponents.MM.MoManagerInfo();
 
-        public static TormeraComponents.MM.MusicOrganizer MusicOrganizer { get; set; }
+        public static TormeraComponents.MM.MusicOrganizer MusicOrganizer { get; set; } = new TormeraComponents.MM.MusicOrganizer();
 
         public static TormeraComponents.MM.DataProviderInfo DataProvider { get; set; } = new TormeraComponents.MM.DataProviderInfo();
-        public static TormeraComponents.MM.PlaylistsTabBusinessLogic PlaylistsTabBusinessLogic { get; set; }
+        public static TormeraComponents.MM.PlaylistsTabBusinessLogic PlaylistsTabBusinessLogic { get; set; } = new TormeraComponents.MM.PlaylistsTabBusinessLogic();
     }
 
     public partial class DataProviderInfo
@@ -28,7 +28,7 @@ namespace TormeraComponents.MM
 
         public System.Collections.Generic.List<MediaManager.ViewModel.GenreVm> Genres { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.GenreVm>();
 
-        public TormeraComponents.MM.MediaFilesInfo2 MediaFiles { get; set; }
+        public TormeraComponents.MM.MediaFilesInfo2 MediaFiles { get; set; } = new TormeraComponents.MM.MediaFilesInfo2();
 
         public System.Collections.Generic.List<MediaManager.ViewModel.AlbumVm> Albums { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.AlbumVm>();
         public System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm> Artists { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm>();
@@ -37,8 +37,8 @@ namespace TormeraComponents.MM
     public partial class MoManagerInfo
     {
 
-        public TormeraComponents.MM.DataProviderInfo2 DataProvider { get; set; }
-        public TormeraComponents.MM.MusicTabBusinessLogic MusicTabBusinessLogic { get; set; }
+        public TormeraComponents.MM.DataProviderInfo2 DataProvider { get; set; } = new TormeraComponents.MM.DataProviderInfo2();
+        public TormeraComponents.MM.MusicTabBusinessLogic MusicTabBusinessLogic { get; set; } = new TormeraComponents.MM.MusicTabBusinessLogic();
     }
 
     public partial class MusicOrganizer

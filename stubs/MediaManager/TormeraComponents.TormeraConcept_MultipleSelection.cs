@@ -4,7 +4,7 @@ namespace TormeraComponents.TormeraConcept_MultipleSelection
 {
     public partial class MultipleSelectionProposal
     {
-        public TormeraComponents.TormeraConcept_MultipleSelection.Artists Artists { get; set; }
+        public TormeraComponents.TormeraConcept_MultipleSelection.Artists Artists { get; set; } = new TormeraComponents.TormeraConcept_MultipleSelection.Artists();
     }
 
     public partial class Artists

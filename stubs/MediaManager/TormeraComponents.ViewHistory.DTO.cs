@@ -22,7 +22,7 @@ namespace TormeraComponents.ViewHistory.DTO
     public partial class FileBrowserHistoryItemDto
     {
 
-        public TormeraComponents.ViewHistory.DTO.SelectedDirectoryPaths SelectedDirectoryPaths { get; set; }
+        public TormeraComponents.ViewHistory.DTO.SelectedDirectoryPaths SelectedDirectoryPaths { get; set; } = new TormeraComponents.ViewHistory.DTO.SelectedDirectoryPaths();
         public bool IsDetailsView { get; set; }
     }
 

@@ -98,7 +98,7 @@ namespace TormeraComponents.ViewHistory
         public object RequestParameter { get; set; }
 
         public System.Collections.Generic.IEnumerable<string> LeftSelection { get; set; }
-        public TormeraComponents.ViewHistory.Parameters Parameters { get; set; }
+        public TormeraComponents.ViewHistory.Parameters Parameters { get; set; } = new TormeraComponents.ViewHistory.Parameters();
 
         public ServerRequestType RequestType { get; set; }
     }

@@ -6,7 +6,7 @@ namespace TormeraComponents
     {
         public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
 
-        public TormeraComponents.QualityProfile QualityProfile { get; set; }
+        public TormeraComponents.QualityProfile QualityProfile { get; set; } = new TormeraComponents.QualityProfile();
 
         public bool IsEnabled { get; set; }
     }
@@ -88,11 +88,11 @@ namespace TormeraComponents
         {
         }
 
-        public TormeraComponents.ArtistViewControlModel ArtistViewControlModel { get; set; }
+        public TormeraComponents.ArtistViewControlModel ArtistViewControlModel { get; set; } = new TormeraComponents.ArtistViewControlModel();
 
-        public TormeraComponents.FuzzyComparer FuzzyComparer { get; set; }
+        public TormeraComponents.FuzzyComparer FuzzyComparer { get; set; } = new TormeraComponents.FuzzyComparer();
 
-        public TormeraComponents.AlbumList AlbumList { get; set; }
+        public TormeraComponents.AlbumList AlbumList { get; set; } = new TormeraComponents.AlbumList();
         public bool Is_AB_Initialized { get; set; }
 
         public void FilterTitles(string name)
@@ -255,12 +255,12 @@ namespace TormeraComponents
         public void SelectEncodingOption(TormeraComponents.EncodingContainer encodingContainer, bool arg2)
         {
         }
-        public TormeraComponents.ManagerData ManagerData { get; set; }
+        public TormeraComponents.ManagerData ManagerData { get; set; } = new TormeraComponents.ManagerData();
     }
 
     public partial class EncodingGroupManager
     {
-        public TormeraComponents.GroupData GroupData { get; set; }
+        public TormeraComponents.GroupData GroupData { get; set; } = new TormeraComponents.GroupData();
     }
 
     public enum EncodingGroupType
@@ -324,7 +324,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public TormeraComponents.ConversionSettings ConversionSettings { get; set; }
+        public TormeraComponents.ConversionSettings ConversionSettings { get; set; } = new TormeraComponents.ConversionSettings();
 
         public void deleteProfile(bool profilesTypeIsAudio, string name)
         {
@@ -935,7 +935,7 @@ namespace TormeraComponents
 
     public partial class PPQGuiItem
     {
-        public TormeraComponents.TormeraItemInfo2 TormeraItem { get; set; }
+        public TormeraComponents.TormeraItemInfo2 TormeraItem { get; set; } = new TormeraComponents.TormeraItemInfo2();
     }
 
     public partial class PlayerAppHelper
@@ -1073,7 +1073,7 @@ namespace TormeraComponents
         {
         }
 
-        public TormeraComponents.BrowserPlayer browserPlayer { get; set; }
+        public TormeraComponents.BrowserPlayer browserPlayer { get; set; } = new TormeraComponents.BrowserPlayer();
 
         public void playExternalUrl(string uRL, string arg2)
         {
@@ -1489,7 +1489,7 @@ namespace TormeraComponents
     public partial class VideoSiteHintSettings
     {
 
-        public TormeraComponents.SourceSettings SourceSettings { get; set; }
+        public TormeraComponents.SourceSettings SourceSettings { get; set; } = new TormeraComponents.SourceSettings();
 
         public bool IsExpertOptionsEnabled { get; set; }
 
@@ -1510,7 +1510,7 @@ namespace TormeraComponents
 
         public string BrowserId { get; set; }
 
-        public TormeraComponents.InfoBoxSettings InfoBoxSettings { get; set; }
+        public TormeraComponents.InfoBoxSettings InfoBoxSettings { get; set; } = new TormeraComponents.InfoBoxSettings();
 
         public Capture.VideoRecordingBase.SubtitleModes SubtitleMode { get; set; }
     }
@@ -1747,7 +1747,7 @@ namespace TormeraComponents
 
     public partial class ManagerData
     {
-        public TormeraComponents.EncodingOptions EncodingOptions { get; set; }
+        public TormeraComponents.EncodingOptions EncodingOptions { get; set; } = new TormeraComponents.EncodingOptions();
     }
 
 
@@ -1976,7 +1976,7 @@ namespace TormeraComponents
 
     public partial class QualityProfile
     {
-        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
+        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; } = new TormeraComponents.EncodingProfileSettings();
     }
 
 

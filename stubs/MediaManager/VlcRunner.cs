@@ -10,7 +10,7 @@ namespace VlcRunner
     public partial class AudioTrackInfo
     {
 
-        public VlcRunner.Channels Channels { get; set; }
+        public VlcRunner.Channels Channels { get; set; } = new VlcRunner.Channels();
 
         public string Language { get; set; }
 

@@ -10,7 +10,7 @@ namespace BelsaTra.RSControls.Chart
         {
         }
 
-        public BelsaTra.RSControls.Chart.ZoomLevelInfo2 ZoomLevel { get; set; }
+        public BelsaTra.RSControls.Chart.ZoomLevelInfo2 ZoomLevel { get; set; } = new BelsaTra.RSControls.Chart.ZoomLevelInfo2();
 
         public object Crosshair1X { get; set; }
 
@@ -45,7 +45,7 @@ namespace BelsaTra.RSControls.Chart
     public partial class Signal : BelsaTra.RSControls.Chart.GeometryChartItemBase
     {
 
-        public BelsaTra.RSControls.Chart.ZoomLevelInfo zoomLevel { get; set; }
+        public BelsaTra.RSControls.Chart.ZoomLevelInfo zoomLevel { get; set; } = new BelsaTra.RSControls.Chart.ZoomLevelInfo();
         public virtual System.Windows.Rect Bounds { get; set; }
     }
 

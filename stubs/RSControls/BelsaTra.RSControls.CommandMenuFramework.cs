@@ -19,7 +19,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         {
         }
 
-        public BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo InitialRelatedItems { get; set; }
+        public BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo InitialRelatedItems { get; set; } = new BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo();
 
         protected virtual void OnRelatedItemsChanged()
         {

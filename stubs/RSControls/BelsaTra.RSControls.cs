@@ -275,7 +275,7 @@ namespace BelsaTra.RSControls
             return true;
         }
 
-        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.ColumnHeaderItem> ColumnHeaders { get; set; }
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.ColumnHeaderItem> ColumnHeaders { get; set; } = new System.Collections.Generic.List<BelsaTra.RSControls.ColumnHeaderItem>();
 
         public System.Func<object, object, object> OnGetColumnData { get; set; }
 
@@ -631,7 +631,7 @@ namespace BelsaTra.RSControls
     {
 
         public event System.EventHandler SelectionChanged;
-        public BelsaTra.RSControls.SelectedItemsInfo SelectedItems { get; set; }
+        public BelsaTra.RSControls.SelectedItemsInfo SelectedItems { get; set; } = new BelsaTra.RSControls.SelectedItemsInfo();
     }
 
     public partial class WPFWindow : System.Windows.Window
