@@ -121,7 +121,7 @@ namespace BelsaTra.RSControls
 
         public System.Threading.Tasks.Task AddSelectedToQueue()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void SelectNone()

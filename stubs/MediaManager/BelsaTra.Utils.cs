@@ -92,7 +92,7 @@ namespace BelsaTra.Utils
 
         public System.Collections.Generic.IEnumerable<string> getAllDevicesDisplayNames()
         {
-            return default;
+            return new System.Collections.Generic.List<string>();
         }
 
         public string CurrentAirplayDevice { get; set; }
@@ -530,7 +530,7 @@ namespace BelsaTra.Utils
 
         public System.Threading.Tasks.Task Run()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public BelsaTra.Utils.TickBox GetInternalTickBox()
@@ -576,7 +576,7 @@ namespace BelsaTra.Utils
 
         public System.Threading.Tasks.Task ClearDirectoriesCache()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public BelsaTra.Utils.DeviceInfo2 Device { get; set; } = new BelsaTra.Utils.DeviceInfo2();
@@ -587,7 +587,7 @@ namespace BelsaTra.Utils
 
         public System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<BelsaTra.Utils.IDirectoryInfo>> GetDirectoriesAsync(string path, System.Threading.CancellationToken token)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult<System.Collections.Generic.IEnumerable<BelsaTra.Utils.IDirectoryInfo>>(new System.Collections.Generic.List<BelsaTra.Utils.IDirectoryInfo>());
         }
     }
 
@@ -1197,9 +1197,21 @@ namespace BelsaTra.Utils
         }
 
 
+        /// <summary>The first element under the window (depth first) that passes the predicate; null when none does.</summary>
         public static object FindVisualDescendant(System.Windows.Window mainWindow, System.Func<object, bool> arg2)
         {
-            return default;
+            var pending = new System.Collections.Generic.Stack<System.Windows.DependencyObject>();
+            if (mainWindow != null)
+                pending.Push(mainWindow);
+            while (pending.Count > 0)
+            {
+                var d = pending.Pop();
+                if (arg2(d))
+                    return d;
+                for (int i = System.Windows.Media.VisualTreeHelper.GetChildrenCount(d) - 1; i >= 0; i--)
+                    pending.Push(System.Windows.Media.VisualTreeHelper.GetChild(d, i));
+            }
+            return null;
         }
 
 
@@ -1625,7 +1637,7 @@ namespace BelsaTra.Utils
         }
         public static BelsaTra.Utils.ITimerWrapper Create(int arg1, bool arg2)
         {
-            return default;
+            return new BelsaTra.Utils.ITimerWrapper();
         }
     }
 
@@ -3331,7 +3343,7 @@ namespace BelsaTra.Utils
 
         public static string TrimDirectorySeparator(this string source)
         {
-            return default;
+            return source?.TrimEnd(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar);
         }
     }
 
@@ -3361,7 +3373,7 @@ namespace BelsaTra.Utils
 
         public System.Threading.Tasks.Task InitializeAsync()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public bool IsInitialized { get; set; }
@@ -4682,7 +4694,7 @@ namespace BelsaTra.Utils
 
         public System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> GetAllWishes(System.Func<TormeraComponents.WishItem, bool> predicate)
         {
-            return default;
+            return new System.Collections.Generic.List<TormeraComponents.WishItem>();
         }
         public void removeAllWishItemsFromCurrentWishlist()
         {

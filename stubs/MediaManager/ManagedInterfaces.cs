@@ -24,7 +24,7 @@ namespace ManagedInterfaces
 
         public System.Threading.Tasks.Task InitCountrySettings()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void NotifyAll()

@@ -15,7 +15,7 @@ namespace TormeraComponents.FileEditor
     {
         public static System.Threading.Tasks.Task LoadAsync(global::MediaManager.SubtitleFile subtitle, TormeraBase.Progress.ProgressCollection container, bool forceReload, bool collapseOnHide)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public static bool IsOrganized(object subtitleFile)

@@ -6,7 +6,7 @@ namespace TormeraComponents.MM
     {
         public static System.Threading.Tasks.Task UploadOwnCollectionAsync(TormeraComponents.MM.DataProviderInfo dataProvider)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 
@@ -90,7 +90,7 @@ namespace TormeraComponents.MM
     {
         public global::jData.media.SearchProposalResults GetCustomSearchProposalResults(string txt, int maxCount)
         {
-            return default;
+            return new global::jData.media.SearchProposalResults();
         }
     }
 

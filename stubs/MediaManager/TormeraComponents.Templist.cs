@@ -53,7 +53,7 @@ namespace TormeraComponents.Templist
 
         public System.Threading.Tasks.Task<System.Collections.Generic.List<SearchMusic.SearchMusicItemBase>> GetSearchResultsAsync(SearchMusic.SearchPluginInfo plugin, string templistUid, System.Threading.CancellationToken cancellationToken)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult(new System.Collections.Generic.List<SearchMusic.SearchMusicItemBase>());
         }
 
         public System.Threading.Tasks.Task<string> ImportAsync(string playlistName, string websiteText)

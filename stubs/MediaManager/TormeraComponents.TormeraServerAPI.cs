@@ -130,7 +130,7 @@ namespace TormeraComponents.TormeraServerAPI
     {
         public static System.Threading.Tasks.Task<System.Collections.Generic.List<BelsaTra.RSControls.TvGroupAvailabilities>> getAvailabilities(string selectedCountryCode)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult(new System.Collections.Generic.List<BelsaTra.RSControls.TvGroupAvailabilities>());
         }
     }
 
@@ -161,7 +161,7 @@ namespace TormeraComponents.TormeraServerAPI
 
         public static System.Threading.Tasks.Task deleteClientInstallations(UserDevice d)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
         /// <summary>The account's devices; the account server is absent, so there are none.</summary>
         public static System.Threading.Tasks.Task<BelsaTra.Utils.UserAccountDetails> getUserDevicesAsync()

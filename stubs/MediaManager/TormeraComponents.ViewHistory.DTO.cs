@@ -80,7 +80,7 @@ namespace TormeraComponents.ViewHistory.DTO
 
         public TormeraComponents.ViewHistory.DTO.DistinctInfo3 Distinct()
         {
-            return default;
+            return new TormeraComponents.ViewHistory.DTO.DistinctInfo3();
         }
         public bool Any()
         {

@@ -61,12 +61,12 @@ namespace TormeraComponents.ViewHistory
 
         public System.Threading.Tasks.Task GoForward()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task GoBack()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void AddNewHistoryItem(object arg1)
@@ -79,12 +79,12 @@ namespace TormeraComponents.ViewHistory
 
         public System.Threading.Tasks.Task GoToHistoryItem(object item, bool isForward)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Collections.Generic.IEnumerable<object> CreateUniqueStack(object arg1, int maxValue)
         {
-            return default;
+            return new System.Collections.Generic.List<object>();
         }
 
         public object BackItems { get; set; }

@@ -1258,7 +1258,7 @@ namespace TormeraComponents
     {
         public static TormeraComponents.OrCreateMediaFile GetOrCreateMediaFile(SearchMusic.SearchResultData item)
         {
-            return default;
+            return new TormeraComponents.OrCreateMediaFile();
         }
     }
 
@@ -1822,7 +1822,7 @@ namespace TormeraComponents
     {
         public TormeraComponents.SettingsByMethodType GetSettingsByMethodType(TormeraCapture.Shared.AudioVideoRecording.Model.RecordingMethodType screenRecording)
         {
-            return default;
+            return new TormeraComponents.SettingsByMethodType();
         }
     }
 

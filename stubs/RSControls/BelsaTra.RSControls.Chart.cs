@@ -30,7 +30,7 @@ namespace BelsaTra.RSControls.Chart
 
         public BelsaTra.RSControls.Chart.RealPoint GetRealPoint(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            return default;
+            return new BelsaTra.RSControls.Chart.RealPoint();
         }
 
         public void Offset(object arg1, int arg2)

@@ -210,7 +210,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public static System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenu> GetAdditionalCommandMenus(object control)
         {
-            return default;
+            return new System.Collections.Generic.List<BelsaTra.RSControls.CommandMenuFramework.CommandMenu>();
         }
     }
 
