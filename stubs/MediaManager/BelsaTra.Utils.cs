@@ -4694,7 +4694,7 @@ namespace BelsaTra.Utils
 
         public System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> GetAllWishes(System.Func<TormeraComponents.WishItem, bool> predicate)
         {
-            return new System.Collections.Generic.List<TormeraComponents.WishItem>();
+            return System.Linq.Enumerable.Where(new System.Collections.Generic.List<TormeraComponents.WishItem>(), predicate);
         }
         public void removeAllWishItemsFromCurrentWishlist()
         {
