@@ -66,7 +66,7 @@ namespace BelsaTra.RSControls
 
     public partial class ChooseAudioSourceViewModel
     {
-        public BelsaTra.RSControls.AudioSitesFactory AudioSitesFactory { get; set; }
+        public BelsaTra.RSControls.AudioSitesFactory AudioSitesFactory { get; set; } = new BelsaTra.RSControls.AudioSitesFactory();
 
         public ChooseAudioSourceViewModel(Capture.ICaptureAudioDataModel audioDataModel, ManagedInterfaces.IDomainRecognizer domainRecognizer, System.Enum dIRECT_DOWNLOADING_ONLY)
         {
@@ -137,7 +137,7 @@ namespace BelsaTra.RSControls
 
         public System.Threading.Tasks.Task AddSelectedToQueue()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void SelectNone()
@@ -226,12 +226,18 @@ namespace BelsaTra.RSControls
             return default;
         }
 
+        // the handlers of each list (its updating-selection state never changes in the stand-in, so none is raised)
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<BelsaTra.RSControls.WPFListBox, System.Collections.Generic.List<System.Windows.RoutedEventHandler>> updatingSelectionHandlers =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<BelsaTra.RSControls.WPFListBox, System.Collections.Generic.List<System.Windows.RoutedEventHandler>>();
+
         public static void RemoveUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox arg1, System.Windows.RoutedEventHandler arg2)
         {
+            updatingSelectionHandlers.GetOrCreateValue(arg1).Remove(arg2);
         }
 
         public static void AddUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox arg1, System.Windows.RoutedEventHandler arg2)
         {
+            updatingSelectionHandlers.GetOrCreateValue(arg1).Add(arg2);
         }
 
         public static void attachFirstVisibleIndexBehaviour(BelsaTra.RSControls.WPFListBox arg1)
@@ -319,9 +325,9 @@ namespace BelsaTra.RSControls
 
     public partial class RippingPresetGenres
     {
-        public static BelsaTra.RSControls.RippingPresetGenres Instance { get; set; }
+        public static BelsaTra.RSControls.RippingPresetGenres Instance { get; set; } = new BelsaTra.RSControls.RippingPresetGenres();
 
-        public BelsaTra.RSControls.DefaultRippingPresetGenre DefaultRippingPresetGenre { get; set; }
+        public BelsaTra.RSControls.DefaultRippingPresetGenre DefaultRippingPresetGenre { get; set; } = new BelsaTra.RSControls.DefaultRippingPresetGenre();
     }
 
     public partial class SkinHelper

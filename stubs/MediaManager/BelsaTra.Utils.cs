@@ -78,7 +78,7 @@ namespace BelsaTra.Utils
 
     public partial class AirplayBusinessLogic
     {
-        public static BelsaTra.Utils.AirplayBusinessLogic Instance { get; set; }
+        public static BelsaTra.Utils.AirplayBusinessLogic Instance { get; set; } = new BelsaTra.Utils.AirplayBusinessLogic();
 
         public bool useAirplayDevice(string deviceName)
         {
@@ -322,7 +322,7 @@ namespace BelsaTra.Utils
     public partial class BroadcastViewDataModel
     {
 
-        public BelsaTra.Utils.TilesInfo TilesInfo { get; set; }
+        public BelsaTra.Utils.TilesInfo TilesInfo { get; set; } = new BelsaTra.Utils.TilesInfo();
 
         public string SearchText { get; set; }
         public bool isSearchAllowed()
@@ -357,8 +357,12 @@ namespace BelsaTra.Utils
         {
         }
 
+        /// <summary>What opens the auto-qualities dialog (the library's own button that would call it is absent).</summary>
+        public System.Action AutoConfigDialogAction { get; private set; }
+
         public void SetAutoConfigDialogAction(System.Action openEncodingAutoQualitiesDialog)
         {
+            AutoConfigDialogAction = openEncodingAutoQualitiesDialog;
         }
         public void InitEncodingGroup(System.Collections.Generic.List<SolneTor.SourceType> coveredSources, string sourceKey)
         {
@@ -510,8 +514,14 @@ namespace BelsaTra.Utils
     public partial class DelayedTaskManager
     {
 
+        private readonly System.Func<bool> stopRecording, delayedTaskCanceled, delayedTaskCompleted;
+
+        /// <summary>Keeps the task's calls (the library's timer that would call them is absent).</summary>
         public DelayedTaskManager(System.DateTime stopTime, int secondsToStop, bool arg3, System.Func<bool> stopRecording, System.Func<bool> delayedTaskCanceled, System.Func<bool> delayedTaskCompleted, object arg7)
         {
+            this.stopRecording = stopRecording;
+            this.delayedTaskCanceled = delayedTaskCanceled;
+            this.delayedTaskCompleted = delayedTaskCompleted;
         }
 
         public DelayedTaskManager()
@@ -520,7 +530,7 @@ namespace BelsaTra.Utils
 
         public System.Threading.Tasks.Task Run()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public BelsaTra.Utils.TickBox GetInternalTickBox()
@@ -566,10 +576,10 @@ namespace BelsaTra.Utils
 
         public System.Threading.Tasks.Task ClearDirectoriesCache()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
-        public BelsaTra.Utils.DeviceInfo2 Device { get; set; }
+        public BelsaTra.Utils.DeviceInfo2 Device { get; set; } = new BelsaTra.Utils.DeviceInfo2();
         public BelsaTra.Utils.IDirectoryInfo GetDirectory(string rootPath)
         {
             return default;
@@ -577,7 +587,7 @@ namespace BelsaTra.Utils
 
         public System.Threading.Tasks.Task<System.Collections.Generic.IEnumerable<BelsaTra.Utils.IDirectoryInfo>> GetDirectoriesAsync(string path, System.Threading.CancellationToken token)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult<System.Collections.Generic.IEnumerable<BelsaTra.Utils.IDirectoryInfo>>(new System.Collections.Generic.List<BelsaTra.Utils.IDirectoryInfo>());
         }
     }
 
@@ -621,7 +631,7 @@ namespace BelsaTra.Utils
         public bool IsAudioFolder { get; set; }
 
         public bool IsVideoFolder { get; set; }
-        public BelsaTra.Utils.DeviceInfo4 Device { get; set; }
+        public BelsaTra.Utils.DeviceInfo4 Device { get; set; } = new BelsaTra.Utils.DeviceInfo4();
 
         public object FullPath { get; set; }
 
@@ -636,7 +646,7 @@ namespace BelsaTra.Utils
         }
 
         public BelsaTra.RSControls.WPFWindow Owner { get; set; }
-        public static BelsaTra.Utils.DlgType DlgType { get; set; }
+        public static BelsaTra.Utils.DlgType DlgType { get; set; } = new BelsaTra.Utils.DlgType();
 
         public DlgEditRecTimer(object edit, BelsaTra.Utils.RTRecordingTimerBusinessLogic recordingBusinessLogic)
         {
@@ -741,7 +751,7 @@ namespace BelsaTra.Utils
 
         public object NewValue { get; set; }
 
-        public BelsaTra.Utils.FilesInfo2 Files { get; set; }
+        public BelsaTra.Utils.FilesInfo2 Files { get; set; } = new BelsaTra.Utils.FilesInfo2();
         public MediaManager.ViewModel.MoColumns MoColumn { get; set; }
 
         public static BelsaTra.Utils.EditTagCommand CreateNew(MediaManager.ViewModel.MoColumns column, object newValue)
@@ -829,8 +839,17 @@ namespace BelsaTra.Utils
 
     public partial class ExceptionHelper
     {
+        /// <summary>Runs the action; an exception it throws is written to the trace, not passed on.</summary>
         public static void Execute(System.Action arg1)
         {
+            try
+            {
+                arg1();
+            }
+            catch (System.Exception e)
+            {
+                System.Diagnostics.Trace.WriteLine(e);
+            }
         }
     }
 
@@ -892,7 +911,7 @@ namespace BelsaTra.Utils
     {
         public static BelsaTra.Utils.VideoInfo GetVideoInfo(string arg1)
         {
-            return default;
+            return new BelsaTra.Utils.VideoInfo();
         }
     }
 
@@ -964,14 +983,14 @@ namespace BelsaTra.Utils
     public partial class FileGroup<T>
     {
 
-        public BelsaTra.Utils.ItemsInfo Items { get; set; }
+        public BelsaTra.Utils.ItemsInfo Items { get; set; } = new BelsaTra.Utils.ItemsInfo();
         public event System.EventHandler Updated;
 
-        public BelsaTra.Utils.ItemDisplayDataInfo2 ItemDisplayData { get; set; }
+        public BelsaTra.Utils.ItemDisplayDataInfo2 ItemDisplayData { get; set; } = new BelsaTra.Utils.ItemDisplayDataInfo2();
 
         public bool IsAllItem { get; set; }
 
-        public BelsaTra.Utils.KeyInfo2 Key { get; set; }
+        public BelsaTra.Utils.KeyInfo2 Key { get; set; } = new BelsaTra.Utils.KeyInfo2();
     }
 
     public partial class FileHashCache
@@ -1148,9 +1167,13 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        /// <summary>The element or its nearest parent that passes the predicate (null when none does).</summary>
         public static object FindVisualAncestor(System.Windows.DependencyObject arg1, System.Func<object, bool> arg2)
         {
-            return default;
+            for (var d = arg1; d != null; d = d is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(d) : System.Windows.LogicalTreeHelper.GetParent(d))
+                if (arg2(d))
+                    return d;
+            return null;
         }
 
         public static object GetStringResourceWithDefaultValue(string arg1, string arg2)
@@ -1165,7 +1188,7 @@ namespace BelsaTra.Utils
 
         public static bool ExistsResource(string arg1)
         {
-            return default;
+            return System.Windows.Application.Current?.TryFindResource(arg1) != null;
         }
 
         public static string GetFormatedStringResource(string arg1, string arg2)
@@ -1174,9 +1197,21 @@ namespace BelsaTra.Utils
         }
 
 
+        /// <summary>The first element under the window (depth first) that passes the predicate; null when none does.</summary>
         public static object FindVisualDescendant(System.Windows.Window mainWindow, System.Func<object, bool> arg2)
         {
-            return default;
+            var pending = new System.Collections.Generic.Stack<System.Windows.DependencyObject>();
+            if (mainWindow != null)
+                pending.Push(mainWindow);
+            while (pending.Count > 0)
+            {
+                var d = pending.Pop();
+                if (arg2(d))
+                    return d;
+                for (int i = System.Windows.Media.VisualTreeHelper.GetChildrenCount(d) - 1; i >= 0; i--)
+                    pending.Push(System.Windows.Media.VisualTreeHelper.GetChild(d, i));
+            }
+            return null;
         }
 
 
@@ -1244,7 +1279,7 @@ namespace BelsaTra.Utils
             string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Logs");
             return subFolder == null ? folder : System.IO.Path.Combine(folder, subFolder);
         }
-        public static BelsaTra.Utils.TormeraForeverGeneration TormeraForeverGeneration { get; set; }
+        public static BelsaTra.Utils.TormeraForeverGeneration TormeraForeverGeneration { get; set; } = new BelsaTra.Utils.TormeraForeverGeneration();
 
         public static object TempFolderBase { get; set; }
     }
@@ -1285,7 +1320,7 @@ namespace BelsaTra.Utils
 
     public partial class GroupedCategoriesCollection : SortedCollectionTs<GroupItem<MediaFileVm, CategoryVm>>
     {
-        public BelsaTra.Utils.CategoryInfo Category { get; set; }
+        public BelsaTra.Utils.CategoryInfo Category { get; set; } = new BelsaTra.Utils.CategoryInfo();
     }
 
     public partial class GuiData
@@ -1343,8 +1378,12 @@ namespace BelsaTra.Utils
     public partial class HookProc
     {
 
+        /// <summary>The procedure the hook calls (the stand-in installs no hook: see User32.SetWindowsHookEx).</summary>
+        public System.Func<int, System.IntPtr, System.IntPtr, System.IntPtr> Procedure { get; }
+
         public HookProc(System.Func<int, System.IntPtr, System.IntPtr, System.IntPtr> hookProc)
         {
+            Procedure = hookProc;
         }
         public HookProc()
         {
@@ -1578,16 +1617,27 @@ namespace BelsaTra.Utils
     public partial class ITimerWrapper
     {
 
+        private System.Action scheduled;
+
+        /// <summary>Runs the action once the UI is idle again, unless cancelled before.</summary>
         public void Schedule(System.Action closePopup)
         {
+            scheduled = closePopup;
+            UIDispatcher.BeginInvoke(() =>
+            {
+                var action = scheduled;
+                scheduled = null;
+                action?.Invoke();
+            });
         }
 
         public void Cancel()
         {
+            scheduled = null;
         }
         public static BelsaTra.Utils.ITimerWrapper Create(int arg1, bool arg2)
         {
-            return default;
+            return new BelsaTra.Utils.ITimerWrapper();
         }
     }
 
@@ -1596,6 +1646,31 @@ namespace BelsaTra.Utils
 
         void destroyDialog();
         System.IntPtr createDialog(System.IntPtr handle);
+    }
+
+    /// <summary>A native dialog with nothing in it: an empty child window of the given parent.</summary>
+    public partial class EmptyDialogWrapper : IUnmanagedDialogWrapper
+    {
+        private System.IntPtr hwnd;
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        private static extern System.IntPtr CreateWindowEx(int exStyle, string className, string windowName, int style, int x, int y, int width, int height, System.IntPtr parent, System.IntPtr menu, System.IntPtr instance, System.IntPtr param);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyWindow(System.IntPtr hwnd);
+
+        public System.IntPtr createDialog(System.IntPtr handle)
+        {
+            const int WS_CHILD = 0x40000000;
+            hwnd = CreateWindowEx(0, "STATIC", string.Empty, WS_CHILD, 0, 0, 0, 0, handle, System.IntPtr.Zero, System.IntPtr.Zero, System.IntPtr.Zero);
+            return hwnd;
+        }
+
+        public void destroyDialog()
+        {
+            DestroyWindow(hwnd);
+            hwnd = System.IntPtr.Zero;
+        }
     }
 
     public partial interface IVideoStickerFrame
@@ -1629,7 +1704,7 @@ namespace BelsaTra.Utils
 
     public partial class ImageCache
     {
-        public static BelsaTra.Utils.ImageCache Instance { get; set; }
+        public static BelsaTra.Utils.ImageCache Instance { get; set; } = new BelsaTra.Utils.ImageCache();
 
         /// <summary>The local copy of an image; the stand-in downloads nothing, so there is none.</summary>
         public System.Threading.Tasks.Task<string> GetImagePathAsync(string iconUrl)
@@ -1642,8 +1717,11 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        /// <summary>Loads the image at the given address and hands it over.</summary>
         public void RequestImage(object imageUriString, System.Action<System.Windows.Media.Imaging.BitmapImage> arg2)
         {
+            if (System.Uri.TryCreate(imageUriString?.ToString(), System.UriKind.Absolute, out System.Uri uri))
+                arg2(new System.Windows.Media.Imaging.BitmapImage(uri));
         }
     }
 
@@ -1673,7 +1751,7 @@ namespace BelsaTra.Utils
     public partial class InAppAdCollection
     {
 
-        public System.Collections.Generic.IEnumerable<BelsaTra.Utils.AdItem> Ads { get; set; }
+        public System.Collections.Generic.IEnumerable<BelsaTra.Utils.AdItem> Ads { get; set; } = new System.Collections.Generic.List<BelsaTra.Utils.AdItem>();
 
         public bool TriggerFileAdded { get; set; }
 
@@ -1746,7 +1824,7 @@ namespace BelsaTra.Utils
 
     public partial class JobsViewVm
     {
-        public BelsaTra.Utils.ImprovementJobsView ImprovementJobsView { get; set; }
+        public BelsaTra.Utils.ImprovementJobsView ImprovementJobsView { get; set; } = new BelsaTra.Utils.ImprovementJobsView();
 
 
         public bool ContainsUnpausableRunningJobs { get; set; }
@@ -1928,9 +2006,9 @@ namespace BelsaTra.Utils
     public partial class Logger
     {
 
-        public static BelsaTra.Utils.KernelLog kernelLog { get; set; }
+        public static BelsaTra.Utils.KernelLog kernelLog { get; set; } = new BelsaTra.Utils.KernelLog();
 
-        public static BelsaTra.Utils.QaRadioLog qaRadioLog { get; set; }
+        public static BelsaTra.Utils.QaRadioLog qaRadioLog { get; set; } = new BelsaTra.Utils.QaRadioLog();
         private static readonly BelsaTra.Utils.Logger instance = new BelsaTra.Utils.Logger();
 
         public static BelsaTra.Utils.Logger Instance()
@@ -1996,7 +2074,7 @@ namespace BelsaTra.Utils
 
     public partial class MainInstructionAndContent
     {
-        public static BelsaTra.Utils.SeparatorInfo Separator { get; set; }
+        public static BelsaTra.Utils.SeparatorInfo Separator { get; set; } = new BelsaTra.Utils.SeparatorInfo();
 
         public string Content { get; set; }
 
@@ -2032,8 +2110,10 @@ namespace BelsaTra.Utils
 
     public partial class MfcVideoHost
     {
+        /// <summary>No TV player is waited for: the play runs at once.</summary>
         public static void delayFirstPodcastPlayInTormeraTVPlayer(System.Action arg1)
         {
+            arg1();
         }
     }
 
@@ -2064,7 +2144,7 @@ namespace BelsaTra.Utils
 
     public partial class MouseMessages
     {
-        public static object WM_MOUSEMOVE { get; set; }
+        public static object WM_MOUSEMOVE { get; set; } = 0x0200;
     }
 
     public enum MouseModes
@@ -2554,7 +2634,7 @@ namespace BelsaTra.Utils
         public void NotifyAll()
         {
         }
-        public BelsaTra.Utils.Folder Folder { get; set; }
+        public BelsaTra.Utils.Folder Folder { get; set; } = new BelsaTra.Utils.Folder();
     }
 
     public partial class OverviewBusinessLogic
@@ -2796,7 +2876,7 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public BelsaTra.Utils.QualityProfiles QualityProfiles { get; set; }
+        public BelsaTra.Utils.QualityProfiles QualityProfiles { get; set; } = new BelsaTra.Utils.QualityProfiles();
 
         public Capture.RecordingQualityProfile GetProfile(int selectedSliderIndex)
         {
@@ -2994,7 +3074,7 @@ namespace BelsaTra.Utils
         }
         public object Clone()
         {
-            return default;
+            return MemberwiseClone();
         }
 
         public void ResetToAllStationsDisplay(object arg1)
@@ -3109,7 +3189,7 @@ namespace BelsaTra.Utils
 
     public partial class SampleItemFromPlugin
     {
-        public BelsaTra.Utils.Thumbnail Thumbnail { get; set; }
+        public BelsaTra.Utils.Thumbnail Thumbnail { get; set; } = new BelsaTra.Utils.Thumbnail();
     }
 
     public partial class SaveAudioIncidentType
@@ -3188,7 +3268,7 @@ namespace BelsaTra.Utils
 
     public partial class SiteHintsStorage
     {
-        public static BelsaTra.Utils.SiteHintsStorage Instance { get; set; }
+        public static BelsaTra.Utils.SiteHintsStorage Instance { get; set; } = new BelsaTra.Utils.SiteHintsStorage();
 
         public bool IsAudioPartLoaded { get; set; }
 
@@ -3208,8 +3288,8 @@ namespace BelsaTra.Utils
 
         public string QualityProfileSummary { get; set; }
 
-        public BelsaTra.Utils.RecordingSoundContentType RecordingSoundContentType { get; set; }
-        public BelsaTra.Utils.AccurateRecordingSpeed AccurateRecordingSpeed { get; set; }
+        public BelsaTra.Utils.RecordingSoundContentType RecordingSoundContentType { get; set; } = new BelsaTra.Utils.RecordingSoundContentType();
+        public BelsaTra.Utils.AccurateRecordingSpeed AccurateRecordingSpeed { get; set; } = new BelsaTra.Utils.AccurateRecordingSpeed();
     }
 
     public partial class SpecialSiteHintSourceKey
@@ -3263,7 +3343,7 @@ namespace BelsaTra.Utils
 
         public static string TrimDirectorySeparator(this string source)
         {
-            return default;
+            return source?.TrimEnd(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar);
         }
     }
 
@@ -3285,7 +3365,7 @@ namespace BelsaTra.Utils
     public partial class TabBaseVm
     {
 
-        public BelsaTra.Utils.ViewOptionsInfo2 ViewOptions { get; set; }
+        public BelsaTra.Utils.ViewOptionsInfo2 ViewOptions { get; set; } = new BelsaTra.Utils.ViewOptionsInfo2();
 
         public BelsaTra.Utils.CommandsInfo2 Commands { get; set; } = new BelsaTra.Utils.CommandsInfo2();
 
@@ -3293,22 +3373,22 @@ namespace BelsaTra.Utils
 
         public System.Threading.Tasks.Task InitializeAsync()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public bool IsInitialized { get; set; }
 
         public object Filter { get; set; }
 
-        public BelsaTra.Utils.Sort Sort { get; set; }
+        public BelsaTra.Utils.Sort Sort { get; set; } = new BelsaTra.Utils.Sort();
         public System.Collections.Generic.List<FileVm> FilteredFiles { get; set; }
 
-        public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; }
+        public BelsaTra.Utils.DeviceConfigInfo DeviceConfig { get; set; } = new BelsaTra.Utils.DeviceConfigInfo();
     }
 
     public partial class TabConverterViewModel
     {
-        public BelsaTra.Utils.NormalViewViewModel NormalViewViewModel { get; set; }
+        public BelsaTra.Utils.NormalViewViewModel NormalViewViewModel { get; set; } = new BelsaTra.Utils.NormalViewViewModel();
     }
 
     public partial class TabData
@@ -3453,28 +3533,45 @@ namespace BelsaTra.Utils
 
         public static System.Threading.Tasks.Task SwitchToUIAsync()
         {
-            return default;
+            return Dispatcher == null ? System.Threading.Tasks.Task.CompletedTask : Dispatcher.InvokeAsync(() => { }).Task;
         }
 
+        /// <summary>Runs the action on the UI thread and waits for it (at once when on it or when no UI runs).</summary>
         public static void Invoke(System.Action arg1)
         {
+            if (Dispatcher == null || Dispatcher.CheckAccess())
+                arg1();
+            else
+                Dispatcher.Invoke(arg1);
         }
 
         public static void BeginInvokeIfNecessary_NoLog(System.Action arg1)
         {
+            BeginInvokeIfNecessary(arg1);
         }
 
+        /// <summary>Runs the action at once on the UI thread, else queues it there.</summary>
         public static void BeginInvokeIfNecessary(System.Action arg1)
         {
+            if (Dispatcher == null || Dispatcher.CheckAccess())
+                arg1();
+            else
+                Dispatcher.BeginInvoke(arg1);
         }
 
         public static void DumpState(string arg1)
         {
         }
 
+        /// <summary>Queues the action on the UI thread (runs it at once when no UI runs).</summary>
         public static System.Threading.Tasks.Task BeginInvoke(System.Action arg1)
         {
-            return System.Threading.Tasks.Task.CompletedTask;
+            if (Dispatcher == null)
+            {
+                arg1();
+                return System.Threading.Tasks.Task.CompletedTask;
+            }
+            return Dispatcher.InvokeAsync(arg1).Task;
         }
 
         public static void WaitForTask(object task)
@@ -3596,9 +3693,10 @@ namespace BelsaTra.Utils
     public partial class UserConfirmationDialogsManager
     {
 
+        /// <summary>Asks the warning that the window registered, with the common config.</summary>
         public static bool showLegalWarning4SaveMusic()
         {
-            return default;
+            return LegalWarning_SaveMusic_Delegate?.Invoke(ManagedConfig.CommonConfig.Instance) ?? false;
         }
 
         public static System.Func<BelsaTra.Utils.ICommonConfig, bool> LegalWarning_SaveMusic_Delegate { get; set; }
@@ -3729,9 +3827,9 @@ namespace BelsaTra.Utils
 
         public bool IsCutAllowed { get; set; }
 
-        public BelsaTra.Utils.VideoIntervals VideoIntervals { get; set; }
+        public BelsaTra.Utils.VideoIntervals VideoIntervals { get; set; } = new BelsaTra.Utils.VideoIntervals();
 
-        public BelsaTra.Utils.Cropper Cropper { get; set; }
+        public BelsaTra.Utils.Cropper Cropper { get; set; } = new BelsaTra.Utils.Cropper();
 
         public BelsaTra.Utils.TimelineInfo3 Timeline { get; set; } = new BelsaTra.Utils.TimelineInfo3();
         public bool CanApply { get; set; }
@@ -3889,7 +3987,7 @@ namespace BelsaTra.Utils
     public partial class Win32Enums
     {
 
-        public static BelsaTra.Utils.WindowOptions WindowOptions { get; set; }
+        public static BelsaTra.Utils.WindowOptions WindowOptions { get; set; } = new BelsaTra.Utils.WindowOptions();
 
         public enum SetWindowPosFlags
         {
@@ -3901,7 +3999,7 @@ namespace BelsaTra.Utils
         public partial class HWND : BelsaTra.Utils.HWND
         {
         }
-        public static BelsaTra.Utils.HookType HookType { get; set; }
+        public static BelsaTra.Utils.HookType HookType { get; set; } = new BelsaTra.Utils.HookType();
     }
 
     public static partial class Win32Messages
@@ -3969,13 +4067,13 @@ namespace BelsaTra.Utils
 
         public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
 
-        public BelsaTra.Utils.CurrentWishlistItem CurrentWishlistItem { get; set; }
-        public BelsaTra.Utils.WishesTree WishesTree { get; set; }
+        public BelsaTra.Utils.CurrentWishlistItem CurrentWishlistItem { get; set; } = new BelsaTra.Utils.CurrentWishlistItem();
+        public BelsaTra.Utils.WishesTree WishesTree { get; set; } = new BelsaTra.Utils.WishesTree();
     }
 
     public partial class WishesViewData
     {
-        public static BelsaTra.Utils.WishesViewData Instance { get; set; }
+        public static BelsaTra.Utils.WishesViewData Instance { get; set; } = new BelsaTra.Utils.WishesViewData();
 
         public TormeraComponents.WishesSortMethod CurrentSortMethod { get; set; }
     }
@@ -4235,7 +4333,7 @@ namespace BelsaTra.Utils
 
     public partial class DefaultCollectionWrapper
     {
-        public BelsaTra.Utils.SelectionManagerInfo SelectionManager { get; set; }
+        public BelsaTra.Utils.SelectionManagerInfo SelectionManager { get; set; } = new BelsaTra.Utils.SelectionManagerInfo();
     }
 
     public partial class DeserializeFromText
@@ -4338,16 +4436,19 @@ namespace BelsaTra.Utils
 
     public partial class ManagedRadioBussinessLogic
     {
+        private readonly BelsaTra.Utils.EmptyDialogWrapper ripperDlgWrapper = new BelsaTra.Utils.EmptyDialogWrapper();
+
+        /// <summary>The kernel's ripper dialog is absent: an empty native child window stands for it.</summary>
         public BelsaTra.Utils.IUnmanagedDialogWrapper getRipperDlgWrapper()
         {
-            return default;
+            return ripperDlgWrapper;
         }
     }
 
     public partial class NormalViewViewModel
     {
 
-        public BelsaTra.Utils.BurnAudiobooksCommand BurnAudiobooksCommand { get; set; }
+        public BelsaTra.Utils.BurnAudiobooksCommand BurnAudiobooksCommand { get; set; } = new BelsaTra.Utils.BurnAudiobooksCommand();
 
         public void RemoveFiles(object arg1)
         {
@@ -4492,7 +4593,7 @@ namespace BelsaTra.Utils
     public partial class VideoInfo
     {
 
-        public BelsaTra.Utils.VideoStreams VideoStreams { get; set; }
+        public BelsaTra.Utils.VideoStreams VideoStreams { get; set; } = new BelsaTra.Utils.VideoStreams();
         public BelsaTra.Utils.DefaultVideo DefaultVideo { get; set; }
     }
 
@@ -4517,6 +4618,7 @@ namespace BelsaTra.Utils
         public bool IsMultipleSelectionEnabled { get; set; }
         public void IfSpecificPropertyChanged(System.Action onUpdateCheckBoxColumn, string arg2)
         {
+            ManagedInterfaces.PropertyChangedHelper.IfPropertyChanged(this, this, onUpdateCheckBoxColumn, arg2);
         }
     }
 
@@ -4541,7 +4643,7 @@ namespace BelsaTra.Utils
 
     public partial class WindowOptions
     {
-        public object SW_SHOW { get; set; }
+        public object SW_SHOW { get; set; } = 5;
     }
 
     public partial class WishesTree
@@ -4584,7 +4686,7 @@ namespace BelsaTra.Utils
 
         public System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> GetAllWishes(System.Func<TormeraComponents.WishItem, bool> predicate)
         {
-            return new System.Collections.Generic.List<TormeraComponents.WishItem>();
+            return System.Linq.Enumerable.Where(new System.Collections.Generic.List<TormeraComponents.WishItem>(), predicate);
         }
         public void removeAllWishItemsFromCurrentWishlist()
         {
@@ -4639,9 +4741,9 @@ namespace BelsaTra.RSControls
 
         public double ViewportWidth { get; set; }
 
-        public BelsaTra.Utils._offset _offset { get; set; }
+        public BelsaTra.Utils._offset _offset { get; set; } = new BelsaTra.Utils._offset();
 
-        public BelsaTra.Utils._viewport _viewport { get; set; }
+        public BelsaTra.Utils._viewport _viewport { get; set; } = new BelsaTra.Utils._viewport();
 
         protected virtual System.Windows.Size GetChildSize(int itemIndex, System.Windows.Size panelSize)
         {

@@ -106,7 +106,7 @@ namespace ManagedInterfaces
 
     public partial class ClipIdFilter
     {
-        public static ManagedInterfaces.ClipIdFilter Instance { get; set; }
+        public static ManagedInterfaces.ClipIdFilter Instance { get; set; } = new ManagedInterfaces.ClipIdFilter();
 
         public int getResultsCount(bool arg1)
         {
@@ -140,7 +140,7 @@ namespace ManagedInterfaces
 
     public partial class DeleteFilesMessage
     {
-        public System.Collections.Generic.List<FileVm> Files { get; set; }
+        public System.Collections.Generic.List<FileVm> Files { get; set; } = new System.Collections.Generic.List<FileVm>();
     }
 
     public partial class DeviceConfigItemList
@@ -175,7 +175,7 @@ namespace ManagedInterfaces
 
     public partial class DomainRecognizerHelper
     {
-        public static ManagedInterfaces.DomainRecognizerHelper Instance { get; set; }
+        public static ManagedInterfaces.DomainRecognizerHelper Instance { get; set; } = new ManagedInterfaces.DomainRecognizerHelper();
 
         public string GetSourceKeyByLink(string info, ManagedInterfaces.SourceKeyType sourceKeyType)
         {
@@ -358,6 +358,21 @@ namespace ManagedInterfaces
         ManagedInterfaces.CaptureVideoSortOrder ItemsSortOrder { get; set; }
     }
 
+    /// <summary>The video capture settings, as the kernel's config keeps them.</summary>
+    public partial class CaptureVideoConfig : ICaptureVideoConfig
+    {
+        public bool AvoidAutoRecordVideoCaptureAdvertisements { get; set; }
+        public int VideoCaptureAdvertisementMaxDuration { get; set; }
+        public string LastSelectedBrowserId { get; set; }
+        public string VideoRecordingWithTaggingSettings { get; set; }
+        public bool DoNotShowRAMLimitsWarningAgain { get; set; }
+        public bool FirefoxForceFullHDAddonInstalled { get; set; }
+        public bool DontShowAverageRamForVideoRecordingDialog { get; set; }
+        public string PreselectedBrowserId { get; set; }
+        public bool AlwaysUseSelectedBrowser { get; set; }
+        public ManagedInterfaces.CaptureVideoSortOrder ItemsSortOrder { get; set; }
+    }
+
     public partial interface IDomainRecognizer
     {
 
@@ -529,9 +544,9 @@ namespace ManagedInterfaces
 
         public ManagedInterfaces.TagsViewModel SelectedTags { get; set; }
 
-        public ManagedInterfaces.SearchInput SearchInput { get; set; }
+        public ManagedInterfaces.SearchInput SearchInput { get; set; } = new ManagedInterfaces.SearchInput();
 
-        public ManagedInterfaces.AvailableTags AvailableTags { get; set; }
+        public ManagedInterfaces.AvailableTags AvailableTags { get; set; } = new ManagedInterfaces.AvailableTags();
         public bool IsSearching { get; set; }
 
         public object IsSaveTags { get; set; }
@@ -555,10 +570,12 @@ namespace ManagedInterfaces
     {
         public static void IfPropertyChanged(object source, System.Action action, string propertyName)
         {
+            IfPropertyChanged(source, source, action, propertyName);
         }
 
         public static void IfSpecificPropertyChanged(object deviceEditorVm, System.Action onCurrentStateChanged, string arg3)
         {
+            IfPropertyChanged(deviceEditorVm, deviceEditorVm, onCurrentStateChanged, arg3);
         }
     }
 
@@ -573,14 +590,17 @@ namespace ManagedInterfaces
         }
         public static ManagedInterfaces.RSConfigWrapper Instance { get; set; } = new ManagedInterfaces.RSConfigWrapper();
 
+        private readonly ManagedInterfaces.CaptureVideoConfig captureVideoConfig = new ManagedInterfaces.CaptureVideoConfig();
+        private readonly ManagedInterfaces.GetCaptureAudioConfig captureAudioConfig = new ManagedInterfaces.GetCaptureAudioConfig();
+
         public ManagedInterfaces.ICaptureVideoConfig getCaptureVideoConfig()
         {
-            return default;
+            return captureVideoConfig;
         }
 
         public ManagedInterfaces.GetCaptureAudioConfig getCaptureAudioConfig()
         {
-            return default;
+            return captureAudioConfig;
         }
 
         public TormeraComponents.AutoRipContext.IAutoRipConfig getAutoRipConfig()
@@ -641,7 +661,7 @@ namespace ManagedInterfaces
         {
         }
 
-        public TormeraComponents.TVProgramsDataModel DataModel { get; set; }
+        public TormeraComponents.TVProgramsDataModel DataModel { get; set; } = new TormeraComponents.TVProgramsDataModel();
         public void setTabView(BelsaTra.RSControls.UserControlEx arg1)
         {
         }

@@ -78,8 +78,8 @@ namespace TormeraComponents.TormeraSync
             return default;
         }
 
-        public TormeraComponents.TormeraSync.PlaylistEntries PlaylistEntries { get; set; }
-        public TormeraComponents.TormeraSync.PlaylistsInfo Playlists { get; set; }
+        public TormeraComponents.TormeraSync.PlaylistEntries PlaylistEntries { get; set; } = new TormeraComponents.TormeraSync.PlaylistEntries();
+        public TormeraComponents.TormeraSync.PlaylistsInfo Playlists { get; set; } = new TormeraComponents.TormeraSync.PlaylistsInfo();
     }
 }
 
@@ -388,9 +388,9 @@ namespace TormeraComponents
     {
         public bool IsEnabled { get; set; }
 
-        public global::ConversionSettings.Profile AudioProfile { get; set; }
+        public global::ConversionSettings.Profile AudioProfile { get; set; } = new global::ConversionSettings.Profile();
 
-        public global::ConversionSettings.Profile VideoProfile { get; set; }
+        public global::ConversionSettings.Profile VideoProfile { get; set; } = new global::ConversionSettings.Profile();
     }
 }
 
@@ -477,7 +477,7 @@ namespace TaskDialogInterop
 
 namespace TaskDialogInterop
 {
-    public partial class TaskDialogOptions
+    public partial struct TaskDialogOptions
     {
         /// <summary>The caption over the dialog's text box.</summary>
         public string TextBoxLabel { get; set; }

@@ -102,7 +102,7 @@ namespace TormeraComponents.AutoRipContext
 {
     public partial class RTListServerItem : global::RTListItem
     {
-        public TormeraComponents.Radio_Database.RadioStreamItem StreamItem { get; set; }
+        public TormeraComponents.Radio_Database.RadioStreamItem StreamItem { get; set; } = new TormeraComponents.Radio_Database.RadioStreamItem();
 
         public bool IsListening { get; set; }
 
@@ -182,7 +182,7 @@ namespace RSLogger
 
     public partial class RSLogManager
     {
-        public static RSLogger.IRSLogger GetLogger(string name) => default;
+        public static RSLogger.IRSLogger GetLogger(string name) => DefaultLogger;
     }
 
     public partial class DefaultLogger
@@ -253,7 +253,6 @@ namespace TormeraComponents.AutoRipContext
     public partial class RTDataModel : DataModelInfo14
     {
         public string PartialStartStopBtnText { get; set; }
-        public global::RTListDataContext RipDataContext { get; set; }
     }
 }
 
@@ -427,6 +426,13 @@ namespace TormeraComponents.Utils
     {
         public static void DelayFirstCall(int milliseconds, System.Action action)
         {
+            var timer = new System.Windows.Threading.DispatcherTimer { Interval = System.TimeSpan.FromMilliseconds(milliseconds) };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                action();
+            };
+            timer.Start();
         }
     }
 }

@@ -9,12 +9,17 @@ namespace Dialog_API
         {
         }
 
+        private System.Action afterActivity;
+
         public void StopNotifyingAfterActivity()
         {
+            afterActivity = null;
         }
 
+        /// <summary>Keeps the action for the user's next activity (the kernel that would report it is absent).</summary>
         public void NotifyAfterActivity(System.Action arg1, bool arg2)
         {
+            afterActivity = arg1;
         }
 
         public void initializeTestingToolSession(TormeraComponents.MessagingTestToolLicenseManager testLicenseManager)
@@ -253,11 +258,19 @@ namespace BelsaTra.Utils
 {
     public partial class PropertyWatcher<T>
     {
+        private readonly BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner;
+        private readonly System.Collections.Generic.List<T> items = new System.Collections.Generic.List<T>();
+        private readonly System.Action onChanged;
+
         public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner, System.Collections.Generic.List<T> items, System.Action onChanged)
         {
+            this.owner = owner;
+            this.items = items ?? this.items;
+            this.onChanged = onChanged;
         }
 
         public PropertyWatcher(BelsaTra.RSControls.CommandMenuFramework.CommandMenu owner, System.Collections.Generic.List<T> items)
+            : this(owner, items, null)
         {
         }
 

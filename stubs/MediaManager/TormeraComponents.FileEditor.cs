@@ -4,7 +4,7 @@ namespace TormeraComponents.FileEditor
 {
     public partial class BaseEditorVm
     {
-        public TormeraComponents.FileEditor.TimelineInfo2 Timeline { get; set; }
+        public TormeraComponents.FileEditor.TimelineInfo2 Timeline { get; set; } = new TormeraComponents.FileEditor.TimelineInfo2();
     }
 
     public partial class FileEditorBusinessLogic
@@ -15,7 +15,7 @@ namespace TormeraComponents.FileEditor
     {
         public static System.Threading.Tasks.Task LoadAsync(global::MediaManager.SubtitleFile subtitle, TormeraBase.Progress.ProgressCollection container, bool forceReload, bool collapseOnHide)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public static bool IsOrganized(object subtitleFile)

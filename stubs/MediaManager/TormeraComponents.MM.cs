@@ -6,7 +6,7 @@ namespace TormeraComponents.MM
     {
         public static System.Threading.Tasks.Task UploadOwnCollectionAsync(TormeraComponents.MM.DataProviderInfo dataProvider)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 
@@ -15,7 +15,7 @@ namespace TormeraComponents.MM
 
         public static TormeraComponents.MM.MoManagerInfo MoManager { get; set; } = new TormeraComponents.MM.MoManagerInfo();
 
-        public static TormeraComponents.MM.MusicOrganizer MusicOrganizer { get; set; }
+        public static TormeraComponents.MM.MusicOrganizer MusicOrganizer { get; set; } = new TormeraComponents.MM.MusicOrganizer();
 
         public static TormeraComponents.MM.DataProviderInfo DataProvider { get; set; } = new TormeraComponents.MM.DataProviderInfo();
         public static TormeraComponents.MM.PlaylistsTabBusinessLogic PlaylistsTabBusinessLogic { get; set; } = new TormeraComponents.MM.PlaylistsTabBusinessLogic();
@@ -28,7 +28,7 @@ namespace TormeraComponents.MM
 
         public System.Collections.Generic.List<MediaManager.ViewModel.GenreVm> Genres { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.GenreVm>();
 
-        public TormeraComponents.MM.MediaFilesInfo2 MediaFiles { get; set; }
+        public TormeraComponents.MM.MediaFilesInfo2 MediaFiles { get; set; } = new TormeraComponents.MM.MediaFilesInfo2();
 
         public System.Collections.Generic.List<MediaManager.ViewModel.AlbumVm> Albums { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.AlbumVm>();
         public System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm> Artists { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm>();
@@ -38,7 +38,7 @@ namespace TormeraComponents.MM
     {
 
         public TormeraComponents.MM.DataProviderInfo2 DataProvider { get; set; } = new TormeraComponents.MM.DataProviderInfo2();
-        public TormeraComponents.MM.MusicTabBusinessLogic MusicTabBusinessLogic { get; set; }
+        public TormeraComponents.MM.MusicTabBusinessLogic MusicTabBusinessLogic { get; set; } = new TormeraComponents.MM.MusicTabBusinessLogic();
     }
 
     public partial class MusicOrganizer
@@ -90,7 +90,7 @@ namespace TormeraComponents.MM
     {
         public global::jData.media.SearchProposalResults GetCustomSearchProposalResults(string txt, int maxCount)
         {
-            return default;
+            return new global::jData.media.SearchProposalResults();
         }
     }
 

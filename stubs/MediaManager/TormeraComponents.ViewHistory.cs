@@ -53,7 +53,7 @@ namespace TormeraComponents.ViewHistory
 
     public partial class TabHistoryManager
     {
-        public static TormeraComponents.ViewHistory.TabHistoryManager Instance { get; set; }
+        public static TormeraComponents.ViewHistory.TabHistoryManager Instance { get; set; } = new TormeraComponents.ViewHistory.TabHistoryManager();
 
         public void PinUnpin()
         {
@@ -61,12 +61,12 @@ namespace TormeraComponents.ViewHistory
 
         public System.Threading.Tasks.Task GoForward()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task GoBack()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void AddNewHistoryItem(object arg1)
@@ -79,12 +79,12 @@ namespace TormeraComponents.ViewHistory
 
         public System.Threading.Tasks.Task GoToHistoryItem(object item, bool isForward)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Collections.Generic.IEnumerable<object> CreateUniqueStack(object arg1, int maxValue)
         {
-            return default;
+            return new System.Collections.Generic.List<object>();
         }
 
         public object BackItems { get; set; }
@@ -98,7 +98,7 @@ namespace TormeraComponents.ViewHistory
         public object RequestParameter { get; set; }
 
         public System.Collections.Generic.IEnumerable<string> LeftSelection { get; set; }
-        public TormeraComponents.ViewHistory.Parameters Parameters { get; set; }
+        public TormeraComponents.ViewHistory.Parameters Parameters { get; set; } = new TormeraComponents.ViewHistory.Parameters();
 
         public ServerRequestType RequestType { get; set; }
     }

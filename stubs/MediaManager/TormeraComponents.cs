@@ -6,7 +6,7 @@ namespace TormeraComponents
     {
         public TormeraComponents.EncodingQualityItemType QualityItemType { get; set; }
 
-        public TormeraComponents.QualityProfile QualityProfile { get; set; }
+        public TormeraComponents.QualityProfile QualityProfile { get; set; } = new TormeraComponents.QualityProfile();
 
         public bool IsEnabled { get; set; }
     }
@@ -66,8 +66,10 @@ namespace TormeraComponents
         {
         }
 
+        /// <summary>No server answers: nothing is retrieved, and the action after it runs at once.</summary>
         public void retrieveAlbums(string artist, System.Action actionAfterRetrieve)
         {
+            actionAfterRetrieve?.Invoke();
         }
 
         public void RefreshMusicCollection()
@@ -86,11 +88,11 @@ namespace TormeraComponents
         {
         }
 
-        public TormeraComponents.ArtistViewControlModel ArtistViewControlModel { get; set; }
+        public TormeraComponents.ArtistViewControlModel ArtistViewControlModel { get; set; } = new TormeraComponents.ArtistViewControlModel();
 
-        public TormeraComponents.FuzzyComparer FuzzyComparer { get; set; }
+        public TormeraComponents.FuzzyComparer FuzzyComparer { get; set; } = new TormeraComponents.FuzzyComparer();
 
-        public TormeraComponents.AlbumList AlbumList { get; set; }
+        public TormeraComponents.AlbumList AlbumList { get; set; } = new TormeraComponents.AlbumList();
         public bool Is_AB_Initialized { get; set; }
 
         public void FilterTitles(string name)
@@ -211,7 +213,7 @@ namespace TormeraComponents
 
     public partial class CurrentWishlistChangesNotifier
     {
-        public static TormeraComponents.CurrentWishlistChangesNotifier Instance { get; set; }
+        public static TormeraComponents.CurrentWishlistChangesNotifier Instance { get; set; } = new TormeraComponents.CurrentWishlistChangesNotifier();
 
         public void addWishlistChangesListener(object arg1)
         {
@@ -258,7 +260,7 @@ namespace TormeraComponents
 
     public partial class EncodingGroupManager
     {
-        public TormeraComponents.GroupData GroupData { get; set; }
+        public TormeraComponents.GroupData GroupData { get; set; } = new TormeraComponents.GroupData();
     }
 
     public enum EncodingGroupType
@@ -300,7 +302,7 @@ namespace TormeraComponents
 
     public partial class EncodingProfileManagersHolder
     {
-        public static TormeraComponents.EncodingProfileManagersHolder Instance { get; set; }
+        public static TormeraComponents.EncodingProfileManagersHolder Instance { get; set; } = new TormeraComponents.EncodingProfileManagersHolder();
 
         public TormeraComponents.CaptureProfileManager CaptureProfileManager { get; set; } = new TormeraComponents.CaptureProfileManager();
     }
@@ -322,7 +324,7 @@ namespace TormeraComponents
             return new System.Collections.Generic.List<EncodingProfiles.IGroup>();
         }
 
-        public TormeraComponents.ConversionSettings ConversionSettings { get; set; }
+        public TormeraComponents.ConversionSettings ConversionSettings { get; set; } = new TormeraComponents.ConversionSettings();
 
         public void deleteProfile(bool profilesTypeIsAudio, string name)
         {
@@ -374,7 +376,7 @@ namespace TormeraComponents
 
     public partial class FeatureLimitations
     {
-        public static TormeraComponents.FeatureLimitations Instance { get; set; }
+        public static TormeraComponents.FeatureLimitations Instance { get; set; } = new TormeraComponents.FeatureLimitations();
 
         public void setDemoCounter(ManagedInterfaces.EnumTormeraFeatures feature, uint arg2)
         {
@@ -424,7 +426,7 @@ namespace TormeraComponents
 
     public partial class GlobalInformation
     {
-        public static TormeraComponents.GlobalInformation Instance { get; set; }
+        public static TormeraComponents.GlobalInformation Instance { get; set; } = new TormeraComponents.GlobalInformation();
 
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
@@ -525,10 +527,25 @@ namespace TormeraComponents
         {
         }
 
-        public bool NoInternetAvailable { get; set; }
+        private readonly System.Collections.Generic.List<System.Action> reconnectedActions = new System.Collections.Generic.List<System.Action>();
+        private bool noInternetAvailable;
+
+        /// <summary>When the connection comes back, the registered actions run.</summary>
+        public bool NoInternetAvailable
+        {
+            get => noInternetAvailable;
+            set
+            {
+                bool reconnected = noInternetAvailable && !value;
+                noInternetAvailable = value;
+                if (reconnected)
+                    reconnectedActions.ForEach(a => a());
+            }
+        }
 
         public void addInternetReconnectedAction(System.Action actionAfterReconnected)
         {
+            reconnectedActions.Add(actionAfterReconnected);
         }
     }
 
@@ -540,7 +557,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public static TormeraComponents.ItemDisplayAndPlayerBusinessLogic Instance { get; set; }
+        public static TormeraComponents.ItemDisplayAndPlayerBusinessLogic Instance { get; set; } = new TormeraComponents.ItemDisplayAndPlayerBusinessLogic();
 
         public static bool changeDisplayList(GlobalPlayer.PlayList arg1)
         {
@@ -558,7 +575,7 @@ namespace TormeraComponents
         {
         }
 
-        public TormeraComponents.DisplayItem_DataModelInfo DisplayItem_DataModel { get; set; }
+        public TormeraComponents.DisplayItem_DataModelInfo DisplayItem_DataModel { get; set; } = new TormeraComponents.DisplayItem_DataModelInfo();
 
         public static void setNewItemDisplay(object arg1, object playList, bool arg3)
         {
@@ -630,17 +647,17 @@ namespace TormeraComponents
 
         public bool isAbo { get; set; }
 
-        public TormeraComponents.LicensedVersion licensedVersion { get; set; }
+        public TormeraComponents.LicensedVersion licensedVersion { get; set; } = new TormeraComponents.LicensedVersion();
 
-        public TormeraComponents.TormeraRegistrationType regType { get; set; }
-        public TormeraComponents.TormeraProductId productId { get; set; }
+        public TormeraComponents.TormeraRegistrationType regType { get; set; } = new TormeraComponents.TormeraRegistrationType();
+        public TormeraComponents.TormeraProductId productId { get; set; } = new TormeraComponents.TormeraProductId();
 
         public string licenseKey { get; set; }
     }
 
     public partial class LicenseValidator
     {
-        public static TormeraComponents.LicenseValidator Instance { get; set; }
+        public static TormeraComponents.LicenseValidator Instance { get; set; } = new TormeraComponents.LicenseValidator();
 
         public TormeraComponents.LicenseInfo extractLicenseInfo(string lk)
         {
@@ -752,7 +769,7 @@ namespace TormeraComponents
     public partial class MusicUniverseDataModel
     {
 
-        public TormeraComponents.GenresSectionDataModel GenresSectionDataModel { get; set; }
+        public TormeraComponents.GenresSectionDataModel GenresSectionDataModel { get; set; } = new TormeraComponents.GenresSectionDataModel();
 
         public void MoveAndZoom(double arg1, double arg2, double newZoom)
         {
@@ -774,13 +791,13 @@ namespace TormeraComponents
 
         public double Zoom { get; set; }
 
-        public TormeraComponents.DebugDataModel DebugDataModel { get; set; }
+        public TormeraComponents.DebugDataModel DebugDataModel { get; set; } = new TormeraComponents.DebugDataModel();
 
-        public TormeraComponents.SmallItems SmallItems { get; set; }
+        public TormeraComponents.SmallItems SmallItems { get; set; } = new TormeraComponents.SmallItems();
 
         public System.Collections.Generic.List<TormeraComponents.MusicUniverseBaseItem> GetItemsToDisplay()
         {
-            return default;
+            return new System.Collections.Generic.List<TormeraComponents.MusicUniverseBaseItem>();
         }
 
         public void DeselectAll()
@@ -789,10 +806,10 @@ namespace TormeraComponents
 
         public System.Collections.Generic.List<TormeraComponents.MusicUniverseGenreItemData> GetGenreItemsToDisplay()
         {
-            return default;
+            return new System.Collections.Generic.List<TormeraComponents.MusicUniverseGenreItemData>();
         }
 
-        public TormeraComponents.SearchDataModel SearchDataModel { get; set; }
+        public TormeraComponents.SearchDataModel SearchDataModel { get; set; } = new TormeraComponents.SearchDataModel();
 
         public void getSizeForSmallestArtistPoints(out double minimumXValueForSmallestArtistPoints, out double minimumYValueForSmallestArtistPoints)
         {
@@ -828,7 +845,7 @@ namespace TormeraComponents
 
         public event System.Action OnDataFileLoaded;
 
-        public TormeraComponents.ArtistsSectionDataModel ArtistsSectionDataModel { get; set; }
+        public TormeraComponents.ArtistsSectionDataModel ArtistsSectionDataModel { get; set; } = new TormeraComponents.ArtistsSectionDataModel();
 
         public System.Windows.Point ZoomPoint { get; set; }
 
@@ -1051,12 +1068,12 @@ namespace TormeraComponents
     public partial class TVProgramsPlayer : GlobalPlayer.ItemPlayerBase
     {
 
-        public static TormeraComponents.TVProgramsPlayer Instance { get; set; }
+        public static TormeraComponents.TVProgramsPlayer Instance { get; set; } = new TormeraComponents.TVProgramsPlayer();
         public void setZoomInState(bool useViewport)
         {
         }
 
-        public TormeraComponents.BrowserPlayer browserPlayer { get; set; }
+        public TormeraComponents.BrowserPlayer browserPlayer { get; set; } = new TormeraComponents.BrowserPlayer();
 
         public void playExternalUrl(string uRL, string arg2)
         {
@@ -1103,7 +1120,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public static TormeraComponents.TormeraConcept CurrentTormeraConcept { get; set; } = new TormeraConcept_SearchTerm();
+        public static TormeraComponents.TormeraConcept CurrentTormeraConcept { get; set; } = new TormeraComponents.TormeraConcept();
 
         public static void setNewTormeraConcept(TormeraComponents.TormeraConcept arg1)
         {
@@ -1143,7 +1160,7 @@ namespace TormeraComponents
 
     public partial class TormeraEvents
     {
-        public static TormeraComponents.TormeraEventsFacade TormeraEventsFacade { get; set; }
+        public static TormeraComponents.TormeraEventsFacade TormeraEventsFacade { get; set; } = new TormeraComponents.TormeraEventsFacade();
     }
 
     public partial class TormeraInfo
@@ -1241,7 +1258,7 @@ namespace TormeraComponents
     {
         public static TormeraComponents.OrCreateMediaFile GetOrCreateMediaFile(SearchMusic.SearchResultData item)
         {
-            return default;
+            return new TormeraComponents.OrCreateMediaFile();
         }
     }
 
@@ -1276,7 +1293,7 @@ namespace TormeraComponents
 
     public partial class TormeraNotifier
     {
-        public static TormeraComponents.TormeraNotifier Instance { get; set; }
+        public static TormeraComponents.TormeraNotifier Instance { get; set; } = new TormeraComponents.TormeraNotifier();
 
         public void StartTormeraNotifier()
         {
@@ -1413,8 +1430,8 @@ namespace TormeraComponents
         {
         }
 
-        public static TormeraComponents.SaveAudioIncidentTypeInfo SaveAudioIncidentType { get; set; }
-        public static TormeraComponents.SaveVideoIncidentType SaveVideoIncidentType { get; set; }
+        public static TormeraComponents.SaveAudioIncidentTypeInfo SaveAudioIncidentType { get; set; } = new TormeraComponents.SaveAudioIncidentTypeInfo();
+        public static TormeraComponents.SaveVideoIncidentType SaveVideoIncidentType { get; set; } = new TormeraComponents.SaveVideoIncidentType();
 
         public static void SaveVideo_ScreenCaptureStart(bool isAutoMode, string id, object currentSessionInfo, object systemStats)
         {
@@ -1472,7 +1489,7 @@ namespace TormeraComponents
     public partial class VideoSiteHintSettings
     {
 
-        public TormeraComponents.SourceSettings SourceSettings { get; set; }
+        public TormeraComponents.SourceSettings SourceSettings { get; set; } = new TormeraComponents.SourceSettings();
 
         public bool IsExpertOptionsEnabled { get; set; }
 
@@ -1493,7 +1510,7 @@ namespace TormeraComponents
 
         public string BrowserId { get; set; }
 
-        public TormeraComponents.InfoBoxSettings InfoBoxSettings { get; set; }
+        public TormeraComponents.InfoBoxSettings InfoBoxSettings { get; set; } = new TormeraComponents.InfoBoxSettings();
 
         public Capture.VideoRecordingBase.SubtitleModes SubtitleMode { get; set; }
     }
@@ -1524,7 +1541,7 @@ namespace TormeraComponents
 
     public partial class WishInformation
     {
-        public static TormeraComponents.WishInformation Instance { get; set; }
+        public static TormeraComponents.WishInformation Instance { get; set; } = new TormeraComponents.WishInformation();
 
         public bool ShowTextOnFulFillmentStateBtn { get; set; }
 
@@ -1547,7 +1564,7 @@ namespace TormeraComponents
     public partial class WishItem
     {
 
-        public TormeraComponents.ServerListItemId ServerListItemId { get; set; }
+        public TormeraComponents.ServerListItemId ServerListItemId { get; set; } = new TormeraComponents.ServerListItemId();
 
         public bool canDragItem()
         {
@@ -1805,13 +1822,13 @@ namespace TormeraComponents
     {
         public TormeraComponents.SettingsByMethodType GetSettingsByMethodType(TormeraCapture.Shared.AudioVideoRecording.Model.RecordingMethodType screenRecording)
         {
-            return default;
+            return new TormeraComponents.SettingsByMethodType();
         }
     }
 
     public partial class TormeraEventsFacade
     {
-        public TormeraComponents.TormeraEventsFacade Instance { get; set; }
+        public TormeraComponents.TormeraEventsFacade Instance => this;
 
         public event System.Action EventsSequenceNumberMismatch;
     }
@@ -1854,7 +1871,7 @@ namespace TormeraComponents
         public event System.EventHandler NewSettingsApplied;
         public TormeraComponents.EncodingProfileSettings GetEncodingProfileSettings(SolneTor.SourceType arg1, string associatedSourceKey, object arg3, object arg4)
         {
-            return default;
+            return new TormeraComponents.EncodingProfileSettings();
         }
     }
 
@@ -1959,7 +1976,7 @@ namespace TormeraComponents
 
     public partial class QualityProfile
     {
-        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
+        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; } = new TormeraComponents.EncodingProfileSettings();
     }
 
 

@@ -30,7 +30,7 @@ namespace BelsaTra.RSControls.Chart
 
         public BelsaTra.RSControls.Chart.RealPoint GetRealPoint(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            return default;
+            return new BelsaTra.RSControls.Chart.RealPoint();
         }
 
         public void Offset(object arg1, int arg2)
@@ -45,7 +45,7 @@ namespace BelsaTra.RSControls.Chart
     public partial class Signal : BelsaTra.RSControls.Chart.GeometryChartItemBase
     {
 
-        public BelsaTra.RSControls.Chart.ZoomLevelInfo zoomLevel { get; set; }
+        public BelsaTra.RSControls.Chart.ZoomLevelInfo zoomLevel { get; set; } = new BelsaTra.RSControls.Chart.ZoomLevelInfo();
         public virtual System.Windows.Rect Bounds { get; set; }
     }
 

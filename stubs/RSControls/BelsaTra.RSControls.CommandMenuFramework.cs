@@ -2,6 +2,8 @@
 
 namespace BelsaTra.RSControls.CommandMenuFramework
 {
+    // A Menu: the program places its command menus in panels (the main window's item display, the dashboard, the lists);
+    // a ContextMenu cannot have a parent there. Two views set one as a ContextMenu value, which a Menu cannot be.
     public partial class CommandMenu : System.Windows.Controls.Menu
     {
 
@@ -17,7 +19,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         {
         }
 
-        public BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo InitialRelatedItems { get; set; }
+        public BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo InitialRelatedItems { get; set; } = new BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo();
 
         protected virtual void OnRelatedItemsChanged()
         {
@@ -71,7 +73,18 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object RegisteredTarget { get; set; }
 
-        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> AllChildren { get; set; }
+        /// <summary>The menu's items and their sub-items.</summary>
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenuItem> AllChildren => Descendants(Items);
+
+        internal static System.Collections.Generic.IEnumerable<CommandMenuItem> Descendants(System.Windows.Controls.ItemCollection items)
+        {
+            foreach (var item in System.Linq.Enumerable.OfType<CommandMenuItem>(items))
+            {
+                yield return item;
+                foreach (var child in Descendants(item.Items))
+                    yield return child;
+            }
+        }
     }
 
     public partial class CommandMenuItem : System.Windows.Controls.MenuItem
@@ -109,7 +122,17 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         {
         }
 
-        public BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu { get; set; }
+        /// <summary>The menu that holds this item (through its parent items).</summary>
+        public BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu
+        {
+            get
+            {
+                var owner = System.Windows.Controls.ItemsControl.ItemsControlFromItemContainer(this);
+                while (owner != null && !(owner is CommandMenu))
+                    owner = System.Windows.Controls.ItemsControl.ItemsControlFromItemContainer(owner);
+                return owner as CommandMenu;
+            }
+        }
 
         public static System.Windows.DependencyProperty IsItemVisibleProperty { get; set; }
 
@@ -187,7 +210,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public static System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenu> GetAdditionalCommandMenus(object control)
         {
-            return default;
+            return new System.Collections.Generic.List<BelsaTra.RSControls.CommandMenuFramework.CommandMenu>();
         }
     }
 

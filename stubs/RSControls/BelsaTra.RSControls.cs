@@ -275,7 +275,7 @@ namespace BelsaTra.RSControls
             return true;
         }
 
-        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.ColumnHeaderItem> ColumnHeaders { get; set; }
+        public System.Collections.Generic.IEnumerable<BelsaTra.RSControls.ColumnHeaderItem> ColumnHeaders { get; set; } = new System.Collections.Generic.List<BelsaTra.RSControls.ColumnHeaderItem>();
 
         public System.Func<object, object, object> OnGetColumnData { get; set; }
 
@@ -386,12 +386,19 @@ namespace BelsaTra.RSControls
         public object AttachedPopup { get; set; }
     }
 
-    public partial class WPFHistoryNavButtonWithContextMenu : System.Windows.Controls.ContextMenu
+    public partial class WPFHistoryNavButtonWithContextMenu : System.Windows.Controls.Button
     {
         public event System.Windows.RoutedEventHandler CustomClick;
 
         public void attachContextMenu(System.Windows.Controls.ContextMenu forwardHistoryContextMenu)
         {
+            ContextMenu = forwardHistoryContextMenu;
+        }
+
+        protected override void OnClick()
+        {
+            base.OnClick();
+            CustomClick?.Invoke(this, new System.Windows.RoutedEventArgs());
         }
     }
 
@@ -401,13 +408,24 @@ namespace BelsaTra.RSControls
 
     public partial class WPFInfoTextBox : System.Windows.Controls.TextBox
     {
+        /// <summary>The box shows its normal text box, where the user types; the two hold one text.</summary>
+        public WPFInfoTextBox()
+        {
+            TextBoxNormal.SetBinding(TextProperty, new System.Windows.Data.Binding(nameof(Text))
+                { Source = this, Mode = System.Windows.Data.BindingMode.TwoWay, UpdateSourceTrigger = System.Windows.Data.UpdateSourceTrigger.PropertyChanged });
+            var presenter = new System.Windows.FrameworkElementFactory(typeof(System.Windows.Controls.ContentPresenter));
+            presenter.SetBinding(System.Windows.Controls.ContentPresenter.ContentProperty,
+                new System.Windows.Data.Binding(nameof(TextBoxNormal)) { RelativeSource = System.Windows.Data.RelativeSource.TemplatedParent });
+            Template = new System.Windows.Controls.ControlTemplate(typeof(WPFInfoTextBox)) { VisualTree = presenter };
+        }
+
         public string GrayedText { get; set; }
 
-        public System.Windows.Controls.TextBox textBoxNormal { get; set; }
+        public System.Windows.Controls.TextBox textBoxNormal => TextBoxNormal;
 
-        public BelsaTra.RSControls.TextBoxGrayed TextBoxGrayed { get; set; }
+        public BelsaTra.RSControls.TextBoxGrayed TextBoxGrayed { get; set; } = new BelsaTra.RSControls.TextBoxGrayed();
 
-        public BelsaTra.RSControls.TextBoxNormal TextBoxNormal { get; set; }
+        public BelsaTra.RSControls.TextBoxNormal TextBoxNormal { get; set; } = new BelsaTra.RSControls.TextBoxNormal();
 
         public static System.Windows.DependencyProperty GrayedTextBoxStyleProperty { get; set; }
 
@@ -421,7 +439,7 @@ namespace BelsaTra.RSControls
 
         public System.Windows.Style XButtonStyle { get; set; }
 
-        public string NormalText { get; set; }
+        public string NormalText { get => TextBoxNormal.Text; set => TextBoxNormal.Text = value; }
     }
 
     public partial class WPFListBox : System.Windows.Controls.ListBox
@@ -550,7 +568,7 @@ namespace BelsaTra.RSControls
 
         public bool HasItems { get; set; }
 
-        public BelsaTra.RSControls.ListBoxInfo listBox { get; set; }
+        public BelsaTra.RSControls.ListBoxInfo listBox { get; set; } = new BelsaTra.RSControls.ListBoxInfo();
 
         public System.Windows.Style AlarmingStateNormalTextBoxStyle { get; set; }
 
@@ -558,7 +576,7 @@ namespace BelsaTra.RSControls
 
         public System.Windows.Style NormalTextBoxStyle { get; set; }
 
-        public System.Windows.Controls.Primitives.Popup popup { get; set; }
+        public System.Windows.Controls.Primitives.Popup popup { get; set; } = new System.Windows.Controls.Primitives.Popup();
 
         public string CurrentText { get; set; }
 
@@ -593,20 +611,30 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class WPFToggleButtonWithContextMenu : System.Windows.Controls.ContextMenu
+    public partial class WPFToggleButtonWithContextMenu : System.Windows.Controls.Primitives.ToggleButton
     {
-        public object Content { get; set; }
-
-        public void setMenuPlacementTarget(BelsaTra.RSControls.WPFButton buttonBack)
-        {
-        }
-
         public void attachContextMenu(System.Windows.Controls.ContextMenu arg1)
         {
+            ContextMenu = arg1;
+            if (arg1 != null)
+                arg1.Closed += (s, e) => IsChecked = false;
         }
 
         public void setMenuDataContext(object wishesTree)
         {
+            if (ContextMenu != null)
+                ContextMenu.DataContext = wishesTree;
+        }
+
+        /// <summary>A click opens the attached menu below the placement target (the button itself if none is set).</summary>
+        protected override void OnClick()
+        {
+            base.OnClick();
+            if (ContextMenu == null)
+                return;
+            ContextMenu.PlacementTarget = menuPlacementTarget ?? this;
+            ContextMenu.Placement = System.Windows.Controls.Primitives.PlacementMode.Bottom;
+            ContextMenu.IsOpen = true;
         }
     }
 
@@ -622,7 +650,7 @@ namespace BelsaTra.RSControls
     {
 
         public event System.EventHandler SelectionChanged;
-        public BelsaTra.RSControls.SelectedItemsInfo SelectedItems { get; set; }
+        public BelsaTra.RSControls.SelectedItemsInfo SelectedItems { get; set; } = new BelsaTra.RSControls.SelectedItemsInfo();
     }
 
     public partial class WPFWindow : System.Windows.Window
