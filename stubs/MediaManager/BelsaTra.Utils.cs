@@ -3331,14 +3331,21 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static bool IsVideoFile(this string source)
-        {
-            return default;
-        }
+        private static readonly string[] videoExtensions = { ".mp4", ".m4v", ".mkv", ".avi", ".mov", ".wmv", ".asf", ".webm", ".flv", ".mpg", ".mpeg", ".ts" };
+        private static readonly string[] audioExtensions = { ".mp3", ".m4a", ".aac", ".wav", ".wma", ".ogg", ".oga", ".opus", ".flac", ".aif", ".aiff" };
 
-        public static bool IsAudioFile(this string source)
+        /// <summary>Whether a file path, or an extension with or without its dot, names a video file.</summary>
+        public static bool IsVideoFile(this string source) => HasExtension(source, videoExtensions);
+
+        /// <summary>Whether a file path, or an extension with or without its dot, names an audio file.</summary>
+        public static bool IsAudioFile(this string source) => HasExtension(source, audioExtensions);
+
+        private static bool HasExtension(string source, string[] extensions)
         {
-            return default;
+            if (string.IsNullOrEmpty(source))
+                return false;
+            string extension = source.Contains(".") ? System.IO.Path.GetExtension(source) : "." + source;
+            return System.Array.Exists(extensions, e => string.Equals(e, extension, System.StringComparison.OrdinalIgnoreCase));
         }
 
         public static string TrimDirectorySeparator(this string source)
