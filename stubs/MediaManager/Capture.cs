@@ -427,7 +427,7 @@ namespace Capture
 
         public System.Collections.Generic.List<Capture.SiteSessionInfo> getAllSites()
         {
-            return default;
+            return new System.Collections.Generic.List<Capture.SiteSessionInfo>();
         }
 
         public Capture.CaptureSessionInfo LastCaptureSession { get; set; }
@@ -440,12 +440,12 @@ namespace Capture
 
         public System.Collections.Generic.List<Capture.SiteSessionInfo> GetCustomSites()
         {
-            return default;
+            return new System.Collections.Generic.List<Capture.SiteSessionInfo>();
         }
 
         public System.Collections.Generic.List<Capture.SiteSessionInfo> GetCaptureSites()
         {
-            return default;
+            return new System.Collections.Generic.List<Capture.SiteSessionInfo>();
         }
 
         public string LastSelectedSiteHintSourceKey { get; set; }
@@ -1431,7 +1431,7 @@ namespace Capture
     public partial class AudioDataModel
     {
 
-        public object CbUpdate { get; set; }
+        public Capture.CbUpdate CbUpdate { get; set; }
 
         public bool CanFilterVisibleItems { get; set; }
 
@@ -1446,8 +1446,6 @@ namespace Capture
         public bool IsSessionTagsActive { get; set; }
 
         public Capture.CurrentSessionTags CurrentSessionTags { get; set; }
-
-        public bool IsNormalView { get; set; }
 
         public Capture.CaptureSession ActiveSession { get; set; }
 
@@ -1468,9 +1466,9 @@ namespace Capture
 
         public bool ShowItemsInTableView { get; set; }
 
-        public Capture.SoundRecordingInfo2 SoundRecording { get; set; }
+        public Capture.SoundRecordingInfo SoundRecording { get; set; }
 
-        public BelsaTra.Utils.DownloadingQueueViewModel DownloadingQueue { get; set; }
+        public Capture.DownloadingQueue DownloadingQueue { get; set; }
 
         public Capture.RecordingModeSelector RecordingModeSelector { get; set; }
 
@@ -1921,11 +1919,6 @@ namespace Capture
 
     public partial class SiteName
     {
-    }
-
-    public partial class SoundRecordingInfo2
-    {
-        public bool IsActive { get; set; }
     }
 
     public partial class TabNormalRecording

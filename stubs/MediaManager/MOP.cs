@@ -69,7 +69,7 @@ namespace MOP
 
         public string EmptyListText { get; set; }
 
-        public MOP.UIState UIState { get; set; }
+        public MOP.UIState UIState { get; set; } = new MOP.UIState();
 
         public bool IsShowFilterbar { get; set; }
 
@@ -80,7 +80,7 @@ namespace MOP
         public MOP.EditableItemInfo EditableItem { get; set; }
 
         public bool IsRemoveFromPlaylistEnabled { get; set; }
-        public MOP.MopCommonFilters MopCommonFilters { get; set; }
+        public MOP.MopCommonFilters MopCommonFilters { get; set; } = new MOP.MopCommonFilters();
 
         public bool IsCombineDuplicatesEnabled { get; set; }
 
@@ -159,8 +159,6 @@ namespace MOP
     public partial class DuplicateFilesViewData
     {
         public static bool HasCheckBoxes { get; set; }
-
-        public System.Collections.Generic.IEnumerable<object> Items { get; set; }
     }
 
     public enum EActionFrom
@@ -472,10 +470,10 @@ namespace MOP
 
         public MOP.MoProgressViewModel progressViewModel { get; set; }
 
-        public MOP.CurrentPlaylistDataModel TabPlaylist { get; set; }
+        public MOP.CurrentPlaylistDataModel TabPlaylist { get; set; } = new MOP.CurrentPlaylistDataModel();
 
-        public MOP.Playlists Playlists { get; set; }
-        public MOP.CurrentPlaylistDataModel MiniplayerPlaylist { get; set; }
+        public MOP.Playlists Playlists { get; set; } = new MOP.Playlists();
+        public MOP.CurrentPlaylistDataModel MiniplayerPlaylist { get; set; } = new MOP.CurrentPlaylistDataModel();
     }
 
     public partial class MiniPlayerItem
@@ -703,7 +701,7 @@ namespace MOP
             return default;
         }
 
-        public MOP.DuplicateFilesViewData DuplicateFilesViewData { get; set; }
+        public MOP.DuplicateFilesViewData DuplicateFilesViewData { get; set; } = new MOP.DuplicateFilesViewData();
 
         public bool AreAllSelectedFilesDeleted { get; set; }
 
@@ -910,7 +908,7 @@ namespace MOP
 
     public partial class MoViewOptionsViewModel
     {
-        public static MOP.MoViewOptionsViewModel Instance { get; set; }
+        public static MOP.MoViewOptionsViewModel Instance { get; set; } = new MOP.MoViewOptionsViewModel();
 
         public MOP.ItemDisplayType? ArtistsDisplayType { get; set; }
 
@@ -1159,8 +1157,8 @@ namespace MOP
 
         public MOP.RichItems RichItems { get; set; }
 
-        public MOP.SelectedItems SelectedItems { get; set; }
-        public MOP.UVItemListViewModel Items { get; set; }
+        public MOP.SelectedItems SelectedItems { get; set; } = new MOP.SelectedItems();
+        public MOP.UVItemListViewModel Items { get; set; } = new MOP.UVItemListViewModel();
 
         public MOP.ItemDisplayType ItemDisplayType { get; set; }
 

@@ -36,11 +36,14 @@ namespace NewArtistBrowser
         {
         }
 
+        private System.Action actionTriggerAutoplayInOwner;
+
         public void setActionTriggerAutoplayInOwner(System.Action setFocusOnAlbumsAndPlayFirstAvailableItem)
         {
+            actionTriggerAutoplayInOwner = setFocusOnAlbumsAndPlayFirstAvailableItem;
         }
 
-        public NewArtistBrowser.CommandMenuInfo CommandMenu { get; set; }
+        public NewArtistBrowser.CommandMenuInfo CommandMenu { get; set; } = new NewArtistBrowser.CommandMenuInfo();
 
         public object GetArtists { get; set; }
 
@@ -54,8 +57,11 @@ namespace NewArtistBrowser
         {
         }
 
+        private System.Action<NewArtistBrowser.ArtistData, bool> selectNewArtistAction;
+
         public void setSelectNewArtistAction(System.Action<NewArtistBrowser.ArtistData, bool> selectNewArtist)
         {
+            selectNewArtistAction = selectNewArtist;
         }
 
 
@@ -82,14 +88,14 @@ namespace NewArtistBrowser
     public partial class ArtistsDataProvider
     {
 
-        public static NewArtistBrowser.InstanceUsedByAllOthersExceptMO InstanceUsedByAllOthersExceptMO { get; set; }
+        public static NewArtistBrowser.InstanceUsedByAllOthersExceptMO InstanceUsedByAllOthersExceptMO { get; set; } = new NewArtistBrowser.InstanceUsedByAllOthersExceptMO();
     }
 
     public partial class InstanceUsedByAllOthersExceptMO
     {
         public NewArtistBrowser.ArtistData getArtistDataByName_Synch(string artist)
         {
-            return default;
+            return new NewArtistBrowser.ArtistData(artist);
         }
     }
 

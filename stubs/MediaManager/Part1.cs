@@ -221,7 +221,8 @@ namespace MOP
         public System.IntPtr getViewPtr(MOP.MoView viewType) { return default; }
         public void setGlobalPlayerPlayList(MOP.MoView viewType, MOP.ViewDisplayType displayType, GlobalPlayer.PlayList playListImpl) { }
         public void setViewGui(MOP.MoView viewType, System.Windows.Controls.ItemsControl arg2, MOP.ViewDisplayType displayType) { }
-        public BelsaTra.Utils.IMoConfig getMoConfig() { return default; }
+        private readonly MOP.KernelMoConfig moConfig = new MOP.KernelMoConfig();
+        public BelsaTra.Utils.IMoConfig getMoConfig() { return moConfig; }
         public void onViewGotFocus(MOP.MoView viewType) { }
         public void onViewSelectedItemChanged(MOP.MoView viewType) { }
         public void onButtonClicked(object exportToDevice, MOP.EActionFrom from) { }
@@ -247,7 +248,8 @@ namespace MOP
         public string[] getDraggedMOPFilesFromPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object arg2) { return default; }
         public string[] getDraggedRealFilesFromPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object arg2) { return default; }
         public void openPlaylistView() { }
-        public MOP.MiniPlayerDataModel getDataModel() { return default; }
+        private readonly MOP.MiniPlayerDataModel dataModel = new MOP.MiniPlayerDataModel();
+        public MOP.MiniPlayerDataModel getDataModel() { return dataModel; }
         public void onFilterTextChangedForPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, string newText) { }
         public void setMPFilter(string plf) { }
         public void onDeletePlaylists(object playlistTabSelectedPlaylists) { }
@@ -255,6 +257,40 @@ namespace MOP
         public void onPlaylistKeyAction(object toggleInplaceEdit, MOP.CurrentPlaylistDataModel currentPlaylistDataModel) { }
         public System.IntPtr getViewPtr(MOP.CurrentPlaylistDataModel miniplayerPlaylist) { return default; }
         public void onButtonClicked(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object richView) { }
+    }
+
+    /// <summary>The kernel's music organizer as the other tabs reach it: plain answers, an empty collection.</summary>
+    public partial class KernelMusicOrganizerManaged : ManagedInterfaces.IMusicOrganizerManaged
+    {
+        public void Drop_SecondDeviceActivated(string[] draggedMoFilePaths, bool arg2) { }
+        public bool SecondDeviceIsEjected() { return false; }
+        public ManagedInterfaces.ETypeOfMODraggedFiles_SecondDeviceActivated GetTypeOfDraggedFiles_SecondDeviceActivated(string[] moFilePaths) { return default; }
+        public void DropToMOTab(bool arg1, string[] draggedMoFilePaths) { }
+        public void onTagsMenuAction(object saveTagsToCurrentAudioItem, object arg2) { }
+        public void setTab(ManagedInterfaces.TormeraTabViews tabView) { }
+        public MOP.TagsMenuActionsState getTagsMenuActionsState(BelsaTra.Utils.MoFunctionsLocation location) { return new MOP.TagsMenuActionsState(); }
+        public void getDuplicateFilesInfo(BelsaTra.RSControls.DuplicateFilesPathsInfo info) { }
+        public System.Collections.Generic.IEnumerable<string> getMusicCollectionGenresList() { return new string[0]; }
+        public void onActiveTabStateChanged() { }
+        public bool setReviewedFlag(string path, bool reviewed) { return false; }
+        public void cutTrack(string path) { }
+    }
+
+    /// <summary>The organizer's settings: kept for the session, empty at start.</summary>
+    public partial class KernelMoConfig : BelsaTra.Utils.IMoConfig
+    {
+        private readonly System.Collections.Generic.Dictionary<string, object> values = new System.Collections.Generic.Dictionary<string, object>();
+        public void setDontShowWillDeleteLastDuplicateMsg(bool arg1) { values["DontShowWillDeleteLastDuplicateMsg"] = arg1; }
+        public bool getDontShowWillDeleteLastDuplicateMsg() { return values.TryGetValue("DontShowWillDeleteLastDuplicateMsg", out var v) && (bool)v; }
+        public void setColumnTableCtrlColumnsConfig(string cfgId, string savedInfo) { values["Columns" + cfgId] = savedInfo; }
+        public string getColumnTableCtrlColumnsConfig(string cfgId) { return values.TryGetValue("Columns" + cfgId, out var v) ? (string)v : ""; }
+        public void setColumnTableCtrlSortInfo(string cfgId, string cfgName, bool sortAscending) { values["Sort" + cfgId] = System.Tuple.Create(cfgName, sortAscending); }
+        public void getColumnTableCtrlSortInfo(string cfgId, out string cfgName, out bool sortAscending)
+        {
+            var sort = values.TryGetValue("Sort" + cfgId, out var v) ? (System.Tuple<string, bool>)v : System.Tuple.Create("", true);
+            cfgName = sort.Item1;
+            sortAscending = sort.Item2;
+        }
     }
 }
 
@@ -276,10 +312,17 @@ namespace Capture
         public bool AskDeleteFilesDlg(int count) { return default; }
         public bool SetItemTags(Capture.CapturedItem capturedItem, SolneTor.TagsInformation newTags) { return default; }
         public void StartCaptureSession(Capture.CaptureSessionInfo sessionInfo, bool arg2) { }
-        public ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; }
-        public Capture.ICaptureVideoDataModel VideoDataModel { get; set; }
-        public Capture.ICaptureAudioDataModel AudioDataModel { get; set; }
+        public ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; } = new Capture.KernelDomainRecognizer();
+        public Capture.ICaptureVideoDataModel VideoDataModel { get; set; } = new TormeraCapture.CaptureVideoDataModelBase();
+        public Capture.ICaptureAudioDataModel AudioDataModel { get; set; } = new Capture.AudioDataModel();
         public bool DoActionForCaptureItem(object pickedItem, object startRecording) { return default; }
+    }
+
+    /// <summary>The kernel's site recognition: it knows no site.</summary>
+    public partial class KernelDomainRecognizer : ManagedInterfaces.IDomainRecognizer
+    {
+        public bool IsDirectDownloadSupported(string siteHintSourceKey) { return false; }
+        public string GetSiteHintSourceKey(string dataText) { return null; }
     }
 }
 

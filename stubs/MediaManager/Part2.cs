@@ -121,8 +121,25 @@ namespace Capture
     {
     }
 
-    public partial class AudioDataModel : CommonAudioVideoDataModel
+    /// <summary>The kernel's audio capture data: nothing recorded, no session running.</summary>
+    public partial class AudioDataModel : CommonAudioVideoDataModel, ICaptureAudioDataModel
     {
+        public Capture.RecordingOperation RecordingOperation { get; set; }
+        public string LastSelectedSiteHintName { get; set; }
+        public Capture.SiteHints SiteHints { get; set; }
+        public TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel InternalRecording { get; set; }
+        public Capture.AudioSession SoundRecordingContinuoslyAudioSession { get; set; }
+        public Capture.InternetRecordingAudioSession InternetRecordingAudioSession { get; set; }
+        public Capture.ItemsStatusViever ItemsStatusViever { get; set; }
+        public Capture.ActiveAudioPanel ActivePanel { get; set; }
+        public void DownloadLink(string url, System.Collections.Generic.List<TormeraComponents.PrimaryAlternativeQualityFormat> arg2, bool asAudio, Capture.CapturedItem item) { }
+        public System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat> GetLinkAlternativeQualityFormats(string url) { return new System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat>(); }
+        public bool HasRecordedOrQueuedItems() { return false; }
+        public void SetActivePanel(Capture.ActiveAudioPanel recordingSessionWindow, bool arg2 = false, bool arg3 = false) { ActivePanel = recordingSessionWindow; }
+        public void ReportResolvingStatus(int count, object preview, string associatedSourceKey, string info, bool arg5) { }
+        Capture.FilteredItemsInfo2 ICaptureAudioDataModel.FilteredItems { get; set; } = new Capture.FilteredItemsInfo2();
+        ManagedInterfaces.AudioSessionType ICaptureAudioDataModel.LastSelectedSessionType { get; set; }
+        object ICaptureAudioDataModel.GetCaptureSession(Capture.CaptureSessionMethod sessionType) { return GetCaptureSession(sessionType); }
     }
 }
 
@@ -411,7 +428,7 @@ namespace MOP
 {
     public partial class MoTabViewModel
     {
-        public MOP.ImportExport ImportExport { get; set; }
+        public MOP.ImportExport ImportExport { get; set; } = new MOP.ImportExport();
     }
 }
 

@@ -92,7 +92,7 @@ namespace MOP
     {
         public static bool ClickedOnAllItem { get; set; }
         public static MOP.IMoTabBusinessLogic MoTabBusinessLogic { get; set; }
-        public static ManagedInterfaces.IMusicOrganizerManaged MusicOrganizerManaged { get; set; }
+        public static ManagedInterfaces.IMusicOrganizerManaged MusicOrganizerManaged { get; set; } = new MOP.KernelMusicOrganizerManaged();
         public static MOP.IMiniPlayerBusinessLogic MiniPlayerBusinessLogic { get; set; }
     }
 
@@ -539,7 +539,7 @@ namespace MOP
 
     public partial class MoTabViewModel
     {
-        public MOP.Filters Filters { get; set; }
+        public MOP.Filters Filters { get; set; } = new MOP.Filters();
 
         public void resetNewTracks(bool arg1)
         {
@@ -697,11 +697,11 @@ namespace TormeraCapture
     /// <summary>
     /// The video data model is the capture data model's ICaptureVideoDataModel.
     /// </summary>
-    public partial class CaptureVideoDataModelBase : Capture.ICaptureVideoDataModel
+    public partial class CaptureVideoDataModelBase : Capture.CommonAudioVideoDataModel, Capture.ICaptureVideoDataModel
     {
 
         public Capture.CbUpdate CbUpdate { get; set; }
-        public System.Action giveFeedback { get; set; }
+        public System.Action giveFeedback { get { return base.giveFeedback; } set { } }
         public string LastSelectedSiteHintName { get; set; }
         public ManagedInterfaces.VideoSessionType LastSelectedSessionType { get; set; }
         public Capture.SiteHints SiteHints { get; set; }
@@ -715,15 +715,11 @@ namespace TormeraCapture
         public Capture.IPickVideoSession PickVideoSession { get; set; }
         public bool IsNormalSubmode_ChooseSource { get; set; }
         public bool IsRecordingMode_Normal { get; set; }
-        public ManagedInterfaces.LastSelected WhatWasSelectedLast { get; set; }
         public BelsaTra.Utils.EVideoFilterType CurrentVideoFilter { get; set; }
-        public bool IsFeatureEnabled { get; set; }
         public bool CanFilterVisibleItems { get; set; }
         public string SearchUrl { get; set; }
-        public string LastSelectedSessionId { get; set; }
-        public System.Collections.Generic.IEnumerable<Capture.SiteSessionInfo> GetCaptureSites() { return default; }
+        public System.Collections.Generic.IEnumerable<Capture.SiteSessionInfo> GetCaptureSites() { return base.GetCaptureSites(); }
         public void SetNormalSubmodeView(CaptureVideoNormalSubmode normalSubmode) { }
-        public Capture.SiteSessionInfo FindSite(string siteHintSourceKey) { return default; }
         public void DownloadLink(string url, object arg2, bool bEncodeAudio) { }
         public void setCurrentVideoFilter(BelsaTra.Utils.EVideoFilterType currentFilterType) { }
         public void SetFilterText(string newText) { }

@@ -792,7 +792,7 @@ namespace SearchMusic
 
         public string Artist { get; set; }
 
-        public ListItemData ListItemData { get; set; }
+        public ListItemData ListItemData { get; set; } = new ListItemData();
 
         private sealed class ReferenceEqualityComparer : System.Collections.Generic.IEqualityComparer<SearchMusicItemBase>
         {

@@ -77,10 +77,13 @@ namespace SearchMusic
         {
         }
 
-        public SearchMusic.PluginsStore PluginsStore { get; set; }
+        public SearchMusic.PluginsStore PluginsStore { get; set; } = new SearchMusic.PluginsStore();
+
+        private System.Action pluginsInitializedAction;
 
         public void setGUIActions(System.Action pluginsInitializedAction)
         {
+            this.pluginsInitializedAction = pluginsInitializedAction;
         }
 
         public void StopSearch(bool arg1)
@@ -160,8 +163,11 @@ namespace SearchMusic
         {
         }
 
+        private System.Action autoplayAction;
+
         public void SetActionForAutoplay(System.Action setFocusOnAlbumsAndPlayFirstAvailableItem)
         {
+            autoplayAction = setFocusOnAlbumsAndPlayFirstAvailableItem;
         }
 
         public System.Action actionResetGuiOnStartSearch { get; set; }
@@ -174,16 +180,17 @@ namespace SearchMusic
         {
         }
 
+        private readonly System.Collections.Generic.List<SearchMusic.SearchPluginInfo> pluginsForCurrentAudioVideoSettings = new System.Collections.Generic.List<SearchMusic.SearchPluginInfo>();
+
         public System.Collections.Generic.List<SearchMusic.SearchPluginInfo> getPluginsForCurrentAudioVideoSettings()
         {
-            return default;
+            return pluginsForCurrentAudioVideoSettings;
         }
 
         public void refreshCurrentSearch()
         {
         }
 
-        public SearchMusic.SearchMusicDataModel DataModel { get; set; }
         public static SearchMusic.SearchMusicBusinessLogic Instance { get; set; }
 
         public ManagedInterfaces.IPluginManaged GetPluginBySourceKey(string sourceKeyWithoutType, bool ignoreFunctionality, ManagedInterfaces.EnumPluginFunctionality localPlayerPlugin)
@@ -200,7 +207,7 @@ namespace SearchMusic
     public partial class SearchMusicDataModel
     {
 
-        public System.Collections.Generic.IEnumerable<TormeraComponents.SearchHistoryItem> SearchHistoryItems { get; set; }
+        public System.Collections.Generic.IEnumerable<TormeraComponents.SearchHistoryItem> SearchHistoryItems { get; set; } = new System.Collections.Generic.List<TormeraComponents.SearchHistoryItem>();
 
         public bool IsMainItem_FavList { get; set; }
 
@@ -273,10 +280,10 @@ namespace SearchMusic
 
         public System.Collections.Generic.IEnumerable<SearchMusic.Recentness_MenuItemItem> GetRecentness_MenuItems()
         {
-            return default;
+            return new SearchMusic.Recentness_MenuItemItem[0];
         }
 
-        public SearchMusic.TracksAndSearchResults TracksAndSearchResults { get; set; }
+        public SearchMusic.TracksAndSearchResults TracksAndSearchResults { get; set; } = new SearchMusic.TracksAndSearchResults();
 
         public SearchMusic.SearchMusicItemBase FindSearchTrackData(SearchMusic.SearchResultData arg1)
         {
@@ -285,9 +292,9 @@ namespace SearchMusic
 
         public bool IsSearchTabSelected { get; set; }
 
-        public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; }
+        public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; } = new BelsaTra.ArtistBrowser.SearchProposalItem();
 
-        public SearchMusic.FilterInfo Filter { get; set; }
+        public SearchMusic.FilterInfo Filter { get; set; } = new SearchMusic.FilterInfo();
 
         public bool IsFilterToolbarVisible { get; set; }
         public bool selectedMediaTypeAllowsAudioPlugins()
@@ -299,8 +306,11 @@ namespace SearchMusic
 
         public object GetSimilarArtistsFunc { get; set; }
 
+        private System.Action actionOnMainItemChanged;
+
         public void addActionOnMainItemChanged(System.Action onMainItemChanged)
         {
+            actionOnMainItemChanged += onMainItemChanged;
         }
 
         public TormeraComponents.MusicUniverseDataModel MusicUniverseDataModel { get; set; }
@@ -314,7 +324,7 @@ namespace SearchMusic
     public partial class SearchMusicGroupBase
     {
 
-        public System.Collections.Generic.List<SearchMusic.SearchResultData> SearchResults { get; set; }
+        public System.Collections.Generic.List<SearchMusic.SearchResultData> SearchResults { get; set; } = new System.Collections.Generic.List<SearchMusic.SearchResultData>();
         public bool WasExpanded { get; set; }
     }
 
@@ -334,7 +344,7 @@ namespace SearchMusic
 
         public static SearchMusic.SearchPluginInfo BuildFakePluginInfo(string name, string displayText)
         {
-            return default;
+            return new SearchMusic.SearchPluginInfo() { Name = name, isFakePlugin = true };
         }
 
         public bool IsSelectedForSearch { get; set; }

@@ -120,7 +120,7 @@ namespace TormeraComponents.TormeraServerAPI
     {
         public static object Count(object arg1)
         {
-            return default;
+            return new TormeraComponents.TormeraServerAPI.TormeraServerBaseAPI();
         }
     }
 

@@ -1143,7 +1143,7 @@ namespace TormeraComponents
 
     public partial class TormeraEvents
     {
-        public static TormeraComponents.TormeraEventsFacade TormeraEventsFacade { get; set; }
+        public static TormeraComponents.TormeraEventsFacade TormeraEventsFacade { get; set; } = new TormeraComponents.TormeraEventsFacade();
     }
 
     public partial class TormeraInfo
@@ -1811,7 +1811,7 @@ namespace TormeraComponents
 
     public partial class TormeraEventsFacade
     {
-        public TormeraComponents.TormeraEventsFacade Instance { get; set; }
+        public TormeraComponents.TormeraEventsFacade Instance { get { return this; } }
 
         public event System.Action EventsSequenceNumberMismatch;
     }

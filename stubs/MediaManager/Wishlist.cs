@@ -15,7 +15,7 @@ namespace Wishlist
 
     public partial class BaseWish
     {
-        public static System.Action<object, object> wishOperationHandler { get; set; }
+        public static System.Action<object, object> wishOperationHandler { get; set; } = (wishItems, operation) => { };
     }
 
     public partial interface IArtistBrowserOpener
@@ -103,13 +103,18 @@ namespace Wishlist
         {
         }
 
+        private readonly TormeraComponents.ITormeraInterfaces tormeraInterfaces = new TormeraComponents.TormeraInterfaces();
+
         public TormeraComponents.ITormeraInterfaces getTormeraInterfaces()
         {
-            return default;
+            return tormeraInterfaces;
         }
+
+        private System.Action<string> artistBrowserOpenerAction;
 
         public void setArtistBrowserOpenerAction(System.Action<string> showArtistBrowser)
         {
+            artistBrowserOpenerAction = showArtistBrowser;
         }
 
         public void addWishesToTheCurrentWishlist(System.Collections.Generic.List<Wishlist.BaseWish> arg1)
@@ -120,7 +125,7 @@ namespace Wishlist
         {
         }
 
-        public SearchMusic.SearchMusicDataModel DataModel { get; set; }
+        public SearchMusic.SearchMusicDataModel DataModel { get; set; } = new SearchMusic.SearchMusicDataModel();
         /// <summary>Makes the proposal the main item of the current tab; true when the selection changed.</summary>
         public bool selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem proposal, bool arg2)
         {
@@ -150,8 +155,11 @@ namespace Wishlist
         {
         }
 
+        private System.Action pluginsInitializedGUIAction;
+
         public void setGUIActions(object checkNewSearchPlugins, System.Windows.Media.Animation.Storyboard resource, object updateScrollPosition, object selectExpandedItem, System.Action pluginsInitializedAction)
         {
+            pluginsInitializedGUIAction = pluginsInitializedAction;
         }
 
         /// <summary>The proposals that this tab adds for the typed text (at most maxCount).</summary>
