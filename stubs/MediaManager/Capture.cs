@@ -352,9 +352,9 @@ namespace Capture
         {
         }
 
-        public Capture.TormeraItem TormeraItem { get; set; }
+        public Capture.TormeraItem TormeraItem { get; set; } = new Capture.TormeraItem();
 
-        public Capture.CoreItemInfo CoreItem { get; set; }
+        public Capture.CoreItemInfo CoreItem { get; set; } = new Capture.CoreItemInfo();
         public bool IsVideo { get; set; }
 
         public Capture.CaptureVideoRecordingMode RecordingMode { get; set; }
@@ -1462,17 +1462,17 @@ namespace Capture
         {
         }
 
-        public Capture.ConfigInfo Config { get; set; }
+        public Capture.ConfigInfo Config { get; set; } = new Capture.ConfigInfo();
 
         public bool ShowItemsInTableView { get; set; }
 
-        public Capture.SoundRecordingInfo SoundRecording { get; set; }
+        public Capture.SoundRecordingInfo SoundRecording { get; set; } = new Capture.SoundRecordingInfo();
 
-        public Capture.DownloadingQueue DownloadingQueue { get; set; }
+        public Capture.DownloadingQueue DownloadingQueue { get; set; } = new Capture.DownloadingQueue();
 
         public Capture.RecordingModeSelector RecordingModeSelector { get; set; }
 
-        public Capture.SoundRecordingWithTaggingAudioSession SoundRecordingWithTaggingAudioSession { get; set; }
+        public Capture.SoundRecordingWithTaggingAudioSession SoundRecordingWithTaggingAudioSession { get; set; } = new Capture.SoundRecordingWithTaggingAudioSession();
         public System.Collections.Generic.Dictionary<string, string> GetGenreDictionary()
         {
             return default;
@@ -1564,7 +1564,7 @@ namespace Capture
         public object GroupName { get; set; }
 
         public string PluginName { get; set; }
-        public Capture.TagsInfo Tags { get; set; }
+        public Capture.TagsInfo Tags { get; set; } = new Capture.TagsInfo();
 
         public double ItemFrameRate { get; set; }
 

@@ -5,7 +5,7 @@ namespace ConversionSettings
     public partial class Profile
     {
 
-        public global::ConversionSettings.VideoSize VideoSize { get; set; }
+        public global::ConversionSettings.VideoSize VideoSize { get; set; } = new global::ConversionSettings.VideoSize();
         public enum VideoFrameSizeType
         {
         HalfOfOriginalSize,

@@ -25,8 +25,11 @@ namespace Dashboard
         {
         }
 
+        private Capture.ICaptureDataModel captureDataModel;
+
         public void setCaptureInterface(Capture.ICaptureDataModel captureDataModel)
         {
+            this.captureDataModel = captureDataModel;
         }
 
         public void updateSelectionButtonsState()
@@ -40,7 +43,7 @@ namespace Dashboard
 
         public Capture.ICaptureDataModel getCaptureInterface()
         {
-            return default;
+            return captureDataModel;
         }
 
         public void search()
@@ -69,7 +72,7 @@ namespace Dashboard
 
         public bool IsViewInitialized { get; set; }
 
-        public Dashboard.DataModelInfo11 DataModel { get; set; }
+        public Dashboard.DataModelInfo11 DataModel { get; set; } = new Dashboard.DataModelInfo11();
         public void toggleShowAllPreferredItems()
         {
         }
@@ -317,7 +320,7 @@ namespace Dashboard
     public partial class DataModelInfo11
     {
 
-        public Dashboard.DashboardTilesInfo TilesInfo { get; set; }
+        public Dashboard.DashboardTilesInfo TilesInfo { get; set; } = new Dashboard.DashboardTilesInfo();
 
         public bool HasDashboard { get; set; }
         public Dashboard.DashboardProposalsWebCtrlDataModel ProposalsWebCtrlDataModel { get; set; }

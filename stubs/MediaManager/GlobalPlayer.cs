@@ -5,7 +5,7 @@ namespace GlobalPlayer
     public partial class GlobalPlayerControlsDataModel
     {
 
-        public GlobalPlayer.CurrentPlayList CurrentPlayList { get; set; }
+        public GlobalPlayer.CurrentPlayList CurrentPlayList { get; set; } = new GlobalPlayer.CurrentPlayList();
 
         public void setItemDisplayOnlyMode()
         {
@@ -42,7 +42,7 @@ namespace GlobalPlayer
 
         public GlobalPlayer.CurrentPlayerDataModel CurrentPlayerDataModel { get; set; }
 
-        public GlobalPlayer.PlayerCommandState PlayerCommandState { get; set; }
+        public GlobalPlayer.PlayerCommandState PlayerCommandState { get; set; } = new GlobalPlayer.PlayerCommandState();
         public static GlobalPlayer.GlobalPlayerControlsDataModel Instance { get; set; } = new GlobalPlayer.GlobalPlayerControlsDataModel();
 
         public bool PlayTVInIE { get; set; }
@@ -189,7 +189,7 @@ namespace GlobalPlayer
         public bool IS_SINGLE_STATION_PLAYLIST { get; set; }
 
 
-        public static GlobalPlayer.LivePlayerInstance LivePlayerInstance { get; set; }
+        public static GlobalPlayer.LivePlayerInstance LivePlayerInstance { get; set; } = new GlobalPlayer.LivePlayerInstance();
 
         public GlobalPlayer.ICustomLivePlayer customLivePlayer { get; set; }
 

@@ -80,10 +80,10 @@ namespace ImproveFiles.AI
 
         public System.Threading.Tasks.Task UninstallAll()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
-        public ImproveFiles.AI.PluginManager PluginManager { get; set; }
+        public ImproveFiles.AI.PluginManager PluginManager { get; set; } = new ImproveFiles.AI.PluginManager();
 
         public long GetUninstallSize(object plugin)
         {
@@ -118,7 +118,7 @@ namespace ImproveFiles.AI
         public bool IsInstalled { get; set; }
         public bool IsPreviewEnabled { get; set; }
 
-        public ImproveFiles.AI.PluginInfo3 Plugin { get; set; }
+        public ImproveFiles.AI.PluginInfo3 Plugin { get; set; } = new ImproveFiles.AI.PluginInfo3();
 
         public void ReloadSettings()
         {
@@ -181,7 +181,7 @@ namespace ImproveFiles.AI
 
     public partial class PluginManager
     {
-        public ImproveFiles.AI.PackageManager PackageManager { get; set; }
+        public ImproveFiles.AI.PackageManager PackageManager { get; set; } = new ImproveFiles.AI.PackageManager();
     }
 
     public partial class UninstallCommand

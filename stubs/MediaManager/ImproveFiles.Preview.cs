@@ -19,7 +19,7 @@ namespace ImproveFiles.Preview
 
         public bool IsVideo { get; set; }
 
-        public ImproveFiles.Preview.Owner Owner { get; set; }
+        public ImproveFiles.Preview.Owner Owner { get; set; } = new ImproveFiles.Preview.Owner();
 
         public System.Exception Error { get; set; }
 
@@ -83,7 +83,7 @@ namespace ImproveFiles.Preview
 
     public partial class Owner
     {
-        public ImproveFiles.Preview.Bs Bs { get; set; }
+        public ImproveFiles.Preview.Bs Bs { get; set; } = new ImproveFiles.Preview.Bs();
     }
 
     public partial class PreviewBs : ImproveFiles.Preview.Bs

@@ -98,7 +98,6 @@ namespace ImproveFiles
     public partial class ImproveFilesBusinessLogic
     {
 
-        public ImproveFiles.Vm Vm { get; set; }
         public ImproveFiles.QueueRunner QueueRunner { get; set; }
     }
 
@@ -112,23 +111,26 @@ namespace ImproveFiles
 
         public bool ShutdownPCWhenFinished { get; set; }
 
-        public ImproveFiles.StartQueueCommand StartQueueCommand { get; set; }
+        public ImproveFiles.StartQueueCommand StartQueueCommand { get; set; } = new ImproveFiles.StartQueueCommand();
 
         public bool IsAudiobookRippingMode { get; set; }
 
-        public ImproveFiles.PauseQueueCommand PauseQueueCommand { get; set; }
+        public ImproveFiles.PauseQueueCommand PauseQueueCommand { get; set; } = new ImproveFiles.PauseQueueCommand();
 
-        public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; }
+        public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; } = new ImproveFiles.StopQueueCommand();
 
         public object BusyQueueProgress { get; set; }
 
+        private System.Action propertyChangedActions;
+
         public void IfPropertyChanged(System.Action updateScrollableContent, string arg2)
         {
+            propertyChangedActions += updateScrollableContent;
         }
 
         public bool CanRunAnotherJob { get; set; }
 
-        public BelsaTra.Utils.JobsViewVm ActiveVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm ActiveVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
 
         public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
 
@@ -169,7 +171,7 @@ namespace ImproveFiles
 
         public object Error { get; set; }
 
-        public ImproveFiles.ProgressInfo Progress { get; set; }
+        public ImproveFiles.ProgressInfo Progress { get; set; } = new ImproveFiles.ProgressInfo();
 
         public bool IsSealed { get; set; }
 
@@ -191,7 +193,7 @@ namespace ImproveFiles
 
     public partial class ImproverBase
     {
-        public static ImproveFiles.LoggerInfo2 Logger { get; set; }
+        public static ImproveFiles.LoggerInfo2 Logger { get; set; } = new ImproveFiles.LoggerInfo2();
     }
 
     public partial class ImproverRuntimeException : System.Exception

@@ -4,7 +4,7 @@ namespace MediaManager.Config
 {
     public partial class MediaManagerConfig
     {
-        public static MediaManager.Config.MediaManagerConfig Instance { get; set; }
+        public static MediaManager.Config.MediaManagerConfig Instance { get; set; } = new MediaManager.Config.MediaManagerConfig();
 
         public bool DontShowRemovedFromPlaylistDialog { get; set; }
 

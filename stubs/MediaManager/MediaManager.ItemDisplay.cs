@@ -60,7 +60,7 @@ namespace MediaManager.ItemDisplay
     /// <summary>The display data of a file that is neither music nor video.</summary>
     public partial class OtherFileItemDisplayData : SolneTor.ItemDisplayData
     {
-        public OtherFileVm OtherFileVm { get; set; }
+        public OtherFileVm OtherFileVm { get; set; } = new OtherFileVm();
 
         public string Description { get; set; }
 

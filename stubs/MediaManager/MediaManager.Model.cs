@@ -97,7 +97,7 @@ namespace MediaManager.Model
 
     public partial class FileBase
     {
-        public MediaManager.Model.Device Device { get; set; }
+        public MediaManager.Model.Device Device { get; set; } = new MediaManager.Model.Device();
     }
 
     public enum MediaTypes

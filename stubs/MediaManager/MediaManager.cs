@@ -4,7 +4,7 @@ namespace MediaManager
 {
     public partial class MoManager
     {
-        public static MediaManager.MoManager Instance { get; set; }
+        public static MediaManager.MoManager Instance { get; set; } = new MediaManager.MoManager();
 
         public static void ShowNotImplemented(string arg1)
         {
@@ -22,7 +22,7 @@ namespace MediaManager
 
         public MediaManager.Anywhere.AnywhereBusinessLogic AnywhereBusinessLogic { get; set; }
 
-        public MediaManager.BackgroundJobs.BackgroundJobsManager BackgroundJobs { get; set; }
+        public MediaManager.BackgroundJobs.BackgroundJobsManager BackgroundJobs { get; set; } = new MediaManager.BackgroundJobs.BackgroundJobsManager();
 
         public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
 

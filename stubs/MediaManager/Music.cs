@@ -29,7 +29,7 @@ namespace Music
         }
 
         public Music.DataModelInfo2 DataModel { get; set; } = new Music.DataModelInfo2();
-        public static Music.MusicBusinessLogic Instance { get; set; }
+        public static Music.MusicBusinessLogic Instance { get; set; } = new Music.MusicBusinessLogic();
 
         public void UpdateDropdownItems()
         {

@@ -13,7 +13,7 @@ namespace MusicTelevision
         {
         }
 
-        public MusicTelevision.DataModelInfo12 DataModel { get; set; }
+        public MusicTelevision.DataModelInfo12 DataModel { get; set; } = new MusicTelevision.DataModelInfo12();
 
         public void CancelChannelTest()
         {

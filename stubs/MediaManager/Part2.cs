@@ -679,7 +679,7 @@ namespace MediaManager.ViewModel
 
         public string ImagePath { get; set; }
 
-        public MediaManager.Model.Artist Entity { get; set; }
+        public MediaManager.Model.Artist Entity { get; set; } = new MediaManager.Model.Artist();
 
         public System.Collections.Generic.List<global::MediaFileVm> MediaFiles { get; } = new System.Collections.Generic.List<global::MediaFileVm>();
     }

@@ -708,7 +708,7 @@ namespace TormeraCapture
         public Capture.FilteredItemsInfo FilteredItems { get; set; }
         public bool IsTVRecordingStarted { get; set; }
         public object InfoBoxSettings { get; set; }
-        public ManagedInterfaces.ICaptureVideoConfig Config { get; set; }
+        public ManagedInterfaces.ICaptureVideoConfig Config { get; set; } = ManagedInterfaces.RSConfigWrapper.Instance.getCaptureVideoConfig();
         public Capture.IRecordScreenVideoSession RecordScreenManualVideoSession { get; set; }
         public Capture.IRecordScreenVideoSession RecordScreenAutoVideoSession { get; set; }
         public Capture.ISaveAllVideoSession SaveAllVideoSession { get; set; }
@@ -728,7 +728,7 @@ namespace TormeraCapture
         public void SetRecordingMode(Capture.CaptureVideoRecordingMode arg1) { }
         public bool CanStartRecording() { return default; }
 
-        Capture.QueuedMode Capture.ICaptureVideoDataModel.QueuedMode { get; set; }
+        Capture.QueuedMode Capture.ICaptureVideoDataModel.QueuedMode { get; set; } = new Capture.QueuedMode();
 
         Capture.VideoRecordingBase Capture.ICaptureVideoDataModel.VideoRecording
         {

@@ -377,7 +377,7 @@ namespace ConversionSettings
 
         public string FileExtension { get; set; }
 
-        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
+        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; } = new TormeraComponents.EncodingProfileSettings();
     }
 }
 
@@ -388,9 +388,9 @@ namespace TormeraComponents
     {
         public bool IsEnabled { get; set; }
 
-        public global::ConversionSettings.Profile AudioProfile { get; set; }
+        public global::ConversionSettings.Profile AudioProfile { get; set; } = new global::ConversionSettings.Profile();
 
-        public global::ConversionSettings.Profile VideoProfile { get; set; }
+        public global::ConversionSettings.Profile VideoProfile { get; set; } = new global::ConversionSettings.Profile();
     }
 }
 

@@ -57,7 +57,7 @@ namespace Podcast
 
         public Podcast.CommonConfigInfo CommonConfig { get; set; }
 
-        public Podcast.Config Config { get; set; }
+        public Podcast.Config Config { get; set; } = new Podcast.Config();
 
         public void StopAutoUpdate()
         {
@@ -95,7 +95,7 @@ namespace Podcast
         {
         }
 
-        public Podcast.DataModelInfo10 DataModel { get; set; }
+        public Podcast.DataModelInfo10 DataModel { get; set; } = new Podcast.DataModelInfo10();
 
         public void setTabView(BelsaTra.RSControls.UserControlEx arg1)
         {
@@ -143,7 +143,7 @@ namespace Podcast
     public partial class PodcastLanguageFilter
     {
 
-        public Podcast.DialogResultInfo2 DialogResult { get; set; }
+        public Podcast.DialogResultInfo2 DialogResult { get; set; } = new Podcast.DialogResultInfo2();
         public bool? ShowDialog()
         {
             return default;
