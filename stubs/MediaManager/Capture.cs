@@ -195,6 +195,7 @@ namespace Capture
 
         public CaptureSessionInfoGroup(Capture.SiteSessionInfo siteHint)
         {
+            GroupName = siteHint.GroupName;
         }
 
         public CaptureSessionInfoGroup()

@@ -522,7 +522,7 @@
             return default;
         }
 
-        public ListItemId ListItemId { get; set; }
+        public ListItemId ListItemId { get; set; } = new ListItemId();
 
         public int WishlistRecordingCount { get; set; }
 
