@@ -1811,7 +1811,7 @@ namespace TormeraComponents
 
     public partial class TormeraEventsFacade
     {
-        public TormeraComponents.TormeraEventsFacade Instance { get { return this; } }
+        public TormeraComponents.TormeraEventsFacade Instance => this;
 
         public event System.Action EventsSequenceNumberMismatch;
     }
