@@ -455,7 +455,7 @@ namespace Capture
         {
         }
 
-        public Capture.SpeedDetector SpeedDetector { get; set; }
+        public Capture.SpeedDetector SpeedDetector { get; set; } = new Capture.SpeedDetector();
         public Capture.CaptureSession GetCaptureSession(Capture.CaptureSessionMethod sessionType)
         {
             return default;
@@ -1446,7 +1446,7 @@ namespace Capture
 
         public bool IsSessionTagsActive { get; set; }
 
-        public Capture.CurrentSessionTags CurrentSessionTags { get; set; }
+        public Capture.CurrentSessionTags CurrentSessionTags { get; set; } = new Capture.CurrentSessionTags();
 
         public Capture.CaptureSession ActiveSession { get; set; }
 
@@ -1471,12 +1471,14 @@ namespace Capture
 
         public Capture.DownloadingQueue DownloadingQueue { get; set; } = new Capture.DownloadingQueue();
 
-        public Capture.RecordingModeSelector RecordingModeSelector { get; set; }
+        public Capture.RecordingModeSelector RecordingModeSelector { get; set; } = new Capture.RecordingModeSelector();
 
         public Capture.SoundRecordingWithTaggingAudioSession SoundRecordingWithTaggingAudioSession { get; set; } = new Capture.SoundRecordingWithTaggingAudioSession();
+        private readonly System.Collections.Generic.Dictionary<string, string> genreDictionary = new System.Collections.Generic.Dictionary<string, string>();
+
         public System.Collections.Generic.Dictionary<string, string> GetGenreDictionary()
         {
-            return default;
+            return genreDictionary;
         }
 
         public object HasVisibleItems { get; set; }
@@ -1662,7 +1664,7 @@ namespace Capture
 
     public partial class ItemsStatusViever
     {
-        public Capture.ActionMessenger ActionMessenger { get; set; }
+        public Capture.ActionMessenger ActionMessenger { get; set; } = new Capture.ActionMessenger();
     }
 
     public partial class MainSiteHint
@@ -1781,7 +1783,7 @@ namespace Capture
 
     public partial class SiteHints
     {
-        public System.Collections.IEnumerable Sites { get; set; }
+        public System.Collections.IEnumerable Sites { get; set; } = new object[0];
     }
 
     public partial class SoundRecordingInfo

@@ -165,7 +165,7 @@ namespace GlobalPlayer
 
     public partial class MediaPlayerNET
     {
-        public static GlobalPlayer.MediaPlayerNET Instance { get; set; }
+        public static GlobalPlayer.MediaPlayerNET Instance { get; set; } = new GlobalPlayer.MediaPlayerNET();
 
         public int DefaultEncodingCode { get; set; }
 

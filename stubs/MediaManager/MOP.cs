@@ -508,7 +508,7 @@ namespace MOP
 
     public partial class MoArtistDataProvider
     {
-        public static MOP.MoArtistDataProvider Instance { get; set; }
+        public static MOP.MoArtistDataProvider Instance { get; set; } = new MOP.MoArtistDataProvider();
 
         public MOP.GetOwnTopArtists getOwnTopArtists(System.Collections.Generic.List<string> artists, int arg2)
         {
@@ -1155,7 +1155,7 @@ namespace MOP
 
         public bool HasCheckBoxes { get; set; }
 
-        public MOP.RichItems RichItems { get; set; }
+        public MOP.RichItems RichItems { get; set; } = new MOP.RichItems();
 
         public MOP.SelectedItems SelectedItems { get; set; } = new MOP.SelectedItems();
         public MOP.UVItemListViewModel Items { get; set; } = new MOP.UVItemListViewModel();

@@ -641,7 +641,7 @@ namespace ManagedInterfaces
         {
         }
 
-        public TormeraComponents.TVProgramsDataModel DataModel { get; set; }
+        public TormeraComponents.TVProgramsDataModel DataModel { get; set; } = new TormeraComponents.TVProgramsDataModel();
         public void setTabView(BelsaTra.RSControls.UserControlEx arg1)
         {
         }

@@ -126,7 +126,7 @@ namespace MediaManager
 
     public partial class MultiSelectionManager
     {
-        public static MediaManager.MultiSelectionManager Instance { get; set; }
+        public static MediaManager.MultiSelectionManager Instance { get; set; } = new MediaManager.MultiSelectionManager();
 
         public object IsChecked(object arg1)
         {
@@ -191,7 +191,7 @@ namespace MediaManager
 
     public partial class UsbMediaDetector
     {
-        public static MediaManager.UsbMediaDetector Instance { get; set; }
+        public static MediaManager.UsbMediaDetector Instance { get; set; } = new MediaManager.UsbMediaDetector();
 
         public System.Threading.Tasks.Task AwaitInitialization()
         {

@@ -29,9 +29,9 @@ namespace MusicTelevision
 
     public partial class MusicTelevisionGlobals
     {
-        public static MusicTelevision.MusicTelevisionGlobals Instance { get; set; }
+        public static MusicTelevision.MusicTelevisionGlobals Instance { get; set; } = new MusicTelevision.MusicTelevisionGlobals();
 
-        public MusicTelevision.CountryDictionary CountryDictionary { get; set; }
+        public MusicTelevision.CountryDictionary CountryDictionary { get; set; } = new MusicTelevision.CountryDictionary();
     }
 
     public partial class TelevisionChannel

@@ -124,13 +124,13 @@ namespace Capture
     /// <summary>The kernel's audio capture data: nothing recorded, no session running.</summary>
     public partial class AudioDataModel : CommonAudioVideoDataModel, ICaptureAudioDataModel
     {
-        public Capture.RecordingOperation RecordingOperation { get; set; }
+        public Capture.RecordingOperation RecordingOperation { get; set; } = new Capture.RecordingOperation();
         public string LastSelectedSiteHintName { get; set; }
-        public Capture.SiteHints SiteHints { get; set; }
-        public TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel InternalRecording { get; set; }
-        public Capture.AudioSession SoundRecordingContinuoslyAudioSession { get; set; }
-        public Capture.InternetRecordingAudioSession InternetRecordingAudioSession { get; set; }
-        public Capture.ItemsStatusViever ItemsStatusViever { get; set; }
+        public Capture.SiteHints SiteHints { get; set; } = new Capture.SiteHints();
+        public TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel InternalRecording { get; set; } = new TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel();
+        public Capture.AudioSession SoundRecordingContinuoslyAudioSession { get; set; } = new Capture.AudioSession();
+        public Capture.InternetRecordingAudioSession InternetRecordingAudioSession { get; set; } = new Capture.InternetRecordingAudioSession();
+        public Capture.ItemsStatusViever ItemsStatusViever { get; set; } = new Capture.ItemsStatusViever();
         public Capture.ActiveAudioPanel ActivePanel { get; set; }
         public void DownloadLink(string url, System.Collections.Generic.List<TormeraComponents.PrimaryAlternativeQualityFormat> arg2, bool asAudio, Capture.CapturedItem item) { }
         public System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat> GetLinkAlternativeQualityFormats(string url) { return new System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat>(); }

@@ -704,8 +704,8 @@ namespace TormeraCapture
         public System.Action giveFeedback { get { return base.giveFeedback; } set { } }
         public string LastSelectedSiteHintName { get; set; }
         public ManagedInterfaces.VideoSessionType LastSelectedSessionType { get; set; }
-        public Capture.SiteHints SiteHints { get; set; }
-        public Capture.FilteredItemsInfo FilteredItems { get; set; }
+        public Capture.SiteHints SiteHints { get; set; } = new Capture.SiteHints();
+        public Capture.FilteredItemsInfo FilteredItems { get; set; } = new Capture.FilteredItemsInfo();
         public bool IsTVRecordingStarted { get; set; }
         public object InfoBoxSettings { get; set; }
         public ManagedInterfaces.ICaptureVideoConfig Config { get; set; } = ManagedInterfaces.RSConfigWrapper.Instance.getCaptureVideoConfig();

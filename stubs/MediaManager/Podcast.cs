@@ -4,7 +4,7 @@ namespace Podcast
 {
     public partial class AllSubscribedPodcasts
     {
-        public static Podcast.AllSubscribedPodcasts Instance { get; set; }
+        public static Podcast.AllSubscribedPodcasts Instance { get; set; } = new Podcast.AllSubscribedPodcasts();
 
         public void onPauseAutoUpdateToggled()
         {
@@ -55,7 +55,7 @@ namespace Podcast
         {
         }
 
-        public Podcast.CommonConfigInfo CommonConfig { get; set; }
+        public Podcast.CommonConfigInfo CommonConfig { get; set; } = new Podcast.CommonConfigInfo();
 
         public Podcast.Config Config { get; set; } = new Podcast.Config();
 
@@ -101,6 +101,12 @@ namespace Podcast
         {
         }
         public static Podcast.PodcastBusinessLogic Instance { get; set; }
+
+        /// <summary>The kernel's one podcast business logic is the Instance.</summary>
+        public PodcastBusinessLogic()
+        {
+            Instance = this;
+        }
 
         public void setListBox(object listBoxPodcasts)
         {

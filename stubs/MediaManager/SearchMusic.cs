@@ -193,6 +193,12 @@ namespace SearchMusic
 
         public static SearchMusic.SearchMusicBusinessLogic Instance { get; set; }
 
+        /// <summary>The kernel's one music search business logic is the Instance.</summary>
+        public SearchMusicBusinessLogic()
+        {
+            Instance = this;
+        }
+
         public ManagedInterfaces.IPluginManaged GetPluginBySourceKey(string sourceKeyWithoutType, bool ignoreFunctionality, ManagedInterfaces.EnumPluginFunctionality localPlayerPlugin)
         {
             return default;
@@ -313,7 +319,7 @@ namespace SearchMusic
             actionOnMainItemChanged += onMainItemChanged;
         }
 
-        public TormeraComponents.MusicUniverseDataModel MusicUniverseDataModel { get; set; }
+        public TormeraComponents.MusicUniverseDataModel MusicUniverseDataModel { get; set; } = new TormeraComponents.MusicUniverseDataModel();
     }
 
     public partial class SearchMusicDataModelBase

@@ -4,7 +4,7 @@ namespace TVPrograms
 {
     public partial class TVProgramsPlayerSettings
     {
-        public static TVPrograms.TVProgramsPlayerSettings Instance { get; set; }
+        public static TVPrograms.TVProgramsPlayerSettings Instance { get; set; } = new TVPrograms.TVProgramsPlayerSettings();
 
         public bool UseViewport { get; set; }
     }

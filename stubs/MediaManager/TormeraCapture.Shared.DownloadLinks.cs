@@ -4,7 +4,7 @@ namespace TormeraCapture.Shared.DownloadLinks
 {
     public partial class DirectLinkDownloader
     {
-        public static TormeraCapture.Shared.DownloadLinks.DirectLinkDownloader Instance { get; set; }
+        public static TormeraCapture.Shared.DownloadLinks.DirectLinkDownloader Instance { get; set; } = new TormeraCapture.Shared.DownloadLinks.DirectLinkDownloader();
 
         public void SetVideoDataModel(TormeraCapture.CaptureVideoDataModelBase captureVideoDataModel)
         {

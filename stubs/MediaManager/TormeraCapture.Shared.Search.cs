@@ -4,7 +4,7 @@ namespace TormeraCapture.Shared.Search
 {
     public partial class SearchInfoHolder
     {
-        public static TormeraCapture.Shared.Search.SearchInfoHolder Instance { get; set; }
+        public static TormeraCapture.Shared.Search.SearchInfoHolder Instance { get; set; } = new TormeraCapture.Shared.Search.SearchInfoHolder();
 
         public void SetVideoSearchHandler(BelsaTra.Utils.VideoSearchInfoHandler arg1)
         {

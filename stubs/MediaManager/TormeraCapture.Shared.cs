@@ -4,7 +4,7 @@ namespace TormeraCapture.Shared
 {
     public partial class TormeraCaptureCommunicator
     {
-        public static TormeraCapture.Shared.TormeraCaptureCommunicator Instance { get; set; }
+        public static TormeraCapture.Shared.TormeraCaptureCommunicator Instance { get; set; } = new TormeraCapture.Shared.TormeraCaptureCommunicator();
 
         public bool SetCommunicationSources(Capture.ICaptureDataModel captureDataModel)
         {

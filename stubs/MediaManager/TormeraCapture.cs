@@ -17,7 +17,7 @@ namespace TormeraCapture
         {
         }
 
-        public Capture.CaptureRecordingModeSelector RecordingModeSelector { get; set; }
+        public Capture.CaptureRecordingModeSelector RecordingModeSelector { get; set; } = new Capture.CaptureRecordingModeSelector();
 
         public void SetInternalRecording(InternalVideoRecordingViewModel internalRecording)
         {
@@ -34,7 +34,7 @@ namespace TormeraCapture
         public TormeraCapture.Shared.AudioVideoRecording.Model.VideoQueuedRecordingViewModel QueuedMode { get; set; }
 
         public TormeraCapture.VideoRecording VideoRecording { get; set; }
-        public TormeraCapture.RecordingItems RecordingItems { get; set; }
+        public TormeraCapture.RecordingItems RecordingItems { get; set; } = new TormeraCapture.RecordingItems();
 
         public Capture.ActiveVideoPanel ActivePanel { get; set; }
 
@@ -49,7 +49,7 @@ namespace TormeraCapture
 
     public partial class CommonUserSettings
     {
-        public static TormeraCapture.CommonUserSettings Instance { get; set; }
+        public static TormeraCapture.CommonUserSettings Instance { get; set; } = new TormeraCapture.CommonUserSettings();
 
         public void EnableAdultContent()
         {

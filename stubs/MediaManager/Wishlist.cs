@@ -170,7 +170,7 @@ namespace Wishlist
 
         public global::RSControls.ContextMenu_StaysOpen createProposalsBrowsingUserControl()
         {
-            return default;
+            return new global::RSControls.ContextMenu_StaysOpen();
         }
     }
 

@@ -4,7 +4,7 @@ namespace fastJSON
 {
     public partial class JSON
     {
-        public static fastJSON.JSON Instance { get; set; }
+        public static fastJSON.JSON Instance { get; set; } = new fastJSON.JSON();
 
         public string ToJSON(TormeraComponents.VideoRecordingWithTaggingSettings settings)
         {
