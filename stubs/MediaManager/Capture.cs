@@ -36,8 +36,11 @@ namespace Capture
         public void startCaptureSession(Capture.CaptureSessionInfo sessionInfo, bool arg2)
         {
         }
+        private System.Action sessionFinished;
+
         public void SetSessionEvents(object arg1, System.Action recordingContinuoslyAudioSessionFinished)
         {
+            sessionFinished = recordingContinuoslyAudioSessionFinished;
         }
 
         public string SiteInfo { get; set; }
@@ -899,12 +902,18 @@ namespace Capture
         {
         }
 
+        private System.Func<string, bool>[] crossPluginsFuncs;
+
         public void SetCrossPluginsFunc(System.Func<string, bool> isRelatedPluginExists, System.Func<string, bool> connectRelatedPlugin, System.Func<string, bool> disconnectRelatedPlugin)
         {
+            crossPluginsFuncs = new[] { isRelatedPluginExists, connectRelatedPlugin, disconnectRelatedPlugin };
         }
+
+        private System.Action internetRecordingSessionFinished;
 
         public void SetSessionEvents(object arg1, System.Action internetRecordingAudioSessionFinished)
         {
+            internetRecordingSessionFinished = internetRecordingAudioSessionFinished;
         }
         public void stopCaptureSession()
         {
@@ -1293,12 +1302,18 @@ namespace Capture
 
         public Capture.DataModelInfo4 DataModel { get; set; }
 
+        private System.Func<string, bool>[] crossPluginsFuncs;
+
         public void SetCrossPluginsFunc(System.Func<string, bool> isRelatedPluginExists, System.Func<string, bool> connectRelatedPlugin, System.Func<string, bool> syncDisconnectRelatedPlugin)
         {
+            crossPluginsFuncs = new[] { isRelatedPluginExists, connectRelatedPlugin, syncDisconnectRelatedPlugin };
         }
+
+        private System.Action taggingSessionFinished;
 
         public void SetSessionEvents(object arg1, System.Action soundRecordingWithTaggingAudioSessionFinished)
         {
+            taggingSessionFinished = soundRecordingWithTaggingAudioSessionFinished;
         }
         public void stopCaptureSession()
         {
@@ -1730,7 +1745,7 @@ namespace Capture
 
         public System.Threading.Tasks.Task AddItemToQueueAsync(string url, string title, string portalName, bool arg4)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void RemoveRecordingItem(Capture.CapturedItem item)

@@ -83,12 +83,12 @@ namespace Dashboard
 
         public System.Collections.Generic.List<ManagedInterfaces.GlobalItem> GetPopularCaptureItems(System.Collections.Generic.List<Capture.SiteSessionInfo> sites, bool arg2, object captureItem)
         {
-            return default;
+            return new System.Collections.Generic.List<ManagedInterfaces.GlobalItem>();
         }
 
         public System.Collections.Generic.List<ManagedInterfaces.GlobalItem> getCaptureItems(System.Collections.Generic.List<Capture.SiteSessionInfo> sites, bool arg2, object captureItem)
         {
-            return default;
+            return new System.Collections.Generic.List<ManagedInterfaces.GlobalItem>();
         }
     }
 

@@ -30,8 +30,11 @@ namespace ImproveFiles.MultiplyFps
     {
 
         public ImproveFiles.MultiplyFps.SelectedInfo Selected { get; set; }
+        private System.Action propertyChangedActions;
+
         public void IfPropertyChanged(System.Action onVideoSpeedFactorItemsChanged, string arg2)
         {
+            propertyChangedActions += onVideoSpeedFactorItemsChanged;
         }
     }
 

@@ -18,7 +18,7 @@ namespace MediaManager.TabMusic
 
         public MediaManager.TabMusic.VisibleTracks GetVisibleTracks(object arg1)
         {
-            return default;
+            return new MediaManager.TabMusic.VisibleTracks();
         }
 
         public MediaManager.TabMusic.MusicDataModel MusicDataModel { get; set; }

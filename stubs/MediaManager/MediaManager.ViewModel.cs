@@ -212,7 +212,7 @@ namespace MediaManager.ViewModel
 
         public static MediaManager.ViewModel.TextOnlyStringArray GetTextOnlyStringArray(string[] subtitleArray)
         {
-            return default;
+            return new MediaManager.ViewModel.TextOnlyStringArray();
         }
 
         public System.Globalization.CultureInfo SelectedLanguage { get; set; }

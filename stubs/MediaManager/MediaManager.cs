@@ -149,8 +149,11 @@ namespace MediaManager
 
         public MediaManager.CheckedFiles CheckedFiles { get; set; }
 
+        private System.Action propertyChangedActions;
+
         public void IfPropertyChanged(System.Action arg1)
         {
+            propertyChangedActions += arg1;
         }
     }
 

@@ -214,7 +214,7 @@ namespace TormeraCapture.Shared.InternalRecording
 
         public System.Threading.Tasks.Task StartRecording()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public bool IsRecordingStarted()
@@ -222,8 +222,11 @@ namespace TormeraCapture.Shared.InternalRecording
             return default;
         }
 
+        private System.Func<ManagedInterfaces.ICaptureBrowser> getNewCaptureBrowserControl;
+
         public void SetFuncGetNewCaptureBrowserControl(System.Func<ManagedInterfaces.ICaptureBrowser> getCaptureWebBrowserControl)
         {
+            getNewCaptureBrowserControl = getCaptureWebBrowserControl;
         }
     }
 }

@@ -9,12 +9,16 @@ namespace Dialog_API
         {
         }
 
+        private System.Action actionAfterActivity;
+
         public void StopNotifyingAfterActivity()
         {
+            actionAfterActivity = null;
         }
 
         public void NotifyAfterActivity(System.Action arg1, bool arg2)
         {
+            actionAfterActivity = arg1;
         }
 
         public void initializeTestingToolSession(TormeraComponents.MessagingTestToolLicenseManager testLicenseManager)

@@ -80,8 +80,11 @@ namespace TormeraCapture.Shared.InternalRecording
         {
         }
 
+        private System.Func<TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel, System.Windows.Window> getNewInternalRecordingWindow;
+
         public void SetFuncGetNewInternalRecordingWindow(System.Func<TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel, System.Windows.Window> getInternalAudioRecordingWindow)
         {
+            getNewInternalRecordingWindow = getInternalAudioRecordingWindow;
         }
     }
 

@@ -5,8 +5,11 @@ namespace TormeraCapture.Shared.Search.ViewModel
     public partial class AudioResolveItemsInfoViewModel
     {
 
+        private readonly System.Action closeAction;
+
         public AudioResolveItemsInfoViewModel(Capture.ICaptureDataModel captureDataModel, System.Action closeAction)
         {
+            this.closeAction = closeAction;
         }
         public AudioResolveItemsInfoViewModel()
         {
@@ -29,8 +32,11 @@ namespace TormeraCapture.Shared.Search.ViewModel
     public partial class VideoResolveItemsInfoViewModel
     {
 
+        private readonly System.Action closeAction;
+
         public VideoResolveItemsInfoViewModel(Capture.ICaptureDataModel captureDataModel, System.Action closeAction, ManagedConfig.CaptureConfig.PreferredVideoResolution[] values)
         {
+            this.closeAction = closeAction;
         }
         public VideoResolveItemsInfoViewModel()
         {

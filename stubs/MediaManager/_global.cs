@@ -440,8 +440,11 @@
     public partial class VideoRecordingOperation
     {
 
+        private System.Func<TormeraCapture.Shared.Interfaces.MiniWindow.IAudioVideoRecordingWindow> getVideoRecordingWindow;
+
         public void SetRecordingOperationEvents(System.Func<TormeraCapture.Shared.Interfaces.MiniWindow.IAudioVideoRecordingWindow> getVideoRecordingWindow)
         {
+            this.getVideoRecordingWindow = getVideoRecordingWindow;
         }
 
         public void ExecuteRecordingActionCommand()
