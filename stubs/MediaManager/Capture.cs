@@ -85,7 +85,7 @@ namespace Capture
         {
         }
 
-        public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
+        public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; } = new Capture.CurrentSessionInfo();
 
         public Capture.ICaptureDataModel DataModel { get; set; }
 
@@ -1294,7 +1294,7 @@ namespace Capture
             return default;
         }
 
-        public virtual Capture.SoundRecordingBase SoundRecording { get; set; }
+        public virtual Capture.SoundRecordingBase SoundRecording { get; set; } = new Capture.SoundRecordingBase();
 
         public void StartCaptureSessionRecording()
         {
@@ -1765,7 +1765,7 @@ namespace Capture
         public void Stop()
         {
         }
-        public Capture.QueuedItemsInfo QueuedItems { get; set; }
+        public Capture.QueuedItemsInfo QueuedItems { get; set; } = new Capture.QueuedItemsInfo();
 
         public void RemovedQueuedItem(object videoItem)
         {

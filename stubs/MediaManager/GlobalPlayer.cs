@@ -40,7 +40,7 @@ namespace GlobalPlayer
             return default;
         }
 
-        public GlobalPlayer.CurrentPlayerDataModel CurrentPlayerDataModel { get; set; }
+        public GlobalPlayer.CurrentPlayerDataModel CurrentPlayerDataModel { get; set; } = new GlobalPlayer.CurrentPlayerDataModel();
 
         public GlobalPlayer.PlayerCommandState PlayerCommandState { get; set; } = new GlobalPlayer.PlayerCommandState();
         public static GlobalPlayer.GlobalPlayerControlsDataModel Instance { get; set; } = new GlobalPlayer.GlobalPlayerControlsDataModel();

@@ -21,7 +21,7 @@ namespace MediaManager.TabMusic
             return new MediaManager.TabMusic.VisibleTracks();
         }
 
-        public MediaManager.TabMusic.MusicDataModel MusicDataModel { get; set; }
+        public MediaManager.TabMusic.MusicDataModel MusicDataModel { get; set; } = new MediaManager.TabMusic.MusicDataModel();
 
         public MediaManager.TabMusic.Filter Filter { get; set; }
 

@@ -10,7 +10,7 @@ namespace MediaManager
         {
         }
 
-        public static MediaManager.LoggerInfo Logger { get; set; }
+        public static MediaManager.LoggerInfo Logger { get; set; } = new MediaManager.LoggerInfo();
 
         public object FileBrowserTabVm { get; set; }
 
@@ -26,11 +26,11 @@ namespace MediaManager
 
         public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
 
-        public MediaManager.PlaylistsTabBusinessLogicInfo PlaylistsTabBusinessLogic { get; set; }
+        public MediaManager.PlaylistsTabBusinessLogicInfo PlaylistsTabBusinessLogic { get; set; } = new MediaManager.PlaylistsTabBusinessLogicInfo();
 
         public MediaManager.DragDropManager DragDropManager { get; set; }
 
-        public MediaManager.MainVm MainVm { get; set; }
+        public MediaManager.MainVm MainVm { get; set; } = new MediaManager.MainVm();
 
         public TormeraComponents.SearchProposal.ISearchProposalsHandler MaeTabSearchProposalHandler_Podcasts { get; set; }
 
@@ -42,9 +42,9 @@ namespace MediaManager
 
         public MediaManager.MiniPlayerVmInfo MiniPlayerVm { get; set; }
 
-        public MediaManager.DataProvider DataProvider { get; set; }
+        public MediaManager.DataProvider DataProvider { get; set; } = new MediaManager.DataProvider();
 
-        public MediaManager.DeviceManager DeviceManager { get; set; }
+        public MediaManager.DeviceManager DeviceManager { get; set; } = new MediaManager.DeviceManager();
 
         public MediaManager.MusicTabVmInfo MusicTabVm { get; set; }
 
@@ -261,7 +261,7 @@ namespace MediaManager
 
 
 
-        public MediaManager.VmInfo Vm { get; set; }
+        public MediaManager.VmInfo Vm { get; set; } = new MediaManager.VmInfo();
 
         public MediaManager.AllDevicesInfo AllDevices { get; set; } = new MediaManager.AllDevicesInfo();
 

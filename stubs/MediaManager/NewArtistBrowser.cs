@@ -74,7 +74,7 @@ namespace NewArtistBrowser
         {
         }
 
-        public NewArtistBrowser.SliderBorder SliderBorder { get; set; }
+        public NewArtistBrowser.SliderBorder SliderBorder { get; set; } = new NewArtistBrowser.SliderBorder();
 
         public void setStartingArtists(object arg1)
         {
