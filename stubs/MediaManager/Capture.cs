@@ -63,7 +63,7 @@ namespace Capture
     {
 
         public string RecordingSourceKey { get; set; }
-        public Capture.CaptureInfo CaptureInfo { get; set; }
+        public Capture.CaptureInfo CaptureInfo { get; set; } = new Capture.CaptureInfo();
 
         public void StopRecordingMode(CaptureRecordingMode @internal)
         {
@@ -1779,7 +1779,6 @@ namespace Capture
         {
         }
 
-        public Capture.CaptureInfo CaptureInfo { get; set; }
         public CaptureRecordingMode RecordingMode { get; set; }
 
         public event System.Action<CaptureRecordingMode> OnRecordingModeChanged;

@@ -32,14 +32,14 @@ namespace Dialog_API
         }
         public Dialog_API.DialogAPI.FreewareAds GetFreewareAds()
         {
-            return default;
+            return new Dialog_API.DialogAPI.FreewareAds();
         }
 
         public partial class FreewareAds
         {
 
             public BelsaTra.Utils.InAppAdCollection InAppAds { get; set; }
-            public Dialog_API.DialogAPI.MenuAds MenuAds { get; set; }
+            public Dialog_API.DialogAPI.MenuAds MenuAds { get; set; } = new Dialog_API.DialogAPI.MenuAds();
         }
 
 

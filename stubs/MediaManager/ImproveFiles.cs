@@ -42,7 +42,7 @@ namespace ImproveFiles
 
         public static ImproveFiles.Attributes GetAttributes(object type)
         {
-            return default;
+            return new ImproveFiles.Attributes();
         }
     }
 
@@ -63,12 +63,12 @@ namespace ImproveFiles
 
         public System.Threading.Tasks.Task AddOrChangeJobs(System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> jobList, System.Collections.Generic.IEnumerable<ImproveFiles.IImproverParams> arg2)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task DeleteJobs(System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> arg1, bool deleteSourceFiles)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public ImproveFiles.Vm Vm { get; set; }
@@ -80,7 +80,7 @@ namespace ImproveFiles
 
         public System.Threading.Tasks.Task StartImprovementJobDirectly(ImproveFiles.ImprovementJobParent arg1, System.Collections.Generic.IEnumerable<ImproveFiles.IImproverParams> jobParams)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void selectTabView(object arg1)
@@ -291,8 +291,8 @@ namespace ImproveFiles
     public partial class Attributes
     {
 
-        public ImproveFiles.FileAttributeCollection.VideoAttributes Video { get; set; }
-        public ImproveFiles.FileAttributeCollection.AudioAttributes Audio { get; set; }
+        public ImproveFiles.FileAttributeCollection.VideoAttributes Video { get; set; } = new ImproveFiles.FileAttributeCollection.VideoAttributes();
+        public ImproveFiles.FileAttributeCollection.AudioAttributes Audio { get; set; } = new ImproveFiles.FileAttributeCollection.AudioAttributes();
     }
 
     public partial class FilePathsInfo

@@ -512,7 +512,7 @@ namespace MOP
 
         public MOP.GetOwnTopArtists getOwnTopArtists(System.Collections.Generic.List<string> artists, int arg2)
         {
-            return default;
+            return new MOP.GetOwnTopArtists();
         }
     }
 

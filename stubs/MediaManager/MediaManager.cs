@@ -20,15 +20,15 @@ namespace MediaManager
 
         public TormeraComponents.SearchProposal.ISearchProposalsHandler FbTabSearchProposalHandler { get; set; }
 
-        public MediaManager.Anywhere.AnywhereBusinessLogic AnywhereBusinessLogic { get; set; }
+        public MediaManager.Anywhere.AnywhereBusinessLogic AnywhereBusinessLogic { get; set; } = new MediaManager.Anywhere.AnywhereBusinessLogic();
 
         public MediaManager.BackgroundJobs.BackgroundJobsManager BackgroundJobs { get; set; } = new MediaManager.BackgroundJobs.BackgroundJobsManager();
 
-        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
+        public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; } = new MediaManager.TabPlaylists.PlaylistsTabVm();
 
         public MediaManager.PlaylistsTabBusinessLogicInfo PlaylistsTabBusinessLogic { get; set; } = new MediaManager.PlaylistsTabBusinessLogicInfo();
 
-        public MediaManager.DragDropManager DragDropManager { get; set; }
+        public MediaManager.DragDropManager DragDropManager { get; set; } = new MediaManager.DragDropManager();
 
         public MediaManager.MainVm MainVm { get; set; } = new MediaManager.MainVm();
 
@@ -40,19 +40,19 @@ namespace MediaManager
 
         public MediaManager.Commands Commands { get; set; }
 
-        public MediaManager.MiniPlayerVmInfo MiniPlayerVm { get; set; }
+        public MediaManager.MiniPlayerVmInfo MiniPlayerVm { get; set; } = new MediaManager.MiniPlayerVmInfo();
 
         public MediaManager.DataProvider DataProvider { get; set; } = new MediaManager.DataProvider();
 
         public MediaManager.DeviceManager DeviceManager { get; set; } = new MediaManager.DeviceManager();
 
-        public MediaManager.MusicTabVmInfo MusicTabVm { get; set; }
+        public MediaManager.MusicTabVmInfo MusicTabVm { get; set; } = new MediaManager.MusicTabVmInfo();
 
         public void AddFiles(MediaFile[] fakes)
         {
         }
 
-        public MediaManager.MusicOrganizerInfo MusicOrganizer { get; set; }
+        public MediaManager.MusicOrganizerInfo MusicOrganizer { get; set; } = new MediaManager.MusicOrganizerInfo();
     }
 
     public partial class CustomMessenger
@@ -220,14 +220,14 @@ namespace MediaManager
     public partial class DataProvider
     {
 
-        public MediaManager.MediaFileVms MediaFileVms { get; set; }
+        public MediaManager.MediaFileVms MediaFileVms { get; set; } = new MediaManager.MediaFileVms();
 
         public MediaManager.FilesInfo4 GetFiles(string arg1)
         {
             return default;
         }
 
-        public MediaManager.ArtistsInfo2 Artists { get; set; }
+        public MediaManager.ArtistsInfo2 Artists { get; set; } = new MediaManager.ArtistsInfo2();
 
         public System.Threading.Tasks.Task<bool> UploadOwnCollectionAsync(object arg1)
         {
@@ -290,7 +290,7 @@ namespace MediaManager
 
         public MediaManager.TabPlaylists.PlaylistsTabVm PlaylistsTabVm { get; set; }
 
-        public MediaManager.ProgressVm ProgressVm { get; set; }
+        public MediaManager.ProgressVm ProgressVm { get; set; } = new MediaManager.ProgressVm();
 
         public global::MediaManager.DeviceConfig.DeviceConfigVm DeviceConfigVm { get; set; }
 
@@ -394,7 +394,7 @@ namespace MediaManager
 
     public partial class MusicTabVmInfo
     {
-        public MediaManager.Commands Commands { get; set; }
+        public MediaManager.Commands Commands { get; set; } = new MediaManager.Commands();
     }
 
     public partial class MusicTagsFromInternet

@@ -80,7 +80,7 @@ namespace Music
         public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; }
 
         public event System.EventHandler MainItemSelectionChanged;
-        public Music.SearchDataModelInfo SearchDataModel { get; set; }
+        public Music.SearchDataModelInfo SearchDataModel { get; set; } = new Music.SearchDataModelInfo();
     }
 
 

@@ -63,7 +63,7 @@ namespace TormeraCapture
     {
 
         public bool HasQueuedItems { get; set; }
-        public TormeraCapture.QueuedItems QueuedItems { get; set; }
+        public TormeraCapture.QueuedItems QueuedItems { get; set; } = new TormeraCapture.QueuedItems();
 
         public void RemovedQueuedItems(object arg1)
         {
