@@ -106,7 +106,7 @@ namespace Capture
 
         public bool IsFeatureVisible { get; set; }
 
-        public Capture.ItemSaver ItemSaver { get; set; }
+        public Capture.ItemSaver ItemSaver { get; set; } = new Capture.ItemSaver();
 
         public string Id { get; set; }
     }
@@ -1300,7 +1300,7 @@ namespace Capture
         {
         }
 
-        public Capture.DataModelInfo4 DataModel { get; set; }
+        public Capture.DataModelInfo4 DataModel { get; set; } = new Capture.DataModelInfo4();
 
         private System.Func<string, bool>[] crossPluginsFuncs;
 
@@ -1632,7 +1632,7 @@ namespace Capture
     public partial class DownloadingQueue : BelsaTra.Utils.DownloadingQueueViewModel
     {
 
-        public Capture.QueueItems QueueItems { get; set; }
+        public Capture.QueueItems QueueItems { get; set; } = new Capture.QueueItems();
 
         public void StopTheQueueDownloading(bool arg1)
         {

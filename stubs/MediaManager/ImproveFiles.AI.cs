@@ -74,9 +74,9 @@ namespace ImproveFiles.AI
         }
         public static ImproveFiles.AI.PluginManagerWrapper Instance { get; set; } = new ImproveFiles.AI.PluginManagerWrapper();
 
-        public ImproveFiles.AI.UninstallCommand UninstallCommand { get; set; }
+        public ImproveFiles.AI.UninstallCommand UninstallCommand { get; set; } = new ImproveFiles.AI.UninstallCommand();
 
-        public ImproveFiles.AI.InstallOrUpdateCommand InstallOrUpdateCommand { get; set; }
+        public ImproveFiles.AI.InstallOrUpdateCommand InstallOrUpdateCommand { get; set; } = new ImproveFiles.AI.InstallOrUpdateCommand();
 
         public System.Threading.Tasks.Task UninstallAll()
         {

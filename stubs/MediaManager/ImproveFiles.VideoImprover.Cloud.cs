@@ -14,7 +14,7 @@ namespace ImproveFiles.VideoImprover.Cloud
     {
         public static System.Threading.Tasks.Task DeleteCloudJob(object id)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 

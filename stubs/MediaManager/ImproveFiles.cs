@@ -98,7 +98,7 @@ namespace ImproveFiles
     public partial class ImproveFilesBusinessLogic
     {
 
-        public ImproveFiles.QueueRunner QueueRunner { get; set; }
+        public ImproveFiles.QueueRunner QueueRunner { get; set; } = new ImproveFiles.QueueRunner();
     }
 
     public partial class ImproveFilesHistoryItem
@@ -132,9 +132,9 @@ namespace ImproveFiles
 
         public BelsaTra.Utils.JobsViewVm ActiveVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
 
-        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
 
-        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
         public bool IsVideoMode { get; set; }
     }
 
@@ -274,10 +274,10 @@ namespace ImproveFiles
     public partial class QueueCommands
     {
 
-        public static ImproveFiles.Resume Resume { get; set; }
+        public static ImproveFiles.Resume Resume { get; set; } = new ImproveFiles.Resume();
 
-        public static ImproveFiles.Pause Pause { get; set; }
-        public static ImproveFiles.Stop Stop { get; set; }
+        public static ImproveFiles.Pause Pause { get; set; } = new ImproveFiles.Pause();
+        public static ImproveFiles.Stop Stop { get; set; } = new ImproveFiles.Stop();
     }
 
     public partial class AllAudioParams
@@ -453,7 +453,7 @@ namespace ImproveFiles
     public partial class Vm : ImproveFiles.ImproveFilesVm
     {
 
-        public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; }
+        public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; } = new ImproveFiles.ActiveJobsViewSource();
 
 
         public System.Collections.Generic.List<ImproveFiles.ImprovementJobParent> AllJobParents { get; set; } = new System.Collections.Generic.List<ImproveFiles.ImprovementJobParent>();

@@ -14,7 +14,7 @@ namespace MediaManager.TabMusic
     public partial class MusicTabVm : BelsaTra.Utils.TabBaseVm
     {
 
-        public MediaManager.TabMusic.ViewOptionsInfo ViewOptions { get; set; }
+        public MediaManager.TabMusic.ViewOptionsInfo ViewOptions { get; set; } = new MediaManager.TabMusic.ViewOptionsInfo();
 
         public MediaManager.TabMusic.VisibleTracks GetVisibleTracks(object arg1)
         {
@@ -23,12 +23,12 @@ namespace MediaManager.TabMusic
 
         public MediaManager.TabMusic.MusicDataModel MusicDataModel { get; set; } = new MediaManager.TabMusic.MusicDataModel();
 
-        public MediaManager.TabMusic.Filter Filter { get; set; }
+        public MediaManager.TabMusic.Filter Filter { get; set; } = new MediaManager.TabMusic.Filter();
 
-        public MediaManager.TabMusic.ApplyConceptResult ApplyConceptResult { get; set; }
-        public MediaManager.TabMusic.SelectionManager SelectionManager { get; set; }
+        public MediaManager.TabMusic.ApplyConceptResult ApplyConceptResult { get; set; } = new MediaManager.TabMusic.ApplyConceptResult();
+        public MediaManager.TabMusic.SelectionManager SelectionManager { get; set; } = new MediaManager.TabMusic.SelectionManager();
 
-        public MediaManager.TabMusic.DeviceConfigInfo2 DeviceConfig { get; set; }
+        public MediaManager.TabMusic.DeviceConfigInfo2 DeviceConfig { get; set; } = new MediaManager.TabMusic.DeviceConfigInfo2();
     }
 
     public partial class MyMusicHistoryItem
@@ -64,7 +64,7 @@ namespace MediaManager.TabMusic
 
     public partial class Filter
     {
-        public MediaManager.TabMusic.CloseCommand CloseCommand { get; set; }
+        public MediaManager.TabMusic.CloseCommand CloseCommand { get; set; } = new MediaManager.TabMusic.CloseCommand();
     }
 
     public partial class MainProposalItem
@@ -75,7 +75,7 @@ namespace MediaManager.TabMusic
     public partial class SelectionManager
     {
 
-        public MediaManager.TabMusic.ArtistsColumn ArtistsColumn { get; set; }
+        public MediaManager.TabMusic.ArtistsColumn ArtistsColumn { get; set; } = new MediaManager.TabMusic.ArtistsColumn();
         public object GetSelectedFiles(object arg1)
         {
             return default;
@@ -94,7 +94,7 @@ namespace MediaManager.TabMusic
 
     public partial class ArtistsColumn
     {
-        public MediaManager.TabMusic.SelectedItemsInfo4 SelectedItems { get; set; }
+        public MediaManager.TabMusic.SelectedItemsInfo4 SelectedItems { get; set; } = new MediaManager.TabMusic.SelectedItemsInfo4();
     }
 
     public partial class CloseCommand

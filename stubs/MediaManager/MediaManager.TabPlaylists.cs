@@ -36,9 +36,9 @@ namespace MediaManager.TabPlaylists
     public partial class PlaylistsTabVm
     {
 
-        public MediaManager.TabPlaylists.CommandsInfo Commands { get; set; }
+        public MediaManager.TabPlaylists.CommandsInfo Commands { get; set; } = new MediaManager.TabPlaylists.CommandsInfo();
 
-        public MediaManager.TabPlaylists.UserPlaylists UserPlaylists { get; set; }
+        public MediaManager.TabPlaylists.UserPlaylists UserPlaylists { get; set; } = new MediaManager.TabPlaylists.UserPlaylists();
         public PlaylistVm CurrentPlaylist { get; set; }
     }
 

@@ -16,7 +16,7 @@ namespace MediaManager
 
         public TormeraMediaServer.TormeraMediaServerBusinessLogic TormeraMediaServerBusinessLogic { get; set; }
 
-        public MediaManager.ReorganizeManager ReorganizeManager { get; set; }
+        public MediaManager.ReorganizeManager ReorganizeManager { get; set; } = new MediaManager.ReorganizeManager();
 
         public TormeraComponents.SearchProposal.ISearchProposalsHandler FbTabSearchProposalHandler { get; set; }
 
@@ -38,7 +38,7 @@ namespace MediaManager
 
         public TormeraComponents.SearchProposal.ISearchProposalsHandler MaeTabSearchProposalHandler_Audio { get; set; }
 
-        public MediaManager.Commands Commands { get; set; }
+        public MediaManager.Commands Commands { get; set; } = new MediaManager.Commands();
 
         public MediaManager.MiniPlayerVmInfo MiniPlayerVm { get; set; } = new MediaManager.MiniPlayerVmInfo();
 
@@ -145,9 +145,9 @@ namespace MediaManager
         {
         }
 
-        public MediaManager.MediaTracks MediaTracks { get; set; }
+        public MediaManager.MediaTracks MediaTracks { get; set; } = new MediaManager.MediaTracks();
 
-        public MediaManager.CheckedFiles CheckedFiles { get; set; }
+        public MediaManager.CheckedFiles CheckedFiles { get; set; } = new MediaManager.CheckedFiles();
 
         private System.Action propertyChangedActions;
 
@@ -198,23 +198,23 @@ namespace MediaManager
 
         public System.Threading.Tasks.Task AwaitInitialization()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
     }
 
 
     public partial class Commands
     {
-        public MediaManager.MusicTagsFromInternet MusicTagsFromInternet { get; set; }
+        public MediaManager.MusicTagsFromInternet MusicTagsFromInternet { get; set; } = new MediaManager.MusicTagsFromInternet();
 
         public System.Windows.Input.ICommand GetCopyToDeviceCommand(global::MediaManager.Model.Device device)
         {
             return default;
         }
 
-        public MediaManager.ExitDuplicatesMode ExitDuplicatesMode { get; set; }
+        public MediaManager.ExitDuplicatesMode ExitDuplicatesMode { get; set; } = new MediaManager.ExitDuplicatesMode();
 
-        public MediaManager.EnterDuplicatesMode EnterDuplicatesMode { get; set; }
+        public MediaManager.EnterDuplicatesMode EnterDuplicatesMode { get; set; } = new MediaManager.EnterDuplicatesMode();
     }
 
     public partial class DataProvider
@@ -224,14 +224,14 @@ namespace MediaManager
 
         public MediaManager.FilesInfo4 GetFiles(string arg1)
         {
-            return default;
+            return new MediaManager.FilesInfo4();
         }
 
         public MediaManager.ArtistsInfo2 Artists { get; set; } = new MediaManager.ArtistsInfo2();
 
         public System.Threading.Tasks.Task<bool> UploadOwnCollectionAsync(object arg1)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult(false);
         }
 
         public event System.EventHandler DataChanged;
@@ -292,7 +292,7 @@ namespace MediaManager
 
         public MediaManager.ProgressVm ProgressVm { get; set; } = new MediaManager.ProgressVm();
 
-        public global::MediaManager.DeviceConfig.DeviceConfigVm DeviceConfigVm { get; set; }
+        public global::MediaManager.DeviceConfig.DeviceConfigVm DeviceConfigVm { get; set; } = new global::MediaManager.DeviceConfig.DeviceConfigVm();
 
         public global::MediaManager.TabMusic.MusicTabVm MusicTabVm { get; set; }
 
@@ -305,7 +305,7 @@ namespace MediaManager
     public partial class MiniPlayerVmInfo
     {
 
-        public MediaManager.ViewOptionsInfo3 ViewOptions { get; set; }
+        public MediaManager.ViewOptionsInfo3 ViewOptions { get; set; } = new MediaManager.ViewOptionsInfo3();
         public MediaManager.TabPlaylists.UserPlaylists UserPlaylists { get; set; } = new MediaManager.TabPlaylists.UserPlaylists();
     }
 
@@ -320,7 +320,7 @@ namespace MediaManager
         {
         }
 
-        public MediaManager.MiniPlayerVmInfo2 MiniPlayerVm { get; set; }
+        public MediaManager.MiniPlayerVmInfo2 MiniPlayerVm { get; set; } = new MediaManager.MiniPlayerVmInfo2();
 
         public MediaManager.Model.UserPlaylist CreateNewPlaylist(string playlistName = null)
         {
@@ -405,7 +405,7 @@ namespace MediaManager
     {
         public bool IsOnline { get; set; }
 
-        public MediaManager.Collection Collection { get; set; }
+        public MediaManager.Collection Collection { get; set; } = new MediaManager.Collection();
     }
 
     public partial class ProgressVm
@@ -421,14 +421,14 @@ namespace MediaManager
     public partial class VmInfo
     {
 
-        public MediaManager.EnabledDevices EnabledDevices { get; set; }
+        public MediaManager.EnabledDevices EnabledDevices { get; set; } = new MediaManager.EnabledDevices();
 
-        public System.Collections.Generic.IEnumerable<object> VisibleDevices { get; set; }
+        public System.Collections.Generic.IEnumerable<object> VisibleDevices { get; set; } = new object[0];
 
-        public MediaManager.DeleteCommand DeleteCommand { get; set; }
+        public MediaManager.DeleteCommand DeleteCommand { get; set; } = new MediaManager.DeleteCommand();
 
-        public MediaManager.EditCommand EditCommand { get; set; }
-        public MediaManager.PrimaryDevice PrimaryDevice { get; set; }
+        public MediaManager.EditCommand EditCommand { get; set; } = new MediaManager.EditCommand();
+        public MediaManager.PrimaryDevice PrimaryDevice { get; set; } = new MediaManager.PrimaryDevice();
     }
 
 

@@ -35,13 +35,13 @@ namespace Music
         {
         }
 
-        public Music.CurrentChildBusinessLogic CurrentChildBusinessLogic { get; set; }
+        public Music.CurrentChildBusinessLogic CurrentChildBusinessLogic { get; set; } = new Music.CurrentChildBusinessLogic();
 
         public void ApplyMainItemSelection()
         {
         }
 
-        public Music.MoChildBusinessLogic MoChildBusinessLogic { get; set; }
+        public Music.MoChildBusinessLogic MoChildBusinessLogic { get; set; } = new Music.MoChildBusinessLogic();
     }
 
     public partial class OverviewArtistItem
@@ -88,7 +88,7 @@ namespace Music
     {
 
         public Music.MainItemButtonStates MainItemButtonState { get; set; }
-        public Music.OverviewBusinessLogicInfo OverviewBusinessLogic { get; set; }
+        public Music.OverviewBusinessLogicInfo OverviewBusinessLogic { get; set; } = new Music.OverviewBusinessLogicInfo();
     }
 
     public partial class MainItemSelection : BelsaTra.ArtistBrowser.SearchProposalItem

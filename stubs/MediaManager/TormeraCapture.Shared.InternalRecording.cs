@@ -33,7 +33,7 @@ namespace TormeraCapture.Shared.InternalRecording
 
         public TormeraCapture.Shared.InternalRecording.ActiveSessionInfo ActiveSessionInfo { get; set; }
 
-        public TormeraCapture.Shared.InternalRecording.BrowserHolders BrowserHolders { get; set; }
+        public TormeraCapture.Shared.InternalRecording.BrowserHolders BrowserHolders { get; set; } = new TormeraCapture.Shared.InternalRecording.BrowserHolders();
         public TormeraCapture.Shared.InternalRecording.RecordingWindow RecordingWindow { get; set; } = new TormeraCapture.Shared.InternalRecording.RecordingWindow();
 
         public TormeraCapture.Shared.InternalRecording.InternalRecordingState RecordingState { get; set; }

@@ -7,22 +7,22 @@ namespace TormeraMediaServer
 
         public System.Threading.Tasks.Task StopProfileAsync(MediaManager.Model.Device debugDevice)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task StartProfileAsync(MediaManager.Model.Device debugDevice)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task RescanAsync(MediaManager.Model.Device debugDevice)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task<bool> IsRunningAsync(MediaManager.Model.Device debugDevice)
         {
-            return default;
+            return System.Threading.Tasks.Task.FromResult(false);
         }
 
         public void RefreshStatus()
@@ -31,13 +31,13 @@ namespace TormeraMediaServer
 
         public System.Threading.Tasks.Task ShutdownServerAsync()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public System.Threading.Tasks.Task StartServerAsync(string arg1)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
-        public MediaManager.TabMediaServer.MediaServerTabVm Vm { get; set; }
+        public MediaManager.TabMediaServer.MediaServerTabVm Vm { get; set; } = new MediaManager.TabMediaServer.MediaServerTabVm();
     }
 }
