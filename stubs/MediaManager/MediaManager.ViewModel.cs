@@ -161,7 +161,7 @@ namespace MediaManager.ViewModel
     public partial class MoEditableData
     {
 
-        public MediaManager.ViewModel.AllProperties AllProperties { get; set; }
+        public MediaManager.ViewModel.AllProperties AllProperties { get; set; } = new MediaManager.ViewModel.AllProperties();
 
         public MediaManager.ViewModel.Subtitles Subtitles { get; set; }
 
@@ -228,9 +228,12 @@ namespace MediaManager.ViewModel
 
     public partial class AllProperties
     {
+        private readonly System.Collections.Generic.List<object> properties = new System.Collections.Generic.List<object>();
+
+        /// <summary>How many of the (empty) list of editable properties the predicate answers true for.</summary>
         public int Count(System.Func<object, object> arg1)
         {
-            return default;
+            return System.Linq.Enumerable.Count(properties, p => true.Equals(arg1(p)));
         }
     }
 
