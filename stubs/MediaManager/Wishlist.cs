@@ -103,11 +103,10 @@ namespace Wishlist
         {
         }
 
-        private readonly TormeraComponents.ITormeraInterfaces tormeraInterfaces = new TormeraComponents.TormeraInterfaces();
-
+        /// <summary>The interfaces of the kernel that the start built (there is one kernel).</summary>
         public TormeraComponents.ITormeraInterfaces getTormeraInterfaces()
         {
-            return tormeraInterfaces;
+            return (TormeraComponents.ITormeraInterfaces)TormeraComponents.TormeraKernelBase.Instance.GetTormeraInterfaces();
         }
 
         private System.Action<string> artistBrowserOpenerAction;
