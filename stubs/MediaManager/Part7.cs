@@ -9,16 +9,17 @@ namespace Dialog_API
         {
         }
 
-        private System.Action actionAfterActivity;
+        private System.Action afterActivity;
 
         public void StopNotifyingAfterActivity()
         {
-            actionAfterActivity = null;
+            afterActivity = null;
         }
 
+        /// <summary>Keeps the action for the user's next activity (the kernel that would report it is absent).</summary>
         public void NotifyAfterActivity(System.Action arg1, bool arg2)
         {
-            actionAfterActivity = arg1;
+            afterActivity = arg1;
         }
 
         public void initializeTestingToolSession(TormeraComponents.MessagingTestToolLicenseManager testLicenseManager)
