@@ -456,6 +456,7 @@ namespace Capture
 
         public void setLastSelectedSession(Capture.CaptureSessionInfo lastSessionInfo)
         {
+            LastCaptureSession = lastSessionInfo;
         }
 
         public Capture.SpeedDetector SpeedDetector { get; set; } = new Capture.SpeedDetector();
@@ -1453,6 +1454,7 @@ namespace Capture
 
         public void setIsSessionTagsActive(bool arg1)
         {
+            IsSessionTagsActive = arg1;
         }
 
         public void setCurrentSessionTags(Capture.SessionTags sessionTags)

@@ -316,6 +316,7 @@ namespace GlobalPlayer
 
         public void setPlayingState(GlobalPlayer.PlayingStateType newPlayingState)
         {
+            PlayingState = newPlayingState;
         }
 
         public GlobalPlayer.PlayingStateType PlayingState { get; set; }

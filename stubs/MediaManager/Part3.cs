@@ -721,7 +721,7 @@ namespace TormeraCapture
         public System.Collections.Generic.IEnumerable<Capture.SiteSessionInfo> GetCaptureSites() { return base.GetCaptureSites(); }
         public void SetNormalSubmodeView(CaptureVideoNormalSubmode normalSubmode) { }
         public void DownloadLink(string url, object arg2, bool bEncodeAudio) { }
-        public void setCurrentVideoFilter(BelsaTra.Utils.EVideoFilterType currentFilterType) { }
+        public void setCurrentVideoFilter(BelsaTra.Utils.EVideoFilterType currentFilterType) { CurrentVideoFilter = currentFilterType; }
         public void SetFilterText(string newText) { }
         public Capture.LinkDescription GetLinkDescription(string searchQuery) { return default; }
         public void SetActivePanel(Capture.ActiveVideoPanel itemsQueue, bool force) { }

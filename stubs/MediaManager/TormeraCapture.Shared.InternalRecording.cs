@@ -78,6 +78,7 @@ namespace TormeraCapture.Shared.InternalRecording
 
         public void SetParentFrameworkElementForWindow(System.Windows.Controls.Grid browserHolderContainer)
         {
+            ParentFrameworkElement = browserHolderContainer;
         }
 
         private System.Func<TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel, System.Windows.Window> getNewInternalRecordingWindow;

@@ -21,6 +21,7 @@ namespace TormeraCapture
 
         public void SetInternalRecording(InternalVideoRecordingViewModel internalRecording)
         {
+            InternalRecording = internalRecording;
         }
 
         public void SetCaptureOperation(VideoRecordingOperation videoRecording)
