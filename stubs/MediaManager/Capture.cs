@@ -36,8 +36,11 @@ namespace Capture
         public void startCaptureSession(Capture.CaptureSessionInfo sessionInfo, bool arg2)
         {
         }
+        private System.Action sessionFinished;
+
         public void SetSessionEvents(object arg1, System.Action recordingContinuoslyAudioSessionFinished)
         {
+            sessionFinished = recordingContinuoslyAudioSessionFinished;
         }
 
         public string SiteInfo { get; set; }
@@ -60,7 +63,7 @@ namespace Capture
     {
 
         public string RecordingSourceKey { get; set; }
-        public Capture.CaptureInfo CaptureInfo { get; set; }
+        public Capture.CaptureInfo CaptureInfo { get; set; } = new Capture.CaptureInfo();
 
         public void StopRecordingMode(CaptureRecordingMode @internal)
         {
@@ -82,7 +85,7 @@ namespace Capture
         {
         }
 
-        public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; }
+        public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; } = new Capture.CurrentSessionInfo();
 
         public Capture.ICaptureDataModel DataModel { get; set; }
 
@@ -103,7 +106,7 @@ namespace Capture
 
         public bool IsFeatureVisible { get; set; }
 
-        public Capture.ItemSaver ItemSaver { get; set; }
+        public Capture.ItemSaver ItemSaver { get; set; } = new Capture.ItemSaver();
 
         public string Id { get; set; }
     }
@@ -195,6 +198,7 @@ namespace Capture
 
         public CaptureSessionInfoGroup(Capture.SiteSessionInfo siteHint)
         {
+            GroupName = siteHint.GroupName;
         }
 
         public CaptureSessionInfoGroup()
@@ -352,9 +356,9 @@ namespace Capture
         {
         }
 
-        public Capture.TormeraItem TormeraItem { get; set; }
+        public Capture.TormeraItem TormeraItem { get; set; } = new Capture.TormeraItem();
 
-        public Capture.CoreItemInfo CoreItem { get; set; }
+        public Capture.CoreItemInfo CoreItem { get; set; } = new Capture.CoreItemInfo();
         public bool IsVideo { get; set; }
 
         public Capture.CaptureVideoRecordingMode RecordingMode { get; set; }
@@ -427,7 +431,7 @@ namespace Capture
 
         public System.Collections.Generic.List<Capture.SiteSessionInfo> getAllSites()
         {
-            return default;
+            return new System.Collections.Generic.List<Capture.SiteSessionInfo>();
         }
 
         public Capture.CaptureSessionInfo LastCaptureSession { get; set; }
@@ -440,21 +444,22 @@ namespace Capture
 
         public System.Collections.Generic.List<Capture.SiteSessionInfo> GetCustomSites()
         {
-            return default;
+            return new System.Collections.Generic.List<Capture.SiteSessionInfo>();
         }
 
         public System.Collections.Generic.List<Capture.SiteSessionInfo> GetCaptureSites()
         {
-            return default;
+            return new System.Collections.Generic.List<Capture.SiteSessionInfo>();
         }
 
         public string LastSelectedSiteHintSourceKey { get; set; }
 
         public void setLastSelectedSession(Capture.CaptureSessionInfo lastSessionInfo)
         {
+            LastCaptureSession = lastSessionInfo;
         }
 
-        public Capture.SpeedDetector SpeedDetector { get; set; }
+        public Capture.SpeedDetector SpeedDetector { get; set; } = new Capture.SpeedDetector();
         public Capture.CaptureSession GetCaptureSession(Capture.CaptureSessionMethod sessionType)
         {
             return default;
@@ -898,12 +903,18 @@ namespace Capture
         {
         }
 
+        private System.Func<string, bool>[] crossPluginsFuncs;
+
         public void SetCrossPluginsFunc(System.Func<string, bool> isRelatedPluginExists, System.Func<string, bool> connectRelatedPlugin, System.Func<string, bool> disconnectRelatedPlugin)
         {
+            crossPluginsFuncs = new[] { isRelatedPluginExists, connectRelatedPlugin, disconnectRelatedPlugin };
         }
+
+        private System.Action internetRecordingSessionFinished;
 
         public void SetSessionEvents(object arg1, System.Action internetRecordingAudioSessionFinished)
         {
+            internetRecordingSessionFinished = internetRecordingAudioSessionFinished;
         }
         public void stopCaptureSession()
         {
@@ -1284,20 +1295,26 @@ namespace Capture
             return default;
         }
 
-        public virtual Capture.SoundRecordingBase SoundRecording { get; set; }
+        public virtual Capture.SoundRecordingBase SoundRecording { get; set; } = new Capture.SoundRecordingBase();
 
         public void StartCaptureSessionRecording()
         {
         }
 
-        public Capture.DataModelInfo4 DataModel { get; set; }
+        public Capture.DataModelInfo4 DataModel { get; set; } = new Capture.DataModelInfo4();
+
+        private System.Func<string, bool>[] crossPluginsFuncs;
 
         public void SetCrossPluginsFunc(System.Func<string, bool> isRelatedPluginExists, System.Func<string, bool> connectRelatedPlugin, System.Func<string, bool> syncDisconnectRelatedPlugin)
         {
+            crossPluginsFuncs = new[] { isRelatedPluginExists, connectRelatedPlugin, syncDisconnectRelatedPlugin };
         }
+
+        private System.Action taggingSessionFinished;
 
         public void SetSessionEvents(object arg1, System.Action soundRecordingWithTaggingAudioSessionFinished)
         {
+            taggingSessionFinished = soundRecordingWithTaggingAudioSessionFinished;
         }
         public void stopCaptureSession()
         {
@@ -1431,12 +1448,13 @@ namespace Capture
     public partial class AudioDataModel
     {
 
-        public object CbUpdate { get; set; }
+        public Capture.CbUpdate CbUpdate { get; set; }
 
         public bool CanFilterVisibleItems { get; set; }
 
         public void setIsSessionTagsActive(bool arg1)
         {
+            IsSessionTagsActive = arg1;
         }
 
         public void setCurrentSessionTags(Capture.SessionTags sessionTags)
@@ -1445,9 +1463,7 @@ namespace Capture
 
         public bool IsSessionTagsActive { get; set; }
 
-        public Capture.CurrentSessionTags CurrentSessionTags { get; set; }
-
-        public bool IsNormalView { get; set; }
+        public Capture.CurrentSessionTags CurrentSessionTags { get; set; } = new Capture.CurrentSessionTags();
 
         public Capture.CaptureSession ActiveSession { get; set; }
 
@@ -1464,20 +1480,22 @@ namespace Capture
         {
         }
 
-        public Capture.ConfigInfo Config { get; set; }
+        public Capture.ConfigInfo Config { get; set; } = new Capture.ConfigInfo();
 
         public bool ShowItemsInTableView { get; set; }
 
-        public Capture.SoundRecordingInfo2 SoundRecording { get; set; }
+        public Capture.SoundRecordingInfo SoundRecording { get; set; } = new Capture.SoundRecordingInfo();
 
-        public BelsaTra.Utils.DownloadingQueueViewModel DownloadingQueue { get; set; }
+        public Capture.DownloadingQueue DownloadingQueue { get; set; } = new Capture.DownloadingQueue();
 
-        public Capture.RecordingModeSelector RecordingModeSelector { get; set; }
+        public Capture.RecordingModeSelector RecordingModeSelector { get; set; } = new Capture.RecordingModeSelector();
 
-        public Capture.SoundRecordingWithTaggingAudioSession SoundRecordingWithTaggingAudioSession { get; set; }
+        public Capture.SoundRecordingWithTaggingAudioSession SoundRecordingWithTaggingAudioSession { get; set; } = new Capture.SoundRecordingWithTaggingAudioSession();
+        private readonly System.Collections.Generic.Dictionary<string, string> genreDictionary = new System.Collections.Generic.Dictionary<string, string>();
+
         public System.Collections.Generic.Dictionary<string, string> GetGenreDictionary()
         {
-            return default;
+            return genreDictionary;
         }
 
         public object HasVisibleItems { get; set; }
@@ -1566,7 +1584,7 @@ namespace Capture
         public object GroupName { get; set; }
 
         public string PluginName { get; set; }
-        public Capture.TagsInfo Tags { get; set; }
+        public Capture.TagsInfo Tags { get; set; } = new Capture.TagsInfo();
 
         public double ItemFrameRate { get; set; }
 
@@ -1616,7 +1634,7 @@ namespace Capture
     public partial class DownloadingQueue : BelsaTra.Utils.DownloadingQueueViewModel
     {
 
-        public Capture.QueueItems QueueItems { get; set; }
+        public Capture.QueueItems QueueItems { get; set; } = new Capture.QueueItems();
 
         public void StopTheQueueDownloading(bool arg1)
         {
@@ -1729,7 +1747,7 @@ namespace Capture
 
         public System.Threading.Tasks.Task AddItemToQueueAsync(string url, string title, string portalName, bool arg4)
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void RemoveRecordingItem(Capture.CapturedItem item)
@@ -1749,7 +1767,7 @@ namespace Capture
         public void Stop()
         {
         }
-        public Capture.QueuedItemsInfo QueuedItems { get; set; }
+        public Capture.QueuedItemsInfo QueuedItems { get; set; } = new Capture.QueuedItemsInfo();
 
         public void RemovedQueuedItem(object videoItem)
         {
@@ -1763,7 +1781,6 @@ namespace Capture
         {
         }
 
-        public Capture.CaptureInfo CaptureInfo { get; set; }
         public CaptureRecordingMode RecordingMode { get; set; }
 
         public event System.Action<CaptureRecordingMode> OnRecordingModeChanged;
@@ -1782,7 +1799,7 @@ namespace Capture
 
     public partial class SiteHints
     {
-        public System.Collections.IEnumerable Sites { get; set; }
+        public System.Collections.IEnumerable Sites { get; set; } = new object[0];
     }
 
     public partial class SoundRecordingInfo
@@ -1921,11 +1938,6 @@ namespace Capture
 
     public partial class SiteName
     {
-    }
-
-    public partial class SoundRecordingInfo2
-    {
-        public bool IsActive { get; set; }
     }
 
     public partial class TabNormalRecording

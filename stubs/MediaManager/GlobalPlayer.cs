@@ -189,7 +189,7 @@ namespace GlobalPlayer
         public bool IS_SINGLE_STATION_PLAYLIST { get; set; }
 
 
-        public static GlobalPlayer.LivePlayerInstance LivePlayerInstance { get; set; }
+        public static GlobalPlayer.LivePlayerInstance LivePlayerInstance { get; set; } = new GlobalPlayer.LivePlayerInstance();
 
         public GlobalPlayer.ICustomLivePlayer customLivePlayer { get; set; }
 
@@ -316,6 +316,7 @@ namespace GlobalPlayer
 
         public void setPlayingState(GlobalPlayer.PlayingStateType newPlayingState)
         {
+            PlayingState = newPlayingState;
         }
 
         public GlobalPlayer.PlayingStateType PlayingState { get; set; }

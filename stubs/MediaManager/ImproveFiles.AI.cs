@@ -74,16 +74,16 @@ namespace ImproveFiles.AI
         }
         public static ImproveFiles.AI.PluginManagerWrapper Instance { get; set; } = new ImproveFiles.AI.PluginManagerWrapper();
 
-        public ImproveFiles.AI.UninstallCommand UninstallCommand { get; set; }
+        public ImproveFiles.AI.UninstallCommand UninstallCommand { get; set; } = new ImproveFiles.AI.UninstallCommand();
 
-        public ImproveFiles.AI.InstallOrUpdateCommand InstallOrUpdateCommand { get; set; }
+        public ImproveFiles.AI.InstallOrUpdateCommand InstallOrUpdateCommand { get; set; } = new ImproveFiles.AI.InstallOrUpdateCommand();
 
         public System.Threading.Tasks.Task UninstallAll()
         {
             return System.Threading.Tasks.Task.CompletedTask;
         }
 
-        public ImproveFiles.AI.PluginManager PluginManager { get; set; }
+        public ImproveFiles.AI.PluginManager PluginManager { get; set; } = new ImproveFiles.AI.PluginManager();
 
         public long GetUninstallSize(object plugin)
         {
@@ -118,7 +118,7 @@ namespace ImproveFiles.AI
         public bool IsInstalled { get; set; }
         public bool IsPreviewEnabled { get; set; }
 
-        public ImproveFiles.AI.PluginInfo3 Plugin { get; set; }
+        public ImproveFiles.AI.PluginInfo3 Plugin { get; set; } = new ImproveFiles.AI.PluginInfo3();
 
         public void ReloadSettings()
         {
@@ -181,7 +181,7 @@ namespace ImproveFiles.AI
 
     public partial class PluginManager
     {
-        public ImproveFiles.AI.PackageManager PackageManager { get; set; }
+        public ImproveFiles.AI.PackageManager PackageManager { get; set; } = new ImproveFiles.AI.PackageManager();
     }
 
     public partial class UninstallCommand

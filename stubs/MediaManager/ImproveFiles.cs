@@ -49,7 +49,7 @@ namespace ImproveFiles
 
         public static ImproveFiles.Attributes GetAttributes(object type)
         {
-            return default;
+            return new ImproveFiles.Attributes();
         }
     }
 
@@ -105,8 +105,7 @@ namespace ImproveFiles
     public partial class ImproveFilesBusinessLogic
     {
 
-        public ImproveFiles.Vm Vm { get; set; }
-        public ImproveFiles.QueueRunner QueueRunner { get; set; }
+        public ImproveFiles.QueueRunner QueueRunner { get; set; } = new ImproveFiles.QueueRunner();
     }
 
     public partial class ImproveFilesHistoryItem
@@ -119,27 +118,30 @@ namespace ImproveFiles
 
         public bool ShutdownPCWhenFinished { get; set; }
 
-        public ImproveFiles.StartQueueCommand StartQueueCommand { get; set; }
+        public ImproveFiles.StartQueueCommand StartQueueCommand { get; set; } = new ImproveFiles.StartQueueCommand();
 
         public bool IsAudiobookRippingMode { get; set; }
 
-        public ImproveFiles.PauseQueueCommand PauseQueueCommand { get; set; }
+        public ImproveFiles.PauseQueueCommand PauseQueueCommand { get; set; } = new ImproveFiles.PauseQueueCommand();
 
-        public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; }
+        public ImproveFiles.StopQueueCommand StopQueueCommand { get; set; } = new ImproveFiles.StopQueueCommand();
 
         public object BusyQueueProgress { get; set; }
 
+        private System.Action propertyChangedActions;
+
         public void IfPropertyChanged(System.Action updateScrollableContent, string arg2)
         {
+            propertyChangedActions += updateScrollableContent;
         }
 
         public bool CanRunAnotherJob { get; set; }
 
-        public BelsaTra.Utils.JobsViewVm ActiveVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm ActiveVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
 
-        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
 
-        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; }
+        public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
         public bool IsVideoMode { get; set; }
     }
 
@@ -176,7 +178,7 @@ namespace ImproveFiles
 
         public object Error { get; set; }
 
-        public ImproveFiles.ProgressInfo Progress { get; set; }
+        public ImproveFiles.ProgressInfo Progress { get; set; } = new ImproveFiles.ProgressInfo();
 
         public bool IsSealed { get; set; }
 
@@ -198,7 +200,7 @@ namespace ImproveFiles
 
     public partial class ImproverBase
     {
-        public static ImproveFiles.LoggerInfo2 Logger { get; set; }
+        public static ImproveFiles.LoggerInfo2 Logger { get; set; } = new ImproveFiles.LoggerInfo2();
     }
 
     public partial class ImproverRuntimeException : System.Exception
@@ -279,10 +281,10 @@ namespace ImproveFiles
     public partial class QueueCommands
     {
 
-        public static ImproveFiles.Resume Resume { get; set; }
+        public static ImproveFiles.Resume Resume { get; set; } = new ImproveFiles.Resume();
 
-        public static ImproveFiles.Pause Pause { get; set; }
-        public static ImproveFiles.Stop Stop { get; set; }
+        public static ImproveFiles.Pause Pause { get; set; } = new ImproveFiles.Pause();
+        public static ImproveFiles.Stop Stop { get; set; } = new ImproveFiles.Stop();
     }
 
     public partial class AllAudioParams
@@ -296,8 +298,8 @@ namespace ImproveFiles
     public partial class Attributes
     {
 
-        public ImproveFiles.FileAttributeCollection.VideoAttributes Video { get; set; }
-        public ImproveFiles.FileAttributeCollection.AudioAttributes Audio { get; set; }
+        public ImproveFiles.FileAttributeCollection.VideoAttributes Video { get; set; } = new ImproveFiles.FileAttributeCollection.VideoAttributes();
+        public ImproveFiles.FileAttributeCollection.AudioAttributes Audio { get; set; } = new ImproveFiles.FileAttributeCollection.AudioAttributes();
     }
 
     public partial class FilePathsInfo
@@ -458,7 +460,7 @@ namespace ImproveFiles
     public partial class Vm : ImproveFiles.ImproveFilesVm
     {
 
-        public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; }
+        public ImproveFiles.ActiveJobsViewSource ActiveJobsViewSource { get; set; } = new ImproveFiles.ActiveJobsViewSource();
 
 
         public System.Collections.Generic.List<ImproveFiles.ImprovementJobParent> AllJobParents { get; set; } = new System.Collections.Generic.List<ImproveFiles.ImprovementJobParent>();

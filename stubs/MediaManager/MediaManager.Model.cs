@@ -99,7 +99,7 @@ namespace MediaManager.Model
 
     public partial class FileBase
     {
-        public MediaManager.Model.Device Device { get; set; }
+        public MediaManager.Model.Device Device { get; set; } = new MediaManager.Model.Device();
     }
 
     public enum MediaTypes

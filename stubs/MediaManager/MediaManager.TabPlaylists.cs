@@ -38,7 +38,7 @@ namespace MediaManager.TabPlaylists
 
         public MediaManager.TabPlaylists.CommandsInfo Commands { get; set; } = new MediaManager.TabPlaylists.CommandsInfo();
 
-        public MediaManager.TabPlaylists.UserPlaylists UserPlaylists { get; set; }
+        public MediaManager.TabPlaylists.UserPlaylists UserPlaylists { get; set; } = new MediaManager.TabPlaylists.UserPlaylists();
         public PlaylistVm CurrentPlaylist { get; set; }
     }
 

@@ -29,19 +29,19 @@ namespace Music
         }
 
         public Music.DataModelInfo2 DataModel { get; set; } = new Music.DataModelInfo2();
-        public static Music.MusicBusinessLogic Instance { get; set; }
+        public static Music.MusicBusinessLogic Instance { get; set; } = new Music.MusicBusinessLogic();
 
         public void UpdateDropdownItems()
         {
         }
 
-        public Music.CurrentChildBusinessLogic CurrentChildBusinessLogic { get; set; }
+        public Music.CurrentChildBusinessLogic CurrentChildBusinessLogic { get; set; } = new Music.CurrentChildBusinessLogic();
 
         public void ApplyMainItemSelection()
         {
         }
 
-        public Music.MoChildBusinessLogic MoChildBusinessLogic { get; set; }
+        public Music.MoChildBusinessLogic MoChildBusinessLogic { get; set; } = new Music.MoChildBusinessLogic();
     }
 
     public partial class OverviewArtistItem
@@ -80,7 +80,7 @@ namespace Music
         public BelsaTra.ArtistBrowser.SearchProposalItem MainItemSelection { get; set; }
 
         public event System.EventHandler MainItemSelectionChanged;
-        public Music.SearchDataModelInfo SearchDataModel { get; set; }
+        public Music.SearchDataModelInfo SearchDataModel { get; set; } = new Music.SearchDataModelInfo();
     }
 
 
@@ -88,7 +88,7 @@ namespace Music
     {
 
         public Music.MainItemButtonStates MainItemButtonState { get; set; }
-        public Music.OverviewBusinessLogicInfo OverviewBusinessLogic { get; set; }
+        public Music.OverviewBusinessLogicInfo OverviewBusinessLogic { get; set; } = new Music.OverviewBusinessLogicInfo();
     }
 
     public partial class MainItemSelection : BelsaTra.ArtistBrowser.SearchProposalItem

@@ -272,7 +272,8 @@ namespace MOP
         public string[] getDraggedMOPFilesFromPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object arg2) { return default; }
         public string[] getDraggedRealFilesFromPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object arg2) { return default; }
         public void openPlaylistView() { }
-        public MOP.MiniPlayerDataModel getDataModel() { return default; }
+        private readonly MOP.MiniPlayerDataModel dataModel = new MOP.MiniPlayerDataModel();
+        public MOP.MiniPlayerDataModel getDataModel() { return dataModel; }
         public void onFilterTextChangedForPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, string newText) { }
         public void setMPFilter(string plf) { }
         public void onDeletePlaylists(object playlistTabSelectedPlaylists) { }
@@ -280,6 +281,23 @@ namespace MOP
         public void onPlaylistKeyAction(object toggleInplaceEdit, MOP.CurrentPlaylistDataModel currentPlaylistDataModel) { }
         public System.IntPtr getViewPtr(MOP.CurrentPlaylistDataModel miniplayerPlaylist) { return default; }
         public void onButtonClicked(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object richView) { }
+    }
+
+    /// <summary>The kernel's music organizer as the other tabs reach it: plain answers, an empty collection.</summary>
+    public partial class KernelMusicOrganizerManaged : ManagedInterfaces.IMusicOrganizerManaged
+    {
+        public void Drop_SecondDeviceActivated(string[] draggedMoFilePaths, bool arg2) { }
+        public bool SecondDeviceIsEjected() { return false; }
+        public ManagedInterfaces.ETypeOfMODraggedFiles_SecondDeviceActivated GetTypeOfDraggedFiles_SecondDeviceActivated(string[] moFilePaths) { return default; }
+        public void DropToMOTab(bool arg1, string[] draggedMoFilePaths) { }
+        public void onTagsMenuAction(object saveTagsToCurrentAudioItem, object arg2) { }
+        public void setTab(ManagedInterfaces.TormeraTabViews tabView) { }
+        public MOP.TagsMenuActionsState getTagsMenuActionsState(BelsaTra.Utils.MoFunctionsLocation location) { return new MOP.TagsMenuActionsState(); }
+        public void getDuplicateFilesInfo(BelsaTra.RSControls.DuplicateFilesPathsInfo info) { }
+        public System.Collections.Generic.IEnumerable<string> getMusicCollectionGenresList() { return new string[0]; }
+        public void onActiveTabStateChanged() { }
+        public bool setReviewedFlag(string path, bool reviewed) { return false; }
+        public void cutTrack(string path) { }
     }
 }
 
@@ -301,10 +319,17 @@ namespace Capture
         public bool AskDeleteFilesDlg(int count) { return default; }
         public bool SetItemTags(Capture.CapturedItem capturedItem, SolneTor.TagsInformation newTags) { return default; }
         public void StartCaptureSession(Capture.CaptureSessionInfo sessionInfo, bool arg2) { }
-        public ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; }
-        public Capture.ICaptureVideoDataModel VideoDataModel { get; set; }
-        public Capture.ICaptureAudioDataModel AudioDataModel { get; set; }
+        public ManagedInterfaces.IDomainRecognizer DomainRecognizer { get; set; } = new Capture.KernelDomainRecognizer();
+        public Capture.ICaptureVideoDataModel VideoDataModel { get; set; } = new TormeraCapture.CaptureVideoDataModelBase();
+        public Capture.ICaptureAudioDataModel AudioDataModel { get; set; } = new Capture.AudioDataModel();
         public bool DoActionForCaptureItem(object pickedItem, object startRecording) { return default; }
+    }
+
+    /// <summary>The kernel's site recognition: it knows no site.</summary>
+    public partial class KernelDomainRecognizer : ManagedInterfaces.IDomainRecognizer
+    {
+        public bool IsDirectDownloadSupported(string siteHintSourceKey) { return false; }
+        public string GetSiteHintSourceKey(string dataText) { return null; }
     }
 }
 

@@ -121,8 +121,25 @@ namespace Capture
     {
     }
 
-    public partial class AudioDataModel : CommonAudioVideoDataModel
+    /// <summary>The kernel's audio capture data: nothing recorded, no session running.</summary>
+    public partial class AudioDataModel : CommonAudioVideoDataModel, ICaptureAudioDataModel
     {
+        public Capture.RecordingOperation RecordingOperation { get; set; } = new Capture.RecordingOperation();
+        public string LastSelectedSiteHintName { get; set; }
+        public Capture.SiteHints SiteHints { get; set; } = new Capture.SiteHints();
+        public TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel InternalRecording { get; set; } = new TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel();
+        public Capture.AudioSession SoundRecordingContinuoslyAudioSession { get; set; } = new Capture.AudioSession();
+        public Capture.InternetRecordingAudioSession InternetRecordingAudioSession { get; set; } = new Capture.InternetRecordingAudioSession();
+        public Capture.ItemsStatusViever ItemsStatusViever { get; set; } = new Capture.ItemsStatusViever();
+        public Capture.ActiveAudioPanel ActivePanel { get; set; }
+        public void DownloadLink(string url, System.Collections.Generic.List<TormeraComponents.PrimaryAlternativeQualityFormat> arg2, bool asAudio, Capture.CapturedItem item) { }
+        public System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat> GetLinkAlternativeQualityFormats(string url) { return new System.Collections.Generic.List<TormeraComponents.AlternativeQualityFormat>(); }
+        public bool HasRecordedOrQueuedItems() { return false; }
+        public void SetActivePanel(Capture.ActiveAudioPanel recordingSessionWindow, bool arg2 = false, bool arg3 = false) { ActivePanel = recordingSessionWindow; }
+        public void ReportResolvingStatus(int count, object preview, string associatedSourceKey, string info, bool arg5) { }
+        Capture.FilteredItemsInfo2 ICaptureAudioDataModel.FilteredItems { get; set; } = new Capture.FilteredItemsInfo2();
+        ManagedInterfaces.AudioSessionType ICaptureAudioDataModel.LastSelectedSessionType { get; set; }
+        object ICaptureAudioDataModel.GetCaptureSession(Capture.CaptureSessionMethod sessionType) { return GetCaptureSession(sessionType); }
     }
 }
 
@@ -197,7 +214,7 @@ namespace TormeraCapture.Shared.InternalRecording
 
         public System.Threading.Tasks.Task StartRecording()
         {
-            return default;
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public bool IsRecordingStarted()
@@ -205,8 +222,11 @@ namespace TormeraCapture.Shared.InternalRecording
             return default;
         }
 
+        private System.Func<ManagedInterfaces.ICaptureBrowser> getNewCaptureBrowserControl;
+
         public void SetFuncGetNewCaptureBrowserControl(System.Func<ManagedInterfaces.ICaptureBrowser> getCaptureWebBrowserControl)
         {
+            getNewCaptureBrowserControl = getCaptureWebBrowserControl;
         }
     }
 }
@@ -677,7 +697,7 @@ namespace MediaManager.ViewModel
 
         public string ImagePath { get; set; }
 
-        public MediaManager.Model.Artist Entity { get; set; }
+        public MediaManager.Model.Artist Entity { get; set; } = new MediaManager.Model.Artist();
 
         public System.Collections.Generic.List<global::MediaFileVm> MediaFiles { get; } = new System.Collections.Generic.List<global::MediaFileVm>();
     }

@@ -92,7 +92,7 @@ namespace MOP
     {
         public static bool ClickedOnAllItem { get; set; }
         public static MOP.IMoTabBusinessLogic MoTabBusinessLogic { get; set; }
-        public static ManagedInterfaces.IMusicOrganizerManaged MusicOrganizerManaged { get; set; }
+        public static ManagedInterfaces.IMusicOrganizerManaged MusicOrganizerManaged { get; set; } = new MOP.KernelMusicOrganizerManaged();
         public static MOP.IMiniPlayerBusinessLogic MiniPlayerBusinessLogic { get; set; }
     }
 
@@ -703,42 +703,38 @@ namespace TormeraCapture
     /// <summary>
     /// The video data model is the capture data model's ICaptureVideoDataModel.
     /// </summary>
-    public partial class CaptureVideoDataModelBase : Capture.ICaptureVideoDataModel
+    public partial class CaptureVideoDataModelBase : Capture.CommonAudioVideoDataModel, Capture.ICaptureVideoDataModel
     {
 
         public Capture.CbUpdate CbUpdate { get; set; }
-        public System.Action giveFeedback { get; set; }
+        public System.Action giveFeedback { get { return base.giveFeedback; } set { } }
         public string LastSelectedSiteHintName { get; set; }
         public ManagedInterfaces.VideoSessionType LastSelectedSessionType { get; set; }
-        public Capture.SiteHints SiteHints { get; set; }
-        public Capture.FilteredItemsInfo FilteredItems { get; set; }
+        public Capture.SiteHints SiteHints { get; set; } = new Capture.SiteHints();
+        public Capture.FilteredItemsInfo FilteredItems { get; set; } = new Capture.FilteredItemsInfo();
         public bool IsTVRecordingStarted { get; set; }
         public object InfoBoxSettings { get; set; }
-        public ManagedInterfaces.ICaptureVideoConfig Config { get; set; }
+        public ManagedInterfaces.ICaptureVideoConfig Config { get; set; } = ManagedInterfaces.RSConfigWrapper.Instance.getCaptureVideoConfig();
         public Capture.IRecordScreenVideoSession RecordScreenManualVideoSession { get; set; }
         public Capture.IRecordScreenVideoSession RecordScreenAutoVideoSession { get; set; }
         public Capture.ISaveAllVideoSession SaveAllVideoSession { get; set; }
         public Capture.IPickVideoSession PickVideoSession { get; set; }
         public bool IsNormalSubmode_ChooseSource { get; set; }
         public bool IsRecordingMode_Normal { get; set; }
-        public ManagedInterfaces.LastSelected WhatWasSelectedLast { get; set; }
         public BelsaTra.Utils.EVideoFilterType CurrentVideoFilter { get; set; }
-        public bool IsFeatureEnabled { get; set; }
         public bool CanFilterVisibleItems { get; set; }
         public string SearchUrl { get; set; }
-        public string LastSelectedSessionId { get; set; }
-        public System.Collections.Generic.IEnumerable<Capture.SiteSessionInfo> GetCaptureSites() { return default; }
+        public System.Collections.Generic.IEnumerable<Capture.SiteSessionInfo> GetCaptureSites() { return base.GetCaptureSites(); }
         public void SetNormalSubmodeView(CaptureVideoNormalSubmode normalSubmode) { }
-        public Capture.SiteSessionInfo FindSite(string siteHintSourceKey) { return default; }
         public void DownloadLink(string url, object arg2, bool bEncodeAudio) { }
-        public void setCurrentVideoFilter(BelsaTra.Utils.EVideoFilterType currentFilterType) { }
+        public void setCurrentVideoFilter(BelsaTra.Utils.EVideoFilterType currentFilterType) { CurrentVideoFilter = currentFilterType; }
         public void SetFilterText(string newText) { }
         public Capture.LinkDescription GetLinkDescription(string searchQuery) { return default; }
         public void SetActivePanel(Capture.ActiveVideoPanel itemsQueue, bool force) { }
         public void SetRecordingMode(Capture.CaptureVideoRecordingMode arg1) { }
         public bool CanStartRecording() { return default; }
 
-        Capture.QueuedMode Capture.ICaptureVideoDataModel.QueuedMode { get; set; }
+        Capture.QueuedMode Capture.ICaptureVideoDataModel.QueuedMode { get; set; } = new Capture.QueuedMode();
 
         Capture.VideoRecordingBase Capture.ICaptureVideoDataModel.VideoRecording
         {

@@ -377,7 +377,7 @@ namespace ConversionSettings
 
         public string FileExtension { get; set; }
 
-        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; }
+        public TormeraComponents.EncodingProfileSettings EncodingProfileSettings { get; set; } = new TormeraComponents.EncodingProfileSettings();
     }
 }
 

@@ -4,7 +4,7 @@ namespace Podcast
 {
     public partial class AllSubscribedPodcasts
     {
-        public static Podcast.AllSubscribedPodcasts Instance { get; set; }
+        public static Podcast.AllSubscribedPodcasts Instance { get; set; } = new Podcast.AllSubscribedPodcasts();
 
         public void onPauseAutoUpdateToggled()
         {
@@ -55,9 +55,9 @@ namespace Podcast
         {
         }
 
-        public Podcast.CommonConfigInfo CommonConfig { get; set; }
+        public Podcast.CommonConfigInfo CommonConfig { get; set; } = new Podcast.CommonConfigInfo();
 
-        public Podcast.Config Config { get; set; }
+        public Podcast.Config Config { get; set; } = new Podcast.Config();
 
         public void StopAutoUpdate()
         {
@@ -95,12 +95,18 @@ namespace Podcast
         {
         }
 
-        public Podcast.DataModelInfo10 DataModel { get; set; }
+        public Podcast.DataModelInfo10 DataModel { get; set; } = new Podcast.DataModelInfo10();
 
         public void setTabView(BelsaTra.RSControls.UserControlEx arg1)
         {
         }
         public static Podcast.PodcastBusinessLogic Instance { get; set; }
+
+        /// <summary>The kernel's one podcast business logic is the Instance.</summary>
+        public PodcastBusinessLogic()
+        {
+            Instance = this;
+        }
 
         public void setListBox(object listBoxPodcasts)
         {
@@ -143,7 +149,7 @@ namespace Podcast
     public partial class PodcastLanguageFilter
     {
 
-        public Podcast.DialogResultInfo2 DialogResult { get; set; }
+        public Podcast.DialogResultInfo2 DialogResult { get; set; } = new Podcast.DialogResultInfo2();
         public bool? ShowDialog()
         {
             return default;

@@ -33,7 +33,7 @@ namespace TormeraCapture.Shared.InternalRecording
 
         public TormeraCapture.Shared.InternalRecording.ActiveSessionInfo ActiveSessionInfo { get; set; }
 
-        public TormeraCapture.Shared.InternalRecording.BrowserHolders BrowserHolders { get; set; }
+        public TormeraCapture.Shared.InternalRecording.BrowserHolders BrowserHolders { get; set; } = new TormeraCapture.Shared.InternalRecording.BrowserHolders();
         public TormeraCapture.Shared.InternalRecording.RecordingWindow RecordingWindow { get; set; } = new TormeraCapture.Shared.InternalRecording.RecordingWindow();
 
         public TormeraCapture.Shared.InternalRecording.InternalRecordingState RecordingState { get; set; }
@@ -78,10 +78,14 @@ namespace TormeraCapture.Shared.InternalRecording
 
         public void SetParentFrameworkElementForWindow(System.Windows.Controls.Grid browserHolderContainer)
         {
+            ParentFrameworkElement = browserHolderContainer;
         }
+
+        private System.Func<TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel, System.Windows.Window> getNewInternalRecordingWindow;
 
         public void SetFuncGetNewInternalRecordingWindow(System.Func<TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel, System.Windows.Window> getInternalAudioRecordingWindow)
         {
+            getNewInternalRecordingWindow = getInternalAudioRecordingWindow;
         }
     }
 

@@ -17,10 +17,11 @@ namespace TormeraCapture
         {
         }
 
-        public Capture.CaptureRecordingModeSelector RecordingModeSelector { get; set; }
+        public Capture.CaptureRecordingModeSelector RecordingModeSelector { get; set; } = new Capture.CaptureRecordingModeSelector();
 
         public void SetInternalRecording(InternalVideoRecordingViewModel internalRecording)
         {
+            InternalRecording = internalRecording;
         }
 
         public void SetCaptureOperation(VideoRecordingOperation videoRecording)
@@ -34,7 +35,7 @@ namespace TormeraCapture
         public TormeraCapture.Shared.AudioVideoRecording.Model.VideoQueuedRecordingViewModel QueuedMode { get; set; }
 
         public TormeraCapture.VideoRecording VideoRecording { get; set; }
-        public TormeraCapture.RecordingItems RecordingItems { get; set; }
+        public TormeraCapture.RecordingItems RecordingItems { get; set; } = new TormeraCapture.RecordingItems();
 
         public Capture.ActiveVideoPanel ActivePanel { get; set; }
 
@@ -49,7 +50,7 @@ namespace TormeraCapture
 
     public partial class CommonUserSettings
     {
-        public static TormeraCapture.CommonUserSettings Instance { get; set; }
+        public static TormeraCapture.CommonUserSettings Instance { get; set; } = new TormeraCapture.CommonUserSettings();
 
         public void EnableAdultContent()
         {
@@ -63,7 +64,7 @@ namespace TormeraCapture
     {
 
         public bool HasQueuedItems { get; set; }
-        public TormeraCapture.QueuedItems QueuedItems { get; set; }
+        public TormeraCapture.QueuedItems QueuedItems { get; set; } = new TormeraCapture.QueuedItems();
 
         public void RemovedQueuedItems(object arg1)
         {

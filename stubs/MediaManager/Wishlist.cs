@@ -15,7 +15,7 @@ namespace Wishlist
 
     public partial class BaseWish
     {
-        public static System.Action<object, object> wishOperationHandler { get; set; }
+        public static System.Action<object, object> wishOperationHandler { get; set; } = (wishItems, operation) => { };
     }
 
     public partial interface IArtistBrowserOpener
@@ -103,13 +103,17 @@ namespace Wishlist
         {
         }
 
+        /// <summary>The interfaces of the kernel that the start built (there is one kernel).</summary>
         public TormeraComponents.ITormeraInterfaces getTormeraInterfaces()
         {
-            return default;
+            return (TormeraComponents.ITormeraInterfaces)TormeraComponents.TormeraKernelBase.Instance.GetTormeraInterfaces();
         }
+
+        private System.Action<string> artistBrowserOpenerAction;
 
         public void setArtistBrowserOpenerAction(System.Action<string> showArtistBrowser)
         {
+            artistBrowserOpenerAction = showArtistBrowser;
         }
 
         public void addWishesToTheCurrentWishlist(System.Collections.Generic.List<Wishlist.BaseWish> arg1)
@@ -120,7 +124,7 @@ namespace Wishlist
         {
         }
 
-        public SearchMusic.SearchMusicDataModel DataModel { get; set; }
+        public SearchMusic.SearchMusicDataModel DataModel { get; set; } = new SearchMusic.SearchMusicDataModel();
         /// <summary>Makes the proposal the main item of the current tab; true when the selection changed.</summary>
         public bool selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem proposal, bool arg2)
         {
@@ -150,8 +154,11 @@ namespace Wishlist
         {
         }
 
+        private System.Action pluginsInitializedGUIAction;
+
         public void setGUIActions(object checkNewSearchPlugins, System.Windows.Media.Animation.Storyboard resource, object updateScrollPosition, object selectExpandedItem, System.Action pluginsInitializedAction)
         {
+            pluginsInitializedGUIAction = pluginsInitializedAction;
         }
 
         /// <summary>The proposals that this tab adds for the typed text (at most maxCount).</summary>
@@ -162,7 +169,7 @@ namespace Wishlist
 
         public global::RSControls.ContextMenu_StaysOpen createProposalsBrowsingUserControl()
         {
-            return default;
+            return new global::RSControls.ContextMenu_StaysOpen();
         }
     }
 

@@ -440,8 +440,11 @@
     public partial class VideoRecordingOperation
     {
 
+        private System.Func<TormeraCapture.Shared.Interfaces.MiniWindow.IAudioVideoRecordingWindow> getVideoRecordingWindow;
+
         public void SetRecordingOperationEvents(System.Func<TormeraCapture.Shared.Interfaces.MiniWindow.IAudioVideoRecordingWindow> getVideoRecordingWindow)
         {
+            this.getVideoRecordingWindow = getVideoRecordingWindow;
         }
 
         public void ExecuteRecordingActionCommand()
@@ -522,7 +525,7 @@
             return default;
         }
 
-        public ListItemId ListItemId { get; set; }
+        public ListItemId ListItemId { get; set; } = new ListItemId();
 
         public int WishlistRecordingCount { get; set; }
 
