@@ -2573,7 +2573,7 @@ namespace BelsaTra.Utils
 
         public static object Select(this object source, System.Func<object, object> arg1)
         {
-            return default;
+            return source is System.Collections.IEnumerable items ? System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<object>(items), arg1) : null;
         }
 
         public static void Launch(this object source, object launchParams)
@@ -3099,7 +3099,7 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class RecentnessOptionMenuItem
+    public partial class RecentnessOptionMenuItem : System.Windows.Controls.MenuItem
     {
     }
 

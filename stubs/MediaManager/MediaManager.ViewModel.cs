@@ -20,7 +20,7 @@ namespace MediaManager.ViewModel
 
         public MediaManager.ViewModel.MoEditableData EditableData { get; set; }
 
-        public BelsaTra.Utils.SaveTagsCommand SaveTagsCommand { get; set; }
+        public BelsaTra.Utils.SaveTagsCommand SaveTagsCommand { get; set; } = new BelsaTra.Utils.SaveTagsCommand();
         public void Initialize(MoItemDisplayData itemDisplayData)
         {
         }
@@ -219,7 +219,7 @@ namespace MediaManager.ViewModel
 
         public string TranslatedText { get; set; }
 
-        public MediaManager.ViewModel.StopCommand StopCommand { get; set; }
+        public MediaManager.ViewModel.StopCommand StopCommand { get; set; } = new MediaManager.ViewModel.StopCommand();
 
         public string CurrentText { get; set; }
         public string CurrentLanguage { get; set; }

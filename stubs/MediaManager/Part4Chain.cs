@@ -322,7 +322,7 @@ namespace MediaManager.ViewModel
 {
     public partial class PropertiesEditorVm
     {
-        public System.Windows.Input.ICommand ResetTagsCommand { get; set; }
+        public System.Windows.Input.ICommand ResetTagsCommand { get; set; } = new GalaSoft.MvvmLight.Command.RelayCommand(() => { });
     }
 
     public partial class MoEditableData

@@ -10,7 +10,7 @@ namespace SearchMusic
     public partial class ExportPlaylistDataModel
     {
 
-        public SearchMusic.TracksAndSearchResults TracksAndSearchResults { get; set; }
+        public SearchMusic.TracksAndSearchResults TracksAndSearchResults { get; set; } = new SearchMusic.TracksAndSearchResults();
 
         public object Name { get; set; }
         public SearchMusic.SearchPluginInfo SelectedPlugin { get; set; }
@@ -485,7 +485,9 @@ namespace SearchMusic
     {
         public object getMenuItem(System.Action<BelsaTra.Utils.RecentnessOptionMenuItem> onRecentnessMenuItemClicked)
         {
-            return default;
+            var menuItem = new BelsaTra.Utils.RecentnessOptionMenuItem();
+            menuItem.Click += (s, e) => onRecentnessMenuItemClicked(menuItem);
+            return menuItem;
         }
     }
 

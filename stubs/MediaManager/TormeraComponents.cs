@@ -991,9 +991,9 @@ namespace TormeraComponents
 
     public partial class PropertySupport
     {
-        public static string ExtractPropertyName(System.Func<bool> arg1)
+        public static string ExtractPropertyName<T>(System.Linq.Expressions.Expression<System.Func<T>> propertyExpression)
         {
-            return default;
+            return ((System.Linq.Expressions.MemberExpression)propertyExpression.Body).Member.Name;
         }
     }
 

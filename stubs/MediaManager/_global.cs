@@ -722,7 +722,7 @@
     {
         public ActualLinkDescription ActualLinkDescription { get; set; }
 
-        public BelsaTra.Utils.QualitySelectionViewModel QualitySelection { get; set; }
+        public BelsaTra.Utils.QualitySelectionViewModel QualitySelection { get; set; } = new BelsaTra.Utils.QualitySelectionViewModel();
     }
 
     public partial class RecordingOptionsManager

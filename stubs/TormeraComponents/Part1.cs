@@ -253,6 +253,14 @@ namespace TormeraComponents
         string DetectLanguage(object arg1);
     }
 
+    /// <summary>The kernel's subtitle language detector: detects no language.</summary>
+    public partial class SubtitlesAutotagger : ISubtitlesAutotagger
+    {
+        public void Stop() { }
+
+        public string DetectLanguage(object arg1) => string.Empty;
+    }
+
     public partial interface IOptionsBridge
     {
 
@@ -295,7 +303,7 @@ namespace TormeraComponents
 
         public TormeraComponents.ISubtitlesAutotagger createSubtitlesAutotagger()
         {
-            return default;
+            return new TormeraComponents.SubtitlesAutotagger();
         }
         private readonly TormeraComponents.KernelOptionsBridge optionsBridge = new TormeraComponents.KernelOptionsBridge();
 
