@@ -1173,7 +1173,7 @@ namespace Capture
     public partial class SiteSessionInfo
     {
 
-        public System.Collections.Generic.IEnumerable<Capture.SiteHintBrowser> Browsers { get; set; }
+        public System.Collections.Generic.IEnumerable<Capture.SiteHintBrowser> Browsers { get; set; } = new System.Collections.Generic.List<Capture.SiteHintBrowser>();
 
         public string SiteName { get; set; }
 
