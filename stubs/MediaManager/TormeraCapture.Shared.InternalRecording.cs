@@ -74,14 +74,16 @@ namespace TormeraCapture.Shared.InternalRecording
     {
 
         public TormeraCapture.Shared.InternalRecording.InternalRecordingWindowMode Mode { get; set; }
-        public System.Windows.FrameworkElement ParentFrameworkElement { get; set; }
+        // Held as object: a field of a WPF type would keep the type from loading where WPF is absent (the tests under Mono).
+        public System.Windows.FrameworkElement ParentFrameworkElement { get => (System.Windows.FrameworkElement)parentFrameworkElement; set => parentFrameworkElement = value; }
+        private object parentFrameworkElement;
 
         public void SetParentFrameworkElementForWindow(System.Windows.Controls.Grid browserHolderContainer)
         {
             ParentFrameworkElement = browserHolderContainer;
         }
 
-        private System.Func<TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel, System.Windows.Window> getNewInternalRecordingWindow;
+        private object getNewInternalRecordingWindow;
 
         public void SetFuncGetNewInternalRecordingWindow(System.Func<TormeraCapture.Shared.InternalRecording.InternalRecordingViewModel, System.Windows.Window> getInternalAudioRecordingWindow)
         {
