@@ -2,8 +2,8 @@
 
 namespace BelsaTra.RSControls.ListBoxBehaviors
 {
-    public partial class Autoscroll
+    public enum Autoscroll
     {
-        public static object ScrollToBottom { get; set; }
+        ScrollToBottom,
     }
 }

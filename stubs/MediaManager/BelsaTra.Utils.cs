@@ -325,9 +325,10 @@ namespace BelsaTra.Utils
         public BelsaTra.Utils.TilesInfo TilesInfo { get; set; } = new BelsaTra.Utils.TilesInfo();
 
         public string SearchText { get; set; }
+        /// <summary>The podcast and TV tabs that App shows have their search.</summary>
         public bool isSearchAllowed()
         {
-            return default;
+            return true;
         }
 
         public bool DisableComputeItemsSizeOnResize { get; set; }
@@ -1162,9 +1163,10 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        /// <summary>The zoom the main window set as "appZoom"; 1 until it is set.</summary>
         public static double GetZoomFactor()
         {
-            return default;
+            return System.Windows.Application.Current?.TryFindResource("appZoom") is double zoom ? zoom : 1.0;
         }
 
         /// <summary>The element or its nearest parent that passes the predicate (null when none does).</summary>
@@ -1909,17 +1911,21 @@ namespace BelsaTra.Utils
     public partial class ListBoxBehaviors
     {
 
+        // The list's scroll behaviour, kept on the list (either form of Autoscroll).
+        private static readonly System.Windows.DependencyProperty AutoscrollProperty = System.Windows.DependencyProperty.RegisterAttached("Autoscroll", typeof(object), typeof(ListBoxBehaviors));
+
         public static void SetAutoscroll(System.Windows.DependencyObject broadcastListBox, BelsaTra.Utils.ListBoxBehaviors.Autoscroll arg2)
         {
+            broadcastListBox.SetValue(AutoscrollProperty, arg2);
         }
-        public partial class Autoscroll
+        public enum Autoscroll
         {
-        public static object None { get; set; }
+        None,
         }
 
         public static BelsaTra.Utils.ListBoxBehaviors.Autoscroll GetAutoscroll(object listResults)
         {
-            return default;
+            return ((System.Windows.DependencyObject)listResults).GetValue(AutoscrollProperty) is Autoscroll autoscroll ? autoscroll : default;
         }
     }
 

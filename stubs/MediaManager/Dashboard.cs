@@ -21,8 +21,11 @@ namespace Dashboard
         {
         }
 
+        private TormeraComponents.AutoRipContext.RTBusinessLogic rtBusinessLogic;
+
         public void setRadioBusinessLogic(TormeraComponents.AutoRipContext.RTBusinessLogic rtBusinessLogic)
         {
+            this.rtBusinessLogic = rtBusinessLogic;
         }
 
         private Capture.ICaptureDataModel captureDataModel;
@@ -36,9 +39,9 @@ namespace Dashboard
         {
         }
 
-        public Dashboard.GetRadioBusinessLogic getRadioBusinessLogic()
+        public TormeraComponents.AutoRipContext.RTBusinessLogic getRadioBusinessLogic()
         {
-            return default;
+            return rtBusinessLogic;
         }
 
         public Capture.ICaptureDataModel getCaptureInterface()
@@ -292,14 +295,6 @@ namespace Dashboard
         public object AudioDataModel { get; set; }
     }
 
-    public partial class GetRadioBusinessLogic
-    {
-        public TormeraComponents.LivingItemDisplayData navigateToSingleStation_and_StartPlaying(global::AutoRipContext.RTListServerItem serverItem, GlobalPlayer.PlayList playList)
-        {
-            return default;
-        }
-    }
-
     public partial class Site
     {
         public object PlayerName { get; set; }
@@ -322,7 +317,7 @@ namespace Dashboard
 
         public Dashboard.DashboardTilesInfo TilesInfo { get; set; } = new Dashboard.DashboardTilesInfo();
 
-        public bool HasDashboard { get; set; }
+        public bool HasDashboard { get; set; } = true;
         public Dashboard.DashboardProposalsWebCtrlDataModel ProposalsWebCtrlDataModel { get; set; }
     }
 

@@ -421,13 +421,29 @@ namespace GlobalPlayer
 
     public partial class LivePlayerInstance
     {
+        // The browser engine is absent: each ID gets an empty native child window, as EmptyDialogWrapper makes.
+        private readonly System.Collections.Generic.Dictionary<string, System.IntPtr> browserWindows = new System.Collections.Generic.Dictionary<string, System.IntPtr>();
+
+        [System.Runtime.InteropServices.DllImport("user32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+        private static extern System.IntPtr CreateWindowEx(int exStyle, string className, string windowName, int style, int x, int y, int width, int height, System.IntPtr parent, System.IntPtr menu, System.IntPtr instance, System.IntPtr param);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyWindow(System.IntPtr hwnd);
 
         public void DestroyBrowserWindow(string iD)
         {
+            if (browserWindows.TryGetValue(iD, out System.IntPtr hwnd))
+            {
+                DestroyWindow(hwnd);
+                browserWindows.Remove(iD);
+            }
         }
         public System.IntPtr CreateBrowserWindow(string iD, System.IntPtr handle)
         {
-            return default;
+            const int WS_CHILD = 0x40000000;
+            System.IntPtr hwnd = CreateWindowEx(0, "STATIC", string.Empty, WS_CHILD, 0, 0, 0, 0, handle, System.IntPtr.Zero, System.IntPtr.Zero, System.IntPtr.Zero);
+            browserWindows[iD] = hwnd;
+            return hwnd;
         }
     }
 

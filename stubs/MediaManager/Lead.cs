@@ -49,6 +49,7 @@ namespace BelsaTra.Utils
     {
         public static void SetAutoscroll(System.Windows.DependencyObject listBox, BelsaTra.RSControls.ListBoxBehaviors.Autoscroll autoscroll)
         {
+            listBox.SetValue(AutoscrollProperty, autoscroll);
         }
     }
 }

@@ -180,13 +180,13 @@ namespace MOP
         Idle,
     }
 
-    public partial class EContextMenuInfoSource
+    public enum EContextMenuInfoSource
     {
 
-        public static object TAG_PANEL_SELECTION { get; set; }
+        TAG_PANEL_SELECTION,
 
-        public static object CONTEXT_MENU_INFO { get; set; }
-        public static object CUVTreeNode { get; set; }
+        CONTEXT_MENU_INFO,
+        CUVTreeNode,
     }
 
     public enum EContextMenuItem
@@ -434,25 +434,25 @@ namespace MOP
         public ItemTypes Type { get; set; }
     }
 
-    public partial class MiniPlayerButtons
+    public enum MiniPlayerButtons
     {
 
-        public static object ExportPlaylist { get; set; }
+        ExportPlaylist,
 
-        public static object ImportPlaylist { get; set; }
+        ImportPlaylist,
 
-        public static object ClonePlaylist { get; set; }
+        ClonePlaylist,
 
-        public static object CreatePlaylistFromPlayingList { get; set; }
+        CreatePlaylistFromPlayingList,
 
-        public static object NewPlaylist { get; set; }
+        NewPlaylist,
 
-        public static object ToggleRichView { get; set; }
+        ToggleRichView,
 
-        public static object FilterByArtist { get; set; }
+        FilterByArtist,
 
-        public static object DELETE { get; set; }
-        public static object RichView { get; set; }
+        DELETE,
+        RichView,
     }
 
     public partial class MiniPlayerDataModel
@@ -758,9 +758,9 @@ namespace MOP
         Tab_Music,
     }
 
-    public partial class MoTabButtons
+    public enum MoTabButtons
     {
-        public static object ExportToDevice { get; set; }
+        ExportToDevice,
     }
 
     public partial class MoTabViewModel

@@ -129,7 +129,7 @@ namespace ManagedConfig
 
         public bool IsInMessagingTestToolMode { get; set; }
 
-        public int ZoomFactor { get; set; }
+        public int ZoomFactor { get; set; } = 100;
 
         public bool AppFullScreen { get; set; }
 
@@ -149,7 +149,7 @@ namespace ManagedConfig
 
         public bool AppGuiLeftButtonsVisible { get; set; }
 
-        public object AppGuiState { get; set; }
+        public int AppGuiState { get; set; } = (int)BelsaTra.Utils.EGuiState.normalView;
 
         public int AppHeight { get; set; }
 
@@ -228,24 +228,30 @@ namespace ManagedConfig
     {
         public static ManagedConfig.NewsTabConfig Instance { get; set; } = new ManagedConfig.NewsTabConfig();
 
+        // Each news control's source and type, by its name, kept for the session.
+        private readonly System.Collections.Generic.Dictionary<string, int> sources = new System.Collections.Generic.Dictionary<string, int>();
+        private readonly System.Collections.Generic.Dictionary<string, int> newsTypes = new System.Collections.Generic.Dictionary<string, int>();
+
         public void SetSource(string myName, int arg2)
         {
+            sources[myName] = arg2;
         }
 
         public void SetNewsType(string myName, int arg2)
         {
+            newsTypes[myName] = arg2;
         }
 
-        /// <summary>No source is stored: the first.</summary>
-        public object GetSource(string name)
+        /// <summary>The source set for the name; none set: the first.</summary>
+        public int GetSource(string name)
         {
-            return 0;
+            return sources.TryGetValue(name, out int source) ? source : 0;
         }
 
-        /// <summary>No type is stored: the first.</summary>
-        public object GetNewsType(string name)
+        /// <summary>The type set for the name; none set: the first.</summary>
+        public int GetNewsType(string name)
         {
-            return 0;
+            return newsTypes.TryGetValue(name, out int newsType) ? newsType : 0;
         }
     }
 
@@ -311,7 +317,7 @@ namespace ManagedConfig
 
         public bool DownloadOneResultPerPlugin { get; set; }
 
-        public object Height { get; set; }
+        public int Height { get; set; } = 160;
 
         public bool Visible { get; set; }
     }

@@ -14,8 +14,10 @@ namespace ManagedInterfaces
     public partial class BindableObject
     {
 
+        /// <summary>Notifies the property (the stand-in does not delay it).</summary>
         public void DelayNotify(int arg1, string arg2)
         {
+            Notify(arg2);
         }
 
         protected virtual void AfterPropertyChanged(string propertyName)
@@ -27,13 +29,15 @@ namespace ManagedInterfaces
             return System.Threading.Tasks.Task.CompletedTask;
         }
 
+        /// <summary>Raises PropertyChanged with an empty name: every property has changed.</summary>
         public void NotifyAll()
         {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(string.Empty));
         }
 
         public static System.ComponentModel.PropertyChangedEventArgs GetPropertyChangedEventArgs(string propertyName)
         {
-            return default;
+            return new System.ComponentModel.PropertyChangedEventArgs(propertyName);
         }
 
     }

@@ -111,17 +111,17 @@ namespace MediaManager
     }
 
 
-    public partial class MessengerTokens
+    public enum MessengerTokens
     {
 
-        public static System.Action<object> AddFiles { get; set; }
+        AddFiles,
 
-        public static object DeviceConfig { get; set; }
+        DeviceConfig,
 
-        public static object AskUserToConfigurePrimaryDevice { get; set; }
+        AskUserToConfigurePrimaryDevice,
 
-        public static object DeleteFiles { get; set; }
-        public static object EditProperties { get; set; }
+        DeleteFiles,
+        EditProperties,
     }
 
     public partial class MultiSelectionManager

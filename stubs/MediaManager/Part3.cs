@@ -251,12 +251,10 @@ namespace TormeraComponents
         public bool IsVideo { get; set; }
 
         public string PodcastUID { get; set; }
-        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
     public partial class GlobalTrackItemDisplayData : SolneTor.ItemDisplayData
     {
-        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
     public partial class TVProgram_LivingItemDisplayData : TormeraComponents.LivingItemDisplayData
@@ -265,8 +263,6 @@ namespace TormeraComponents
         public static string GENRE_TVProgram { get; set; }
 
         public bool IsLive { get; set; }
-
-        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
     public partial class Radio_LivingItemDisplayData : TormeraComponents.LivingItemDisplayData
@@ -762,9 +758,11 @@ namespace TormeraComponents.TaskDialogs
 {
     public partial class TaskDialog
     {
+        /// <summary>Shows the message through the task dialog, owned by the given window.</summary>
         public static TaskDialogInterop.TaskDialogSimpleResult ShowMessage(string text, System.Windows.Window owner)
         {
-            return default;
+            var result = Show(new TaskDialogInterop.TaskDialogOptions { Content = text, Owner = owner });
+            return result != null ? result.Result : TaskDialogInterop.TaskDialogSimpleResult.Cancel;
         }
     }
 }

@@ -270,9 +270,10 @@ namespace TormeraComponents.TaskDialogs
 {
     public partial class TaskDialog
     {
+        /// <summary>Shows the message through the task dialog, as the overload with an icon does.</summary>
         public static TaskDialogInterop.TaskDialogSimpleResult ShowMessage(string text, object title = null, TaskDialogInterop.TaskDialogCommonButtons buttons = default)
         {
-            return default;
+            return ShowMessage(text, title, buttons, default(TaskDialogIcon));
         }
     }
 }

@@ -199,6 +199,7 @@ namespace SolneTor
 
         public void setAttachedTabPlayingItem(GlobalPlayer.PlayableItem arg1)
         {
+            AttachedTabPlayingItem = arg1;
         }
         public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
 

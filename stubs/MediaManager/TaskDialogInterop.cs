@@ -106,6 +106,7 @@ namespace TaskDialogInterop
 
     public enum TaskDialogCommonButtons
     {
+        None,
         YesNoCancel,
         Ok,
         OKCancel,
@@ -113,12 +114,11 @@ namespace TaskDialogInterop
         Close,
         Cancel,
         Yes,
-        OK,
         RetryCancel,
-        OkCancel,
         Buy_Full_version,
-        None,
         CloseAndCancel,
+        OK = Ok,
+        OkCancel = OKCancel,
     }
 
     public partial struct TaskDialogOptions

@@ -82,9 +82,11 @@ namespace TormeraComponents.AutoRipContext
         {
         }
 
+        private bool showPinWarningMsg = true;
+
         public bool GetShowPinWarningMsg()
         {
-            return default;
+            return showPinWarningMsg;
         }
 
         public void NewApiNavigateToSelectedItem(RTListLabelItem labelItem)
@@ -117,6 +119,11 @@ namespace TormeraComponents.AutoRipContext
             return default;
         }
 
+        public TormeraComponents.LivingItemDisplayData navigateToSingleStation_and_StartPlaying(global::AutoRipContext.RTListServerItem serverItem, GlobalPlayer.PlayList playList)
+        {
+            return default;
+        }
+
         public static string DefaultFavoriteListName { get; set; }
 
         public static System.Action<string> ActionSearchStation { get; set; }
@@ -132,6 +139,7 @@ namespace TormeraComponents.AutoRipContext
 
         public void SetShowPinWarningMsg(bool arg1)
         {
+            showPinWarningMsg = arg1;
         }
 
         public System.Collections.Generic.List<AutoRip.HistoryTrack> GetSongHistoryForStreamIdForContextMenu(object streamID)

@@ -56,7 +56,7 @@ namespace TormeraComponents.SearchProposal
 
     public partial class SearchProposalsUserControlDataModel
     {
-        public System.Collections.IEnumerable SearchProposalResultList { get; set; } = new System.Collections.Generic.List<object>();
+        public System.Collections.IEnumerable SearchProposalResultList { get; set; } = new System.Collections.ObjectModel.ObservableCollection<object>();
     }
 
     public partial class SpecialProposal_TopCharts

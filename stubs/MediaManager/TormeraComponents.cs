@@ -1011,7 +1011,6 @@ namespace TormeraComponents
         public object FakeServerItem { get; set; }
 
         public TormeraComponents.Radio_Database.RadioStreamItem RadioStreamItem { get; set; }
-        public GlobalPlayer.PlayableItem AttachedTabPlayingItem { get; set; }
     }
 
     public partial class SearchHistoryItem
@@ -1173,7 +1172,7 @@ namespace TormeraComponents
 
         public bool IsNotifierAllowed { get; set; }
 
-        public bool HasDashboardConvert { get; set; }
+        public bool HasDashboardConvert { get; set; } = true;
 
         public string AppName4GUI { get; set; }
 
@@ -1206,7 +1205,7 @@ namespace TormeraComponents
 
         public bool IsVelmeDexVersion { get; set; }
 
-        public bool HasWishes { get; set; }
+        public bool HasWishes { get; set; } = true;
 
         public bool AllowAudioImprovers { get; set; }
 
@@ -1216,7 +1215,7 @@ namespace TormeraComponents
 
         public bool IsTormeraTVRecorder { get; set; }
 
-        public bool HasRadio { get; set; }
+        public bool HasRadio { get; set; } = true;
 
         public bool DisableRecordSearchLinksInMM { get; set; }
 
@@ -1229,9 +1228,9 @@ namespace TormeraComponents
 
         public bool IsTormeraTVPlayer { get; set; }
 
-        public bool HasSearch { get; set; }
+        public bool HasSearch { get; set; } = true;
 
-        public bool HasDashboard { get; set; }
+        public bool HasDashboard { get; set; } = true;
 
         public bool IsMusicTube { get; set; }
 
@@ -1241,13 +1240,13 @@ namespace TormeraComponents
 
         public bool IsTormeraUniverse { get; set; }
 
-        public bool HasDashboardCaptureVideo { get; set; }
+        public bool HasDashboardCaptureVideo { get; set; } = true;
 
-        public bool HasDashboardCaptureAudio { get; set; }
+        public bool HasDashboardCaptureAudio { get; set; } = true;
 
-        public bool HasDashboardWishes { get; set; }
+        public bool HasDashboardWishes { get; set; } = true;
 
-        public bool HasDashboardSearch { get; set; }
+        public bool HasDashboardSearch { get; set; } = true;
 
         public bool IsTormeraFreeware { get; set; }
 
@@ -1742,7 +1741,7 @@ namespace TormeraComponents
 
     public partial class ListItemDataInfo
     {
-        public object itemID { get; set; }
+        public int itemID { get; set; }
     }
 
     public partial class ManagerData

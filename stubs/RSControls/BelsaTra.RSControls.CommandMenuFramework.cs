@@ -7,8 +7,10 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     public partial class CommandMenu : System.Windows.Controls.Menu
     {
 
+        /// <summary>Keeps the items the menu acts on and hands them to its items.</summary>
         public void SetRelatedItems(System.Collections.Generic.IEnumerable<object> arg1)
         {
+            RelatedItems = System.Linq.Enumerable.ToList(arg1);
         }
 
         public void RefreshViews()
@@ -19,21 +21,26 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         {
         }
 
-        public BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo InitialRelatedItems { get; set; } = new BelsaTra.RSControls.CommandMenuFramework.InitialRelatedItemsInfo();
+        /// <summary>The items as they were handed in, before the menu's filter.</summary>
+        public System.Collections.Generic.List<object> InitialRelatedItems { get; private set; } = new System.Collections.Generic.List<object>();
 
+        /// <summary>Hands the menu's related items to each of its items.</summary>
         protected virtual void OnRelatedItemsChanged()
         {
+            foreach (var item in AllChildren)
+                item.ResetRelatedItems();
         }
 
         public object musicTracksPlayStopCommandMenuItem { get; set; }
 
         protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
         {
-            return default;
+            return items;
         }
 
         public void ResetRelatedItems()
         {
+            RelatedItems = InitialRelatedItems;
         }
 
         public string ItemsInfoStringFormat { get; set; }
@@ -69,7 +76,21 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         protected virtual void OnLoaded()
         {
         }
-        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
+
+        private System.Collections.Generic.List<object> relatedItems = new System.Collections.Generic.List<object>();
+
+        /// <summary>Keeps the handed items, filtered by OnFilterRelatedItems, and hands them to the menu's items.</summary>
+        public virtual System.Collections.Generic.List<object> RelatedItems
+        {
+            get { return relatedItems; }
+            set
+            {
+                InitialRelatedItems = value;
+                relatedItems = OnFilterRelatedItems(value);
+                FirstRelatedItem = System.Linq.Enumerable.FirstOrDefault(relatedItems);
+                OnRelatedItemsChanged();
+            }
+        }
 
         public object RegisteredTarget { get; set; }
 
@@ -115,11 +136,15 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         protected virtual System.Collections.Generic.List<object> OnFilterRelatedItems(System.Collections.Generic.List<object> items)
         {
-            return default;
+            return items;
         }
 
+        /// <summary>Takes the related items of the menu that holds this item.</summary>
         public void ResetRelatedItems()
         {
+            var menu = CommandMenu;
+            if (menu != null)
+                RelatedItems = menu.RelatedItems;
         }
 
         /// <summary>The menu that holds this item (through its parent items).</summary>
@@ -142,11 +167,25 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public object CommandType { get; set; }
 
+        /// <summary>Hands this item's related items to its sub-items.</summary>
         public void PropagateRelatedItems()
         {
+            foreach (var child in System.Linq.Enumerable.OfType<CommandMenuItem>(Items))
+                child.RelatedItems = RelatedItems;
         }
 
-        public virtual System.Collections.Generic.List<object> RelatedItems { get; set; }
+        private System.Collections.Generic.List<object> relatedItems = new System.Collections.Generic.List<object>();
+
+        /// <summary>Keeps the handed items, filtered by OnFilterRelatedItems; the first is FirstRelatedItem.</summary>
+        public virtual System.Collections.Generic.List<object> RelatedItems
+        {
+            get { return relatedItems; }
+            set
+            {
+                relatedItems = OnFilterRelatedItems(value);
+                FirstRelatedItem = System.Linq.Enumerable.FirstOrDefault(relatedItems);
+            }
+        }
     }
 
     public partial class CommandMenuItemMultiStates : CommandMenuItem
@@ -166,7 +205,56 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
     public partial class OverlayHelper
     {
-        public static readonly System.Windows.DependencyProperty OverlayCommandMenuProperty = System.Windows.DependencyProperty.RegisterAttached("OverlayCommandMenu", typeof(BelsaTra.RSControls.CommandMenuFramework.CommandMenu), typeof(OverlayHelper), new System.Windows.PropertyMetadata(default(object)));
+        public static readonly System.Windows.DependencyProperty OverlayCommandMenuProperty = System.Windows.DependencyProperty.RegisterAttached("OverlayCommandMenu", typeof(BelsaTra.RSControls.CommandMenuFramework.CommandMenu), typeof(OverlayHelper), new System.Windows.PropertyMetadata(default(object), OnOverlayCommandMenuChanged));
+
+        private static readonly System.Windows.Input.MouseButtonEventHandler showOverlayHandler = ShowOverlayCommandMenu;
+
+        // An element with an overlay menu shows it when the user right-clicks it.
+        private static void OnOverlayCommandMenuChanged(System.Windows.DependencyObject d, System.Windows.DependencyPropertyChangedEventArgs e)
+        {
+            if (d is System.Windows.UIElement element)
+            {
+                element.RemoveHandler(System.Windows.UIElement.MouseRightButtonUpEvent, showOverlayHandler);
+                if (e.NewValue != null)
+                    element.AddHandler(System.Windows.UIElement.MouseRightButtonUpEvent, showOverlayHandler, true);
+            }
+        }
+
+        /// <summary>Shows the element's overlay menu at the pointer. Its target is the pointed item's
+        /// container in a list or tree (else the element) and its related item that target's data.</summary>
+        private static void ShowOverlayCommandMenu(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            var element = (System.Windows.UIElement)sender;
+            var target = element as System.Windows.FrameworkElement;
+            bool isList = element is System.Windows.Controls.ItemsControl;
+            bool found = false;
+            for (var d = e.OriginalSource as System.Windows.DependencyObject; d != null && d != element;
+                 d = d is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(d) : System.Windows.LogicalTreeHelper.GetParent(d))
+            {
+                if (d.GetValue(OverlayCommandMenuProperty) != null)
+                    return; // the inner element with its own overlay menu shows it
+                var owner = System.Windows.Controls.ItemsControl.ItemsControlFromItemContainer(d);
+                if (!found && (owner == element || owner is System.Windows.Controls.TreeViewItem) && d is System.Windows.FrameworkElement container)
+                {
+                    target = container;
+                    found = true;
+                }
+            }
+            if (isList && !found || target == null)
+                return;
+
+            var menu = GetOverlayCommandMenu(element);
+            var popup = menu.Parent as System.Windows.Controls.Primitives.Popup;
+            if (popup == null)
+            {
+                popup = new System.Windows.Controls.Primitives.Popup { Child = menu, StaysOpen = false, Placement = System.Windows.Controls.Primitives.PlacementMode.MousePoint };
+                popup.AddHandler(System.Windows.Controls.MenuItem.ClickEvent, new System.Windows.RoutedEventHandler((s, a) => popup.IsOpen = false));
+            }
+            menu.Target = target;
+            menu.SetRelatedItems(new System.Collections.Generic.List<object> { target.DataContext });
+            popup.PlacementTarget = element;
+            popup.IsOpen = true;
+        }
 
         public static BelsaTra.RSControls.CommandMenuFramework.CommandMenu GetOverlayCommandMenu(System.Windows.DependencyObject element)
         {
@@ -206,6 +294,8 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public static void Hide(BelsaTra.RSControls.CommandMenuFramework.CommandMenu commandMenu, object control)
         {
+            if (commandMenu.Parent is System.Windows.Controls.Primitives.Popup popup)
+                popup.IsOpen = false;
         }
 
         public static System.Collections.Generic.IEnumerable<BelsaTra.RSControls.CommandMenuFramework.CommandMenu> GetAdditionalCommandMenus(object control)
@@ -222,17 +312,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         }
     }
 
-
-    public partial class InitialRelatedItemsInfo
-    {
-
-        public object this[int arg1]
-        {
-            get { return default; }
-            set { }
-        }
-        public int Count { get; set; }
-    }
 
     public partial class ParentItemInfo
     {

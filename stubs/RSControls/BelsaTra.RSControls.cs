@@ -295,19 +295,69 @@ namespace BelsaTra.RSControls
         }
     }
 
+    // A window whose content sits above a row of buttons: the left button (shown while the dialog listens to
+    // LeftButtonClick or has a caption for it), OK and Cancel (each shown while its content is not null).
     public partial class WPFDialog : System.Windows.Window
     {
-        public event System.EventHandler LeftButtonClick;
+        private readonly System.Windows.Controls.Button leftButton = new System.Windows.Controls.Button { MinWidth = 75, Visibility = System.Windows.Visibility.Collapsed };
+        private readonly System.Windows.Controls.Button okButton = new System.Windows.Controls.Button { MinWidth = 75, Margin = new System.Windows.Thickness(6, 0, 0, 0), IsDefault = true, Content = "OK" };
+        private readonly System.Windows.Controls.Button cancelButton = new System.Windows.Controls.Button { MinWidth = 75, Margin = new System.Windows.Thickness(6, 0, 0, 0), Content = "Cancel" };
+        private readonly System.Windows.Controls.DockPanel buttonsPanel = new System.Windows.Controls.DockPanel { LastChildFill = false, Margin = new System.Windows.Thickness(8) };
+
+        private const string DialogTemplate =
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml' TargetType='Window'>" +
+            "<Border Background='{TemplateBinding Background}'><AdornerDecorator><DockPanel>" +
+            "<ContentControl x:Name='PART_Buttons' DockPanel.Dock='Bottom' Focusable='False' IsTabStop='False' />" +
+            "<ContentPresenter />" +
+            "</DockPanel></AdornerDecorator></Border></ControlTemplate>";
+
+        public WPFDialog()
+        {
+            leftButton.Click += (s, e) => OnLeftButtonClick();
+            okButton.Click += (s, e) => OnOk();
+            cancelButton.Click += (s, e) => OnCancel();
+            System.Windows.Controls.DockPanel.SetDock(leftButton, System.Windows.Controls.Dock.Left);
+            System.Windows.Controls.DockPanel.SetDock(cancelButton, System.Windows.Controls.Dock.Right);
+            System.Windows.Controls.DockPanel.SetDock(okButton, System.Windows.Controls.Dock.Right);
+            buttonsPanel.Children.Add(leftButton);
+            buttonsPanel.Children.Add(cancelButton);
+            buttonsPanel.Children.Add(okButton);
+            Template = (System.Windows.Controls.ControlTemplate)System.Windows.Markup.XamlReader.Parse(DialogTemplate);
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            if (GetTemplateChild("PART_Buttons") is System.Windows.Controls.ContentControl buttons)
+                buttons.Content = buttonsPanel;
+        }
+
+        private System.EventHandler leftButtonClick;
+
+        public event System.EventHandler LeftButtonClick
+        {
+            add { leftButtonClick += value; leftButton.Visibility = System.Windows.Visibility.Visible; }
+            remove { leftButtonClick -= value; }
+        }
 
         protected virtual void OnLeftButtonClick()
         {
+            leftButtonClick?.Invoke(this, System.EventArgs.Empty);
         }
 
-        public bool IsOkButtonEnabled { get; set; }
+        public bool IsOkButtonEnabled { get => okButton.IsEnabled; set => okButton.IsEnabled = value; }
 
-        public object CancelContent { get; set; }
+        public object CancelContent
+        {
+            get => cancelButton.Content;
+            set { cancelButton.Content = value; cancelButton.Visibility = value == null ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible; }
+        }
 
-        public object OkContent { get; set; }
+        public object OkContent
+        {
+            get => okButton.Content;
+            set { okButton.Content = value; okButton.IsDefault = value != null; okButton.Visibility = value == null ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible; }
+        }
 
         public void SetWindowOwner_MainWnd(BelsaTra.RSControls.WPFDialog dialog)
         {
@@ -321,15 +371,23 @@ namespace BelsaTra.RSControls
             if (mainWindow != null && mainWindow != this)
                 Owner = mainWindow;
         }
+        /// <summary>Closes the dialog with DialogResult false.</summary>
         protected virtual void OnCancel()
         {
+            DialogResult = false;
         }
 
+        /// <summary>Closes the dialog with DialogResult true.</summary>
         protected virtual void OnOk()
         {
+            DialogResult = true;
         }
 
-        public string LeftButtonContent { get; set; }
+        public string LeftButtonContent
+        {
+            get => leftButton.Content as string;
+            set { leftButton.Content = value; if (value != null) leftButton.Visibility = System.Windows.Visibility.Visible; }
+        }
     }
 
     public partial class WPFDropDownButton : System.Windows.Controls.Button
@@ -463,7 +521,7 @@ namespace BelsaTra.RSControls
 
         public int GetFirstVisibleIndex()
         {
-            return default;
+            return firstVisibleIndex;
         }
 
         public int GetLastVisibleIndex()
@@ -498,8 +556,11 @@ namespace BelsaTra.RSControls
         {
         }
 
+        private int firstVisibleIndex;
+
         public void SetFirstVisibleIndex(object newFirstIndex)
         {
+            firstVisibleIndex = System.Convert.ToInt32(newFirstIndex);
         }
     }
 
@@ -771,6 +832,7 @@ namespace BelsaTra.RSControls
 
         public void SetVerticalOffset(double arg1)
         {
+            VerticalOffset = arg1;
         }
 
         public double VerticalOffset { get; set; }

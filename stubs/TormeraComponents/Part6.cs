@@ -4,9 +4,9 @@ namespace BelsaTra.Utils
 {
     public enum EGuiState
     {
-        itemDisplayOnly,
-        miniPlayer,
         normalView,
+        miniPlayer,
+        itemDisplayOnly,
     }
 }
 

@@ -61,12 +61,13 @@ namespace TormeraComponents
 
         public bool IsCurrentTabView_Music_Wishes { get; set; }
 
+        /// <summary>The product App builds has the views of the tabs it shows: each view asked about is there.</summary>
         public bool isTabAllowed(object videoStreams)
         {
-            return default;
+            return true;
         }
 
-        public bool ShowOptionsPage_MusicStreaming { get; set; }
+        public bool ShowOptionsPage_MusicStreaming { get; set; } = true;
 
         public event System.Action CytaRoWasDisplayedEvent;
 
