@@ -401,23 +401,36 @@ namespace BelsaTra.Utils
 
     public partial class ChromeCorrectionHelper
     {
+        private static bool isSizeKnown;
 
+        /// <summary>Places the window and gives it the rect's size.</summary>
         public static void SetWindowPosition(System.Windows.Window arg1, System.Windows.Rect newPos)
         {
+            arg1.Left = newPos.X;
+            arg1.Top = newPos.Y;
+            arg1.Width = newPos.Width;
+            arg1.Height = newPos.Height;
         }
 
+        /// <summary>The windows' size is known from now on: they lay out their content again.</summary>
         public static void SetSizeKnown()
         {
+            if (isSizeKnown)
+                return;
+            isSizeKnown = true;
+            foreach (System.Windows.Window window in System.Windows.Application.Current.Windows)
+                window.InvalidateMeasure();
         }
 
         public static bool IsSizeKnown()
         {
-            return default;
+            return isSizeKnown;
         }
 
+        /// <summary>The window's position and size.</summary>
         public static System.Windows.Rect GetWndRect(System.Windows.Window arg1)
         {
-            return default;
+            return new System.Windows.Rect(arg1.Left, arg1.Top, arg1.ActualWidth, arg1.ActualHeight);
         }
         public static void Fix(System.Windows.Window arg1)
         {
@@ -1147,9 +1160,11 @@ namespace BelsaTra.Utils
         {
         }
 
+        /// <summary>The bounds of the screen that the window is on.</summary>
         public static System.Windows.Rect GetMyScreen(System.Windows.Window internalRecordingWindow)
         {
-            return default;
+            System.Drawing.Rectangle bounds = System.Windows.Forms.Screen.FromHandle(new System.Windows.Interop.WindowInteropHelper(internalRecordingWindow).Handle).Bounds;
+            return GenUtils.UnzoomRect(new System.Windows.Rect(bounds.X, bounds.Y, bounds.Width, bounds.Height), sysDPI, true);
         }
 
         public static T1 FindName<T1>(string name, System.Windows.FrameworkElement scope) where T1 : class
@@ -1162,9 +1177,10 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        /// <summary>The main window's zoom (the "appZoom" resource it sets); 1 until it sets one.</summary>
         public static double GetZoomFactor()
         {
-            return default;
+            return ExistsResource("appZoom") ? (double)GetResource("appZoom") : 1.0;
         }
 
         /// <summary>The element or its nearest parent that passes the predicate (null when none does).</summary>
@@ -1245,13 +1261,16 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        /// <summary>The rect's size times the factor; its position too when the last argument is true.</summary>
         public static System.Windows.Rect ZoomRect(System.Windows.Rect wndRect, double zoomFactor, bool arg3)
         {
-            return default;
+            double positionFactor = arg3 ? zoomFactor : 1.0;
+            return new System.Windows.Rect(wndRect.X * positionFactor, wndRect.Y * positionFactor, wndRect.Width * zoomFactor, wndRect.Height * zoomFactor);
         }
+        /// <summary>The rect's size divided by the factor; its position too when the last argument is true.</summary>
         public static System.Windows.Rect UnzoomRect(System.Windows.Rect w, double zoomFactor, bool arg3)
         {
-            return default;
+            return ZoomRect(w, 1.0 / zoomFactor, arg3);
         }
     }
 
