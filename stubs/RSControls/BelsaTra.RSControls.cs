@@ -47,7 +47,7 @@ namespace BelsaTra.RSControls
         public static object GetInstance { get; set; }
     }
 
-    public partial class DockPanelEx : System.Windows.Controls.ItemsControl
+    public partial class DockPanelEx : System.Windows.Controls.DockPanel
     {
     }
 
