@@ -36,6 +36,9 @@ namespace CytaRo
 
 			// before the window: its item display reads the organizer's holder while it is built
 			List<object> businessLogics = BusinessLogic();
+			// the item display starts on its empty item, of the player's kind that the player bar casts it to: nothing is selected
+			SolneTor.GlobalItemDisplayDataModel.Instance.EmptyItem = new GlobalPlayer.PlayableItem();
+			SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayItem = SolneTor.GlobalItemDisplayDataModel.Instance.EmptyItem;
 			MainWnd mainWnd = new MainWnd(tormeraInterfaces);
 			MainWindow = mainWnd;
 

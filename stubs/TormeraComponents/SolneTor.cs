@@ -24,9 +24,10 @@ namespace SolneTor
 
         public bool IsVideoMode { get; set; }
 
-        public object EmptyItem { get; set; }
+        /// <summary>The item shown when nothing is selected (the kernel hands it over, the player's kind of item).</summary>
+        public SolneTor.CurrentDisplayItem EmptyItem { get; set; }
 
-        public SolneTor.CurrentDisplayListInfo CurrentDisplayList { get; set; }
+        public SolneTor.CurrentDisplayListInfo CurrentDisplayList { get; set; } = new SolneTor.CurrentDisplayListInfo();
 
         public System.Action actionAdjustItemDisplayHeight { get; set; }
 
