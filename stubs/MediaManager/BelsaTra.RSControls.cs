@@ -276,11 +276,19 @@ namespace BelsaTra.RSControls
     {
     }
 
-    public partial class PPQCountersAndStatus
+    public partial class PPQCountersAndStatus : System.ComponentModel.INotifyPropertyChanged
     {
         public static BelsaTra.RSControls.PPQCountersAndStatus Instance { get; set; } = new BelsaTra.RSControls.PPQCountersAndStatus();
 
-        public bool IsPPQVisible { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        private bool isPPQVisible;
+        /// <summary>Whether the queue pane shows (the status grid's toggle binds to it).</summary>
+        public bool IsPPQVisible
+        {
+            get => isPPQVisible;
+            set { isPPQVisible = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(IsPPQVisible))); }
+        }
 
         public int ProcessingCounter { get; set; }
 
