@@ -96,6 +96,7 @@ namespace GlobalPlayer
 
         public void toggleItemDisplayOnlyMode()
         {
+            IsItemDisplayOnlyMode = !IsItemDisplayOnlyMode;
         }
 
         public double VideoSizeFactor { get; set; }

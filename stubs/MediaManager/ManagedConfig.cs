@@ -129,7 +129,19 @@ namespace ManagedConfig
 
         public bool IsInMessagingTestToolMode { get; set; }
 
-        public int ZoomFactor { get; set; }
+        private int zoomFactor;
+        /// <summary>The zoom in percent. When it changes, the kernel has the main window zoom by it.</summary>
+        public int ZoomFactor
+        {
+            get => zoomFactor;
+            set
+            {
+                if (zoomFactor == value)
+                    return;
+                zoomFactor = value;
+                (System.Windows.Application.Current?.MainWindow as TormeraComponents.MainWndBase)?.ZoomHasChangeInOptions(value);
+            }
+        }
 
         public bool AppFullScreen { get; set; }
 

@@ -158,6 +158,8 @@ namespace ManagedInterfaces
         CaptureVideo,
         TabCaptureSound,
         Tool,
+        // the item display alone, the tabs folded: no tab button and no tab object
+        ItemDisplay,
     }
 
     public partial class ZoomFactorStrings

@@ -25,6 +25,8 @@ namespace TormeraComponents
             { ManagedInterfaces.TormeraTabViews.Playlists, ManagedInterfaces.TormeraTabs.Playlists },
             { ManagedInterfaces.TormeraTabViews.Music_Tracks, ManagedInterfaces.TormeraTabs.Music },
             { ManagedInterfaces.TormeraTabViews.MediaAudiosExplorer, ManagedInterfaces.TormeraTabs.MediaAudiosExplorer },
+            // "fold tabs" shows the item display alone, in a tab of its own
+            { ManagedInterfaces.TormeraTabViews.ItemDisplay, ManagedInterfaces.TormeraTabs.ItemDisplay },
             // the improvements tab (the tool tab) shows both improve views; it has no tab button
             { ManagedInterfaces.TormeraTabViews.IMPROVE_VIDEO_TAB_VIEW, ManagedInterfaces.TormeraTabs.Tool },
             { ManagedInterfaces.TormeraTabViews.IMPROVE_AUDIO_TAB_VIEW, ManagedInterfaces.TormeraTabs.Tool },
