@@ -11,11 +11,8 @@ namespace CytaRo
 	/// </summary>
 	public partial class LoginDialogWhenLoggedIn : WPFWindow
 	{
-		readonly ITormeraLogin tormeraLogin;
-
 		public LoginDialogWhenLoggedIn(Window owner, ITormeraLogin tormeraLogin)
 		{
-			this.tormeraLogin = tormeraLogin;
 			InitializeComponent();
 			Owner = owner;
 			textLoggedIn.Text = GUIUtils.GetStringResource("IDS_ACCOUNT_LOGGED_IN");
