@@ -310,7 +310,7 @@ namespace BelsaTra.Utils
     {
         public TormeraComponents.TormeraConcept_SearchTerm getTormeraConcept()
         {
-            return default;
+            return new TormeraComponents.TormeraConcept_SearchTerm(string.Empty);
         }
     }
 
@@ -3518,12 +3518,12 @@ namespace BelsaTra.Utils
 
         public string getFormattedAmountLimit(int megabytes, bool isMegabytes)
         {
-            return default;
+            return megabytes.ToString();
         }
 
         public string getFormattedTimeSpan(int minutes)
         {
-            return default;
+            return minutes.ToString();
         }
 
         public void initTimeSpanFormatStrings(string arg1, string arg2)
@@ -4066,16 +4066,15 @@ namespace BelsaTra.Utils
 
         public bool IsEnoughWidthForWishlistsPanel { get; set; }
 
-        public bool IsVisualArtistBrowserVisible { get; set; }
-
         public bool IsShowWishlistsPanelChecked { get; set; }
 
         public bool ThereIsMoreThanOneWishlist { get; set; }
 
-        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
-
         public BelsaTra.Utils.CurrentWishlistItem CurrentWishlistItem { get; set; } = new BelsaTra.Utils.CurrentWishlistItem();
-        public BelsaTra.Utils.WishesTree WishesTree { get; set; } = new BelsaTra.Utils.WishesTree();
+        public BelsaTra.Utils.WishesVisualTreeDataModel WishesTree { get; set; } = new BelsaTra.Utils.WishesVisualTreeDataModel();
+
+        /// <summary>The wishlists the panel lists (the library fills them; none here).</summary>
+        public System.Collections.ObjectModel.ObservableCollection<global::WishlistItem> WishlistItems { get; } = new System.Collections.ObjectModel.ObservableCollection<global::WishlistItem>();
     }
 
     public partial class WishesViewData
@@ -4085,33 +4084,18 @@ namespace BelsaTra.Utils
         public TormeraComponents.WishesSortMethod CurrentSortMethod { get; set; }
     }
 
-    public partial class WishesVisualTreeDataModel
+    /// <summary>The wishes tree of the wishes tab's data model, as its list shows it.</summary>
+    public partial class WishesVisualTreeDataModel : WishesTree
     {
 
         public bool IsUpdatingVisibleItems { get; set; }
 
-        public void UpdateVisibleItems()
-        {
-        }
-
-        public void pasteFromClipboard()
-        {
-        }
-
-        public void cutToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
-        {
-        }
-
-        public void copyToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
-        {
-        }
+        /// <summary>The wishes the list shows (the library fills them; none here).</summary>
+        public System.Collections.ObjectModel.ObservableCollection<TormeraComponents.WishItem> VisibleItems { get; } = new System.Collections.ObjectModel.ObservableCollection<TormeraComponents.WishItem>();
 
         public bool isCurrentMediaTypeVideo()
         {
             return default;
-        }
-        public void removeWishItemsFromCurrentWishlist(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
-        {
         }
     }
 

@@ -120,7 +120,7 @@ namespace MOP
         public void showFileInFolder(MOP.UVItemViewModel item) { }
         public bool cutDuplicate(MOP.UVItemViewModel item, MOP.MoDuplicatesDialogViewModel viewModel, System.IntPtr wnd) { return false; }
         public void finishManagingDuplicates(bool applyDuplicatesChangesOnClosing, MOP.MoDuplicatesDialogViewModel viewModel) { }
-        public bool startManagingDuplicates(BelsaTra.Utils.MoDuplicatesDialogInput input, MOP.MoDuplicatesDialogViewModel viewModel) { return false; }
+        public bool startManagingDuplicates(BelsaTra.Utils.MoDuplicatesDialogInput input, MOP.MoDuplicatesDialogViewModel viewModel) { return true; }
         public bool getAlbumCoverData(MOP.AlbumCoverViewModel viewModel) { return false; }
         public void setAlbumCover(object items, object cover) { }
         public void browseArtist(string artist) { }

@@ -249,7 +249,8 @@ namespace SearchMusic
         {
         }
 
-        public bool IsMusicZoomTabSelected { get; set; }
+        /// <summary>Whether the selected tab is the music zoom (the music universe).</summary>
+        public bool IsMusicZoomTabSelected => SelectedTab == SearchMusic.SearchTabType.MUSIC_ZOOM;
 
         public bool IsVisualArtistBrowserEnabledBySize { get; set; }
 

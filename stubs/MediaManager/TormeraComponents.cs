@@ -204,7 +204,9 @@ namespace TormeraComponents
     public enum ConceptTypes
     {
         SEARCH_TERM,
-        Concept_SearchTerm,
+        /// <summary>The other version's name of the search-term concept.</summary>
+        Concept_SearchTerm = SEARCH_TERM,
+        RADIO_STATION,
     }
 
     public partial class ConversionSettings
@@ -839,8 +841,10 @@ namespace TormeraComponents
 
         public bool IsFullScreenMusicUniverse { get; set; }
 
+        /// <summary>Loads the map's data file (none here) and says that it has loaded.</summary>
         public void LoadDataFile(object arg1, bool arg2)
         {
+            OnDataFileLoaded?.Invoke();
         }
 
         public event System.Action OnDataFileLoaded;
@@ -1120,16 +1124,18 @@ namespace TormeraComponents
             return default;
         }
 
-        public static TormeraComponents.TormeraConcept CurrentTormeraConcept { get; set; } = new TormeraComponents.TormeraConcept();
+        public static TormeraComponents.TormeraConcept CurrentTormeraConcept { get; set; } = new TormeraComponents.TormeraConcept_SearchTerm(string.Empty);
 
         public static void setNewTormeraConcept(TormeraComponents.TormeraConcept arg1)
         {
+            CurrentTormeraConcept = arg1;
         }
         public static void resetCurrentTormeraConcept()
         {
+            CurrentTormeraConcept = EmptyStringConcept;
         }
 
-        public static TormeraComponents.TormeraConcept_SearchTerm EmptyStringConcept { get; set; }
+        public static TormeraComponents.TormeraConcept_SearchTerm EmptyStringConcept { get; set; } = new TormeraComponents.TormeraConcept_SearchTerm(string.Empty);
 
         public TormeraComponents.ConceptTypes ConceptType { get; set; }
     }
@@ -1139,9 +1145,11 @@ namespace TormeraComponents
 
         public TormeraConcept_RadioStation(TormeraComponents.AutoRipContext.RTStreamItem arg1)
         {
+            ConceptType = TormeraComponents.ConceptTypes.RADIO_STATION;
         }
         public TormeraConcept_RadioStation()
         {
+            ConceptType = TormeraComponents.ConceptTypes.RADIO_STATION;
         }
     }
 
@@ -1152,9 +1160,11 @@ namespace TormeraComponents
         public TormeraConcept_SearchTerm(string currentText)
         {
             SearchTerm = currentText;
+            ConceptType = TormeraComponents.ConceptTypes.SEARCH_TERM;
         }
         public TormeraConcept_SearchTerm()
         {
+            ConceptType = TormeraComponents.ConceptTypes.SEARCH_TERM;
         }
     }
 

@@ -124,7 +124,8 @@ namespace Wishlist
         {
         }
 
-        public SearchMusic.SearchMusicDataModel DataModel { get; set; } = new SearchMusic.SearchMusicDataModel();
+        /// <summary>The search and wishes data model: the wishes tab's, which is also the search's.</summary>
+        public SearchMusic.SearchMusicDataModel DataModel { get; set; } = new BelsaTra.Utils.WishesTabDataModel();
         /// <summary>Makes the proposal the main item of the current tab; true when the selection changed.</summary>
         public bool selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem proposal, bool arg2)
         {
