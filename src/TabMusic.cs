@@ -19,8 +19,6 @@ namespace CytaRo
 	internal class TabMusic : WpfTormeraTab<TabWishesNormalView, FrameworkElement>
 	{
 		WishesAndSearchBusinessLogicBase businessLogic = null;
-		Action<bool> exitTormera = null;
-		IMoTabBusinessLogic moBusinessLogic = null;
 		TormeraTabViews activeView = TormeraTabViews.Undefined;
 
 		public TabMusic(TormeraTabInitializationData initData)
@@ -40,7 +38,6 @@ namespace CytaRo
 		public void setSearchAndWishesBusinessLogic(WishesAndSearchBusinessLogicBase businessLogic, Action<bool> exitTormera)
 		{
 			this.businessLogic = businessLogic;
-			this.exitTormera = exitTormera;
 			normalView.SetBusinessLogic(businessLogic, mainTab.Children);
 		}
 
@@ -49,10 +46,9 @@ namespace CytaRo
 			normalView.setMiniPlayerBusinessLogic(bl);
 		}
 
-		/// <summary>The search and wishes views reach the music organizer through MoTabHolder; the tab keeps its own.</summary>
+		/// <summary>The search and wishes views reach the music organizer through MoTabHolder.</summary>
 		public void setMoBusinessLogic(IMoTabBusinessLogic bl)
 		{
-			moBusinessLogic = bl;
 		}
 
 		public override void onTabViewSwitched(TormeraTabViews tabView, bool activated)

@@ -264,6 +264,7 @@ namespace CytaRo
 				searchUserControl.SelectExpandedItem,
 				PluginDialogsManager.Instance.GetPluginsViewModel().PluginsInitializedAction);
 
+			commandMenuMusicWishes.WishesListDataModel = wishesTabDataModel.WishesTree;
 			commandMenuMusicWishes.Initialize(businessLogic, playListFuncs);
 		}
 

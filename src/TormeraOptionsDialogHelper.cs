@@ -8,9 +8,9 @@ namespace CytaRo
   public class TormeraOptionsDialogHelper
   {
     /// <summary>
-    /// Opens the search plugins' options over the given window; optional, null when no opener is registered.
+    /// Opens the search plugins' options (the options dialog on its search-plugins page).
     /// </summary>
-    public static System.Action<Window> OpenSearchPluginsOptionsDialog { get; set; }
+    public static System.Action<Window> OpenSearchPluginsOptionsDialog { get; set; } = window => openOptionsDialog(EOptionsPages.SEARCHPLUGINS);
 
     /// <summary>
     /// Opens the options dialog on its general page (the main window's options button).

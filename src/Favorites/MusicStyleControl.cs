@@ -7,29 +7,15 @@ using TormeraComponents.Favorites;
 namespace CytaRo.Favorites
 {
     /// <summary>
-    /// Shows the active favourites list (music style) of a tab; CanShowFavlist filters the lists
-    /// that may be shown.
+    /// Shows the active favourites list (music style) of a tab on a button.
     /// </summary>
     public class MusicStyleControl : ContentControl
     {
-        public static readonly DependencyProperty CanShowFavlistProperty =
-            DependencyProperty.Register(nameof(CanShowFavlist), typeof(Func<FavoriteListItem, bool>), typeof(MusicStyleControl));
+        /// <summary>Which favourites lists may be shown (the view sets it; this plain form shows the active list only).</summary>
+        public Func<FavoriteListItem, bool> CanShowFavlist { get; set; }
 
-        public static readonly DependencyProperty TormeraTabViewProperty =
-            DependencyProperty.Register(nameof(TormeraTabView), typeof(TormeraTabViews), typeof(MusicStyleControl), new PropertyMetadata(TormeraTabViews.Undefined));
-
-        /// <summary>Decides for each favourites list whether it may be shown; null shows all.</summary>
-        public Func<FavoriteListItem, bool> CanShowFavlist
-        {
-            get { return (Func<FavoriteListItem, bool>)GetValue(CanShowFavlistProperty); }
-            set { SetValue(CanShowFavlistProperty, value); }
-        }
-
-        public TormeraTabViews TormeraTabView
-        {
-            get { return (TormeraTabViews)GetValue(TormeraTabViewProperty); }
-            set { SetValue(TormeraTabViewProperty, value); }
-        }
+        /// <summary>The view the tab shows (the view sets it on each activation).</summary>
+        public TormeraTabViews TormeraTabView { get; set; }
 
         /// <summary>Raised when the show button is clicked: the user asks to see the active list in the tab.</summary>
         public event RoutedEventHandler ShowButtonClick;
