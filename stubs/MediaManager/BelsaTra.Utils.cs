@@ -2977,7 +2977,7 @@ namespace BelsaTra.Utils
         public void SaveListToXML()
         {
         }
-        public object RecordingTimerDataModel { get; set; }
+        public RTRecordingTimerDataModel RecordingTimerDataModel { get; set; } = new RTRecordingTimerDataModel();
     }
 
     public partial class RTRecordingTimerDataModel
@@ -3086,12 +3086,20 @@ namespace BelsaTra.Utils
         }
 
 
-        public void SaveToConfig(object arg1)
+        public void SaveToConfig(RadioStationsRestrictionsDataModel cfg)
         {
+            cfg.RestrictType = RestrictType;
+            cfg.CurrentSimpleMode = CurrentSimpleMode;
+            cfg.EnableAACMassRipping = EnableAACMassRipping;
+            cfg.EnableAACBrowsing = EnableAACBrowsing;
         }
 
-        public RadioStationsRestrictionsDataModel(object arg1)
+        public RadioStationsRestrictionsDataModel(RadioStationsRestrictionsDataModel cfg)
         {
+            RestrictType = cfg.RestrictType;
+            CurrentSimpleMode = cfg.CurrentSimpleMode;
+            EnableAACMassRipping = cfg.EnableAACMassRipping;
+            EnableAACBrowsing = cfg.EnableAACBrowsing;
         }
 
         public RadioStationsRestrictionsDataModel()

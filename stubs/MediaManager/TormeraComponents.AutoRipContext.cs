@@ -39,7 +39,7 @@ namespace TormeraComponents.AutoRipContext
 
         public bool StartAutomatic()
         {
-            return default;
+            return true;
         }
 
         public TormeraComponents.AutoRipContext.LimitationBusinessLogic LimitationBusinessLogic { get; set; } = new TormeraComponents.AutoRipContext.LimitationBusinessLogic();
@@ -229,9 +229,11 @@ namespace TormeraComponents.AutoRipContext
 
     public partial class AutoRipCfg
     {
-        public object getRadioStationsRestrictionsCfg()
+        private readonly BelsaTra.Utils.RadioStationsRestrictionsDataModel radioStationsRestrictionsCfg = new BelsaTra.Utils.RadioStationsRestrictionsDataModel();
+
+        public BelsaTra.Utils.RadioStationsRestrictionsDataModel getRadioStationsRestrictionsCfg()
         {
-            return default;
+            return radioStationsRestrictionsCfg;
         }
 
         public void setShowOnlyLocalHistoryTracks(bool isChecked)
