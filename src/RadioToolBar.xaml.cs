@@ -22,6 +22,7 @@ namespace CytaRo
         {
             InitializeComponent();
             ContextMenuAdvancedOperations = GetResource("ContextMenuAdvancedOperations", this.Resources) as ContextMenu;
+            btnAdvancedOperations.attachContextMenu(ContextMenuAdvancedOperations);
             GlobalMenuFavoritesHelper.Initialize(this.ContextMenuAdvancedOperations, true);
             FreewareAddsMenuHelper.Initialize(this.ContextMenuAdvancedOperations, "RadioGlobalMenuItem");
         }
