@@ -102,5 +102,18 @@ namespace TormeraCapture
             RecordScreenAutoVideoSession = new Capture.KernelRecordScreenVideoSession();
             RecordScreenManualVideoSession = new Capture.KernelRecordScreenVideoSession();
         }
+
+        /// <summary>The kept session of each of the four methods.</summary>
+        public override Capture.CaptureSession GetCaptureSession(Capture.CaptureSessionMethod sessionType)
+        {
+            switch (sessionType)
+            {
+                case Capture.CaptureSessionMethod.SaveAll: return (Capture.CaptureSession)SaveAllVideoSession;
+                case Capture.CaptureSessionMethod.PickVideo: return (Capture.CaptureSession)PickVideoSession;
+                case Capture.CaptureSessionMethod.RecordScreenAuto: return (Capture.CaptureSession)RecordScreenAutoVideoSession;
+                case Capture.CaptureSessionMethod.RecordScreenManual: return (Capture.CaptureSession)RecordScreenManualVideoSession;
+                default: return base.GetCaptureSession(sessionType);
+            }
+        }
     }
 }

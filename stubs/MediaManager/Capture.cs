@@ -81,8 +81,13 @@ namespace Capture
 
         public bool IsSessionStarted { get; set; }
 
-        public void SetSessionEvents(object arg1, object arg2)
+        private System.Action sessionStarted;
+        private System.Action sessionFinished;
+
+        public void SetSessionEvents(System.Action sessionStarted, System.Action sessionFinished)
         {
+            this.sessionStarted = sessionStarted;
+            this.sessionFinished = sessionFinished;
         }
 
         public Capture.CurrentSessionInfo CurrentSessionInfo { get; set; } = new Capture.CurrentSessionInfo();
@@ -161,7 +166,7 @@ namespace Capture
 
         public static Capture.CaptureSessionInfo getMethodSessionInfo(Capture.CaptureSessionMethod pickVideo, bool arg2 = false, bool arg3 = false)
         {
-            return default;
+            return new Capture.CaptureSessionInfo { Method = pickVideo, IsMethod = true };
         }
     }
 
@@ -424,10 +429,17 @@ namespace Capture
     {
     }
 
-    public partial class CommonAudioVideoDataModel
+    public partial class CommonAudioVideoDataModel : System.ComponentModel.INotifyPropertyChanged
     {
 
         public event System.Action OnSessionInformationsReceived;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
 
         public System.Collections.Generic.List<Capture.SiteSessionInfo> getAllSites()
         {
@@ -460,14 +472,17 @@ namespace Capture
         }
 
         public Capture.SpeedDetector SpeedDetector { get; set; } = new Capture.SpeedDetector();
-        public Capture.CaptureSession GetCaptureSession(Capture.CaptureSessionMethod sessionType)
+        /// <summary>The model's kept session of that method; none for a method it holds no session of.</summary>
+        public virtual Capture.CaptureSession GetCaptureSession(Capture.CaptureSessionMethod sessionType)
         {
             return default;
         }
 
         public System.Collections.Generic.IEnumerable<Capture.CapturedItem> FilteredItems { get; set; }
 
-        public bool IsNormalView { get; set; }
+        private bool isNormalView;
+
+        public bool IsNormalView { get { return isNormalView; } set { isNormalView = value; RaisePropertyChanged(nameof(IsNormalView)); } }
 
         public bool IsFeatureEnabled { get; set; }
 
@@ -1644,14 +1659,9 @@ namespace Capture
         }
     }
 
-    public partial class FilteredItemsInfo
+    /// <summary>The video model's filtered items, the list its view shows: none recorded.</summary>
+    public partial class FilteredItemsInfo : System.Collections.ObjectModel.ObservableCollection<Capture.CapturedItem>
     {
-
-        public bool Any(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-        public int Count { get; set; }
     }
 
     public partial class FilteredItemsInfo2

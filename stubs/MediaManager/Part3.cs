@@ -719,22 +719,27 @@ namespace TormeraCapture
         public Capture.IRecordScreenVideoSession RecordScreenAutoVideoSession { get; set; }
         public Capture.ISaveAllVideoSession SaveAllVideoSession { get; set; }
         public Capture.IPickVideoSession PickVideoSession { get; set; }
-        public bool IsNormalSubmode_ChooseSource { get; set; }
+        private bool isNormalSubmode_ChooseSource;
+        public bool IsNormalSubmode_ChooseSource { get { return isNormalSubmode_ChooseSource; } set { isNormalSubmode_ChooseSource = value; RaisePropertyChanged(nameof(IsNormalSubmode_ChooseSource)); } }
         public bool IsRecordingMode_Normal { get; set; }
         public BelsaTra.Utils.EVideoFilterType CurrentVideoFilter { get; set; }
         public bool CanFilterVisibleItems { get; set; }
         public string SearchUrl { get; set; }
         public System.Collections.Generic.IEnumerable<Capture.SiteSessionInfo> GetCaptureSites() { return base.GetCaptureSites(); }
-        public void SetNormalSubmodeView(CaptureVideoNormalSubmode normalSubmode) { }
+        public void SetNormalSubmodeView(CaptureVideoNormalSubmode normalSubmode) { IsNormalSubmode_ChooseSource = normalSubmode == CaptureVideoNormalSubmode.VIDEOSELECTION; }
         public void DownloadLink(string url, object arg2, bool bEncodeAudio) { }
         public void setCurrentVideoFilter(BelsaTra.Utils.EVideoFilterType currentFilterType) { CurrentVideoFilter = currentFilterType; }
         public void SetFilterText(string newText) { }
         public Capture.LinkDescription GetLinkDescription(string searchQuery) { return default; }
-        public void SetActivePanel(Capture.ActiveVideoPanel itemsQueue, bool force) { }
+        public void SetActivePanel(Capture.ActiveVideoPanel itemsQueue, bool force) { ActivePanel = itemsQueue; }
         public void SetRecordingMode(Capture.CaptureVideoRecordingMode arg1) { }
         public bool CanStartRecording() { return default; }
 
-        Capture.QueuedMode Capture.ICaptureVideoDataModel.QueuedMode { get; set; } = new Capture.QueuedMode();
+        Capture.QueuedMode Capture.ICaptureVideoDataModel.QueuedMode
+        {
+            get { return QueuedMode; }
+            set { QueuedMode = (TormeraCapture.Shared.AudioVideoRecording.Model.VideoQueuedRecordingViewModel)value; }
+        }
 
         Capture.VideoRecordingBase Capture.ICaptureVideoDataModel.VideoRecording
         {
@@ -750,11 +755,9 @@ namespace TormeraCapture
 
 namespace TormeraCapture.Shared.AudioVideoRecording.Model
 {
-    public partial class VideoQueuedRecordingViewModel : Capture.ICaptureVideoQueuedRecording
+    /// <summary>The video model's queued mode: one kept object, read as the class's and as the interface's.</summary>
+    public partial class VideoQueuedRecordingViewModel : Capture.QueuedMode
     {
-        public bool IsRunning { get; set; }
-        public object TrackCount { get; set; }
-        public object CurrentTrackNumber { get; set; }
     }
 }
 

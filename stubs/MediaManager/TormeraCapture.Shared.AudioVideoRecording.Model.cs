@@ -114,9 +114,6 @@ namespace TormeraCapture.Shared.AudioVideoRecording.Model
     public partial class VideoQueuedRecordingViewModel
     {
 
-        public void Stop()
-        {
-        }
         public object GetTargetSessionInfo()
         {
             return default;

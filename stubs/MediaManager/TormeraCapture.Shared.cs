@@ -11,9 +11,10 @@ namespace TormeraCapture.Shared
             return default;
         }
 
+        /// <summary>The kernel sets no source restriction: every link is allowed.</summary>
         public bool AllowedBySourceRestrictions(bool arg1, string url)
         {
-            return default;
+            return true;
         }
 
         public void SingleFileEditorViewChanged(bool arg1)

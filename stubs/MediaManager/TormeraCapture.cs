@@ -32,12 +32,13 @@ namespace TormeraCapture
         {
         }
 
-        public TormeraCapture.Shared.AudioVideoRecording.Model.VideoQueuedRecordingViewModel QueuedMode { get; set; }
+        public TormeraCapture.Shared.AudioVideoRecording.Model.VideoQueuedRecordingViewModel QueuedMode { get; set; } = new TormeraCapture.Shared.AudioVideoRecording.Model.VideoQueuedRecordingViewModel();
 
         public TormeraCapture.VideoRecording VideoRecording { get; set; }
         public TormeraCapture.RecordingItems RecordingItems { get; set; } = new TormeraCapture.RecordingItems();
 
-        public Capture.ActiveVideoPanel ActivePanel { get; set; }
+        private Capture.ActiveVideoPanel activePanel;
+        public Capture.ActiveVideoPanel ActivePanel { get { return activePanel; } set { activePanel = value; RaisePropertyChanged(nameof(ActivePanel)); } }
 
         public Capture.CaptureVideoRecordingMode RecordingMode { get; set; }
 

@@ -136,7 +136,6 @@ namespace ManagedInterfaces
     {
         video,
         audio,
-        Capture,
         CaptureYouTubeTab,
         MoviesEntertainmentTab,
         PodcastsTab,
@@ -154,10 +153,12 @@ namespace ManagedInterfaces
         TV,
         CaptureMusic,
         MusicStore,
-        VIDEO_CAPTURE,
         CaptureVideo,
-        TabCaptureSound,
         Tool,
+        // other names of the paste field's audio and video tabs, as the capture views pass them
+        Capture = audio,
+        VIDEO_CAPTURE = video,
+        TabCaptureSound = audio,
     }
 
     public partial class ZoomFactorStrings
