@@ -129,6 +129,15 @@ namespace CytaRo
 
         #region - events handlers -
 
+        /// <summary>
+        /// A drag entering the view raises the drag-and-drop panel above the list, so the panel
+        /// receives the drag and the drop.
+        /// </summary>
+        private void UserControl_PreviewDragEnter(object sender, DragEventArgs e)
+        {
+            dragAndDropPanel.OnExternalDragEnter(sender, e);
+        }
+
         private void ListCapturedItems_ItemSelectionChanged(object sender, RoutedEventArgs e)
         {
             buttonAddToFilter.IsEnabled = listCapturedItems.HasSelectedItems();

@@ -23,10 +23,21 @@ namespace CytaRo
 
 			var baseViewModel = new CaptureVideoBaseViewModel(model);
 			tabChooseSource.SetDataModel(model, baseViewModel.SelectedBrowsers);
-			toolBarControl.InitCaptureVideoToolBarControl(baseViewModel.ToolBarViewModel, recordingsControl.UpdateCommandMenu);
 
 			// The recordings, preview, drag-and-drop and footer panels take it as their DataContext.
 			DataContext = baseViewModel;
+
+			// After the recordings panel has set the toolbar's settings commands, which its menu binds.
+			toolBarControl.InitCaptureVideoToolBarControl(baseViewModel.ToolBarViewModel, recordingsControl.UpdateCommandMenu);
+		}
+
+		/// <summary>
+		/// A drag entering the view raises the drag-and-drop panel above the panels that cover it, so
+		/// the panel receives the drag and the drop.
+		/// </summary>
+		private void UserControl_PreviewDragEnter(object sender, System.Windows.DragEventArgs e)
+		{
+			dragAndDropPanel.OnExternalDragEnter(sender, e);
 		}
 	}
 }

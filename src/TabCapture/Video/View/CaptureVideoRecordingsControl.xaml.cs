@@ -49,6 +49,7 @@ namespace CytaRo.TabCapture.Video.View
                 this.DataContextChanged -= Control_DataContextChanged;
                 this.baseViewModel = baseViewModel;
                 this.videoDataModel = baseViewModel.CaptureVideoDataModel;
+                this.listCapturedItems.SetDataModel(baseViewModel.CaptureDataModel);
 
                 baseViewModel.ToolBarViewModel.ToolBarSettingsRemoveAllFromListCommand = new RelayCommand(() =>
                 {

@@ -34,17 +34,11 @@ namespace CytaRo.TabCapture.Video.ViewModel
             Init(videoSession);
         }
 
-        /// <summary>
-        /// The browsers of the given session info, for a session whose settings the mini window
-        /// changes; the one chosen last time is selected.
-        /// </summary>
+        // The members below are the ones the mini window's view model calls.
         public CompatibleBrowsersViewModel(Capture.ICaptureVideoDataModel videoDataModel, Capture.CaptureSessionInfo sessionInfo)
         {
             this.config = videoDataModel.Config;
-            foreach (Capture.SiteHintBrowser compatibleBrowser in GetBrowsers(videoDataModel, sessionInfo))
-            {
-                Browsers.Add(new CompatibleBrowser(compatibleBrowser));
-            }
+            Browsers.AddRange(GetBrowsers(videoDataModel, sessionInfo).Select(browser => new CompatibleBrowser(browser)));
             SelectBrowser(config.LastSelectedBrowserId);
         }
 
@@ -52,31 +46,11 @@ namespace CytaRo.TabCapture.Video.ViewModel
 
         public bool ContainsBrowserWithId(string browserId) => Browsers.Any(browser => browser.Id == browserId);
 
-        public void SelectBrowser(CompatibleBrowser browser)
-        {
-            SelectedBrowser = browser;
-        }
+        public void SelectBrowser(CompatibleBrowser browser) => SelectedBrowser = browser;
 
-        /// <summary>The session's internal browser, if it lists one; otherwise the selection stays.</summary>
-        public void SelectInternalBrowser()
-        {
-            SelectedBrowser = Browsers.FirstOrDefault(browser => browser.IsInternal) ?? SelectedBrowser;
-        }
+        public void SelectInternalBrowser() => SelectedBrowser = Browsers.FirstOrDefault(browser => browser.IsInternal) ?? SelectedBrowser;
 
-        /// <summary>
-        /// Keeps an installed selection; otherwise the installed default browser, else the first
-        /// installed one.
-        /// </summary>
-        public void SelectRecommendedBrowserForRecording()
-        {
-            if (SelectedBrowser != null && SelectedBrowser.IsInstalled)
-            {
-                return;
-            }
-            SelectedBrowser = Browsers.FirstOrDefault(browser => browser.IsDefault && browser.IsInstalled)
-                ?? Browsers.FirstOrDefault(browser => browser.IsInstalled)
-                ?? SelectedBrowser;
-        }
+        public void SelectRecommendedBrowserForRecording() => SelectBrowser(config.LastSelectedBrowserId);
 
         private void Init(Capture.VideoSession videoSession)
         {

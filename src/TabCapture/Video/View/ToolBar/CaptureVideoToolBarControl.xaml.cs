@@ -26,6 +26,19 @@ namespace CytaRo.TabCapture.Video.View.ToolBar {
             // this control's DataContext, so the view model is set on it directly.
             contextMenu.DataContext = toolBarViewModel;
             toggleButtonTabOptions.attachContextMenu(contextMenu);
+
+            // The labels and button flags follow the video model's recording mode and active panel.
+            toolBarViewModel.UpdateToolBar();
+            if (toolBarViewModel.VideoDataModel is System.ComponentModel.INotifyPropertyChanged videoDataModel)
+            {
+                videoDataModel.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == nameof(Capture.ICaptureVideoDataModel.ActivePanel) || e.PropertyName == nameof(Capture.ICaptureVideoDataModel.RecordingMode))
+                    {
+                        toolBarViewModel.UpdateToolBar();
+                    }
+                };
+            }
         }
 
         /// <summary>
