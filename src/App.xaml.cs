@@ -95,6 +95,7 @@ namespace CytaRo
 				TabButton(TormeraTabs.CaptureVideo, TabResNames.CaptureVideo, TabButtonGroupType.eMixedObservation),
 				TabButton(TormeraTabs.CaptureMusic, TabResNames.CaptureAudio, TabButtonGroupType.eMixedObservation),
 				TabButton(TormeraTabs.Converter, TabResNames.Convert, TabButtonGroupType.eMixedObservation),
+				TabButton(TormeraTabs.Tool, TabResNames.ImproveFiles, TabButtonGroupType.eMixedObservation),
 				TabButton(TormeraTabs.Music, TabResNames.MediaFiles, TabButtonGroupType.MobileOffline),
 				TabButton(TormeraTabs.Playlists, TabResNames.Playlist, TabButtonGroupType.MobileOffline),
 			};

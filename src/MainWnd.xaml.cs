@@ -3130,7 +3130,7 @@ namespace CytaRo
                         iat = new TabPlaylists(tabInitData);
                         break;
                     case TormeraTabs.Tool:
-                        // the improvements tab: reached through its views (ImprovementsHelperGUI), it has no tab button
+                        // the improvements tab: reached from its tab button and through its views (ImprovementsHelperGUI)
                         iat = new TabImprovements(tabInitData, ImproveFiles.IImproveFilesBs.Instance, new TabConverterViewModel(),
                             lstBussinessLogic.OfType<DVDRip.IDVDRipBusinessLogic>().FirstOrDefault());
                         break;
@@ -3468,6 +3468,7 @@ namespace CytaRo
                         }
                     }));
                     break;
+                case TormeraTabViews.Convert:
                 case TormeraTabViews.Converter:
                     switchTab(tabType, false, false, true);
 

@@ -19,7 +19,6 @@ namespace CytaRo
 		static bool messagesRegistered = false;
 
 		IConverterService converterService = null;
-		IDVDRipBusinessLogic dvdRipBusinessLogic = null;
 
 		public TabConverter(TormeraTabInitializationData initData)
 		{
@@ -64,9 +63,9 @@ namespace CytaRo
 			normalView.DataContext = new TabConverterStatusViewModel(service);
 		}
 
+		/// <summary>The converter's view has no DVD part: the improvements tab's view takes the DVD logic.</summary>
 		public void SetBusinessLogic(IDVDRipBusinessLogic businessLogic)
 		{
-			dvdRipBusinessLogic = businessLogic;
 		}
 
 		/// <summary>Asks for files and hands them to the converter's track collection.</summary>

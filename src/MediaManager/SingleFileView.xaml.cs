@@ -72,6 +72,8 @@ namespace CytaRo.MediaManager
             // save, discard or stay prompts as switching tabs.
             windowButtons.CanExit = CanExit;
             tagsUserControl.DataContext = TagsVm;
+            // the audio tab's cutter reads its model when it loads, as in the audio cutter window
+            audioCutterUserControl.DataModel = new TormeraComponents.AudioCutter.AudioCutterDataModel();
             subtitlesVm = subtitlesUserControl.Vm;
 
             InitializeFromGlobalItemDisplayData();

@@ -44,7 +44,7 @@ namespace ImproveFiles.Preview
     public partial class ImprovedItemCollection : System.Collections.ObjectModel.ObservableCollection<ImproveFiles.Preview.ImprovedItemBase>
     {
 
-        public ImproveFiles.Preview.All All { get; set; }
+        public ImproveFiles.Preview.All All { get; set; } = new ImproveFiles.Preview.All();
         public ImproveFiles.Preview.ImprovedItemBase Original { get; set; }
 
     }
@@ -108,22 +108,10 @@ namespace ImproveFiles.Preview
         public object ParentBs { get; set; }
     }
 
-    public partial class FramesManagerInfo
-    {
-        public ImproveFiles.Preview.VideoInfoInfo3 VideoInfo { get; set; }
-    }
-
 
     public partial class DataInfo
     {
         public ImproveFiles.Preview.VideoInfoInfo4 VideoInfo { get; set; }
-    }
-
-    public partial class VideoInfoInfo3
-    {
-
-        public double Height { get; set; }
-        public double Width { get; set; }
     }
 
 

@@ -14,7 +14,7 @@ namespace ImproveFiles.StemSplitter
 
     public partial class StemSplitterBs
     {
-        public static ImproveFiles.Preview.ImprovedItemCollection CurrentImprovedItems { get; set; }
+        public static ImproveFiles.Preview.ImprovedItemCollection CurrentImprovedItems { get; set; } = new ImproveFiles.Preview.ImprovedItemCollection();
     }
 
     public partial class StemTypeHeaderMessage

@@ -61,10 +61,6 @@ namespace ImproveFiles
         }
     }
 
-    public partial class GeometryChartItemBase
-    {
-    }
-
     public partial class IImproveFilesBs
     {
 
@@ -113,8 +109,9 @@ namespace ImproveFiles
         public ManagedInterfaces.TormeraTabViews Tab { get; set; }
     }
 
-    public partial class ImproveFilesVm
+    public partial class ImproveFilesVm : System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         public bool ShutdownPCWhenFinished { get; set; }
 
@@ -137,12 +134,26 @@ namespace ImproveFiles
 
         public bool CanRunAnotherJob { get; set; }
 
-        public BelsaTra.Utils.JobsViewVm ActiveVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
+        /// <summary>The queue of the current mode.</summary>
+        public BelsaTra.Utils.JobsViewVm ActiveVm => IsVideoMode ? VideoJobsVm : AudioJobsVm;
 
         public BelsaTra.Utils.JobsViewVm AudioJobsVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
 
         public BelsaTra.Utils.JobsViewVm VideoJobsVm { get; set; } = new BelsaTra.Utils.JobsViewVm();
-        public bool IsVideoMode { get; set; }
+        private bool isVideoMode;
+
+        /// <summary>The tab's views follow the mode: a change runs the kept actions and is notified, with the active queue.</summary>
+        public bool IsVideoMode
+        {
+            get => isVideoMode;
+            set
+            {
+                isVideoMode = value;
+                propertyChangedActions?.Invoke();
+                PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(IsVideoMode)));
+                PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(ActiveVm)));
+            }
+        }
     }
 
     public partial class ImprovementJob
@@ -287,30 +298,11 @@ namespace ImproveFiles
         public static ImproveFiles.Stop Stop { get; set; } = new ImproveFiles.Stop();
     }
 
-    public partial class AllAudioParams
-    {
-        public ImproveFiles.IImproverParams FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
-
     public partial class Attributes
     {
 
         public ImproveFiles.FileAttributeCollection.VideoAttributes Video { get; set; } = new ImproveFiles.FileAttributeCollection.VideoAttributes();
         public ImproveFiles.FileAttributeCollection.AudioAttributes Audio { get; set; } = new ImproveFiles.FileAttributeCollection.AudioAttributes();
-    }
-
-    public partial class FilePathsInfo
-    {
-    }
-
-    public partial class FirstOrDefault
-    {
-        public object Entity { get; set; }
-
-        public object Params { get; set; }
     }
 
     public partial class ImproverData
@@ -324,50 +316,10 @@ namespace ImproveFiles
         public ImproveFiles.FileAttributeCollection FileAttributes { get; set; }
     }
 
-    public partial class JobParents
-    {
-
-        public System.Collections.Generic.IEnumerable<ImproveFiles.ImprovementJobParent> ToList()
-        {
-            return default;
-        }
-
-        public System.Collections.Generic.IEnumerator<ImproveFiles.ImprovementJobParent> GetEnumerator()
-        {
-            yield break;
-        }
-        public int Length { get; set; }
-    }
-
-    public partial class LastOrDefault
-    {
-        public ImproveFiles.ImproverData ImproverData { get; set; }
-    }
-
     public partial class LoggerInfo2
     {
         public void ErrorExt(System.Exception ex)
         {
-        }
-    }
-
-    public partial class MediaFiles
-    {
-
-        public ImproveFiles.FirstOrDefault FirstOrDefault()
-        {
-            return default;
-        }
-
-        public string[] ToArray()
-        {
-            return default;
-        }
-
-        public int Count { get; set; }
-        public ImproveFiles.SelectInfo2 Select(System.Func<ImproveFiles.ImprovementJobParent, ImproveFiles.ImprovementJobParent> create)
-        {
-            return default;
         }
     }
 
@@ -472,44 +424,10 @@ namespace ImproveFiles
         public System.Collections.IEnumerable View { get; set; }
     }
 
-    public partial class ActiveVm
-    {
-    }
-
-    public partial class AllJobParents
-    {
-        public ImproveFiles.WhereInfo5 Where(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
-
-
-
-    public partial class FileExtension
-    {
-    }
-
     /// <summary>A job's source or target file as a library file row.</summary>
     public partial class MediaFileInfo : global::MediaFileVm
     {
         public new MediaFile Entity { get; set; }
-    }
-
-    public static partial class ObjectExtensions
-    {
-        public static object Select(this object source, System.Func<object, object> arg1)
-        {
-            return default;
-        }
-    }
-
-    public partial class Parent
-    {
-    }
-
-    public partial class SelectInfo2
-    {
     }
 
     public partial class StateSource
@@ -521,11 +439,6 @@ namespace ImproveFiles
     public partial class VideoInfoInfo : TormeraBase.FFMpeg.VideoFileInfo
     {
         public TormeraBase.FFMpeg.VideoFileInfo.AudioStream CurrentAudio { get; set; }
-    }
-
-
-    public partial class WhereInfo5
-    {
     }
 
 

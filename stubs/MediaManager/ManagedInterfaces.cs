@@ -134,10 +134,6 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class ConvertersService
-    {
-    }
-
     public partial class DeleteFilesMessage
     {
         public System.Collections.Generic.List<FileVm> Files { get; set; } = new System.Collections.Generic.List<FileVm>();
@@ -713,21 +709,15 @@ namespace ManagedInterfaces
         }
     }
 
-    public partial class TagsMenuActions
+    public enum TagsMenuActions
     {
-
-        public static object TagsFromInternet { get; set; }
-
-        public static object ResetTagsOfAllAudioItems { get; set; }
-
-        public static object ResetTagsOfCurrentAudioItem { get; set; }
-
-        public static object SaveTagsToAllAudioItems { get; set; }
-
-        public static object SwitchToEditMode { get; set; }
-
-        public static object SaveTagsToCurrentAudioItem { get; set; }
-        public static ManagedInterfaces.TagsMenuActions EDIT_TAGS { get; set; }
+        TagsFromInternet,
+        ResetTagsOfAllAudioItems,
+        ResetTagsOfCurrentAudioItem,
+        SaveTagsToAllAudioItems,
+        SwitchToEditMode,
+        SaveTagsToCurrentAudioItem,
+        EDIT_TAGS,
     }
 
     public partial class TagsViewModel
@@ -842,12 +832,6 @@ namespace ManagedInterfaces
         {
             return default;
         }
-    }
-
-
-
-    public partial class NameInfo
-    {
     }
 
     public partial class PluginId

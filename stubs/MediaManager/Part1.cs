@@ -290,7 +290,12 @@ namespace MOP
         public bool SecondDeviceIsEjected() { return false; }
         public ManagedInterfaces.ETypeOfMODraggedFiles_SecondDeviceActivated GetTypeOfDraggedFiles_SecondDeviceActivated(string[] moFilePaths) { return default; }
         public void DropToMOTab(bool arg1, string[] draggedMoFilePaths) { }
-        public void onTagsMenuAction(object saveTagsToCurrentAudioItem, object arg2) { }
+        /// <summary>The kernel's part of "edit" is switching the item display to its edit mode; the other tag actions are the library's.</summary>
+        public void onTagsMenuAction(object saveTagsToCurrentAudioItem, object arg2)
+        {
+            if (Equals(saveTagsToCurrentAudioItem, ManagedInterfaces.TagsMenuActions.SwitchToEditMode))
+                SolneTor.GlobalItemDisplayDataModel.Instance.IsEditMode = true;
+        }
         public void setTab(ManagedInterfaces.TormeraTabViews tabView) { }
         public MOP.TagsMenuActionsState getTagsMenuActionsState(BelsaTra.Utils.MoFunctionsLocation location) { return new MOP.TagsMenuActionsState(); }
         public void getDuplicateFilesInfo(BelsaTra.RSControls.DuplicateFilesPathsInfo info) { }

@@ -22,6 +22,36 @@ namespace ImproveFiles
             Params = improverParams;
             Type = improverParams.Type;
             ImproverData = new ImproverData { Params = improverParams };
+            ParamsEditorBs = CreateParamsEditorBs(Type);
+            ParamsEditorBs.Vm.Data = ImproverData;
+        }
+
+        /// <summary>
+        /// The business logic of the step's parameter editor, of the type that editor reads, with an
+        /// empty Vm of the type it reads.
+        /// </summary>
+        static ParamsEditorBs CreateParamsEditorBs(JobTypes type)
+        {
+            switch (type)
+            {
+                case JobTypes.ConvertMono:
+                case JobTypes.ConvertStereo:
+                    return new Convert.ParamsEditorBs { Vm = new Convert.ParamsEditorVm(), PreviewBs = new Convert.ConvertPreviewBs(), ProfileManager = new BelsaTra.Utils.EncodingProfileManagerBase() };
+                case JobTypes.AudioEffects:
+                    return new AudioEffects.ParamsEditorBs { Vm = new ParamsEditorVm(), ProfileManager = new BelsaTra.Utils.EncodingProfileManagerBase() };
+                case JobTypes.SampleRate:
+                    return new SampleRate.ParamsEditorBs { Vm = new SampleRate.ParamsEditorVm() };
+                case JobTypes.LyricsSync:
+                    return new LyricsSync.ParamsEditorBs { Vm = new LyricsSync.ParamsEditorVm() };
+                case JobTypes.UpscaleVideo:
+                    return new UpscaleVideo.ParamsEditorBs { Vm = new VideoImprover.VideoParamsEditorVm() };
+                case JobTypes.MultiplyFps:
+                    return new VideoImprover.VideoParamsEditorBs { Vm = new MultiplyFps.ParamsEditorVm() };
+                default:
+                    return type.IsVideo()
+                        ? new VideoImprover.VideoParamsEditorBs { Vm = new VideoImprover.VideoParamsEditorVm() }
+                        : new AudioImprover.AudioParamsEditorBs { Vm = new ParamsEditorVm() };
+            }
         }
     }
 
@@ -441,7 +471,12 @@ namespace ImproveFiles
 
         public static ImprovementJobParent Create(string filePath)
         {
-            return new ImprovementJobParent { Source = new Source { FilePath = filePath, FileExtension = System.IO.Path.GetExtension(filePath ?? string.Empty) } };
+            return new ImprovementJobParent
+            {
+                Source = new Source { FilePath = filePath, FileExtension = System.IO.Path.GetExtension(filePath ?? string.Empty) },
+                IsAudio = BelsaTra.Utils.StringExtensions.IsAudioFile(filePath),
+                IsVideo = BelsaTra.Utils.StringExtensions.IsVideoFile(filePath),
+            };
         }
     }
 

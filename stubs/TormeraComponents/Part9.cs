@@ -19,13 +19,14 @@ namespace TormeraComponents
             { ManagedInterfaces.TormeraTabViews.Podcast, ManagedInterfaces.TormeraTabs.Podcast },
             { ManagedInterfaces.TormeraTabViews.TV, ManagedInterfaces.TormeraTabs.TV },
             { ManagedInterfaces.TormeraTabViews.Converter, ManagedInterfaces.TormeraTabs.Converter },
+            { ManagedInterfaces.TormeraTabViews.Convert, ManagedInterfaces.TormeraTabs.Converter },
             { ManagedInterfaces.TormeraTabViews.CaptureVideo, ManagedInterfaces.TormeraTabs.CaptureVideo },
             { ManagedInterfaces.TormeraTabViews.CaptureMusic, ManagedInterfaces.TormeraTabs.CaptureMusic },
             { ManagedInterfaces.TormeraTabViews.TormeraApps, ManagedInterfaces.TormeraTabs.TormeraApps },
             { ManagedInterfaces.TormeraTabViews.Playlists, ManagedInterfaces.TormeraTabs.Playlists },
             { ManagedInterfaces.TormeraTabViews.Music_Tracks, ManagedInterfaces.TormeraTabs.Music },
             { ManagedInterfaces.TormeraTabViews.MediaAudiosExplorer, ManagedInterfaces.TormeraTabs.MediaAudiosExplorer },
-            // the improvements tab (the tool tab) shows both improve views; it has no tab button
+            // the improvements tab (the tool tab) shows both improve views; its button opens the video one
             { ManagedInterfaces.TormeraTabViews.IMPROVE_VIDEO_TAB_VIEW, ManagedInterfaces.TormeraTabs.Tool },
             { ManagedInterfaces.TormeraTabViews.IMPROVE_AUDIO_TAB_VIEW, ManagedInterfaces.TormeraTabs.Tool },
         };

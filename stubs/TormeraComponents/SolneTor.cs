@@ -6,7 +6,18 @@ namespace SolneTor
     {
         public static SolneTor.GlobalItemDisplayDataModel Instance { get; set; } = new SolneTor.GlobalItemDisplayDataModel();
 
-        public bool IsEditMode { get; set; }
+        private bool isEditMode;
+
+        /// <summary>The item display chooses its edit view by this mode, so a change is notified.</summary>
+        public bool IsEditMode
+        {
+            get => isEditMode;
+            set
+            {
+                isEditMode = value;
+                PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(IsEditMode)));
+            }
+        }
 
         public double CurrentHeight { get; set; }
 
