@@ -2,6 +2,7 @@ using System;
 using ImproveFiles;
 using BelsaTra.RSControls.CommandMenuFramework;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace CytaRo;
 

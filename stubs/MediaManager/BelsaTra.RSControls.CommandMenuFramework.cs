@@ -117,15 +117,6 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     }
 
 
-    public static partial class ObjectExtensions
-    {
-        public static ImproveFiles.FirstOrDefault FirstOrDefault(this object source)
-        {
-            return default;
-        }
-    }
-
-
     public partial class Cmf
     {
     }

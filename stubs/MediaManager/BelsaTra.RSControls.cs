@@ -490,17 +490,6 @@ namespace BelsaTra.RSControls
         }
     }
 
-    public partial class RecordingOptionViewerInfo
-    {
-
-        public BelsaTra.RSControls.SelectedRecordingOption SelectedRecordingOption { get; set; }
-        public BelsaTra.RSControls.RecordingOptions RecordingOptions { get; set; }
-
-        public void OnOptionSelected(object option)
-        {
-        }
-    }
-
 
     /// <summary>The countries whose TV guide the server offers.</summary>
     public partial class AvailableCountries : System.Collections.Generic.List<CurrentTvCountry>
@@ -571,10 +560,6 @@ namespace BelsaTra.RSControls
 
 namespace BelsaTra.RSControls
 {
-    public partial class CaptureDataModelInfo2
-    {
-        public object VideoDataModel { get; set; }
-    }
 
 
 

@@ -11,10 +11,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class AllWishes
-    {
-    }
-
     public partial class BurnAudiobooksCommand
     {
         public void Execute(object arg1)
@@ -54,15 +50,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class DistinctInfo2
-    {
-    }
-
-    public partial class ExecuteNowButton
-    {
-        public System.Windows.DataTemplate ContentTemplate { get; set; }
-    }
-
     public partial class FbDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
     {
     }
@@ -74,17 +61,6 @@ namespace BelsaTra.Utils
     public partial class FirstOrDefaultInfo2
     {
         public ImproveFiles.JobTypes Type { get; set; }
-    }
-
-    public partial class FirstOrDefaultInfo3
-    {
-
-        public System.Windows.Controls.UserControl Child { get; set; }
-
-        public void SetBinding(System.Windows.DependencyProperty marginProperty, System.Windows.Data.Binding arg2)
-        {
-        }
-        public BelsaTra.Utils.DesiredSize DesiredSize { get; set; }
     }
 
     public partial class Format
@@ -126,17 +102,6 @@ namespace BelsaTra.Utils
         public object Artist { get; set; }
 
         public int Year { get; set; }
-    }
-
-    public partial class ItemsInfo2
-    {
-    }
-
-    public partial class KeyInfo
-    {
-
-        public string Name { get; set; }
-        public MediaManager.Model.MediaTypes MediaType { get; set; }
     }
 
     public partial class MaeDefaultOrderedColumns : System.Collections.Generic.List<MediaManager.ViewModel.MoColumns>
@@ -213,10 +178,6 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class WhereItem
-    {
-    }
-
     public partial class _offset
     {
         public double Y { get; set; }
@@ -237,11 +198,6 @@ namespace BelsaTra.Utils
         public bool IsCopyMode { get; set; }
 
         public bool IsListenMode { get; set; }
-    }
-
-    public partial class DeviceInfo6
-    {
-        public BelsaTra.Utils.DeviceInfo10 Device { get; set; }
     }
 
     public partial class DeviceInfo7
@@ -275,11 +231,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class VmInfo2
-    {
-        public BelsaTra.Utils.DeviceConfigInfo3 DeviceConfig { get; set; }
-    }
-
     public partial class WhereInfo2Item
     {
 
@@ -293,11 +244,6 @@ namespace BelsaTra.Utils
     public partial class DesiredSize
     {
         public double Width { get; set; }
-    }
-
-    public partial class DeviceInfo10
-    {
-        public bool IsReadOnly { get; set; }
     }
 
     public partial class EntityInfo2
@@ -326,22 +272,8 @@ namespace BelsaTra.Utils
         public string Name { get; set; }
     }
 
-    public partial class SelectManyInfo2
-    {
-        public bool Any(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
-
     public partial class SelectManyInfo3
     {
-    }
-
-
-    public partial class DeviceConfigInfo3
-    {
-        public bool IsCopyMode { get; set; }
     }
 
 
@@ -429,40 +361,7 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class MainFrameAndTopBar
-    {
-        public System.Windows.Visibility Visibility { get; set; }
-    }
-
-    public partial class SecondaryFrameAndTopBar
-    {
-
-        public BelsaTra.Utils.ChildrenInfo5 Children { get; set; }
-        public System.Windows.Visibility Visibility { get; set; }
-    }
-
     public partial class ShowDialog
-    {
-    }
-
-
-    public partial class ChildrenInfo5
-    {
-    }
-
-
-    public partial class VideoPlayWnd
-    {
-        public System.Windows.FrameworkElement videoPlayerUserControl { get; set; }
-    }
-
-    public partial class VideoPlayerUserControl_Main
-    {
-        public System.Windows.Visibility Visibility { get; set; }
-    }
-
-
-    public partial class VisualDescendantByType
     {
     }
 
@@ -487,41 +386,9 @@ namespace BelsaTra.Utils
     {
     }
 
-
-
-
-
-
-
-
-
-
-
-    public partial class AlbumInfo3
-    {
-        public string NormalText { get; set; }
-    }
-
-    public partial class ArtistInfo2
-    {
-        public string NormalText { get; set; }
-    }
-
-    public partial class GenreCombo
-    {
-
-        public object SelectedItem { get; set; }
-        public string SelectedValue { get; set; }
-    }
-
     public partial class ListBoxEditItemFeatureInfo
     {
         public event System.Action<System.EventHandler<InplaceEditManager.ListBoxEditItemModeEventArgs>> EditItemMode;
-    }
-
-    public partial class TurnOffButton
-    {
-        public System.Windows.Visibility Visibility { get; set; }
     }
 
 
@@ -535,34 +402,6 @@ namespace BelsaTra.Utils
 
     public delegate void SortOrderChangedDelegate(object item);
 
-
-
-
-
-    public partial class AlbumInfo4
-    {
-        public string NormalText { get; set; }
-    }
-
-    public partial class ArtistInfo3
-    {
-        public string NormalText { get; set; }
-    }
-
-
-    public partial class AlbumInfo3
-    {
-    }
-
-    public partial class ArtistInfo2
-    {
-    }
-
-    public partial class GenreCombo
-    {
-
-    }
-
     public partial class MiniPlayerBusinessLogic
     {
         public BelsaTra.Utils.GetDataModelInfo getDataModel()
@@ -571,61 +410,12 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class MoTabBusinessLogicInfo
-    {
-
-        public void setAlbumCover(object items, object cover)
-        {
-        }
-
-        public bool getAlbumCoverData(MOP.AlbumCoverViewModel viewModel)
-        {
-            return default;
-        }
-
-        public void showDevices(MOP.ShowDevices showWithoutUpdates)
-        {
-        }
-        public MOP.MoTabViewModel getViewModel()
-        {
-            return default;
-        }
-
-        public void showStationInItemDisplay(object arg1)
-        {
-        }
-    }
-
-    public partial class MusicOrganizerManagedInfo
-    {
-
-        public bool setReviewedFlag(object bestLocalTrackPath, bool arg2)
-        {
-            return default;
-        }
-
-        public void cutTrack(object bestLocalTrackPath)
-        {
-        }
-        public void onTagsMenuAction(object eDIT_TAGS, object arg2)
-        {
-        }
-    }
-
-    public partial class TurnOffButton
-    {
-    }
-
 
     public partial class GetDataModelInfo
     {
 
         public MOP.CurrentPlaylistDataModel TabPlaylist { get; set; }
         public MOP.CurrentPlaylistDataModel MiniplayerPlaylist { get; set; }
-    }
-
-    public partial class GetViewModelInfo2
-    {
     }
 
     public partial class SelectedItem

@@ -4273,54 +4273,6 @@ namespace BelsaTra.Utils
         public object Button { get; set; }
     }
 
-    public partial class Ancestor
-    {
-
-        public BelsaTra.Utils.ExecuteNowButton executeNowButton { get; set; }
-
-        public System.Windows.Thickness Margin { get; set; }
-
-        public void TogglePin()
-        {
-        }
-
-        public sbyte HorizontalOffset { get; set; }
-
-        public BelsaTra.Utils.ItemsInfo2 Items { get; set; }
-
-        public string Name { get; set; }
-
-        public void RecalculateMargins(double height)
-        {
-        }
-
-        public object DataContext { get; set; }
-
-        public BelsaTra.RSControls.WPFGridViewColumnHeader SortedColumn { get; set; }
-
-        public object ColumnsPopup { get; set; }
-
-        public BelsaTra.Utils.VmInfo2 Vm { get; set; }
-
-        public System.Collections.Generic.List<FileVm> SelectedFiles { get; set; }
-
-        public void onTabViewButtonClicked(ManagedInterfaces.TormeraTabViews artistInformation)
-        {
-        }
-
-        public ManagedInterfaces.EditableItems.IEditableProperty EditableProperty { get; set; }
-        public BelsaTra.Utils.InfoTextBox InfoTextBox { get; set; }
-
-        public sbyte ScrollableWidth { get; set; }
-    }
-
-    public partial class BrowserSize
-    {
-
-        public int Height { get; set; }
-        public int Width { get; set; }
-    }
-
     public partial class CategoryInfo
     {
         public MediaManager.Model.MediaTypes MediaType { get; set; }
@@ -4352,37 +4304,11 @@ namespace BelsaTra.Utils
         public string Name { get; set; }
     }
 
-    public partial class DispatcherInfo
-    {
-
-        public void Invoke(System.Action arg1)
-        {
-        }
-        public void BeginInvoke(System.Windows.Threading.DispatcherPriority background, System.Action arg2)
-        {
-        }
-    }
-
     public partial class DlgType
     {
 
         public object add { get; set; }
         public object edit { get; set; }
-    }
-
-
-
-    public partial class FilesInfo
-    {
-
-        public BelsaTra.Utils.Select Select(System.Func<object, object> arg1)
-        {
-            return default;
-        }
-        public bool Any()
-        {
-            return default;
-        }
     }
 
     public partial class FilesInfo2
@@ -4484,10 +4410,6 @@ namespace BelsaTra.Utils
     }
 
     public partial class PlaylistsSynchronizer
-    {
-    }
-
-    public partial class ProfileInfo2
     {
     }
 
@@ -4608,17 +4530,6 @@ namespace BelsaTra.Utils
     {
     }
 
-    public partial class VideoRect
-    {
-
-        public object Y { get; set; }
-
-        public object X { get; set; }
-
-        public int Height { get; set; }
-        public int Width { get; set; }
-    }
-
     public partial class ViewOptionsInfo2
     {
 
@@ -4627,25 +4538,6 @@ namespace BelsaTra.Utils
         {
             ManagedInterfaces.PropertyChangedHelper.IfPropertyChanged(this, this, onUpdateCheckBoxColumn, arg2);
         }
-    }
-
-    public partial class VisualChild
-    {
-        public void RaiseEvent(object arg1)
-        {
-        }
-    }
-
-    public partial class VisualChildren
-    {
-        public BelsaTra.Utils.FirstOrDefaultInfo3 FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
-
-    public partial class WhereInfo
-    {
     }
 
     public partial class WindowOptions

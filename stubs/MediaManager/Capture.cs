@@ -1512,10 +1512,6 @@ namespace Capture
         public string CouldNotProcessUrlErrorText { get; set; }
     }
 
-    public partial class CaptureSites
-    {
-    }
-
     public partial class CapturedItems
     {
         public int Count { get; set; }
@@ -1695,10 +1691,6 @@ namespace Capture
         public bool AdultContent { get; set; }
     }
 
-    public partial class NameInfo2
-    {
-    }
-
     public partial class NormalView
     {
         public Capture.TabNormalRecording tabNormalRecording { get; set; }
@@ -1711,10 +1703,6 @@ namespace Capture
         }
 
         public System.Collections.Generic.List<Capture.RecordingSpeed> RecordingSpeeds { get; set; }
-    }
-
-    public partial class QualityItemList
-    {
     }
 
     public partial class QueuedItemInfo
@@ -1906,13 +1894,6 @@ namespace Capture
         public Capture.Item Item { get; set; }
     }
 
-    public partial class InternalRecordingInfo
-    {
-        public void StopRecording(bool arg1)
-        {
-        }
-    }
-
     public partial class ItemData4PPQ
     {
 
@@ -1958,11 +1939,6 @@ namespace Capture
 
         public string Title { get; set; }
         public string Artist { get; set; }
-    }
-
-    public partial class VideoDataModelInfo
-    {
-        public Capture.VideoRecordingBase VideoRecording { get; set; }
     }
 
     public partial class VideoRecordingFeedbackInfo

@@ -1269,11 +1269,6 @@ namespace MOP
         public int Max { get; set; }
     }
 
-    public partial class ExtendedData
-    {
-        public int Value { get; set; }
-    }
-
     public partial class GetDataModel
     {
 
@@ -1283,19 +1278,6 @@ namespace MOP
 
     public partial class GetRelatedItems
     {
-    }
-
-    public partial class GetViewModel
-    {
-
-        public void resetNewTracks(bool arg1)
-        {
-        }
-
-        public MOP.Filters Filters { get; set; }
-
-        public MOP.UIState UIState { get; set; }
-        public MOP.ImportExport ImportExport { get; set; }
     }
 
     public partial class ImportProgress
@@ -1342,10 +1324,6 @@ namespace MOP
     public partial class OwnTopArtist
     {
         public string ArtistName { get; set; }
-    }
-
-    public partial class ItemsInfo3
-    {
     }
 
     public partial class MiniplayerPlaylistDataModel

@@ -20,10 +20,6 @@ namespace ManagedInterfaces.EditableItems
         }
     }
 
-    public partial class EditableDataChangedEvent
-    {
-    }
-
     public partial interface IEditableData
     {
 

@@ -237,14 +237,6 @@ namespace MediaManager.ViewModel
         }
     }
 
-    public partial class FilesInfo3
-    {
-        public System.Collections.Generic.IEnumerable<FileVm> Where(System.Func<FileVm, bool> add)
-        {
-            return default;
-        }
-    }
-
     public partial class MediaType
     {
         public MediaManager.Model.MediaTypes Value { get; set; }
@@ -322,14 +314,6 @@ namespace MediaManager.ViewModel
     public partial class SeasonNumber
     {
         public int Value { get; set; }
-    }
-
-    public partial class TypeInfo3
-    {
-        public object GetFriendlyName()
-        {
-            return default;
-        }
     }
 
     public partial class YearInfo

@@ -339,13 +339,6 @@ namespace MediaManager
         }
     }
 
-    public partial class PlaylistsTabVmInfo
-    {
-
-        public MediaManager.Commands Commands { get; set; }
-        public MediaManager.AllPlaylists AllPlaylists { get; set; }
-    }
-
     public partial class ReorganizeManager
     {
     }
@@ -429,15 +422,6 @@ namespace MediaManager
 
         public MediaManager.EditCommand EditCommand { get; set; } = new MediaManager.EditCommand();
         public MediaManager.PrimaryDevice PrimaryDevice { get; set; } = new MediaManager.PrimaryDevice();
-    }
-
-
-    public partial class AllDevicesInfo2
-    {
-        public bool Any(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
     }
 
     public partial class CurrentPlaylist

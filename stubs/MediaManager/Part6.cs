@@ -45,14 +45,6 @@ namespace BelsaTra.Utils
         public static bool ObjectToBool(object value) => value is bool b && b;
     }
 
-    public partial class DispatcherInfo
-    {
-        public void BeginInvoke(System.Action action)
-        {
-            System.Windows.Application.Current?.Dispatcher.BeginInvoke(action);
-        }
-    }
-
     public partial class RadioStationsRestrictionsDataModel
     {
         public enum eRestrictType

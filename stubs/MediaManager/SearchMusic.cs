@@ -465,10 +465,6 @@ namespace SearchMusic
         }
     }
 
-    public partial class GetArtistData
-    {
-    }
-
     public partial class ListItemData
     {
         public object groupID { get; set; }
@@ -508,13 +504,6 @@ namespace SearchMusic
     {
 
         public System.Windows.Controls.UserControl PinnedItem { get; set; }
-    }
-
-
-
-
-    public partial class WhereInfo3
-    {
     }
 
 

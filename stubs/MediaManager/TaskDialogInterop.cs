@@ -234,10 +234,6 @@ namespace TaskDialogInterop
         public TaskDialogInterop.VistaTaskDialogNotification Notification { get; set; }
     }
 
-    public partial class ShowInfo
-    {
-    }
-
 
     public partial class CustomButtonResult
     {

@@ -45,23 +45,4 @@ namespace TormeraCapture.Plugins.InfoBox
     }
 
 
-
-
-    public partial class PluginByName
-    {
-        public bool HasUsageRestrictions { get; set; }
-    }
-
-
-
-
-
-    public partial class BusinessLogicBridgeInfo
-    {
-        public void SavePluginConfig(uint arg1)
-        {
-        }
-    }
-
-
 }

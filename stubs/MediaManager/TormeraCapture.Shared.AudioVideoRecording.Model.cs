@@ -128,9 +128,4 @@ namespace TormeraCapture.Shared.AudioVideoRecording.Model
         public TormeraCapture.Shared.AudioVideoRecording.Model.RecordingOption<T> Value { get; set; }
     }
 
-    public partial class ValueInfo
-    {
-        public object LanguageValue { get; set; }
-    }
-
 }

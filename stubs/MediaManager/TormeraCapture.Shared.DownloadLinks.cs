@@ -61,13 +61,6 @@ namespace TormeraCapture.Shared.DownloadLinks
 
     }
 
-    public partial class SessionInfoInfo
-    {
-
-        public System.Windows.Media.Imaging.BitmapSource DarkSkinsLogoBitmapSource { get; set; }
-        public object SiteName { get; set; }
-    }
-
     public partial class Urls
     {
         public int Count { get; set; }

@@ -91,9 +91,4 @@ namespace TormeraCapture.Shared.InternalRecording
         }
     }
 
-
-    public partial class TabInfo5
-    {
-    }
-
 }

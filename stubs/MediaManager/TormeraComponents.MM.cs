@@ -94,21 +94,4 @@ namespace TormeraComponents.MM
         }
     }
 
-
-    public partial class ArtistsInfo4
-    {
-        public object FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
-
-    public partial class GenresInfo2
-    {
-        public object FirstOrDefault(System.Func<object, bool> arg1)
-        {
-            return default;
-        }
-    }
-
 }

@@ -1719,19 +1719,6 @@ namespace TormeraComponents
     {
     }
 
-    public partial class ItemsListInfo
-    {
-
-        public SolneTor.ItemDisplayData FirstOrDefault()
-        {
-            return default;
-        }
-        public System.Collections.Generic.IEnumerator<SolneTor.ItemDisplayData> GetEnumerator()
-        {
-            yield break;
-        }
-    }
-
     public partial class LicensedVersion
     {
         public bool StartsWith(string arg1)

@@ -58,10 +58,6 @@ namespace TormeraServerAPI
         public int Count => items.Count;
     }
 
-    public partial class DataItem
-    {
-    }
-
 
     public partial class DataInfo2Item : global::jData.media.Track
     {

@@ -231,14 +231,6 @@ namespace Wishlist
         }
     }
 
-
-
-
-
-    public partial class ShowDialogInfo
-    {
-    }
-
 }
 
 namespace Wishlist

@@ -614,12 +614,6 @@
         public TormeraComponents.AutoRipContext.RTListServerItem MainStation { get; set; } = new TormeraComponents.AutoRipContext.RTListServerItem();
     }
 
-
-    public partial class DeviceInfo
-    {
-        public bool IsSearchResults { get; set; }
-    }
-
     public partial class DuplicatesInfoInfo
     {
 
@@ -799,17 +793,6 @@
         public string Value { get; set; }
     }
 
-    public partial class DeviceInfo3
-    {
-
-        public bool IsReal { get; set; }
-
-        public bool IsReadOnly { get; set; }
-
-        public bool IsPlugin { get; set; }
-        public MediaManager.Model.DeviceTypes Type { get; set; }
-    }
-
     public partial class EndTime
     {
         public double Value { get; set; }
@@ -825,19 +808,6 @@
     public partial class MediaTypeInfo2
     {
         public MediaManager.Model.MediaTypes Value { get; set; }
-    }
-
-    public partial class NormalViewInfo
-    {
-
-        public CommandMenuTVInfo commandMenuTV { get; set; }
-
-        public CommandMenuPodcastsInfo commandMenuPodcasts { get; set; }
-
-        public CommandMenuRadio commandMenuRadio { get; set; }
-        public void navigateHome()
-        {
-        }
     }
 
     public partial class RecordingContentOptionManager
@@ -885,21 +855,6 @@
     public partial class AlbumInfo
     {
         public object Name { get; set; }
-    }
-
-    public partial class CommandMenuPodcastsInfo
-    {
-        public Podcast.PodcastBusinessLogic BusinessLogic { get; set; }
-    }
-
-    public partial class CommandMenuRadio
-    {
-        public TormeraComponents.AutoRipContext.RTBusinessLogic BusinessLogic { get; set; }
-    }
-
-    public partial class CommandMenuTVInfo
-    {
-        public ManagedInterfaces.TVProgramsBusinessLogic BusinessLogic { get; set; }
     }
 
     public partial class FileCount
@@ -1019,110 +974,6 @@
             return default;
         }
         public bool IsPluginBySourceKeyExists(string sourceKey, bool arg2, object player)
-        {
-            return default;
-        }
-    }
-
-
-
-    public partial class LocalPluginBySourceKey
-    {
-    }
-
-    public partial class PluginWithSpeedLimitsByName
-    {
-
-        public uint GetPluginId()
-        {
-            return default;
-        }
-
-        public RecordingSpeedsInfo2 GetRecordingSpeeds()
-        {
-            return default;
-        }
-        public RecordingSpeedInfo2 RecordingSpeed { get; set; }
-
-        public object IsRecommendedSpeedSelected { get; set; }
-    }
-
-
-
-
-    public partial class SelectedItemsInfo6
-    {
-
-        public Capture.CapturedItem this[int arg1]
-        {
-            get { return default; }
-            set { }
-        }
-        public int Count { get; set; }
-    }
-
-
-
-
-
-
-
-
-
-
-    public partial class SelectedItemsInfo7
-    {
-
-        public Capture.CapturedItem this[int arg1]
-        {
-            get { return default; }
-            set { }
-        }
-        public int Count { get; set; }
-    }
-
-
-    public partial class PluginsViewModelInfo
-    {
-
-        public BusinessLogicBridge BusinessLogicBridge { get; set; }
-
-        public bool IsInitialized { get; set; }
-        public MultiPluginsViewModelInfo MultiPluginsViewModel { get; set; }
-    }
-
-
-    public partial class MultiPluginsViewModelInfo
-    {
-
-        public void SetDefaultHighSpeedRecording(string pluginName)
-        {
-        }
-
-        public void SetNormalSpeedRecording(string pluginName)
-        {
-        }
-
-        public void Update()
-        {
-        }
-        public PluginWithSpeedLimitsByName GetPluginWithSpeedLimitsByName(string pluginName)
-        {
-            return default;
-        }
-    }
-
-
-    public partial class RecordingSpeedInfo2
-    {
-        public uint Speed { get; set; }
-
-        public object IsDefault { get; set; }
-    }
-
-    public partial class RecordingSpeedsInfo2
-    {
-        public RecordingSpeedInfo2 First(System.Func<object, bool> arg1)
         {
             return default;
         }

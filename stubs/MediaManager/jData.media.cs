@@ -44,10 +44,6 @@ namespace jData.media
         public object trackUID { get; set; }
     }
 
-    public partial class ArtistsInfo3
-    {
-    }
-
     public partial class Genres
     {
     }
