@@ -1527,10 +1527,6 @@ namespace Capture
         public string CouldNotProcessUrlErrorText { get; set; }
     }
 
-    public partial class CaptureSites
-    {
-    }
-
     public partial class CapturedItems
     {
         public int Count { get; set; }
@@ -1705,10 +1701,6 @@ namespace Capture
         public bool AdultContent { get; set; }
     }
 
-    public partial class NameInfo2
-    {
-    }
-
     public partial class NormalView
     {
         public Capture.TabNormalRecording tabNormalRecording { get; set; }
@@ -1721,10 +1713,6 @@ namespace Capture
         }
 
         public System.Collections.Generic.List<Capture.RecordingSpeed> RecordingSpeeds { get; set; }
-    }
-
-    public partial class QualityItemList
-    {
     }
 
     public partial class QueuedItemInfo
@@ -1916,13 +1904,6 @@ namespace Capture
         public Capture.Item Item { get; set; }
     }
 
-    public partial class InternalRecordingInfo
-    {
-        public void StopRecording(bool arg1)
-        {
-        }
-    }
-
     public partial class ItemData4PPQ
     {
 
@@ -1968,11 +1949,6 @@ namespace Capture
 
         public string Title { get; set; }
         public string Artist { get; set; }
-    }
-
-    public partial class VideoDataModelInfo
-    {
-        public Capture.VideoRecordingBase VideoRecording { get; set; }
     }
 
     public partial class VideoRecordingFeedbackInfo

@@ -466,10 +466,6 @@ namespace SearchMusic
         }
     }
 
-    public partial class GetArtistData
-    {
-    }
-
     public partial class ListItemData
     {
         public object groupID { get; set; }
@@ -509,13 +505,6 @@ namespace SearchMusic
     {
 
         public System.Windows.Controls.UserControl PinnedItem { get; set; }
-    }
-
-
-
-
-    public partial class WhereInfo3
-    {
     }
 
 

@@ -1728,19 +1728,6 @@ namespace TormeraComponents
     {
     }
 
-    public partial class ItemsListInfo
-    {
-
-        public SolneTor.ItemDisplayData FirstOrDefault()
-        {
-            return default;
-        }
-        public System.Collections.Generic.IEnumerator<SolneTor.ItemDisplayData> GetEnumerator()
-        {
-            yield break;
-        }
-    }
-
     public partial class LicensedVersion
     {
         public bool StartsWith(string arg1)

@@ -232,14 +232,6 @@ namespace Wishlist
         }
     }
 
-
-
-
-
-    public partial class ShowDialogInfo
-    {
-    }
-
 }
 
 namespace Wishlist
