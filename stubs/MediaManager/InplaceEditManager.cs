@@ -30,24 +30,37 @@ namespace InplaceEditManager
     {
     }
 
+    /// <summary>One in-place edit of a list's item: the program's edit logic enters, saves and cancels it.</summary>
     public partial class ListBoxControlInplaceEdit
     {
+        private readonly InplaceEditManager.ListBoxControlInplaceEditBussinesLogic bussinessLogic;
+        private System.Windows.Controls.ListBoxItem editedItem;
 
         public bool Enter(InplaceEditManager.ListBoxEditItemModeEventArgs e)
         {
-            return default;
+            System.Windows.Controls.ListBoxItem item = e.ClickItem;
+            string selectItem = e.ItemName;
+            if (!bussinessLogic.EnterEdit(e, ref item, ref selectItem))
+                return false;
+            editedItem = item;
+            return true;
         }
 
         public void Cancel()
         {
+            bussinessLogic.CancelEdit();
+            editedItem = null;
         }
 
         public void SaveAndExit()
         {
+            bussinessLogic.SaveAndExit();
+            editedItem = null;
         }
 
         public ListBoxControlInplaceEdit(InplaceEditManager.ListBoxWithEditableItems listBox, InplaceEditManager.ListBoxControlInplaceEditBussinesLogic bussinessLogic)
         {
+            this.bussinessLogic = bussinessLogic;
         }
         public ListBoxControlInplaceEdit()
         {
@@ -55,7 +68,7 @@ namespace InplaceEditManager
 
         public bool IsAlreadyInEditMode(System.Windows.Controls.ListBoxItem clickItem)
         {
-            return default;
+            return bussinessLogic.IsEditModeActive() && clickItem == editedItem;
         }
     }
 
@@ -72,11 +85,20 @@ namespace InplaceEditManager
         bool IsEditModeActive();
     }
 
+    /// <summary>
+    /// Starts and ends the in-place edit of a list's item: F2 or a click on the selected item starts
+    /// it, Return saves it and Escape cancels it; each is raised as EditItemMode.
+    /// </summary>
     public partial class ListBoxEditItemFeature
     {
+        private readonly InplaceEditManager.ListBoxWithEditableItems listBox;
+        private bool isEditing;
 
         public ListBoxEditItemFeature(System.Windows.Controls.ItemsControl arg1, bool arg2)
         {
+            listBox = arg1 as InplaceEditManager.ListBoxWithEditableItems;
+            arg1.PreviewKeyDown += ItemsControl_PreviewKeyDown;
+            arg1.PreviewMouseLeftButtonDown += (sender, e) => EnterOnSelectedItem(e.OriginalSource as System.Windows.DependencyObject, null, e);
         }
 
         public ListBoxEditItemFeature(BelsaTra.RSControls.WPFListBox arg1)
@@ -91,9 +113,41 @@ namespace InplaceEditManager
 
         public void TextBlockMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
+            EnterOnSelectedItem(sender as System.Windows.DependencyObject, (sender as System.Windows.FrameworkElement)?.Tag as string, e);
         }
 
         public event InplaceEditManager.ListBoxEditItemFeature.ListBoxEditItemModeEventHandler EditItemMode;
+
+        private void ItemsControl_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            if (e.Key == System.Windows.Input.Key.F2)
+                RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.EnterEditMode, null, null, new System.Windows.Point());
+            else if (isEditing && e.Key == System.Windows.Input.Key.Return)
+                e.Handled = RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.SaveAndExit, null, null, new System.Windows.Point());
+            else if (isEditing && e.Key == System.Windows.Input.Key.Escape)
+                e.Handled = RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.ExitWithoutSave, null, null, new System.Windows.Point());
+        }
+
+        private void EnterOnSelectedItem(System.Windows.DependencyObject element, string itemName, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            var item = element as System.Windows.Controls.ListBoxItem ?? BelsaTra.Utils.DependencyObjectExtensions.FindVisualAncestorByType<System.Windows.Controls.ListBoxItem>(element as System.Windows.Media.Visual);
+            if (item != null && item.IsSelected)
+                RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.EnterEditMode, item, itemName, e.GetPosition(item));
+        }
+
+        private bool RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction action, System.Windows.Controls.ListBoxItem item, string itemName, System.Windows.Point position)
+        {
+            isEditing = action == ListBoxEditItemModeEventArgs.EditEventAction.EnterEditMode;
+            EditItemMode?.Invoke(this, new ListBoxEditItemModeEventArgs
+            {
+                ListBoxWithEditableItems = listBox,
+                EventAction = action,
+                ClickItem = item,
+                ItemName = itemName,
+                ClickPosition = position,
+            });
+            return true;
+        }
     }
 
     public partial class ListBoxEditItemModeEventArgs : System.EventArgs

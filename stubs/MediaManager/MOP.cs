@@ -817,9 +817,10 @@ namespace MOP
             return default;
         }
 
+        /// <summary>Every file view may be chosen: the stand-in knows no tab that forbids one.</summary>
         public bool isValidFileViewsMode(MOP.ViewDisplayType displayType)
         {
-            return default;
+            return true;
         }
 
         public bool ShowAlbumImages { get; set; }
@@ -832,14 +833,14 @@ namespace MOP
 
         public bool ShowAlbumsImages { get; set; }
 
-        public bool ShowAlbumsView { get; set; }
+        public bool ShowAlbumsView { get; set; } = true;
 
         public bool ShowArtistsImages { get; set; }
 
-        public bool ShowArtistsView { get; set; }
+        public bool ShowArtistsView { get; set; } = true;
 
         public bool ShowGenresImages { get; set; }
-        public bool ShowGenresView { get; set; }
+        public bool ShowGenresView { get; set; } = true;
 
         public bool IsCleaningDuplicatesMode { get; set; }
 
@@ -855,7 +856,10 @@ namespace MOP
 
         public bool ShowOwnFileList { get; set; }
 
-        public MOP.MoTab MoTab { get; set; }
+        private MOP.MoTab moTab;
+
+        /// <summary>The organizer tab shown; a change also tells the panels that the views shown changed.</summary>
+        public MOP.MoTab MoTab { get => moTab; set => SetAndNotify(ref moTab, value, nameof(MoTab), "ViewsVisibility"); }
 
         public bool IsVisibleFirstDevice { get; set; }
     }
@@ -1172,7 +1176,8 @@ namespace MOP
 
         public MOP.ItemDisplayType ItemDisplayType { get; set; }
 
-        public MOP.ViewDisplayType DisplayType { get; set; }
+        /// <summary>Starts with the list of items with their text (MoListWithCoversUserCtrl shows it).</summary>
+        public MOP.ViewDisplayType DisplayType { get; set; } = MOP.ViewDisplayType.IMAGE_AND_TEXT;
 
         public MOP.MoView ViewType { get; set; }
     }

@@ -291,7 +291,15 @@ namespace MOP
         public ManagedInterfaces.ETypeOfMODraggedFiles_SecondDeviceActivated GetTypeOfDraggedFiles_SecondDeviceActivated(string[] moFilePaths) { return default; }
         public void DropToMOTab(bool arg1, string[] draggedMoFilePaths) { }
         public void onTagsMenuAction(object saveTagsToCurrentAudioItem, object arg2) { }
-        public void setTab(ManagedInterfaces.TormeraTabViews tabView) { }
+        /// <summary>The organizer's state takes the tab shown: the music tab its genres, artists and albums, the media explorer its categories.</summary>
+        public void setTab(ManagedInterfaces.TormeraTabViews tabView)
+        {
+            MOP.MoUIStateViewModel uiState = MOP.MoTabHolder.MoTabBusinessLogic.getViewModel().UIState;
+            if (tabView == ManagedInterfaces.TormeraTabViews.Music_Tracks)
+                uiState.MoTab = MOP.MoTab.MUSIC;
+            else if (tabView == ManagedInterfaces.TormeraTabViews.MediaAudiosExplorer)
+                uiState.MoTab = MOP.MoTab.VIDEO;
+        }
         public MOP.TagsMenuActionsState getTagsMenuActionsState(BelsaTra.Utils.MoFunctionsLocation location) { return new MOP.TagsMenuActionsState(); }
         public void getDuplicateFilesInfo(BelsaTra.RSControls.DuplicateFilesPathsInfo info) { }
         public System.Collections.Generic.IEnumerable<string> getMusicCollectionGenresList() { return new string[0]; }
