@@ -26,12 +26,15 @@ namespace CytaRo
         public void init(MOP.IMiniPlayerBusinessLogic bussinessLogic)
         {
             this.bussinessLogic = bussinessLogic;
+            CommandMenuMop.BusinessLogic = bussinessLogic;
+            listBoxMiniplay.ListBoxEditItemFeature.EditItemMode += listBoxMiniplay_EditItemModeChanged;
         }
 
         /// <summary>Makes the list a playlist of the player under the given name.</summary>
         public void initPlaylist(string name, string multiSelectionSummaryTextKey)
         {
             playList = new PlayListForListBoxImpl(name, multiSelectionSummaryTextKey, listBoxMiniplay);
+            CommandMenuMop.PlayList = playList;
         }
 
         /// <summary>
@@ -51,6 +54,47 @@ namespace CytaRo
         public void onGotFocus()
         {
             listBoxMiniplay.Focus();
+        }
+
+        private CurrentPlaylistControlInplaceEdit currentPlaylistControlInplaceEdit = null;
+        private InplaceEditManager.ListBoxControlInplaceEdit listBoxControlInplaceEdit = null;
+
+        /// <summary>
+        /// In-place edit of a track's or a group header's tags, as the playlists tab does it for a
+        /// playlist name: one edit at a time, saved or cancelled when it ends.
+        /// </summary>
+        private void listBoxMiniplay_EditItemModeChanged(object sender, InplaceEditManager.ListBoxEditItemModeEventArgs e)
+        {
+            switch (e.EventAction)
+            {
+                case InplaceEditManager.ListBoxEditItemModeEventArgs.EditEventAction.EnterEditMode:
+                    if (listBoxControlInplaceEdit != null && listBoxControlInplaceEdit.IsAlreadyInEditMode(e.ClickItem))
+                        return;
+                    currentPlaylistControlInplaceEdit = new CurrentPlaylistControlInplaceEdit(e.ListBoxWithEditableItems, (MOP.CurrentPlaylistDataModel)DataContext, bussinessLogic);
+                    listBoxControlInplaceEdit = new InplaceEditManager.ListBoxControlInplaceEdit(e.ListBoxWithEditableItems, currentPlaylistControlInplaceEdit);
+                    if (!listBoxControlInplaceEdit.Enter(e))
+                    {
+                        currentPlaylistControlInplaceEdit = null;
+                        listBoxControlInplaceEdit = null;
+                    }
+                    break;
+
+                case InplaceEditManager.ListBoxEditItemModeEventArgs.EditEventAction.SaveAndExit:
+                    if (listBoxControlInplaceEdit != null)
+                    {
+                        listBoxControlInplaceEdit.SaveAndExit();
+                        listBoxControlInplaceEdit = null;
+                    }
+                    break;
+
+                case InplaceEditManager.ListBoxEditItemModeEventArgs.EditEventAction.ExitWithoutSave:
+                    if (listBoxControlInplaceEdit != null)
+                    {
+                        listBoxControlInplaceEdit.Cancel();
+                        listBoxControlInplaceEdit = null;
+                    }
+                    break;
+            }
         }
 
         void MOP.IPlaylistsGUIList.SelectItem(object item)

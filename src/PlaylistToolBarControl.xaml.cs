@@ -26,16 +26,14 @@ namespace CytaRo
         public event RoutedEventHandler ImportPlaylist { add { AddHandler(ImportPlaylistEvent, value); } remove { RemoveHandler(ImportPlaylistEvent, value); } }
         public event RoutedEventHandler ExportPlaylist { add { AddHandler(ExportPlaylistEvent, value); } remove { RemoveHandler(ExportPlaylistEvent, value); } }
 
-        MOP.IMiniPlayerBusinessLogic bussinessLogic;
-
         public PlaylistToolBarControl()
         {
             InitializeComponent();
         }
 
+        /// <summary>The tool bar keeps no business logic: the tab view handles its events.</summary>
         public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic bussinessLogic)
         {
-            this.bussinessLogic = bussinessLogic;
         }
 
         void newPlaylist_Click(object sender, RoutedEventArgs e) => RaiseEvent(new RoutedEventArgs(NewPlaylistEvent, this));

@@ -8,16 +8,14 @@ namespace CytaRo
     /// </summary>
     public partial class PlaylistsControl : UserControl
     {
-        MOP.IMiniPlayerBusinessLogic bussinessLogic;
-
         public PlaylistsControl()
         {
             InitializeComponent();
         }
 
+        /// <summary>The list keeps no business logic: the tab view handles its selection and edits.</summary>
         public void setMiniPlayerBusinessLogic(MOP.IMiniPlayerBusinessLogic bussinessLogic)
         {
-            this.bussinessLogic = bussinessLogic;
         }
     }
 }

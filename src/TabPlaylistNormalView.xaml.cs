@@ -60,6 +60,8 @@ namespace CytaRo
             //------------------
             
             currentPlaylistControl.listBoxMiniplay.SetIDragDropPlaylist(this);
+            // the tab's own playlist (TabPlaylist) is the one the list's functions menu acts on
+            currentPlaylistControl.CommandMenuMop.Location = MoFunctionsLocation.MOP;
 
             //------------------            
 

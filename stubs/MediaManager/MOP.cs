@@ -95,6 +95,9 @@ namespace MOP
         public MOP.DropTypes DropType { get; set; }
 
         public object MiniPlayerGUIList { get; set; }
+
+        /// <summary>The items of the playlist shown, group headers among them.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<MOP.MiniPlayerBaseItem> ItemsList { get; } = new System.Collections.ObjectModel.ObservableCollection<MOP.MiniPlayerBaseItem>();
     }
 
     public partial class DeviceConfigDataModel
@@ -982,7 +985,8 @@ namespace MOP
         Album,
     }
 
-    public partial class Playlists
+    /// <summary>The playlists of the mini player and the playlists tab (the kernel fills them; none here).</summary>
+    public partial class Playlists : System.Collections.ObjectModel.ObservableCollection<MOP.PlaylistItem>
     {
         public static void Add(string arg1)
         {
@@ -993,8 +997,6 @@ namespace MOP
         public bool IgnoreSelectionChanged { get; set; }
 
         public BelsaTra.RSControls.UserControlEx PlaylistsTabPLGUIList { get; set; }
-
-        public int Count { get; set; }
 
         public MOP.PlaylistItem MiniplayerSelectedPlaylist { get; set; }
 

@@ -277,7 +277,7 @@ namespace MOP
         public void onFilterTextChangedForPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, string newText) { }
         public void setMPFilter(string plf) { }
         public void onDeletePlaylists(object playlistTabSelectedPlaylists) { }
-        public void onSelectedPlaylistChangedInPlaylistsTab(object l) { }
+        public void onSelectedPlaylistChangedInPlaylistsTab(object l) { dataModel.Playlists.PlaylistTabSelectedPlaylists = (System.Collections.Generic.List<MOP.PlaylistItem>)l; }
         public void onPlaylistKeyAction(object toggleInplaceEdit, MOP.CurrentPlaylistDataModel currentPlaylistDataModel) { }
         public System.IntPtr getViewPtr(MOP.CurrentPlaylistDataModel miniplayerPlaylist) { return default; }
         public void onButtonClicked(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object richView) { }
