@@ -6,7 +6,8 @@ namespace TormeraComponents.Favorites
     {
         public static TormeraComponents.Favorites.ColorsCollection Instance { get; set; } = new TormeraComponents.Favorites.ColorsCollection();
 
-        private readonly System.Collections.Generic.Dictionary<int, BelsaTra.RSControls.ColorsHost> colors = new System.Collections.Generic.Dictionary<int, BelsaTra.RSControls.ColorsHost>();
+        /// <summary>The library's colour slots of the favourites lists, one kept host each; the skin that gave them their brushes is absent.</summary>
+        private readonly System.Collections.Generic.Dictionary<int, BelsaTra.RSControls.ColorsHost> colors = System.Linq.Enumerable.ToDictionary(System.Linq.Enumerable.Range(0, 8), i => i, i => new BelsaTra.RSControls.ColorsHost());
 
         public int Count => colors.Count;
 

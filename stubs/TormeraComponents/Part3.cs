@@ -2,26 +2,6 @@
 
 namespace TormeraComponents.Favorites
 {
-    /// <summary>The library's editor of one favourites list: its artists and streams lists.</summary>
-    public partial class EditFavoritesUserControl : System.Windows.Controls.UserControl
-    {
-        public System.Windows.Controls.ListBox ArtistsListBox { get; } = new System.Windows.Controls.ListBox();
-        public System.Windows.Controls.ListBox StreamsListBox { get; } = new System.Windows.Controls.ListBox();
-
-        /// <summary>The items selected in both lists.</summary>
-        public System.Collections.Generic.IEnumerable<object> SelectedItems
-        {
-            get
-            {
-                foreach (var item in ArtistsListBox.SelectedItems) yield return item;
-                foreach (var item in StreamsListBox.SelectedItems) yield return item;
-            }
-        }
-    }
-}
-
-namespace TormeraComponents.Favorites
-{
     /// <summary>The favourites lists (styles) of the user; the library fills them from its store.</summary>
     public partial class FavoritesDataModel
     {
