@@ -339,7 +339,7 @@ namespace CytaRo
         /// Any change to the items rebuilds all positions. Only removals, replacements and moves
         /// drop existing children here; adds are realized on the next measure.
         /// </summary>
-        protected override void OnItemsChanged(object sender, System.Windows.Controls.Primitives.ItemsChangedEventArgs args)
+        protected override void OnItemsChanged(object sender, ItemsChangedEventArgs args)
         {
             switch (args.Action)
             {
@@ -557,7 +557,7 @@ namespace CytaRo
             int focusedContainerIndex = -1, focusLevel = 0;
             focusedContainerIndex = GUIUtils.FindIndexFromContainer(generator,
                                                                     Keyboard.FocusedElement as UIElement,
-                                                                    out focusLevel);
+                                                                    ref focusLevel);
 
             int targetItemIndex = focusedContainerIndex + offsetIdx;
 

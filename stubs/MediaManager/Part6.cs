@@ -295,6 +295,12 @@ namespace BelsaTra.Utils
             treeLevel = 0;
             return -1;
         }
+
+        /// <summary>The same, for the form that hands the level in by reference.</summary>
+        public static int FindIndexFromContainer(System.Windows.Controls.ItemContainerGenerator generator, System.Windows.UIElement element, ref int treeLevel)
+        {
+            return FindIndexFromContainer(generator, element, out treeLevel);
+        }
     }
 
 }
