@@ -305,12 +305,16 @@ namespace Capture
 
         public bool CanStop { get; set; }
 
+        /// <summary>Ends the in-place edit: the edit buffer goes.</summary>
         public void CleanupEditableItem()
         {
+            EditableItem = null;
         }
 
+        /// <summary>Starts the in-place edit with an empty edit buffer (the library filled it from the item's tags).</summary>
         public void InitEditableItem()
         {
+            EditableItem = new Capture.EditableItem();
         }
 
         public bool IsCompleted { get; set; }

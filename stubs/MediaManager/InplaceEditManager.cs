@@ -121,11 +121,15 @@ namespace InplaceEditManager
         private void ItemsControl_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             if (e.Key == System.Windows.Input.Key.F2)
-                RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.EnterEditMode, null, null, new System.Windows.Point());
+            {
+                // a keyboard start edits the selected item, from the top left of its container
+                System.Windows.Controls.ListBox list = listBox.getListBox();
+                RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.EnterEditMode, list.ItemContainerGenerator.ContainerFromItem(list.SelectedItem) as System.Windows.Controls.ListBoxItem, null, new System.Windows.Point());
+            }
             else if (isEditing && e.Key == System.Windows.Input.Key.Return)
-                e.Handled = RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.SaveAndExit, null, null, new System.Windows.Point());
+                RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.SaveAndExit, null, null, new System.Windows.Point());
             else if (isEditing && e.Key == System.Windows.Input.Key.Escape)
-                e.Handled = RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.ExitWithoutSave, null, null, new System.Windows.Point());
+                RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.ExitWithoutSave, null, null, new System.Windows.Point());
         }
 
         private void EnterOnSelectedItem(System.Windows.DependencyObject element, string itemName, System.Windows.Input.MouseButtonEventArgs e)
@@ -135,7 +139,7 @@ namespace InplaceEditManager
                 RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction.EnterEditMode, item, itemName, e.GetPosition(item));
         }
 
-        private bool RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction action, System.Windows.Controls.ListBoxItem item, string itemName, System.Windows.Point position)
+        private void RaiseEditItemMode(ListBoxEditItemModeEventArgs.EditEventAction action, System.Windows.Controls.ListBoxItem item, string itemName, System.Windows.Point position)
         {
             isEditing = action == ListBoxEditItemModeEventArgs.EditEventAction.EnterEditMode;
             EditItemMode?.Invoke(this, new ListBoxEditItemModeEventArgs
@@ -146,7 +150,6 @@ namespace InplaceEditManager
                 ItemName = itemName,
                 ClickPosition = position,
             });
-            return true;
         }
     }
 
