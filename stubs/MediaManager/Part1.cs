@@ -277,7 +277,7 @@ namespace MOP
         public void onFilterTextChangedForPlaylist(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, string newText) { }
         public void setMPFilter(string plf) { }
         public void onDeletePlaylists(object playlistTabSelectedPlaylists) { }
-        public void onSelectedPlaylistChangedInPlaylistsTab(object l) { }
+        public void onSelectedPlaylistChangedInPlaylistsTab(object l) { dataModel.Playlists.PlaylistTabSelectedPlaylists = (System.Collections.Generic.List<MOP.PlaylistItem>)l; }
         public void onPlaylistKeyAction(object toggleInplaceEdit, MOP.CurrentPlaylistDataModel currentPlaylistDataModel) { }
         public System.IntPtr getViewPtr(MOP.CurrentPlaylistDataModel miniplayerPlaylist) { return default; }
         public void onButtonClicked(MOP.CurrentPlaylistDataModel currentPlaylistDataModel, object richView) { }
@@ -296,7 +296,15 @@ namespace MOP
             if (Equals(saveTagsToCurrentAudioItem, ManagedInterfaces.TagsMenuActions.SwitchToEditMode))
                 SolneTor.GlobalItemDisplayDataModel.Instance.IsEditMode = true;
         }
-        public void setTab(ManagedInterfaces.TormeraTabViews tabView) { }
+        /// <summary>The organizer's state takes the tab shown: the music tab its genres, artists and albums, the media explorer its categories.</summary>
+        public void setTab(ManagedInterfaces.TormeraTabViews tabView)
+        {
+            MOP.MoUIStateViewModel uiState = MOP.MoTabHolder.MoTabBusinessLogic.getViewModel().UIState;
+            if (tabView == ManagedInterfaces.TormeraTabViews.Music_Tracks)
+                uiState.MoTab = MOP.MoTab.MUSIC;
+            else if (tabView == ManagedInterfaces.TormeraTabViews.MediaAudiosExplorer)
+                uiState.MoTab = MOP.MoTab.VIDEO;
+        }
         public MOP.TagsMenuActionsState getTagsMenuActionsState(BelsaTra.Utils.MoFunctionsLocation location) { return new MOP.TagsMenuActionsState(); }
         public void getDuplicateFilesInfo(BelsaTra.RSControls.DuplicateFilesPathsInfo info) { }
         public System.Collections.Generic.IEnumerable<string> getMusicCollectionGenresList() { return new string[0]; }
