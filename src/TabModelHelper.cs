@@ -192,6 +192,9 @@ namespace CytaRo
                     td.TabButtonName = GUIUtils.GetStringResource(@"IDS_MAINWND_TAB_TORMERA_APPS", Resources);
                     td.TabButtonDescription = GUIUtils.GetStringResource(@"IDS_MAINWND_TAB_DESCRIPTION_TORMERA_APPS", Resources);
                     break;
+                case TabResNames.ImproveFiles:
+                    td.TabButtonName = GUIUtils.GetStringResource(@"IDS_MAINWND_TAB_IMPROVE", Resources);
+                    break;
                 case TabResNames.CaptureYouTube:
                     td.TabButtonName = GUIUtils.GetStringResource(@"IDS_MAINWND_TAB_CAPTURE_YOUTUBE", Resources);
                     td.TabButtonDescription = GUIUtils.GetStringResource(@"IDS_MAINWND_TAB_DESCRIPTION_CAPTURE_YOUTUBE", Resources);

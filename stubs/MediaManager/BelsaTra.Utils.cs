@@ -1244,7 +1244,7 @@ namespace BelsaTra.Utils
 
         public static int ObjectToInt(object value)
         {
-            return default;
+            return value is System.IConvertible ? System.Convert.ToInt32(value) : 0;
         }
 
         public static string[] GetDragFilePaths(System.Windows.IDataObject data)
@@ -2281,7 +2281,7 @@ namespace BelsaTra.Utils
     {
         public static int ObjectToInt(this object source)
         {
-            return default;
+            return GenUtils.ObjectToInt(source);
         }
 
         public static bool ObjectToBool(this object source)

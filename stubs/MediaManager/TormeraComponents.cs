@@ -1217,9 +1217,9 @@ namespace TormeraComponents
 
         public bool HasWishes { get; set; } = true;
 
-        public bool AllowAudioImprovers { get; set; }
+        public bool AllowAudioImprovers { get; set; } = true;
 
-        public bool ShowUltraImprovers { get; set; }
+        public bool ShowUltraImprovers { get; set; } = true;
 
         public bool ShowLicenseControls { get; set; }
 
