@@ -4,9 +4,9 @@ namespace BelsaTra.RSControls
 {
     /// <summary>
     /// Plain stand-in for the library's tiles-and-lines virtualizing panel (a library control,
-    /// not rebuilt): it lays nothing out itself.
+    /// not rebuilt): it stacks the list's items.
     /// </summary>
-    public partial class VirtualWrapPanelWithTilesAndLines : System.Windows.Controls.VirtualizingPanel
+    public partial class VirtualWrapPanelWithTilesAndLines : System.Windows.Controls.VirtualizingStackPanel
     {
         public enum ItemType
         {

@@ -3068,9 +3068,10 @@ namespace BelsaTra.Utils
             return default;
         }
 
+        /// <summary>An empty model holds no invalid setting.</summary>
         public bool IsSettingsValid()
         {
-            return default;
+            return true;
         }
 
         public object TotalStations { get; set; }

@@ -147,6 +147,14 @@ namespace BelsaTra.RSControls.CommandMenuFramework
                 RelatedItems = menu.RelatedItems;
         }
 
+        /// <summary>An item of a plain context menu acts on the data of the element the menu opened on.</summary>
+        protected override void OnClick()
+        {
+            if (System.Windows.Controls.ItemsControl.ItemsControlFromItemContainer(this) is System.Windows.Controls.ContextMenu menu && menu.PlacementTarget is System.Windows.FrameworkElement target)
+                RelatedItems = new System.Collections.Generic.List<object> { target.DataContext };
+            base.OnClick();
+        }
+
         /// <summary>The menu that holds this item (through its parent items).</summary>
         public BelsaTra.RSControls.CommandMenuFramework.CommandMenu CommandMenu
         {
