@@ -4099,7 +4099,12 @@ namespace BelsaTra.Utils
 
         public bool IsEnoughWidthForWishlistsPanel { get; set; }
 
-        public bool IsShowWishlistsPanelChecked { get; set; }
+        private bool isShowWishlistsPanelChecked;
+        public bool IsShowWishlistsPanelChecked
+        {
+            get { return isShowWishlistsPanelChecked; }
+            set { isShowWishlistsPanelChecked = value; OnPropertyChanged(nameof(IsShowWishlistsPanelChecked)); }
+        }
 
         public bool ThereIsMoreThanOneWishlist { get; set; }
 

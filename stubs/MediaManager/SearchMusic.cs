@@ -210,7 +210,7 @@ namespace SearchMusic
         }
     }
 
-    public partial class SearchMusicDataModel
+    public partial class SearchMusicDataModel : System.ComponentModel.INotifyPropertyChanged
     {
 
         public System.Collections.Generic.IEnumerable<TormeraComponents.SearchHistoryItem> SearchHistoryItems { get; set; } = new System.Collections.Generic.List<TormeraComponents.SearchHistoryItem>();
@@ -229,7 +229,12 @@ namespace SearchMusic
 
         public bool IsArtistTracksViewMode_Albums_ShowBestResult { get; set; }
 
-        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        }
 
         public bool IsVisualArtistBrowserAllowed { get; set; }
 
@@ -241,7 +246,12 @@ namespace SearchMusic
 
         public bool ShowResultList { get; set; }
 
-        public SearchMusic.SearchTabType SelectedTab { get; set; }
+        private SearchMusic.SearchTabType selectedTab;
+        public SearchMusic.SearchTabType SelectedTab
+        {
+            get { return selectedTab; }
+            set { selectedTab = value; OnPropertyChanged(nameof(SelectedTab)); OnPropertyChanged(nameof(IsMusicZoomTabSelected)); }
+        }
 
         public bool IsMainItemValidForCurrentTab { get; set; }
 

@@ -6,6 +6,11 @@ namespace BelsaTra.RSControls.CommandMenuFramework
     // a ContextMenu cannot have a parent there. Two views set one as a ContextMenu value, which a Menu cannot be.
     public partial class CommandMenu : System.Windows.Controls.Menu
     {
+        /// <summary>A command menu shows while it has items to act on (the program hands a placeholder item to keep one shown).</summary>
+        public CommandMenu()
+        {
+            Visibility = System.Windows.Visibility.Collapsed;
+        }
 
         /// <summary>Keeps the items the menu acts on and hands them to its items.</summary>
         public void SetRelatedItems(System.Collections.Generic.IEnumerable<object> arg1)
@@ -79,7 +84,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         private System.Collections.Generic.List<object> relatedItems = new System.Collections.Generic.List<object>();
 
-        /// <summary>Keeps the handed items, filtered by OnFilterRelatedItems, and hands them to the menu's items.</summary>
+        /// <summary>Keeps the handed items, filtered by OnFilterRelatedItems, shows the menu while there are any, and hands them to the menu's items.</summary>
         public virtual System.Collections.Generic.List<object> RelatedItems
         {
             get { return relatedItems; }
@@ -88,6 +93,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
                 InitialRelatedItems = value;
                 relatedItems = OnFilterRelatedItems(value);
                 FirstRelatedItem = System.Linq.Enumerable.FirstOrDefault(relatedItems);
+                Visibility = relatedItems.Count > 0 ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
                 OnRelatedItemsChanged();
             }
         }
