@@ -98,7 +98,7 @@ namespace BelsaTra.RSControls
 
     public partial class ControlExtensions
     {
-        public static System.Windows.DependencyProperty CheckedAccentBrushProperty { get; set; }
+        public static readonly System.Windows.DependencyProperty CheckedAccentBrushProperty = System.Windows.DependencyProperty.RegisterAttached("CheckedAccentBrush", typeof(System.Windows.Media.Brush), typeof(ControlExtensions));
     }
 
     public partial class CreatePlaylistLine

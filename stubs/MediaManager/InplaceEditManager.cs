@@ -176,7 +176,7 @@ namespace InplaceEditManager
         public string ItemName { get; set; }
         public System.Windows.Controls.ListBoxItem ClickItem { get; set; }
 
-        public object EventAction { get; set; }
+        public EditEventAction EventAction { get; set; }
 
         public ListBoxEditItemModeEventArgs(object listBoxEditItemModeEvent, object listCapturedItems_ListView)
         {

@@ -572,7 +572,8 @@ namespace MOP
         private readonly MOP.MoTabViewModel viewModel = new MOP.MoTabViewModel() { UIState = new MOP.MoUIStateViewModel() };
         private readonly BelsaTra.Utils.IMoConfig moConfig = new MOP.KernelMoConfig();
 
-        public void setGUIActionUpdateMOGroupInfo(System.Action<ManagedInterfaces.EGroupTabMoDeviceIcon, string> updateMOGroupInfo) { }
+        private System.Action<ManagedInterfaces.EGroupTabMoDeviceIcon, string> updateMOGroupInfo;
+        public void setGUIActionUpdateMOGroupInfo(System.Action<ManagedInterfaces.EGroupTabMoDeviceIcon, string> updateMOGroupInfo) { this.updateMOGroupInfo = updateMOGroupInfo; }
         public void applyTormeraConcept(TormeraComponents.TormeraConcept concept) { }
     }
 

@@ -15,7 +15,6 @@ namespace TormeraComponents.Favorites
         public BelsaTra.RSControls.ColorsHost this[int colorIndex]
         {
             get { return colors.TryGetValue(colorIndex, out var host) ? host : new BelsaTra.RSControls.ColorsHost(); }
-            set { colors[colorIndex] = value; }
         }
 
 
@@ -67,6 +66,7 @@ namespace TormeraComponents.Favorites
 
         public System.Threading.Tasks.Task RenameAsync(FavoriteListItem arg1, string arg2)
         {
+            arg1.Name = arg2;
             return System.Threading.Tasks.Task.CompletedTask;
         }
 
@@ -82,6 +82,7 @@ namespace TormeraComponents.Favorites
 
         public System.Threading.Tasks.Task DeleteAsync(FavoriteListItem item)
         {
+            DataModel.AllFavLists.Remove(item);
             return System.Threading.Tasks.Task.CompletedTask;
         }
 
@@ -107,6 +108,7 @@ namespace TormeraComponents.Favorites
 
         public System.Threading.Tasks.Task SetColorAsync(FavoriteListItem currentFavoriteListItem, int colorIndex)
         {
+            currentFavoriteListItem.ColorIndex = colorIndex;
             return System.Threading.Tasks.Task.CompletedTask;
         }
     }

@@ -173,9 +173,15 @@ namespace BelsaTra.RSControls.CommandMenuFramework
             }
         }
 
-        public static System.Windows.DependencyProperty IsItemVisibleProperty { get; set; }
+        /// <summary>Whether the item shows in its menu (bound by the program).</summary>
+        public static readonly System.Windows.DependencyProperty IsItemVisibleProperty = System.Windows.DependencyProperty.Register("IsItemVisible", typeof(bool), typeof(CommandMenuItem),
+            new System.Windows.PropertyMetadata(true, (d, e) => ((CommandMenuItem)d).Visibility = (bool)e.NewValue ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed));
 
-        public bool IsItemVisible { get; set; }
+        public bool IsItemVisible
+        {
+            get { return (bool)GetValue(IsItemVisibleProperty); }
+            set { SetValue(IsItemVisibleProperty, value); }
+        }
 
         public object FirstRelatedItem { get; set; }
 
@@ -294,6 +300,7 @@ namespace BelsaTra.RSControls.CommandMenuFramework
 
         public static void SetMargin(System.Windows.DependencyObject arg1, System.Windows.Thickness arg2)
         {
+            arg1.SetValue(MarginProperty, arg2);
         }
 
         public static void SetVerticalAlignment(System.Windows.DependencyObject arg1, System.Windows.VerticalAlignment bottom)
@@ -304,7 +311,8 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         {
         }
 
-        public static System.Windows.DependencyProperty MarginProperty { get; set; }
+        /// <summary>The margin of an element's overlay menu (kept; the stand-in shows the menu at the pointer).</summary>
+        public static readonly System.Windows.DependencyProperty MarginProperty = System.Windows.DependencyProperty.RegisterAttached("Margin", typeof(System.Windows.Thickness), typeof(OverlayHelper));
 
         public static void Hide(BelsaTra.RSControls.CommandMenuFramework.CommandMenu commandMenu, object control)
         {

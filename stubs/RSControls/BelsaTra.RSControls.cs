@@ -422,7 +422,7 @@ namespace BelsaTra.RSControls
     {
         public bool IsVisible { get; set; }
 
-        public static System.Windows.DependencyProperty IsVisibleProperty { get; set; }
+        public static readonly System.Windows.DependencyProperty IsVisibleProperty = System.Windows.DependencyProperty.Register("IsVisible", typeof(bool), typeof(WPFGridViewColumn));
 
         public event System.EventHandler WidthChanged;
     }
@@ -485,11 +485,11 @@ namespace BelsaTra.RSControls
 
         public BelsaTra.RSControls.TextBoxNormal TextBoxNormal { get; set; } = new BelsaTra.RSControls.TextBoxNormal();
 
-        public static System.Windows.DependencyProperty GrayedTextBoxStyleProperty { get; set; }
+        public static readonly System.Windows.DependencyProperty GrayedTextBoxStyleProperty = System.Windows.DependencyProperty.Register("GrayedTextBoxStyle", typeof(System.Windows.Style), typeof(WPFInfoTextBox));
 
-        public static System.Windows.DependencyProperty AlarmingStateNormalTextBoxStyleProperty { get; set; }
+        public static readonly System.Windows.DependencyProperty AlarmingStateNormalTextBoxStyleProperty = System.Windows.DependencyProperty.Register("AlarmingStateNormalTextBoxStyle", typeof(System.Windows.Style), typeof(WPFInfoTextBox));
 
-        public static System.Windows.DependencyProperty NormalTextBoxStyleProperty { get; set; }
+        public static readonly System.Windows.DependencyProperty NormalTextBoxStyleProperty = System.Windows.DependencyProperty.Register("NormalTextBoxStyle", typeof(System.Windows.Style), typeof(WPFInfoTextBox));
 
         public System.Windows.Style GrayedTextBoxStyle { get; set; }
 

@@ -31,15 +31,27 @@ namespace TormeraComponents.Favorites
     }
 
     /// <summary>One favourites list: its name, colour and the favoured items.</summary>
-    public partial class FavoriteListItem
+    public partial class FavoriteListItem : System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
         public string Uid { get; set; }
 
-        public string Name { get; set; }
+        private string name;
+        public string Name
+        {
+            get { return name; }
+            set { name = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(Name))); }
+        }
 
         public bool IsActive { get; set; }
 
-        public int ColorIndex { get; set; }
+        private int colorIndex;
+        public int ColorIndex
+        {
+            get { return colorIndex; }
+            set { colorIndex = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(ColorIndex))); }
+        }
 
         public FavoriteItems Favorites { get; } = new FavoriteItems();
     }
