@@ -3677,21 +3677,11 @@ namespace BelsaTra.Utils
         }
     }
 
-    public partial class UniversalAudioSearchPopup
+    public partial class UniversalAudioSearchPopup : System.Windows.Controls.Primitives.Popup
     {
-
-        public event System.Windows.Controls.Primitives.CustomPopupPlacementCallback CustomPopupPlacementCallback;
-
-        public System.Windows.Controls.Primitives.PlacementMode Placement { get; set; }
-
-        public bool IsOpen { get; set; }
-
-        public event System.EventHandler Closed;
         public void SetDataModel(Capture.ICaptureDataModel dataModel, BelsaTra.RSControls.ChooseAudioSourceViewModel chooseSourceViewModel)
         {
         }
-
-        public object PlacementTarget { get; set; }
     }
 
     public partial class UrlChecker
@@ -3912,19 +3902,8 @@ namespace BelsaTra.Utils
         NotAvailable,
     }
 
-    public partial class VideoOtherToolsForRecordingPopup
+    public partial class VideoOtherToolsForRecordingPopup : System.Windows.Controls.Primitives.Popup
     {
-
-        public bool StaysOpen { get; set; }
-
-        public System.Windows.Controls.Primitives.PlacementMode Placement { get; set; }
-
-        public bool IsOpen { get; set; }
-        public event System.Action<object, System.EventArgs> Closed;
-
-        public event System.Windows.Controls.Primitives.CustomPopupPlacementCallback CustomPopupPlacementCallback;
-
-        public object PlacementTarget { get; set; }
 
         public VideoOtherToolsForRecordingPopup(Capture.ICaptureVideoDataModel videoDataModel, ManagedInterfaces.BindableObject chooseSourceViewModel)
         {

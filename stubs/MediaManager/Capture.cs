@@ -536,7 +536,7 @@ namespace Capture
 
         bool IsSessionTagsActive { get; set; }
 
-        Capture.CurrentSessionTags CurrentSessionTags { get; set; }
+        Capture.SessionTags CurrentSessionTags { get; set; }
 
         System.Collections.Generic.Dictionary<string, string> GetGenreDictionary();
 
@@ -1413,8 +1413,9 @@ namespace Capture
         public string Name { get; set; }
     }
 
-    public partial class VideoSitesFactoryViewModel
+    public partial class VideoSitesFactoryViewModel : System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         public void StopSearching()
         {
@@ -1441,8 +1442,10 @@ namespace Capture
         {
         }
 
-        public string SearchQuery { get; set; }
-        public Capture.CaptureSessionInfo LastSessionInfo { get; set; }
+        private string searchQuery;
+        public string SearchQuery { get { return searchQuery; } set { searchQuery = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(SearchQuery))); } }
+        private Capture.CaptureSessionInfo lastSessionInfo;
+        public Capture.CaptureSessionInfo LastSessionInfo { get { return lastSessionInfo; } set { lastSessionInfo = value; PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(LastSessionInfo))); } }
 
         public void ChangeSiteHintsGroupsLogicDueToRecordingMode(TormeraCapture.Shared.SiteHint.SiteHintGroupsView groupsView)
         {
@@ -1469,7 +1472,8 @@ namespace Capture
 
         public Capture.CbUpdate CbUpdate { get; set; }
 
-        public bool CanFilterVisibleItems { get; set; }
+        private bool canFilterVisibleItems;
+        public bool CanFilterVisibleItems { get { return canFilterVisibleItems; } set { canFilterVisibleItems = value; RaisePropertyChanged(nameof(CanFilterVisibleItems)); } }
 
         public void setIsSessionTagsActive(bool arg1)
         {
@@ -1478,11 +1482,12 @@ namespace Capture
 
         public void setCurrentSessionTags(Capture.SessionTags sessionTags)
         {
+            CurrentSessionTags = sessionTags;
         }
 
         public bool IsSessionTagsActive { get; set; }
 
-        public Capture.CurrentSessionTags CurrentSessionTags { get; set; } = new Capture.CurrentSessionTags();
+        public Capture.SessionTags CurrentSessionTags { get; set; } = new Capture.SessionTags();
 
         public Capture.CaptureSession ActiveSession { get; set; }
 
@@ -1664,9 +1669,9 @@ namespace Capture
     {
     }
 
-    public partial class FilteredItemsInfo2
+    /// <summary>The audio model's filtered items, the list its view shows: none recorded.</summary>
+    public partial class FilteredItemsInfo2 : System.Collections.ObjectModel.ObservableCollection<Capture.CapturedItem>
     {
-        public int Count { get; set; }
     }
 
 
@@ -1888,11 +1893,6 @@ namespace Capture
 
         public bool DebugHotKeysEnabled { get; set; }
         public bool ShowItemsInTableView { get; set; }
-    }
-
-    public partial class CurrentSessionTags
-    {
-        public string Genre { get; set; }
     }
 
     public partial class EditableItem : InplaceEditManager.CapturedInplaceEditableItem

@@ -719,7 +719,8 @@ namespace TormeraCapture
         public bool IsNormalSubmode_ChooseSource { get { return isNormalSubmode_ChooseSource; } set { isNormalSubmode_ChooseSource = value; RaisePropertyChanged(nameof(IsNormalSubmode_ChooseSource)); } }
         public bool IsRecordingMode_Normal { get; set; }
         public BelsaTra.Utils.EVideoFilterType CurrentVideoFilter { get; set; }
-        public bool CanFilterVisibleItems { get; set; }
+        private bool canFilterVisibleItems;
+        public bool CanFilterVisibleItems { get { return canFilterVisibleItems; } set { canFilterVisibleItems = value; RaisePropertyChanged(nameof(CanFilterVisibleItems)); } }
         public string SearchUrl { get; set; }
         public System.Collections.Generic.IEnumerable<Capture.SiteSessionInfo> GetCaptureSites() { return base.GetCaptureSites(); }
         public void SetNormalSubmodeView(CaptureVideoNormalSubmode normalSubmode) { IsNormalSubmode_ChooseSource = normalSubmode == CaptureVideoNormalSubmode.VIDEOSELECTION; }
@@ -729,7 +730,7 @@ namespace TormeraCapture
         public Capture.LinkDescription GetLinkDescription(string searchQuery) { return default; }
         public void SetActivePanel(Capture.ActiveVideoPanel itemsQueue, bool force) { ActivePanel = itemsQueue; }
         public void SetRecordingMode(Capture.CaptureVideoRecordingMode arg1) { }
-        public bool CanStartRecording() { return default; }
+        public bool CanStartRecording() { return ActiveSession == null; }
 
         Capture.QueuedMode Capture.ICaptureVideoDataModel.QueuedMode
         {
