@@ -1244,6 +1244,8 @@ namespace BelsaTra.Utils
 
         public static int ObjectToInt(object value)
         {
+            if (value is string text)
+                return int.TryParse(text, out int parsed) ? parsed : 0;
             return value is System.IConvertible ? System.Convert.ToInt32(value) : 0;
         }
 
@@ -2286,7 +2288,7 @@ namespace BelsaTra.Utils
 
         public static bool ObjectToBool(this object source)
         {
-            return default;
+            return GenUtils.ObjectToBool(source);
         }
 
         public static void ScrollToHorizontalOffset(this object source, double horizontalOffset)

@@ -42,7 +42,7 @@ namespace BelsaTra.Utils
 
     public partial class GenUtils
     {
-        public static bool ObjectToBool(object value) => value is bool b && b;
+        public static bool ObjectToBool(object value) => value is string text ? bool.TryParse(text, out bool parsed) && parsed : value is System.IConvertible && System.Convert.ToBoolean(value);
     }
 
     public partial class RadioStationsRestrictionsDataModel
