@@ -2458,18 +2458,23 @@ namespace BelsaTra.Utils
         {
         }
 
+        /// <summary>The current display list selects its previous playable item itself.</summary>
         public static object selectPreviousPlayableItem(this object source, GlobalPlayer.PlayableItem arg1)
         {
-            return default;
+            return (source as GlobalPlayer.PlayList)?.selectPreviousItem(arg1, true);
         }
 
+        /// <summary>A list's own selection becomes the current display item.</summary>
         public static void applyNewSelectionToItemDisplay(this object source)
         {
+            if (source is GlobalPlayer.PlayList playList)
+                playList.applyNewSelectionToItemDisplay(playList.getSelectedObject());
         }
 
+        /// <summary>The current display list selects its next playable item itself.</summary>
         public static object selectNextPlayableItem(this object source, GlobalPlayer.PlayableItem arg1)
         {
-            return default;
+            return (source as GlobalPlayer.PlayList)?.selectNextItem(arg1, true, false);
         }
 
         public static void KeepOnlyThisVersion(this object source, MediaTrack track, MediaFileVm file)

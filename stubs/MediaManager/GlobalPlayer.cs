@@ -83,7 +83,7 @@ namespace GlobalPlayer
 
         public bool UseShuffle()
         {
-            return default;
+            return IsShuffleOn;
         }
 
         public TormeraComponents.LoopPlayMode LoopPlayState { get; set; }
@@ -220,6 +220,7 @@ namespace GlobalPlayer
 
         public void applyNewSelectionToItemDisplay(SolneTor.ItemDisplayData itemDisplayData)
         {
+            TormeraComponents.ItemDisplayAndPlayerBusinessLogic.Instance.setCurrentDisplayItem(null, itemDisplayData);
         }
 
         public bool DontSendSelectionChange { get; set; }
@@ -267,12 +268,13 @@ namespace GlobalPlayer
 
         public bool IsTormeraServerList { get; set; }
 
+        /// <summary>A row is display data itself or hands it out.</summary>
         public SolneTor.ItemDisplayData convertToItemDisplayData(object arg1)
         {
-            return default;
+            return arg1 as SolneTor.ItemDisplayData ?? (arg1 as SolneTor.IItemDisplayDataProvider)?.getDisplayItem();
         }
 
-        protected virtual SolneTor.ItemDisplayData getSelectedObject()
+        protected internal virtual SolneTor.ItemDisplayData getSelectedObject()
         {
             return default;
         }

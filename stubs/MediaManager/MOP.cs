@@ -1032,21 +1032,24 @@ namespace MOP
 
     public partial class SelectedItems
     {
+        private readonly System.Collections.Generic.List<MOP.UVItemViewModel> items = new System.Collections.Generic.List<MOP.UVItemViewModel>();
 
         public void Add(MOP.UVItemViewModel item)
         {
+            items.Add(item);
         }
 
         public void Clear()
         {
+            items.Clear();
         }
 
         public object this[int arg1]
         {
-            get { return default; }
-            set { }
+            get { return items[arg1]; }
+            set { items[arg1] = (MOP.UVItemViewModel)value; }
         }
-        public int Count { get; set; }
+        public int Count => items.Count;
     }
 
     public enum ShowDevices

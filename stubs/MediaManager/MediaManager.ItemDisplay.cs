@@ -5,11 +5,13 @@ namespace MediaManager.ItemDisplay
     public partial class DisplayItem_DataModel
     {
 
-        public static object CurrentDisplayItem { get; set; }
-        public static GlobalPlayer.PlayList CurrentDisplayList { get; set; }
+        // the kernel's one current display item and list, kept by the item display's model
+        public static object CurrentDisplayItem => SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayItem;
+        public static GlobalPlayer.PlayList CurrentDisplayList => SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayList as GlobalPlayer.PlayList;
 
         public static void setDisplayItemNEW(object arg1)
         {
+            TormeraComponents.ItemDisplayAndPlayerBusinessLogic.Instance.setCurrentDisplayItem(null, arg1 as SolneTor.ItemDisplayData);
         }
     }
 

@@ -426,8 +426,15 @@ namespace TormeraComponents
 {
     public partial class ItemDisplayAndPlayerBusinessLogic
     {
+        /// <summary>
+        /// The item display's model keeps the one current display item (its empty item when handed
+        /// none); a list handed with it becomes the current display list.
+        /// </summary>
         public void setCurrentDisplayItem(GlobalPlayer.PlayList playList, SolneTor.ItemDisplayData itemDisplayData)
         {
+            if (playList != null)
+                SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayList = playList;
+            SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayItem = itemDisplayData ?? SolneTor.GlobalItemDisplayDataModel.Instance.EmptyItem;
         }
     }
 }

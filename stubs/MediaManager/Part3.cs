@@ -151,8 +151,12 @@ namespace ManagedInterfaces
 /// <summary>The music organizer's item shown in the item display: its files and their editable tags.</summary>
 public partial class MoItemDisplayData : SolneTor.ItemDisplayData
 {
-    /// <summary>The global edit mode of the item display.</summary>
-    public static bool IsInEditMode { get; set; }
+    /// <summary>The global edit mode of the item display, kept by its model.</summary>
+    public static bool IsInEditMode
+    {
+        get => SolneTor.GlobalItemDisplayDataModel.Instance.IsEditMode;
+        set => SolneTor.GlobalItemDisplayDataModel.Instance.IsEditMode = value;
+    }
 
     public bool IsVideo { get; set; }
 

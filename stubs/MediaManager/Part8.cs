@@ -438,6 +438,11 @@ namespace GlobalPlayer
     /// <summary>A play list is what the item display shows as its current list.</summary>
     public partial class PlayList : SolneTor.CurrentDisplayListInfo
     {
+        /// <summary>The player bar's Play plays the display item through the list's own playDisplayItem.</summary>
+        public override void playDisplayItem(SolneTor.CurrentDisplayItem currentDisplayItem, bool arg2)
+        {
+            playDisplayItem(currentDisplayItem as SolneTor.ItemDisplayData, arg2, null);
+        }
     }
 }
 

@@ -554,20 +554,26 @@ namespace TormeraComponents
     public partial class ItemDisplayAndPlayerBusinessLogic
     {
 
+        /// <summary>The item display's model keeps the one current display list.</summary>
         public static bool isCurrentDisplayList(GlobalPlayer.PlayList arg1)
         {
-            return default;
+            return ReferenceEquals(SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayList, arg1);
         }
 
         public static TormeraComponents.ItemDisplayAndPlayerBusinessLogic Instance { get; set; } = new TormeraComponents.ItemDisplayAndPlayerBusinessLogic();
 
+        /// <summary>Makes the list the current display list; answers whether it was another one.</summary>
         public static bool changeDisplayList(GlobalPlayer.PlayList arg1)
         {
-            return default;
+            if (isCurrentDisplayList(arg1))
+                return false;
+            SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayList = arg1;
+            return true;
         }
 
         public static void setCurrentDisplayItem(object arg1, MoItemDisplayData itemDisplayData)
         {
+            Instance.setCurrentDisplayItem(arg1 as GlobalPlayer.PlayList, (SolneTor.ItemDisplayData)itemDisplayData);
         }
         public static void Pause()
         {
@@ -579,8 +585,10 @@ namespace TormeraComponents
 
         public TormeraComponents.DisplayItem_DataModelInfo DisplayItem_DataModel { get; set; } = new TormeraComponents.DisplayItem_DataModelInfo();
 
+        /// <summary>Shows the item from its list; playing it is the engine's.</summary>
         public static void setNewItemDisplay(object arg1, object playList, bool arg3)
         {
+            Instance.setCurrentDisplayItem(playList as GlobalPlayer.PlayList, arg1 as SolneTor.ItemDisplayData);
         }
 
         public void HandleMouseDblClick(object item, GlobalPlayer.PlayList arg2, GlobalPlayer.PlayList arg3)
@@ -1873,7 +1881,11 @@ namespace TormeraComponents
 
     public partial class DisplayItem_DataModelInfo
     {
-        public GlobalPlayer.PlayList CurrentDisplayList { get; set; }
+        public GlobalPlayer.PlayList CurrentDisplayList
+        {
+            get => SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayList as GlobalPlayer.PlayList;
+            set => SolneTor.GlobalItemDisplayDataModel.Instance.CurrentDisplayList = value;
+        }
     }
 
 

@@ -29,7 +29,19 @@ namespace SolneTor
 
         public bool IsOtherTagModified { get; set; }
 
-        public SolneTor.CurrentDisplayItem CurrentDisplayItem { get; set; } = new SolneTor.CurrentDisplayItem();
+        private SolneTor.CurrentDisplayItem currentDisplayItem = new SolneTor.CurrentDisplayItem();
+
+        /// <summary>The item display shows this item, so a change is notified and its content changes with it.</summary>
+        public SolneTor.CurrentDisplayItem CurrentDisplayItem
+        {
+            get => currentDisplayItem;
+            set
+            {
+                currentDisplayItem = value;
+                PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(CurrentDisplayItem)));
+                ItemDisplayContentChanged?.Invoke(this, System.EventArgs.Empty);
+            }
+        }
 
         public SolneTor.ToggleVideoModeCommand ToggleVideoModeCommand { get; set; } = new SolneTor.ToggleVideoModeCommand();
 
@@ -38,6 +50,7 @@ namespace SolneTor
         /// <summary>The item shown when nothing is selected (the kernel hands it over, the player's kind of item).</summary>
         public SolneTor.CurrentDisplayItem EmptyItem { get; set; }
 
+        /// <summary>The one list the item display follows (the kernel's current display list).</summary>
         public SolneTor.CurrentDisplayListInfo CurrentDisplayList { get; set; } = new SolneTor.CurrentDisplayListInfo();
 
         public System.Action actionAdjustItemDisplayHeight { get; set; }
@@ -77,7 +90,8 @@ namespace SolneTor
 
     public partial class CurrentDisplayListInfo
     {
-        public void playDisplayItem(SolneTor.CurrentDisplayItem currentDisplayItem, bool arg2)
+        /// <summary>A play list plays the item itself (GlobalPlayer.PlayList overrides this).</summary>
+        public virtual void playDisplayItem(SolneTor.CurrentDisplayItem currentDisplayItem, bool arg2)
         {
         }
     }
