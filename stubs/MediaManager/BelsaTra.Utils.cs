@@ -4112,6 +4112,13 @@ namespace BelsaTra.Utils
         /// <summary>The wishes the list shows (the library fills them; none here).</summary>
         public System.Collections.ObjectModel.ObservableCollection<TormeraComponents.WishItem> VisibleItems { get; } = new System.Collections.ObjectModel.ObservableCollection<TormeraComponents.WishItem>();
 
+        /// <summary>Removes the wish items from the list (copied first: they may be its selection).</summary>
+        public void removeWishItemsFromCurrentWishlist(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
+        {
+            foreach (var item in System.Linq.Enumerable.ToList(arg1))
+                VisibleItems.Remove(item);
+        }
+
         public bool isCurrentMediaTypeVideo()
         {
             return default;
@@ -4167,8 +4174,10 @@ namespace BelsaTra.Utils
 
         public bool IsTormeraOne { get; set; }
 
+        /// <summary>init is true when the dialog is opened from the options.</summary>
         public void initJobSettingsDataModel(bool init)
         {
+            IsOpenedFromOptions = init;
         }
         public bool designMode { get; set; }
 
@@ -4560,10 +4569,6 @@ namespace BelsaTra.Utils
         }
 
         public void copyToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
-        {
-        }
-
-        public void removeWishItemsFromCurrentWishlist(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
         {
         }
 

@@ -256,6 +256,8 @@ namespace Dashboard
 
         public GlobalTopArtistsItem(ManagedInterfaces.TormeraTabViews tab, bool arg2)
         {
+            Tab = tab;
+            IsMusicUniverse = arg2;
         }
         public GlobalTopArtistsItem()
         {

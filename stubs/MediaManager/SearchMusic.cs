@@ -323,7 +323,7 @@ namespace SearchMusic
 
         public object GetSimilarArtistsFunc { get; set; }
 
-        private System.Action actionOnMainItemChanged;
+        internal System.Action actionOnMainItemChanged;
 
         public void addActionOnMainItemChanged(System.Action onMainItemChanged)
         {
@@ -456,11 +456,8 @@ namespace SearchMusic
         public System.Collections.Generic.IEnumerable<SearchMusic.SearchResultData> SearchResults { get; set; }
     }
 
-    public partial class SearchViewType
+    public enum SearchViewType
     {
-        public bool HasValue { get; set; }
-
-        public SearchMusic.SearchViewType Value { get; set; }
     }
 
     public partial class TabMusicNormalView

@@ -1559,7 +1559,7 @@ namespace TormeraComponents
             return default;
         }
 
-        public bool IsAlbumArtistWished(object album)
+        public bool? IsAlbumArtistWished(object album)
         {
             return default;
         }
@@ -1584,7 +1584,7 @@ namespace TormeraComponents
 
         public TormeraComponents.WishItemType ItemType { get; set; }
 
-        public System.Collections.Generic.IEnumerable<object> Tracks { get; set; }
+        public System.Collections.Generic.IEnumerable<object> Tracks { get; set; } = new System.Collections.Generic.List<object>();
 
         public string PlaylistFilteringValue { get; set; }
 
@@ -1934,14 +1934,6 @@ namespace TormeraComponents
         public bool IsGPUEncodingEnabled { get; set; }
     }
 
-
-    public static partial class BooleanExtensions
-    {
-        public static bool GetValueOrDefault(this bool source)
-        {
-            return default;
-        }
-    }
 
     public partial class EncodingProfileSettings
     {

@@ -7,6 +7,8 @@ namespace Wishlist
 
         public ArtistWish(string arg1, string artist)
         {
+            Uid = arg1;
+            Artist = artist;
         }
         public ArtistWish()
         {
@@ -16,6 +18,12 @@ namespace Wishlist
     public partial class BaseWish
     {
         public static System.Action<object, object> wishOperationHandler { get; set; } = (wishItems, operation) => { };
+
+        public object Uid { get; set; }
+
+        public string Artist { get; set; }
+
+        public string Title { get; set; }
     }
 
     public partial interface IArtistBrowserOpener
@@ -40,6 +48,9 @@ namespace Wishlist
 
         public TrackWish(object trackUID, string artist, string title)
         {
+            Uid = trackUID;
+            Artist = artist;
+            Title = title;
         }
         public TrackWish()
         {
@@ -69,9 +80,13 @@ namespace Wishlist
         {
         }
 
+        /// <summary>Makes the method the wishes' current sort method; true when it changed.</summary>
         public bool changeSortOrder(TormeraComponents.WishesSortMethod arg1)
         {
-            return default;
+            if (arg1 == BelsaTra.Utils.WishesViewData.Instance.CurrentSortMethod)
+                return false;
+            BelsaTra.Utils.WishesViewData.Instance.CurrentSortMethod = arg1;
+            return true;
         }
 
         public void deleteWishlistItem(WishlistItem wishlistItem)
@@ -116,8 +131,19 @@ namespace Wishlist
             artistBrowserOpenerAction = showArtistBrowser;
         }
 
+        /// <summary>Adds one wish item per wish to the current wishlist's list.</summary>
         public void addWishesToTheCurrentWishlist(System.Collections.Generic.List<Wishlist.BaseWish> arg1)
         {
+            var items = ((BelsaTra.Utils.WishesTabDataModel)DataModel).WishesTree.VisibleItems;
+            foreach (var wish in arg1)
+                items.Add(new TormeraComponents.WishItem
+                {
+                    Artist = wish.Artist,
+                    Title = wish.Title,
+                    WishUID = wish.Uid,
+                    IsTrack = wish is TrackWish,
+                    ItemType = wish is TrackWish ? TormeraComponents.WishItemType.Wish_Track : TormeraComponents.WishItemType.Artist,
+                });
         }
 
         public void applyHistoryItemInTopArtists(BelsaTra.ArtistBrowser.SearchHistoryItem_TopArtists arg1)
@@ -129,7 +155,18 @@ namespace Wishlist
         /// <summary>Makes the proposal the main item of the current tab; true when the selection changed.</summary>
         public bool selectMainItemInCurrentTab(BelsaTra.ArtistBrowser.SearchProposalItem proposal, bool arg2)
         {
-            return false;
+            // No proposal (the server found none) selects nothing; the music zoom takes only
+            // albums, artists and compilations.
+            if (proposal == null || proposal == DataModel.MainItemSelection)
+                return false;
+            if (DataModel.IsMusicZoomTabSelected
+                && proposal.SearchProposalType != BelsaTra.ArtistBrowser.SearchProposals.ALBUM
+                && proposal.SearchProposalType != BelsaTra.ArtistBrowser.SearchProposals.ARTIST
+                && proposal.SearchProposalType != BelsaTra.ArtistBrowser.SearchProposals.COMPILATION)
+                return false;
+            DataModel.MainItemSelection = proposal;
+            DataModel.actionOnMainItemChanged?.Invoke();
+            return true;
         }
 
         public void pasteWishesToWishlist(WishlistItem hitWish, object clipboard)
