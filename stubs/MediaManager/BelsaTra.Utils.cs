@@ -1232,9 +1232,13 @@ namespace BelsaTra.Utils
         }
 
 
+        /// <summary>Whether the pointer lies inside the bounds of the shown element.</summary>
         public static bool IsMouseReallyOver(System.Windows.FrameworkElement fe)
         {
-            return default;
+            if (fe == null || !fe.IsVisible)
+                return false;
+            var position = System.Windows.Input.Mouse.GetPosition(fe);
+            return position.X >= 0 && position.Y >= 0 && position.X < fe.ActualWidth && position.Y < fe.ActualHeight;
         }
 
     }
@@ -3062,12 +3066,12 @@ namespace BelsaTra.Utils
 
         public bool IsMassRippingSettingsChanged(BelsaTra.Utils.RadioStationsRestrictionsDataModel dt)
         {
-            return default;
+            return dt.EnableAACMassRipping != EnableAACMassRipping;
         }
 
         public bool IsBrowsingSettingsChanged(BelsaTra.Utils.RadioStationsRestrictionsDataModel dt)
         {
-            return default;
+            return dt.EnableAACBrowsing != EnableAACBrowsing;
         }
 
         /// <summary>An empty model holds no invalid setting.</summary>

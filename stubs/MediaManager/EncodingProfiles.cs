@@ -37,7 +37,7 @@ namespace EncodingProfiles
         string Name { get; set; }
         string ProfileSummary { get; set; }
 
-        object FriendlyName { get; set; }
+        string FriendlyName { get; set; }
     }
 
     public partial class VideoEncodingProfileInfoManaged

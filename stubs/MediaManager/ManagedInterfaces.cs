@@ -670,18 +670,20 @@ namespace ManagedInterfaces
         {
         }
 
-        public void setMinimalDurationValues(object minimalDuration, object useMinimalDurationFilter)
+        public void setMinimalDurationValues(int minimalDuration, bool useMinimalDurationFilter)
         {
+            ManagedConfig.TVProgramsConfig.Instance.MinimalDuration = minimalDuration;
+            ManagedConfig.TVProgramsConfig.Instance.UseMinimalDurationFilter = useMinimalDurationFilter;
         }
 
         public bool getUseMinimalDurationFilter()
         {
-            return default;
+            return ManagedConfig.TVProgramsConfig.Instance.UseMinimalDurationFilter;
         }
 
         public int getMinimalDuration()
         {
-            return default;
+            return ManagedConfig.TVProgramsConfig.Instance.MinimalDuration;
         }
     }
 

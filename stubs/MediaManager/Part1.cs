@@ -472,6 +472,11 @@ namespace TormeraComponents
 {
     public partial class SingleItemStateSelector<T> : BelsaTra.RSControls.CommandMenuFramework.IStateSelector
     {
+        /// <summary>Answers for the first related item; -1 when it gives no display data.</summary>
+        public int GetStateIndex(System.Collections.Generic.List<object> relatedItems)
+        {
+            return System.Linq.Enumerable.FirstOrDefault(relatedItems) is SolneTor.IItemDisplayDataProvider item ? GetStateIndex(item) : -1;
+        }
     }
 }
 

@@ -314,8 +314,13 @@ namespace TormeraComponents
 
         public static TormeraComponents.EncodingProfilesDataModel Instance { get; set; } = new TormeraComponents.EncodingProfilesDataModel();
 
+        /// <summary>Keeps the chosen profile's name as the selected audio or video profile.</summary>
         public void selectProfile(bool profilesTypeIsAudio, EncodingProfiles.IProfile profile)
         {
+            if (profilesTypeIsAudio)
+                SelectedAudioProfile = profile.FriendlyName;
+            else
+                SelectedVideoProfile = profile.FriendlyName;
         }
 
         public void createNewCustomProfile(bool profilesTypeIsAudio, object arg2)
@@ -336,9 +341,9 @@ namespace TormeraComponents
         {
         }
 
-        public object SelectedVideoProfile { get; set; }
+        public string SelectedVideoProfile { get; set; }
 
-        public object SelectedAudioProfile { get; set; }
+        public string SelectedAudioProfile { get; set; }
     }
 
     public enum EncodingQualityItemType

@@ -67,6 +67,7 @@ namespace CytaRo.TabCapture.Video.View
                 });
 
                 baseViewModel.VideoBaseCommands.ShowAddMovieToQueueWizardCommand = new RelayCommand(ShowAddMovieToQueueWizard);
+                baseViewModel.ToolBarViewModel.ToolBarCommand.ShowAddMovieToQueueWizardCommand = baseViewModel.VideoBaseCommands.ShowAddMovieToQueueWizardCommand;
 
                 this.searchInfoHandler = new VideoSearchInfoHandler(this.downloadInfoPopup, baseViewModel.CaptureDataModel);
 
