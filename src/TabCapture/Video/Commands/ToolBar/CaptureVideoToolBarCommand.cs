@@ -49,6 +49,7 @@ namespace CytaRo.TabCapture.Video.Commands.ToolBar
 
         private void AddMovieToQueue()
         {
+            this.videoDataModel.SetActivePanel(ActiveVideoPanel.SourcesList, force: true);
             // The recordings panel sets the wizard command when it is initialised.
             this.ShowAddMovieToQueueWizardCommand?.Execute(null);
         }
