@@ -1583,7 +1583,8 @@ namespace TormeraComponents
         }
     }
 
-    public partial class WishItem
+    /// <summary>A wish in the wishes list; the item display shows it as its display data.</summary>
+    public partial class WishItem : SolneTor.ItemDisplayData
     {
 
         public TormeraComponents.ServerListItemId ServerListItemId { get; set; } = new TormeraComponents.ServerListItemId();
@@ -1604,10 +1605,6 @@ namespace TormeraComponents
         public object WishUID { get; set; }
 
         public bool IsExpanded { get; set; }
-
-        public string Title { get; set; }
-
-        public string Artist { get; set; }
 
         public bool IsTrack { get; set; }
 
