@@ -133,7 +133,7 @@ namespace SolneTor
     }
 
     /// <summary>The library's display data of one item (a track, station, episode...).</summary>
-    public partial class ItemDisplayData : GlobalPlayer.PlayableItem, System.ComponentModel.INotifyPropertyChanged
+    public partial class ItemDisplayData : GlobalPlayer.PlayableItem, System.ComponentModel.INotifyPropertyChanged, IItemDisplayDataProvider
     {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
@@ -187,9 +187,10 @@ namespace SolneTor
 
         public virtual bool IsPlaying { get; set; }
 
+        /// <summary>Display data is its own display item.</summary>
         public virtual ItemDisplayData getDisplayItem()
         {
-            return default;
+            return this;
         }
 
         public virtual GlobalPlayer.PlayableItem getPlayableItem()

@@ -2,7 +2,7 @@
 
 namespace SolneTor
 {
-    public partial class GlobalItemDisplayDataModel
+    public partial class GlobalItemDisplayDataModel : System.ComponentModel.INotifyPropertyChanged
     {
         public static SolneTor.GlobalItemDisplayDataModel Instance { get; set; } = new SolneTor.GlobalItemDisplayDataModel();
 
@@ -23,7 +23,7 @@ namespace SolneTor
 
         public event System.EventHandler ItemDisplayContentChanged;
 
-        public event System.EventHandler<System.ComponentModel.PropertyChangedEventArgs> PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         public bool IsAnyTagModified { get; set; }
 
