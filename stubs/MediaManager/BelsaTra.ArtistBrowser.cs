@@ -55,16 +55,21 @@ namespace BelsaTra.ArtistBrowser
 
         public ArtistProposal(global::jData.media.Artist artist)
         {
+            SearchProposalType = SearchProposals.ARTIST;
         }
 
         public ArtistProposal()
         {
+            SearchProposalType = SearchProposals.ARTIST;
         }
         public string ArtistName { get; set; }
 
+        /// <summary>An artist proposal shows the artist's name.</summary>
         public ArtistProposal(string artist, object wishUID = null)
         {
+            SearchProposalType = SearchProposals.ARTIST;
             ArtistName = artist;
+            SearchProposal_DisplayText = artist;
         }
     }
 
@@ -178,7 +183,7 @@ namespace BelsaTra.ArtistBrowser
 
         public string getDisplayText()
         {
-            return default;
+            return SearchProposal_DisplayText;
         }
 
         public void setGenerateTormeraConcept(bool arg1)

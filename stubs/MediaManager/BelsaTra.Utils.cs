@@ -4121,6 +4121,28 @@ namespace BelsaTra.Utils
         /// <summary>The wishes the list shows (the library fills them; none here).</summary>
         public System.Collections.ObjectModel.ObservableCollection<TormeraComponents.WishItem> VisibleItems { get; } = new System.Collections.ObjectModel.ObservableCollection<TormeraComponents.WishItem>();
 
+        /// <summary>Keeps the wish items in the clipboard.</summary>
+        public void copyToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
+        {
+            Clipboard = System.Linq.Enumerable.ToList(arg1);
+        }
+
+        /// <summary>Keeps the wish items in the clipboard and removes them from the list.</summary>
+        public void cutToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
+        {
+            copyToClipboard(arg1);
+            removeWishItemsFromCurrentWishlist((System.Collections.Generic.List<TormeraComponents.WishItem>)Clipboard);
+        }
+
+        /// <summary>Adds the clipboard's wish items that the list does not hold yet.</summary>
+        public void pasteFromClipboard()
+        {
+            if (Clipboard is System.Collections.Generic.List<TormeraComponents.WishItem> items)
+                foreach (var item in items)
+                    if (!VisibleItems.Contains(item))
+                        VisibleItems.Add(item);
+        }
+
         /// <summary>Removes the wish items from the list (copied first: they may be its selection).</summary>
         public void removeWishItemsFromCurrentWishlist(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
         {
@@ -4568,18 +4590,6 @@ namespace BelsaTra.Utils
 
     public partial class WishesTree
     {
-
-        public void cutToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
-        {
-        }
-
-        public void pasteFromClipboard()
-        {
-        }
-
-        public void copyToClipboard(System.Collections.Generic.IEnumerable<TormeraComponents.WishItem> arg1)
-        {
-        }
 
         public bool isAtLeastOneArtistWish()
         {

@@ -927,7 +927,7 @@ namespace MOP
     {
         public static MOP.MoViewOptionsViewModel Instance { get; set; } = new MOP.MoViewOptionsViewModel();
 
-        public MOP.ItemDisplayType? ArtistsDisplayType { get; set; }
+        public MOP.ItemDisplayType ArtistsDisplayType { get; set; }
 
         public bool ShowArtistsSmallImages { get; set; }
 

@@ -839,6 +839,9 @@ namespace BelsaTra.ArtistBrowser
     {
         public ArtistProposal(NewArtistBrowser.ArtistData artist)
         {
+            SearchProposalType = SearchProposals.ARTIST;
+            ArtistName = artist?.ArtistName;
+            SearchProposal_DisplayText = ArtistName;
         }
     }
 }
