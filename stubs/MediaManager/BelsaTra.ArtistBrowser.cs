@@ -56,6 +56,8 @@ namespace BelsaTra.ArtistBrowser
         public ArtistProposal(global::jData.media.Artist artist)
         {
             SearchProposalType = SearchProposals.ARTIST;
+            ArtistName = artist?.artist;
+            SearchProposal_DisplayText = ArtistName;
         }
 
         public ArtistProposal()

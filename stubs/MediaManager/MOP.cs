@@ -923,13 +923,31 @@ namespace MOP
         MoMyMusic,
     }
 
-    public partial class MoViewOptionsViewModel
+    public partial class MoViewOptionsViewModel : System.ComponentModel.INotifyPropertyChanged
     {
         public static MOP.MoViewOptionsViewModel Instance { get; set; } = new MOP.MoViewOptionsViewModel();
 
-        public MOP.ItemDisplayType ArtistsDisplayType { get; set; }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        public bool ShowArtistsSmallImages { get; set; }
+        private MOP.ItemDisplayType artistsDisplayType;
+
+        /// <summary>How artists are shown; small artist images are its SMALL value, so both are notified.</summary>
+        public MOP.ItemDisplayType ArtistsDisplayType
+        {
+            get => artistsDisplayType;
+            set
+            {
+                artistsDisplayType = value;
+                PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(ArtistsDisplayType)));
+                PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(ShowArtistsSmallImages)));
+            }
+        }
+
+        public bool ShowArtistsSmallImages
+        {
+            get => ArtistsDisplayType == MOP.ItemDisplayType.SMALL;
+            set => ArtistsDisplayType = value ? MOP.ItemDisplayType.SMALL : MOP.ItemDisplayType.LARGE;
+        }
 
         public bool HorizontalLayout { get; set; }
     }
