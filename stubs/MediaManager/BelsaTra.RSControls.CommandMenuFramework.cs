@@ -96,14 +96,17 @@ namespace BelsaTra.RSControls.CommandMenuFramework
         public static bool IsItemVisible { get; set; }
     }
 
+    /// <summary>A queue's state as flags: the program tests each with HasFlag and joins two queues' states with |.</summary>
+    [System.Flags]
     public enum QueueStates
     {
-        Resuming,
-        Paused,
-        Pausing,
-        Pausable,
-        Waiting,
-        Running,
+        None = 0,
+        Resuming = 1,
+        Paused = 2,
+        Pausing = 4,
+        Pausable = 8,
+        Waiting = 16,
+        Running = 32,
     }
 
 
