@@ -666,8 +666,10 @@ namespace ManagedInterfaces
         {
         }
 
-        public void AddUserStation(object name, object url)
+        /// <summary>Keeps the user station as a row of the TV list: the name is its row text, the address kept on it.</summary>
+        public void AddUserStation(string name, string url)
         {
+            DataModel.Items.Add(new TVPrograms.TVProgramItem { ListViewFirstLine = name, Url = url });
         }
 
         public void setMinimalDurationValues(int minimalDuration, bool useMinimalDurationFilter)

@@ -461,6 +461,9 @@ namespace TVPrograms
     {
         public string ListViewFirstLine { get; set; }
 
+        /// <summary>The stream address of a user station.</summary>
+        public string Url { get; set; }
+
         public ServerObject ServerObject { get; set; }
 
         public TVProgramItem(global::jData.broadcast.tv.ProgramListItem programitem, TormeraComponents.Program program, TormeraComponents.ProgramEpisode latestEpisode, bool arg4, object arg5, object arg6)

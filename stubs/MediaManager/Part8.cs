@@ -430,6 +430,9 @@ namespace TormeraComponents
     public partial class TVProgramsDataModel : BelsaTra.Utils.BroadcastViewDataModel
     {
         public bool IsTwoColumnsViewOn { get; set; }
+
+        /// <summary>The rows the TV list shows: the user stations added (the library's programmes are absent).</summary>
+        public System.Collections.ObjectModel.ObservableCollection<TVPrograms.TVProgramItem> Items { get; } = new System.Collections.ObjectModel.ObservableCollection<TVPrograms.TVProgramItem>();
     }
 }
 
@@ -777,10 +780,34 @@ namespace ManagedInterfaces
 {
     public partial class TVProgramsBusinessLogic
     {
-        /// <summary>Adds the TV stations of a user file (checking each when validate is set); gives how many were added.</summary>
+        /// <summary>
+        /// Reads the file as an M3U playlist (an "#EXTINF:...,Name" line, then the station's address line) and adds
+        /// each station as AddUserStation does; with validate, an address that is not a well-formed absolute URI
+        /// is not taken (no network check). Gives how many were added.
+        /// </summary>
         public System.Threading.Tasks.Task<int> ImportUserStationsAsync(string file, bool validate)
         {
-            return System.Threading.Tasks.Task.FromResult(0);
+            int count = 0;
+            string name = null;
+            foreach (var line in System.IO.File.ReadLines(file))
+            {
+                var text = line.Trim();
+                if (text.StartsWith("#EXTINF:", System.StringComparison.OrdinalIgnoreCase))
+                {
+                    int comma = text.IndexOf(',');
+                    name = comma < 0 ? null : text.Substring(comma + 1).Trim();
+                }
+                else if (text.Length > 0 && !text.StartsWith("#"))
+                {
+                    if (!validate || System.Uri.IsWellFormedUriString(text, System.UriKind.Absolute))
+                    {
+                        AddUserStation(name, text);
+                        count++;
+                    }
+                    name = null;
+                }
+            }
+            return System.Threading.Tasks.Task.FromResult(count);
         }
     }
 }
