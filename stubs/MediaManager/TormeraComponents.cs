@@ -376,9 +376,22 @@ namespace TormeraComponents
         }
     }
 
-    public partial class FavoriteListNameDialog : System.Windows.Window
+    /// <summary>Asks a favourite list's name: a box holding it above the dialog's OK and Cancel.</summary>
+    public partial class FavoriteListNameDialog : BelsaTra.RSControls.WPFDialog
     {
-        public string FavoritesListName { get; set; }
+        private readonly System.Windows.Controls.TextBox nameBox = new System.Windows.Controls.TextBox { MinWidth = 240, Margin = new System.Windows.Thickness(8) };
+
+        public FavoriteListNameDialog()
+        {
+            Content = nameBox;
+            SizeToContent = System.Windows.SizeToContent.WidthAndHeight;
+        }
+
+        public string FavoritesListName
+        {
+            get { return nameBox.Text; }
+            set { nameBox.Text = value; }
+        }
     }
 
     public partial class FeatureLimitations
