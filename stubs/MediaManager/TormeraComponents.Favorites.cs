@@ -72,10 +72,10 @@ namespace TormeraComponents.Favorites
 
         public TormeraComponents.Favorites.FavoritesDataModel DataModel => FavoritesDataModel.Instance;
 
-        /// <summary>The new favourites list is kept among the user's lists, with the name and colour it is given.</summary>
+        /// <summary>The new favourites list is kept among the user's lists, with the name and colour it is given and a uid of its own.</summary>
         public System.Threading.Tasks.Task NewAsync(string newName, int colorIndex)
         {
-            DataModel.AllFavLists.Add(new FavoriteListItem { Name = newName, ColorIndex = colorIndex });
+            DataModel.AllFavLists.Add(new FavoriteListItem { Uid = System.Guid.NewGuid().ToString(), Name = newName, ColorIndex = colorIndex });
             return System.Threading.Tasks.Task.CompletedTask;
         }
         public static TormeraComponents.Favorites.FavoritesBusinessLogic Instance { get; set; } = new TormeraComponents.Favorites.FavoritesBusinessLogic();
