@@ -54,8 +54,10 @@ namespace TormeraComponents.Favorites
             return System.Threading.Tasks.Task.CompletedTask;
         }
 
+        /// <summary>Makes the list the active one (the current style).</summary>
         public System.Threading.Tasks.Task SetFavoriteAsync(FavoriteListItem favList)
         {
+            SetFavorite(favList);
             return System.Threading.Tasks.Task.CompletedTask;
         }
 
@@ -94,6 +96,7 @@ namespace TormeraComponents.Favorites
 
         public void SetFavorite(FavoriteListItem favlistItem)
         {
+            DataModel.ActiveList = favlistItem;
         }
 
         public System.Threading.Tasks.Task RemoveFromAllAsync(FavoriteListItem activeList, string[] uids)

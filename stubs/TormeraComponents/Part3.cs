@@ -3,8 +3,10 @@
 namespace TormeraComponents.Favorites
 {
     /// <summary>The favourites lists (styles) of the user; the library fills them from its store.</summary>
-    public partial class FavoritesDataModel
+    public partial class FavoritesDataModel : System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
         public static TormeraComponents.Favorites.FavoritesDataModel Instance { get; set; } = new FavoritesDataModel();
 
         public event System.EventHandler DataChanged;
@@ -13,7 +15,21 @@ namespace TormeraComponents.Favorites
 
         public System.Collections.ObjectModel.ObservableCollection<FavoriteListItem> AllFavLists { get; } = new System.Collections.ObjectModel.ObservableCollection<FavoriteListItem>();
 
-        public FavoriteListItem ActiveList { get; set; }
+        private FavoriteListItem activeList;
+        /// <summary>The list of the current style: the one made active is marked so, and its change is told to bindings and to ActiveListPropertyChanged.</summary>
+        public FavoriteListItem ActiveList
+        {
+            get { return activeList; }
+            set
+            {
+                if (activeList != null) activeList.IsActive = false;
+                activeList = value;
+                if (activeList != null) activeList.IsActive = true;
+                var args = new System.ComponentModel.PropertyChangedEventArgs(nameof(ActiveList));
+                PropertyChanged?.Invoke(this, args);
+                ActiveListPropertyChanged?.Invoke(this, args);
+            }
+        }
 
         public FavoriteListItem LastList { get; set; }
 
