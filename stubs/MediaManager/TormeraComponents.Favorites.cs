@@ -85,6 +85,7 @@ namespace TormeraComponents.Favorites
         public System.Threading.Tasks.Task DeleteAsync(FavoriteListItem item)
         {
             DataModel.AllFavLists.Remove(item);
+            if (DataModel.ActiveList == item) DataModel.ActiveList = null;
             return System.Threading.Tasks.Task.CompletedTask;
         }
 
@@ -94,9 +95,10 @@ namespace TormeraComponents.Favorites
             return default;
         }
 
+        /// <summary>An active list stays so until another list is made active or it is deleted (the editor hands none while its selection is empty).</summary>
         public void SetFavorite(FavoriteListItem favlistItem)
         {
-            DataModel.ActiveList = favlistItem;
+            if (favlistItem != null) DataModel.ActiveList = favlistItem;
         }
 
         public System.Threading.Tasks.Task RemoveFromAllAsync(FavoriteListItem activeList, string[] uids)
