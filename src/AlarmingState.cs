@@ -1,5 +1,6 @@
 namespace CytaRo {
     using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Windows.Controls;
 
@@ -34,7 +35,7 @@ namespace CytaRo {
 			FrameworkElement elem = o as FrameworkElement;
 			if (elem==null) return;
 			attachUIElem(elem);
-			AlarmingStateBehavior behavior = behaviors[elem];
+			AlarmingStateBehavior behavior = behaviors.GetValue(elem, e => new AlarmingStateBehavior(e));
 			behavior.setIsLowAlarm((bool)args.NewValue);
 		}
 
@@ -42,11 +43,11 @@ namespace CytaRo {
 			"LowAlarmStyle", typeof(Style), typeof(AlarmingState), new PropertyMetadata(new PropertyChangedCallback(OnLowAlarmStyleChanged))
 		);
 
-		public static bool GetLowAlarmStyle(DependencyObject obj) {
-			return (bool)obj.GetValue(LowAlarmStyleProperty);
+		public static Style GetLowAlarmStyle(DependencyObject obj) {
+			return (Style)obj.GetValue(LowAlarmStyleProperty);
 		}
 
-		public static void SetLowAlarmStyle(DependencyObject obj, bool value) {
+		public static void SetLowAlarmStyle(DependencyObject obj, Style value) {
 			obj.SetValue(LowAlarmStyleProperty, value);
 		}
 
@@ -54,7 +55,7 @@ namespace CytaRo {
 			FrameworkElement elem = o as FrameworkElement;
 			if (elem==null) return;
 			attachUIElem(elem);
-			AlarmingStateBehavior behavior = behaviors[elem];
+			AlarmingStateBehavior behavior = behaviors.GetValue(elem, e => new AlarmingStateBehavior(e));
 			behavior.setLowAlarmStyle((Style)args.NewValue);
 		}
 
@@ -74,7 +75,7 @@ namespace CytaRo {
 			FrameworkElement elem = o as FrameworkElement;
 			if (elem==null) return;
 			attachUIElem(elem);
-			AlarmingStateBehavior behavior = behaviors[elem];
+			AlarmingStateBehavior behavior = behaviors.GetValue(elem, e => new AlarmingStateBehavior(e));
 			behavior.setIsHighAlarm((bool)args.NewValue);
 		}
 
@@ -82,11 +83,11 @@ namespace CytaRo {
 			"HighAlarmStyle", typeof(Style), typeof(AlarmingState), new PropertyMetadata(new PropertyChangedCallback(OnHighAlarmStyleChanged))
 		);
 
-		public static bool GetHighAlarmStyle(DependencyObject obj) {
-			return (bool)obj.GetValue(HighAlarmStyleProperty);
+		public static Style GetHighAlarmStyle(DependencyObject obj) {
+			return (Style)obj.GetValue(HighAlarmStyleProperty);
 		}
 
-		public static void SetHighAlarmStyle(DependencyObject obj, bool value) {
+		public static void SetHighAlarmStyle(DependencyObject obj, Style value) {
 			obj.SetValue(HighAlarmStyleProperty, value);
 		}
 
@@ -94,7 +95,7 @@ namespace CytaRo {
 			FrameworkElement elem = o as FrameworkElement;
 			if (elem==null) return;
 			attachUIElem(elem);
-			AlarmingStateBehavior behavior = behaviors[elem];
+			AlarmingStateBehavior behavior = behaviors.GetValue(elem, e => new AlarmingStateBehavior(e));
 			behavior.setHighAlarmStyle((Style)args.NewValue);
 		}
 		
@@ -155,15 +156,15 @@ namespace CytaRo {
 		}
 
 		/// <summary>
-		/// One behavior per element. Entries are only ever added.
+		/// One behavior per element. An entry goes away once its element is garbage collected.
 		/// </summary>
-		private static Dictionary<FrameworkElement, AlarmingStateBehavior> behaviors = new Dictionary<FrameworkElement, AlarmingStateBehavior>(); 
+		private static ConditionalWeakTable<FrameworkElement, AlarmingStateBehavior> behaviors = new ConditionalWeakTable<FrameworkElement, AlarmingStateBehavior>(); 
 		/// <summary>
 		/// Calling this again for the same element keeps the existing behavior and the normal style
 		/// it captured.
 		/// </summary>
 		public static void attachUIElem(FrameworkElement elem) {
-			if (!behaviors.ContainsKey(elem)) behaviors.Add(elem, new AlarmingStateBehavior(elem));
+			behaviors.GetValue(elem, e => new AlarmingStateBehavior(e));
 		}
 	}
 }
