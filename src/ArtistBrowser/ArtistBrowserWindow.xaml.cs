@@ -902,7 +902,7 @@ namespace CytaRo.ArtistBrowser
                         {
                             if (artistViewControl.tabCompilations.IsSelected)
                             {
-                                if (listBox == titleListView)
+                                if (listBox == titleListView || listBox == trackListView)
                                 {
                                     menuItem.IsEnabled = true;
                                 }
