@@ -155,7 +155,7 @@ namespace CytaRo.ArtistBrowser
 
     private void RaiseGenreSelectionChangedEvent(IList addedItems, IList removedItems, object source)
     {
-      SelectionChangedEventArgs newEvent = new SelectionChangedEventArgs(GenreSelectionChangedEvent, addedItems, removedItems);
+      SelectionChangedEventArgs newEvent = new SelectionChangedEventArgs(GenreSelectionChangedEvent, removedItems, addedItems);
       newEvent.Source = source;
       RaiseEvent(newEvent);
     }
@@ -169,7 +169,7 @@ namespace CytaRo.ArtistBrowser
 
     private void RaiseCompilationsGenreSelectionChangedEvent(IList addedItems, IList removedItems, object source)
     {
-      SelectionChangedEventArgs newEvent = new SelectionChangedEventArgs(CompilationsGenreSelectionChangedEvent, addedItems, removedItems);
+      SelectionChangedEventArgs newEvent = new SelectionChangedEventArgs(CompilationsGenreSelectionChangedEvent, removedItems, addedItems);
       newEvent.Source = source;
       RaiseEvent(newEvent);
     }
@@ -183,7 +183,7 @@ namespace CytaRo.ArtistBrowser
 
     private void RaiseCompilationYearsSelectionChangedEvent(IList addedItems, IList removedItems, object source)
     {
-      SelectionChangedEventArgs newEvent = new SelectionChangedEventArgs(CompilationYearsSelectionChangedEvent, addedItems, removedItems);
+      SelectionChangedEventArgs newEvent = new SelectionChangedEventArgs(CompilationYearsSelectionChangedEvent, removedItems, addedItems);
       newEvent.Source = source;
       RaiseEvent(newEvent);
     }
