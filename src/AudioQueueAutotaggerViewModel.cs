@@ -101,6 +101,10 @@ namespace CytaRo
         }
         public void StopAutoTaggingForAll()
         {
+            lock (lockObject)
+            {
+                AutotaggerState = QueueAutotaggerState.Stopped;
+            }
             foreach (var item in queueItems)
             {
                 StopAutoTagging(item);
