@@ -14,7 +14,7 @@ namespace CytaRo
         /// group together.
         /// </summary>
         public override bool Equals(T x, T y) => string.Equals(GetArtist(x), GetArtist(y), StringComparison.OrdinalIgnoreCase);
-        public override int GetHashCode(T obj) => GetArtist(obj)?.GetHashCode() ?? 0;
+        public override int GetHashCode(T obj) => StringComparer.OrdinalIgnoreCase.GetHashCode(GetArtist(obj) ?? string.Empty);
     }
 
     public abstract class BrowseToArtistFilter<T> : SameArtistFilter<T>, ICommandMenuHost
@@ -57,9 +57,9 @@ namespace CytaRo
 
         public override int GetHashCode(T obj)
         {
-            // This calls the parameterless object GetHashCode, not the artist hash, so two equal
-            // items can get different hashes.
-            return base.GetHashCode() ^ (GetTitle(obj)?.GetHashCode() ?? 0);
+            // Combines the artist hash with the title hash, both ignoring case, so equal items
+            // get equal hashes.
+            return base.GetHashCode(obj) ^ StringComparer.OrdinalIgnoreCase.GetHashCode(GetTitle(obj) ?? string.Empty);
         }
     }
 
