@@ -281,7 +281,10 @@ namespace CytaRo
                 speedRecordingSelectorSlider.Value = newArrayIndex;
                 RecordingSpeed recordingSpeedFound = GetRecordingSpeedByArrayIndex(newArrayIndex);
 
-                plugin.RecordingSpeed = recordingSpeedFound;
+                if (plugin != null)
+                {
+                    plugin.RecordingSpeed = recordingSpeedFound;
+                }
                 selectedSliderIndex = newArrayIndex;
                 warningTextBlock.Visibility = recordingSpeedFound.IsShowWarning ? Visibility.Visible : Visibility.Collapsed;
 
