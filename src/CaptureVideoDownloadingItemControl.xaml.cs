@@ -104,8 +104,22 @@ namespace CytaRo
         /// </summary>
         void informationGettingThread_DoWork(object sender, DoWorkEventArgs e)
         {
-            linkDeskription = this.dataModel.VideoDataModel.GetLinkDescription(chooseSourceViewModel.VideoSitesFactory.SearchQuery);
-            UIDispatcher.BeginInvoke(() => SetInformationAboutDownloadingItem()); 
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            LinkDescription description = this.dataModel.VideoDataModel.GetLinkDescription(chooseSourceViewModel.VideoSitesFactory.SearchQuery);
+            if (worker.CancellationPending)
+            {
+                e.Cancel = true;
+                return;
+            }
+            UIDispatcher.BeginInvoke(() =>
+            {
+                if (worker.CancellationPending)
+                {
+                    return;
+                }
+                linkDeskription = description;
+                SetInformationAboutDownloadingItem();
+            }); 
         }
 
         /// <summary>
