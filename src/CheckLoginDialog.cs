@@ -586,6 +586,17 @@ public partial class CheckLoginDialog : WPFDialog
                 return true;
             }
 
+            if (token?.IsCancellationRequested == true)
+            {
+                await dialog.DestroyBrowser();
+
+                dialog.Dispatcher.Invoke(() =>
+                    dialog.Close()
+                );
+
+                return false;
+            }
+
             // Show the complete login dialog
             dialog.Hide();
             // The Hide above is required, because WPF's ShowDialog throws
@@ -643,7 +654,7 @@ public partial class CheckLoginDialog : WPFDialog
                isLoggedIn = await dialog.IsLoggedIn();
             
             // Try to check the login without showing the dialog
-            if (!isLoggedIn)
+            if (!isLoggedIn && token?.IsCancellationRequested != true)
             {
                 // Show the complete login dialog
                 dialog.Hide();
