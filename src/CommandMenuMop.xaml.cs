@@ -160,10 +160,13 @@ namespace CytaRo
                 if (businessLogic is IMiniPlayerBusinessLogic)
                 {
                     IMiniPlayerBusinessLogic logic = businessLogic as IMiniPlayerBusinessLogic;
+                    var dataModel = logic.getDataModel();
+                    if (dataModel == null)
+                        return IntPtr.Zero;
                     if (Location == MoFunctionsLocation.MiniPlayer)
-                        return logic.getViewPtr(logic.getDataModel().MiniplayerPlaylist);
+                        return logic.getViewPtr(dataModel.MiniplayerPlaylist);
                     else
-                        return logic.getViewPtr(logic.getDataModel().TabPlaylist);
+                        return logic.getViewPtr(dataModel.TabPlaylist);
                 }
                 if (businessLogic is IMoTabBusinessLogic)
                 {
