@@ -101,7 +101,7 @@ public partial class CommandMenu_ImprovementsQueue : CommandMenu, IMixedCommandM
     private void WatchCloudJobInBrowser_Click(object sender, RoutedEventArgs e)
     {
         (((sender as CommandMenuItem)?.FirstRelatedItem as ImprovementJobParent)?.Children.FirstOrDefault()
-            .Improver as VideoImproverBase)?.CloudImprover?.WatchInBrowser();
+            ?.Improver as VideoImproverBase)?.CloudImprover?.WatchInBrowser();
     }
 
     private void OpenSessionFolder_Click(object sender, RoutedEventArgs e)
