@@ -82,6 +82,7 @@ namespace CytaRo.Common.Cmf
                     // Set at once, although playback itself waits for the video host.
                     GlobalPlayerControlsDataModel.Instance.IsPlayingVideo = true; 
                 }
+                else playList.playObject(playItem, true);
                 firstTormeraTVPlay = false;
             }
             else playList.playObject(playItem, true);
