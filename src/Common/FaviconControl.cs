@@ -259,7 +259,7 @@ namespace CytaRo.Common
 
             // Only the host part is used, so IconUrl and WebsiteUrl give the same icon for the
             // same site.
-            var imgPath = await CacheHelper.GetFaviconAsync(IconUrl ?? WebsiteUrl, this.FaviconSize);
+            var imgPath = await CacheHelper.GetFaviconAsync(string.IsNullOrEmpty(IconUrl) ? WebsiteUrl : IconUrl, this.FaviconSize);
 
             // A null or missing path leaves LocalPath as it was, and the two-letter text remains
             // the fallback.
@@ -319,6 +319,7 @@ namespace CytaRo.Common
             /// </summary>
             private static readonly Dictionary<string, string> loadedIcons = new Dictionary<string, string>();
             private static readonly Dictionary<string, Task> downloadingTask = new Dictionary<string, Task>();
+            private static readonly object syncRoot = new object();
 
             private static string getFaviconsRequestUri(string host, int size)
             {
@@ -338,17 +339,31 @@ namespace CytaRo.Common
                     return null;
                 }
 
+                var download = new TaskCompletionSource<bool>();
                 try
                 {
                     var hostLow = host.ToLowerInvariant();
-                    if (loadedIcons.TryGetValue(hostLow, out string path))
+                    string path;
+                    lock (syncRoot)
                     {
-                        return path;
+                        if (loadedIcons.TryGetValue(hostLow, out path))
+                        {
+                            return path;
+                        }
                     }
 
                     //start only one download
-                    if (downloadingTask.TryGetValue(hostLow, out Task task))
+                    while (true)
                     {
+                        Task task;
+                        lock (syncRoot)
+                        {
+                            if (!downloadingTask.TryGetValue(hostLow, out task))
+                            {
+                                downloadingTask[hostLow] = download.Task;
+                                break;
+                            }
+                        }
                         logger.Info("File is being downloaded");
                         await task;
                     }
@@ -390,7 +405,10 @@ namespace CytaRo.Common
                                 path = null;
                             }
                         }
-                        loadedIcons[hostLow] = path;
+                        lock (syncRoot)
+                        {
+                            loadedIcons[hostLow] = path;
+                        }
                         return path;
                     }
 
@@ -437,7 +455,10 @@ namespace CytaRo.Common
                             }
                         }
 
-                        loadedIcons[hostLow] = path;
+                        lock (syncRoot)
+                        {
+                            loadedIcons[hostLow] = path;
+                        }
                         return path;
                     }
                     // Non-OK replies end here. Nothing is cached, so the next call tries again.
@@ -451,6 +472,14 @@ namespace CytaRo.Common
                 }
                 finally
                 {
+                    lock (syncRoot)
+                    {
+                        if (downloadingTask.TryGetValue(host.ToLowerInvariant(), out Task current) && current == download.Task)
+                        {
+                            downloadingTask.Remove(host.ToLowerInvariant());
+                        }
+                    }
+                    download.TrySetResult(true);
                     logger.Info($"Finished to get favicon for {host}");
                 }
             }
