@@ -76,7 +76,7 @@ namespace CytaRo.Common
 
         private void AdButton_Click(object sender, RoutedEventArgs e)
         {
-            BrowsingHelper.openUrl((this.AdButton.DataContext as InAppAd)?.Button?.url ?? FallbackUrl);
+            BrowsingHelper.openUrl((this.DataContext is InAppAd ad ? ad.Button?.url : this.InAppAdds.IdleButton?.url) ?? FallbackUrl);
         }
 
         private void OnPlaybackStarted()

@@ -1786,7 +1786,7 @@ namespace BelsaTra.Utils
         public double TriggerIdleSeconds { get; set; }
         public bool TriggerAppStart { get; set; }
 
-        public object IdleButton { get; set; }
+        public BelsaTra.Utils.ButtonInfo2 IdleButton { get; set; }
     }
 
     public enum IncompatibleAppCriticality
