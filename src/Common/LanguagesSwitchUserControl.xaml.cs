@@ -18,6 +18,7 @@ namespace CytaRo.Common {
     public partial class LanguagesSwitchUserControl : UserControl {
         private ListCollectionView languagesView;
         private const string PreferredKey = "preferred";
+        private bool isRefreshingSelection;
 
         public static readonly DependencyProperty LanguagesProperty = DependencyProperty.Register(
           nameof(Languages),
@@ -124,7 +125,11 @@ namespace CytaRo.Common {
         /// triggers a refresh. That refresh writes back the same culture, so no further change
         /// callback runs. A null language gives null text, which means all or preferred.
         /// </summary>
-        private void OnSelectedLanguageChanged() => SetCurrentValue(SelectedLanguagesTextProperty, SelectedLanguage?.TwoLetterISOLanguageName);
+        private void OnSelectedLanguageChanged() {
+            if (!isRefreshingSelection) {
+                SetCurrentValue(SelectedLanguagesTextProperty, SelectedLanguage?.TwoLetterISOLanguageName);
+            }
+        }
 
         public static readonly DependencyProperty SelectedLanguagesTextProperty = DependencyProperty.Register(
           nameof(SelectedLanguagesText),
@@ -201,7 +206,12 @@ namespace CytaRo.Common {
             // In preferred mode, SelectedLanguage is the first preferred language.
             var selectedLanguage = SelectedLanguages.FirstOrDefault();
             // SetCurrentValue keeps any binding on SelectedLanguage in place.
-            SetCurrentValue(SelectedLanguageProperty, selectedLanguage);
+            isRefreshingSelection = true;
+            try {
+                SetCurrentValue(SelectedLanguageProperty, selectedLanguage);
+            } finally {
+                isRefreshingSelection = false;
+            }
             LanguagesListbox.SelectedItem = Languages.FirstOrDefault(l => l.Language == selectedLanguage);
             AllLanguagesListBoxItem.IsSelected = CanSelectAllLanguages && string.IsNullOrEmpty(SelectedLanguagesText);
             // Rebuilt on every refresh so changes to the preferred languages appear in the popup.
