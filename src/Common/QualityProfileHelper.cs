@@ -51,8 +51,8 @@ namespace CytaRo.Common
           }
           else
           {
-            profileNeedsToBeChanged = AreCurrentProfileSettingsFits( currentAudioSettings.EncodingProfileBitRate,
-                                                                     newProfile.BitRate );
+            profileNeedsToBeChanged = !AreCurrentProfileSettingsFits( currentAudioSettings.EncodingProfileBitRate,
+                                                                      newProfile.BitRate );
           }
         }
         else
@@ -105,8 +105,8 @@ namespace CytaRo.Common
                                                                           && currentOutputContainer.Equals( newOutputContainer );
 
     public static bool AreProfilesNonLossless( bool isCurrentAudioProfileLossless,
-                                               bool isNewAudioProfileLossless ) => isCurrentAudioProfileLossless
-                                                                                && isNewAudioProfileLossless;
+                                               bool isNewAudioProfileLossless ) => !isCurrentAudioProfileLossless
+                                                                                && !isNewAudioProfileLossless;
 
     /// <summary>
     /// Lossless recordings use the high-quality audio selection as the reference profile; lossy
