@@ -58,10 +58,12 @@ namespace CytaRo.Converters
                 // Trim lets XAML parameters like " Recording " still match.
                 string str = (parameter as String).Trim();
 
-                // A numeric parameter is compared as a boxed int, which only equals a value that
-                // is itself an int; a boxed enum never equals it.
+                // A numeric parameter is compared with an enum value's underlying number, or as a
+                // boxed int against any other value.
                 if (int.TryParse(str, out int i)) 
                 { 
+                    if (value is Enum)
+                        return System.Convert.ToInt64(value) == i;
                     return value.Equals(i);
                 }
 
