@@ -60,6 +60,10 @@ namespace CytaRo.Converters
                 // Any member without a mapped text gives an empty string rather than null.
                 default:
                     {
+                        if (enumValue == MediaTypes.Audio)
+                        {
+                            return Text_Audio;
+                        }
                         return string.Empty;
                     }
             }
