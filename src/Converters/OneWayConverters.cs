@@ -19,6 +19,9 @@ public class PathToExtensionConverter : OneWayConverter<string> {
 }
 public class ComparerMultiConverter : OneWayMultiConverter<IComparable, object> {
     protected override object Convert(IComparable value1, object value2, object parameter) {
+        if(value1 == null) {
+            return DefaultResult;
+        }
         // value2 goes straight to CompareTo, so it must have a type that value1 accepts.
         var result = value1.CompareTo(value2);
         switch(result) {
