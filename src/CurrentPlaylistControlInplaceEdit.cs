@@ -53,7 +53,7 @@ namespace CytaRo
       {
         // Only a WPFListBox can report drag and drop, so any other list box type yields false.
         if (listBoxWithEditableItems.getListBox() is WPFListBox)//bug 16509: there is a preventing to reproduction of issue with drag and drop in playlist
-          return (listBoxWithEditableItems.getListBox() as WPFListBox).IsDragAndDropInProgress();
+          return (listBoxWithEditableItems.getListBox() as WPFListBox).IsDragAndDropInProgress() == false;
         return false;
       }
 
