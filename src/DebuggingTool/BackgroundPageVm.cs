@@ -46,6 +46,7 @@ namespace CytaRo.DebuggingTool
 					if (value is null)
 						xmlMap[CurrentSkinName] = value = GetDefaultXml();
 					Xml = value;
+					LastXmlText = XmlSerializerHelper.SerializeAsText(xml);
 				}
 				return xml;
 			}
@@ -295,7 +296,10 @@ namespace CytaRo.DebuggingTool
 			// A skin with no entry sets Xml to null, which returns every overridden property to
 			// its base value.
 			if (xmlMap.TryGetValue(currentSkinName, out var value))
+			{
 				Xml = value;
+				LastXmlText = XmlSerializerHelper.SerializeAsText(xml);
+			}
 			else
 				Xml = null;
 		}
