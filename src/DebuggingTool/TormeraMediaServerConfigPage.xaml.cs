@@ -105,8 +105,15 @@ namespace CytaRo.DebuggingTool
         /// </summary>
         private async void Refresh()
         {
-            BusinessLogic.RefreshStatus();
-            Vm.IsTestCollectionEnabled = await BusinessLogic.IsRunningAsync(DebugDevice);
+            try
+            {
+                BusinessLogic.RefreshStatus();
+                Vm.IsTestCollectionEnabled = await BusinessLogic.IsRunningAsync(DebugDevice);
+            }
+            catch (Exception e)
+            {
+                logger.ErrorExt(e);
+            }
         }
 
         /// <summary>
