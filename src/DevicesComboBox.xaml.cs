@@ -196,8 +196,11 @@ namespace CytaRo
             try
             {
                 // ItemsSource is expected to be the list built by UpdateItems; if this runs before
-                // any list exists, items is null and the lookup throws.
+                // any list exists, the selection is applied later when UpdateItems builds it.
                 var items = ItemsSource as List<Item>;
+
+                if (items == null)
+                    return;
 
                 SelectedItem = SelectedDevice == null ? items.FirstOrDefault(i => i.Type == Type.Original) : items.FirstOrDefault(i => i.Device == SelectedDevice);
             }
