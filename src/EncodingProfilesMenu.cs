@@ -134,6 +134,9 @@ namespace CytaRo {
             // The last entry is always the CreateNewEncodingProfile appended by
             // BuildLeftSideItemSource. This runs at Loaded priority so that its container has
             // already been generated.
+            if(extendedCategoriesList.Count == 0)
+                return;
+
             CreateNewEncodingProfile item = extendedCategoriesList[extendedCategoriesList.Count - 1] as CreateNewEncodingProfile;
             TreeViewItem treeItem = trvListOfCategories.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItem;
 
