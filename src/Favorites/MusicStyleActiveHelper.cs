@@ -16,8 +16,8 @@ namespace CytaRo.Favorites
     public class MusicStyleActiveHelper
     {
         /// <summary>
-        /// Every element whose properties ever changed is added here and never removed, so it stays
-        /// referenced for the life of the process.
+        /// Every element whose properties changed is added here and removed again when it is unloaded;
+        /// it is added back when it loads again.
         /// </summary>
         static HashSet<DependencyObject> livingControls = new HashSet<DependencyObject>();
 
@@ -74,11 +74,34 @@ namespace CytaRo.Favorites
             obj.SetValue(TormeraTabViewProperty, value);
         }
         
+        private static void OnControlUnloaded(object sender, RoutedEventArgs e)
+        {
+            FrameworkElement fe = (FrameworkElement)sender;
+            fe.Unloaded -= OnControlUnloaded;
+            livingControls.Remove(fe);
+            fe.Loaded -= OnControlLoaded;
+            fe.Loaded += OnControlLoaded;
+        }
+
+        private static void OnControlLoaded(object sender, RoutedEventArgs e)
+        {
+            FrameworkElement fe = (FrameworkElement)sender;
+            fe.Loaded -= OnControlLoaded;
+            OnUpdateColors(fe);
+        }
+
         private static void OnUpdateColors(DependencyObject d)
         {
             // The element is tracked before any check, so an element on a tab that is not selected
             // is still refreshed when the tab changes.
-            livingControls.Add(d);
+            if (livingControls.Add(d))
+            {
+                FrameworkElement fe = d as FrameworkElement;
+                if (fe != null)
+                {
+                    fe.Unloaded += OnControlUnloaded;
+                }
+            }
             TormeraTabViews viewType = GetTormeraTabView(d);
             // Undefined, the default value, never matches. If several matching elements are
             // refreshed, the skin ends with whichever the set yields last.
