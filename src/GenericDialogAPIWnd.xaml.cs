@@ -67,6 +67,7 @@ namespace CytaRo
         private void GenericDialogAPIWnd_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             KillTimer();
+            KillInactivitySetupDelayTimer();
             // stop registering clicks
             Dialog_API.DialogAPI.Instance.StopNotifyingAfterActivity();
         }
@@ -205,7 +206,7 @@ namespace CytaRo
         }
         private void UpdateCloseButton()
         {
-            // The base text comes from the XAML content at construction. If that content is not a
+            // The base text comes from the XAML content at construction, or from SetCloseButtonText. If that content is not a
             // string, no countdown is shown.
             if (closeButtonMaionText == null) return;
 
@@ -238,6 +239,7 @@ namespace CytaRo
         public void SetCloseButtonText(string value)
         {
             this.btnClose.Content = value;
+            closeButtonMaionText = value;
         }
 
         public void SetLicenseButtonText(string value)
