@@ -264,22 +264,26 @@ namespace CytaRo
                 }
             );
 
-            webBrowser.NavigateTo(link);
-            while (loading)
-            {
-                // On cancel this throws while loading, and the browser and window are not closed
-                // on that path.
-                token.ThrowIfCancellationRequested();
-                await Task.Delay(10);
-            }
             string resultHtml = null;
             try
             {
+                webBrowser.NavigateTo(link);
+                while (loading)
+                {
+                    // On cancel this throws while loading, and the finally below still closes the
+                    // browser and window.
+                    token.ThrowIfCancellationRequested();
+                    await Task.Delay(10);
+                }
                 if (!error)
                 {
                     // The script returns the visible body text rather than the HTML.
                     resultHtml = await webBrowser.ExecuteScriptAsync("(function() { return document.body.innerText; })();");
                 }
+            }
+            catch (OperationCanceledException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
@@ -376,11 +380,14 @@ namespace CytaRo
                     }
                     // Errors and cancels leave null results here, so ImportAsync does nothing for
                     // them.
-                    Templist = templist;
-                    WebsiteText = websiteText;
-                    IsValidating = false;
-                    // This clears the field even if a newer check has already replaced it.
-                    cancellationTokenSource = null;
+                    // Only the check still held in the field writes results and clears the field.
+                    if (cancellationTokenSource == currentCancellationTokenSource)
+                    {
+                        Templist = templist;
+                        WebsiteText = websiteText;
+                        IsValidating = false;
+                        cancellationTokenSource = null;
+                    }
                 }
             }           
 
