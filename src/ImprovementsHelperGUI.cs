@@ -62,8 +62,8 @@ namespace CytaRo
         {
             bool proceed = true;
 
-            // Without a confirmation request the jobs are deleted right away, along with their
-            // source files.
+            // Without a confirmation request the jobs are deleted right away; their source files
+            // are kept.
             if (obj.AskForConfirmation)
             {
                 TaskDialogOptions taskDlgOpts = new TaskDialogOptions();
@@ -77,7 +77,7 @@ namespace CytaRo
 
             if (proceed)
             {
-                TaskUtil.Exec(BusinessLogic.DeleteJobs(obj.JobParents, deleteSourceFiles: true));
+                TaskUtil.Exec(BusinessLogic.DeleteJobs(obj.JobParents, deleteSourceFiles: false));
             }
         }
 
