@@ -183,7 +183,7 @@ namespace CytaRo.ItemDisplay
                 data.SaveChanges();
             }
             allEditableData.Clear();
-            InvalidateOtherItemsModified();
+            StoreCurrentItem();
         }
 
         public void DiscardAll()
@@ -192,7 +192,7 @@ namespace CytaRo.ItemDisplay
             // which makes them false if the set is empty.
             allEditableData.Where(d => d.IsModified).ForEach(d => d.DiscardChanges());
             allEditableData.Clear();
-            InvalidateOtherItemsModified();
+            StoreCurrentItem();
         }
     }
 }
