@@ -80,8 +80,9 @@ case GlobalTrackItemDisplayData:
         {
             switch (currentMediaType ?? moItemDisplayData.EditableData.MediaType.Value)
             {
-                // An undefined type is resolved from the files. A mix of exactly Music and Audio,
-                // and nothing else, counts as Music, and anything else gives Other.
+                // An undefined type is resolved from the files. Files sharing one defined type use
+                // that type's layout, a mix of exactly Music and Audio, and nothing else, counts as
+                // Music, and anything else gives Other.
                 case MediaTypes.Undefined:
                     List<MediaTypes> mediaTypes = moItemDisplayData.Files.OfType<MediaFileVm>().Select(f => f.Entity.MediaType).Distinct().OrderBy(t => t).ToList();
                     // The list is distinct and sorted, so the two-item check is independent of
@@ -91,6 +92,10 @@ case GlobalTrackItemDisplayData:
                         return ItemDisplayLayout.Music;
                     }
                     MediaTypes mediaType = mediaTypes.FirstOrDefault();
+                    if (mediaTypes.Count == 1 && mediaType != MediaTypes.Undefined)
+                    {
+                        return GetLayout(moItemDisplayData, mediaType);
+                    }
                     return ItemDisplayLayout.Other;
                 case MediaTypes.Audio:
                 case MediaTypes.Music:
