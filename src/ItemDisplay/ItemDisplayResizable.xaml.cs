@@ -42,7 +42,7 @@ namespace CytaRo.ItemDisplay
         /// Forwards to whatever video player the parent control currently hosts. The cast yields
         /// null if that player is not an IVideoPlayerUserControl.
         /// </summary>
-        public Panel VideoPlaceHolder => (VideoParentControl.getVideoPlayer() as IVideoPlayerUserControl).VideoPlaceHolder;
+        public Panel VideoPlaceHolder => (VideoParentControl.getVideoPlayer() as IVideoPlayerUserControl)?.VideoPlaceHolder;
 
         public void setVisible(bool visible)
         {
