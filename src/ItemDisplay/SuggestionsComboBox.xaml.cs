@@ -271,7 +271,7 @@ namespace CytaRo.ItemDisplay
             IsMultiValueDisplayMode = mep != null && mi?.Count > 1 && CanDisplayMultipleValues;
 
             // disable editing when in multi values
-            IsReadOnlyMode = mi?.Count > 1;
+            IsReadOnlyMode = mi?.Count > 1 && CanDisplayMultipleValues && CanEditMultipleValues;
 
             // Fall back to file VM mode if nec
             if (IsMultiValueDisplayMode)
