@@ -41,7 +41,7 @@ namespace CytaRo.ItemDisplay
                 // main, so it is never left in a hidden host.
                 if (realParent != value)
                 {
-                    MoveControl(mainParent, realParent);
+                    MoveControl(realParent, mainParent);
                     realParent = value;
                 }
             }
