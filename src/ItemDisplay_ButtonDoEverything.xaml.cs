@@ -32,7 +32,7 @@ namespace CytaRo
         /// </summary>
         private void GlobalItemDisplay_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == "CurrentDisplayItem")
+            if (e.PropertyName == "CurrentDisplayItem" && MoTabHolder.MusicOrganizerManaged != null)
             {
                 editTagsButton.IsEnabled = MoTabHolder.MusicOrganizerManaged.getTagsMenuActionsState(MoFunctionsLocation.MenuBar).IsSwitchToEditModeEnabled;
             }
