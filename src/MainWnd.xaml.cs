@@ -1097,7 +1097,7 @@ namespace CytaRo
             if(GUIUtils.ExistsResource("skinZoom"))
                 skinZoom = (int)GUIUtils.GetResource("skinZoom");
 
-            ZoomHasChanged(skinZoom, CommonConfig.Instance.ZoomFactor);
+            ZoomHasChanged(skinZoom, commonConfigZoom > 0 ? commonConfigZoom : (int?)null);
         }
 
         public override void ZoomHasChangeInOptions(int newPercent)
