@@ -105,6 +105,8 @@ public class ChangeSubtitleLanguageVm : BindableObject
 
         var textOnlyStringArray = TranslateSubtitlesVm.GetTextOnlyStringArray(subtitleArray);
 
+        try
+        {
         await Task.Run(() =>
         {
             using (var cts = new CancellationTokenSource())
@@ -136,6 +138,12 @@ public class ChangeSubtitleLanguageVm : BindableObject
                 }
             }
         });
+        }
+        catch (Exception ex)
+        {
+            AutoDetectFailed = true;
+            Log($"OnAutoDetectCommand() :: autotagger.DetectLanguage() failed: {ex.Message}");
+        }
 
         // Reached on success, timeout and unknown code alike.
         IsBusy = false;
