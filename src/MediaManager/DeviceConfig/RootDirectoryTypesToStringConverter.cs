@@ -18,12 +18,13 @@ namespace CytaRo.MediaManager.DeviceConfig
                 switch (types)
                 {
                     case RootDirectory.Types.Music: return GUIUtils.GetStringResource("cmf_File_SendTo_Music");
-                    // Audiobook maps to its own resource, while Podcast shares the combined
+                    // Mae maps to its own resource, while Podcast and Audiobook share the combined
                     // podcast and audiobook text.
-                    case RootDirectory.Types.Audiobook : return GUIUtils.GetStringResource("cmf_File_SendTo_MAE");
+                    case RootDirectory.Types.Mae : return GUIUtils.GetStringResource("cmf_File_SendTo_MAE");
                     case RootDirectory.Types.Mixed: return GUIUtils.GetStringResource("MediaOutputConfig_Type_Mixed");
                     case RootDirectory.Types.Video: return GUIUtils.GetStringResource("IDS_Video");
-                    case RootDirectory.Types.Podcast : return GUIUtils.GetStringResource("MediaOutputConfig_Type_PodcastAudiobook");
+                    case RootDirectory.Types.Podcast :
+                    case RootDirectory.Types.Audiobook : return GUIUtils.GetStringResource("MediaOutputConfig_Type_PodcastAudiobook");
                 }
             }
             return string.Empty;
