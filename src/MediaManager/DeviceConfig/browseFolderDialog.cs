@@ -333,7 +333,7 @@ public partial class BrowseFolderDialog : WPFDialog
             var childDirs = await this.DeviceIO.GetDirectoriesAsync(this.DirectoryInfo.Path, this.cancellationTokenSource.Token);
 
             // get all directories that no longer exist and cleanup
-            var noLongerExistingCHildren = this.Children.Where(c => !childDirs.Any(d => d.Path == c.DirectoryInfo.Path)).ToList();
+            var noLongerExistingCHildren = this.Children.Where(c => c == null || !childDirs.Any(d => d.Path == c.DirectoryInfo.Path)).ToList();
             // Children are matched by path and surviving FolderVm instances are kept, so their
             // expanded state and loaded subtrees stay intact.
             foreach(var noLongerExistingChild in noLongerExistingCHildren)
