@@ -33,6 +33,7 @@ namespace CytaRo.MediaManager
         public EditableTextBase()
         {
             DataContextChanged += (s, e) => UpdateEditableProperty();
+            Loaded += (s, e) => OnLoaded();
             Unloaded += (s, e) => OnUnloaded();
             IsVisibleChanged += (s, e) => OnIsVisibleChanged();
         }
@@ -273,6 +274,19 @@ namespace CytaRo.MediaManager
                         InvalidateProperty(GrayedTextProperty);
                     }
                 });
+        }
+
+        /// <summary>
+        /// Hooks the current multi property again after a reload, without subscribing twice.
+        /// </summary>
+        private void OnLoaded()
+        {
+            if (EditableProperty is IMultiEditableProperty eProp)
+            {
+                eProp.PropertyChanged -= EditableProperty_PropertyChanged;
+                eProp.PropertyChanged += EditableProperty_PropertyChanged;
+                UpdateGrayedText(eProp.MultiValueText);
+            }
         }
 
         /// <summary>
