@@ -207,7 +207,13 @@ namespace CytaRo.MediaManager
             /// </summary>
             private void Container_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
             {
+                var wasEditing = GetIsInlineEditMode(sender as DependencyObject);
                 SetIsInlineEditMode(sender as DependencyObject, false);
+                if (wasEditing && sender == currentContainer)
+                {
+                    Application.Current.MainWindow.MouseDown -= MainWindow_MouseDown;
+                    OnExitEditMode(true, e.OldValue);
+                }
             }
 
             protected abstract FrameworkElement? FindContainer(DependencyObject d);
@@ -427,9 +433,11 @@ namespace CytaRo.MediaManager
                 }
             }
 
-            private void OnExitEditMode(bool saveChanges)
+            private void OnExitEditMode(bool saveChanges) => OnExitEditMode(saveChanges, currentContainer?.DataContext);
+
+            private void OnExitEditMode(bool saveChanges, object? dataContext)
             {
-                var editableData = EditableData;
+                var editableData = DataProvider.GetEditableData(dataContext);
                 if (editableData is not null)
                 {
                     // While bulk editing is enabled, the edit state and the save or discard are
