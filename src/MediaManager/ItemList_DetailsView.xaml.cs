@@ -99,10 +99,19 @@ namespace CytaRo.MediaManager
       // Whenever the overlay margin changes, meaning the list has scrolled or resized
       // horizontally, column scroll visibility is recomputed at Render priority, after layout has
       // placed the headers.
-      System.ComponentModel.DependencyPropertyDescriptor.FromProperty(OverlayHelper.MarginProperty, typeof(UIElement)).AddValueChanged(listBox, (s, a) =>
+      var marginDescriptor = System.ComponentModel.DependencyPropertyDescriptor.FromProperty(OverlayHelper.MarginProperty, typeof(UIElement));
+      EventHandler marginChanged = (s, a) =>
       {
         UIDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Render, (Action)(() => this.OnHScrollChanged(scrollViewer)));
-      });
+      };
+      marginDescriptor.AddValueChanged(listBox, marginChanged);
+      RoutedEventHandler onUnloaded = null;
+      onUnloaded = (s, a) =>
+      {
+        marginDescriptor.RemoveValueChanged(listBox, marginChanged);
+        listBox.Unloaded -= onUnloaded;
+      };
+      listBox.Unloaded += onUnloaded;
 
       List<MoColumns> cols;
       List<MoColumns> ordered;
@@ -578,6 +587,8 @@ namespace CytaRo.MediaManager
           Source = parentColumn
         });
       }
+      // The parent's checkbox column, added and removed with multiple selection, pairs with this view's own.
+      this.columnsMap[this.parent.CheckBoxColumn] = this.CheckBoxColumn;
 
       this.parent.ItemList.Columns.CollectionChanged += this.OnParentColumnsCollectionChanged;
       this.Unloaded += (s, e) =>
@@ -595,8 +606,13 @@ namespace CytaRo.MediaManager
           // unchanged.
           if (e.NewItems.Count == 1)
           {
-            this.AddColumn(e.NewItems[0] as WPFGridViewColumn);
+            if (e.NewItems[0] is WPFGridViewColumn addedCol && this.columnsMap.TryGetValue(addedCol, out var addedDup))
+              this.ItemList.Columns.Insert(Math.Min(Math.Max(e.NewStartingIndex, 0), this.ItemList.Columns.Count), addedDup);
           }
+          break;
+        case NotifyCollectionChangedAction.Remove:
+          if (e.OldItems.Count == 1 && e.OldItems[0] is WPFGridViewColumn removedCol && this.columnsMap.TryGetValue(removedCol, out var removedDup))
+            this.ItemList.Columns.Remove(removedDup);
           break;
         // The parent raised a move, so the same move is replayed on the duplicate's own list by
         // index; this relies on both lists still being in the same order.
