@@ -44,7 +44,11 @@ public class MoCopyInfoControl : Control
     {
         var file = File;
         if (file == null)
+        {
+            BindingOperations.ClearBinding(this, FileStateProperty);
+            OnFileStateChanged();
             return;
+        }
         // The second binding watches "Dummy" on the background jobs view model. Raising a change
         // for it re-runs the converter, which re-reads the job state for this file.
         MultiBinding mb = new MultiBinding { Converter = new GetStateConverter() };
@@ -211,8 +215,14 @@ public class MoCopyInfoControl : Control
 
     public MoCopyInfoControl()
     {
-        // The value-changed handler is added per instance and is never removed.
+        // The value-changed handler is added per instance, removed on unload and added again on load.
         pdTemplate.AddValueChanged(this, OnCustomTemplateChanged);
+        Loaded += (s, e) =>
+        {
+            pdTemplate.RemoveValueChanged(this, OnCustomTemplateChanged);
+            pdTemplate.AddValueChanged(this, OnCustomTemplateChanged);
+        };
+        Unloaded += (s, e) => pdTemplate.RemoveValueChanged(this, OnCustomTemplateChanged);
     }
 
 
