@@ -48,7 +48,7 @@ namespace CytaRo.MediaManager
         /// <summary>
         /// Each list drops null values and duplicates.
         /// </summary>
-        IEnumerable<string> GetGenreProposals() => MediaFiles.Select(mf => mf.Artist).NotNull().Distinct();
+        IEnumerable<string> GetGenreProposals() => MediaFiles.Select(mf => mf.Genre).NotNull().Distinct();
         IEnumerable<string> GetActorsProposals() => MediaFiles.Select(mf => mf.Video.Actors).NotNull().Distinct();
         IEnumerable<string> GetDirectorsProposals() => MediaFiles.Select(mf => mf.Video.Directors).NotNull().Distinct();
         IEnumerable<string> GetProducersProposals() => MediaFiles.Select(mf => mf.Video.Producers).NotNull().Distinct();

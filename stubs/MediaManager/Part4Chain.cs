@@ -180,6 +180,7 @@ public partial class MediaFile
 
     public string Artist { get; set; }
 
+    public string Genre { get; set; }
 
     public MediaManager.ItemDisplay.VideoInfo3 Video { get; set; }
 
