@@ -422,7 +422,7 @@ namespace CytaRo.MediaManager
             if (listBox != null && e.AddedItems.Count == 1 && e.AddedItems[0] is MediaFileVm mediaFileVm &&
                 listBox.SelectedItem.Equals(mediaFileVm))
             {
-                if (Equals(mediaFileVm.Entity.Path, MediaFileVm.Entity.Path))
+                if (Equals(mediaFileVm.Entity.Path, MediaFileVm?.Entity.Path))
                 {
                     // we are already selecting the same version as the current version in the MultiMediaItemDisplayData... 
                     return;
