@@ -38,7 +38,7 @@ namespace CytaRo
             userDefinedProfileSeparator.Visibility = Visibility.Collapsed;
             List<IMetaProfile> standardMetaProfiles = new List<IMetaProfile>();
             List<IMetaProfile> userDefinedMetaProfiles = new List<IMetaProfile>();
-            foreach (IMetaProfile metaProfile in metaProfiles)
+            foreach (IMetaProfile metaProfile in metaProfiles ?? new List<IMetaProfile>())
             {
                 // Non-user device-specific meta profiles are left out here. They are reached
                 // through the category sub-menu.
