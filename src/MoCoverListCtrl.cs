@@ -96,8 +96,11 @@ namespace CytaRo
                 // selection before the business logic is told.
                 if (businessLogic != null)
                 {
-                    playListImpl.onSelectionChanged(true);
-                    playListImpl.SetCurrentMOPObject();
+                    if (playListImpl != null)
+                    {
+                        playListImpl.onSelectionChanged(true);
+                        playListImpl.SetCurrentMOPObject();
+                    }
                     businessLogic.onViewSelectedItemChanged(viewType);
                 }
             }
@@ -109,8 +112,11 @@ namespace CytaRo
         /// </summary>
         public void onGotFocus()
         {
-            playListImpl.applyCurrentSelection();
-            playListImpl.SetCurrentMOPObject();
+            if (playListImpl != null)
+            {
+                playListImpl.applyCurrentSelection();
+                playListImpl.SetCurrentMOPObject();
+            }
 
             businessLogic.onViewGotFocus(viewType);
         }
@@ -128,7 +134,8 @@ namespace CytaRo
             // Enter toggles playback of the selection and never reaches the base handler.
             if (e.Key == Key.Return)
             {
-                playListImpl.togglePlayStopCurrentSelection();
+                if (playListImpl != null)
+                    playListImpl.togglePlayStopCurrentSelection();
             }
             else
                 base.OnKeyDown(e);
@@ -136,7 +143,8 @@ namespace CytaRo
 
         public override void OnMoMouseDoubleClick(MoListBoxItem sender)
         {
-            playListImpl.togglePlayStopCurrentSelection();
+            if (playListImpl != null)
+                playListImpl.togglePlayStopCurrentSelection();
         }
         
         void IMoViewGui.redraw()
