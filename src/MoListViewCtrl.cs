@@ -10,6 +10,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.ComponentModel;
+using System.Globalization;
 
 using BelsaTra.RSControls;
 using BelsaTra.RSControls.CommandMenuFramework;
@@ -870,10 +871,9 @@ namespace CytaRo
 
             foreach (ColumnPosInfo info in columnsPosInfo)
             {
-                // Written with the current culture; readSavedColumnsPosInfo splits on ',' and ':',
-                // so a width with a decimal comma would split into extra parts and be skipped on
-                // reading.
-                string infoStr = String.Format("{0}:{1}:{2}:{3}", getColumnCfgName(info.type), info.userVisible, info.width, info.idx);
+                // Written with the invariant culture; readSavedColumnsPosInfo splits on ',' and ':',
+                // so a width must never be written with a decimal comma.
+                string infoStr = String.Format(CultureInfo.InvariantCulture, "{0}:{1}:{2}:{3}", getColumnCfgName(info.type), info.userVisible, info.width, info.idx);
                 if (savedInfo.Length != 0)
                     savedInfo += ",";
                 savedInfo += infoStr;
@@ -891,12 +891,15 @@ namespace CytaRo
 
             // Handlers are attached to the columns present now; columns inserted later raise
             // CollectionChanged but get no Width handler.
+            columns.CollectionChanged -= new NotifyCollectionChangedEventHandler(columns_CollectionChanged);
             columns.CollectionChanged += new NotifyCollectionChangedEventHandler(columns_CollectionChanged);
             foreach (GridViewColumn column in columns)
             {
+                ((INotifyPropertyChanged)column).PropertyChanged -= new PropertyChangedEventHandler(column_PropertyChanged);
                 ((INotifyPropertyChanged)column).PropertyChanged += new PropertyChangedEventHandler(column_PropertyChanged);
             }
 
+            this.RemoveHandler(MoListViewCtrl.ContextMenuOpeningEvent, new RoutedEventHandler(GridViewColumnHeader_ContextMenuOpening));
             this.AddHandler(MoListViewCtrl.ContextMenuOpeningEvent, new RoutedEventHandler(GridViewColumnHeader_ContextMenuOpening));
         }
 
