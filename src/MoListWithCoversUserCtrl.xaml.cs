@@ -60,6 +60,10 @@ namespace CytaRo
 			{
 				imageList.listBox.onGotFocus();
 			}
+			if (null != richList)
+			{
+				richList.listBox.onGotFocus();
+			}
 		}
 
 		MoSimpleListUserCtrl simpleList;
