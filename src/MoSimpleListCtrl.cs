@@ -168,8 +168,11 @@ namespace CytaRo
             // and logic are not notified halfway through.
             if (BelsaTra.RSControls.ListBoxHelper.GetUpdatingSelection(this)) return;
 
-            playListImpl.onSelectionChanged(true);
-            playListImpl.SetCurrentMOPObject();
+            if (playListImpl != null)
+            {
+                playListImpl.onSelectionChanged(true);
+                playListImpl.SetCurrentMOPObject();
+            }
 
             businessLogic.onViewSelectedItemChanged(viewType);
         }
@@ -187,8 +190,11 @@ namespace CytaRo
             using (new ScopedTraceNET("MoSimpleListCtrl.onGotFocus"))
             #endregion
             {
-                playListImpl.applyCurrentSelection();
-                playListImpl.SetCurrentMOPObject();
+                if (playListImpl != null)
+                {
+                    playListImpl.applyCurrentSelection();
+                    playListImpl.SetCurrentMOPObject();
+                }
                 businessLogic.onViewGotFocus(viewType);
             }
         }
