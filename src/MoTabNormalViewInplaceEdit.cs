@@ -33,7 +33,7 @@ namespace CytaRo
 
         bool ListBoxControlInplaceEditBussinesLogic.IsEditEnabled()
         {
-            return MoViewBehaviour.isDragAndDropInProgressForView(this.listBoxWithEditableItems.getListBox());
+            return MoViewBehaviour.isDragAndDropInProgressForView(this.listBoxWithEditableItems.getListBox()) == false;
         }
 
         bool ListBoxControlInplaceEditBussinesLogic.EnterEdit(ListBoxEditItemModeEventArgs e, ref ListBoxItem item, ref string selectItem)
