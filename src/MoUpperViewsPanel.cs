@@ -515,6 +515,10 @@ namespace CytaRo
 
       Size finalSize = layout( availableSize );
 
+      // Outside the designer there is no view model until init is called.
+      if ( businessLogic == null && !DesignerProperties.GetIsInDesignMode( this ) )
+        return finalSize;
+
       MoUIStateViewModel uiState = getViewModel().UIState;
 
       switch ( uiState.MoTab )
