@@ -296,10 +296,10 @@ namespace CytaRo
 
             // The infinite ratio that follows a zero previous size is skipped; a 0/0 NaN passes
             // this test.
-            if (double.IsInfinity(deltaWidht) == false)
+            if (double.IsInfinity(deltaWidht) == false && element != null)
                 SetTargetWidth(element.Width * deltaWidht);
 
-            if (double.IsInfinity(deltaHeight) == false)
+            if (double.IsInfinity(deltaHeight) == false && element != null)
                 SetTargetHeight(element.Height * deltaHeight);
 
             previousParentWidth = panel.ActualWidth;
