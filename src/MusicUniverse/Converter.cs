@@ -15,7 +15,7 @@ namespace CytaRo.MusicUniverse
         {
             if (values.Length > 3)
             {
-                if (values[0] != null && values[0] is double && values[1] != null && values[1] is double && values[2] != null && values[2] is double)
+                if (values[0] != null && values[0] is double && values[1] != null && values[1] is double && values[2] != null && values[2] is double && values[3] != null && values[3] is double)
                 {
                     double pos = (double)values[0];
                     double boundingBoxSize = (double)values[1];
@@ -64,7 +64,7 @@ namespace CytaRo.MusicUniverse
         {
             if (values.Length > 2)
             {
-                if (values[0] != null && values[0] is double && values[1] != null && values[1] is double)
+                if (values[0] != null && values[0] is double && values[1] != null && values[1] is double && values[2] != null && values[2] is double)
                 {
                     double boundingBoxSize = (double)values[0];
                     double universeRadius = (double)values[1];
