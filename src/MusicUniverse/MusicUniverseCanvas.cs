@@ -345,7 +345,8 @@ namespace CytaRo.MusicUniverse
             {
                 if ((itemToAdd.ItemSize != MusicUniverseItemSize.Smallest && itemToAdd.VisualElement == null) || (itemToAdd.ItemSize == MusicUniverseItemSize.Smallest && itemToAdd.VisualElement!=null))
                 {
-                    itemsToAdd.Add(itemToAdd);
+                    if (!itemsToAdd.Contains(itemToAdd))
+                        itemsToAdd.Add(itemToAdd);
                     itemsToRemove.Add(itemToAdd);                    
                 }
             }
@@ -393,9 +394,9 @@ namespace CytaRo.MusicUniverse
                         {
                             itemToAdd.VisualElement = new MusicUniverse_RadioStation(itemToAdd as MusicUniverseRadioStationItemData);
                         }
-                        this.Children.Add(itemToAdd.VisualElement);
-
                     }
+                    if (!this.Children.Contains(itemToAdd.VisualElement))
+                        this.Children.Add(itemToAdd.VisualElement);
                 }
                 _visibleArtistList.Add(itemToAdd);
             }
@@ -613,6 +614,7 @@ namespace CytaRo.MusicUniverse
             // The named panels are looked up before Clear, and only the ones found are added back.
             Children.Clear();
             _visibleArtistList.Clear();
+            _visibleGenresList.Clear();
             musicUniverseDataModel.SmallItems.Clear();
 
             if (smallItems != null)
