@@ -403,8 +403,9 @@ namespace NewArtistBrowser
         }
 
         this.similarArtistData = newSimilarArtist;
-        // The callback can arrive later; it applies to whatever this control holds at that moment.
-        ImageCache.Instance.RequestImage (this.similarArtistData.Data.ImageUriString, (BitmapImage img) => onArtistImageDownloaded (img));
+        // The callback can arrive later; it is ignored if this control holds another artist by then.
+        SimilarArtist requestedArtist = this.similarArtistData;
+        ImageCache.Instance.RequestImage (this.similarArtistData.Data.ImageUriString, (BitmapImage img) => { if (ReferenceEquals (requestedArtist, this.similarArtistData)) onArtistImageDownloaded (img); });
         setArtistDisplayData (newSimilarArtist.Data.DisplayName, newSimilarArtist.Data.DisplayNameColorKey);
 
         //must make sure this_ code is entered only once, otherwise the _ atempt ot set multiple _ to the same item will raise an Exception in NameScope
@@ -699,6 +700,7 @@ namespace NewArtistBrowser
       this.rootControl.ApplyAnimationClock(FrameworkElement.OpacityProperty, null);
       this.rootControl.RenderTransform = null;
       this.rootControl.Opacity = 1;
+      this.label.ApplyAnimationClock (FrameworkElement.OpacityProperty, null);
       this.label.RenderTransform = null;
       this.label.Opacity = 1;
       this.line.ApplyAnimationClock (FrameworkElement.OpacityProperty, null);
