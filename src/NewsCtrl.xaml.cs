@@ -579,6 +579,7 @@ namespace CytaRo
 				{
 					InitScroll();
 					globalPlayerCLIHelper.SetGUIZoom(this.myName, this.ieZOOM);
+					this.lastZoom = this.ieZOOM;
 
 					if (globalPlayerCLIHelper.ShowPageInScrollBrowser(this.myName, url))
 					{
