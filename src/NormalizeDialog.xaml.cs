@@ -75,7 +75,15 @@ namespace CytaRo
 
             Task.Run(() =>
             {
-                runThread();
+                try
+                {
+                    runThread();
+                }
+                finally
+                {
+                    dataModel.IsCancelling = false;
+                    dataModel.IsThreadFinished = true;
+                }
             });
         }
         /// <summary>
