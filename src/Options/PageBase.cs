@@ -64,10 +64,10 @@ namespace CytaRo.Options
           FrameworkElement? element = this.FindVisualChildren<FrameworkElement>().FirstOrDefault(e => string.Equals(vm.TargetSection, GetSectionName(e)));
           if (element != null)
           {
-            // The section's Y relative to the ScrollViewer becomes the offset, which puts it at
-            // the top when the viewer starts at offset 0.
+            // The section's Y relative to the ScrollViewer plus the current offset becomes the new
+            // offset, which puts the section at the top.
             Point relativePoint = element.TranslatePoint(new Point(), sv);
-            sv.ScrollToVerticalOffset(relativePoint.Y);
+            sv.ScrollToVerticalOffset(sv.VerticalOffset + relativePoint.Y);
           }
         }
       }
