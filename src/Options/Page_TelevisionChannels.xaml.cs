@@ -171,9 +171,14 @@ namespace CytaRo.Options
             removeResetableValues(ChannelGroups.Select((g) => g.MaxLevel));
             ChannelGroups.Clear();
 
-            List<TvGroupAvailabilities> availabilities = await TormeraComponents.TormeraServerAPI.TVProgramsAPI.getAvailabilities(SelectedCountryCode);
+            string requestedCountryCode = SelectedCountryCode;
+            List<TvGroupAvailabilities> availabilities = await TormeraComponents.TormeraServerAPI.TVProgramsAPI.getAvailabilities(requestedCountryCode);
+            if (requestedCountryCode != SelectedCountryCode)
+            {
+                return;
+            }
             // Stamps each group with the country it was fetched for.
-            availabilities.ForEach((group) => group.countryCode = SelectedCountryCode);
+            availabilities.ForEach((group) => group.countryCode = requestedCountryCode);
             // Assigning through the setter raises the ChannelGroups notification. Clear on the
             // list alone notifies nothing.
             ChannelGroups = availabilities.Select((group) => new TvGroupAvailabilitiesVm(group)).ToList();
