@@ -32,6 +32,7 @@ public class Popup_DiscountedUpgradeOffersVm : PageBaseVm, ITormeraNotifierListe
         // Tray state and autostart are read again on every open, since either may have changed
         // while the popup was closed.
         refreshSettingsChangeableInNotifier();
+        EnableNotifierCommands = true;
         TormeraNotifier.Instance.addListener(this);
     }
 
@@ -68,7 +69,7 @@ public class Popup_DiscountedUpgradeOffersVm : PageBaseVm, ITormeraNotifierListe
     void OnStartNotifierCommand()
     {
         // The buttons stay disabled until a listener callback reports the notifier started or
-        // stopped. Only those callbacks re-enable them.
+        // stopped, or until the popup is opened again. Those are the only places that re-enable them.
         EnableNotifierCommands = false;
         TormeraNotifier.Instance.StartTormeraNotifier();
     }
