@@ -26,6 +26,12 @@ public partial class NormalizeParamsEditor : ParamsEditorBase
         // Sync once right away so the value shows before the first tick.
         SyncGlobalNormalizeValue();
         syncGlobalNormalizeTimer.Tick += (s, e) => SyncGlobalNormalizeValue();
+        Loaded += (s, e) =>
+        {
+            SyncGlobalNormalizeValue();
+            syncGlobalNormalizeTimer.Start();
+        };
+        Unloaded += (s, e) => syncGlobalNormalizeTimer.Stop();
     }
 
     public static readonly DependencyProperty DefaultNormalizationVolumeProperty = DependencyProperty.Register(nameof(DefaultNormalizationVolume), typeof(double), typeof(NormalizeParamsEditor));
