@@ -245,7 +245,7 @@ namespace CytaRo.ParamsEditors.StemSplitter
             set
             {
                 // Seeking past either end is clamped to the start or the end of the data.
-                position = Math.Clamp((int)(value.TotalSeconds * samplesPerSecond), 0, samples.Length);
+                position = Math.Clamp((int)(value.TotalSeconds * source.WaveFormat.SampleRate) * source.WaveFormat.Channels, 0, samples.Length);
             }
         }
 
