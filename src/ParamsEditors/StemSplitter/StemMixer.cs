@@ -95,6 +95,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 			// The mixer inputs must share one sample rate, so anything other than 44100 Hz is
 			// resampled.
 			if (provider.WaveFormat.SampleRate != 44100) provider = new WdlResamplingSampleProvider(provider, 44100);
+			if (provider.WaveFormat.Channels == 1) provider = new MonoToStereoSampleProvider(provider);
 			volumeSampleProvider = new VolumeSampleProvider(provider);
 		}
 
@@ -265,7 +266,16 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 		if (tracks.Count == 0 || originalRms == 0f) return;
 		var sw = Stopwatch.StartNew();
 
-		var combinedRms = await CalculateCombinedRms(tracks.Select(t => new AudioFileReader(t.Path)));
+		var readers = tracks.Select(t => new AudioFileReader(t.Path)).ToList();
+		float combinedRms;
+		try
+		{
+			combinedRms = await CalculateCombinedRms(readers);
+		}
+		finally
+		{
+			readers.ForEach(r => r.Dispose());
+		}
 		// Example: original RMS 0.2 and combined stems 0.25 give a factor of 0.8 for every stem.
 		var normalizeFactor = combinedRms > 0f ? originalRms / combinedRms : 1f;
 		
@@ -287,9 +297,11 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 
 	private void RebuildMixer()
 	{
+		var deviceVolume = outputDevice.Volume;
 		outputDevice.Dispose();
 		outputDevice = new WaveOutEvent();
 		outputDevice.Init(mixer);
+		outputDevice.Volume = deviceVolume;
 
 		mixer.RemoveAllMixerInputs();
 		AllTracks.ToList().ForEach(mixer.AddMixerInput);
