@@ -11,8 +11,9 @@ namespace CytaRo.ParamsEditors.VideoImprover
     {
         protected override object Convert(QueueInfo queueInfo, CloudPlugin cloudPlugin, object _)
         {
-            // Unlike the error converter, queueInfo is dereferenced directly, so it must be
-            // non-null here.
+            // As in the error converter, a null queueInfo yields no estimation.
+            if (queueInfo == null)
+                return null;
             var estimation = cloudPlugin?.FindPerformanceEstimation(queueInfo.Name);
             if (estimation == null)
                 return null;
