@@ -203,15 +203,18 @@ namespace CytaRo.ParamsEditors.VideoImprover
                 }
             }
 
+            private int watchGeneration;
+
             /// <summary>
             /// Polls the master position every 20 ms on a worker thread and hands the update to the
-            /// UI thread. The loop ends once IsPaused becomes true.
+            /// UI thread. The loop ends once IsPaused becomes true or a newer loop is started.
             /// </summary>
             private void StartWatchingCurrentFrame()
             {
+                var generation = Interlocked.Increment(ref watchGeneration);
                 Task.Run(() =>
                 {
-                    while (!IsPaused)
+                    while (!IsPaused && generation == Volatile.Read(ref watchGeneration))
                     {
                         UIDispatcher.BeginInvokeIfNecessary_NoLog(OnUpdateCurrentFrame);
                         Thread.Sleep(20);
@@ -448,8 +451,16 @@ namespace CytaRo.ParamsEditors.VideoImprover
                 playerController.Frames.Add(path);
 
                 // Players are muted, so preview audio is left to the stem mixer.
-                mediaPlayer = new Vlc.VlcPlayerCore(image) { Volume = 0 };
-                await mediaPlayer.LoadAsync(path);
+                IMediaPlayer player = new Vlc.VlcPlayerCore(image) { Volume = 0 };
+                mediaPlayer = player;
+                await player.LoadAsync(path);
+
+                // The source was cleared or replaced while loading, so this player is not registered.
+                if (mediaPlayer != player)
+                {
+                    player.Stop();
+                    return;
+                }
 
                 if (isOriginal)
                     playerController.SetMaster(mediaPlayer);
