@@ -162,11 +162,10 @@ namespace CytaRo.ParamsEditors.VideoImprover {
                     size += plugin1.Size;
                 }
 
-                // Dependency state overrides ComputeState, but Incompatible can still be
-                // overwritten here.
-                if (plugins.Any(d => !d.IsInstalled))
+                // Dependency state overrides ComputeState, except that Incompatible is kept.
+                if (state != PluginDeviceCompatibility.Incompatible && plugins.Any(d => !d.IsInstalled))
                     state = PluginDeviceCompatibility.NotInstalled;
-                else if (plugins.Any(d => d.IsUpdateAvailable))
+                else if (state != PluginDeviceCompatibility.Incompatible && plugins.Any(d => d.IsUpdateAvailable))
                     state = PluginDeviceCompatibility.UpdateAvailable;
             }
             State = state;
