@@ -61,7 +61,7 @@ namespace CytaRo.ParamsEditors.VideoImprover
 
         private bool CanInstallOrUpdate(PluginVm plugin)
         {
-            return plugin.CanInstall || plugin.CanUpdate || IsUpdateAllowed;
+            return plugin.CanInstall || (plugin.CanUpdate && IsUpdateAllowed);
         }
 
         private void InstallItem_Loaded(object sender, RoutedEventArgs e)
