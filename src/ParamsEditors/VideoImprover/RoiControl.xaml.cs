@@ -269,22 +269,22 @@ namespace CytaRo.ParamsEditors.VideoImprover
                         // The top edge may rise to the picture's top; when mirrored, the bottom
                         // edge moving down is also bounded by the picture, whichever limit is
                         // smaller applies.
-                        var minY = Math.Min(-r.Top, mir ? r.Bottom - ActualHeight : 0);
+                        var minY = Math.Max(-r.Top, mir ? r.Bottom - ActualHeight : -r.Top);
                         p.Y = Limit(minY, p.Y, r.Height * mul);
                         break;
                     case VerticalAlignment.Bottom:
-                        var maxY = Math.Max(ActualHeight - r.Bottom, mir ? r.Top : 0);
+                        var maxY = Math.Min(ActualHeight - r.Bottom, mir ? r.Top : ActualHeight - r.Bottom);
                         p.Y = Limit(-r.Height * mul, p.Y, maxY);
                         break;
                 }
                 switch (fe.HorizontalAlignment)
                 {
                     case HorizontalAlignment.Left:
-                        var minX = Math.Min(-r.Left, mir ? r.Right - ActualWidth : 0);
+                        var minX = Math.Max(-r.Left, mir ? r.Right - ActualWidth : -r.Left);
                         p.X = Limit(minX, p.X, r.Width * mul);
                         break;
                     case HorizontalAlignment.Right:
-                        var maxX = Math.Max(ActualWidth - r.Right, mir ? r.Left : 0);
+                        var maxX = Math.Min(ActualWidth - r.Right, mir ? r.Left : ActualWidth - r.Right);
                         p.X = Limit(-r.Width * mul, p.X, maxX);
                         break;
                 }
@@ -397,8 +397,11 @@ namespace CytaRo.ParamsEditors.VideoImprover
             // The opacity mask shows only the part of the rectangle inside the visible area, in
             // the rectangle's own coordinates, inset by one pixel.
             var clipRect = Rect.Intersect(cropRect, visibleThimbRect);
-            clipRect.Offset(-cropRect.X, -cropRect.Y);
-            clipRect.Inflate(-1, -1);
+            if (!clipRect.IsEmpty)
+            {
+                clipRect.Offset(-cropRect.X, -cropRect.Y);
+                clipRect.Inflate(-1, -1);
+            }
 
             var drawing = new GeometryDrawing(Brushes.White, null, new RectangleGeometry(clipRect));
             Rectangle.OpacityMask = new DrawingBrush(drawing)
