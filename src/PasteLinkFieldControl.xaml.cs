@@ -199,31 +199,53 @@ namespace CytaRo
         }
 
         /// <summary>
-        /// This runs on a worker thread and stores its result in the shared linkDescription field,
-        /// which DownloadDefault reads later on the UI thread. Any tab other than audio or video
+        /// This runs on a worker thread; its result is stored on the UI thread in the shared
+        /// linkDescription field, which DownloadDefault then reads. Any tab other than audio or video
         /// yields null.
         /// </summary>
         private void InformationGettingThread_DoWork(object sender, DoWorkEventArgs e)
         {
+            BackgroundWorker worker = sender as BackgroundWorker;
             string searchQuery = e.Argument as string;
-            switch (tab)
+            LinkDescription result = null;
+            try
             {
-                case TormeraTabs.audio:
-                    linkDescription = dataModel.AudioDataModel.GetLinkDescription(searchQuery);
-                    break;
+                switch (tab)
+                {
+                    case TormeraTabs.audio:
+                        result = dataModel.AudioDataModel.GetLinkDescription(searchQuery);
+                        break;
 
-                case TormeraTabs.video:
-                    linkDescription = dataModel.VideoDataModel.GetLinkDescription(searchQuery);
-                    break;
+                    case TormeraTabs.video:
+                        result = dataModel.VideoDataModel.GetLinkDescription(searchQuery);
+                        break;
 
-                default:
-                    linkDescription = null;
-                    break;
+                    default:
+                        result = null;
+                        break;
+                }
+            }
+            catch (Exception)
+            {
+                result = null;
             }
 
             // Control updates must happen on the UI thread, so the rest of the work is posted
             // there.
-            UIDispatcher.BeginInvoke(() => DownloadDefault(searchQuery));
+            UIDispatcher.BeginInvoke(() =>
+            {
+                if (worker.CancellationPending)
+                {
+                    if (worker == informationGettingThread)
+                    {
+                        StopWaitingAnimation();
+                    }
+                    return;
+                }
+
+                linkDescription = result;
+                DownloadDefault(searchQuery);
+            });
         }
 
         /// <summary>
