@@ -343,7 +343,8 @@ namespace CytaRo {
             int increment = next ? 1 : -1;
 
             int index = nowIndex + increment;
-            while (index != currentIndex) {
+            int steps = 0;
+            while (index != currentIndex && steps++ < itemsCount) {
                 if (index < 0 || index >= itemsCount) {
                     if (GlobalPlayerControlsDataModel.Instance.LoopPlayState == LoopPlayMode.LOOP_ALL)
                         index = (index + itemsCount) % itemsCount;
