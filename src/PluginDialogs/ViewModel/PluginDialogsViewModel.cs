@@ -188,7 +188,7 @@ namespace CytaRo.PluginDialogs.ViewModel
                         }
                         break;
                     case EnumPluginState.PS_BROKEN:
-                        SetDialogScenario(PluginDialogScenario.CONNECT_WAIT);
+                        SetDialogScenario(PluginDialogScenario.BROKEN_WAIT);
                         break;
                     case EnumPluginState.PS_RUNNING:
                         SetDialogScenario(PluginDialogScenario.INITIALISING_SUCCEED);
