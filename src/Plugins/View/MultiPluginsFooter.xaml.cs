@@ -74,6 +74,12 @@ namespace CytaRo.Plugins.View
         /// </summary>
         private void Control_Loaded(object sender, RoutedEventArgs e)
         {
+            if (footerModel != null)
+            {
+                UpdateState();
+                return;
+            }
+
             footerModel = new MultiPluginsFooterModel()
             {
                 ControlHolder = this.ControlHolder,
