@@ -31,10 +31,9 @@ namespace CytaRo.Plugins.View {
 
             RecordingSpeeds = Plugin.GetRecordingSpeeds();
 
-            // If no speed is flagged IsDefault, FirstOrDefault returns the default value of
-            // RecordingSpeed.
-            Capture.RecordingSpeed recommendedSpeed = RecordingSpeeds.FirstOrDefault(s => s.IsDefault);
-            RecommendedSpeedValue = (int)recommendedSpeed.Speed;
+            // If no speed is flagged IsDefault, the recommended speed value is the default
+            // int value.
+            RecommendedSpeedValue = RecordingSpeeds.Where(s => s.IsDefault).Select(s => (int)s.Speed).FirstOrDefault();
         }
 
         public int RecommendedSpeedValue {
