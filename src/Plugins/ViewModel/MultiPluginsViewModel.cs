@@ -155,9 +155,10 @@ namespace CytaRo.Plugins.ViewModel
                         // Setting bitrate causes overhead when the player start closing,
                         // so added checks and apply the settings only if really changed
                         var currentQuality = plugin.RecordingQualityProfile;
-                        // Lossless is not compared, so a change that only flips IsLossless is not
+                        // Lossless is compared too, so a change that only flips IsLossless is
                         // applied here.
                         if (currentQuality == null
+                            || (currentQuality.IsLossless != profileToApply.IsLossless)
                             || (currentQuality.SampleRate != profileToApply.SampleRate)
                             || (currentQuality.BitsPerSample != profileToApply.BitsPerSample)
                             || (currentQuality.BitRate != profileToApply.BitRate)
