@@ -55,7 +55,7 @@ namespace CytaRo.Plugins.ViewModel
 
         public IPluginManaged GetPluginByName(string pluginName, bool ignoreFunctionality, EnumPluginFunctionality functionality = EnumPluginFunctionality.MusicPlugin)
         {
-            return businessLogic?.GetPluginByName(pluginName, ignoreFunctionality, EnumPluginFunctionality.LocalPlayerPlugin);
+            return businessLogic?.GetPluginByName(pluginName, ignoreFunctionality, functionality);
         }
 
         public ILocalPlayerPluginManaged GetLocalPluginByName(string pluginName)
@@ -66,7 +66,7 @@ namespace CytaRo.Plugins.ViewModel
         public IPluginManaged GetPluginBySourceKey(string sourcekey, bool ignoreFunctionality, EnumPluginFunctionality functionality)
         {
             string sourceKeyWithoutType = DeleteSourceKeyType(sourcekey);
-            return businessLogic?.GetPluginBySourceKey(sourceKeyWithoutType, ignoreFunctionality, EnumPluginFunctionality.LocalPlayerPlugin);
+            return businessLogic?.GetPluginBySourceKey(sourceKeyWithoutType, ignoreFunctionality, functionality);
         }
 
         public ILocalPlayerPluginManaged GetLocalPluginBySourceKey(string sourcekey)
