@@ -146,7 +146,7 @@ namespace CytaRo.Plugins.ViewModel.RecordingFunctionality
 
                     // The command type depends on RecordingByPlugins_HideNewRecordings. It is sent
                     // once per new Id and addressed by plugin name and recording Id.
-                    PluginExecuteCommandType toggleWindowType = PluginManagerConfig.Instance.RecordingByPlugins_HideNewRecordings ? PluginExecuteCommandType.OpenInstance : PluginExecuteCommandType.CloseInstance;
+                    PluginExecuteCommandType toggleWindowType = PluginManagerConfig.Instance.RecordingByPlugins_HideNewRecordings ? PluginExecuteCommandType.CloseInstance : PluginExecuteCommandType.OpenInstance;
                     PluginDialogsManager.Instance.PluginsViewModel.MultiPluginsViewModel.ExecutePluginsCommand(actionArguments.PluginName, toggleWindowType, actionArguments.Id);
 
                     SetIsVisibleOption();
