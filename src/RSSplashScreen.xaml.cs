@@ -241,8 +241,14 @@ namespace CytaRo
             if (doDestroy)
             {
                 Dispatcher myDispacther = Dispatcher.FromThread(splashThread);
+                while (null == myDispacther && splashThread.IsAlive)
+                {
+                    Thread.Sleep(10);
+                    myDispacther = Dispatcher.FromThread(splashThread);
+                }
                 // The window is owned by the splash thread, so closing is marshalled there at Send
                 // priority, ahead of queued text updates.
+                if (null != myDispacther)
                 myDispacther.BeginInvoke(new Action(delegate ()
                 {
                     me.Hide();
