@@ -417,7 +417,7 @@ namespace CytaRo
                 firstVisibleItemIndex = 0;
 
             ItemsControl itemsControl = ItemsControl.GetItemsOwner(this);
-            if (!itemsControl.HasItems) return;
+            if (!itemsControl.HasItems) { lastVisibleItemIndex = -1; return; }
 
             int itemsCount = itemsControl.HasItems ? itemsControl.Items.Count : 0;
 
