@@ -382,7 +382,7 @@ namespace CytaRo
             {
                 // Manual mode keeps the sticker shown but hides its frame while detecting; the
                 // frame's earlier visibility is restored in Detecting_OnEnded.
-                _stickerFrameVisibleOnDetectionStarted = _sticker.IsVisible;
+                _stickerFrameVisibleOnDetectionStarted = _sticker.Frame.IsVisible;
 
                 _sticker.IsLocked = true;
                 _sticker.IsVisible = true;
