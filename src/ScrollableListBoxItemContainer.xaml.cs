@@ -30,6 +30,7 @@ namespace CytaRo
 					if (value != null)
 					{
 						// WPF throws if value already has a parent, so it must be detached first.
+						ParentOfTopElement.Children.Clear();
 						ParentOfTopElement.Children.Add(value);
 						mainGrid.Visibility = Visibility.Visible;
 					}
@@ -53,7 +54,10 @@ namespace CytaRo
 				if (BottomElement != value)
 				{
 					if (value != null)
+					{
+						ParentOfBottomElement.Children.Clear();
 						ParentOfBottomElement.Children.Add(value);
+					}
 					else
 						BottomElement.DisconnectFromParent();
 				}
