@@ -65,7 +65,7 @@ namespace CytaRo
             // The first child in the panel is captured once, in static fields shared by all
             // toolbars, as an icon kept at the head of the panel. It is removed by the Clear below
             // and reinserted by AddPluginButton whenever the panel has buttons.
-            if (searchPluginsHolder_audio.Children.Count > 0 && audioFakeIconState == null)
+            if (audioSearchPluginsPanel.Children.Count > 0 && audioFakeIconState == null)
             {
                 audioFakeIconState = audioSearchPluginsPanel.Children[0];
             }
