@@ -986,6 +986,11 @@ namespace CytaRo
                     businessLogic.selectMainItemInCurrentTab(proposal, true);
                     updateProposalsControlsText();
                 }
+                else
+                {
+                    proposal.setGenerateTormeraConcept(false);
+                    businessLogic.selectMainItemInCurrentTab(proposal, false);
+                }
 
                 // The startup branch runs only once. Every later call takes the else path.
                 firstConceptApply = false;
