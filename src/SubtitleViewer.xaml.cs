@@ -93,7 +93,11 @@ namespace CytaRo
         {
             PlayerConfig.Instance.PropertyChanged -= OnPlayerConfigChanged;
             if ((bool)e.NewValue)
+            {
                 PlayerConfig.Instance.PropertyChanged += OnPlayerConfigChanged;
+                UpdatePosition();
+                UpdateSize();
+            }
         }
 
         private void OnPlayerConfigChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -131,8 +135,8 @@ namespace CytaRo
             // width gives larger text on screen.
             InnerGrid.Width = PlayerConfig.Instance.SubtitleSize switch
             {
-                PlayerConfig.SubtitleSizes.Small => 350,
-                PlayerConfig.SubtitleSizes.Large => 550,
+                PlayerConfig.SubtitleSizes.Small => 550,
+                PlayerConfig.SubtitleSizes.Large => 350,
                 _ => 450,
             };
         }
