@@ -76,9 +76,9 @@ namespace CytaRo
         private void ResizeTimer_Tick(object sender, EventArgs e)
         {
             resizeTimer.Stop();
-            // Not forced, so the browser only gets a new zoom if the full-screen flag differs from
-            // the last applied one; the config model texts are still refreshed.
-            updateZoom(false);
+            // Forced, so the browser gets the zoom recomputed for the new size; the config model
+            // texts are refreshed too.
+            updateZoom(true);
         }
 
         private void FullScreenTimer_Tick(object sender, EventArgs e)
