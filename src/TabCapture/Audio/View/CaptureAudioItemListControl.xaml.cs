@@ -563,8 +563,8 @@ namespace CytaRo.TabCapture.Audio.View
                         int idx = this.listCapturedItems_TableView.ItemContainerGenerator.IndexFromContainer(lvi) - 1;
                         if (idx >= 0)
                         {
-                            ListViewItem prevLvi = (ListViewItem)this.listCapturedItems_TableView.ItemContainerGenerator.ContainerFromIndex(idx);
-                            this.listCapturedItems_TableView.SelectedItem = prevLvi.Content as CapturedItem;
+                            ListViewItem prevLvi = this.listCapturedItems_TableView.ItemContainerGenerator.ContainerFromIndex(idx) as ListViewItem;
+                            this.listCapturedItems_TableView.SelectedItem = this.listCapturedItems_TableView.Items[idx] as CapturedItem;
                             // Moving backward opens the last field of the previous row, so
                             // Shift+Tab continues in reverse.
                             SetItemEditMode(prevLvi, EditTags.AlbumEdit, true);
@@ -643,8 +643,8 @@ namespace CytaRo.TabCapture.Audio.View
                         int idx = this.listCapturedItems_TableView.ItemContainerGenerator.IndexFromContainer(lvi) + 1;
                         if (idx < this.listCapturedItems_TableView.Items.Count)
                         {
-                            ListViewItem lvNext = (ListViewItem)this.listCapturedItems_TableView.ItemContainerGenerator.ContainerFromIndex(idx);
-                            this.listCapturedItems_TableView.SelectedItem = lvNext.Content as CapturedItem;
+                            ListViewItem lvNext = this.listCapturedItems_TableView.ItemContainerGenerator.ContainerFromIndex(idx) as ListViewItem;
+                            this.listCapturedItems_TableView.SelectedItem = this.listCapturedItems_TableView.Items[idx] as CapturedItem;
                             // Moving forward opens the Title field, not the track number, which
                             // matches the field F2 opens.
                             SetItemEditMode(lvNext, EditTags.TitleEdit, true);
