@@ -6,9 +6,8 @@ using Capture;
 namespace CytaRo.TabCapture.Audio.View
 {
     /// <summary>
-    /// Picks the row template from the CapturedItem's queued flag. The item is cast with "as", so
-    /// anything that is not a CapturedItem fails with a null reference instead of falling back to a
-    /// default template.
+    /// Picks the row template from the CapturedItem's queued flag. The item is cast with "as", and
+    /// anything that is not a CapturedItem falls back to the default template.
     /// </summary>
     internal sealed class ListViewItemDataTemplateSelector : DataTemplateSelector
     {
@@ -42,7 +41,13 @@ namespace CytaRo.TabCapture.Audio.View
         {
             // A queued item gets QueueItemTemplate and every other item gets CaptureItemTemplate.
             // If the matching template was never set in XAML, null is returned.
-            if ((item as CapturedItem).IsQueuedItem)
+            CapturedItem capturedItem = item as CapturedItem;
+            if (capturedItem == null)
+            {
+                return base.SelectTemplate(item, container);
+            }
+
+            if (capturedItem.IsQueuedItem)
             {
                 return QueueItemTemplate;
             }
