@@ -38,7 +38,7 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
 
             // Keys are compared case-insensitively after the last dotted segment is removed.
             string capturedString = GetSourceKeyWithoutType(recordingModeSelector.RecordingSourceKey).ToLower();
-            string itemSourceString = GetSourceKeyWithoutType(itemSource).ToLower();
+            string itemSourceString = GetSourceKeyWithoutType(itemSource)?.ToLower();
 
             return string.Equals(capturedString, itemSourceString);
         }
