@@ -107,31 +107,33 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
 
             // The outer await picks whichever task finishes first, and the inner await rethrows
             // its result. After StopAsync, StartAsync returns at once while GetInfoAsync keeps
-            // going until its next CanContinueTask check.
+            // going until its next cancellation check.
             await await Task.WhenAny(GetInfoAsync(info), tcs.Task);
         }
 
         private Task GetInfoAsync(string info)
         {
+            var token = this.cancellationTokenSource.Token;
+
             return Task.Run(async () =>
             {
                 // Cancellation is only checked between stages, so a stage that has started always
                 // runs to its end.
-                if (!CanContinueTask())
+                if (token.IsCancellationRequested)
                 {
                     return;
                 }
 
                 var links = AudioDownloadingQueueLinksHelper.GetUniqueLinks(info);
 
-                if (!CanContinueTask())
+                if (token.IsCancellationRequested)
                 {
                     return;
                 }
 
                 await Task.Run(() => GetSessionInfoAsync(info, links));
 
-                if (!CanContinueTask())
+                if (token.IsCancellationRequested)
                 {
                     return;
                 }
