@@ -155,7 +155,7 @@ namespace CytaRo.TabCapture.Common
 
 				case NotifyCollectionChangedAction.Replace:
 					RemoveItems(args.OldItems.Cast<T>());
-					AddItems(args.NewItems.Cast<T>());
+					AddItemsByIndex(args.NewItems.Cast<T>(), subcollectionNumber == 1 ? args.NewStartingIndex : SubCollection1.Count + args.NewStartingIndex);
 					break;
 
 				case NotifyCollectionChangedAction.Move:
@@ -170,7 +170,7 @@ namespace CytaRo.TabCapture.Common
 		}
 
 		/// <summary>
-		/// Adds a range of items to the end of the observable merged collection.
+		/// Adds a range of items to the end of the given sub-collection's part of the merged collection.
 		/// </summary>
 		/// <param name="subcollectionNumber">Number of sub collection to which the item will be added.</param>
 		/// <param name="itemsToAdd">List of items to add.</param>
@@ -182,7 +182,7 @@ namespace CytaRo.TabCapture.Common
 			suppressNotification = true;
 			foreach (T item in itemsToAdd)
 			{
-				Add(item);
+				Insert(subcollectionNumber == 1 ? SubCollection1.Count : Count, item);
 				if (subcollectionNumber == 1)
 				{
 					SubCollection1.Add(item);
@@ -196,7 +196,7 @@ namespace CytaRo.TabCapture.Common
 
 			if (itemsToAdd.Any())
 			{
-				OnCollectionChangedMultiItem(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, itemsToAdd));
+				OnCollectionChangedMultiItem(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, itemsToAdd.ToList()));
 				OnMergedCollectionChanged?.Invoke(subcollectionNumber, null);
 			}
 		}
@@ -225,7 +225,7 @@ namespace CytaRo.TabCapture.Common
 
 			if (itemsToRemove.Any())
 			{
-				OnCollectionChangedMultiItem(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, itemsToRemove));
+				OnCollectionChangedMultiItem(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, itemsToRemove.ToList()));
 				OnMergedCollectionChanged?.Invoke(subcollectionNumber, null);
 			}
 		}
