@@ -28,7 +28,7 @@ namespace CytaRo.TabCapture.Common
         {
             if (siteHintBrowser != null)
             {
-                return siteHintBrowser.Close();
+                return siteHintBrowser.IsRunning();
             }
 
             return false;
@@ -41,7 +41,7 @@ namespace CytaRo.TabCapture.Common
 
             if (siteHintBrowser != null)
             {
-                return siteHintBrowser.Close();
+                return siteHintBrowser.IsRunning(out param);
             }
 
             return false;
@@ -61,7 +61,7 @@ namespace CytaRo.TabCapture.Common
         {
             if (siteHintBrowser != null)
             {
-                return siteHintBrowser.Close();
+                return siteHintBrowser.Launch(url);
             }
 
             return false;
@@ -71,7 +71,7 @@ namespace CytaRo.TabCapture.Common
         {
             if (siteHintBrowser != null)
             {
-                return siteHintBrowser.Close();
+                return siteHintBrowser.Launch(param);
             }
 
             return false;
