@@ -55,8 +55,8 @@ namespace CytaRo.TabCapture.Shared.ViewModel
         }
 
         /// <summary>
-        /// Null or empty input is ignored. Each non-empty call appends new groups to the existing
-        /// ones and adds another group description.
+        /// Null or empty input is ignored. Each non-empty call replaces the existing groups and
+        /// group description.
         /// </summary>
         public void SetSiteHints(List<CaptureSessionInfoGroup> siteHints)
         {
@@ -69,6 +69,7 @@ namespace CytaRo.TabCapture.Shared.ViewModel
 
         private void CreateGroups(List<CaptureSessionInfoGroup> extractedSiteHints)
         {
+            siteHintsGroups = new List<SiteSessionGroupStructure>();
             foreach (var item in GetUniqueSiteHintSections(extractedSiteHints))
             {
                 SiteSessionGroupStructure siteHintGroup = CreateSiteHintGroup(item.Id, item.Title);
@@ -93,6 +94,7 @@ namespace CytaRo.TabCapture.Shared.ViewModel
             siteHintsGroups.Add(searchGroup);
 
             SiteHintsCollection.Source = siteHintsGroups;
+            SiteHintsCollection.GroupDescriptions.Clear();
             SiteHintsCollection.GroupDescriptions.Add(new PropertyGroupDescription(PropertyGroupDescription));
             ActivateGroupsView(SiteHintGroupsView.ALL);
         }
@@ -152,10 +154,9 @@ namespace CytaRo.TabCapture.Shared.ViewModel
                         // In non-ALL video modes every group is excluded except "general", which
                         // is left active.
                         exceptGroups.AddRange(siteHintsGroups.Select(g => g.GroupType));
-                        // Distinct's result is discarded, so duplicates remain. Remove then
-                        // deletes only the first "general" entry, and Contains still sees any
-                        // other.
-                        exceptGroups.Distinct();
+                        // Duplicates are removed first, so Remove deletes the only "general"
+                        // entry.
+                        exceptGroups = exceptGroups.Distinct().ToList();
                         exceptGroups.Remove(GeneralGroupType);
                         SiteSessionGroupStructure siteHintGroup = siteHintsGroups.FirstOrDefault(g => string.Equals(g.GroupType, GeneralGroupType));
                         if (siteHintGroup != null)
