@@ -47,11 +47,11 @@ namespace CytaRo.TabCapture.Shared.ViewModel
             SiteSessionGroupStructure siteHintGroup = CreateSiteHintGroup(string.Empty, string.Empty);
             FillGroupSiteHintGroup(extractedSiteHints, siteHintGroup);
 
-            siteHintsGroups.Add(siteHintGroup);
+            siteHintsGroups = new List<SiteSessionGroupStructure> { siteHintGroup };
             
             SiteHintsCollection.Source = siteHintsGroups;
-            // Each call adds another group and another group description, so repeated calls to
-            // SetSiteHints stack up duplicates.
+            // Each call replaces the previous group and group description.
+            SiteHintsCollection.GroupDescriptions.Clear();
             SiteHintsCollection.GroupDescriptions.Add(new PropertyGroupDescription(PropertyGroupDescription));
         }
 
