@@ -219,6 +219,9 @@ namespace CytaRo.TabCapture.Video.View.InternalRecording
         public void CloseWindow()
         {
             UnsubscribeFromWindowEvents();
+            controlPanelTimer.Stop();
+            blockUserActionTimer.Stop();
+            UnsubscribeFromUserEvents();
             ActivateShieldWindow(false);
             Close();
         }
