@@ -35,7 +35,7 @@ namespace CytaRo.TabCapture.Video.View.InternalRecording
             set { SetValue(IsIndeterminateProperty, value); }
         }
 
-        public static readonly DependencyProperty RecordedValuesProperty = DependencyProperty.Register("RecordedValues", typeof(IList<ObservableRange>), typeof(VideoProgressBarControl),
+        public static readonly DependencyProperty RecordedValuesProperty = DependencyProperty.Register("RecordedValues", typeof(IEnumerable<ObservableRange>), typeof(VideoProgressBarControl),
             new FrameworkPropertyMetadata(null));
 
         /// <summary>
