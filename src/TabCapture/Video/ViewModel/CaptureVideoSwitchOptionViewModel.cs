@@ -236,7 +236,8 @@ namespace CytaRo.TabCapture.Video.ViewModel
 
 		private bool SwitchGPUEncoding(bool newValue)
 		{
-			if (newValue
+			if (!this.preselectOption
+				&& newValue
 				&& !EncodingProfilesDataModel.Instance.Video.SelectedProfile.IsGpuEncodingSupported)
 			{
 				ChangeEncodingProfileForGPUEncodingDialog dialog = new ChangeEncodingProfileForGPUEncodingDialog()
@@ -260,9 +261,9 @@ namespace CytaRo.TabCapture.Video.ViewModel
                 }
 			}
 
-			// Hardware acceleration is switched first. The recording flag follows only if that
-			// switch succeeded.
-			bool result = EncodingHardwareAcceleration.SwitchGPUHardwareAcceleration(newValue);
+			// Outside preselection, hardware acceleration is switched first. The recording flag
+			// follows only if that switch succeeded.
+			bool result = this.preselectOption || EncodingHardwareAcceleration.SwitchGPUHardwareAcceleration(newValue);
 
 			if (result)
 			{
