@@ -98,8 +98,8 @@ namespace CytaRo.TabCapture.Video.ViewModel.DownloadingQueue
         {
             try
             {
-                // CancelAsync only sets a request flag; DoWork never checks it, so the running
-                // lookup finishes and RunWorkerCompleted reports it as cancelled.
+                // CancelAsync only sets a request flag; DoWork checks it once the lookup ends,
+                // so the running lookup finishes and RunWorkerCompleted reports it as cancelled.
                 if (this.getLinksThread != null && this.getLinksThread.WorkerSupportsCancellation && this.getLinksThread.IsBusy)
                 {
                     this.getLinksThread.CancelAsync();
@@ -117,16 +117,16 @@ namespace CytaRo.TabCapture.Video.ViewModel.DownloadingQueue
 
         private void GetLinksThread_DoWork(object sender, DoWorkEventArgs e)
         {
-            // PreviewInfo is replaced on the worker thread, so readers on the UI thread can see it
-            // partly filled until IsResolved is set last.
-            this.PreviewInfo = new DragAndDropItem();
+            // Each worker fills its own item; PreviewInfo is replaced in RunWorkerCompleted.
+            var worker = (BackgroundWorker)sender;
+            var previewInfo = new DragAndDropItem();
 
             var url = e.Argument as string;
-            this.PreviewInfo.Info = url;
+            previewInfo.Info = url;
 
             var linkedSiteHint = LinksResolver.GetSiteHintByLink(url, ManagedInterfaces.SourceKeyType.Video, captureDataModel, true);
-            this.PreviewInfo.SessionInfo = linkedSiteHint;
-            this.PreviewInfo.SessionInfoResolved = linkedSiteHint != null;
+            previewInfo.SessionInfo = linkedSiteHint;
+            previewInfo.SessionInfoResolved = linkedSiteHint != null;
             // OnPreviewerStarted is raised on the worker thread, not the UI thread; handlers
             // touching controls must marshal back themselves.
             OnPreviewerStarted?.Invoke(GetSourceNameFromDragAndDropInfo(linkedSiteHint));
@@ -137,23 +137,36 @@ namespace CytaRo.TabCapture.Video.ViewModel.DownloadingQueue
             if(linkedSiteHint != null && linkedSiteHint.SupportDirectLinkDownload)
             {
                 // Blocks the worker thread until the async lookup ends; a failure surfaces as an
-                // AggregateException in RunWorkerCompleted's Error, which is ignored here.
+                // AggregateException in RunWorkerCompleted's Error, reported as an empty item.
                 linkDescription = Task.Run(async () =>
                 { return await LinksResolver.GetLinkDescriptionAsync(url, captureVideoDataModel); }).Result;
 
-                this.PreviewInfo.LinksDescription = new List<LinkDescription>() { linkDescription };
+                previewInfo.LinksDescription = new List<LinkDescription>() { linkDescription };
             }
 
-            this.PreviewInfo.IsResolved = true;
+            previewInfo.IsResolved = true;
+
+            if (worker.CancellationPending)
+            {
+                e.Cancel = true;
+                return;
+            }
+            e.Result = previewInfo;
         }
 
         private void GetLinksThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // A cancelled lookup is reported as an empty item so a stale result is not shown for a
-            // newer link.
-            if (e.Cancelled)
+            // Only the current worker reports; a lookup superseded by a newer link is dropped, and
+            // one cancelled by Stop is reported as an empty item.
+            if (sender != this.getLinksThread)
+                return;
+            if (e.Cancelled || e.Error != null)
             {
                 this.PreviewInfo = new DragAndDropItem();
+            }
+            else
+            {
+                this.PreviewInfo = (DragAndDropItem)e.Result;
             }
             OnPreviewerCompleted?.Invoke(this.PreviewInfo);
         }
