@@ -45,6 +45,7 @@ namespace CytaRo.TabCapture.Video.ViewModel.DownloadingQueue
 			{
 				var worker = new BackgroundWorker() { WorkerSupportsCancellation = true };
 				worker.DoWork += GetLinksThread_DoWork;
+				worker.RunWorkerCompleted += (s, args) => { if (args.Error != null) AddLinksToDownloadQueue(null, isBatchRecording); };
 
 				var input = new Tuple<string, bool>(url, isBatchRecording);
 				worker.RunWorkerAsync(input);
