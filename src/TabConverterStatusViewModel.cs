@@ -193,8 +193,8 @@ namespace CytaRo
 
         /// <summary>
         /// Only the first matching entry is removed. If the stack becomes empty and the current
-        /// status is volatile, the Default state is shown instead. The newly shown state is not
-        /// restarted here.
+        /// status is volatile, the Default state is shown instead. A state revealed from the stack
+        /// is restarted.
         /// </summary>
         public void LeaveState(eState state)
         {
@@ -204,7 +204,10 @@ namespace CytaRo
             _statusStateStack.Pop(current);
             var newState = _statusStateStack.Peek();
             if (newState != null)
+            {
                 Status = newState;
+                Status.Start();
+            }
             else if (Status != null && Status.IsVolatile)
                 Status = _statusStates.Default;
         }
