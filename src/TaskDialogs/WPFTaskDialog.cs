@@ -680,6 +680,11 @@ namespace CytaRo.TaskDialogs
         {
             if (radioButtonsList.ItemContainerGenerator.ContainerFromIndex(index) is FrameworkElement btn)
             {
+                var radioBtn = GetRadioBtnFromIndex(radioButtonsList, index);
+                if (radioBtn != null)
+                {
+                    radioBtn.IsChecked = true;
+                }
                 OnRadioBtnClick(btn);
                 return true;
             }
