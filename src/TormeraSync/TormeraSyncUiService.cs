@@ -22,7 +22,7 @@ namespace CytaRo.TormeraSync
                     if (waitDlg == null)
                     {
                         waitDlg = new PleaseWaitForSyncDlg();
-                        waitDlg.ShowDialog();
+                        waitDlg.Show();
                     }
                 }
             }
