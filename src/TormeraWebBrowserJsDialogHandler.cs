@@ -21,11 +21,12 @@ namespace CytaRo
         }
 
         /// <summary>
-        /// Returns true without using the callback, taking over the before-unload prompt so no
+        /// Returns true and continues the callback, taking over the before-unload prompt so no
         /// dialog is shown.
         /// </summary>
         bool IJsDialogHandler.OnJSBeforeUnload(IWebBrowser browserControl, IBrowser browser, string message, bool isReload, IJsDialogCallback callback)
         {
+            callback.Continue(true);
             return true;
         }
 
