@@ -70,9 +70,9 @@ namespace CytaRo.VideoEditor
                 MainInstruction = GUIUtils.GetStringResource("VideoEditor_Apply_MainInstruction")
             };
             var dialogResult = TaskDialog.Show(dialogOptions);
-            // Any result but Cancel finishes the edit: command button 0 overwrites, and any other
-            // index keeps both files.
-            if (dialogResult.Result != TaskDialogSimpleResult.Cancel) {
+            // Any result but Cancel or Close finishes the edit: command button 0 overwrites, and any
+            // other index keeps both files.
+            if (dialogResult.Result != TaskDialogSimpleResult.Cancel && dialogResult.Result != TaskDialogSimpleResult.Close) {
                 VideoEditor.MediaPlayer.Source = null; // first release the single video file
                 VideoEditor.BusinessLogic.Finish(dialogResult.CommandButtonResult == 0 ? VideoEditorBusinessLogic.Results.OverwriteCurrentTrack : VideoEditorBusinessLogic.Results.KeepBothTracks);
             }
@@ -87,6 +87,7 @@ namespace CytaRo.VideoEditor
             TaskDialogOptions dialogOptions = new TaskDialogOptions() {
                 Title = MainWndStatus.Instance.AppNameForGui,
                 CommonButtons = TaskDialogCommonButtons.Close,
+                AllowDialogCancellation = true,
                 MainIcon = TaskDialogIcon.Warning,
                 MainInstruction = GUIUtils.GetStringResource("VideoEditor_CloseVideoEditorWarning")
             };
