@@ -101,6 +101,9 @@ namespace CytaRo
         public void Destroy()
         {
             RemoveHook();
+            GlobalPlayerControlsDataModel.Instance.OnAdjustVideoWindow -= new EventHandler(AdjustWindow);
+            GlobalPlayerControlsDataModel.Instance.OnPopToFront -= new EventHandler(PopToFront);
+            GlobalPlayerControlsDataModel.Instance.OnForceHideVideoWindowEvent -= new EventHandler(HideVideoWindow);
             staticInstance = null;
         }
 
