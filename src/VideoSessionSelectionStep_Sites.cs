@@ -233,8 +233,9 @@ public class VideoSessionSelectionStep_Sites : BindableObject
             if (lastSite != value)
             {
                 lastSite = value;
-                // Assigning null throws here, since the name is read from the new value.
-                _dataModel.LastSelectedSiteHintName = lastSite.SiteHint.Name;
+                // The name is read from the new value, so assigning null leaves the model's name as is.
+                if (lastSite != null)
+                    _dataModel.LastSelectedSiteHintName = lastSite.SiteHint.Name;
                 Notify("LastSite");
             }
         }
