@@ -279,6 +279,7 @@ namespace CytaRo
             if (pt.x == previousPt.x && pt.y == previousPt.y)
                 return;
             previousPt = pt;
+            autoHideTimeCur = AUTO_HIDE_TIME;
             SetAutoHidden(false);
         }
 
