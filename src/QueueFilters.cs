@@ -72,7 +72,7 @@ public static class QueueFilters
     /// mode.
     /// </summary>
     public static IItemFilter WatchInBrowser { get; } = new ItemFilter(
-        j => j.Children.FirstOrDefault().Params is ImproveFiles.VideoImprover.VideoImproverParams p && p.IsCloudJob,
+        j => j.Children.FirstOrDefault()?.Params is ImproveFiles.VideoImprover.VideoImproverParams p && p.IsCloudJob,
         () => ManagedConfig.DebugConfig.Instance.EnableDebugMode);
 
     private class ItemFilter : ItemFilter<ImprovementJobParent>
