@@ -64,6 +64,19 @@ namespace CytaRo.Tests
         }
 
         [Fact]
+        public void LossyToLossyInTheSameContainerChangesOnlyForAHigherBitRate()
+        {
+            var current = MakeProfile("mp3", false, 44100, "MP3");
+            current.EncodingProfileSettings.EncodingProfileBitRate = 192;
+            SelectCurrent(current, MakeProfile("mp3 hq", false, 48000, "MP3"));
+
+            Assert.Equal(System.Tuple.Create(true, false), QualityProfileHelper.NeedToChangeProfile(Recording(false),
+                new RecordingProfile { IsLossless = false, BitRate = 320, SuggestedEncodingProfile = "mp3 hq" }));
+            Assert.Equal(System.Tuple.Create(false, false), QualityProfileHelper.NeedToChangeProfile(Recording(false),
+                new RecordingProfile { IsLossless = false, BitRate = 128, SuggestedEncodingProfile = "mp3 hq" }));
+        }
+
+        [Fact]
         public void SetCorrectProfileSelectsTheNamedAudioProfile()
         {
             var hq = MakeProfile("mp3 hq", false, 48000, "MP3");
