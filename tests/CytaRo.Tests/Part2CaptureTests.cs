@@ -123,4 +123,20 @@ namespace CytaRo.Tests
             Assert.Equal(-1, unknown.Compare(b, a));
         }
     }
+
+    public class Part2AudioQueueAutotaggerTests
+    {
+        [Fact]
+        public void StoppingAllLeavesTheAutotaggerStopped()
+        {
+            var item = new CapturedItem { QueuedItem = new QueuedItemInfo() };
+            item.CoreItem.TagsSource = CaptureCore.TagsSource.FromKnownSite;
+            var autotagger = new AudioQueueAutotaggerViewModel(new ObservableCollection<CapturedItem> { item });
+
+            autotagger.StartAutoTagging();
+            Assert.Equal(QueueAutotaggerState.Working, autotagger.AutotaggerState);
+            autotagger.StopAutoTaggingForAll();
+            Assert.Equal(QueueAutotaggerState.Stopped, autotagger.AutotaggerState);
+        }
+    }
 }
