@@ -49,5 +49,11 @@ namespace CytaRo.Tests
             Assert.False(QueueFilters.Stop.PassItem(failed));
             Assert.False(QueueFilters.ReAdd.PassItem(Job(queued: false, error: new object())));
         }
+
+        [Fact]
+        public void WatchInBrowserSkipsAJobWithoutChildJobs()
+        {
+            Assert.False(QueueFilters.WatchInBrowser.PassItem(Job(queued: true)));
+        }
     }
 }
