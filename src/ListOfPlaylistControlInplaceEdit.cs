@@ -31,7 +31,7 @@ namespace CytaRo
     bool ListBoxControlInplaceEditBussinesLogic.IsEditEnabled()
     {
       return listBoxWithEditableItems.getListBox() is WPFListBox
-        ? (listBoxWithEditableItems.getListBox() as WPFListBox).IsDragAndDropInProgress()
+        ? !(listBoxWithEditableItems.getListBox() as WPFListBox).IsDragAndDropInProgress()
         : false;
     }
    
