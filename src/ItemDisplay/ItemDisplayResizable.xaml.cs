@@ -46,7 +46,7 @@ namespace CytaRo.ItemDisplay
 
         public void setVisible(bool visible)
         {
-            (VideoParentControl.getVideoPlayer() as IVideoPlayerUserControl).setVisible(visible);
+            (VideoParentControl.getVideoPlayer() as IVideoPlayerUserControl)?.setVisible(visible);
         }
 
         void CommandMenuMusicMo_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
