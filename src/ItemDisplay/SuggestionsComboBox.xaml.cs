@@ -117,6 +117,15 @@ namespace CytaRo.ItemDisplay
                                                      MultiItemsCount           = (EditableProperty as IMultiEditableProperty)?.MultiItemValues?.Distinct()?.Count() ?? 0;
                                                      ItemsExceedingLimit       = Math.Max(MultiItemsCount - LIST_LIMIT, 0);
                                                  };
+            // The Saved subscription removed on unload is added again on a reload, never twice.
+            Loaded += (_, _) =>
+            {
+                if (EditableProperty != null)
+                {
+                    EditableProperty.Saved -= EditableProperty_Saved;
+                    EditableProperty.Saved += EditableProperty_Saved;
+                }
+            };
         }
 
         /// <summary>
