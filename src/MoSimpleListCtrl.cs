@@ -217,7 +217,8 @@ namespace CytaRo
 
             if (e.Key == Key.Return)
             {
-                playListImpl.togglePlayStopCurrentSelection();
+                if (playListImpl != null)
+                    playListImpl.togglePlayStopCurrentSelection();
             }
             else
                 base.OnKeyDown(e);
@@ -229,7 +230,8 @@ namespace CytaRo
         /// <param name="sender"></param>
         public override void OnMoMouseDoubleClick(MoListBoxItem sender)
         {
-            playListImpl.togglePlayStopCurrentSelection();
+            if (playListImpl != null)
+                playListImpl.togglePlayStopCurrentSelection();
         }
 
         //--------------------------------------------------------------------
