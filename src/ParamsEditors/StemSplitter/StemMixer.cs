@@ -335,7 +335,7 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 	{
 		// The stems are summed before measuring, so the result reflects the loudness they have
 		// when played together.
-		var mixedStem = new MixingSampleProvider(providers);
+		var mixedStem = new MixingSampleProvider(providers.Select(p => p.WaveFormat.Channels == 1 ? new MonoToStereoSampleProvider(p) : p));
 		return CalculateRms(mixedStem);
 	}
 
