@@ -7,16 +7,16 @@ namespace CytaRo.Tests
 {
     public class Part4StemPreviewTests
     {
-        /// <summary>A mono source of the given number of samples, each holding its own index.</summary>
+        /// <summary>A source of the given number of samples, each holding its own index; mono unless told.</summary>
         private class CountingSource : ISampleProvider
         {
             private readonly int length;
             private int position;
 
-            public CountingSource(int sampleRate, int length)
+            public CountingSource(int sampleRate, int length, int channels = 1)
             {
                 this.length = length;
-                WaveFormat = WaveFormat.CreateIeeeFloatWaveFormat(sampleRate, 1);
+                WaveFormat = WaveFormat.CreateIeeeFloatWaveFormat(sampleRate, channels);
             }
 
             public WaveFormat WaveFormat { get; }
@@ -48,6 +48,19 @@ namespace CytaRo.Tests
             Assert.Equal(TimeSpan.Zero, stem.CurrentTime);
             stem.CurrentTime = TimeSpan.FromSeconds(9);
             Assert.Equal(stem.TotalTime, stem.CurrentTime);
+        }
+
+        [Fact]
+        public void SeekingAStereoSourceStartsOnItsLeftChannel()
+        {
+            // 2 s at 10 Hz stereo; 0.25 s is 2.5 frames, so the seek lands on the start of frame 2.
+            var stem = new MemorySampleProvider(new CountingSource(10, 40, 2));
+            stem.ReadAllSamples();
+
+            stem.CurrentTime = TimeSpan.FromSeconds(0.25);
+            var buffer = new float[2];
+            Assert.Equal(2, stem.Read(buffer, 0, 2));
+            Assert.Equal(new float[] { 4, 5 }, buffer);
         }
     }
 }
