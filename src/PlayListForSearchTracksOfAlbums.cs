@@ -65,7 +65,8 @@ namespace CytaRo {
             // A group row is its own parent; a track row uses its ParentGroup.
             SearchMusicGroupBase currentItemParent = playableItemCurrent as SearchMusicGroupBase ??
                                                  (playableItemCurrent as SearchResultData)?.ParentGroup;
-            for (int index = incrementOrDecrementIndex(indexCurrent, next); index != indexCurrent; index = incrementOrDecrementIndex(index, next)) {
+            int steps = 0;
+            for (int index = incrementOrDecrementIndex(indexCurrent, next); index != indexCurrent && steps++ < itemCount; index = incrementOrDecrementIndex(index, next)) {
                 PlayableItem playableItem = getPlayableItemFromIndex(index);
                 if (playableItem?.CanStartPlay ?? false) {
                     SearchMusicGroupBase candidateItemParent = playableItem as SearchMusicGroupBase ??
