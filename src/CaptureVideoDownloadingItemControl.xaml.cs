@@ -105,7 +105,15 @@ namespace CytaRo
         void informationGettingThread_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker worker = (BackgroundWorker)sender;
-            LinkDescription description = this.dataModel.VideoDataModel.GetLinkDescription(chooseSourceViewModel.VideoSitesFactory.SearchQuery);
+            LinkDescription description;
+            try
+            {
+                description = this.dataModel.VideoDataModel.GetLinkDescription(chooseSourceViewModel.VideoSitesFactory.SearchQuery);
+            }
+            catch (Exception)
+            {
+                description = null;
+            }
             if (worker.CancellationPending)
             {
                 e.Cancel = true;
