@@ -98,7 +98,15 @@ namespace CytaRo
             String itemId = e.Argument as String;
 
             // syncronously request quality format options from download task
-            List<AlternativeQualityFormat> alternativeQualityFormatList = _viewModel.GetQualityFormats();
+            List<AlternativeQualityFormat> alternativeQualityFormatList;
+            try
+            {
+                alternativeQualityFormatList = _viewModel.GetQualityFormats();
+            }
+            catch (Exception)
+            {
+                alternativeQualityFormatList = new List<AlternativeQualityFormat>();
+            }
 
             // validate correctness of item and send quality format list back to ground thread
             UIDispatcher.BeginInvoke(() => this.onNewQualitySelectionData(itemId, alternativeQualityFormatList));
