@@ -18,8 +18,13 @@ namespace CytaRo {
 
 		public override DataTemplate SelectTemplate(object item, DependencyObject container) {
 			
-			// Items must be CapturedItem; any other type, or null, throws here.
-			if ((item as CapturedItem).IsQueuedItem) {
+			// Anything that is not a CapturedItem, or null, gets the default template.
+			CapturedItem capturedItem = item as CapturedItem;
+			if (capturedItem == null) {
+				return base.SelectTemplate(item, container);
+			}
+
+			if (capturedItem.IsQueuedItem) {
 				return GUIUtils.GetResource("ListBox_QueuedItemTemplate", resourceDictionary) as DataTemplate;
 			} else {
 				return GUIUtils.GetResource("ListBox_CapturedItemTemplate", resourceDictionary) as DataTemplate;
