@@ -46,6 +46,48 @@ namespace CytaRo.Tests
             sub1.Move(1, 0);
             Assert.Equal(new[] { b, a, q2, q3, q1 }, merged);
         }
+
+        [Fact]
+        public void ReplacedItemKeepsItsPosition()
+        {
+            var a = Item(false); var b = Item(false); var c = Item(false);
+            var q1 = Item(true);
+            var sub1 = new ObservableCollection<CapturedItem> { a, b };
+            var sub2 = new ObservableCollection<CapturedItem> { q1 };
+            var merged = new MergedObservableCollection<CapturedItem>(sub1, sub2);
+
+            sub1[0] = c;
+            Assert.Equal(new[] { c, b, q1 }, merged);
+        }
+
+        [Fact]
+        public void AddRangeToFirstCollectionStaysBeforeSecond()
+        {
+            var a = Item(false); var b = Item(false); var c = Item(false);
+            var q1 = Item(true);
+            var sub1 = new ObservableCollection<CapturedItem> { a };
+            var sub2 = new ObservableCollection<CapturedItem> { q1 };
+            var merged = new MergedObservableCollection<CapturedItem>(sub1, sub2);
+
+            merged.AddRange(1, new List<CapturedItem> { b, c });
+            Assert.Equal(new[] { a, b, c, q1 }, merged);
+        }
+
+        [Fact]
+        public void AddRangeAndRemoveRangeReportTheItems()
+        {
+            var a = Item(false); var b = Item(false);
+            var merged = new MergedObservableCollection<CapturedItem>(
+                new ObservableCollection<CapturedItem>(), new ObservableCollection<CapturedItem>());
+            System.Collections.IList added = null, removed = null;
+            merged.CollectionChanged += (s, e) => { added = e.NewItems ?? added; removed = e.OldItems ?? removed; };
+
+            merged.AddRange(1, new List<CapturedItem> { a, b });
+            Assert.Equal(new[] { a, b }, added);
+
+            merged.RemoveRange(1, new List<CapturedItem> { a, b });
+            Assert.Equal(new[] { a, b }, removed);
+        }
     }
 
     public class Part2RecordingSpeedHelperTests

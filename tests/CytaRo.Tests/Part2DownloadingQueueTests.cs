@@ -29,4 +29,15 @@ namespace CytaRo.Tests
             Assert.Equal(2, canceled);
         }
     }
+
+    public class Part2AudioDownloadingQueueHelperTests
+    {
+        [Fact]
+        public void QueuedLinkWithoutSourceKeyIsNotRelated()
+        {
+            var selector = new CaptureRecordingModeSelector { RecordingSourceKey = "site.audio" };
+            Assert.True(AudioDownloadingQueueHelper.IsRelatedItem(selector, "Site.link"));
+            Assert.False(AudioDownloadingQueueHelper.IsRelatedItem(selector, null));
+        }
+    }
 }
