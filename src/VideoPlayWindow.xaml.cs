@@ -42,8 +42,7 @@ namespace CytaRo
                 Loaded += VideoPlayWindow_Loaded;
                 DataContext = GlobalPlayerControlsDataModel.Instance;
 
-                // These model events are subscribed for the life of the model; nothing shown
-                // unsubscribes them, so this window stays reachable from the model.
+                // These model events are unsubscribed again in Destroy.
                 GlobalPlayerControlsDataModel.Instance.OnAdjustVideoWindow += new EventHandler(AdjustWindow);
                 GlobalPlayerControlsDataModel.Instance.OnPopToFront += new EventHandler(PopToFront);
                 GlobalPlayerControlsDataModel.Instance.OnForceHideVideoWindowEvent += new EventHandler(HideVideoWindow);
@@ -67,6 +66,9 @@ namespace CytaRo
 
         public void Destroy()
         {
+            GlobalPlayerControlsDataModel.Instance.OnAdjustVideoWindow -= new EventHandler(AdjustWindow);
+            GlobalPlayerControlsDataModel.Instance.OnPopToFront -= new EventHandler(PopToFront);
+            GlobalPlayerControlsDataModel.Instance.OnForceHideVideoWindowEvent -= new EventHandler(HideVideoWindow);
             staticInstance = null;
         }
 
