@@ -121,7 +121,7 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
                 {
                     ShowCorruptedLinkDialog();
                 }
-            });
+            }).ContinueWith(t => { if (t.IsFaulted) ShowCorruptedLinkDialog(); });
         }
 
         private void ShowCorruptedLinkDialog()
