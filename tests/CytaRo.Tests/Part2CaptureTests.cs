@@ -181,4 +181,22 @@ namespace CytaRo.Tests
             Assert.Equal(QueueAutotaggerState.Stopped, autotagger.AutotaggerState);
         }
     }
+
+    public class VideoSessionSelectionStepSitesTests
+    {
+        [Fact]
+        public void ReopeningAfterTheRememberedSiteIsGoneLeavesNoLastSite()
+        {
+            var model = new TormeraCapture.CaptureVideoDataModelBase { LastSelectedSiteHintName = "A" };
+            model.SiteHints.Sites = new[] { new VideoSiteHint { Name = "A" } };
+            var step = new VideoSessionSelectionStep_Sites(model);
+            step.Init();
+            Assert.NotNull(step.LastSite);
+
+            model.SiteHints.Sites = new[] { new VideoSiteHint { Name = "B" } };
+            step.Init();
+            Assert.Null(step.LastSite);
+            Assert.False(step.HasLastSite);
+        }
+    }
 }
