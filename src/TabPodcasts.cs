@@ -1,80 +1,65 @@
+using System.Windows;
+using TormeraComponents;
+using Podcast;
+using ManagedInterfaces;
+using BelsaTra.BaseServices.DebugUtils;
+
 namespace CytaRo
 {
-    using TormeraComponents;
-    using ManagedInterfaces;
-    using MediaManager;
-    using Podcast;
-    using BelsaTra.Utils;
-    using System;
-
-    /// <summary>
-    /// Library tab for podcasts; it uses the media manager's podcast search handler, not the
-    /// podcast browser's logic.
-    /// </summary>
-    class TabLibrary_Podcasts : WpfTormeraTab<MaeUserControl_Podcasts>
+    class TabPodcasts : WpfTormeraTab<TabPodcastNormalView, FrameworkElement>
     {
-        public TabLibrary_Podcasts(TormeraTabInitializationData initData) : base()
+        public TabPodcasts(TormeraTabInitializationData initData)
         {
-            using (new ScopedTraceNETSafe("TabLibrary_Podcasts"))
+            using (new ScopedTraceNET("TabPodcasts"))
             {
-                this.normalView = new MaeUserControl_Podcasts();
-
-                this.InitCommonViewsSettings(initData, false, null);
-            }
-        }
-
-        public override SearchProposal.ISearchProposalsHandler getProposalsHandler(ManagedInterfaces.TormeraTabViews tabView)
-        {
-            return global::MediaManager.MoManager.Instance.MaeTabSearchProposalHandler_Podcasts;
-        }
-    }
-
-
-    /// <summary>
-    /// Podcast search tab; it passes true to InitCommonViewsSettings, unlike the two library tabs.
-    /// </summary>
-    class TabPodcasts_Search : WpfTormeraTab<PodcastsUserControl>
-    {
-        public TabPodcasts_Search(TormeraTabInitializationData initData) : base()
-        {
-            using (new ScopedTraceNETSafe("TabPodcasts_Search"))
-            {
-                this.normalView = new PodcastsUserControl();
-
-                this.InitCommonViewsSettings(initData, true, null);
+                simpleView = null;
+                normalView = new TabPodcastNormalView();
+                InitCommonViewsSettings(initData, true, actionAfterReconnected);
             }
         }
 
         /// <summary>
-        /// Going home requests the genre list from the server rather than resetting locally.
+        /// Must be called before the tab is activated, since OnActivated and the reconnect action
+        /// use businessLogic without a null check.
         /// </summary>
-        public override Action<TormeraTabViews> NavigateHomeAction
+        public void SetBusinessLogic(PodcastBusinessLogic businessLogic)
         {
-            get
-            {
-                return new Action<TormeraTabViews>(t => 
-                    {
-                        PodcastBusinessLogic.Instance.doPodcastServerRequest(ServerRequestType.eGenreList, null, null);
-                    });
-            }
+            this.businessLogic = businessLogic;
+            normalView.SetBusinessLogic(businessLogic);
         }
 
-        public override void onTabViewSwitched(TormeraTabViews tabView, bool activated)
+        #region implementation of ITormeraTab
+
+        public override void OnActivated(bool active)
         {
-            // The base handling runs first, then the view is told about the switch.
-            base.onTabViewSwitched(tabView, activated);
-            this.normalView.onTabViewSwitched(activated);
+            if (active)
+            {
+                // Podcasts are initialized before the base activation runs, so the data is there
+                // when the base class reacts to the activation.
+                businessLogic.initializePodcasts();
+            }
+            base.OnActivated(active);
         }
 
         public override void navigateToItemInTabView(object item, TormeraTabViews tabView)
         {
-            this.normalView.navigateToItemOnTabActivation(item);
+            normalView.navigateToItemOnTabActivation(item);
         }
 
-        public override SearchProposal.ISearchProposalsHandler getProposalsHandler(ManagedInterfaces.TormeraTabViews tabView)
+        #endregion
+
+        #region implementation
+
+        /// <summary>
+        /// Passed to InitCommonViewsSettings as the callback to run after the internet connection
+        /// comes back.
+        /// </summary>
+        private void actionAfterReconnected()
         {
-            // Search proposals come from the view's own broadcast business logic.
-            return normalView.BroadcastBusinessLogic;
+            businessLogic.onInternetReconnected();
         }
+        #endregion
+
+        PodcastBusinessLogic businessLogic = null;
     }
 }
