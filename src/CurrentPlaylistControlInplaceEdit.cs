@@ -52,7 +52,7 @@ namespace CytaRo
       bool InplaceEditManager.ListBoxControlInplaceEditBussinesLogic.IsEditEnabled()
       {
         // Only a WPFListBox can report drag and drop, so any other list box type yields false.
-        if (listBoxWithEditableItems.getListBox() is WPFListBox)//bug 16509: there is a preventing to reproduction of issue with drag and drop in playlist
+        if (listBoxWithEditableItems.getListBox() is WPFListBox)//there is a preventing to reproduction of issue with drag and drop in playlist
           return (listBoxWithEditableItems.getListBox() as WPFListBox).IsDragAndDropInProgress() == false;
         return false;
       }
@@ -64,7 +64,7 @@ namespace CytaRo
         {
           // Editing needs exactly one selected entry, and the cast assumes the list box is a
           // WPFListBox; another type makes the cast null and the call throws.
-          if (listBoxWithEditableItems.getListBox().SelectedItems.Count == 1 && (listBoxWithEditableItems.getListBox() as WPFListBox).IsDragAndDropInProgress() == false)//bug 16509: there is a preventing to reproduction of issue with drag and drop in playlist
+          if (listBoxWithEditableItems.getListBox().SelectedItems.Count == 1 && (listBoxWithEditableItems.getListBox() as WPFListBox).IsDragAndDropInProgress() == false)//there is a preventing to reproduction of issue with drag and drop in playlist
             {
             //edit title/artist etc for currently playing track in playlist(djay) or all tracks  in album mode 
             List<MiniPlayerItem> miniPlayerItems = listBoxWithEditableItems.getListBox().SelectedItems.OfType<MiniPlayerItem>().ToList();

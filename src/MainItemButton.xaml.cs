@@ -40,7 +40,7 @@ namespace CytaRo
         }
 
         /// <summary>
-        /// No sure if this really necessary after modifications in MusicBusinessLogic class - but i keep it here because fixes everything any way (issue SRXX-1204 is gone) 
+        /// No sure if this really necessary after modifications in MusicBusinessLogic class - but i keep it here because fixes everything any way 
         /// </summary>
         public async void UpdateMainItemButtonStateWithDelay()
         {

@@ -146,7 +146,7 @@ namespace CytaRo.MusicUniverse
 
         private void WPFWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            /// Fixed 41156, 38735: [MU] Flash card controls accessible behind mini player. MU should show on top.  Return is that the window no longer floats above the main window.
+            /// Flash card controls accessible behind mini player. MU should show on top.  Return is that the window no longer floats above the main window.
             Topmost = false;
             if (_musicUniverseUserControl.GetDataModel().IsStandaloneMusicUniverse)
             {
