@@ -483,12 +483,12 @@ namespace CytaRo
         {
             artistBrowserUserControl.setSelectNewArtistAction(this.SearchCalledFromVisualArtistBrowser);
 
-            WorkaroundForAPC5229();
+            BindTracksVerticalOffset();
         }
 
-        #region more APC5229 workarounds
+        #region whole-offset scrolling of the tracks list
 
-        private void WorkaroundForAPC5229()
+        private void BindTracksVerticalOffset()
         {
             // This must run after Loaded, because before that the list box template, and so its
             // ScrollViewer, does not exist yet.
@@ -558,7 +558,7 @@ namespace CytaRo
 
             return foundElement;
         }
-        #endregion APC5229 workarounds 
+        #endregion whole-offset scrolling of the tracks list 
 
         private void resetTracksScrollPosition()
         {
