@@ -1,5 +1,5 @@
 // Stand-in for the product's kernel and its libraries (TormeraComponents, ManagedInterfaces, Converter,
-// BelsaTra.Utils): only the members that this program uses. Part 1: what the start (App) builds and
+// BelsaTra.Utils): only the members that this program uses. What the start (App) builds and
 // hands the main window in the kernel's place.
 
 namespace TormeraComponents

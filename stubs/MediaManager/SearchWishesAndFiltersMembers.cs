@@ -370,7 +370,7 @@ namespace BelsaTra.Utils
     }
 }
 
-// ---- round 4: dashboard, podcast, TV, search and wishes views ----
+// ---- dashboard, podcast, TV, search and wishes views ----
 namespace GlobalPlayer
 {
     public partial class PlayList

@@ -1,5 +1,5 @@
 // Stand-in for the product's TormeraComponents library: only the members that this program uses.
-// (Part 1: the main window's base, the kernel base and the types their members name; they sit in this
+// (The main window's base, the kernel base and the types their members name; they sit in this
 // assembly because MainWndBase, which XAML maps here, names them.)
 
 namespace ManagedInterfaces

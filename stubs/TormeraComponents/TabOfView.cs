@@ -1,5 +1,5 @@
 // Stand-in for the product's TormeraComponents library: only the members that this program uses.
-// (Part 9: which tab shows each view, as the main window's tab switching asks it.)
+// (Which tab shows each view, as the main window's tab switching asks it.)
 
 namespace TormeraComponents
 {
