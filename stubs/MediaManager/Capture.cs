@@ -512,7 +512,7 @@ namespace Capture
 
         Capture.RecordingOperation RecordingOperation { get; set; }
 
-        Capture.FilteredItemsInfo2 FilteredItems { get; set; }
+        Capture.FilteredCapturedItems FilteredItems { get; set; }
 
         bool ShowItemsInTableView { get; set; }
 
@@ -1670,7 +1670,7 @@ namespace Capture
     }
 
     /// <summary>The audio model's filtered items, the list its view shows: none recorded.</summary>
-    public partial class FilteredItemsInfo2 : System.Collections.ObjectModel.ObservableCollection<Capture.CapturedItem>
+    public partial class FilteredCapturedItems : System.Collections.ObjectModel.ObservableCollection<Capture.CapturedItem>
     {
     }
 

@@ -137,8 +137,8 @@ namespace Capture
         public bool HasRecordedOrQueuedItems() { return false; }
         public void SetActivePanel(Capture.ActiveAudioPanel recordingSessionWindow, bool arg2 = false, bool arg3 = false) { ActivePanel = recordingSessionWindow; }
         public void ReportResolvingStatus(int count, object preview, string associatedSourceKey, string info, bool arg5) { }
-        public new Capture.FilteredItemsInfo2 FilteredItems { get; set; } = new Capture.FilteredItemsInfo2();
-        Capture.FilteredItemsInfo2 ICaptureAudioDataModel.FilteredItems { get { return FilteredItems; } set { FilteredItems = value; } }
+        public new Capture.FilteredCapturedItems FilteredItems { get; set; } = new Capture.FilteredCapturedItems();
+        Capture.FilteredCapturedItems ICaptureAudioDataModel.FilteredItems { get { return FilteredItems; } set { FilteredItems = value; } }
         ManagedInterfaces.AudioSessionType ICaptureAudioDataModel.LastSelectedSessionType { get; set; }
         object ICaptureAudioDataModel.GetCaptureSession(Capture.CaptureSessionMethod sessionType) { return GetCaptureSession(sessionType); }
     }

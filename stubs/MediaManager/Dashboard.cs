@@ -75,7 +75,7 @@ namespace Dashboard
 
         public bool IsViewInitialized { get; set; }
 
-        public Dashboard.DataModelInfo11 DataModel { get; set; } = new Dashboard.DataModelInfo11();
+        public Dashboard.DashboardDataModel DataModel { get; set; } = new Dashboard.DashboardDataModel();
         public void toggleShowAllPreferredItems()
         {
         }
@@ -314,7 +314,7 @@ namespace Dashboard
     }
 
 
-    public partial class DataModelInfo11
+    public partial class DashboardDataModel
     {
 
         public Dashboard.DashboardTilesInfo TilesInfo { get; set; } = new Dashboard.DashboardTilesInfo();

@@ -228,7 +228,7 @@ namespace MediaManager.ItemDisplay
 
 namespace TormeraComponents.MM
 {
-    public partial class MediaFilesInfo2 : System.Collections.Generic.List<MediaFile>
+    public partial class MediaFileList : System.Collections.Generic.List<MediaFile>
     {
     }
 }

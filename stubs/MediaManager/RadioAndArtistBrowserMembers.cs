@@ -242,7 +242,7 @@ namespace TormeraComponents.AutoRipContext
         Scheduled,
     }
 
-    public partial class RTDataModel : DataModelInfo14
+    public partial class RTDataModel : RTBusinessLogicDataModel
     {
         public string PartialStartStopBtnText { get; set; }
     }

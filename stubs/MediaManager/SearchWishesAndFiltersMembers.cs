@@ -416,7 +416,7 @@ namespace MusicTelevision
 
 namespace Dashboard
 {
-    public partial class DataModelInfo11 : BelsaTra.Utils.BroadcastViewDataModel
+    public partial class DashboardDataModel : BelsaTra.Utils.BroadcastViewDataModel
     {
     }
 

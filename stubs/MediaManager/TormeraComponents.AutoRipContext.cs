@@ -98,7 +98,7 @@ namespace TormeraComponents.AutoRipContext
         }
 
 
-        public TormeraComponents.AutoRipContext.DataModelInfo14 DataModel { get; set; } = new TormeraComponents.AutoRipContext.RTDataModel();
+        public TormeraComponents.AutoRipContext.RTBusinessLogicDataModel DataModel { get; set; } = new TormeraComponents.AutoRipContext.RTDataModel();
 
         public bool CanDropItem(DragDropManager.DropInfo dropInfo)
         {
@@ -306,7 +306,7 @@ namespace TormeraComponents.AutoRipContext
     }
 
 
-    public partial class DataModelInfo14
+    public partial class RTBusinessLogicDataModel
     {
         public RTListDataContext RipDataContext { get; set; } = new RTListDataContext();
     }

@@ -28,7 +28,7 @@ namespace TormeraComponents.MM
 
         public System.Collections.Generic.List<MediaManager.ViewModel.GenreVm> Genres { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.GenreVm>();
 
-        public TormeraComponents.MM.MediaFilesInfo2 MediaFiles { get; set; } = new TormeraComponents.MM.MediaFilesInfo2();
+        public TormeraComponents.MM.MediaFileList MediaFiles { get; set; } = new TormeraComponents.MM.MediaFileList();
 
         public System.Collections.Generic.List<MediaManager.ViewModel.AlbumVm> Albums { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.AlbumVm>();
         public System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm> Artists { get; } = new System.Collections.Generic.List<MediaManager.ViewModel.ArtistVm>();
