@@ -230,14 +230,14 @@ namespace BelsaTra.RSControls
         private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<BelsaTra.RSControls.WPFListBox, System.Collections.Generic.List<System.Windows.RoutedEventHandler>> updatingSelectionHandlers =
             new System.Runtime.CompilerServices.ConditionalWeakTable<BelsaTra.RSControls.WPFListBox, System.Collections.Generic.List<System.Windows.RoutedEventHandler>>();
 
-        public static void RemoveUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox arg1, System.Windows.RoutedEventHandler arg2)
+        public static void RemoveUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox listBox, System.Windows.RoutedEventHandler handler)
         {
-            updatingSelectionHandlers.GetOrCreateValue(arg1).Remove(arg2);
+            updatingSelectionHandlers.GetOrCreateValue(listBox).Remove(handler);
         }
 
-        public static void AddUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox arg1, System.Windows.RoutedEventHandler arg2)
+        public static void AddUpdatingSelectionChangedHandler(BelsaTra.RSControls.WPFListBox listBox, System.Windows.RoutedEventHandler handler)
         {
-            updatingSelectionHandlers.GetOrCreateValue(arg1).Add(arg2);
+            updatingSelectionHandlers.GetOrCreateValue(listBox).Add(handler);
         }
 
         public static void attachFirstVisibleIndexBehaviour(BelsaTra.RSControls.WPFListBox arg1)

@@ -405,12 +405,12 @@ namespace BelsaTra.Utils
         private static bool isSizeKnown;
 
         /// <summary>Places the window and gives it the rect's size.</summary>
-        public static void SetWindowPosition(System.Windows.Window arg1, System.Windows.Rect newPos)
+        public static void SetWindowPosition(System.Windows.Window window, System.Windows.Rect newPos)
         {
-            arg1.Left = newPos.X;
-            arg1.Top = newPos.Y;
-            arg1.Width = newPos.Width;
-            arg1.Height = newPos.Height;
+            window.Left = newPos.X;
+            window.Top = newPos.Y;
+            window.Width = newPos.Width;
+            window.Height = newPos.Height;
         }
 
         /// <summary>The windows' size is known from now on: they lay out their content again.</summary>
@@ -429,9 +429,9 @@ namespace BelsaTra.Utils
         }
 
         /// <summary>The window's position and size.</summary>
-        public static System.Windows.Rect GetWndRect(System.Windows.Window arg1)
+        public static System.Windows.Rect GetWndRect(System.Windows.Window window)
         {
-            return new System.Windows.Rect(arg1.Left, arg1.Top, arg1.ActualWidth, arg1.ActualHeight);
+            return new System.Windows.Rect(window.Left, window.Top, window.ActualWidth, window.ActualHeight);
         }
         public static void Fix(System.Windows.Window arg1)
         {
@@ -1185,10 +1185,10 @@ namespace BelsaTra.Utils
         }
 
         /// <summary>The element or its nearest parent that passes the predicate (null when none does).</summary>
-        public static object FindVisualAncestor(System.Windows.DependencyObject arg1, System.Func<object, bool> arg2)
+        public static object FindVisualAncestor(System.Windows.DependencyObject element, System.Func<object, bool> predicate)
         {
-            for (var d = arg1; d != null; d = d is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(d) : System.Windows.LogicalTreeHelper.GetParent(d))
-                if (arg2(d))
+            for (var d = element; d != null; d = d is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(d) : System.Windows.LogicalTreeHelper.GetParent(d))
+                if (predicate(d))
                     return d;
             return null;
         }
@@ -1203,9 +1203,9 @@ namespace BelsaTra.Utils
             return default;
         }
 
-        public static bool ExistsResource(string arg1)
+        public static bool ExistsResource(string resourceKey)
         {
-            return System.Windows.Application.Current?.TryFindResource(arg1) != null;
+            return System.Windows.Application.Current?.TryFindResource(resourceKey) != null;
         }
 
         public static string GetFormatedStringResource(string arg1, string arg2)
@@ -1215,15 +1215,15 @@ namespace BelsaTra.Utils
 
 
         /// <summary>The first element under the window (depth first) that passes the predicate; null when none does.</summary>
-        public static object FindVisualDescendant(System.Windows.Window mainWindow, System.Func<object, bool> arg2)
+        public static object FindVisualDescendant(System.Windows.Window window, System.Func<object, bool> predicate)
         {
             var pending = new System.Collections.Generic.Stack<System.Windows.DependencyObject>();
-            if (mainWindow != null)
-                pending.Push(mainWindow);
+            if (window != null)
+                pending.Push(window);
             while (pending.Count > 0)
             {
                 var d = pending.Pop();
-                if (arg2(d))
+                if (predicate(d))
                     return d;
                 for (int i = System.Windows.Media.VisualTreeHelper.GetChildrenCount(d) - 1; i >= 0; i--)
                     pending.Push(System.Windows.Media.VisualTreeHelper.GetChild(d, i));
@@ -1269,15 +1269,15 @@ namespace BelsaTra.Utils
         }
 
         /// <summary>The rect's size times the factor; its position too when the last argument is true.</summary>
-        public static System.Windows.Rect ZoomRect(System.Windows.Rect wndRect, double zoomFactor, bool arg3)
+        public static System.Windows.Rect ZoomRect(System.Windows.Rect wndRect, double zoomFactor, bool zoomPosition)
         {
-            double positionFactor = arg3 ? zoomFactor : 1.0;
+            double positionFactor = zoomPosition ? zoomFactor : 1.0;
             return new System.Windows.Rect(wndRect.X * positionFactor, wndRect.Y * positionFactor, wndRect.Width * zoomFactor, wndRect.Height * zoomFactor);
         }
         /// <summary>The rect's size divided by the factor; its position too when the last argument is true.</summary>
-        public static System.Windows.Rect UnzoomRect(System.Windows.Rect w, double zoomFactor, bool arg3)
+        public static System.Windows.Rect UnzoomRect(System.Windows.Rect rect, double zoomFactor, bool zoomPosition)
         {
-            return ZoomRect(w, 1.0 / zoomFactor, arg3);
+            return ZoomRect(rect, 1.0 / zoomFactor, zoomPosition);
         }
     }
 
@@ -1938,9 +1938,9 @@ namespace BelsaTra.Utils
         // The list's scroll behaviour, kept on the list (either form of Autoscroll).
         private static readonly System.Windows.DependencyProperty AutoscrollProperty = System.Windows.DependencyProperty.RegisterAttached("Autoscroll", typeof(object), typeof(ListBoxBehaviors));
 
-        public static void SetAutoscroll(System.Windows.DependencyObject broadcastListBox, BelsaTra.Utils.ListBoxBehaviors.Autoscroll arg2)
+        public static void SetAutoscroll(System.Windows.DependencyObject listBox, BelsaTra.Utils.ListBoxBehaviors.Autoscroll autoscroll)
         {
-            broadcastListBox.SetValue(AutoscrollProperty, arg2);
+            listBox.SetValue(AutoscrollProperty, autoscroll);
         }
         public enum Autoscroll
         {
