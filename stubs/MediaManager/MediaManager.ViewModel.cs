@@ -32,7 +32,7 @@ namespace MediaManager.ViewModel
 
         public object PossibleValues
         {
-            get { return (object)GetValue(PossibleValuesProperty); }
+            get { return GetValue(PossibleValuesProperty); }
             set { SetValue(PossibleValuesProperty, value); }
         }
 

@@ -105,7 +105,7 @@ namespace BelsaTra.RSControls
 
         public object Visible
         {
-            get { return (object)GetValue(VisibleProperty); }
+            get { return GetValue(VisibleProperty); }
             set { SetValue(VisibleProperty, value); }
         }
     }
@@ -162,7 +162,7 @@ namespace BelsaTra.RSControls
 
         public static object GetHyperlinkClicked(System.Windows.DependencyObject element)
         {
-            return (object)element.GetValue(HyperlinkClickedProperty);
+            return element.GetValue(HyperlinkClickedProperty);
         }
 
         public static void SetHyperlinkClicked(System.Windows.DependencyObject element, object value)
@@ -227,7 +227,7 @@ namespace BelsaTra.RSControls
 
         public object ColorOnMouseOver
         {
-            get { return (object)GetValue(ColorOnMouseOverProperty); }
+            get { return GetValue(ColorOnMouseOverProperty); }
             set { SetValue(ColorOnMouseOverProperty, value); }
         }
 
@@ -235,7 +235,7 @@ namespace BelsaTra.RSControls
 
         public object ColorOnMouseDown
         {
-            get { return (object)GetValue(ColorOnMouseDownProperty); }
+            get { return GetValue(ColorOnMouseDownProperty); }
             set { SetValue(ColorOnMouseDownProperty, value); }
         }
 
@@ -243,7 +243,7 @@ namespace BelsaTra.RSControls
 
         public object ColorBackgroundOnMouseOver
         {
-            get { return (object)GetValue(ColorBackgroundOnMouseOverProperty); }
+            get { return GetValue(ColorBackgroundOnMouseOverProperty); }
             set { SetValue(ColorBackgroundOnMouseOverProperty, value); }
         }
 
@@ -251,7 +251,7 @@ namespace BelsaTra.RSControls
 
         public object ColorBackgroundOnMouseDown
         {
-            get { return (object)GetValue(ColorBackgroundOnMouseDownProperty); }
+            get { return GetValue(ColorBackgroundOnMouseDownProperty); }
             set { SetValue(ColorBackgroundOnMouseDownProperty, value); }
         }
     }
@@ -726,7 +726,7 @@ namespace BelsaTra.RSControls
 
         public object MinScale
         {
-            get { return (object)GetValue(MinScaleProperty); }
+            get { return GetValue(MinScaleProperty); }
             set { SetValue(MinScaleProperty, value); }
         }
 
@@ -734,7 +734,7 @@ namespace BelsaTra.RSControls
 
         public object MaxScale
         {
-            get { return (object)GetValue(MaxScaleProperty); }
+            get { return GetValue(MaxScaleProperty); }
             set { SetValue(MaxScaleProperty, value); }
         }
 
@@ -742,7 +742,7 @@ namespace BelsaTra.RSControls
 
         public object ContainerWidth
         {
-            get { return (object)GetValue(ContainerWidthProperty); }
+            get { return GetValue(ContainerWidthProperty); }
             set { SetValue(ContainerWidthProperty, value); }
         }
 
@@ -750,7 +750,7 @@ namespace BelsaTra.RSControls
 
         public object ContainerHeight
         {
-            get { return (object)GetValue(ContainerHeightProperty); }
+            get { return GetValue(ContainerHeightProperty); }
             set { SetValue(ContainerHeightProperty, value); }
         }
 
@@ -758,7 +758,7 @@ namespace BelsaTra.RSControls
 
         public object CropRect
         {
-            get { return (object)GetValue(CropRectProperty); }
+            get { return GetValue(CropRectProperty); }
             set { SetValue(CropRectProperty, value); }
         }
 
@@ -766,7 +766,7 @@ namespace BelsaTra.RSControls
 
         public object ViewerState
         {
-            get { return (object)GetValue(ViewerStateProperty); }
+            get { return GetValue(ViewerStateProperty); }
             set { SetValue(ViewerStateProperty, value); }
         }
 

@@ -8,7 +8,7 @@ namespace BelsaTra.Utils
 
         public object ItemHeight
         {
-            get { return (object)GetValue(ItemHeightProperty); }
+            get { return GetValue(ItemHeightProperty); }
             set { SetValue(ItemHeightProperty, value); }
         }
 
@@ -16,7 +16,7 @@ namespace BelsaTra.Utils
 
         public object ItemWidth
         {
-            get { return (object)GetValue(ItemWidthProperty); }
+            get { return GetValue(ItemWidthProperty); }
             set { SetValue(ItemWidthProperty, value); }
         }
 
@@ -26,7 +26,7 @@ namespace BelsaTra.Utils
 
         public object ListSource
         {
-            get { return (object)GetValue(ListSourceProperty); }
+            get { return GetValue(ListSourceProperty); }
             set { SetValue(ListSourceProperty, value); }
         }
 
