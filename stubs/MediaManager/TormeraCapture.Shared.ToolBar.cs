@@ -1,5 +1,0 @@
-// Stand-in for the product's MediaManager library: only the members that this program uses.
-
-namespace TormeraCapture.Shared.ToolBar
-{
-}
