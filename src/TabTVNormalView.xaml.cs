@@ -306,7 +306,7 @@ namespace CytaRo
 
         protected override bool isCurrentTilesModeWithoutLeftSide()
         {
-            // Tiles take the whole width only in two-column mode and outside program details.
+            // The tile count leaves out the left column, which shows in two-column mode outside program details.
             return !dataModel.IsProgramDetailsView && (dataModel.IsTwoColumnsViewOn);
         }
 
