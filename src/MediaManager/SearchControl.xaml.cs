@@ -38,7 +38,7 @@ namespace CytaRo.MediaManager {
     public static readonly DependencyProperty LeftContentProperty = DependencyProperty.Register("LeftContent", typeof(object), typeof(SearchControl));
     public object LeftContent {
       get {
-        return (object)GetValue(LeftContentProperty);
+        return GetValue(LeftContentProperty);
       }
       set {
         SetValue(LeftContentProperty, value);

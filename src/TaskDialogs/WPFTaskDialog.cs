@@ -58,7 +58,7 @@ namespace CytaRo.TaskDialogs
 
         public new object CustomMainIconLocal
         {
-            get => (object)GetValue(CustomMainIconLocalProperty);
+            get => GetValue(CustomMainIconLocalProperty);
             set => SetValue(CustomMainIconLocalProperty, value);
         }
 
@@ -70,7 +70,7 @@ namespace CytaRo.TaskDialogs
 
         public new object CustomFooterIconLocal
         {
-            get => (object)GetValue(CustomFooterIconLocalProperty);
+            get => GetValue(CustomFooterIconLocalProperty);
             set => SetValue(CustomFooterIconLocalProperty, value);
         }
 

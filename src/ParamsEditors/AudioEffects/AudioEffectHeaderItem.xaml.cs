@@ -36,7 +36,7 @@ namespace CytaRo.ParamsEditors.AudioEffects
 
         public object IconPath
         {
-            get => (object)GetValue(IconPathProperty);
+            get => GetValue(IconPathProperty);
             set => SetValue(IconPathProperty, value);
         }
 
