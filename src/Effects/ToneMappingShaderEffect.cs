@@ -10,14 +10,14 @@ namespace CytaRo.Effects {
         /// </summary>
         static PixelShader pixelShader = new PixelShader();
         /// <summary>
+        /// Sampler register 0 binds to s0 in the shader source.
+        /// </summary>
+        public static readonly DependencyProperty InputProperty = RegisterPixelShaderSamplerProperty("Input", typeof(ToneMappingShaderEffect), 0);
+        /// <summary>
         /// Shared instance, so callers can reuse a single effect rather than compile the shader per
         /// element.
         /// </summary>
         public static ToneMappingShaderEffect Instance { get; } = new ToneMappingShaderEffect();
-        /// <summary>
-        /// Sampler register 0 binds to s0 in the shader source.
-        /// </summary>
-        public static readonly DependencyProperty InputProperty = RegisterPixelShaderSamplerProperty("Input", typeof(ToneMappingShaderEffect), 0);
 
         readonly string hdr_to_sdr_shader = @"
 /*
