@@ -675,7 +675,7 @@ namespace Capture
         public RecordingOptionValue<bool> IsRecordingSurroundSoundEnabled { get; set; } = new RecordingOptionValue<bool>();
         public bool IsExpertOptionsEnabled { get; set; }
         public bool CanUseGPUEncoding { get; set; }
-        public RecordingOptionValue<bool> IsUsingGPUEncodingEnabled { get; set; } = new RecordingOptionValue<bool>();
+        public RecordingOptionValue<bool> IsUsingGPUEncodingEnabled { get; } = new RecordingOptionValue<bool>();
         public bool CanUseAdvancedSplitting { get; set; }
         public bool IsAdvancedSplittingEnabled { get; set; }
         public bool CanRecordVideoAsAudio { get; set; }

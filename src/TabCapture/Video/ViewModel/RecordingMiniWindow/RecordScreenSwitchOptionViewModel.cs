@@ -93,7 +93,7 @@ namespace CytaRo.TabCapture.Video.ViewModel.RecordingMiniWindow
 			{
 				// Sets the recording flag directly, unlike the video variant, which calls the
 				// recording's switch method.
-				this.videoRecording.IsUsingGPUEncodingEnabled = newValue;
+				this.videoRecording.IsUsingGPUEncodingEnabled.Value = newValue;
 			}
 
 			return result;
