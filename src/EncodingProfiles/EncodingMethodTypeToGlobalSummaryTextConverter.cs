@@ -37,19 +37,19 @@ internal class EncodingMethodTypeToGlobalSummaryTextConverter: OneWayConverter<E
 
     private static string GetMethodTitleByType(EncodingMethodType methodType)
 	{
-		// Constant and variable lossy share one title, as do constant and VBR lossless; an
+		// General and converter lossy share one title, as do general and converter lossless; an
 		// unmapped value falls back to an untranslated text.
 		string methodTitle = methodType switch
 		{
-			EncodingMethodType.DifferentPerSource => PerSourceTitle,
+			EncodingMethodType.PerSource          => PerSourceTitle,
 			EncodingMethodType.AutomaticOnAudio   => AutomaticOnAudioTitle,
-			EncodingMethodType.ConstantLossy      => GeneralLossyTitle,
-			EncodingMethodType.VariableLossy      => GeneralLossyTitle,
-			EncodingMethodType.ConstantLossless   => GeneralLosslessTitle,
-			EncodingMethodType.OriginalFormat     => OriginalFormatTitle,
-			EncodingMethodType.LossyEncoding      => DownloadLossyTitle,
+			EncodingMethodType.GeneralLossy       => GeneralLossyTitle,
+			EncodingMethodType.ConverterLossy     => GeneralLossyTitle,
+			EncodingMethodType.GeneralLossless    => GeneralLosslessTitle,
+			EncodingMethodType.DownloadOriginalContainerWithMetadata => OriginalFormatTitle,
+			EncodingMethodType.DownloadLossy      => DownloadLossyTitle,
 			EncodingMethodType.AutomaticOnInput   => AutomaticOnInputTitle,
-			EncodingMethodType.VBRLossless        => GeneralLosslessTitle,
+			EncodingMethodType.ConverterLossless  => GeneralLosslessTitle,
 			_                                     => UnknownMethod,
 		};
 

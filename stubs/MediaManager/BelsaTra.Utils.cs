@@ -802,15 +802,8 @@ namespace BelsaTra.Utils
         ConverterLossy,
         GeneralLossy,
         PerSource,
-        VBRLossless,
         AutomaticOnInput,
-        LossyEncoding,
-        OriginalFormat,
-        ConstantLossless,
-        VariableLossy,
-        ConstantLossy,
         AutomaticOnAudio,
-        DifferentPerSource,
     }
 
     public partial class EncodingProfileHelper
