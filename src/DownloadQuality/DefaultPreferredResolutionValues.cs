@@ -11,10 +11,10 @@ public static class DefaultPreferredResolutionValues
   public static readonly PreferredVideoResolution[] Values =
     new[]
     {
-                new PreferredVideoResolution() { Direction = PreferenceDirection.Lowest, ContentType = PreferenceContentType.Video },
-                new PreferredVideoResolution() { Direction = PreferenceDirection.Lowest, ContentType = PreferenceContentType.Video },
-                new PreferredVideoResolution() { Direction = PreferenceDirection.Lowest, ContentType = PreferenceContentType.Video },
-                new PreferredVideoResolution() { Direction = PreferenceDirection.Lowest, ContentType = PreferenceContentType.Video },
-                new PreferredVideoResolution() { Direction = PreferenceDirection.Lowest, ContentType = PreferenceContentType.Video },
+                PreferredVideoResolution.Lowest,
+                PreferredVideoResolution.Lowest,
+                PreferredVideoResolution.Lowest,
+                PreferredVideoResolution.Lowest,
+                PreferredVideoResolution.Lowest,
     };
 }

@@ -33,21 +33,15 @@ namespace ManagedConfig
     {
 
         public static ManagedConfig.CaptureConfig Instance { get; set; } = new ManagedConfig.CaptureConfig();
-        public partial class PreferredVideoResolution
+        public enum PreferredVideoResolution
         {
-
-        public static ManagedConfig.CaptureConfig.PreferredVideoResolution MaxUltraHD { get; set; }
-
-        public static ManagedConfig.CaptureConfig.PreferredVideoResolution MaxQuadHD { get; set; }
-
-        public static ManagedConfig.CaptureConfig.PreferredVideoResolution MaxFullHD { get; set; }
-
-        public static ManagedConfig.CaptureConfig.PreferredVideoResolution MaxHD { get; set; }
-
-        public static ManagedConfig.CaptureConfig.PreferredVideoResolution Highest { get; set; }
-
-        public static ManagedConfig.CaptureConfig.PreferredVideoResolution Lowest { get; set; }
-        public static ManagedConfig.CaptureConfig.PreferredVideoResolution High1080p { get; set; }
+            Lowest,
+            Highest,
+            MaxHD,
+            MaxFullHD,
+            MaxQuadHD,
+            MaxUltraHD,
+            High1080p,
         }
 
         public double VideoFPS { get; set; }

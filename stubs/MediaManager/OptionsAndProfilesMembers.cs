@@ -150,30 +150,6 @@ namespace ActivityFlow.Models
     }
 }
 
-namespace ManagedConfig
-{
-    public partial class CaptureConfig
-    {
-        public enum PreferenceDirection
-        {
-            Lowest,
-            Highest,
-        }
-
-        public enum PreferenceContentType
-        {
-            Video,
-        }
-
-        public partial class PreferredVideoResolution
-        {
-            public PreferenceDirection Direction { get; set; }
-
-            public PreferenceContentType ContentType { get; set; }
-        }
-    }
-}
-
 namespace BelsaTra.Utils
 {
     /// <summary>Visual-tree look-ups: the nearest ancestor, or all descendants, of a given type.</summary>
