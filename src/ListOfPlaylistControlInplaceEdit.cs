@@ -42,15 +42,14 @@ namespace CytaRo
       if (listBoxWithEditableItems.getListBox().SelectedItems.Count == 1
         && !(listBoxWithEditableItems.getListBox() as WPFListBox).IsDragAndDropInProgress())
       {
-        // Drag and drop is switched off before the type check, and stays off if the item is not a
-        // list and false is returned.
-        EnableDragAndDrop(false);
         var playlistItems = listBoxWithEditableItems.getListBox().SelectedItems.OfType<PlaylistItem>().ToList();
         if (playlistItems.Count == 1)
         {
           PlaylistItem playlistItem = playlistItems[0];
           // Only entries of type eList can be renamed; other playlist item types refuse edit mode.
           if (playlistItem.PlaylistItemType != PlaylistItemTypes.eList) return false;
+          // Drag and drop stays off while editing; SaveAndExit and CancelEdit turn it back on.
+          EnableDragAndDrop(false);
           // The edit buffer starts as a copy of the current name, so an unchanged save leaves
           // PlaylistName untouched.
           playlistItem.EditedPlaylistName = playlistItem.PlaylistName;
