@@ -188,14 +188,12 @@ namespace CytaRo
 
       bool tryPlayFirstItem()
       {
-        // Detaches first, so a successful play or a pending retry cannot subscribe twice or play
-        // twice.
-        itemsControl.ItemContainerGenerator.StatusChanged -= ItemContainerGenerator_StatusChanged;
-
         // The cast throws if a display item is not a PlayableItem. A null display item counts as
         // not playable.
         if (itemsControl.Items.OfType<IItemDisplayDataProvider>().FirstOrDefault(i => ((PlayableItem)i.getDisplayItem())?.CanStartPlay ?? false) is IItemDisplayDataProvider item)
         {
+          // Detaches only on success, so a failed try leaves the retries running until the timeout.
+          itemsControl.ItemContainerGenerator.StatusChanged -= ItemContainerGenerator_StatusChanged;
           // Null for non-ListBox items or when no container has been generated. SelectItem then
           // does nothing.
           var container = itemsControl.ItemContainerGenerator.ContainerFromItem(item) as ListBoxItem;
