@@ -446,13 +446,13 @@ namespace CytaRo
 
         public void openProposalsDropdown(string text)
         {
+            // Keeps the caret after the text instead of letting the focus handler, which Focus
+            // raises at once, select everything.
+            this.selectAllTextOnGotFocus = false;
             this.normalTextBox.Focus();
             this.normalTextBox.Clear();   
             this.normalTextBox.Text = text;
             this.normalTextBox.CaretIndex = text.Length;
-            // Keeps the caret after the text instead of letting the focus handler select
-            // everything.
-            this.selectAllTextOnGotFocus = false;
         }
 
         private void resetTimerAndPendingRequests()
