@@ -102,9 +102,9 @@ namespace CytaRo.MediaManager
         }
 
         /// <summary>
-        /// This is called from the CurrentMediaType property-changed callback. Any exception falls
-        /// back to the generic OtherTags form with the tag and rule buttons hidden, so the tab
-        /// stays usable.
+        /// This is called from the CurrentMediaType property-changed callback and from the
+        /// ItemDisplayData setter. Any exception falls back to the generic OtherTags form with the
+        /// tag and rule buttons hidden, so the tab stays usable.
         /// </summary>
         void OnCurrentMediaTypeChangedSafe()
         {
@@ -234,8 +234,12 @@ namespace CytaRo.MediaManager
             set
             {
                 // Assigning CurrentMediaType triggers a full rebuild of the tag form only when the
-                // value actually changes, as with any dependency property.
-                CurrentMediaType = value.EditableData.MediaType.Value;
+                // value actually changes, as with any dependency property, so a new file of the
+                // same type is rebuilt here.
+                if (CurrentMediaType == value.EditableData.MediaType.Value)
+                    OnCurrentMediaTypeChangedSafe();
+                else
+                    CurrentMediaType = value.EditableData.MediaType.Value;
                 UpdateLyricsImproverButton();
             }
         }
