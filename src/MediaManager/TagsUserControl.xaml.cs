@@ -40,6 +40,11 @@ namespace CytaRo.MediaManager
         }
 
         /// <summary>
+        /// The last lyrics sync job whose message was taken for the shown file.
+        /// </summary>
+        private ImprovementJobParent lyricsSyncJob;
+
+        /// <summary>
         /// A job counts only when its source path matches the first MediaFile shown, compared
         /// case-insensitively, and it contains a LyricsSyncAI child. If no media file is loaded,
         /// every job is ignored.
@@ -64,6 +69,7 @@ namespace CytaRo.MediaManager
                 if (!IsCurrentLyricsSyncJob(message.JobParent))
                     return;
 
+                lyricsSyncJob = message.JobParent;
                 LyricsSyncProgress = message.JobParent.Progress;
                 UpdateLyricsImproverButton();
             });
@@ -76,6 +82,7 @@ namespace CytaRo.MediaManager
                 if (!IsCurrentLyricsSyncJob(message.JobParent))
                     return;
 
+                lyricsSyncJob = message.JobParent;
                 LyricsSyncProgress = message.JobParent.Progress;
                 // When the sync finishes, the synced lyrics are copied into the editor only if the
                 // edit box is still blank. Lyrics the user typed in the meantime are never
@@ -233,6 +240,9 @@ namespace CytaRo.MediaManager
             // throws.
             set
             {
+                // Only the shown file's own sync hides the button, not one for another file.
+                if (lyricsSyncJob != null)
+                    LyricsSyncProgress = IsCurrentLyricsSyncJob(lyricsSyncJob) ? lyricsSyncJob.Progress : null;
                 // Assigning CurrentMediaType triggers a full rebuild of the tag form only when the
                 // value actually changes, as with any dependency property, so a new file of the
                 // same type is rebuilt here.
@@ -472,8 +482,8 @@ namespace CytaRo.MediaManager
         public static readonly DependencyProperty CurrentMediaTypeProperty = DependencyProperty.Register("CurrentMediaType", typeof(MediaTypes), typeof(TagsUserControl), new PropertyMetadata(MediaTypes.Invalid, (d, e) => (d as TagsUserControl).OnCurrentMediaTypeChangedSafe()));
 
         /// <summary>
-        /// This is read-only from outside. It is only set from job messages, and the lyrics button
-        /// is shown or hidden through it.
+        /// This is read-only from outside. It is set from job messages and, when a file is shown,
+        /// kept only for that file's job; the lyrics button is shown or hidden through it.
         /// </summary>
         private static readonly DependencyPropertyKey LyricsSyncProgressPropertyKey =
             DependencyProperty.RegisterReadOnly(
