@@ -49,8 +49,8 @@ namespace CytaRo.ParamsEditors.StemSplitter
 
             isMuted = IsOriginal;
 
-            // Each new local path adds another track to the mixer; earlier tracks are not removed
-            // here.
+            // Each new local path adds another track to the mixer, until the item leaves the
+            // collection; earlier tracks are not removed here.
             PropertyChangedHelper.IfPropertyChanged(improvedItem, OnLocalPathChanged, nameof(ImprovedItem.LocalPath));
 
             OnLocalPathChanged();
@@ -120,18 +120,33 @@ namespace CytaRo.ParamsEditors.StemSplitter
 
         private StemMixer.ITrackControl trackControl;
 
+        private bool isRemoved;
+
+        /// <summary>
+        /// Called when the item leaves the collection: its solo ends, a stem's track leaves the mixer
+        /// (the original's stays), and later local paths add none.
+        /// </summary>
+        public void RemoveFromMixer()
+        {
+            IsSolo = false;
+            isRemoved = true;
+            if (trackControl != null) parent.Mixer.RemoveTrack(trackControl);
+        }
+
         private async void OnLocalPathChanged()
         {
             try
             {
                 var path = ImprovedItem.LocalPath;
-                if (File.Exists(path))
+                if (!isRemoved && File.Exists(path))
                 {
                     var track = await (IsOriginal ? parent.Mixer.AddOriginalTrack(path) : parent.Mixer.AddTrack(path));
                     if (track != null)
                     {
                         trackControl = track;
                         UpdatePlaybackVolume();
+                        // An item removed while its track was loading gives the track back at once.
+                        if (isRemoved) RemoveFromMixer();
                     }
                 }
             }
@@ -202,6 +217,7 @@ namespace CytaRo.ParamsEditors.StemSplitter
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
                     if (e.OldItems != null)
                     {
+                        this.Where(t => e.OldItems.Contains(t.ImprovedItem)).ToList().ForEach(t => t.RemoveFromMixer());
                         RemoveWhere(t => e.OldItems.Contains(t.ImprovedItem));
                     }
                     break;

@@ -249,6 +249,14 @@ public class StemMixer : BindableObject, ImproveFiles.Preview.IPlayerController,
 		return track;
 	}
 
+	/// <summary>
+	/// Takes a stem out of the mix; the original stays, as the stems are synced to it.
+	/// </summary>
+	public void RemoveTrack(ITrackControl track)
+	{
+		if (track is TrackItem item && tracks.Remove(item)) mixer.RemoveMixerInput(item);
+	}
+
 	public void Seek(TimeSpan position)
 	{
 		// A fresh device is created before positions are set, so no buffered audio from the old
