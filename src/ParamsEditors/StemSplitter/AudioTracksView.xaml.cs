@@ -222,8 +222,11 @@ namespace CytaRo.ParamsEditors.StemSplitter
                     }
                     break;
                 default:
-                    // Replace, Move and Reset rebuild every track item from the source list.
-                    this.SetAll(collection.Select(i => new AudioTrackItem(this, i)));
+                    // Replace, Move and Reset rebuild the track list from the source list: an item
+                    // still there keeps its track item and mixer track, the others leave the mixer.
+                    var oldTracks = this.ToList();
+                    oldTracks.Where(t => !collection.Contains(t.ImprovedItem)).ToList().ForEach(t => t.RemoveFromMixer());
+                    this.SetAll(collection.Select(i => oldTracks.FirstOrDefault(t => t.ImprovedItem == i) ?? new AudioTrackItem(this, i)));
                     break;
             }
         }
