@@ -241,8 +241,8 @@ namespace CytaRo
         {
             if (IsDataCorect)
             {
-                // Falls back to the default speed when the plugin's current id is not in the list.
-                RecordingSpeed recordingSpeed = IsRecordingSpeedIdCorrect(plugin.RecordingSpeed.Id) ? plugin.RecordingSpeed : GetDefaultRecordingSpeed();
+                // Falls back to the default speed when no current speed is set or its id is not listed.
+                RecordingSpeed recordingSpeed = IsRecordingSpeedIdCorrect(plugin?.RecordingSpeed?.Id) ? plugin.RecordingSpeed : GetDefaultRecordingSpeed();
                 if (recordingSpeed != null)
                 {
                     return SetSliderValue(GetRecordingSpeedArrayIndexById(recordingSpeed.Id), silence);
