@@ -179,7 +179,7 @@ namespace CytaRo.TabCapture.Audio.ViewModel.DownloadingQueue
             // this method is called im main thread...
             var pluginsViewModel = PluginDialogsManager.Instance.PluginsViewModel;
             var plugin = pluginsViewModel.MultiPluginsViewModel.GetPluginWithSpeedLimitsByName(pluginName);
-            if (plugin != null && plugin.RecordingSpeed.Speed > (uint)JobRecordingSpeed.Normal)
+            if (plugin != null && plugin.RecordingSpeed?.Speed > (uint)JobRecordingSpeed.Normal)
             {
                 var hswDialog = new HighSpeedWarningDialog();
                 hswDialog.ShowWarningDialog(plugin, true);
