@@ -10,7 +10,8 @@ using Xunit;
 namespace CytaRo.Tests
 {
     /// <summary>
-    /// The plugin speed dialog's model reads the plugin's speeds once, when it is built.
+    /// The plugin speed dialog's model reads the plugin's speeds once, when it is built, and its view
+    /// model picks the speed the dialog starts with.
     /// </summary>
     public class PluginSpeedSelectionDialogTests
     {
@@ -47,6 +48,15 @@ namespace CytaRo.Tests
         {
             Assert.Equal(2, Open(new Capture.RecordingSpeed { Speed = 1 }, new Capture.RecordingSpeed { Speed = 2, IsDefault = true }).RecommendedSpeedValue);
             Assert.Equal(0, Open(new Capture.RecordingSpeed { Speed = 1 }, new Capture.RecordingSpeed { Speed = 4 }).RecommendedSpeedValue);
+        }
+
+        [Fact]
+        public void OpeningWithNoCurrentSpeedSelectsTheDefaultOne()
+        {
+            var plugin = (ILocalPlayerPluginManaged)new SpeedsPlugin(new List<Capture.RecordingSpeed> { new Capture.RecordingSpeed { Speed = 1 }, new Capture.RecordingSpeed { Speed = 2, IsDefault = true } }).GetTransparentProxy();
+            var viewModel = new PluginSpeedSelectionDialogViewModel(plugin);
+            Assert.Equal(2u, viewModel.SpeedSelectionModel.SelectedRecordingSpeed.Speed);
+            Assert.True(viewModel.SpeedSelectionModel.IsRecommendedSpeedSelected);
         }
     }
 }

@@ -19,11 +19,15 @@ namespace CytaRo.Plugins.View
         /// <summary>
         /// Brings the selection in line with the recommended flag. When the flag is set, the
         /// default speed is chosen. Otherwise the selected speed is kept, or the plugin's current
-        /// speed when nothing is selected yet.
+        /// speed when nothing is selected yet, or the default speed when the plugin has none.
         /// </summary>
         public void Update()
         {
             if (SpeedSelectionModel.IsRecommendedSpeedSelected)
+            {
+                SelectDefaultSpeed();
+            }
+            else if (SpeedSelectionModel.SelectedRecordingSpeed == null && SpeedSelectionModel.Plugin.RecordingSpeed == null)
             {
                 SelectDefaultSpeed();
             }

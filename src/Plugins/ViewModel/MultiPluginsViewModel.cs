@@ -254,10 +254,9 @@ namespace CytaRo.Plugins.ViewModel
             foreach (ILocalPlayerPluginManaged plugin in MultiPlugins.AllLocalPlugins)
             {
                 List<RecordingSpeed> pluginSpeeds = plugin.GetRecordingSpeeds();
-                // The null-forgiving operator assumes every plugin lists a default speed; with
-                // none, defSpeed is null and the reset below throws.
-                RecordingSpeed defSpeed = pluginSpeeds.FirstOrDefault(s => s.IsDefault)!;
-                if (plugin.RecordingSpeed == null || !pluginSpeeds.Any(p => p.Speed.Equals(plugin.RecordingSpeed.Speed)) || (plugin.IsRecommendedSpeedSelected && !plugin.RecordingSpeed.Speed.Equals(defSpeed.Speed)))
+                // A plugin that lists no default speed keeps its speed.
+                RecordingSpeed defSpeed = pluginSpeeds.FirstOrDefault(s => s.IsDefault);
+                if (defSpeed != null && (plugin.RecordingSpeed == null || !pluginSpeeds.Any(p => p.Speed.Equals(plugin.RecordingSpeed.Speed)) || (plugin.IsRecommendedSpeedSelected && !plugin.RecordingSpeed.Speed.Equals(defSpeed.Speed))))
                 {
                     plugin.RecordingSpeed = defSpeed;
                     plugin.IsRecommendedSpeedSelected = defSpeed.IsDefault;

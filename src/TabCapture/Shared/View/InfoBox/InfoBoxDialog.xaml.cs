@@ -241,9 +241,9 @@ namespace CytaRo.TabCapture.Shared.View.InfoBox
             if (plugin is ILocalPlayerPluginManaged localPlayerPluginManaged)
             {
                 var pluginsViewModel = PluginDialogsManager.Instance.PluginsViewModel;
-                // Acts only when the current speed disagrees with the selection; a speed of
-                // exactly 1 counts as normal.
-                if ((localPlayerPluginManaged.RecordingSpeed.Speed == 1) != targetRecordingSpeedIsNormal)
+                // Acts only when there is no current speed or it disagrees with the selection; a
+                // speed of exactly 1 counts as normal.
+                if (localPlayerPluginManaged.RecordingSpeed == null || (localPlayerPluginManaged.RecordingSpeed.Speed == 1) != targetRecordingSpeedIsNormal)
                 {
                     string pluginName = localPlayerPluginManaged.GetName();
                     if (targetRecordingSpeedIsNormal)
