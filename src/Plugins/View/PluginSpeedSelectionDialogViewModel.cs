@@ -23,11 +23,8 @@ namespace CytaRo.Plugins.View
         /// </summary>
         public void Update()
         {
-            if (SpeedSelectionModel.IsRecommendedSpeedSelected)
-            {
-                SelectDefaultSpeed();
-            }
-            else if (SpeedSelectionModel.SelectedRecordingSpeed == null && SpeedSelectionModel.Plugin.RecordingSpeed == null)
+            if (SpeedSelectionModel.IsRecommendedSpeedSelected
+                || (SpeedSelectionModel.SelectedRecordingSpeed == null && SpeedSelectionModel.Plugin.RecordingSpeed == null))
             {
                 SelectDefaultSpeed();
             }
